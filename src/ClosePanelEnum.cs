@@ -1,0 +1,7 @@
+public enum ClosePanelEnum{
+	/// <summary>
+	/// Starts at 0, so the default is closing with an effect.
+	/// </summary>
+	CLOSE_EFFECT = 0,//关闭有效果
+	NO_CLOSE_EFFECT,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// 要塞类
+/// </summary>
+public class DockArtiMgr
+{
+    public DockArtiMgr() {}
+}

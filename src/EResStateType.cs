@@ -1,0 +1,43 @@
+/// <summary>
+/// EHOSPITAL is 2 here but 5 in EReFunctionType.
+/// </summary>
+public enum EResStateType
+{
+	ECOMMON,
+	ELEVEL,
+	EHOSPITAL,
+	ECANLEVEL,
+	ECANRESEARCH,
+	ELEVELUP
+}
+
+public enum EReFunctionType
+{
+	ESTRONGHOLD = 1,
+	EWALL,
+	EACADEMY,
+	EWATCHTOWER,
+	EHOSPITAL,
+	EVILLA,
+	ESTOREHOUSE,
+	EBARRACKS,
+	EMARKETPLACE,
+	EGYMNOS,
+	EFORGE,
+	EEMBASSY,
+	EHALLOFWAR,
+	EMINE,
+	EQUARRY,
+	ELOGGOINGCAMP,
+	EFARM,
+	EGOLDMINE,
+	ETOWN_RES,
+	ETOWN_PERSON,
+	EXU_YUAN = 22,
+	/// <summary>
+	/// The factories take 31 to 33. Values 21 and 23 to 30 have no name.
+	/// </summary>
+	EBATTLESHIPFACTORY = 31,
+	ECRUISERSHIPFACTORY,
+	EDESTORYSHIPFACTORY
+}

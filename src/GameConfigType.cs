@@ -1,0 +1,72 @@
+public enum GameConfigType
+{
+	/// <summary>
+	/// A member without a number takes the previous value plus one. So BuildLevelMax is 11,
+	/// AllianceHelpTimeExpMax is 12 and AllianceTagRegex is 8.
+	/// </summary>
+	AllianceMaxMember = 9,
+	AttackDis = 10,
+	BuildLevelMax,
+	AllianceHelpTimeExpMax,
+	AllianceNameRegex = 7,
+	AllianceTagRegex,
+	PlayerNameRegex = 16,
+	WorldScout = 17,
+	CityAttackTime = 33,
+	DeleteQueueTime = 38,
+	/// <summary>
+	/// ACTIVITYPROMPT is 39, following DeleteQueueTime = 38.
+	/// </summary>
+	ACTIVITYPROMPT,
+	GUIDE_SPEED = 45,
+	MARCH_SPEED = 48,
+	LittleWonder = 53,
+	EquipmentQuality,
+	MaxArmy = 56,
+	CaiJiGold = 63,
+	LotteryCost,
+	LotteryTenCost,
+	Notice = 70,
+	PVE,
+	PVEAttack,
+	CVAutoHealth,
+	HideTimeQueue = 75,
+	SquareNumRatio = 78,
+	CVDockLvLimit,
+	AllianceDesMaxText,
+	CVHeadlthRatio = 83,
+	AllianceRankCD,
+	AllianceRankConfig,
+	MessageTimeConfig,
+	PVEATTackBuffer,
+	CVResearchConfig = 89,
+	CVPlaneDeployConfig,
+	FristPirateTime = 92,
+	IFShowResLand = 94,
+	CVPSaveResConfig = 97,
+	CVPResDisSpeedLimit = 98,
+	QuestFinger = 100,
+	ResetPirateLevel = 101,
+	CvUpdata = 103,
+	SelfControl = 104,
+	AllianceJoinTime = 108,
+	/// <summary>
+	/// PirateWanted is 109, following AllianceJoinTime = 108.
+	/// </summary>
+	PirateWanted,
+	WeakGuideForBuild = 110,
+	GuideEffect = 111,
+	WeakGuideForGotoCity = 112,
+	ShowBufferBtn = 116,
+	ShowResourceBtn = 117,
+	AllianceFunction = 118,
+	ShowOLRewardLv = 119,
+	LimitUILv = 120,
+	LimitSceneLv = 121,
+	AirFristAttack = 122,
+	GuideBlockLv = 124,
+	AirTipsLv = 125,
+	CVPKickOut = 127,
+	NotInFinishedQuest = 128,
+	WantedPirateLV = 132
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// This manager keeps no state yet.
+/// </summary>
+public class WallsMgr
+{
+    public WallsMgr()
+    {
+    }
+}
