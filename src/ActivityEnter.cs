@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using net_pb;
-using Data.ServerConfig.V1;
 using System;
 
 

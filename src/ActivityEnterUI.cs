@@ -1,7 +1,5 @@
 using UnityEngine;
 using net_pb;
-using Data.ServerConfig.V1;
-using MonsterLove.Collections;
 
 public class ActivityEnterUI : MonoBehaviour
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using Data.ServerConfig.V1;
 
 public class ActivityItem : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Google2u;
 using net_pb;
 
 public class AirChipItemList : MonoBehaviour

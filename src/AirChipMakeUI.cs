@@ -1,5 +1,4 @@
 using UnityEngine;
-using Google2u;
 using net_pb;
 
 public class AirChipMakeUI : ComponentBase
@@ -136,7 +135,7 @@ public class AirChipMakeUI : ComponentBase
         // The boost is in units of 1/10000. For example, 3600 s with a boost of 2500 gives
         // 3600*10000/12500 = 2880 s.
         long initTime = (int)row.GetRowField(ExlField_AirPlaneMake.OriginalTime);
-        TimeLab.text = ((int)(initTime * 10000L / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)AttType.MANUFACTURE_SPEED_BUFF)))).ToSmartTimeFormatString();
+        TimeLab.text = ((int)(initTime * 10000L / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_FORGE_SPEED)))).ToSmartTimeFormatString();
 
         pathway.text = ExlDataMgr.GetTranslation(row.GetRowField(ExlField_AirPlaneMake.WayText).ToString());
 

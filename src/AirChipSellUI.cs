@@ -1,5 +1,4 @@
 using UnityEngine;
-using Google2u;
 public class AirChipSellUI : ComponentBase
 {
     public UILabel title;

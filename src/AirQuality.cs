@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using net_pb;
 
 /// <summary>
 /// Panel for raising a plane's grade: shows item and fuel costs, plane counts, buffs and queue

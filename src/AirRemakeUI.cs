@@ -1,4 +1,5 @@
 using UnityEngine;
+using net_pb;
 
 /// <summary>
 /// Window for rebuilding a plane: shows name, grade marker and icon, and sends the rebuild request.

@@ -1,4 +1,5 @@
 using UnityEngine;
+using net_pb;
 
 /// <summary>
 /// Confirm panel for scrapping a plane; only the item id is kept from Init.

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using net_pb;
 
 /// <summary>
 /// Panel for levelling a plane with materials and fuel, showing current and projected experience.

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using net.util;
-using net.component;
 
 /// <summary>
 /// Comment board panel: holds the alliance's comments, sorts them newest first and shows them in
@@ -212,7 +210,7 @@ public class AllianceLeaveMessage : ComponentBase
 	void ClickInputLeaveMessage()
 	{
         // The input panel may fail to open; return early rather than cast a null.
-        ComponentBase cb = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Alliance/AllianceLeaveMessageInput", ClosePanelEnum.HideBottomPanel);
+        ComponentBase cb = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Alliance/AllianceLeaveMessageInput", (int)ClosePanelEnum.HideBottomPanel);
         if (cb == null)
         {
             return;

@@ -1,5 +1,4 @@
 using System;
-using net.component;
 using net_pb;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using net.component;
 using net_pb;
 
 /// <summary>

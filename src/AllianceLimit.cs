@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using net.component;
 using net_pb;
 using UnityEngine;
 
@@ -175,12 +174,12 @@ public class AllianceLimit : ComponentBase
 	
 	void ClickAllianceGiftBtn()
 	{
-		WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Alliance/AllianceGifts", ClosePanelEnum.HideBottomPanel);
+		WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Alliance/AllianceGifts", (int)ClosePanelEnum.HideBottomPanel);
 	}
 	
 	void ClickChangeColor()
 	{
-		WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Alliance/AllianceChangeColor", ClosePanelEnum.HideBottomPanel);
+		WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Alliance/AllianceChangeColor", (int)ClosePanelEnum.HideBottomPanel);
 	}
 	
 	void ClickDescriptionBtn()
@@ -190,23 +189,23 @@ public class AllianceLimit : ComponentBase
 	
 	void ClickManageApplicants()
 	{
-		WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Alliance/AllianceManageApplicants", ClosePanelEnum.HideBottomPanel);
+		WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Alliance/AllianceManageApplicants", (int)ClosePanelEnum.HideBottomPanel);
 	}
 	
 	void ClickManageInvite()
 	{
-		WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Alliance/AllianceManageInvite", ClosePanelEnum.HideBottomPanel);
+		WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Alliance/AllianceManageInvite", (int)ClosePanelEnum.HideBottomPanel);
 	}
 	
 	
 	void ClickBlackManage()
 	{
-		WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Alliance/AllianceBlackManage", ClosePanelEnum.HideBottomPanel);
+		WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Alliance/AllianceBlackManage", (int)ClosePanelEnum.HideBottomPanel);
 	}
 	
 	void CreatManageMemberObj()
 	{
-        ComponentBase cb = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Alliance/AllianceManageMember", ClosePanelEnum.HideBottomPanel);
+        ComponentBase cb = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Alliance/AllianceManageMember", (int)ClosePanelEnum.HideBottomPanel);
         if (cb == null)
         {
             return;
@@ -251,7 +250,7 @@ public class AllianceLimit : ComponentBase
 	
 	void ClickChangeRecruitBtn()
 	{
-		WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Alliance/AllianceOpenRecruitment", ClosePanelEnum.HideBottomPanel);
+		WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Alliance/AllianceOpenRecruitment", (int)ClosePanelEnum.HideBottomPanel);
 	}
 	
 	void ClickChangeSignBtn(GameObject go)

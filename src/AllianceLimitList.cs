@@ -1,4 +1,3 @@
-using net.component;
 using UnityEngine;
 
 /// <summary>

@@ -227,7 +227,7 @@ public class AllianceMember : ComponentBase
 		{
 			if (this.MemberListPrefab == null)
 			{
-				this.MemberListPrefab = GameAssetCache.LoadPrefab("Prefabs/Alliance/AllianceMemberListOther", false, true, true);
+				this.MemberListPrefab = GameAssetCache.LoadPrefab("Prefabs/Alliance/AllianceMemberListOther", false, true, true) as GameObject;
 			}
 			// Members with a rank outside 1 to 5 fall into no group and are not shown.
 			foreach (PBAllianceMember current in AllianceMemberList)
@@ -263,7 +263,7 @@ public class AllianceMember : ComponentBase
 			base.gameObject.GetComponentInChildren<CommonUITitleSmall>().Init(ExlDataMgr.GetText(2000130), 0, false);
 			if (this.MemberListPrefab == null)
 			{
-				this.MemberListPrefab = GameAssetCache.LoadPrefab("Prefabs/Alliance/AllianceMemberList", false, true, true);
+				this.MemberListPrefab = GameAssetCache.LoadPrefab("Prefabs/Alliance/AllianceMemberList", false, true, true) as GameObject;
 			}
 			foreach (PBAllianceMember current2 in AllianceMemberList)
 			{

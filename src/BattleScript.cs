@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
 using System.IO;
-using SimpleJSON;
 using net_pb;
 
 /// <summary>

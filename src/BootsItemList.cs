@@ -1,5 +1,4 @@
 using UnityEngine;
-using Pellazo.MainLobbyLogicSpace;
 
 /// <summary>
 /// Adds a stat row for each boost slot that is set on the selected equipment row.

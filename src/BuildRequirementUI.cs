@@ -316,7 +316,7 @@ public class BuildRequirementUI : ComponentBase
 		AddQueueTime();
 		// At or above the configured max level, only the max-level view is shown and the
 		// requirement and reward grids are left as they were.
-		if (buildinginfo.level >= int.Parse(ExlField_GameConfig.GetArg1((int)ExlField_GameConfig._BuildingMaxLv)))
+		if (buildinginfo.level >= int.Parse(ExlField_GameConfig.GetArg1((int)GameConfigType.BuildLevelMax)))
 		{
 			BuildingUI.InitByBuildingMaxLev(info);
 			return;

@@ -4,7 +4,6 @@
 
 using UnityEngine;
 using net_pb;
-using table;
 
 public class BuildingRewardItem : MonoBehaviour
 {

@@ -50,4 +50,38 @@ public enum BuildingType : int {
 	Farm,//农场
 
 	Max ,
+
+	/// <summary>
+	/// Other names the code uses for the buildings above, matched by the upgrade table or the
+	/// handler each one goes with.
+	/// </summary>
+	BaseCommand = CVBase,//BaseUP
+	Dockyard = Dock,//DockUP
+	Hospital = Dock,//wounded ships are served by the dock
+	HeavyDockyard = ArtiDock,//DockArtiUP
+	iTools = ArtiDock,//OnDockArtiState
+	Academy = WarshipLab,//research queue
+	Scientific = WarshipLab,//research center
+	ResearchInstitution = ImprovedLab,//LabImprovedUP
+	Factory = shipyard,//FactoryUP
+	PlaneFactory = AircraftFactory,//飞机制造厂
+	NUCLEAR = NuclearReactor,
+	OIL = OilRig,
+	ElectricPlant = OilRig,//OilRigUP
+	ELECTRO = PowerPlant,
+	Alliance = AllianceCenter,
+	BBDockyard = BattleshipFactory,//BBShipyardUP
+	CCDockyard = CruiserShipFactory,//CCShipyardUP
+	DDDockyard = DestoryShipFactory,//DDShipyardUP
+
+	/// <summary>
+	/// Special buildings that never show a build timer. Their numbers are not known; they count
+	/// on after Max.
+	/// </summary>
+	Trigger = 41,
+	PvpActivity,
+	FleetCard,
+	LottoReplace,
+	UrgentRecruit,
+	UniqueSteel,
 }

@@ -394,7 +394,7 @@ public class BuildingUpItemList : MonoBehaviour {
 		
 		// Arg1 of the Building game config holds the top level as text. At or above it the max
 		// panel replaces the requirement list and nothing more is built.
-		if (buildinginfo.level >= int.Parse(ExlField_GameConfig.GetArg1(EC_GameConfigArg1.Building)))
+		if (buildinginfo.level >= int.Parse(ExlField_GameConfig.GetArg1((int)GameConfigType.BuildLevelMax)))
 		{
 			BuildingUI.InitByBuildingMaxLev(info);
 			MaxPanel.SetActive(true);
@@ -1100,7 +1100,7 @@ public class BuildingUpItemList : MonoBehaviour {
                     }
                 }
                 break;
-            case (int)BuildingType.StoreHouse:
+            case (int)BuildingType.Storehouse:
                 {
                     bottom.SetDesBottom(ExlDataMgr.GetText(2026));
 

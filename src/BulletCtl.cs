@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using proto;
 using net_pb;
 
 public class BulletCtl :MonoBehaviour {

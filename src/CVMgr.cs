@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
 using net_pb;
-using Module.Log;
 using UnityEngine;
 using Random = System.Random;
-using Module.ExDataMgr;
 
 public class CVMgr
 {

@@ -1,10 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using net.sf.json;
-using net.sf.json.util;
-using net.sf.json.regexp;
 using System;
-using net.sf.json.groovy;
 using net_pb;
 
 /// <summary>

@@ -1,8 +1,4 @@
 using UnityEngine;
-using net.sf.json;
-using net.sf.json.util;
-using net.sf.json.regexp;
-using net.sf.json.groovy;
 using net_pb;
 
 /// <summary>

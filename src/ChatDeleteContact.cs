@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using net.csharp.lua;
 
 public class ChatDeleteContact : ComponentBase
 {

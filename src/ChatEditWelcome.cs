@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 
-using net.csharp.lua;
 
 public class ChatEditWelcome : ComponentBase
 {

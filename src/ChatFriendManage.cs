@@ -1,5 +1,4 @@
 using UnityEngine;
-using net.csharp.lua;
 
 public class ChatFriendManage : ComponentBase
 {

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using net.csharp.lua;
-using net;
 
 public class ChatManage : ComponentBase
 {

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using NetMsg;
 using net_pb;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using NetMsg;
 
 /// <summary>
 /// One friend request entry: accept and reject for received invitations, revoke for sent ones.

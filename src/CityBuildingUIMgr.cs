@@ -196,7 +196,7 @@ public class CityBuildingUIMgr : MonoBehaviour
             return false;
         }
         ExlData data = ExlDataMgr.GetDataByName(uplevelname);
-        string level_limit = ExlField_GameConfig.GetArg1((int)SystemConfigKey.CONFIG_BUILD_LEVEL_LIMIT);
+        string level_limit = ExlField_GameConfig.GetArg1((int)GameConfigType.BuildLevelMax);
         if (info.level >= int.Parse(level_limit))
         {
             return false;

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DataTable;
 using UnityEngine;
 
 /// <summary>

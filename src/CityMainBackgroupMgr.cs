@@ -1,4 +1,3 @@
-using JaldeLio;
 using UnityEngine;
 using System.Collections.Generic;
 

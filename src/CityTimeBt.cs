@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using net_mine = net.protocol;
-using net_pb = net.protocol;
+using net_mine = net_pb;
 /// <summary>
 /// Drives the five queue buttons on the city screen; buttons are addressed by tag 1..5 and map to
 /// cityTimeBtn[tag-1] and cityTimePan[tag-1].

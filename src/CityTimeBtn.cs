@@ -1,6 +1,5 @@
 using UnityEngine;
-using net_mine = net.protocol;
-using net_pb = net.protocol;
+using net_mine = net_pb;
 /// <summary>
 /// One queue button: shows a count label and a progress bar driven either by a local countdown or
 /// by march info.
@@ -61,12 +60,12 @@ public class CityTimeBtn : MonoBehaviour
     {
         FinshLa.gameObject.SetActive(true);
         NormIcon.gameObject.SetActive(false);
-        if (type == (int)net_mine.EQueueTime.QUEUE_BUILDING)
+        if (type == (int)QueueTimeType.QUEUE_BUILDING)
         {
             FinishBgSp.spriteName = "DL-tubiaodi_lijiwancheng";
             _UpPic.spriteName = "DL-jindu_zi";
         }
-        if (type == (int)net_mine.EQueueTime.QUEUE_EQUIPMENT)
+        if (type == (int)QueueTimeType.QUEUE_EQUIPMENT)
         {
             FinishBgSp.spriteName = "DL-tubiaodi_kelingqu";
             _UpPic.spriteName = "DL-jindu_huang";

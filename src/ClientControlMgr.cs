@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using NGUI;
 using net_pb;
-using com.nucleus.commons.utils;
 
 /// <summary>
 /// 客户端控制UI

@@ -4,4 +4,8 @@ public enum ClosePanelEnum{
 	/// </summary>
 	CLOSE_EFFECT = 0,//关闭有效果
 	NO_CLOSE_EFFECT,
+	/// <summary>
+	/// Passed as the open effect of OpenCommonUIPanelBase: any value but 1 hides the panel beneath.
+	/// </summary>
+	HideBottomPanel,
 }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using net;
 using net_pb;
 
 /// <summary>
@@ -92,9 +91,9 @@ public class CommonBuildingUpUIMgr : MonoBehaviour
 
         // The target is the next level, capped at the configured maximum, so a max-level building
         // shows its own level rather than one past the table.
-        if (curLevel >= int.Parse(ExlField_GameConfig.GetArg1((int)GAMECONFIGID.MaxBuildLevel)))
+        if (curLevel >= int.Parse(ExlField_GameConfig.GetArg1((int)GameConfigType.BuildLevelMax)))
         {
-            curLevel = int.Parse(ExlField_GameConfig.GetArg1((int)GAMECONFIGID.MaxBuildLevel));
+            curLevel = int.Parse(ExlField_GameConfig.GetArg1((int)GameConfigType.BuildLevelMax));
         }
         else
         {
@@ -121,7 +120,7 @@ public class CommonBuildingUpUIMgr : MonoBehaviour
         }
 
         int OriginalTime = (int)Row.GetRowField(ExlField_BuildingUpgradeCommon.OriginalTime);
-        int effectValue = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)RoleBuffEffect.RoleBuffTime);
+        int effectValue = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_BUILDING_SPEED);
         // Boost is in hundredths of a percent: 3600 s with effect 5000 gives 3600 / 1.5 = 2400 s.
         // The result is truncated, and this value is also what gets queued locally on upgrade.
         iRealTime = (int)(OriginalTime * 1.0000f / (1.0000f + effectValue / 10000.0000f));

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Module.Log;
 
 using net_pb;
 

@@ -84,9 +84,9 @@ public class DockArtiUI : ComponentBase
         CityBuildingUpPrefab = (GameObject)GameAssetCache.LoadPrefab("Prefabs/CityUI/BuildingUpItemList", false, true, true);
         CheckAllianceState();
 
-        RallBuff.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(RoleBoostsType.ROLEBOOSTTYPE_RALLY_MCAP));
-        TrafficBuff.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(RoleBoostsType.ROLEBOOSTTYPE_CARRY_CAP));
-        RecourBuff.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(RoleBoostsType.ROLEBOOSTTYPE_PRODUCTION_YIELD_ARTILLERY_DOCK));
+        RallBuff.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)RoleBoostsType.ROLEBOOSTTYPE_RALLY_MCAP));
+        TrafficBuff.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)RoleBoostsType.ROLEBOOSTTYPE_CARRY_CAP));
+        RecourBuff.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)RoleBoostsType.ROLEBOOSTTYPE_PRODUCTION_YIELD_ARTILLERY_DOCK));
 
         // Each event added here is removed in OnDisable; keep the pairs matched or a closed screen
         // keeps getting calls.
@@ -237,7 +237,7 @@ public class DockArtiUI : ComponentBase
     void BuildUpdate()
     {
         //总产量加成
-        RecourBuff.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(RoleBoostsType.ROLEBOOSTTYPE_PRODUCTION_YIELD_ARTILLERY_DOCK));
+        RecourBuff.text = GameCoinUtil.ToQianFenHaoString(Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)RoleBoostsType.ROLEBOOSTTYPE_PRODUCTION_YIELD_ARTILLERY_DOCK));
     }
 
     void UpdateOneFormation(S2CWarShipFormation info)

@@ -1,10 +1,20 @@
 using System.Collections.Generic;
 using UnityEngine;
-using net.sf.json;
 using System;
 using net_pb;
 
 public class DockFormationInfo : ComponentBase {
+    /// <summary>
+    /// Viewing states held in State beside the server's formation states 0 to 6; they have no
+    /// known number and count on from 7.
+    /// </summary>
+    public static class EnumState
+    {
+        public const int LookComeBack = 7;
+        public const int LookOurOrMyOwnForce = 8;
+        public const int NoAuth = 9;
+    }
+
 
     //指示界面变化
     public GameObject IsAlertObj;

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using NGUI;
-using com.nucleus.commons.misc;
 using net_pb;
 
 /// <summary>

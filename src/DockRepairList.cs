@@ -124,7 +124,7 @@ public class DockRepairList : MonoBehaviour
         SetTypeBg(info.id);
         // Heal time per ship is scaled down by the training boost in units of 1/10000. A base of
         // 100 with a boost of 2500 gives 100 * 10000 / 12500 = 80 per ship.
-        needtime = (int)row.GetRowField(ExlField_Ship.HealTime) * 10000f / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsBufferType.TRAIN_ADDTION));
+        needtime = (int)row.GetRowField(ExlField_Ship.HealTime) * 10000f / (10000 + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_TRAINING_SPEED));
 
         SelectNum.text = "0";
         AddedNum = 0;

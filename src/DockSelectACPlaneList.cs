@@ -1,11 +1,5 @@
 using System;
 using UnityEngine;
-using net.pojo;
-using Module.Log;
-using Renriza.DataModel;
-using Renriza.DataModel.UIPresentationModel;
-using Module.Utils;
-using Module.Sound;
 
 /// <summary>
 /// One slot in a carrier's plane list, showing a plane's icon, level and quality, or an empty

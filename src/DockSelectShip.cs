@@ -1,10 +1,4 @@
 using UnityEngine;
-using net.pojo;
-using Module.Log;
-using Renriza.DataModel;
-using Renriza.DataModel.UIPresentationModel;
-using Module.Utils;
-using Module.Sound;
 
 /// <summary>
 /// Carousel of ship types grouped in threes, showing the three type names, their bonus totals,

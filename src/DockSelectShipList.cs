@@ -1,11 +1,5 @@
 using System;
 using UnityEngine;
-using net.pojo;
-using Module.Log;
-using Renriza.DataModel;
-using Renriza.DataModel.UIPresentationModel;
-using Module.Utils;
-using Module.Sound;
 
 /// <summary>
 /// One ship type in the carousel. It is black until that type appears in the barracks list.

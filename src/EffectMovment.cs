@@ -18,5 +18,10 @@ public enum EffectMovment
 
 public enum EffectType
 {
-	Effect_Login = 1
+	Effect_Login = 1,
+	/// <summary>
+	/// Carrier boost ids; their numbers are not known and count on from Effect_Login.
+	/// </summary>
+	CarrierTroopCapacity,
+	CarrierCVValuePercent
 }

@@ -1,6 +1,7 @@
 public enum EmpireQuestState
 {
 	Common = 0,
+	Unachieved = Common,
 	Finished = 1,
 	Collected = 2
 }

@@ -1,4 +1,3 @@
-using Exl;
 using UnityEngine;
 
 public class EmpireQuestItemMgr : MonoBehaviour {

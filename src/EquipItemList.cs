@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using net_pb;
 
 /// <summary>
 /// 装备打造界面装备物品是否能够进行升级的具体实现列表，也包括进入装备打造界面时候的界面绑定

@@ -531,7 +531,7 @@ public class EquipmentComBinUI : MonoBehaviour
             RightBtn.isEnabled = true;
             string silver = Line.GetRowField(ExlField_EquipMentMaking.NeedSilver).ToString();
             int costTime = (int) Line.GetRowField(ExlField_EquipMentMaking.OriginalTime);
-            int buff = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int) BoostsType.TIME_CHANGE);
+            int buff = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.ECONOMICS_FORGE_SPEED);
             // Time buff is in ten-thousandths: 600 s with buff 2000 gives 600 * 10000 / 12000 =
             // 500 s.
             int actTime = (int) (costTime*1.0*10000/(10000 + buff));

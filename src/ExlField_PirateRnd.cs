@@ -1,4 +1,3 @@
-using Game;
 
 /// <summary>
 /// Column indexes for the pirate random table. Every getter looks up the row whose ID is

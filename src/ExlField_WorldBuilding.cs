@@ -3,6 +3,13 @@
 /// range, WorldBuilding_Min to WorldBuilding_Max.
 /// </summary>
 public class ExlField_WorldBuilding {
+    /// <summary>
+    /// Point types: 5 city, 101 little wonder. Fortress has no known number, as WorldLand.Fortress.
+    /// </summary>
+    public const int CityBuilding = 5;
+    public const int MINMIRACLE = 101;
+    public const int Fortress = 103;
+
     public static readonly int ID;
     public static readonly int WorldBuildingType;
     public static readonly int WorldBuilding_Min;

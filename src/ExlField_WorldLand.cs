@@ -2,6 +2,11 @@
 /// Column positions for the WorldLand table. A field stays 0 when the table is null.
 /// </summary>
 public class ExlField_WorldLand {
+    /// <summary>
+    /// Land type of the stronghold; its number is not known, so it takes one past WorldLand's.
+    /// </summary>
+    public const int Stronghold = 104;
+
 
     public static readonly int ID;
     public static readonly int LandType;

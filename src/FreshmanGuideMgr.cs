@@ -4,10 +4,6 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using net.evnodor.modules.item;
-using net.evnodor.modules.battle.logic;
-using net.evnodor.modules.battle.common;
-using net.evnodor.modules.battle.utils;
 
 using net_pb;
 

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using net_pb;
-using SuperSocket.ClientEngine;
 using UnityEngine;
 
 

@@ -1,4 +1,3 @@
-using DataCenter;
 using UnityEngine;
 using net_pb;
 
@@ -214,7 +213,7 @@ public class FullScreenPop : ComponentBase
             else //正式sdk
             {
                 GUIDebugger.AddDebugString("=======FullScreenPop=====");
-                net_pb.Product_Pay product_pay = Game.PayMsg.getProductItem(fullScreenPayReward.goodsId);
+                Product_Pay product_pay = Game.PayMsg.getProductItem(fullScreenPayReward.goodsId);
                 int timeStamp = product_pay.GetCND_Start_time();
                 long end_time = timeStamp + renewend;//活动开始时间+充值后续期时长 得出活动续期结束时间
                 if (end_time > paystarttime)

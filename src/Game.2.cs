@@ -1,5 +1,3 @@
-using KingdomAdapter;
-using KingdomSocket;
 using UnityEngine;
 public partial class Game : Singleton<Game>{
     /// <summary>
@@ -9,16 +7,12 @@ public partial class Game : Singleton<Game>{
     /// </summary>
     public event OnMarketHelpTime MarketHelpTime;
     public event OnErrorBox ErrorBox;
-    public event OnGoldUpdate GoldUpdate;
-    public event OnChipUpdate ChipUpdate;
 
     /// <summary>
     /// A handler that throws stops the invocation, so later subscribers to the same event never run
     /// for that reply.
     /// </summary>
     public event OnMailSend MailSend;
-    public event OnMailOpen MailOpen;
-    public event OnMailDeleteOnce MailDeleteOnce;
     /// <summary>
     /// These events use server reply delegate types directly, so their handlers take the reply's
     /// own shape rather than a client-side wrapper.
@@ -26,14 +20,9 @@ public partial class Game : Singleton<Game>{
     public event OnS2CGroupDelResp MailGroupDeleteEvent;
     public event OnS2CGetRewardRet MailGetRewardEvent;
     public event OnS2CGetRewardSuccess MailGetRewardSuc;
-    public event OnMailDeleteAll MailDeleteAll;
-    public event OnMailOpenAll MailOpenAll;
-    public event OnMailSaveOpt MailSaveOpt;
-    public event OnMailGroupInitCount MailGroupInitCount;
     public event OnMailGroupNew MailGroupNewEvent;
     public event OnMailNew MailNewEvent;
     public event OnMailLoadMore MailGroupLoadMore;
-    public event OnMailListLoadMore MailListLoadMore;
     /// <summary>
     /// Adding the same handler twice makes it run twice per raise. Removing it once leaves one copy
     /// attached.
@@ -42,10 +31,7 @@ public partial class Game : Singleton<Game>{
     public event OnSortTable OnSortTableEvent;
     public event OnUpdateGroupListInfo UpdateGroupListInfoEvent;
     public event OnMailInGroupCount MailInGroupCountEvent;
-    public event OnMailList MailList;
-    public event OnMailGroupList MailGroupList;
     public event OnS2CAllianceNoticeNewGift AllianceNoticeNewGift;
-    public event OnAllianceGiftExpLevelChange AllianceGiftExpLevelChange;
 
     public event OnJudgeKickOutFromTower JudgeKickOutFromTowerEve;                                  //联盟堡垒中奇观被抢占
     public event OnAllianceHelpTimeDeleteInfo AllianceHelpTimeDeleteInfo;                           //联盟帮助消失信息
@@ -54,12 +40,6 @@ public partial class Game : Singleton<Game>{
     public event OnPirateAttack PirateAttackEve;                                                    //海盗攻击
     public event OnWantedPirateUpdate WantedPirateUpdateEve;                                        //悬赏消除
 
-    public event OnAllianceNoInPlayerOpt AllianceNoInPlayerOpt;                                    //加入联盟拒绝/允许
-    public event OnAllianceMyInviteSendCount AllianceMyInviteSendCount;                            //已受邀/已申请
-    public event OnAllianceBlockListResp AllianceBlockListResp;                                    //屏蔽玩家列表
-    public event OnAllianceBlockPlayerResp AllianceBlockPlayerResp;                                //屏蔽玩家回应
-    public event OnAllianceGetInvitedMyApplyResp AllianceGetInvitedMyApplyResp;                    //被邀请加入信息/申请加入
-    public event OnAllianceGetMyApplyResp AllianceGetMyApplyResp;                                  //申请加入玩家列表
     public event OnEmbassySendAllSuccess EmbassySendAllSuccess;                                    //大使增援确认发送
     public event OnEmbassySendOneSuccess EmbassySendOneSuccess;                                    //单个增援发送
     public event OnEmbassyReinforcesSuccess EmbassyReinforcesSuccess;                              //增援撤回
@@ -91,7 +71,6 @@ public partial class Game : Singleton<Game>{
     public event OnAllianceTowerResHelp AllianceTowerResHelpEvent;                                  //联盟堡垒求助回应
     public event OnAllianceChangeColor AllianceChangeColor;                                        //联盟通知/联盟变色
     public event OnAllianceChangeDesc AllianceChangeDesc;                                          //联盟描述
-    public event OnAlliancePostCommentSuccess AlliancePostCommentSuccess; 
     public event OnAddTrackingPositonDel OnAddTrackingPositonEvt; 
 
     public event OnGetPlayerInfo GetPlayerInfo;                                                    //查询玩家信息
@@ -101,7 +80,6 @@ public partial class Game : Singleton<Game>{
     public event OnSetTitleSuccess SetTitleSuccess;                                                //查询修改个人称号信息
     public event OnGetTitleInfo GetTitleInfo;                                                      //查询获取个人称号信息
     public event OnMiracleTitleList OnMiracleTitleListEvt;
-    public event OnOtherRoleDateInfo OtherRoleDateInfo;
 
     /// <summary>
     /// Reloading, list updates, triggers and removals arrive as separate events. A watchtower

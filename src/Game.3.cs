@@ -2,9 +2,6 @@ using System.Xml.Serialization;
 using System.Security.Cryptography;
 using System.Runtime.CompilerServices;
 using UnityEngine;
-using Qarth;
-using TdsSDK;
-using UI.Facebook;
 
 // 主程序
 public partial class Game : Singleton<Game>
@@ -58,7 +55,6 @@ public partial class Game : Singleton<Game>
     public event OnC2CItemUpdate ItemUpdateC2C;
     public event OnS2CWeaponDebris OnS2CWeaponDebrisEvent;
     public event OnS2CItemUseSuccess ItemUseSuccess;
-    public event OnItemBuySuccess ItemBuySuccess;
     #endregion
     #region union
     /// <summary>
@@ -131,7 +127,6 @@ public partial class Game : Singleton<Game>
     /// not called by the other.
     /// </summary>
     public event OnQueueTimeFinish QueueTimeFinish;
-    public event OnQueueTimeFinshInMgr QueueTimeFinshInMgr;
     public event OnS2CQueueTimeUpdate QueueTimeUpdate;
     #endregion
     #region world data

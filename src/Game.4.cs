@@ -1,4 +1,3 @@
-using Data;
 using System;
 using System.Collections.Generic;
 using System.Security.Cryptography;
@@ -11,164 +10,97 @@ public partial class Game : Singleton<Game>
 {
     #region event
 
-    public delegate void OnReLoginInvalidToken();
     /// <summary>
     /// Raised when a re-login is rejected for an invalid token. Subscribers typically send the
     /// player back to the login flow.
     /// </summary>
     public event OnReLoginInvalidToken ReLoginInvalidToken;
 
-    public delegate void OnSetProgress(int progress);
     public event OnSetProgress SetProgressEvent;
 
-    public delegate void OnCheckGetListLater(int index);
     public event OnCheckGetListLater CheckGetLaterEvent;
 
-    public delegate void OnGetServerVersion(PBServerVersion msg);
     public event OnGetServerVersion GetServerVersionEvent;
 
     /// <summary>
     /// The token here is an int, unlike the string SDK token stored in _TokenStr.
     /// </summary>
-    public delegate void OnLoginGameLater(int token, int playerId, String name, int sex, int level, int exp);
     public event OnLoginGameLater LoginGameLaterEvent;
 
-    public delegate void OnS2CLoginFail(int errorId);
     public event OnS2CLoginFail OnS2CLoginFailEvent;
 
-    public delegate void OnGetServerIpPortLater(String ip, int port);
     public event OnGetServerIpPortLater GetIpPortLater;
 
-    public delegate void OnS2CCreatSessionSuccess_bw();
     public event OnS2CCreatSessionSuccess_bw CreatSessionSuccess;
 
-    /// <summary>
-    /// 改成buffer图标的全屏提示设计
-    /// </summary>
-    /// <param name="data"></param>
-    public delegate void DisplayPromptCenterDelegate(object data);
     /// <summary>
     /// Full-screen prompt, redesigned to show a buffer icon. The payload is untyped, so subscribers
     /// must cast to the expected type.
     /// </summary>
     public event DisplayPromptCenterDelegate DisplayPromptCenterEvt;
 
-    /// <summary>
-    /// 后台返回玩家的书签信息
-    /// </summary>
-    /// <param name="msg"></param>
-    public delegate void BookMarkInfoDelegate(PBBookMarkInfo msg);
     public event BookMarkInfoDelegate BookMarkInfoEvt;
 
-    /// <summary>
-    /// 添加书签
-    /// </summary>
-    /// <param name="msg"></param>
-    public delegate void BookMarkAddDelegate(PBBookMarkSaveResp msg);
     public event BookMarkAddDelegate BookMarkAddEvt;
 
-    /// <summary>
-    /// 编辑书签
-    /// </summary>
-    /// <param name="msg"></param>
-    public delegate void BookMarkEditDelegate(PBBookMarkUpdateResp msg);
     public event BookMarkEditDelegate BookMarkEditEvt;
 
-    /// <summary>
-    /// 删除书签
-    /// </summary>
-    /// <param name="msg"></param>
-    public delegate void BookMarkDeleteDelegate(PBBookMarkDeleteResp msg);
     public event BookMarkDeleteDelegate BookMarkDeleteEvt;
 
     public event OnS2COnlineRewardInfo OnlineRewardInfo;
-    public delegate void OnS2COnlineRewardInfo(PBOnlineRewardResp msg);
 
     public event OnS2COnlineRewardDeliverResp OnlineRewardDeliverResp;
-    public delegate void OnS2COnlineRewardDeliverResp(PBOnlineRewardDeliverResp msg);
 
-    public delegate void OnS2CGameStartDaysDel(PBServerStartDaysResp msg);
     public event OnS2CGameStartDaysDel OnS2CGameStartDaysEvt;
 
-    public delegate void OnS2CEnterGameDel(PBActivityInfo msg);
     public event OnS2CEnterGameDel OnS2CEnterGameEvt;
 
-    public delegate void OnS2CPlayerRankingDel(PBPlayerList msg);
     public event OnS2CPlayerRankingDel OnS2CPlayerRankingEvt;
 
-    public delegate void OnS2CAllianceRankingDel(PBAllianceListByPage msg);
     public event OnS2CAllianceRankingDel OnS2CAllianceRankingEvt;
 
-    public delegate void OnS2CRankingDetailDel(PBPlayerRanking msg);
     public event OnS2CRankingDetailDel OnS2CRankingDetailEvt;
 
-    public delegate void OnS2CHeadIconChangeDel(PBHeadIdChange msg);
     public event OnS2CHeadIconChangeDel OnS2CHeadIconChangeEvt;
 
-    public delegate void OnS2CUserRankingDel(PBPlayerRankingCresp msg);
     public event OnS2CUserRankingDel OnS2CUserRankingEvt;
 
-    public delegate void OnS2CSearchPlayerList(PBFriendSearchListDetailResp msg);
     public event OnS2CSearchPlayerList playerList;
 
-    public delegate void OnS2CSearchAllianceList(PBFriendSearchAlliance msg);
     public event OnS2CSearchAllianceList AllianceList;
 
-    public delegate void OnS2CGetARes(PBRes msg);
     public event OnS2CGetARes GetARes;
 
-    public delegate void OnS2CCVPieceUpdate(PBCVpieceUpdate msg);
     public event OnS2CCVPieceUpdate S2CCVPieceUpdateEvent;
-    public delegate void OnS2CCVInfoUpdate(PBCVInfoUpdate msg);
     public event OnS2CCVInfoUpdate S2CCVInfoUpdateEvent;
-    public delegate void OnS2CGetCV(PBCVSkill msg);
     public event OnS2CGetCV S2CGetCVEvent;
 
-    public delegate void OnS2CCVAddDelete(PBCV msg);
     public event OnS2CCVAddDelete CVAddDeleteEvent;
 
-    public delegate void OnS2CThroughArg(PBInfoUpdate msg);
     public event OnS2CThroughArg S2CThroughArgEvent;
 
-    public delegate void OnS2CchargeUpdate(PBInfoUpdate_C_N msg);
     public event OnS2CchargeUpdate S2CchargeUpdateEvent;
 
-    /// <summary>
-    /// Carries values already derived from the charge update: VIP level, rate, and whether the
-    /// double bonus applied. Raise it only after S2CchargeUpdateEvent has been handled.
-    /// </summary>
-    public delegate void OnS2CchargeUpdateAfter(int vip, int rate, bool isDouble);
     public event OnS2CchargeUpdateAfter S2CchargeUpdateAfterEvent;
 
-    public delegate void OnBindAccount();
     public event OnBindAccount OnBindAccountEvent;
-    public delegate void OnCVPlaneUpdate(PBCVPlaneUpdate msg);
     public event OnCVPlaneUpdate CVPlaneUpdateEvent;
 
-    public delegate void OnS2CCVReveice(PBCVReceiveInfo msg);
     public event OnS2CCVReveice S2CCVReveiceEvent;
 
-    public delegate void OnS2CCVBuyAndUpTime(PBCVInfoUpdate msg);
     public event OnS2CCVBuyAndUpTime S2CCVBuyAndUpTimeEvt;
 
-    public delegate void OnS2CCVBuyAndUp(PBCVBuyAndUpGradeInfo msg);
     public event OnS2CCVBuyAndUp S2CCVBuyAndUpEvt;
-    public delegate void OnS2CGetPlane(PBCVPlane msg);
     public event OnS2CGetPlane GetPlane;
 
-    public delegate void OnS2CAirOnACChanged(PBPlaneOnAcChanged msg);
     public event OnS2CAirOnACChanged AirOnACChanged;
 
-    public delegate void OnCVSkillUpdate(PBCVSkillInfoUpdate msg);
     public event OnCVSkillUpdate CVSkillUpdateEvent;
 
-    public delegate void OnCVSkillPointUpdate(PBCVInfoUpdate msg);
     public event OnCVSkillPointUpdate CVSkillPointUpdateEvent;
 
-    public delegate void OnCVSkillResetUpdate(PBCVSkillUpdate msg);
     public event OnCVSkillResetUpdate CVSkilResetUpdateEvent;
 
-    public delegate void OnClickCancelUpgradeD(PBForceUpgradeInfo msg);
     public event OnClickCancelUpgradeD CancelUpgradeEvt;
 
     /// <summary>
@@ -177,75 +109,56 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public event OnClickCancelUpgradeD RadarUnLockEvt;
 
-    public delegate void OnExlDataInitStart();
     public event OnExlDataInitStart ExlDataInitStartEvt;
 
-    public delegate void OnExlDataInitEnd();
     public event OnExlDataInitEnd ExlDataInitEndEvt;
 
-    public delegate void OnInitPayList();
     public event OnInitPayList InitPayListEvt;
 
-    public delegate void OnUpdatePayActivity(PBExchangeStateUpdate msg);
     public event OnUpdatePayActivity OnUpdatePayActivityEvt;
 
-    public delegate void OnFullScreen(bool bFlag);
     public event OnFullScreen FullScreenEvt;
 
-    public delegate void OnPayReward(PBWelfareRsp msg);
     public event OnPayReward OnPayRewardEvt;
-
-    public delegate void OnS2CMonthReward(PBMonthCardInfo msg);
 
     public event OnS2CMonthReward OnS2CMonthRewardEvt;
 
-    public delegate void OnChangeLanguage();
     public event OnChangeLanguage ChangeLanguageEvt;
 
-    public delegate void OnS2CUseExchange(PBUseExchangeResponse msg);
     public event OnS2CUseExchange UseExchangeEvent;
 
-    public delegate void OnS2CGetServer(PBOnenetStateResponse msg);
     public event OnS2CGetServer OnS2CGetServerEvent;
 
-    public delegate void OnS2CWONDER_SEE_SCORE(PBWonderShapeCmp msg);
     public event OnS2CWONDER_SEE_SCORE S2CWONDER_SEE_SCORE_Event;
 
     #endregion
 
     #region 属性值
     //拥有的角色
-    private Dictionary<int, long> _roleDataList = new Dictionary<int, long>();
     /// <summary>
     /// The setter replaces the whole dictionary, so any reference a caller cached from an earlier
     /// get stops reflecting later changes.
     /// </summary>
     public Dictionary<int, long> RoleData { get { return _roleDataList; } set { _roleDataList = value; } }
     //拥有角色的战力
-    private Dictionary<int, long> _rolePower = new Dictionary<int, long>();
     public Dictionary<int, long> RolePower { get { return _rolePower; } set { _rolePower = value; } }
     //accountSdk返回的token
     public string _TokenStr { get { return PlayerPrefs.GetString("LastToken"); } set { PlayerPrefs.SetString("LastToken",value); } }
     //账号SDK返回的认证方式（1：游客账号   2：unisdk平台账号）
-    private int _AuthType;
     /// <summary>
     /// Per the SDK note, 1 means guest account and 2 means platform account; no other values are
     /// handled here.
     /// </summary>
     public int AuthType { get { return _AuthType; } set { _AuthType = value; } }
     //切换到的serverid
-    private int _switchServerId;
     public int SwitchServerId { get { return _switchServerId; } set { _switchServerId = value; } }
     //玩家每个服上的角色
-    private Dictionary<int, long> _havaRoleId = new Dictionary<int, long>();
     /// <summary>
     /// This holds the role owned on each server, keyed by server id. Replacing it through the
     /// setter has the same stale-reference effect as RoleData.
     /// </summary>
     public Dictionary<int, long> HavaRoleId { get { return _havaRoleId; } set { _havaRoleId = value; } }
     //内存不足方式动态加载图片用到的
-    private float _screenwidth;
-    private float _screenheight;
     /// <summary>
     /// These have no setters here; they stay 0 unless assigned elsewhere in this partial class, and
     /// are used when loading images dynamically under low memory.
@@ -253,23 +166,18 @@ public partial class Game : Singleton<Game>
     public float ScreenWidth { get { return _screenwidth; } }
     public float ScreenHeight { get { return _screenheight; } }
 
-    private bool _isShowBattleTip = false;
     public bool IsShowBattaleTip { get { return _isShowBattleTip; } set { _isShowBattleTip = value; } }
 
     //是否增援行军
-    private bool isAllianceShipHelp = false;
     public bool IsAllianceShipHelp { get { return isAllianceShipHelp; } set { isAllianceShipHelp = value; } }
 
     //是否点击了增援按钮
-    private bool isClickShipHelpBtn = false;
     public bool IsClickShipHelpBtn { get { return isClickShipHelpBtn; } set { isClickShipHelpBtn = value; } }
 
     //用来判断是不是由升级界面弹出的界面
-    private bool isOpenByLevelUp = false;
     public bool IsOpenByLevelUp { get { return isOpenByLevelUp; } set { isOpenByLevelUp = value; } }
 
     //是否重新和服务器建立连接(判断是否是切换服务器，如果是的话后台重登之后才能进入主界面)
-    private bool _CheckSocketServerIp = false;
     /// <summary>
     /// Set when switching servers. The main screen should only be entered after the background
     /// re-login finishes while this is true.
@@ -278,14 +186,12 @@ public partial class Game : Singleton<Game>
 
     //当前场景类型
     //1:登录界面 2：主页 3：战斗
-    private ESceneType _ESceneType;
     /// <summary>
     /// Per the note, the values are 1 login, 2 home and 3 battle. A default-initialized value is 0,
     /// which matches none of them until the scene is set.
     /// </summary>
     public ESceneType SceneType { get { return _ESceneType; } set { _ESceneType = value; } }
     //玩家当前处于的服务器列表
-    private List<PBServerInfo> _serverList;
     /// <summary>
     /// Null until assigned, so callers must check before iterating.
     /// </summary>
@@ -308,7 +214,6 @@ public partial class Game : Singleton<Game>
     public PBRoleInfo ClientRoleInfo { get { return RoleInfo; } set { RoleInfo = value; } } 
 
     //战斗结果类
-    private net_pb.S2CFightResult _S2CFightResult = null;
     /// <summary>
     /// This is static but stored on the instance, so it holds only the latest fight result and is
     /// overwritten by the next one.

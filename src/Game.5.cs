@@ -587,101 +587,101 @@ public partial class Game : Singleton<Game>
         // Every forwarder below follows the same pattern. It calls the screen's delegate only when
         // something is subscribed, so an event with no open listener is silently dropped rather
         // than queued.
-        if (Singleton<Game>.Instance.TimeUpdateDele != null)
+        if (Singleton<Game>.Instance.ServerTimeUpdateEvt != null)
         {
-            Singleton<Game>.Instance.TimeUpdateDele();
+            Singleton<Game>.Instance.ServerTimeUpdateEvt();
         }
     }
 
     public static void OnFinishTimeUpdateEvt()
     {
-        if (Singleton<Game>.Instance.EventFinishUdateDele != null)
+        if (Singleton<Game>.Instance.FinishTimeUpdateEvt != null)
         {
-            Singleton<Game>.Instance.EventFinishUdateDele();
+            Singleton<Game>.Instance.FinishTimeUpdateEvt();
         }
     }
 
     //强弱装备交换成功
     public static void EquipmentSwitchSuccess()
     {
-        if (Singleton<Game>.instance.EquipMentSwitchDelegete != null)
+        if (Singleton<Game>.instance.EquipmentSwitch != null)
         {
-            Singleton<Game>.instance.EquipMentSwitchDelegete();
+            Singleton<Game>.instance.EquipmentSwitch();
         }
     }
     //更换改变成功
     public static void EquipmentChangeSuccess(int State, int grilleId, int equipId)
     {
-        if (Singleton<Game>.instance.EquipMentChangeDelegete != null)
+        if (Singleton<Game>.instance.EquipmentChange != null)
         {
-            Singleton<Game>.instance.EquipMentChangeDelegete(State, grilleId, equipId);
+            Singleton<Game>.instance.EquipmentChange(State, grilleId, equipId);
         }
     }
 
     //增加装备成功
     public static void EquipmentAddSuccess(PBItem Equip)
     {
-        if (Singleton<Game>.instance.EquipMentAddDelegete != null)
+        if (Singleton<Game>.instance.EquipmentAdd != null)
         {
-            Singleton<Game>.instance.EquipMentAddDelegete(Equip);
+            Singleton<Game>.instance.EquipmentAdd(Equip);
         }
     }
     //增加飞机成功
     public static void AirItemAddSuccess(PBItem Equip)
     {
-        if (Singleton<Game>.instance.AirItemAddDelegete != null)
+        if (Singleton<Game>.instance.AirItemAdd != null)
         {
-            Singleton<Game>.instance.AirItemAddDelegete(Equip);
+            Singleton<Game>.instance.AirItemAdd(Equip);
         }
     }
     //活动刷新
     public static void UpdateActivityOK()
     {
-        if (Singleton<Game>.instance.UpdateActivityOKDelegete != null)
+        if (Singleton<Game>.instance.UpdateActivity != null)
         {
-            Singleton<Game>.instance.UpdateActivityOKDelegete();
+            Singleton<Game>.instance.UpdateActivity();
         }
     }
     //战斗力变化
     public static void PowerUpdate()
     {
-        if (Singleton<Game>.instance.updatePowerDelegete != null)
+        if (Singleton<Game>.instance.PowerUpdateEvent != null)
         {
-            Singleton<Game>.instance.updatePowerDelegete();
+            Singleton<Game>.instance.PowerUpdateEvent();
         }
     }
 
     public static void UpDateTimeQueue()
     {
-        if (Singleton<Game>.instance.UpDateTimeQueueDelegete != null)
+        if (Singleton<Game>.instance.UpdateQueuetime != null)
         {
-            Singleton<Game>.instance.UpDateTimeQueueDelegete();
+            Singleton<Game>.instance.UpdateQueuetime();
         }
     }
 
     //更新装备
     public static void EquipmentUpdateSuccess(PBItem Equip)
     {
-        if (Singleton<Game>.instance.EquipmentUpdateDelegete != null)
+        if (Singleton<Game>.instance.EquipmentUpdate != null)
         {
-            Singleton<Game>.instance.EquipmentUpdateDelegete(Equip);
+            Singleton<Game>.instance.EquipmentUpdate(Equip);
         }
     }
 
     //删除装备
     public static void EquipmentDeleteSuccess(int EquipId)
     {
-        if (Singleton<Game>.instance.EquipmentDeleteDelegete != null)
+        if (Singleton<Game>.instance.EquipmentDelete != null)
         {
-            Singleton<Game>.instance.EquipmentDeleteDelegete(EquipId);
+            Singleton<Game>.instance.EquipmentDelete(EquipId);
         }
     }
     //删除飞机
     public static void AirItemDeleteSuccess(int AriId)
     {
-        if (Singleton<Game>.instance.AirItemDeleteDelegete != null)
+        if (Singleton<Game>.instance.AirItemDelete != null)
         {
-            Singleton<Game>.instance.AirItemDeleteDelegete(AriId);
+            Singleton<Game>.instance.AirItemDelete(AriId);
         }
     }
 
@@ -690,124 +690,124 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CFightScriptIDSuccess(PBArg3 info)
     {
-        if (Singleton<Game>.instance.S2CFightScriptIDDelegete != null)
+        if (Singleton<Game>.instance.S2CFightScriptID != null)
         {
-            Singleton<Game>.instance.S2CFightScriptIDDelegete(info);
+            Singleton<Game>.instance.S2CFightScriptID(info);
         }
     }
 
     //更新资源
     public static void OnResourceUpdateEvent(int type)
     {
-        if (Singleton<Game>.instance.S2CResourceUpadeDelegete != null)
+        if (Singleton<Game>.instance.OnResourceUpdate != null)
         {
-            Singleton<Game>.instance.S2CResourceUpadeDelegete(type);
+            Singleton<Game>.instance.OnResourceUpdate(type);
         }
     }
 
     //打开联盟礼包
     public static void S2CAllianceGiftOpen()
     {
-        if (Singleton<Game>.instance.S2CAllianceGiftOpenDelegete != null)
+        if (Singleton<Game>.instance.AllianceGiftOpen != null)
         {
-            Singleton<Game>.instance.S2CAllianceGiftOpenDelegete();
+            Singleton<Game>.instance.AllianceGiftOpen();
         }
     }
 
     public static void S2CAfterEnterGame()
     {
-        if (Singleton<Game>.instance.s2cAfterEnterGame != null)
+        if (Singleton<Game>.instance.AfterEnterGame != null)
         {
-            Singleton<Game>.instance.s2cAfterEnterGame();
+            Singleton<Game>.instance.AfterEnterGame();
         }
     }
 
     public static void S2CGamePing()
     {
-        if (Singleton<Game>.instance.s2cGameGamePing != null)
+        if (Singleton<Game>.instance.GamePing != null)
         {
-            Singleton<Game>.instance.s2cGameGamePing();
+            Singleton<Game>.instance.GamePing();
         }
     }
 
     public static void S2CKeySoundVolume()
     {
-        if (Singleton<Game>.instance.s2cKeySoundVolume != null)
+        if (Singleton<Game>.instance.KeySoundVolume != null)
         {
-            Singleton<Game>.instance.s2cKeySoundVolume();
+            Singleton<Game>.instance.KeySoundVolume();
         }
     }
 
     public static void S2CBgVolume()
     {
-        if (Singleton<Game>.instance.s2cBgVolume != null)
+        if (Singleton<Game>.instance.BgVolume != null)
         {
-            Singleton<Game>.instance.s2cBgVolume();
+            Singleton<Game>.instance.BgVolume();
         }
     }
 
     public static void C2CMoveInWorld()
     {
-        if (Singleton<Game>.instance.c2cMoveInWorld != null)
+        if (Singleton<Game>.instance.MoveInWorld != null)
         {
-            Singleton<Game>.instance.c2cMoveInWorld();
+            Singleton<Game>.instance.MoveInWorld();
         }
     }
 
     public static void S2CBuffUpdate()
     {
-        if (Singleton<Game>.instance.s2CBuffUpdate != null)
+        if (Singleton<Game>.instance.BuffUpdate != null)
         {
-            Singleton<Game>.instance.s2CBuffUpdate();
+            Singleton<Game>.instance.BuffUpdate();
         }
     }
 
     public static void S2CBufferInit()
     {
-        if (Singleton<Game>.instance.s2CBufferInit != null)
+        if (Singleton<Game>.instance.BufferInit != null)
         {
-            Singleton<Game>.instance.s2CBufferInit();
+            Singleton<Game>.instance.BufferInit();
         }
     }
 
 
     public static void S2CRoleBoostsUpdate()
     {
-        if (Singleton<Game>.instance.s2CRoleBoostsUpdate != null)
+        if (Singleton<Game>.instance.RoleBoostsUpdateTo != null)
         {
-            Singleton<Game>.instance.s2CRoleBoostsUpdate();
+            Singleton<Game>.instance.RoleBoostsUpdateTo();
         }
     }
 
     public static void S2CRoleDataUpdate()
     {
-        if (Singleton<Game>.instance.s2CRoleDataUpdate != null)
+        if (Singleton<Game>.instance.RoleDataUpdateTo != null)
         {
-            Singleton<Game>.instance.s2CRoleDataUpdate();
+            Singleton<Game>.instance.RoleDataUpdateTo();
         }
     }
 
     public static void S2CLevelUpRewardSuccess()
     {
-        if (Singleton<Game>.instance.s2CLevelUpRewardSuccess != null)
+        if (Singleton<Game>.instance.LevelUpRewardSuccess != null)
         {
-            Singleton<Game>.instance.s2CLevelUpRewardSuccess();
+            Singleton<Game>.instance.LevelUpRewardSuccess();
         }
     }
 
     public static void LocalWorldMianRadioBtnState(int StackCount)
     {
-        if (Singleton<Game>.instance.localWorldMianRadioBtnState != null)
+        if (Singleton<Game>.instance.WorldMianRadioBtnState != null)
         {
-            Singleton<Game>.instance.localWorldMianRadioBtnState(StackCount);
+            Singleton<Game>.instance.WorldMianRadioBtnState(StackCount);
         }
     }
 
     public static void S2CMarketHelpTime(int time)
     {
-        if (Singleton<Game>.instance.s2CMarketHelpTime != null)
+        if (Singleton<Game>.instance.MarketHelpTime != null)
         {
-            Singleton<Game>.instance.s2CMarketHelpTime(time);
+            Singleton<Game>.instance.MarketHelpTime(time);
         }
     }
 
@@ -817,257 +817,257 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CErrorBox(string messageStr)
     {
-        if (Singleton<Game>.instance.s2CErrorBox != null)
+        if (Singleton<Game>.instance.ErrorBox != null)
         {
-            Singleton<Game>.instance.s2CErrorBox(messageStr);
+            Singleton<Game>.instance.ErrorBox(messageStr);
         }
     }
 
     public static void S2CRefresGoldUpdate()
     {
-        if (Singleton<Game>.instance.s2CRefresGoldUpdate != null)
+        if (Singleton<Game>.instance.GoldUpdate != null)
         {
-            Singleton<Game>.instance.s2CRefresGoldUpdate();
+            Singleton<Game>.instance.GoldUpdate();
         }
     }
 
     public static void S2CRefresChipUpdate()
     {
-        if (Singleton<Game>.instance.s2CRefresChipUpdate != null)
+        if (Singleton<Game>.instance.ChipUpdate != null)
         {
-            Singleton<Game>.instance.s2CRefresChipUpdate();
+            Singleton<Game>.instance.ChipUpdate();
         }
     }
 
     public static void S2CMailSend(S2CMaillInfo ays)
     {
-        if (Singleton<Game>.instance.s2CMailSend != null)
+        if (Singleton<Game>.instance.MailSend != null)
         {
-            Singleton<Game>.instance.s2CMailSend(ays);
+            Singleton<Game>.instance.MailSend(ays);
         }
     }
 
     public static void S2CMailOpen(S2CMaillInfo ays)
     {
-        if (Singleton<Game>.instance.s2CMailOpen != null)
+        if (Singleton<Game>.instance.MailOpen != null)
         {
-            Singleton<Game>.instance.s2CMailOpen(ays);
+            Singleton<Game>.instance.MailOpen(ays);
         }
     }
 
     public static void S2CMailDeleteOnce(PBLongs ays)
     {
-        if (Singleton<Game>.instance.s2CMailDeleteOnce != null)
+        if (Singleton<Game>.instance.MailDeleteOnce != null)
         {
-            Singleton<Game>.instance.s2CMailDeleteOnce(ays);
+            Singleton<Game>.instance.MailDeleteOnce(ays);
         }
     }
 
     public static void S2CGroupDeleteResp()
     {
-        if (Singleton<Game>.instance.s2CGroupDeleteResp != null)
+        if (Singleton<Game>.instance.MailGroupDeleteEvent != null)
         {
-            Singleton<Game>.instance.s2CGroupDeleteResp();
+            Singleton<Game>.instance.MailGroupDeleteEvent();
         }
     }
 
     public static void S2CGetReward()
     {
-        if (Singleton<Game>.instance.s2CGetReward != null)
+        if (Singleton<Game>.instance.MailGetRewardEvent != null)
         {
-            Singleton<Game>.instance.s2CGetReward();
+            Singleton<Game>.instance.MailGetRewardEvent();
         }
     }
 
     public static void S2CGetRewardSuccess()
     {
-        if (Singleton<Game>.instance.s2CGetRewardSuccess != null)
+        if (Singleton<Game>.instance.MailGetRewardSuc != null)
         {
-            Singleton<Game>.instance.s2CGetRewardSuccess();
+            Singleton<Game>.instance.MailGetRewardSuc();
         }
     }
 
     public static void S2CMailDeleteAll()
     {
-        if (Singleton<Game>.instance.s2CMailDeleteAll != null)
+        if (Singleton<Game>.instance.MailDeleteAll != null)
         {
-            Singleton<Game>.instance.s2CMailDeleteAll();
+            Singleton<Game>.instance.MailDeleteAll();
         }
     }
 
     public static void S2CMailOpenAll()
     {
-        if (Singleton<Game>.instance.s2CMailOpenAll != null)
+        if (Singleton<Game>.instance.MailOpenAll != null)
         {
-            Singleton<Game>.instance.s2CMailOpenAll();
+            Singleton<Game>.instance.MailOpenAll();
         }
     }
 
     public static void S2CMailSaveOpt(PBLongIntKeyValue ays)
     {
-        if (Singleton<Game>.instance.s2CMailSaveOpt != null)
+        if (Singleton<Game>.instance.MailSaveOpt != null)
         {
-            Singleton<Game>.instance.s2CMailSaveOpt(ays);
+            Singleton<Game>.instance.MailSaveOpt(ays);
         }
     }
 
     public static void S2CMailGroupInitCount()
     {
-        if (Singleton<Game>.instance.s2CMailGroupInitCount != null)
+        if (Singleton<Game>.instance.MailGroupInitCount != null)
         {
-            Singleton<Game>.instance.s2CMailGroupInitCount();
+            Singleton<Game>.instance.MailGroupInitCount();
         }
     }
 
     public static void S2CMailGroupNew()
     {
-        if (Singleton<Game>.instance.s2CMailGroupNew != null)
+        if (Singleton<Game>.instance.MailGroupNewEvent != null)
         {
-            Singleton<Game>.instance.s2CMailGroupNew();
+            Singleton<Game>.instance.MailGroupNewEvent();
         }
     }
 
     public static void S2CMailNew(S2CMaillInfo mailInfo)
     {
-        if (Singleton<Game>.instance.s2CMailNew != null)
+        if (Singleton<Game>.instance.MailNewEvent != null)
         {
-            Singleton<Game>.instance.s2CMailNew(mailInfo);
+            Singleton<Game>.instance.MailNewEvent(mailInfo);
         }
     }
 
     public static void S2CMailGroupLoadMore(S2CTypeMail ays)
     {
-        if (Singleton<Game>.instance.s2CMailGroupLoadMore != null)
+        if (Singleton<Game>.instance.MailGroupLoadMore != null)
         {
-            Singleton<Game>.instance.s2CMailGroupLoadMore(ays);
+            Singleton<Game>.instance.MailGroupLoadMore(ays);
         }
     }
 
     public static void S2CMailListLoadMore(S2CGroupMail ays)
     {
-        if (Singleton<Game>.instance.s2CMailListLoadMore != null)
+        if (Singleton<Game>.instance.MailListLoadMore != null)
         {
-            Singleton<Game>.instance.s2CMailListLoadMore(ays);
+            Singleton<Game>.instance.MailListLoadMore(ays);
         }
     }
 
     public static void OpenMailInGroupList(int groupId, long argId)
     {
-        if (Singleton<Game>.instance.openMailInGroupList != null)
+        if (Singleton<Game>.instance.OpenMailInGroupListEvent != null)
         {
-            Singleton<Game>.instance.openMailInGroupList(groupId, argId);
+            Singleton<Game>.instance.OpenMailInGroupListEvent(groupId, argId);
         }
     }
 
     public static void SortTable(int groupId, long argId)
     {
-        if (Singleton<Game>.instance.sortTable != null)
+        if (Singleton<Game>.instance.OnSortTableEvent != null)
         {
-            Singleton<Game>.instance.sortTable(groupId, argId);
+            Singleton<Game>.instance.OnSortTableEvent(groupId, argId);
         }
     }
 
     public static void UpdateGroupListInfo(S2CMaillInfo info)
     {
-        if (Singleton<Game>.instance.updateGroupListInfo != null)
+        if (Singleton<Game>.instance.UpdateGroupListInfoEvent != null)
         {
-            Singleton<Game>.instance.updateGroupListInfo(info);
+            Singleton<Game>.instance.UpdateGroupListInfoEvent(info);
         }
     }
 
     public static void S2CMailInGroupCount()
     {
-        if (Singleton<Game>.instance.s2CMailInGroupCount != null)
+        if (Singleton<Game>.instance.MailInGroupCountEvent != null)
         {
-            Singleton<Game>.instance.s2CMailInGroupCount();
+            Singleton<Game>.instance.MailInGroupCountEvent();
         }
     }
 
     public static void S2CMailList()
     {
-        if (Singleton<Game>.instance.s2CMailList != null)
+        if (Singleton<Game>.instance.MailList != null)
         {
-            Singleton<Game>.instance.s2CMailList();
+            Singleton<Game>.instance.MailList();
         }
     }
 
     public static void S2CMailGroupList()
     {
-        if (Singleton<Game>.instance.s2CMailGroupList != null)
+        if (Singleton<Game>.instance.MailGroupList != null)
         {
-            Singleton<Game>.instance.s2CMailGroupList();
+            Singleton<Game>.instance.MailGroupList();
         }
     }
 
     public static void S2CAllianceNoticeNewGift()
     {
-        if (Singleton<Game>.instance.s2CAllianceNoticeNewGift != null)
+        if (Singleton<Game>.instance.AllianceNoticeNewGift != null)
         {
-            Singleton<Game>.instance.s2CAllianceNoticeNewGift();
+            Singleton<Game>.instance.AllianceNoticeNewGift();
         }
     }
 
     public static void S2CAllianceGiftExpLevelChange()
     {
-        if (Singleton<Game>.instance.s2CAllianceGiftExpLevelChange != null)
+        if (Singleton<Game>.instance.AllianceGiftExpLevelChange != null)
         {
-            Singleton<Game>.instance.s2CAllianceGiftExpLevelChange();
+            Singleton<Game>.instance.AllianceGiftExpLevelChange();
         }
     }
 
     public static void S2COnJudgeKickOutFromTower(S2COtherForceTowerAttr info)
     {
-        if (Singleton<Game>.instance.s2COnJudgeKickOutFromTower != null)
+        if (Singleton<Game>.instance.JudgeKickOutFromTowerEve != null)
         {
-            Singleton<Game>.instance.s2COnJudgeKickOutFromTower(info);
+            Singleton<Game>.instance.JudgeKickOutFromTowerEve(info);
         }
     }
 
     public static void S2CAllianceHelpTimeDeleteInfo()
     {
-        if (Singleton<Game>.instance.s2CAllianceHelpTimeDeleteInfo != null)
+        if (Singleton<Game>.instance.AllianceHelpTimeDeleteInfo != null)
         {
-            Singleton<Game>.instance.s2CAllianceHelpTimeDeleteInfo();
+            Singleton<Game>.instance.AllianceHelpTimeDeleteInfo();
         }
     }
 
     public static void S2CHallWarAllianceMarches(S2CAllianceMarches Marches)
     {
-        if (Singleton<Game>.instance.S2CHallWarMarchesDele != null)
+        if (Singleton<Game>.instance.HallWarAllianceMarches != null)
         {
-            Singleton<Game>.instance.S2CHallWarMarchesDele(Marches);
+            Singleton<Game>.instance.HallWarAllianceMarches(Marches);
         }
     }
 
     public static void S2CDefendWarshipFormation(S2CDefendWarshipFormation Marches)
     {
-        if (Singleton<Game>.instance.S2CDefendWarshipFormationDele != null)
+        if (Singleton<Game>.instance.DefendWarshipFormation != null)
         {
-            Singleton<Game>.instance.S2CDefendWarshipFormationDele(Marches);
+            Singleton<Game>.instance.DefendWarshipFormation(Marches);
         }
     }
 
     public static void PirateAttack()
     {
-        if (Singleton<Game>.instance.s2CPirateAttack != null)
+        if (Singleton<Game>.instance.PirateAttackEve != null)
         {
-            Singleton<Game>.instance.s2CPirateAttack();
+            Singleton<Game>.instance.PirateAttackEve();
         }
     }
 
     public static void WantedPirateUpdate()
     {
-        if (Singleton<Game>.instance.wantedPirateUpdate != null)
+        if (Singleton<Game>.instance.WantedPirateUpdateEve != null)
         {
-            Singleton<Game>.instance.wantedPirateUpdate();
+            Singleton<Game>.instance.WantedPirateUpdateEve();
         }
     }
 
     public static void S2CAllianceNoInPlayerOpt(S2CAllianceOperate NoOpt)
     {
-        if (Singleton<Game>.instance.s2CAllianceNoInPlayerOpt != null)
+        if (Singleton<Game>.instance.AllianceNoInPlayerOpt != null)
         {
-            Singleton<Game>.instance.s2CAllianceNoInPlayerOpt(NoOpt);
+            Singleton<Game>.instance.AllianceNoInPlayerOpt(NoOpt);
         }
     }
 
@@ -1076,73 +1076,73 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAllianceMyInviteSendCount()
     {
-        if (Singleton<Game>.instance.s2CAllianceMyInviteSendCount != null)
+        if (Singleton<Game>.instance.AllianceMyInviteSendCount != null)
         {
-            Singleton<Game>.instance.s2CAllianceMyInviteSendCount();
+            Singleton<Game>.instance.AllianceMyInviteSendCount();
         }
     }
 
     public static void S2CAllianceBlockListResp(List<PBAlliance> AllianceBlockList)
     {
-        if (Singleton<Game>.instance.S2CAllianceBlockListDele != null)
+        if (Singleton<Game>.instance.AllianceBlockListResp != null)
         {
-            Singleton<Game>.instance.S2CAllianceBlockListDele(AllianceBlockList);
+            Singleton<Game>.instance.AllianceBlockListResp(AllianceBlockList);
         }
     }
 
     public static void S2CAllianceBlockPlayerResp(List<PBPlayerInfo> AllianceBlockPlayerList)
     {
-        if (Singleton<Game>.instance.S2CAllianceBlockPlayerDele != null)
+        if (Singleton<Game>.instance.AllianceBlockPlayerResp != null)
         {
-            Singleton<Game>.instance.S2CAllianceBlockPlayerDele(AllianceBlockPlayerList);
+            Singleton<Game>.instance.AllianceBlockPlayerResp(AllianceBlockPlayerList);
         }
     }
 
     public static void S2CAllianceGetInvitedMyApplyResp(List<PBAlliance> AllianceInvitedList)
     {
-        if (Singleton<Game>.instance.S2CAllianceGetInvitedMyApplyDele != null)
+        if (Singleton<Game>.instance.AllianceGetInvitedMyApplyResp != null)
         {
-            Singleton<Game>.instance.S2CAllianceGetInvitedMyApplyDele(AllianceInvitedList);
+            Singleton<Game>.instance.AllianceGetInvitedMyApplyResp(AllianceInvitedList);
         }
     }
 
     public static void S2CAllianceGetMyApplyResp(List<PBAlliance> AllianceMyApplyList)
     {
-        if (Singleton<Game>.instance.S2CAllianceGetMyApplyDele != null)
+        if (Singleton<Game>.instance.AllianceGetMyApplyResp != null)
         {
-            Singleton<Game>.instance.S2CAllianceGetMyApplyDele(AllianceMyApplyList);
+            Singleton<Game>.instance.AllianceGetMyApplyResp(AllianceMyApplyList);
         }
     }
 
     public static void S2CEmbassySendAllSuccess()
     {
-        if (Singleton<Game>.instance.S2CEmbassySendAlldele != null)
+        if (Singleton<Game>.instance.EmbassySendAllSuccess != null)
         {
-            Singleton<Game>.instance.S2CEmbassySendAlldele();
+            Singleton<Game>.instance.EmbassySendAllSuccess();
         }
     }
 
     public static void S2CEmbassySendOneSuccess(int MarchId)
     {
-        if (Singleton<Game>.instance.S2CEmbassySendOneDele != null)
+        if (Singleton<Game>.instance.EmbassySendOneSuccess != null)
         {
-            Singleton<Game>.instance.S2CEmbassySendOneDele(MarchId);
+            Singleton<Game>.instance.EmbassySendOneSuccess(MarchId);
         }
     }
 
     public static void S2CEmbassyReinforcesSuccess(List<PBMarchInfo> MarchInfo)
     {
-        if (Singleton<Game>.instance.S2CEmbassyReinforcesDele != null)
+        if (Singleton<Game>.instance.EmbassyReinforcesSuccess != null)
         {
-            Singleton<Game>.instance.S2CEmbassyReinforcesDele(MarchInfo);
+            Singleton<Game>.instance.EmbassyReinforcesSuccess(MarchInfo);
         }
     }
 
     public static void S2CAllianceHelpTimeNew(PBAllianceHelpInfo helpInfo)
     {
-        if (Singleton<Game>.instance.s2CAllianceHelpTimeNew != null)
+        if (Singleton<Game>.instance.AllianceHelpTimeNew != null)
         {
-            Singleton<Game>.instance.s2CAllianceHelpTimeNew(helpInfo);
+            Singleton<Game>.instance.AllianceHelpTimeNew(helpInfo);
         }
     }
 
@@ -1151,117 +1151,117 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAllianceApplySuccess(long allianceId)
     {
-        if (Singleton<Game>.instance.S2CAllianceApplyDele != null)
+        if (Singleton<Game>.instance.AllianceApplySuccess != null)
         {
-            Singleton<Game>.instance.S2CAllianceApplyDele(allianceId);
+            Singleton<Game>.instance.AllianceApplySuccess(allianceId);
         }
     }
 
 
     public static void S2CAllianceApplyListResp()
     {
-        if (Singleton<Game>.instance.s2CAllianceApplyList != null)
+        if (Singleton<Game>.instance.AllianceApplyListResp != null)
         {
-            Singleton<Game>.instance.s2CAllianceApplyList();
+            Singleton<Game>.instance.AllianceApplyListResp();
         }
     }
 
 
     public static void S2CAllianceApplyResp()
     {
-        if (Singleton<Game>.instance.s2CAllianceApply != null)
+        if (Singleton<Game>.instance.AllianceApplyCountRespEvent != null)
         {
-            Singleton<Game>.instance.s2CAllianceApply();
+            Singleton<Game>.instance.AllianceApplyCountRespEvent();
         }
     }
 
 
     public static void S2CAllianceSentListResp()
     {
-        if (Singleton<Game>.instance.s2CAllianceSentList != null)
+        if (Singleton<Game>.instance.AllianceSentListResp != null)
         {
-            Singleton<Game>.instance.s2CAllianceSentList();
+            Singleton<Game>.instance.AllianceSentListResp();
         }
     }
 
 
     public static void S2CAllianceOptResp(S2CAllianceOperate ays)
     {
-        if (Singleton<Game>.instance.s2CAllianceOpt != null)
+        if (Singleton<Game>.instance.AllianceOptResp != null)
         {
-            Singleton<Game>.instance.s2CAllianceOpt(ays);
+            Singleton<Game>.instance.AllianceOptResp(ays);
         }
     }
 
     public static void S2CAllianceReinforceMax(S2CPlayerMaxReinforces ays)
     {
-        if (Singleton<Game>.instance.s2CAllianceReinforceMax != null)
+        if (Singleton<Game>.instance.AllianceReinforceMax != null)
         {
-            Singleton<Game>.instance.s2CAllianceReinforceMax(ays);
+            Singleton<Game>.instance.AllianceReinforceMax(ays);
         }
     }
 
     public static void S2CAllianceChangeRank(List<S2CAllianceRankChange> changeRank)
     {
-        if (Singleton<Game>.instance.s2CAllianceChangeRank != null)
+        if (Singleton<Game>.instance.AllianceChangeRank != null)
         {
-            Singleton<Game>.instance.s2CAllianceChangeRank(changeRank);
+            Singleton<Game>.instance.AllianceChangeRank(changeRank);
         }
     }
 
     public static void S2CACommentAddResp(PBAllianceComment CommentAdd)
     {
-        if (Singleton<Game>.instance.s2CACommentAddResp != null)
+        if (Singleton<Game>.instance.ACommentAddResp != null)
         {
-            Singleton<Game>.instance.s2CACommentAddResp(CommentAdd);
+            Singleton<Game>.instance.ACommentAddResp(CommentAdd);
         }
     }
 
     public static void S2CAllianceCommentResp(List<PBAllianceComment> Comment)
     {
-        if (Singleton<Game>.instance.s2CAllianceCommentResp != null)
+        if (Singleton<Game>.instance.AllianceCommentResp != null)
         {
-            Singleton<Game>.instance.s2CAllianceCommentResp(Comment);
+            Singleton<Game>.instance.AllianceCommentResp(Comment);
         }
     }
 
     public static void S2CGetAllianceEvent(List<PBAllianceEvent> events)
     {
-        if (Singleton<Game>.instance.s2CGetAllianceEvent != null)
+        if (Singleton<Game>.instance.OnGetAllianceEvent != null)
         {
-            Singleton<Game>.instance.s2CGetAllianceEvent(events);
+            Singleton<Game>.instance.OnGetAllianceEvent(events);
         }
     }
 
     public static void S2CAllianceEventNoreadUpdate()
     {
-        if (Singleton<Game>.instance.s2CAllianceEventNoreadUpdate != null)
+        if (Singleton<Game>.instance.AllianceEventNoreadUpdate != null)
         {
-            Singleton<Game>.instance.s2CAllianceEventNoreadUpdate();
+            Singleton<Game>.instance.AllianceEventNoreadUpdate();
         }
     }
 
     public static void S2CAllianceMemberOnlineEvent(PBLong roleId)
     {
-        if (Singleton<Game>.instance.s2CAllianceMemberOnlineEvent != null)
+        if (Singleton<Game>.instance.OnAllianceMemberOnLineEvent != null)
         {
-            Singleton<Game>.instance.s2CAllianceMemberOnlineEvent(roleId);
+            Singleton<Game>.instance.OnAllianceMemberOnLineEvent(roleId);
         }
     }
 
     public static void S2CAllianceMemberOutlineEvent(PBLongIntKeyValue roleTime)
     {
-        if (Singleton<Game>.instance.s2CAllianceMemberOutlineEvent != null)
+        if (Singleton<Game>.instance.OnAllianceMemberOutLineEvent != null)
         {
-            Singleton<Game>.instance.s2CAllianceMemberOutlineEvent(roleTime);
+            Singleton<Game>.instance.OnAllianceMemberOutLineEvent(roleTime);
         }
     }
 
     public static void S2CAllianceTowerResOptInfo(PBTowerStore info)
     {
-        if (Singleton<Game>.instance.s2CAllianceTowerResOptInfo != null)
+        if (Singleton<Game>.instance.AllianceTowerResOptEvent != null)
         {
-            Singleton<Game>.instance.s2CAllianceTowerResOptInfo(info);
+            Singleton<Game>.instance.AllianceTowerResOptEvent(info);
         }
     }
 
@@ -1270,9 +1270,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAllianceTowerResOptInfUpdate()
     {
-        if (Singleton<Game>.instance.s2CAllianceTowerResOptInUpdate != null)
+        if (Singleton<Game>.instance.AllianceTowerResOptUpdateEvent != null)
         {
-            Singleton<Game>.instance.s2CAllianceTowerResOptInUpdate();
+            Singleton<Game>.instance.AllianceTowerResOptUpdateEvent();
         }
     }
     /// <summary>
@@ -1280,57 +1280,57 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAllianceTowerResOptInfoRemove(int marchId)
     {
-        if (Singleton<Game>.instance.s2CAllianceTowerResOptInfoRemove != null)
+        if (Singleton<Game>.instance.AllianceTowerResOptRemoveEvent != null)
         {
-            Singleton<Game>.instance.s2CAllianceTowerResOptInfoRemove(marchId);
+            Singleton<Game>.instance.AllianceTowerResOptRemoveEvent(marchId);
         }
     }
 
     public static void S2CAllianceTowerResHelp(List<PBIntLongKeyValue> helps)
     {
-        if (Singleton<Game>.instance.s2CAllianceTowerResHelp != null)
+        if (Singleton<Game>.instance.AllianceTowerResHelpEvent != null)
         {
-            Singleton<Game>.instance.s2CAllianceTowerResHelp(helps);
+            Singleton<Game>.instance.AllianceTowerResHelpEvent(helps);
         }
     }
 
     public static void S2CAllianceChangeColor()
     {
-        if (Singleton<Game>.instance.s2CAllianceChangeColor != null)
+        if (Singleton<Game>.instance.AllianceChangeColor != null)
         {
-            Singleton<Game>.instance.s2CAllianceChangeColor();
+            Singleton<Game>.instance.AllianceChangeColor();
         }
     }
 
     public static void S2CAllianceChangeDesc()
     {
-        if (Singleton<Game>.instance.s2CAllianceChangeDesc != null)
+        if (Singleton<Game>.instance.AllianceChangeDesc != null)
         {
-            Singleton<Game>.instance.s2CAllianceChangeDesc();
+            Singleton<Game>.instance.AllianceChangeDesc();
         }
     }
 
     public static void S2CAlliancePostCommentSuccess(PBAllianceComment ays)
     {
-        if (Singleton<Game>.instance.s2CAlliancePostCommentSuccess != null)
+        if (Singleton<Game>.instance.AlliancePostCommentSuccess != null)
         {
-            Singleton<Game>.instance.s2CAlliancePostCommentSuccess(ays);
+            Singleton<Game>.instance.AlliancePostCommentSuccess(ays);
         }
     }
 
     public static void S2CAddTrackingPositon(S2CTrackLocal ays)
     {
-        if (Singleton<Game>.instance.s2CAddTrackingPositon != null)
+        if (Singleton<Game>.instance.OnAddTrackingPositonEvt != null)
         {
-            Singleton<Game>.instance.s2CAddTrackingPositon(ays);
+            Singleton<Game>.instance.OnAddTrackingPositonEvt(ays);
         }
     }
 
     public static void S2CGetPlayerInfo()
     {
-        if (Singleton<Game>.instance.S2CGetPlayerInfoDele != null)
+        if (Singleton<Game>.instance.GetPlayerInfo != null)
         {
-            Singleton<Game>.instance.S2CGetPlayerInfoDele();
+            Singleton<Game>.instance.GetPlayerInfo();
         }
     }
 }

@@ -3,7 +3,6 @@ using System;
 using System.Collections.Generic;
 using net_pb;
 
-using ClientServerCommands;
 
 /// <summary>
 /// S2C 类型的监听回调执行器
@@ -19,11 +18,11 @@ public partial class Game : Singleton<Game>
          // subscribers throws NullReferenceException, so each one checks for null first and does
          // nothing when the event is null. The event is read from Instance, so the singleton must
          // exist before any dispatcher is called.
-         if(Instance.OnS2COtherAllianceMemberInfo != null)
+         if(Instance.OtherAllianceMemberInfo != null)
          {
             // Subscribers are invoked in the order they were added. If one throws, the rest are
             // skipped and the exception reaches the caller of this static method.
-            Instance.OnS2COtherAllianceMemberInfo(ays);
+            Instance.OtherAllianceMemberInfo(ays);
          }
     }
 
@@ -32,9 +31,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2COtherAllianceInfo(PBAlliance ays)
     {        
-        if (Instance.OnS2COtherAllianceInfo != null)
+        if (Instance.OtherAllianceInfo != null)
         {
-            Instance.OnS2COtherAllianceInfo(ays);
+            Instance.OtherAllianceInfo(ays);
         }
     }
 
@@ -43,9 +42,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2COtherRoleHeroInfo(S2CHeroInfo ays)
     {
-        if (Instance.OnS2COtherRoleHeroInfo != null)
+        if (Instance.OtherRoleHeroInfo != null)
         {
-            Instance.OnS2COtherRoleHeroInfo(ays);
+            Instance.OtherRoleHeroInfo(ays);
         }
     }
 
@@ -54,9 +53,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CSetTitleSuccess(int titleId)
     {
-        if (Instance.OnS2CSetTitleSuccess != null)
+        if (Instance.SetTitleSuccess != null)
         {
-            Instance.OnS2CSetTitleSuccess(titleId);
+            Instance.SetTitleSuccess(titleId);
         }
     }
     /// <summary>
@@ -64,9 +63,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CGetTitleInfo(S2CTitles titleInfo)
     {
-        if (Instance.OnS2CGetTitleInfo != null)
+        if (Instance.GetTitleInfo != null)
         {
-            Instance.OnS2CGetTitleInfo(titleInfo);
+            Instance.GetTitleInfo(titleInfo);
         }
     }
 
@@ -76,9 +75,9 @@ public partial class Game : Singleton<Game>
     public static void S2CMiracleNameList()
     {
         // Carries no payload, so subscribers must fetch the hall-of-fame data themselves.
-        if (Game.Instance.OnS2CMiracleNameList != null)
+        if (Game.Instance.OnMiracleTitleListEvt != null)
         {
-            Game.Instance.OnS2CMiracleNameList();
+            Game.Instance.OnMiracleTitleListEvt();
         }
     }
 
@@ -87,9 +86,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2COtherRoleDateInfo(S2COtherAttbrInfo otherInfo)
     {
-        if (Instance.OnS2COtherRoleDateInfo != null)
+        if (Instance.OtherRoleDateInfo != null)
         {
-            Instance.OnS2COtherRoleDateInfo(otherInfo);
+            Instance.OtherRoleDateInfo(otherInfo);
         }
     }
 
@@ -99,9 +98,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2COnReloadWatchTower()
     {
-        if (Instance.OnReloadWatchTowerInfoTask != null)
+        if (Instance.OnReloadWatchTowerEvt != null)
         {
-            Instance.OnReloadWatchTowerInfoTask();
+            Instance.OnReloadWatchTowerEvt();
         }
     }
 
@@ -110,9 +109,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CUpdateWatchTowerInfoList(S2CWatchInfo watch)
     {
-        if (Instance.S2CUpdateTaskInfo != null)
+        if (Instance.OnUpdateWatchTowerInfoListEvt != null)
         {
-            Instance.S2CUpdateTaskInfo(watch);
+            Instance.OnUpdateWatchTowerInfoListEvt(watch);
         }
     }
 
@@ -121,9 +120,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void OnWathTowerInfoTriggerSt()
     {
-        if (Instance.OnWathTowerInfoTrigger != null)
+        if (Instance.OnWathTowerInfoTriggerEvt != null)
         {
-            Instance.OnWathTowerInfoTrigger();
+            Instance.OnWathTowerInfoTriggerEvt();
         }
     }
 
@@ -132,9 +131,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void OnDoWatchTowerInfoRm(S2CWatchInfo watch)
     {
-        if (Instance.OnDoSetWatchTowerInfo != null)
+        if (Instance.OnWatchTowerInfoRmEvt != null)
         {
-            Instance.OnDoSetWatchTowerInfo(watch);
+            Instance.OnWatchTowerInfoRmEvt(watch);
         }
     }
 
@@ -146,9 +145,9 @@ public partial class Game : Singleton<Game>
     public static void OnGotPayChest(S2CGotPayChest say)
     {
 
-        if (Instance.OnS2CGotPayChest != null)
+        if (Instance.PayChestInfo != null)
         {
-            Instance.OnS2CGotPayChest(say);
+            Instance.PayChestInfo(say);
         }
 
     }
@@ -159,9 +158,9 @@ public partial class Game : Singleton<Game>
     public static void S2CWishingResp(S2CNewWishInfo info)
     {
 
-        if (Instance.OnS2CWishingResp != null)
+        if (Instance.WishingResp != null)
         {
-            Instance.OnS2CWishingResp(info);
+            Instance.WishingResp(info);
         }
 
     }
@@ -172,9 +171,9 @@ public partial class Game : Singleton<Game>
     public static void S2CWishBoxResp(S2CNewWishInfo info)
     {
 
-        if (Instance.OnS2CWishBoxResp != null)
+        if (Instance.WishBoxResp != null)
         {
-            Instance.OnS2CWishBoxResp(info);
+            Instance.WishBoxResp(info);
         }
 
     }
@@ -185,9 +184,9 @@ public partial class Game : Singleton<Game>
     public static void S2CLotteryInfo()
     {
 
-        if (Instance.OnS2CLotteryInfo != null)
+        if (Instance.LotteryInfoResp != null)
         {
-            Instance.OnS2CLotteryInfo();
+            Instance.LotteryInfoResp();
         }
 
     }
@@ -197,9 +196,9 @@ public partial class Game : Singleton<Game>
     public static void S2CLotteryBoxInfo()
     {
 
-        if (Instance.OnS2CLotteryBoxInfo != null)
+        if (Instance.LotteryBoxInfoResp != null)
         {
-            Instance.OnS2CLotteryBoxInfo();
+            Instance.LotteryBoxInfoResp();
         }
 
     }
@@ -212,9 +211,9 @@ public partial class Game : Singleton<Game>
     public static void S2CLoginReward()
     {
 
-        if (Instance.OnS2CLoginReward != null)
+        if (Instance.LoginRewardResp != null)
         {
-            Instance.OnS2CLoginReward();
+            Instance.LoginRewardResp();
         }
 
     }
@@ -223,9 +222,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CGetLoginRewardResp(PBReward info)
     {
-        if (Instance.OnS2CGetLoginRewardResp != null)
+        if (Instance.GetLoginRewardResp != null)
         {
-            Instance.OnS2CGetLoginRewardResp(info);
+            Instance.GetLoginRewardResp(info);
         }
     }
 
@@ -234,9 +233,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAllianceWarCountUpdate()
     {
-        if (Instance.OnS2CAllianceWarCountUpdate != null)
+        if (Instance.AllianceWarCountUpdate != null)
         {
-            Instance.OnS2CAllianceWarCountUpdate();
+            Instance.AllianceWarCountUpdate();
         }
     }
 
@@ -245,9 +244,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAllianceApplianceCountUpdate()
     {
-        if (Instance.OnS2CAllianceApplianceCountUpdate != null)
+        if (Instance.AllianceApplianceCountUpdate != null)
         {
-            Instance.OnS2CAllianceApplianceCountUpdate();
+            Instance.AllianceApplianceCountUpdate();
         }
     }
 
@@ -256,9 +255,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAllianceStatInfo()
     {
-        if (Instance.OnS2CAllianceStatInfo != null)
+        if (Instance.AllianceStatInfo != null)
         {
-            Instance.OnS2CAllianceStatInfo();
+            Instance.AllianceStatInfo();
         }
     }
 
@@ -267,9 +266,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void LocalOpenAllianceComments()
     {
-        if (Instance.OnLocalOpenAllianceComments != null)
+        if (Instance.OpenAllianceComments != null)
         {
-            Instance.OnLocalOpenAllianceComments();
+            Instance.OpenAllianceComments();
         }
     }
 
@@ -278,9 +277,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAllianceLeave()
     {
-        if (Instance.OnS2CAllianceLeave != null)
+        if (Instance.AllianceLeave != null)
         {
-            Instance.OnS2CAllianceLeave();
+            Instance.AllianceLeave();
         }
     }
     /// <summary>
@@ -288,9 +287,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAllianceDisMiss()
     {
-        if (Instance.OnS2CAllianceDisMiss != null)
+        if (Instance.AllianceDisMiss != null)
         {
-            Instance.OnS2CAllianceDisMiss();
+            Instance.AllianceDisMiss();
         }
     }
 
@@ -299,9 +298,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAllianceMessageClear()
     {
-        if (Instance.OnS2CAllianceMessageClear != null)
+        if (Instance.AllianceMessageClear != null)
         {
-            Instance.OnS2CAllianceMessageClear();
+            Instance.AllianceMessageClear();
         }
     }
     /// <summary>
@@ -309,9 +308,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAllianceChangeLeaderSuccess()
     {
-        if (Instance.OnS2CAllianceChangeLeaderSuccess != null)
+        if (Instance.AllianceChangeLeaderSuccess != null)
         {
-            Instance.OnS2CAllianceChangeLeaderSuccess();
+            Instance.AllianceChangeLeaderSuccess();
         }
     }
 
@@ -320,9 +319,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAllianceChangeRecruitSuccess()
     {
-        if (Instance.OnS2CAllianceChangeRecruitSuccess != null)
+        if (Instance.AllianceChangeRecruitSuccess != null)
         {
-            Instance.OnS2CAllianceChangeRecruitSuccess();
+            Instance.AllianceChangeRecruitSuccess();
         }
     }
 
@@ -331,9 +330,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAllianceChangeMember()
     {
-        if (Instance.OnS2CAllianceChangeMember != null)
+        if (Instance.AllianceChangeMember != null)
         {
-            Instance.OnS2CAllianceChangeMember();
+            Instance.AllianceChangeMember();
         }
     }
     /// <summary>
@@ -341,9 +340,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAllianceChangeNameSuccess()
     {
-        if (Instance.OnS2CAllianceChangeNameSuccess != null)
+        if (Instance.AllianceChangeNameSuccess != null)
         {
-            Instance.OnS2CAllianceChangeNameSuccess();
+            Instance.AllianceChangeNameSuccess();
         }
     }
 
@@ -352,9 +351,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAllianceChangeSymbolSuccess()
     {
-        if (Instance.OnS2CAllianceChangeSymbolSuccess != null)
+        if (Instance.AllianceChangeSymbolSuccess != null)
         {
-            Instance.OnS2CAllianceChangeSymbolSuccess();
+            Instance.AllianceChangeSymbolSuccess();
         }
     }
     /// <summary>
@@ -362,9 +361,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAllianceStoreItemBuy(int itemID)
     {
-        if (Instance.OnS2CAllianceStoreItemBuy != null)
+        if (Instance.AllianceStoreItemBuy != null)
         {
-            Instance.OnS2CAllianceStoreItemBuy(itemID);
+            Instance.AllianceStoreItemBuy(itemID);
         }
     }
 
@@ -373,9 +372,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CGetMemebersLater()
     {
-        if (Instance.OnS2CGetMemebersLater != null)
+        if (Instance.S2CGetMemebersLaterEvent != null)
         {
-            Instance.OnS2CGetMemebersLater();
+            Instance.S2CGetMemebersLaterEvent();
         }
     }
     /// <summary>
@@ -383,9 +382,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CGetHelpsLater()
     {
-        if (Instance.OnS2CGetHelpsLater != null)
+        if (Instance.S2CGetHelpsLaterEvent != null)
         {
-            Instance.OnS2CGetHelpsLater();
+            Instance.S2CGetHelpsLaterEvent();
         }
     }
     /// <summary>
@@ -393,9 +392,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CGetTowerResLater()
     {
-        if (Instance.OnS2CGetTowerResLater != null)
+        if (Instance.S2CGetTowerResLaterEvent != null)
         {
-            Instance.OnS2CGetTowerResLater();
+            Instance.S2CGetTowerResLaterEvent();
         }
     }
     /// <summary>
@@ -403,9 +402,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CGetGiftsLater()
     {
-        if (Instance.OnS2CGetGiftsLater != null)
+        if (Instance.S2CGetGiftsLaterEvent != null)
         {
-            Instance.OnS2CGetGiftsLater();
+            Instance.S2CGetGiftsLaterEvent();
         }
     }
 
@@ -414,9 +413,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CPlayerMarchInit()
     {
-        if (Instance.OnS2CPlayerMarchInit != null)
+        if (Instance.S2CPlayerMarchInitEvt != null)
         {
-            Instance.OnS2CPlayerMarchInit();
+            Instance.S2CPlayerMarchInitEvt();
         }
     }
     
@@ -425,9 +424,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CPlayerMarchChange(PBMarchInfo info)
     {
-        if (Instance.OnS2CPlayerMarchChange != null)
+        if (Instance.S2CPlayerMarchChangeEvt != null)
         {
-            Instance.OnS2CPlayerMarchChange(info);
+            Instance.S2CPlayerMarchChangeEvt(info);
         }
     }
 
@@ -436,9 +435,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CTowerChange(S2CTower info)
     {
-        if (Instance.OnS2CTowerChange != null)
+        if (Instance.S2CTowerChangeEvt != null)
         {
-            Instance.OnS2CTowerChange(info);
+            Instance.S2CTowerChangeEvt(info);
         }
     }
 
@@ -447,9 +446,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CLandResChange(PBRss info)
     {
-        if (Instance.OnS2CLandResChange != null)
+        if (Instance.S2CLandResChangeEvt != null)
         {
-            Instance.OnS2CLandResChange(info);
+            Instance.S2CLandResChangeEvt(info);
         }
     }
 
@@ -458,9 +457,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CCityWarBegin()
     {
-        if (Instance.OnS2CCityWarBegin!=null)
+        if (Instance.S2CCityWarBeginEvt!=null)
         {
-            Instance.OnS2CCityWarBegin();
+            Instance.S2CCityWarBeginEvt();
         }
     }
     /// <summary>
@@ -468,9 +467,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CCityWarOver(int result)
     {
-        if (Instance.OnS2CCityWarOver!=null)
+        if (Instance.S2CCityWarOverEvt!=null)
         {
-            Instance.OnS2CCityWarOver(result);
+            Instance.S2CCityWarOverEvt(result);
         }
     }
 
@@ -479,9 +478,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CRefreshMaxRallyCount(int count)
     {
-        if (Instance.OnRefreshMaxRallyCount != null)
+        if (Instance.S2CRefreshMaxRallyCountEvt != null)
         {
-            Instance.OnRefreshMaxRallyCount(count);
+            Instance.S2CRefreshMaxRallyCountEvt(count);
         }
     }
 
@@ -490,9 +489,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CShowWonderInfo(S2CWonderInfo info)
     {
-        if (Instance.OnShowWonderInfo != null)
+        if (Instance.OnS2CShowWonderInfoEvt != null)
         {
-             Instance.OnShowWonderInfo(info);
+             Instance.OnS2CShowWonderInfoEvt(info);
         }
     }
 
@@ -503,9 +502,9 @@ public partial class Game : Singleton<Game>
     {
         // info defaults to null, so a call with no argument still reaches subscribers. Every
         // subscriber must accept a null info.
-        if (Instance.OnS2CMiracleWarMarch != null)
+        if (Instance.OnS2CMiracleWarMarchEvt != null)
         {
-            Instance.OnS2CMiracleWarMarch(info);
+            Instance.OnS2CMiracleWarMarchEvt(info);
         }
     }
 
@@ -515,9 +514,9 @@ public partial class Game : Singleton<Game>
     public static void S2CMiracleWarMarchAdd(IMiracle info = null)
     {
         // info may be null when called with no argument, and subscribers must handle that.
-        if (Instance.OnS2CMiracleWarMarchAdd != null)
+        if (Instance.OnS2CMiracleWarMarchAddEvt != null)
         {
-            Instance.OnS2CMiracleWarMarchAdd(info);
+            Instance.OnS2CMiracleWarMarchAddEvt(info);
         }
     }
 
@@ -527,9 +526,9 @@ public partial class Game : Singleton<Game>
     public static void S2CMiracleWarMarchDel(IMiracle info = null)
     {
         // info may be null when called with no argument, and subscribers must handle that.
-        if (Instance.OnS2CMiracleWarMarchDel != null)
+        if (Instance.OnS2CMiracleWarMarchDelEvt != null)
         {
-            Instance.OnS2CMiracleWarMarchDel(info);
+            Instance.OnS2CMiracleWarMarchDelEvt(info);
         }
     }
 
@@ -539,9 +538,9 @@ public partial class Game : Singleton<Game>
     public static void S2CMiracleWarMarchUpdata(IMiracle info = null)
     {
         // info may be null when called with no argument, and subscribers must handle that.
-        if (Instance.OnS2CMiracleWarMarchUpdata != null)
+        if (Instance.OnS2CMiracleWarMarchUpdataEvt != null)
         {
-            Instance.OnS2CMiracleWarMarchUpdata(info);
+            Instance.OnS2CMiracleWarMarchUpdataEvt(info);
         }
     }
 
@@ -551,9 +550,9 @@ public partial class Game : Singleton<Game>
     public static void S2CMiracleWarMarchStateNoAction(S2CWonderWar info = null)
     {
         // info may be null when called with no argument, and subscribers must handle that.
-        if (Instance.OnS2CMiracleWarMarchStateNoAction != null)
+        if (Instance.OnS2CMiracleWarMarchStateNoActionEvt != null)
         {
-            Instance.OnS2CMiracleWarMarchStateNoAction(info);
+            Instance.OnS2CMiracleWarMarchStateNoActionEvt(info);
         }
     }
 
@@ -563,9 +562,9 @@ public partial class Game : Singleton<Game>
     public static void S2CMiracleWarMarchStateWaiting(S2CWonderWar info = null)
     {
         // info may be null when called with no argument, and subscribers must handle that.
-        if (Instance.OnS2CMiracleWarMarchStateWaiting != null)
+        if (Instance.OnS2CMiracleWarMarchStateWaitingEvt != null)
         {
-            Instance.OnS2CMiracleWarMarchStateWaiting(info);
+            Instance.OnS2CMiracleWarMarchStateWaitingEvt(info);
         }
     }
 
@@ -575,9 +574,9 @@ public partial class Game : Singleton<Game>
     public static void S2CMiracleWarMarchStateResult(S2CWonderWar info = null)
     {
         // info may be null when called with no argument, and subscribers must handle that.
-        if (Instance.OnS2CMiracleWarMarchStateResult != null)
+        if (Instance.OnS2CMiracleWarMarchStateResultEvt != null)
         {
-            Instance.OnS2CMiracleWarMarchStateResult(info);
+            Instance.OnS2CMiracleWarMarchStateResultEvt(info);
         }
     }
 
@@ -586,9 +585,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CMiracleWar(S2CWonderWar info = null)
     {
-        if (Instance.OnS2CMiracleWarEvent != null)
+        if (Instance.OnS2CMiracleWarEvt != null)
         {
-            Instance.OnS2CMiracleWarEvent(null);
+            Instance.OnS2CMiracleWarEvt(null);
         }
     }
 
@@ -598,9 +597,9 @@ public partial class Game : Singleton<Game>
     public static void S2CMiracleChangeState(PBRss info = null)
     {
         // info may be null when called with no argument, and subscribers must handle that.
-        if (Instance.OnS2CMiracleChangeState != null)
+        if (Instance.OnS2CMiracleChangeStateEvt != null)
         {
-            Instance.OnS2CMiracleChangeState(info);
+            Instance.OnS2CMiracleChangeStateEvt(info);
         }
     }
 
@@ -609,9 +608,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CWonderMarchs(S2CMarches info)
     {
-        if (Instance.OnS2CWonderMarchs != null)
+        if (Instance.OnS2CWonderMarchsEvt != null)
         {
-            Instance.OnS2CWonderMarchs(info);
+            Instance.OnS2CWonderMarchsEvt(info);
         }
     }
 
@@ -620,10 +619,10 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CMiracleMarchGuard(IMiracle info, int addordel)
     {
-        if (Game.Instance.OnS2CMiracleMarchGuard != null)
+        if (Game.Instance.OnS2CMiracleMarchGuardEvt != null)
         {
             // addordel is forwarded as given, and its meaning is left to the subscriber.
-            Instance.OnS2CMiracleMarchGuard(info, addordel);
+            Instance.OnS2CMiracleMarchGuardEvt(info, addordel);
         }
     }
 
@@ -632,10 +631,10 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CMiracleMarchAction(IMiracle info, int addordel)
     {
-        if (Game.Instance.OnS2CMiracleMarchAction != null)
+        if (Game.Instance.OnS2CMiracleMarchActionEvt != null)
         {
             // addordel is forwarded as given, and its meaning is left to the subscriber.
-            Game.Instance.OnS2CMiracleMarchAction(info, addordel);
+            Game.Instance.OnS2CMiracleMarchActionEvt(info, addordel);
         }
     }
 
@@ -644,14 +643,14 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void OnS2CGetMiracleVideoList()
     {
-        if (Instance.OnS2CGetMiracleVideoList != null)
+        if (Instance.OnS2CMiracleVideoListEvt != null)
         {
             // The loading indicator is closed only when someone is subscribed. With no subscriber
             // it stays open.
             LittleLoading.Close();
             // Subscribers run after the indicator is closed, so a handler can open its own
             // indicator without it being closed immediately afterwards.
-            Instance.OnS2CGetMiracleVideoList();
+            Instance.OnS2CMiracleVideoListEvt();
         }
     }
 
@@ -660,9 +659,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CGetRallyTroops(PBMarchInfo info)
     {
-        if (Instance.OnS2CGetRallyTroops != null)
+        if (Instance.onS2CGetRallyTroops != null)
         {
-            Instance.OnS2CGetRallyTroops(info);
+            Instance.onS2CGetRallyTroops(info);
         }
     }
 
@@ -671,9 +670,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CTeleportHome(PBPoint point)
     {
-        if (Instance.OnS2CTeleportHome != null)
+        if (Instance.TeleportHome != null)
         {
-            Instance.OnS2CTeleportHome(point);
+            Instance.TeleportHome(point);
         }
     }
 
@@ -682,9 +681,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CHeadChange(string avatar)
     {
-        if (Instance.OnS2CHeadChange != null)
+        if (Instance.HeadChange != null)
         {
-            Instance.OnS2CHeadChange(avatar);
+            Instance.HeadChange(avatar);
         }
     }
 
@@ -694,9 +693,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CMaxRallyCount(int x, int y, int rallyId, int count, int rallyType)
     {
-        if (Instance.OnS2CMaxRallyCount != null)
+        if (Instance.S2CMaxRallyCountEvt != null)
         {
-            Instance.OnS2CMaxRallyCount(x, y, rallyId, count, rallyType);
+            Instance.S2CMaxRallyCountEvt(x, y, rallyId, count, rallyType);
         }
     }
     /// <summary>
@@ -704,9 +703,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CTeleport(S2CTeleport info)
     {
-        if (Instance.OnS2CTeleport != null)
+        if (Instance.S2CTeleportEvt != null)
         {
-            Instance.OnS2CTeleport(info);
+            Instance.S2CTeleportEvt(info);
         }
     }
 
@@ -715,9 +714,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void WorldCityPointChange()
     {
-        if (Instance.OnWorldCityPointChanged != null)
+        if (Instance.S2CWorldCityPointChange != null)
         {
-            Instance.OnWorldCityPointChanged();
+            Instance.S2CWorldCityPointChange();
         }
     }
 
@@ -726,9 +725,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAllianceJoinOrCreate()
     {
-        if (Instance.OnS2CAllianceJoinOrCreate != null)
+        if (Instance.AllianceJoinOrCreate != null)
         {
-            Instance.OnS2CAllianceJoinOrCreate();
+            Instance.AllianceJoinOrCreate();
         }
     }
 
@@ -737,9 +736,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CGetAllicesList()
     {
-        if (Instance.OnS2CGetAllicesList != null)
+        if (Instance.AllicesList != null)
         {
-            Instance.OnS2CGetAllicesList();
+            Instance.AllicesList();
         }
     }
 
@@ -748,9 +747,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void MonitorS2CWound()
     {
-        if (Instance.OnMonitorS2CWound != null)
+        if (Instance.S2CWoundEvt != null)
         {
-            Instance.OnMonitorS2CWound();
+            Instance.S2CWoundEvt();
         }
     }
 
@@ -759,9 +758,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CHeroLevelUpdate()
     {
-        if (Instance.OnS2CHeroLevelUpdate != null)
+        if (Instance.HeroLevelUpdate != null)
         {
-            Instance.OnS2CHeroLevelUpdate();
+            Instance.HeroLevelUpdate();
         }
     }
 
@@ -770,9 +769,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CHeroExpUpdate()
     {
-        if (Instance.OnS2CHeroExpUpdate != null)
+        if (Instance.HeroExpUpdate != null)
         {
-            Instance.OnS2CHeroExpUpdate();
+            Instance.HeroExpUpdate();
         }
     }
 
@@ -781,9 +780,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAcademySkillUpdate(int id)
     {
-        if (Instance.OnS2CAcademySkillUpdate != null)
+        if (Instance.AcademySkillUpdate != null)
         {
-            Instance.OnS2CAcademySkillUpdate(id);
+            Instance.AcademySkillUpdate(id);
         }
     }
 
@@ -792,9 +791,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CUnlockOk(int id)
     {
-        if (Instance.OnS2CUnlockOk != null)
+        if (Instance.UnlockOK != null)
         {
-            Instance.OnS2CUnlockOk(id);
+            Instance.UnlockOK(id);
         }
     }
 
@@ -803,9 +802,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CChatUpdate(PBChatMessage info)
     {
-        if (Instance.OnS2CChatUpdate != null)
+        if (Instance.ChatUpdate != null)
         {
-            Instance.OnS2CChatUpdate(info);
+            Instance.ChatUpdate(info);
         }
     }
 
@@ -814,9 +813,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAllianceChatUpdate(PBChatRecord info)
     {
-        if (Instance.OnS2CAllianceChatUpdate != null)
+        if (Instance.AllianceChatUpdate != null)
         {
-            Instance.OnS2CAllianceChatUpdate(info);
+            Instance.AllianceChatUpdate(info);
         }
     }
 
@@ -825,9 +824,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CKingdomChatUpdate(PBChatRecord info)
     {
-        if (Instance.OnS2CKingdomChatUpdate != null)
+        if (Instance.KingdomChatUpdate != null)
         {
-            Instance.OnS2CKingdomChatUpdate(info);
+            Instance.KingdomChatUpdate(info);
         }
     }
 
@@ -836,9 +835,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CChatRoomMessageUpdate(S2CChatRoomRecord info)
     {
-        if (Instance.OnS2CChatRoomMessageUpdate != null)
+        if (Instance.ChatRoomMessageUpdate != null)
         {
-            Instance.OnS2CChatRoomMessageUpdate(info);
+            Instance.ChatRoomMessageUpdate(info);
         }
     }
 
@@ -847,9 +846,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CFriendMessageUpdate(S2CFriendRecord info)
     {
-        if (Instance.OnS2CFriendMessageUpdate != null)
+        if (Instance.FriendMessageUpdate != null)
         {
-            Instance.OnS2CFriendMessageUpdate(info);
+            Instance.FriendMessageUpdate(info);
         }
     }
 
@@ -858,9 +857,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CChatRoomUpdate(S2CChatRoomInfo info)
     {
-        if (Instance.OnS2CChatRoomUpdate != null)
+        if (Instance.ChatRoomUpdate != null)
         {
-            Instance.OnS2CChatRoomUpdate(info);
+            Instance.ChatRoomUpdate(info);
         }
     }
 
@@ -869,9 +868,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CChatRoomDeleteUpdate(PBLong info)
     {
-        if (Instance.OnS2CChatRoomDeleteUpdate != null)
+        if (Instance.ChatRoomDeleteUpdate != null)
         {
-            Instance.OnS2CChatRoomDeleteUpdate(info);
+            Instance.ChatRoomDeleteUpdate(info);
         }
     }
 
@@ -880,9 +879,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CChatRoomGetMember(S2CChatRoomMember info)
     {
-        if (Instance.OnS2CChatRoomGetMember != null)
+        if (Instance.ChatRoomGetMember != null)
         {
-            Instance.OnS2CChatRoomGetMember(info);
+            Instance.ChatRoomGetMember(info);
         }
     }
 
@@ -891,9 +890,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CChatRoomJoinNotice(PBChatMember info)
     {
-        if (Instance.OnS2CChatRoomJoinNotice != null)
+        if (Instance.ChatRoomJoinNotice != null)
         {
-            Instance.OnS2CChatRoomJoinNotice(info);
+            Instance.ChatRoomJoinNotice(info);
         }
     }
 
@@ -902,9 +901,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void C2CChangeMessageNum(int info)
     {
-        if (Instance.OnC2CChangeMessageNum != null)
+        if (Instance.ChangeMessageNum != null)
         {
-            Instance.OnC2CChangeMessageNum(info);
+            Instance.ChangeMessageNum(info);
         }
     }
 
@@ -913,9 +912,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void C2CChangeRoomMessageNum(int info)
     {
-        if (Instance.OnC2CChangeRoomMessageNum != null)
+        if (Instance.ChangeRoomMessageNum != null)
         {
-            Instance.OnC2CChangeRoomMessageNum(info);
+            Instance.ChangeRoomMessageNum(info);
         }
     }
 
@@ -924,9 +923,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void C2CchaterInfo(S2CChaterInfo info)
     {
-        if (Instance.OnC2CchaterInfo != null)
+        if (Instance.chaterInfo != null)
         {
-            Instance.OnC2CchaterInfo(info);
+            Instance.chaterInfo(info);
         }
     }
 
@@ -935,9 +934,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void C2CChangeOnlineNum()
     {
-        if (Instance.OnC2CChangeOnlineNum != null)
+        if (Instance.ChangeOnlineNum != null)
         {
-            Instance.OnC2CChangeOnlineNum();
+            Instance.ChangeOnlineNum();
         }
     }
 
@@ -946,9 +945,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CSearchFriend(S2CPlayerInfoList info)
     {
-        if (Instance.OnS2CSearchFriend != null)
+        if (Instance.SearchFriend != null)
         {
-            Instance.OnS2CSearchFriend(info);
+            Instance.SearchFriend(info);
         }
     }
 
@@ -957,9 +956,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2COnlineUpdate(long info)
     {
-        if (Instance.OnS2COnlineUpdate != null)
+        if (Instance.OnlineUpdate != null)
         {
-            Instance.OnS2COnlineUpdate(info);
+            Instance.OnlineUpdate(info);
         }
     }
 
@@ -968,9 +967,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CFriendDelete(long info)
     {
-        if (Instance.OnS2CFriendDelete != null)
+        if (Instance.FriendDelete != null)
         {
-            Instance.OnS2CFriendDelete(info);
+            Instance.FriendDelete(info);
         }
     }
 
@@ -979,9 +978,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CFriendUpdate(S2CFriendInfo info)
     {
-        if (Instance.OnS2CFriendUpdate != null)
+        if (Instance.FriendUpdate != null)
         {
-            Instance.OnS2CFriendUpdate(info);
+            Instance.FriendUpdate(info);
         }
     }
 
@@ -990,9 +989,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CFriendYaoqingUpdate()
     {
-        if (Instance.OnS2CFriendYaoqingUpdate != null)
+        if (Instance.FriendYaoqingUpdate != null)
         {
-            Instance.OnS2CFriendYaoqingUpdate();
+            Instance.FriendYaoqingUpdate();
         }
     }
 
@@ -1001,9 +1000,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CFriendBeiyaoaoqingUpdate()
     {
-        if (Instance.OnS2CFriendBeiyaoaoqingUpdate != null)
+        if (Instance.FriendBeiyaoqingUpdate != null)
         {
-            Instance.OnS2CFriendBeiyaoaoqingUpdate();
+            Instance.FriendBeiyaoqingUpdate();
         }
     }
 
@@ -1012,9 +1011,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CFriendBlockAdd(S2CFriendBlock info)
     {
-        if (Instance.OnS2CFriendBlockAdd != null)
+        if (Instance.FriendBlockAdd != null)
         {
-            Instance.OnS2CFriendBlockAdd(info);
+            Instance.FriendBlockAdd(info);
         }
     }
 
@@ -1023,9 +1022,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CFriendBlockDelete(long info)
     {
-        if (Instance.OnS2CFriendBlockDelete != null)
+        if (Instance.FriendBlockDelete != null)
         {
-            Instance.OnS2CFriendBlockDelete(info);
+            Instance.FriendBlockDelete(info);
         }
     }
 
@@ -1034,9 +1033,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CFriendChangeNameNotice(PBLongStringKeyValue info)
     {
-        if (Instance.OnS2CFriendChangeNameNotice != null)
+        if (Instance.FriendChangeNameNotice != null)
         {
-            Instance.OnS2CFriendChangeNameNotice(info);
+            Instance.FriendChangeNameNotice(info);
         }
     }
 
@@ -1045,9 +1044,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CFriendChangePowerNotice(PBLongIntKeyValue info)
     {
-        if (Instance.OnS2CFriendChangePowerNotice != null)
+        if (Instance.FriendChangePowerNotice != null)
         {
-            Instance.OnS2CFriendChangePowerNotice(info);
+            Instance.FriendChangePowerNotice(info);
         }
     }
 
@@ -1056,9 +1055,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void C2CShowEffect(bool ifShow)
     {
-        if (Instance.OnC2CShowEffect != null)
+        if (Instance.ShowEffect != null)
         {
-            Instance.OnC2CShowEffect(ifShow);
+            Instance.ShowEffect(ifShow);
         }
     }
 
@@ -1067,9 +1066,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void C2CShowWindowEffect(bool ifShow)
     {
-        if (Instance.OnC2CShowWindowEffect != null)
+        if (Instance.ShowWindowEffect != null)
         {
-            Instance.OnC2CShowWindowEffect(ifShow);
+            Instance.ShowWindowEffect(ifShow);
         }
     }
 
@@ -1078,9 +1077,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CEventInfo(S2CEventInfo info)
     {
-        if (Instance.OnS2CEventInfo != null)
+        if (Instance.EventInfo != null)
         {
-            Instance.OnS2CEventInfo(info);
+            Instance.EventInfo(info);
         }
     }
 
@@ -1089,9 +1088,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CEventMemberPoint(PBLongIntMap info)
     {
-        if (Instance.OnS2CEventMemberPoint != null)
+        if (Instance.EventMemberPoint != null)
         {
-            Instance.OnS2CEventMemberPoint(info);
+            Instance.EventMemberPoint(info);
         }
     }
 
@@ -1100,9 +1099,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CEventRecord(S2CEventRecords info)
     {
-        if (Instance.OnS2CEventRecord != null)
+        if (Instance.EventRecord != null)
         {
-            Instance.OnS2CEventRecord(info);
+            Instance.EventRecord(info);
         }
     }
 
@@ -1111,9 +1110,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CEventRank(S2CEventRanking info)
     {
-        if (Instance.OnS2CEventRank != null)
+        if (Instance.S2CEventRankHandle != null)
         {
-            Instance.OnS2CEventRank(info);
+            Instance.S2CEventRankHandle(info);
         }
     }
 
@@ -1122,9 +1121,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CEventRewards(S2CEventRewards info)
     {
-        if (Instance.OnS2CEventRewards != null)
+        if (Instance.S2CEventRewardsHandle != null)
         {
-            Instance.OnS2CEventRewards(info);
+            Instance.S2CEventRewardsHandle(info);
         }
     }
 
@@ -1134,9 +1133,9 @@ public partial class Game : Singleton<Game>
         // sees the new daily missions. If the two steps were reversed, screens would redraw from
         // stale quest data. QuestMgr runs even when nobody is subscribed.
         QuestMgr.RefreshDailyMission(info);
-        if (Instance.OnMonitorRefreshMission != null)
+        if (Instance.RefreshMissionEvt != null)
         {
-            Instance.OnMonitorRefreshMission(info);
+            Instance.RefreshMissionEvt(info);
         }
     }
 
@@ -1146,9 +1145,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void QuestRewardSuccess()
     {
-        if (Instance.OnQuestRewardSuccess != null)
+        if (Instance.QuestRewardSuccessEvent != null)
         {
-            Instance.OnQuestRewardSuccess();
+            Instance.QuestRewardSuccessEvent();
         }
     }
 
@@ -1157,9 +1156,9 @@ public partial class Game : Singleton<Game>
         // The empire quest is updated in QuestMgr first, and the same info is then passed on.
         // Subscribers can rely on QuestMgr already matching info.
         QuestMgr.UpdateEmpireQuest(info);
-        if (Instance.OnMonitorMissionResp != null)
+        if (Instance.MainMissionRespEvt != null)
         {
-            Instance.OnMonitorMissionResp(info);
+            Instance.MainMissionRespEvt(info);
         }
     }
 
@@ -1168,9 +1167,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void UpdateQuestProgress(int type)
     {
-        if (Instance.OnUpdateQuestProgress != null)
+        if (Instance.UpdateQuestProgressEvt != null)
         {
-            Instance.OnUpdateQuestProgress(type);
+            Instance.UpdateQuestProgressEvt(type);
         }
     }
 
@@ -1189,9 +1188,9 @@ public partial class Game : Singleton<Game>
 
         // This event carries no payload, so subscribers must read the updated missions from
         // QuestMgr. That only works because the loop above has already finished.
-        if (Instance.OnMonitorMissionInfo != null)
+        if (Instance.MainMissionInfoEvt != null)
         {
-            Instance.OnMonitorMissionInfo();
+            Instance.MainMissionInfoEvt();
         }
     }
 
@@ -1200,9 +1199,9 @@ public partial class Game : Singleton<Game>
         // Quest info is stored before dispatch, following the same ordering rule as the other
         // mission handlers.
         QuestMgr.UpdateQuestInfo(info);
-        if (Instance.OnMonitorDailyMissionRespInfo != null)
+        if (Instance.DailyMissionRespEvt != null)
         {
-            Instance.OnMonitorDailyMissionRespInfo(info);
+            Instance.DailyMissionRespEvt(info);
         }
     }
 
@@ -1210,9 +1209,9 @@ public partial class Game : Singleton<Game>
     {
         // The daily mission state is written into QuestMgr before subscribers get info.
         QuestMgr.UpdateDailyMission(info);
-        if (Instance.OnMonitorDailyMission != null)
+        if (Instance.DailyMissionEvt != null)
         {
-            Instance.OnMonitorDailyMission(info);
+            Instance.DailyMissionEvt(info);
         }
     }
 
@@ -1222,9 +1221,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CItemUpdate(int itemId)
     {
-        if (Instance.OnS2CItemUpdate != null)
+        if (Instance.ItemUpdate != null)
         {
-            Instance.OnS2CItemUpdate(itemId);
+            Instance.ItemUpdate(itemId);
         }
     }
 
@@ -1233,9 +1232,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void C2CItemUpdate(int itemId)
     {
-        if (Instance.OnC2CItemUpdate != null)
+        if (Instance.ItemUpdateC2C != null)
         {
-            Instance.OnC2CItemUpdate(itemId);
+            Instance.ItemUpdateC2C(itemId);
         }
     } 
     
@@ -1244,9 +1243,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CWeaponDebrisUpdate()
     {
-        if (Instance.OnS2CWeaponDebrisUpdate != null)
+        if (Instance.OnS2CWeaponDebrisEvent != null)
         {
-            Instance.OnS2CWeaponDebrisUpdate();
+            Instance.OnS2CWeaponDebrisEvent();
         }
     }
 
@@ -1255,9 +1254,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CItemUseSuccess(int itemId)
     {
-        if (Instance.OnS2CItemUseSuccess != null)
+        if (Instance.ItemUseSuccess != null)
         {
-            Instance.OnS2CItemUseSuccess(itemId);
+            Instance.ItemUseSuccess(itemId);
         }
     }
 
@@ -1266,9 +1265,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CItemBuySuccess(int itemId)
     {
-        if (Instance.OnS2CItemBuySuccess != null)
+        if (Instance.ItemBuySuccess != null)
         {
-            Instance.OnS2CItemBuySuccess(itemId);
+            Instance.ItemBuySuccess(itemId);
         }
     }
     /// <summary>
@@ -1276,9 +1275,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CStrongholdCheckName()
     {
-        if (Instance.OnS2CStrongholdCheckName != null)
+        if (Instance.StrongholdCheckName != null)
         {
-            Instance.OnS2CStrongholdCheckName();
+            Instance.StrongholdCheckName();
         }
     }
 
@@ -1287,9 +1286,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CStrongholdChangeName(string name)
     {
-        if (Instance.OnS2CStrongholdChangeName != null)
+        if (Instance.StrongholdChangeName != null)
         {
-            Instance.OnS2CStrongholdChangeName(name);
+            Instance.StrongholdChangeName(name);
         }
     }
 
@@ -1298,9 +1297,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CTrapAllUpdate()
     {
-        if (Instance.OnS2CTrapAllUpdate != null)
+        if (Instance.AllTrapUpdate != null)
         {
-            Instance.OnS2CTrapAllUpdate();
+            Instance.AllTrapUpdate();
         }
     }
 
@@ -1309,9 +1308,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CBarracksTroopUpdate(S2CTroopInfo bInfo)
     {
-        if (Instance.OnS2CBarracksTroopUpdate != null)
+        if (Instance.BarracksTroopUpdate != null)
         {
-            Instance.OnS2CBarracksTroopUpdate(bInfo);
+            Instance.BarracksTroopUpdate(bInfo);
         }
     }
     /// <summary>
@@ -1319,9 +1318,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CBarracksTroopAddUpdate(S2CTroopInfo bInfo)
     {
-        if (Instance.OnS2CBarracksTroopAddUpdate != null)
+        if (Instance.BarracksTroopAddUpdate != null)
         {
-            Instance.OnS2CBarracksTroopAddUpdate(bInfo);
+            Instance.BarracksTroopAddUpdate(bInfo);
         }
     }
 
@@ -1331,9 +1330,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void ShipFactory()
     {
-        if (Instance.OnShipFactoryAllTroopUpdate != null)
+        if (Instance.ShipFactoryEvt != null)
         {
-            Instance.OnShipFactoryAllTroopUpdate();
+            Instance.ShipFactoryEvt();
         }
     }
 
@@ -1342,9 +1341,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CTroopAllUpdate()
     {
-        if (Instance.OnS2CTroopAllUpdate != null)
+        if (Instance.AllTroopUpdate != null)
         {
-            Instance.OnS2CTroopAllUpdate();
+            Instance.AllTroopUpdate();
         }
     }
 
@@ -1353,9 +1352,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CBarrackRealCount(PBInt info)
     {
-        if (Instance.OnS2CBarrackRealCount != null)
+        if (Instance.BarrackRealCount != null)
         {
-            Instance.OnS2CBarrackRealCount(info);
+            Instance.BarrackRealCount(info);
         }
     }
 
@@ -1364,9 +1363,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CDeliverShip(S2CTroopInfo info)
     {
-        if (Instance.OnS2CDeliverShip != null)
+        if (Instance.S2CDeliverShipEvent != null)
         {
-            Instance.OnS2CDeliverShip(info);
+            Instance.S2CDeliverShipEvent(info);
         }
     }
 
@@ -1375,9 +1374,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CWallRealCount(PBInt info)
     {
-        if (Instance.OnS2CWallRealCount != null)
+        if (Instance.WallRealCount != null)
         {
-            Instance.OnS2CWallRealCount(info);
+            Instance.WallRealCount(info);
         }
     }
 
@@ -1386,9 +1385,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2COneFormation(S2CWarShipFormation info)
     {
-        if (Instance.OnS2COneFormation != null)
+        if (Instance.OneFormation != null)
         {
-            Instance.OnS2COneFormation(info);
+            Instance.OneFormation(info);
         }
     }
 
@@ -1397,9 +1396,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2COneFormationState(PBIntKeyValue info)
     {
-        if (Instance.OnS2COneFormationState != null)
+        if (Instance.OneFormationState != null)
         {
-            Instance.OnS2COneFormationState(info);
+            Instance.OneFormationState(info);
         }
     }
 
@@ -1408,9 +1407,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CGetSupportArmy()
     {
-        if (Instance.OnGetSupportArmy != null)
+        if (Instance.GetSupportArmy != null)
         {
-            Instance.OnGetSupportArmy();
+            Instance.GetSupportArmy();
         }
     }
 
@@ -1419,9 +1418,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void GetAllReinforcesArmy()
     {
-        if (Instance.OnGetAllReinforcesArmy != null)
+        if (Instance.GetReinforcesArmy != null)
         {
-            Instance.OnGetAllReinforcesArmy();
+            Instance.GetReinforcesArmy();
         }
     }
 
@@ -1430,9 +1429,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CGetAlertFormation()
     {
-        if (Instance.OnGetAlertFormation != null)
+        if (Instance.GetAlertFormation != null)
         {
-            Instance.OnGetAlertFormation();
+            Instance.GetAlertFormation();
         }
     }
 
@@ -1441,9 +1440,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CGetGoAllOut()
     {
-        if (Instance.OnGetGoAllOut != null)
+        if (Instance.GetGoAllOut != null)
         {
-            Instance.OnGetGoAllOut();
+            Instance.GetGoAllOut();
         }
     }
     
@@ -1453,9 +1452,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CGetAutoDefence()
     {
-        if (Instance.OnGetAutoDefence != null)
+        if (Instance.GetAutoDefence != null)
         {
-            Instance.OnGetAutoDefence();
+            Instance.GetAutoDefence();
         }
     }
 
@@ -1464,9 +1463,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CGetPrepareFormation()
     {
-        if (Instance.OnGetPrepareFormation != null)
+        if (Instance.GetPrepareFormation != null)
         {
-            Instance.OnGetPrepareFormation();
+            Instance.GetPrepareFormation();
         }
     }
 
@@ -1475,9 +1474,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CAllFormation(S2CRoleWarShipFormation info)
     {
-        if (Instance.OnS2CAllFormation != null)
+        if (Instance.AllFormation != null)
         {
-            Instance.OnS2CAllFormation(info);
+            Instance.AllFormation(info);
         }
     }
     /// <summary>
@@ -1485,9 +1484,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CIsFristPeaceTime(int index)
     {
-        if (Instance.OnS2CIsFristPeaceTime != null)
+        if (Instance.IsFristPeaceTime != null)
         {
-            Instance.OnS2CIsFristPeaceTime(index);
+            Instance.IsFristPeaceTime(index);
         }
     }
 
@@ -1496,9 +1495,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void C2CGuide()
     {
-        if (Instance.OnC2CGuide != null)
+        if (Instance.Guide != null)
         {
-            Instance.OnC2CGuide();
+            Instance.Guide();
         }
     }
 
@@ -1507,9 +1506,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void C2CShowBottomBtn(int id)
     {
-        if (Instance.OnC2CShowBottomBtn != null)
+        if (Instance.ShowBottomBtn != null)
         {
-            Instance.OnC2CShowBottomBtn(id);
+            Instance.ShowBottomBtn(id);
         }
     }
 
@@ -1518,9 +1517,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void C2CCancleEffect()
     {
-        if (Instance.OnC2CCancleEffect != null)
+        if (Instance.CancleEffect != null)
         {
-            Instance.OnC2CCancleEffect();
+            Instance.CancleEffect();
         }
     }
 
@@ -1529,9 +1528,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void C2CResetDockBtns()
     {
-        if (Instance.OnC2CResetDockBtns != null)
+        if (Instance.ResetDockBtns != null)
         {
-            Instance.OnC2CResetDockBtns();
+            Instance.ResetDockBtns();
         }
     }
 
@@ -1540,9 +1539,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CVIPLevel()
     {
-        if (Instance.OnS2CVIPLevel != null)
+        if (Instance.VIPLevel != null)
         {
-            Instance.OnS2CVIPLevel();
+            Instance.VIPLevel();
         }
     }
     
@@ -1551,9 +1550,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CVIPPoint()
     {
-        if (Instance.OnS2CVIPPoint != null)
+        if (Instance.VIPPoint != null)
         {
-            Instance.OnS2CVIPPoint();
+            Instance.VIPPoint();
         }
     }
 
@@ -1562,9 +1561,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CVIPTime()
     {
-        if (Instance.OnS2CVIPTime != null)
+        if (Instance.VIPTime != null)
         {
-            Instance.OnS2CVIPTime();
+            Instance.VIPTime();
         }
     }
     /// <summary>
@@ -1572,9 +1571,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CActiveDailyScore()
     {
-        if (Instance.OnS2CActiveDailyScore != null)
+        if (Instance.ActiveDailyScoreEve != null)
         {
-            Instance.OnS2CActiveDailyScore();
+            Instance.ActiveDailyScoreEve();
         }
     }
     /// <summary>
@@ -1582,9 +1581,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CActiveDailyBox() 
     {
-        if (Instance.OnS2CActiveDailyBox != null)
+        if (Instance.ActiveDailyBoxEve != null)
         {
-            Instance.OnS2CActiveDailyBox();
+            Instance.ActiveDailyBoxEve();
         }
     }
 
@@ -1593,9 +1592,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CPay_total_charge_gold()
     {
-        if (Instance.OnS2CTotal_charge_gold != null)
+        if (Instance.Pay_total_charge_gold != null)
         {
-            Instance.OnS2CTotal_charge_gold();
+            Instance.Pay_total_charge_gold();
         }
     }
 
@@ -1604,9 +1603,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void OnActivityRefresh()
     {
-        if (Instance.OnRefreshActivity != null)
+        if (Instance.OnActivityRefreshEvt != null)
         {
-            Instance.OnRefreshActivity();
+            Instance.OnActivityRefreshEvt();
         }
     }
 
@@ -1615,11 +1614,11 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CPay_Get_Charge_Activity_Resp(List<PBChargeActivity> ChargeActivity)
     {
-        if (Instance.OnPay_Get_Charge_Activity != null)
+        if (Instance.Pay_Get_Charge_Activity_Resp != null)
         {
             // The list is passed by reference, not copied, so a subscriber that modifies it
             // changes what later subscribers see.
-            Instance.OnPay_Get_Charge_Activity(ChargeActivity);
+            Instance.Pay_Get_Charge_Activity_Resp(ChargeActivity);
         }
     }
     /// <summary>
@@ -1627,8 +1626,8 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CPayChestByLevelResp(S2CGotPayChestList mess)
     {
-        if (Instance.OnPayChestByLevel != null) {
-            Instance.OnPayChestByLevel(mess);
+        if (Instance.PayChestByLevelResp != null) {
+            Instance.PayChestByLevelResp(mess);
         }
     }
     /// <summary>
@@ -1636,9 +1635,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CPayRewardResp(S2CGotChargeReward mess)
     {
-        if (Instance.OnS2CGotChargeReward != null)
+        if (Instance.PayRewardResp != null)
         {
-            Instance.OnS2CGotChargeReward(mess);
+            Instance.PayRewardResp(mess);
         }
     }
 
@@ -1648,9 +1647,9 @@ public partial class Game : Singleton<Game>
     public static void S2CsetRewardCNDSingle(PBIntKeyValue value)
     {
 
-        if (Instance.OnsetRewardCND != null)
+        if (Instance.OnsetRewardCNDSingle != null)
         {
-            Instance.OnsetRewardCND(value);
+            Instance.OnsetRewardCNDSingle(value);
         }
     }
 
@@ -1672,9 +1671,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CPayCheck(PBIntKeyValue value)
     {
-        if (Instance.OnS2CPayCheck != null)
+        if (Instance.S2CPayCheckEvent != null)
         {
-            Instance.OnS2CPayCheck(value);
+            Instance.S2CPayCheckEvent(value);
         }
     }
 
@@ -1683,9 +1682,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CPromotion(int value)
     {
-        if (Instance.OnRefreshPromotion != null)
+        if (Instance.S2CPromotionEvent != null)
         {
-            Instance.OnRefreshPromotion(value);
+            Instance.S2CPromotionEvent(value);
         }
     }
     
@@ -1694,9 +1693,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CQueueTimeFinish(QueueTimeType type)
     {
-        if (Instance.OnQueueTimeFinish != null)
+        if (Instance.QueueTimeFinish != null)
         {
-            Instance.OnQueueTimeFinish(type);
+            Instance.QueueTimeFinish(type);
         }
     }
 
@@ -1705,11 +1704,11 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CQueueTimeFinshInMgr(QueueTimeType type, int indID, PBQueueTimeInfo info = null)
     {
-        if (Instance.OnQueueTimeFinishInMgr != null)
+        if (Instance.QueueTimeFinshInMgr != null)
         {
             // info defaults to null, so subscribers must handle the case where only type and indID
             // are given.
-            Instance.OnQueueTimeFinishInMgr(type, indID, info);
+            Instance.QueueTimeFinshInMgr(type, indID, info);
         }
     }
 
@@ -1718,9 +1717,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CQueueTimeUpdate(PBQueueTimeInfo ays)
     {
-        if (Instance.OnQueueTimeInfoUpdate != null)
+        if (Instance.QueueTimeUpdate != null)
         {
-            Instance.OnQueueTimeInfoUpdate(ays);
+            Instance.QueueTimeUpdate(ays);
         }
     }
 
@@ -1729,10 +1728,10 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CWorldLandResData(S2CRsses reses)
     {
-        if (Instance.OnLandResChange != null)
+        if (Instance.S2CWorldLandResDataEvt != null)
         {
             // Both this and S2CWorldMarchData forward S2CRsses, but through different events.
-            Instance.OnLandResChange(reses);
+            Instance.S2CWorldLandResDataEvt(reses);
         }
     }
 
@@ -1741,9 +1740,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CWorldMarchData(S2CRsses reses)
     {
-        if (Instance.OnMarchChange != null)
+        if (Instance.S2CWorldMarchDataEvt != null)
         {
-            Instance.OnMarchChange(reses);
+            Instance.S2CWorldMarchDataEvt(reses);
         }
     }
 
@@ -1752,9 +1751,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CWorldKingID(long KingID)
     {
-        if (Instance.OnWorldKingIDChange != null)
+        if (Instance.S2CWorldKingIDEvt != null)
         {
-            Instance.OnWorldKingIDChange(KingID);
+            Instance.S2CWorldKingIDEvt(KingID);
         }
     }
 
@@ -1763,9 +1762,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CWorldLandBuildingInfo(PBRss info)
     {
-        if (Instance.OnPBRssChange != null)
+        if (Instance.S2CWorldLandBuildingInfoEvt != null)
         {
-            Instance.OnPBRssChange(info);
+            Instance.S2CWorldLandBuildingInfoEvt(info);
         }
     }
 
@@ -1774,9 +1773,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CWorldLandResInfo(PBRss info)
     {
-        if (Instance.OnLandResInfoChange != null)
+        if (Instance.S2CWorldLandResInfoEvt != null)
         {
-            Instance.OnLandResInfoChange(info);
+            Instance.S2CWorldLandResInfoEvt(info);
         }
     }
 
@@ -1785,9 +1784,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void MonitorMainCityData()
     {
-        if (Instance.OnMonitorMainCityData != null)
+        if (Instance.MainCityDataEvt != null)
         {
-            Instance.OnMonitorMainCityData();
+            Instance.MainCityDataEvt();
         }
     }
 
@@ -1797,9 +1796,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CResUpdate(S2CBuildingInfo info)
     {
-        if (Instance.OnS2CResUpdate != null)
+        if (Instance.ResUpdateEvt != null)
         {
-            Instance.OnS2CResUpdate(info);
+            Instance.ResUpdateEvt(info);
         }
     }
 
@@ -1833,9 +1832,9 @@ public partial class Game : Singleton<Game>
         // The IP and port are stored before subscribers run, so an OnLoginGameServer handler can
         // read them from GameIpConfig. Moving the assignments below this call would hand
         // subscribers the previous server's address.
-        if (Instance.OnLoginGameServer != null)
+        if (Instance.GetLoginGameServerIp != null)
         {
-            Instance.OnLoginGameServer();
+            Instance.GetLoginGameServerIp();
         }
     }
 
@@ -1844,9 +1843,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CActivityGetServerTimes_bw(long serverTime)
     {
-        if (Instance.OnActvityGetTimes != null)
+        if (Instance.ActivityServerTimes != null)
         {
-            Instance.OnActvityGetTimes(serverTime);
+            Instance.ActivityServerTimes(serverTime);
         }
     }
 
@@ -1856,9 +1855,9 @@ public partial class Game : Singleton<Game>
     /// <param name="serverTime">Server time.</param>
     public static void S2CGetServerTimes_bw(long serverTime)
     {
-        if (Instance.OnGetTimes != null)
+        if (Instance.ServerTimes != null)
         {
-            Instance.OnGetTimes(serverTime);
+            Instance.ServerTimes(serverTime);
         }
     }
 
@@ -1867,9 +1866,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void CheckVersionOver()
     {
-        if (Instance.OnCheckVersionOver != null)
+        if (Instance.CheckVersionOverEvent != null)
         {
-            Instance.OnCheckVersionOver();
+            Instance.CheckVersionOverEvent();
         }
     }
 
@@ -1878,9 +1877,9 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void ReLoginAfterUpdate()
     {
-        if (Instance.OnReLoginAfterUpdate != null)
+        if (Instance.ReLoginAfterUpdateEvent != null)
         {
-            Instance.OnReLoginAfterUpdate();
+            Instance.ReLoginAfterUpdateEvent();
         }
     }
 

@@ -18,8 +18,8 @@ public partial class Game : Singleton<Game>
         // Each call reads the singleton property again, so a listener removed between the check
         // and the call can still turn into a null invocation. Keep the check and the call
         // adjacent.
-        if (Singleton<Game>.instance.reloginAfterUpdate != null)
-            Singleton<Game>.instance.reloginAfterUpdate();
+        if (Singleton<Game>.instance.ReAccountLoginAfterUpdateEvent != null)
+            Singleton<Game>.instance.ReAccountLoginAfterUpdateEvent();
     }
 
 	//for when the token is invalidated and account login needs to be done again
@@ -30,8 +30,8 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void CallReloginInvalidToken()
     {
-        if (Singleton<Game>.instance.reLoginInvalidToken != null)
-            Singleton<Game>.instance.reLoginInvalidToken();
+        if (Singleton<Game>.instance.ReLoginInvalidToken != null)
+            Singleton<Game>.instance.ReLoginInvalidToken();
     }
 
     /// <summary>
@@ -40,8 +40,8 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void SetProgress(float value, string text)
     {
-        if (Singleton<Game>.instance.onSetProgress != null)
-            Singleton<Game>.instance.onSetProgress(value, text);
+        if (Singleton<Game>.instance.SetProgressEvent != null)
+            Singleton<Game>.instance.SetProgressEvent(value, text);
     }
 
     /// <summary>
@@ -52,20 +52,25 @@ public partial class Game : Singleton<Game>
     public static void S2C_CheckVersionLater(List<PBServerInfo> serverlist)
     {
         Singleton<Game>.instance.ServerList = serverlist;
-        if (Singleton<Game>.instance.checkVersionOver != null)
-            Singleton<Game>.instance.checkVersionOver();
+        if (Singleton<Game>.instance.CheckVersionOverEvent != null)
+            Singleton<Game>.instance.CheckVersionOverEvent();
     }
 
     public delegate void OnGetServerIpPortLater();
     public static void GetServerIpPortLater()
     {
-        if (Singleton<Game>.instance.getServerIpPortLater != null)
-            Singleton<Game>.instance.getServerIpPortLater();
+        if (Singleton<Game>.instance.GetIpPortLater != null)
+            Singleton<Game>.instance.GetIpPortLater();
     }
 
     public delegate void OnAfterEnterGame();
     
     public delegate void OnLoginGameLater();
+    public static void LoginGameLater()
+    {
+        if (Singleton<Game>.instance.LoginGameLaterEvent != null)
+            Singleton<Game>.instance.LoginGameLaterEvent();
+    }
 
     public delegate void OnCheckGetListLater();
     /// <summary>
@@ -74,17 +79,17 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void LoginGameServerLater()
     {
-        if(Singleton<Game>.instance.checkGetListLater != null)
+        if(Singleton<Game>.instance.CheckGetLaterEvent != null)
         {
-            Singleton<Game>.instance.checkGetListLater();
+            Singleton<Game>.instance.CheckGetLaterEvent();
         }
     }
 
     public delegate void OnS2CLoginFail();
     public static void S2CLoginFail()
     {
-        if (Singleton<Game>.instance.loginFail != null)
-            Singleton<Game>.instance.loginFail();
+        if (Singleton<Game>.instance.OnS2CLoginFailEvent != null)
+            Singleton<Game>.instance.OnS2CLoginFailEvent();
     }
 
     public delegate void OnS2CChatUpdate(PBChatMessage info);
@@ -244,8 +249,8 @@ public partial class Game : Singleton<Game>
 
     public static void GetServerVersion()
     {
-        if (Singleton<Game>.instance.onS2CGetServerVersion != null)
-            Singleton<Game>.instance.onS2CGetServerVersion();
+        if (Singleton<Game>.instance.GetServerVersionEvent != null)
+            Singleton<Game>.instance.GetServerVersionEvent();
     }
 
     public delegate void OnS2CCityWarBegin();
@@ -316,8 +321,8 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CCreatSessionSuccess_bw()
     {
-        if (Singleton<Game>.instance.onS2CCreatSessionSuccess != null)
-            Singleton<Game>.instance.onS2CCreatSessionSuccess();
+        if (Singleton<Game>.instance.CreatSessionSuccess != null)
+            Singleton<Game>.instance.CreatSessionSuccess();
     }
 
     public delegate void OnRoleBoostsUpdateTo();
@@ -330,8 +335,8 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void MonitorPromptCenter_bw(int txtID, string txt, int colorVal)
     {
-        if (Singleton<Game>.Instance.onDisplayPromptCenter != null)
-            Singleton<Game>.Instance.onDisplayPromptCenter(txtID, txt, colorVal);
+        if (Singleton<Game>.Instance.DisplayPromptCenterEvt != null)
+            Singleton<Game>.Instance.DisplayPromptCenterEvt(txtID, txt, colorVal);
     }
 
     public delegate void BookMarkInfoDelegate(List<S2CBookMarkInfo> bookMarkInfoList);
@@ -341,29 +346,29 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void MonitorBookMarkInfo(List<S2CBookMarkInfo> bookMarkInfoList)
     {
-        if (Singleton<Game>.Instance.onBookMarkInfo != null)
-            Singleton<Game>.Instance.onBookMarkInfo(bookMarkInfoList);
+        if (Singleton<Game>.Instance.BookMarkInfoEvt != null)
+            Singleton<Game>.Instance.BookMarkInfoEvt(bookMarkInfoList);
     }
 
     public delegate void BookMarkAddDelegate(S2CBookMarkInfo info);
     public static void MonitorBookMarkAdd(S2CBookMarkInfo info)
     {
-        if (Singleton<Game>.Instance.onBookMarkAdd != null)
-            Singleton<Game>.Instance.onBookMarkAdd(info);
+        if (Singleton<Game>.Instance.BookMarkAddEvt != null)
+            Singleton<Game>.Instance.BookMarkAddEvt(info);
     }
 
     public delegate void BookMarkEditDelegate(S2CBookMarkInfo info);
     public static void MonitorBookMarkEdit(S2CBookMarkInfo info)
     {
-        if (Singleton<Game>.Instance.onBookMarkEdit != null)
-            Singleton<Game>.Instance.onBookMarkEdit(info);
+        if (Singleton<Game>.Instance.BookMarkEditEvt != null)
+            Singleton<Game>.Instance.BookMarkEditEvt(info);
     }
 
     public delegate void BookMarkDeleteDelegate(Int32 id);
     public static void MonitorBookMarkDelete(Int32 id)
     {
-        if (Singleton<Game>.Instance.onBookMarkDelete != null)
-            Singleton<Game>.Instance.onBookMarkDelete(id);
+        if (Singleton<Game>.Instance.BookMarkDeleteEvt != null)
+            Singleton<Game>.Instance.BookMarkDeleteEvt(id);
     }
 	
 	public delegate void OnS2CDeliverShip(S2CTroopInfo info);
@@ -545,42 +550,42 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2COnlineRewardInfo(S2COnlineRewardInfo bInfo)
     {
-        if (Singleton<Game>.instance.OnOnlineRewardInfo != null)
-            Singleton<Game>.instance.OnOnlineRewardInfo(bInfo);
+        if (Singleton<Game>.instance.OnlineRewardInfo != null)
+            Singleton<Game>.instance.OnlineRewardInfo(bInfo);
     }
     public static void S2COnlineRewardDeliverResp(PBRewardList bInfo)
     {
-        if (Singleton<Game>.instance.OnOnlineRewardDeliverResp != null)
-            Singleton<Game>.instance.OnOnlineRewardDeliverResp(bInfo);
+        if (Singleton<Game>.instance.OnlineRewardDeliverResp != null)
+            Singleton<Game>.instance.OnlineRewardDeliverResp(bInfo);
     }
     
 	public static void OnS2CGameStartDays()
     {
-        if(Singleton<Game>.instance.onS2CGameStartDaysDel != null)
-            Singleton<Game>.instance.onS2CGameStartDaysDel();
+        if(Singleton<Game>.instance.OnS2CGameStartDaysEvt != null)
+            Singleton<Game>.instance.OnS2CGameStartDaysEvt();
     }
 
     public static void OnS2CGameEnter()
     {
-        if (Singleton<Game>.instance.onS2CGameEnter != null)
-            Singleton<Game>.instance.onS2CGameEnter();
+        if (Singleton<Game>.instance.OnS2CEnterGameEvt != null)
+            Singleton<Game>.instance.OnS2CEnterGameEvt();
     }
     
 	public static void OnS2CPlayerRankings()
     {
-        if (Singleton<Game>.instance.onS2CPlayerRankingDel != null)
-            Singleton<Game>.instance.onS2CPlayerRankingDel();
+        if (Singleton<Game>.instance.OnS2CPlayerRankingEvt != null)
+            Singleton<Game>.instance.OnS2CPlayerRankingEvt();
     }
 
     public static void OnS2CAllianceRanking()
     {
-        if (Singleton<Game>.instance.onS2CAllianceRankingDel != null)
-            Singleton<Game>.instance.onS2CAllianceRankingDel();
+        if (Singleton<Game>.instance.OnS2CAllianceRankingEvt != null)
+            Singleton<Game>.instance.OnS2CAllianceRankingEvt();
     }
     public static void OnS2CRankingDetail()
     {
-        if (Singleton<Game>.instance.onS2CRankingDetailDel != null)
-            Singleton<Game>.instance.onS2CRankingDetailDel();
+        if (Singleton<Game>.instance.OnS2CRankingDetailEvt != null)
+            Singleton<Game>.instance.OnS2CRankingDetailEvt();
     }
     /// <summary>
     /// Same relay as the others. The blank line before the closing brace has no effect on
@@ -588,65 +593,65 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void OnS2CHeadIconChange()
     {
-        if (Singleton<Game>.instance.onS2CHeadIconChangeDel != null)
-            Singleton<Game>.instance.onS2CHeadIconChangeDel();
+        if (Singleton<Game>.instance.OnS2CHeadIconChangeEvt != null)
+            Singleton<Game>.instance.OnS2CHeadIconChangeEvt();
 
     }
     public static void OnS2CUserRanking()
     {
-        if (Singleton<Game>.instance.onS2CUserRankingDel != null)
-            Singleton<Game>.instance.onS2CUserRankingDel();
+        if (Singleton<Game>.instance.OnS2CUserRankingEvt != null)
+            Singleton<Game>.instance.OnS2CUserRankingEvt();
     }
 
     public static void S2CSearchPlayerList()
     {
-        if (Singleton<Game>.instance.onS2CSearchPlayerList != null)
-            Singleton<Game>.instance.onS2CSearchPlayerList();
+        if (Singleton<Game>.instance.playerList != null)
+            Singleton<Game>.instance.playerList();
     }
 
     public static void S2CSearchAllianceList()
     {
-        if (Singleton<Game>.instance.onS2CSearchAllianceList != null)
-            Singleton<Game>.instance.onS2CSearchAllianceList();
+        if (Singleton<Game>.instance.AllianceList != null)
+            Singleton<Game>.instance.AllianceList();
     }
 
     public static void S2CGetARes(S2CRoleCreateRss info)
     {
-        if (Singleton<Game>.instance.onS2CGetARes != null)
-            Singleton<Game>.instance.onS2CGetARes(info);
+        if (Singleton<Game>.instance.GetARes != null)
+            Singleton<Game>.instance.GetARes(info);
     }
     
 
     public static void CVPieveUpdate()
     {
-        if (Singleton<Game>.instance.onS2CCVPieceUpdate != null)
+        if (Singleton<Game>.instance.S2CCVPieceUpdateEvent != null)
         {
-            Singleton<Game>.instance.onS2CCVPieceUpdate();
+            Singleton<Game>.instance.S2CCVPieceUpdateEvent();
         }
     }
 
     public static void CVInfoUpdate(S2CAirCraftCarrier info)
     {
-        if (Singleton<Game>.instance.onS2CCVInfoUpdate != null)
-            Singleton<Game>.instance.onS2CCVInfoUpdate(info);
+        if (Singleton<Game>.instance.S2CCVInfoUpdateEvent != null)
+            Singleton<Game>.instance.S2CCVInfoUpdateEvent(info);
     }
 
     public static void GetCV(Int32 infoId)
     {
-        if (Singleton<Game>.instance.onS2CGetCV != null)
-            Singleton<Game>.instance.onS2CGetCV(infoId);
+        if (Singleton<Game>.instance.S2CGetCVEvent != null)
+            Singleton<Game>.instance.S2CGetCVEvent(infoId);
     }
 
     public static void CVAddDelete(Int32 curInfoId)
     {
-        if (Singleton<Game>.instance.onS2CCVAddDelete != null)
-            Singleton<Game>.instance.onS2CCVAddDelete(curInfoId);
+        if (Singleton<Game>.instance.CVAddDeleteEvent != null)
+            Singleton<Game>.instance.CVAddDeleteEvent(curInfoId);
     }
 
     public static void ThroughArgDelete(string Through_arg)
     {
-        if (Singleton<Game>.instance.onS2CThroughArg != null)
-            Singleton<Game>.instance.onS2CThroughArg(Through_arg);
+        if (Singleton<Game>.instance.S2CThroughArgEvent != null)
+            Singleton<Game>.instance.S2CThroughArgEvent(Through_arg);
     }
 
     /// <summary>
@@ -656,8 +661,8 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CchargeUpdateDelete(PBArg3List arg)
     {
-        if (Singleton<Game>.instance.onS2CALL != null)
-            Singleton<Game>.instance.onS2CALL(arg);
+        if (Singleton<Game>.instance.S2CchargeUpdateEvent != null)
+            Singleton<Game>.instance.S2CchargeUpdateEvent(arg);
     }
     /// <summary>
     /// Second phase of the charge update. It carries no payload, so listeners must read any state
@@ -665,40 +670,40 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void S2CchargeUpdateAfterDelete()
     {
-        if (Singleton<Game>.instance.onS2CALLAfter != null)
-            Singleton<Game>.instance.onS2CALLAfter();
+        if (Singleton<Game>.instance.S2CchargeUpdateAfterEvent != null)
+            Singleton<Game>.instance.S2CchargeUpdateAfterEvent();
     }
     //bind
     public static void OnBindAccountDelete(int isBind)
     {
-        if (Singleton<Game>.instance.onBind != null)
-            Singleton<Game>.instance.onBind(isBind);
+        if (Singleton<Game>.instance.OnBindAccountEvent != null)
+            Singleton<Game>.instance.OnBindAccountEvent(isBind);
     }
 
     public static void CVPlaneUpdate()
     {
-        if (Singleton<Game>.instance.onS2CCVPlaneUpdate != null)
+        if (Singleton<Game>.instance.CVPlaneUpdateEvent != null)
         {
-            Singleton<Game>.instance.onS2CCVPlaneUpdate();
+            Singleton<Game>.instance.CVPlaneUpdateEvent();
         }
     }
 
     public static void S2CCVReveice(Int32 infoId)
     {
-        if (Singleton<Game>.instance.onS2CCVReveice != null)
-            Singleton<Game>.instance.onS2CCVReveice(infoId);
+        if (Singleton<Game>.instance.S2CCVReveiceEvent != null)
+            Singleton<Game>.instance.S2CCVReveiceEvent(infoId);
     }
 
     public static void S2CCVBuyAndUpTime()
     {
-        if (Singleton<Game>.instance.onS2CCVBuyAndUpTime != null)
-            Singleton<Game>.instance.onS2CCVBuyAndUpTime();
+        if (Singleton<Game>.instance.S2CCVBuyAndUpTimeEvt != null)
+            Singleton<Game>.instance.S2CCVBuyAndUpTimeEvt();
     }
 
     public static void S2CCVBuyAndUp(S2CAirCraftCarrier info)
     {
-        if (Singleton<Game>.instance.onS2CCVBuyAndUp != null)
-            Singleton<Game>.instance.onS2CCVBuyAndUp(info);
+        if (Singleton<Game>.instance.S2CCVBuyAndUpEvt != null)
+            Singleton<Game>.instance.S2CCVBuyAndUpEvt(info);
     }
 	
 	/// <summary>
@@ -709,9 +714,9 @@ public partial class Game : Singleton<Game>
 	/// </summary>
 	public static void S2CGetPlane(PBHavePlaneInfo ays)
     {
-        if (Singleton<Game>.instance.onS2CGetPlane != null)
+        if (Singleton<Game>.instance.GetPlane != null)
         {
-            Singleton<Game>.instance.onS2CGetPlane();
+            Singleton<Game>.instance.GetPlane();
             // Only acts when an AirPlaneUI instance exists and the plane command option is
             // anything other than PCO_OFF.
             if (AirPlaneUI.CB != null && Singleton<Game>.Instance.ClientRoleInfo.planeInfo.opt != (int)PlaneCommandOpt.PCO_OFF)
@@ -743,71 +748,71 @@ public partial class Game : Singleton<Game>
 
     public static void S2CAirOnACChanged(PBPlaneInfo info)
     {
-        if (Singleton<Game>.instance.onS2CAirOnACChanged != null)
-            Singleton<Game>.instance.onS2CAirOnACChanged(info);
+        if (Singleton<Game>.instance.AirOnACChanged != null)
+            Singleton<Game>.instance.AirOnACChanged(info);
     }
 
     public static void CVSkillUpdate(int cvproduceId, int skillID, int skillLv)
     {
-        if (Singleton<Game>.instance.onS2CCVSkillUpdate != null)
+        if (Singleton<Game>.instance.CVSkillUpdateEvent != null)
         {
-            Singleton<Game>.instance.onS2CCVSkillUpdate(cvproduceId, skillID, skillLv);
+            Singleton<Game>.instance.CVSkillUpdateEvent(cvproduceId, skillID, skillLv);
         }
     }
 
     public static void CVSkillPointUpdate(PBIntKeyValue point)
     {
-        if (Singleton<Game>.instance.onS2CCVSkillPointUpdate != null)
+        if (Singleton<Game>.instance.CVSkillPointUpdateEvent != null)
         {
-            Singleton<Game>.instance.onS2CCVSkillPointUpdate(point);
+            Singleton<Game>.instance.CVSkillPointUpdateEvent(point);
         }
     }
 
     public static void CVSkillResetUpdate()
     {
-        if (Singleton<Game>.instance.onS2CCVSkillResetUpdate != null)
+        if (Singleton<Game>.instance.CVSkilResetUpdateEvent != null)
         {
-            Singleton<Game>.instance.onS2CCVSkillResetUpdate();
+            Singleton<Game>.instance.CVSkilResetUpdateEvent();
         }
     }
 
     public static void OnCancelUpgradeEvt()
     {
-        if (Singleton<Game>.instance.onS2CCancelUpgradeEvt != null)
+        if (Singleton<Game>.instance.CancelUpgradeEvt != null)
         {
-            Singleton<Game>.instance.onS2CCancelUpgradeEvt();            
+            Singleton<Game>.instance.CancelUpgradeEvt();            
         }
     }
 
     public static void OnRadarUnLockEvt()
     {
-        if (Singleton<Game>.instance.onRadarUnLockEvt != null)
+        if (Singleton<Game>.instance.RadarUnLockEvt != null)
         {
-            Singleton<Game>.instance.onRadarUnLockEvt();
+            Singleton<Game>.instance.RadarUnLockEvt();
         }
     }
 
     public static void OnExlDataInitStartEvt()
     {
-        if(Singleton<Game>.instance.onExlDataInitStartEvt != null)
+        if(Singleton<Game>.instance.ExlDataInitStartEvt != null)
         {
-            Singleton<Game>.instance.onExlDataInitStartEvt();
+            Singleton<Game>.instance.ExlDataInitStartEvt();
         }
     }
 
     public static void OnExlDataInitEndEvt()
     {
-        if (Singleton<Game>.instance.onExlDataInitEndEvt != null)
+        if (Singleton<Game>.instance.ExlDataInitEndEvt != null)
         {
-            Singleton<Game>.instance.onExlDataInitEndEvt();
+            Singleton<Game>.instance.ExlDataInitEndEvt();
         }
     }
 
     public static void OnInitPayListEvt()
     {
-        if (Singleton<Game>.instance.onInitPayListEvt != null)
+        if (Singleton<Game>.instance.InitPayListEvt != null)
         {
-            Singleton<Game>.instance.onInitPayListEvt();
+            Singleton<Game>.instance.InitPayListEvt();
         }
     }
 
@@ -817,41 +822,41 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public static void UpdatePayActivityEvent(int payId)
     {
-        if (Singleton<Game>.instance.updatePayActivityEvent != null)
+        if (Singleton<Game>.instance.OnUpdatePayActivityEvt != null)
         {
-            Singleton<Game>.instance.updatePayActivityEvent(payId);
+            Singleton<Game>.instance.OnUpdatePayActivityEvt(payId);
         }
     }
 
     public static void OnFullScreenDelete(int num)
     {
-        if (Singleton<Game>.instance.onFullScreenDel!= null)
+        if (Singleton<Game>.instance.FullScreenEvt!= null)
         {
-            Singleton<Game>.instance.onFullScreenDel(num);
+            Singleton<Game>.instance.FullScreenEvt(num);
         }
     }
 
     public static void S2COnPayReward()
     {
-        if(Singleton<Game>.instance.onPayRewardDel != null)
+        if(Singleton<Game>.instance.OnPayRewardEvt != null)
         {
-            Singleton<Game>.instance.onPayRewardDel();
+            Singleton<Game>.instance.OnPayRewardEvt();
         }
     }
 
     public static void S2CMonthReward()
     {
-        if (Singleton<Game>.instance.onMonthRewardDel != null)
+        if (Singleton<Game>.instance.OnS2CMonthRewardEvt != null)
         {
-            Singleton<Game>.instance.onMonthRewardDel();
+            Singleton<Game>.instance.OnS2CMonthRewardEvt();
         }
     }
 
     public static void OnChangeLanguageEvt()
     {
-        if( Singleton<Game>.instance.onChangeLanguageEvt != null)
+        if( Singleton<Game>.instance.ChangeLanguageEvt != null)
         {
-            Singleton<Game>.instance.onChangeLanguageEvt();
+            Singleton<Game>.instance.ChangeLanguageEvt();
         }
     }
 
@@ -862,9 +867,9 @@ public partial class Game : Singleton<Game>
     public static void S2CUseExchange(List<PBReward> ays)
     {
         
-        if(Singleton<Game>.instance.onExchangeDel != null)
+        if(Singleton<Game>.instance.UseExchangeEvent != null)
         {
-            Singleton<Game>.instance.onExchangeDel(ays);
+            Singleton<Game>.instance.UseExchangeEvent(ays);
         }
     }
 
@@ -938,13 +943,13 @@ public partial class Game : Singleton<Game>
     }
     public static void S2CGetServerList(S2CServerList list)
     {
-        if (Singleton<Game>.instance.onS2CGetServer != null)
-            Singleton<Game>.instance.onS2CGetServer(list);
+        if (Singleton<Game>.instance.OnS2CGetServerEvent != null)
+            Singleton<Game>.instance.OnS2CGetServerEvent(list);
     }
     public static void S2CWONDER_SEE_SCORE(PBIntKeyValue info)
     {
-        if (Singleton<Game>.instance.onS2CWONDER_SEE_SCORE != null)
-            Singleton<Game>.instance.onS2CWONDER_SEE_SCORE(info);
+        if (Singleton<Game>.instance.S2CWONDER_SEE_SCORE_Event != null)
+            Singleton<Game>.instance.S2CWONDER_SEE_SCORE_Event(info);
     }
 
 

@@ -4,8 +4,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Object = UnityEngine.Object;
-using dbitem = Table.DB.Result;
-using Table;
 
     public partial class Game : Singleton<Game>{
         /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using AssemblyCSharp;
  
 public partial class Game : Singleton<Game>
 {
@@ -18,18 +17,6 @@ public partial class Game : Singleton<Game>
 	public event Game.OnLotteryBoxInfoDelagate LotteryBoxInfoResp;
 	public event Game.OnLoginRewardDelagate LoginRewardResp;
 	public event Game.OnGetLoginRewardRespDelagate GetLoginRewardResp;
-	public event Game.OnAllianceWarCountUpdate AllianceWarCountUpdate;
-	public event Game.OnAllianceApplianceCountUpdate AllianceApplianceCountUpdate;
-	public event Game.OnAllianceStatInfo AllianceStatInfo;
-	public event Game.OnOpenAllianceComments OpenAllianceComments;
-	public event Game.OnAllianceLeave AllianceLeave;
-	public event Game.OnAllianceDisMiss AllianceDisMiss;
-	public event Game.OnAllianceMessageClear AllianceMessageClear;
-	public event Game.OnAllianceChangeLeaderSuccess AllianceChangeLeaderSuccess;
-	public event Game.OnAllianceChangeRecruitSuccess AllianceChangeRecruitSuccess;
-	public event Game.OnAllianceChangeMember AllianceChangeMember;
-	public event Game.OnAllianceChangeNameSuccess AllianceChangeNameSuccess;
-	public event Game.OnAllianceChangeSymbolSuccess AllianceChangeSymbolSuccess;
 	public event Game.OnS2CAllianceStoreItemBuy AllianceStoreItemBuy;
 	public event Game.OnS2CGetMemebersLater S2CGetMemebersLaterEvent;
 	public event Game.OnS2CGetHelpsLater S2CGetHelpsLaterEvent;

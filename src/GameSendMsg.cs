@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System;
 using net_pb;
 using UnityEngine;
-using LibNetWork;
 
 
 public class GameSendMsg

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using net_pb;
-using Debug=AppDebug;
 
 /// <summary>
 /// One rally or reinforcement row in the war hall list, with a countdown that reopens the detail

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using net_pb;
-using Debug=AppDebug;
 
 /// <summary>
 /// Rally or reinforcement detail panel; it keeps the member list and the shared troop count in step

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Game.Data;
 using net_pb;
-using Game.Global;
 
 /// <summary>
 /// Panel that builds its content as rows added under Grid, one per Set* call. Each row is taken

@@ -41,5 +41,17 @@ public enum ItemBox
 	PlaneItem = 40,
 	PlaneItem_free,
 	PlaneItem_activity,
-	PlaneItem_pay
+	PlaneItem_pay,
+
+	/// <summary>
+	/// Other names the code uses: VIPPoint, queueTime (a march speed-up, so SpeedUpMarch) and
+	/// RallyBook stand for boxes above; the three boxes bought and used at once take the unnamed
+	/// 36 to 38, as their numbers are not known.
+	/// </summary>
+	VIPPoint = VIPPoints,
+	queueTime = SpeedUpMarch,
+	RallyBook = RallyBooks,
+	ResourcesGold = 36,
+	ResourcesClearingWood = 37,
+	techUp = 38
 }

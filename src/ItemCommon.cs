@@ -1,11 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using net.csdn.ddt.block;
-using net.csdn.ddt;
-using net.csdn.ddt.block;
-using net.csdn.ddt.message;
-using net.csdn.ddt.tool;
-using GameData;
 
 /// <summary>
 /// Item window for one item box: lists owned items (state 1) first, then purchasable ones (state

@@ -1,6 +1,4 @@
 using UnityEngine;
-using net.csdn.ddt.message;
-using GameData;
 
 public class ItemEffects : MonoBehaviour {
 	

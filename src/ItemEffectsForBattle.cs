@@ -1,5 +1,4 @@
 using UnityEngine;
-using net.csdn.ddt.message;
 
 public class ItemEffectsForBattle : MonoBehaviour {
 	

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ExitGames.Client.Photon;
 using net_pb;
 
 /// <summary>

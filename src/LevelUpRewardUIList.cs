@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using am;
 
 public class LevelUpRewardUIList : MonoBehaviour {
 	public UITexture ItemIcon;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using xx;
 
 public class LoadingUI : MonoBehaviour
 {
@@ -274,7 +273,7 @@ public class LoadingUI : MonoBehaviour
         async.allowSceneActivation = true;
         // Bundles and unused assets are released only after activation is requested, so the city
         // prefabs kept in loadList stay loaded until then.
-        AssetBundleLoadMgr.Instance.DestoryAllBundle(false);
+        Global.Instance.bundleDownLoadControl.DestoryAllBundle(false);
         Resources.UnloadUnusedAssets();
         System.GC.Collect();
     }

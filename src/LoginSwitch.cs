@@ -44,9 +44,9 @@ public class LoginSwitch : MonoBehaviour
         else
         {
             Singleton<Game>.Instance._EnterGamed = false;
-            Singleton<Game>.Instance.ClearLocalData();
+            Singleton<Game>.Instance.ClearLocalData_bw();
             System.GC.Collect();
-            Singleton<Game>.Instance.InitGame();
+            Singleton<Game>.Instance.InitGame_bw();
             GameSendMsg.LoginOut();
             Application.LoadLevel("Login");
         }

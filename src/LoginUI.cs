@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using com.funplus.sdk;
 using System;
 using net_pb;
 
@@ -302,7 +301,7 @@ public class LoginUI : MonoBehaviour
         {
             GameFps.GetInstance().logPost(13);
         }
-        GameSendMsg.LoginGameAuth();
+        GameSendMsg.LoginGameAuth_bw();
         if (GameFps.GetInstance() != null)
         {
             GameFps.GetInstance().logPost(14);

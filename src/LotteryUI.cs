@@ -220,18 +220,18 @@ public class LotteryUI : ComponentBase
     void InitCost()
     {
         // The config value is converted to text and parsed, so a non-numeric entry throws here.
-        OneRewardCost = int.Parse(ExlField_GameConfig.GetArg1((int)eGameConfig.Lottery_1_Count).ToString());
+        OneRewardCost = int.Parse(ExlField_GameConfig.GetArg1((int)GameConfigType.LotteryCost).ToString());
         DrawBtnLabel.text = GameCoinUtil.ToQianFenHaoString(OneRewardCost);
         //计算10倍价格
         if (Game.VIPMgr.GetifActive())
         {
             // The VIP limit is read as a rate in units of 1/10000, so 8000 makes ten draws cost
             // 80% of the configured price; the product is truncated toward zero.
-            TenRewardsCost = (int)(int.Parse(ExlField_GameConfig.GetArg1((int)eGameConfig.Lottery_10_Count).ToString()) * (Game.VIPMgr.GetVIPLimit(VIPEnum.DrawLotteryCost) / 10000f));
+            TenRewardsCost = (int)(int.Parse(ExlField_GameConfig.GetArg1((int)GameConfigType.LotteryTenCost).ToString()) * (Game.VIPMgr.GetVIPLimit(VIPEnum.DrawLotteryCost) / 10000f));
         }
         else
         {
-            TenRewardsCost = int.Parse(ExlField_GameConfig.GetArg1((int)eGameConfig.Lottery_10_Count).ToString());
+            TenRewardsCost = int.Parse(ExlField_GameConfig.GetArg1((int)GameConfigType.LotteryTenCost).ToString());
         }
         Draw10BtnLabel.text = GameCoinUtil.ToQianFenHaoString(TenRewardsCost);
     }

@@ -96,7 +96,7 @@ public class MailPlayerInboxPlayer : ComponentBase {
     /// from the cache.
     /// </summary>
     private void S2CNewMailList(S2CMaillInfo info) {
-        if (info.group == (int)MailGroup.GROUP_PLAYER || info.group == (int)MailGroup.GROUP_ALLIANCE) {
+        if (info.group == (int)MailGroupType.PLAYER_GROUP || info.group == (int)MailGroupType.PLAYER_ALLIANCE_GROUP) {
             isInit = false;
             LittleLoading.Open(10);
             GameSendMsg.C2S_MailOpenAll2(curGroupId, curArgId);
@@ -124,7 +124,7 @@ public class MailPlayerInboxPlayer : ComponentBase {
         curArgId = argId;
 		
 		// Alliance threads send with receiver 0; private threads send to argId.
-		if(curGroupId == (int)MailGroup.GROUP_ALLIANCE) {
+		if(curGroupId == (int)MailGroupType.PLAYER_ALLIANCE_GROUP) {
             curSendRoleID = 0;
 			
 			isAllianceMail = true;
@@ -136,7 +136,7 @@ public class MailPlayerInboxPlayer : ComponentBase {
 			Game.MailMgr.IsOpenAllianceMail = false;
 		}
 
-        if (groupId == (int)MailGroup.GROUP_PLAYER) {
+        if (groupId == (int)MailGroupType.PLAYER_GROUP) {
             SetIsGag();
         }
 		// When the local player wrote the first mail, the header shows the receiver instead.
@@ -169,7 +169,7 @@ public class MailPlayerInboxPlayer : ComponentBase {
         this.SetIsGag();
         isAllianceMail = false;
         isInit = true;
-        curGroupId = (int)MailGroup.GROUP_PLAYER;
+        curGroupId = (int)MailGroupType.PLAYER_GROUP;
         curArgId = roleId;
         if (sendName != string.Empty) {
             string name = (!string.IsNullOrEmpty(sendTag) ? "(" + sendTag + ")" : string.Empty) + sendName;
@@ -190,7 +190,7 @@ public class MailPlayerInboxPlayer : ComponentBase {
     public void InitSendAlliance(string allianceName, long argId) {
         isAllianceMail = true;
         isInit = true;
-        curGroupId = (int)MailGroup.GROUP_ALLIANCE;
+        curGroupId = (int)MailGroupType.PLAYER_ALLIANCE_GROUP;
         curArgId = argId;
         curSendRoleID = 0;
         if (allianceName != string.Empty) {
@@ -241,7 +241,7 @@ public class MailPlayerInboxPlayer : ComponentBase {
             msgcase.Show(ExlDataMgr.GetText(1442), WorldUIMain.Instance.CenterCityUI, OnClickCloseBtn2);
         } else {
 			Game.MailMgr.IsOpenPlayerMail = false;
-            if (curGroupId == (int)MailGroup.GROUP_ALLIANCE) {
+            if (curGroupId == (int)MailGroupType.PLAYER_ALLIANCE_GROUP) {
                 Game.MailMgr.IsOpenAllianceMail = false;
             }
             WorldUIMain.Instance.CloseLastUIPanel(ClosePanelEnum.CLOSE_EFFECT);
@@ -250,7 +250,7 @@ public class MailPlayerInboxPlayer : ComponentBase {
 
     private void OnClickCloseBtn2(System.Object obj) {
 		Game.MailMgr.IsOpenPlayerMail = false;
-		if(curGroupId == (int)MailGroup.GROUP_ALLIANCE){
+		if(curGroupId == (int)MailGroupType.PLAYER_ALLIANCE_GROUP){
 			Game.MailMgr.IsOpenAllianceMail = false;
 		}
         WorldUIMain.Instance.CloseLastUIPanel(ClosePanelEnum.CLOSE_EFFECT);

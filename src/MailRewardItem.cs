@@ -1,5 +1,4 @@
 using UnityEngine;
-using NewResourceSolution;
 
 public class MailRewardItem : MonoBehaviour
 {

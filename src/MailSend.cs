@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using NewResourceSolution;
 	
 public class MailSend : ComponentBase
 {

@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using proto;
 
 /// <summary>
 /// One alliance-member row in the marketplace list; it holds the ids that the help button passes

@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using proto;
 
 /// <summary>
 /// Marketplace screen listing the other alliance members, each with a help button, plus an info

@@ -4,6 +4,32 @@ using UnityEngine;
 
 public class MessageTotalMgr : Singleton<MessageTotalMgr>
 {
+	/// <summary>
+	/// Message ids, named by their number.
+	/// </summary>
+	public enum TipMessageTotal
+	{
+		MESSAGE_ID_15024 = 15024,
+		MESSAGE_ID_16017 = 16017,
+		MESSAGE_ID_16106 = 16106,
+		MESSAGE_ID_16108 = 16108,
+		MESSAGE_ID_19317 = 19317,
+		MESSAGE_ID_120001 = 120001,
+		MESSAGE_ID_120004 = 120004,
+		MESSAGE_ID_120030 = 120030,
+		MESSAGE_ID_120033 = 120033,
+		MESSAGE_ID_120036 = 120036,
+		MESSAGE_ID_127012 = 127012,
+		MESSAGE_ID_127013 = 127013
+	}
+
+	public enum MessagePushType
+	{
+		CityCanNotBuy,
+		LuckyDrawLock,
+		LuckyDrawTicketLock
+	}
+
 	private List<MessageItem> _List = new List<MessageItem>();
 
 	/// <summary>
@@ -11,7 +37,7 @@ public class MessageTotalMgr : Singleton<MessageTotalMgr>
 	/// below the row's LevelLimit (-1 means no limit), or when its id is in the suppressed list
 	/// below.
 	/// </summary>
-	public void PushMessage(int msgId, bool isNotice, params object[] paramsList)
+	public void PushMessage(int msgId, bool isNotice = false, params object[] paramsList)
 	{
 		ExlRow rowById = ExlDataMgr.Cue.GetRowById(msgId);
 		int num = 0;

@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using net_pb;
-using DataConfig;
 
 public class MiracleActioningUI : ComponentBase {
     public UILabel titleText;

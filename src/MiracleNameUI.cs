@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using net_pb;
-using LuaInterface;
 
 public class MiracleNameUI : ComponentBase {
 

@@ -175,7 +175,7 @@ public class MiracleReward : ComponentBase {
 
     void InitPointWayList()
     {
-        ActivityGetWayList tablePointWay = GameAssetCache.LoadPrefab("Prefabs/Activity/ActivityGetWayList").GetComponent<ActivityGetWayList>();
+        ActivityGetWayList tablePointWay = (GameAssetCache.LoadPrefab("Prefabs/Activity/ActivityGetWayList") as GameObject).GetComponent<ActivityGetWayList>();
         int count = ExlDataMgr.IntegralData.GetRowCount();
         List<ActivityGetWayList> cloneList = CloneInner<ActivityGetWayList>(TablePointWay, count, tablePointWay);
         for (int i = 0; i < cloneList.Count; i++)

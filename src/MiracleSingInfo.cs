@@ -61,8 +61,8 @@ public class MiracleSinglePre : MonoBehaviour
             parent = WorldUIMain.Instance.BottomUI.gameObject;
         }
         // Both popup prefabs are loaded on every enable.
-        noPlayerInfoPre = GameAssetCache.LoadPrefab("Prefabs/Miracle/MiracleNoPlayerInfoPop");
-        PlayerInfoPre = GameAssetCache.LoadPrefab("Prefabs/Miracle/MiraclePlayerInfoPop");
+        noPlayerInfoPre = GameAssetCache.LoadPrefab("Prefabs/Miracle/MiracleNoPlayerInfoPop") as GameObject;
+        PlayerInfoPre = GameAssetCache.LoadPrefab("Prefabs/Miracle/MiraclePlayerInfoPop") as GameObject;
     }
 
     public void SetBgPos()

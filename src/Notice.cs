@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Games.GlobeDefine;
-using Proto;
 using UnityEngine;
 
 /// <summary>

@@ -4,7 +4,6 @@
 /// </summary>
 using UnityEngine;
 using System;
-using net.user1.logger;
 
 
 /// <summary>

@@ -5,7 +5,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using net.user1.logger;
 
 /// <summary>
 /// Builds the swipeable list of purchasable offers and its page dots. When there is more than one

@@ -3,9 +3,6 @@
 /// Funtion: 层级奖励	
 /// </summary>
 using UnityEngine;
-using Games.GlobeDefine;
-using StrategyLine;
-using net.user1.logger;
 
 
 /// <summary>

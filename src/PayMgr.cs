@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Games.GlobeDefine;
 
 /// <summary>
 /// UI 充值管理

@@ -5,7 +5,6 @@ using System.Linq;
 using System.Text;
 
 using UnityEngine;
-using Telnefen.Code.Logic;  
 
 /// <summary>
 /// Wanted pirate list; slot count depends on the CV base level and rows are pooled for reuse.

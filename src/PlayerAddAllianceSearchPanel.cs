@@ -38,8 +38,8 @@ public class PlayerAddAllianceSearchPanel : ComponentBase {
     private bool AlliancesearchFirst = true;
     private List<AllianceItem> totalAllianceItem = new List<AllianceItem>();
     void Awake() {
-        InvitesListPrefab = GameAssetCache.LoadPrefab("Prefabs/PlayerAddAllianceSearchPanel/PlayerItem");
-        AllianceListPrefab = GameAssetCache.LoadPrefab("Prefabs/PlayerAddAllianceSearchPanel/AllianceItem");
+        InvitesListPrefab = GameAssetCache.LoadPrefab("Prefabs/PlayerAddAllianceSearchPanel/PlayerItem") as GameObject;
+        AllianceListPrefab = GameAssetCache.LoadPrefab("Prefabs/PlayerAddAllianceSearchPanel/AllianceItem") as GameObject;
     }
     // 初始化
     void OnEnable() {

@@ -2,10 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using Newbie;
-using net.user1.logger;
-using com.talkingdata.app;
-using net;
 //弹出框控制，防止界面乱弹
 public class PopupStractInfo
 {

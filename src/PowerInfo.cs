@@ -1,5 +1,4 @@
 using UnityEngine;
-using Table;
 
 public class PowerInfo : ComponentBase
 {

@@ -3,18 +3,11 @@ using System.Collections.Generic;
 
 using UnityEngine;
 
-using net.phoenix.core.log;
-using net.phoenix.core.utils;
-using net.phoenix.core.environment;
-using net.phoenix.core;
 
-using net.phoenix.logic.strtegy.mapobject.attrObj;
 
 using net_pb;
 using System.Linq;
 using UnityEngine.UI;
-using Ghost.Utils;
-using Ghost.Extension;
 
 public class QueueTimeBattleUI : MonoBehaviour
 {

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using net.msg;
 
 /// <summary>
 /// Panel for joining an ally's attack rally (HallType 0) or reinforcing an ally's defence (HallType

@@ -6,6 +6,13 @@ using UnityEngine;
 /// </summary>
 public class RankingUI : ComponentBase
 {
+    /// <summary>
+    /// The three top ranks, which get their own sprites.
+    /// </summary>
+    public const int FIRST = 1;
+    public const int SECOND = 2;
+    public const int THIRD = 3;
+
     public UIRadioButton WorldBtn;
     public UILabel WorldBtnLabel;
     public UIRadioButton AllianceBtn;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Table;
 using System.Collections.Generic;
 /// <summary>
 /// Moves a helicopter along the walk rows whose WalkID is 42, pauses at the first row with a

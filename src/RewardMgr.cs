@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Table;
 using net_pb;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using net_pb;
-using Table;
 
 /// <summary>
 /// Maps a reward to its icon, label, amount and display text according to its type.

@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using Table;
 
 public class RewardUI : MonoBehaviour
 {

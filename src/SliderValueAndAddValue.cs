@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using ILRuntime.Runtime;
 
 /// <summary>
 /// Moves a slider toward its target by a fixed step each frame, then grows the added part up to the

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Common;
 using net_pb;
-using DataFields;
 
 /// <summary>
 /// Ship build and upgrade panel. Build mode trains new ships of this tier; upgrade mode converts

@@ -1,5 +1,4 @@
 using UnityEngine;
-using net.user2010.ugf.collections;
 
 /// <summary>
 /// Storehouse panel with two tabs: Buttons[0] is storage and Buttons[1] is upgrade.

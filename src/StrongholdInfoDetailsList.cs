@@ -1,5 +1,4 @@
 using UnityEngine;
-using cts_database;
 
 /// <summary>
 /// One row of a per-level table: a level or building name paired with a value.
@@ -28,7 +27,7 @@ public class StrongholdInfoDetailsList : MonoBehaviour
     }
   }
 
-  public void InitCityBuildingInfo(cts_database.ExlRow line, int cityLevel, int i)
+  public void InitCityBuildingInfo(ExlRow line, int cityLevel, int i)
   {
     sprName(i);
     LabelNum.text = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_Building.BuildingName).ToString());
@@ -44,7 +43,7 @@ public class StrongholdInfoDetailsList : MonoBehaviour
     }
   }
 
-  public void InitCityMainDetailList(cts_database.ExlRow line)
+  public void InitCityMainDetailList(ExlRow line)
   {
     int id = (int)line.GetRowField(ExlField_BaseUP.ID);
     int num = (int)line.GetRowField(ExlField_BaseUP.MarchCapacity);
@@ -57,7 +56,7 @@ public class StrongholdInfoDetailsList : MonoBehaviour
     LabelNum.text = GameCoinUtil.ToQianFenHaoString(num);
   }
 
-  public void InitAddbuffDetailList(cts_database.ExlRow line)
+  public void InitAddbuffDetailList(ExlRow line)
   {
     int id = (int)line.GetRowField(ExlField_BaseUP.ID);
     string num = line.GetRowField(ExlField_BaseUP.AdditionalBenefits).ToString();  

@@ -1,6 +1,5 @@
 using UnityEngine;
 using net_pb;
-using cts_database;
 
 /// <summary>
 /// A clickable stronghold entry that opens the detail panel when it has a nonzero state id.

@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using net_pb;
-using cts_database;
 
 /// <summary>
 /// Detail panel for one stat category (combat, or a resource), showing bonus breakdowns and lists

@@ -1,5 +1,4 @@
 using UnityEngine;
-using cts_database;
 using net_pb;
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using net.msg;
 
 public class TrafficItem : MonoBehaviour {
     public GameObject MarketListParents;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ExciteInfo;
 using net_pb;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using StoryBattle;
 using UnityEngine;
 
 /// <summary>

@@ -4,6 +4,11 @@ using net_pb;
 
 public class UIGuideMgr : MonoBehaviour
 {
+	public enum GuideID
+	{
+		消耗紫色加速晶体
+	}
+
 	public GameObject Box;
 	public GameObject Box2;
 	public GameObject GuideMM;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Elrotec;
 
 /*
  * 单人模式Mgr

@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using net_pb;
-using config;
 
 public class WarItemList : MonoBehaviour {
 

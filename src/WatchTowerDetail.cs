@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using UnscaledTime;
 using net_pb;
 
 //探头详情页

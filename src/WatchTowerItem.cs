@@ -1,6 +1,4 @@
 using UnityEngine;
-using Module.Log;
-using Module.Pattern;
 using net_pb;
 
 /// <summary>

@@ -7,6 +7,27 @@ using net_pb;
 /// </summary>
 public class WatchTowerMain: ComponentBase
 {
+	/// <summary>
+	/// Title kinds of the watch tower detail; order as WatchTowerDetail lists them.
+	/// </summary>
+	public enum TITLE_TYPE
+	{
+		ATK_TYPE,
+		RES_TYPE,
+		HELP_TYPE,
+		PRO_TYPE,
+		TRACK_TYPE
+	}
+
+	/// <summary>
+	/// Watch entry types, as WatchInfoType: a patrolling march or a tracked point.
+	/// </summary>
+	public enum TYPE
+	{
+		MARCH,
+		TRACK
+	}
+
 	const int width1 = 100;
 	const int width2 = 200;
 	public UIRadioButton[] Buttons;

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using net.net_pb;
+using net_pb;
 
 /// <summary>
 /// Lists a base's defenders, its prepare group and allied reinforcement marches, with a capacity

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using net.net_pb;
+using net_pb;
 
 /// <summary>
 /// Lets the player pick a fleet formation and sends a march, attack or rally toward a tile or
@@ -221,7 +221,7 @@ public class WorldArmSendFormationUI : ComponentBase
 		}
 		FormationPanel.RepositionLate();
 		AdditionCommond.text = ExlDataMgr.GetText(3939);
-		AddRallyCommond.text = ExlDataMgr.GetText(3940) + Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoosterType.B_44);
+		AddRallyCommond.text = ExlDataMgr.GetText(3940) + Game.RoleBoostsBufferMgr.CommonBufferBoosts((int)BoostsEnum.OTHER_RALLY_CAPACITY);
 		SetHeight(count);
 	}
 

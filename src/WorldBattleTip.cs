@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using net.net_pb;
+using net_pb;
 
 /// <summary>
 /// A battle result notice that slides in, counts down, slides out, and opens the replay when

@@ -684,7 +684,7 @@ public class WorldLandCityUIInfo : ComponentBase
     /// </summary>
     bool ifMaxMarchSlots()
     {
-        int maxMarch = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)GlobalBuffer.MarchSlots);
+        int maxMarch = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.OTHER_MARCH_SLOTS);
         GameDebug.Log("部队行军最大队列数：" + maxMarch, "MyDebug=");
         int currMarch = GetMarchCount();
         if (currMarch < maxMarch)

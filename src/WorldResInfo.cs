@@ -1536,18 +1536,18 @@ public class WorldResInfo : MonoBehaviour
     {
         // The checks run in order and the last match wins. The result is YES_BOTH only when both
         // sides have an alliance.
-        int type = (int)AllianceAndState.YES_BOTH;
+        int type = (int)AllianceState.BOTH_HAVE;
         if (Game.AlliancesMgr.AllianceState && string.IsNullOrEmpty(rss.allianceName))
         {
-            type = (int)AllianceAndState.YES_ONLYME;
+            type = (int)AllianceState.I_HAVE;
         }
         if (!Game.AlliancesMgr.AllianceState && !string.IsNullOrEmpty(rss.allianceName))
         {
-            type = (int)AllianceAndState.NO_ONLYHIM;
+            type = (int)AllianceState.HE_HAVE;
         }
         if (!Game.AlliancesMgr.AllianceState && string.IsNullOrEmpty(rss.allianceName))
         {
-            type = (int)AllianceAndState.NO_BOTH;
+            type = (int)AllianceState.NO_HAVE;
         }
         return type;
     }
@@ -1676,7 +1676,7 @@ public class WorldResInfo : MonoBehaviour
     /// </summary>
     bool ifMaxMarchSlots()
     {
-        int maxCount = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BusinessTypeDefine.BT_SLOTS);
+        int maxCount = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue((int)BoostsEnum.OTHER_MARCH_SLOTS);
         int nowCount = GetMarchCount();
         if (nowCount < maxCount)
         {
@@ -1733,7 +1733,7 @@ public class WorldResInfo : MonoBehaviour
         // level, distance, no current rally, both sides in an alliance, and a target outside our
         // alliance.
         int temp2 = GetAlliAnceState(Res);
-        if (temp2 == (int)AllianceAndState.YES_ONLYME)
+        if (temp2 == (int)AllianceState.I_HAVE)
         {
             MessageCase tmd = new MessageCase();
             tmd.ShowSingleBtn(ExlDataMgr.GetText((int)UIStringItemEnum.WORLD_NO_ALLIANCE_RESOURCES), WorldUIMain.Instance.CenterCityUI);

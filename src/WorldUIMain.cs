@@ -5,6 +5,24 @@ using net_pb;
 
 public class WorldUIMain : MonoBehaviour
 {
+	/// <summary>
+	/// Close styles of CloseUIWindow: 0 slides the window out, any other value closes it at once.
+	/// </summary>
+	public enum ModuleName
+	{
+		DockSendBack
+	}
+
+	public static class UI_WINDOW_TYPE
+	{
+		public const int UI_DOCK_WINDOW = 0;
+	}
+
+	public static class UIType
+	{
+		public const int MiracleHistoryUI = 0;
+	}
+
 	private const string citySpriteName = "SJ-huicheng_01";
 	private const string worldSpriteName = "ZJM-map";
 	private const string worldViewSpriteName = "show";

@@ -1,0 +1,198 @@
+// The prefabs the boot path instantiates and then drives, as the prefab files would hold them: the project's
+// components and only the children and references their code reads (gaps/boot.md sections 2 and 8). Any other
+// prefab is left to the stand-in.
+using UnityEngine;
+
+namespace GameStart
+{
+	public static class Prefabs
+	{
+		public const string LoginMain = "Prefabs/LoginPrefab/LoginMain";
+
+		public const string LittleLoading = "Prefabs/CommonPrefab/LittleLoading";
+
+		public const string EffectObj = "Prefabs/CommonPrefab/EffectObj";
+
+		public const string WorldMainUIObj = "Prefabs/WorldUI/WorldMainUIObj";
+
+		public const string GetResourceNumEffect = "Prefabs/GetResourceEffect/GetResourceNumEffect";
+
+		public const string GetResNumItem = "Prefabs/GetResourceEffect/GetResNumItem";
+
+		public static void Register()
+		{
+			StandIn.RegisterPrefab(LoginMain, BuildLoginMain);
+			StandIn.RegisterPrefab(LittleLoading, BuildLittleLoading);
+			StandIn.RegisterPrefab(EffectObj, BuildEffectObj);
+			StandIn.RegisterPrefab(WorldMainUIObj, BuildWorldMainUIObj);
+			StandIn.RegisterPrefab(GetResourceNumEffect, BuildGetResourceNumEffect);
+			StandIn.RegisterPrefab(GetResNumItem, BuildGetResNumItem);
+		}
+
+		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
+		// LoginUI with the panels that InitState, the login replies and the buttons switch.
+		private static GameObject BuildLoginMain()
+		{
+			GameObject root = new GameObject("LoginMain");
+			root.layer = Build.UILayer;
+			LoginMain main = root.AddComponent<LoginMain>();
+
+			main.BgSpr = Build.Child(root, "BgSpr");
+			main.BgSpr.AddComponent<UISprite>();
+			TweenColor fade = main.BgSpr.AddComponent<TweenColor>();
+			fade.from = Color.black;
+			fade.to = Color.white;
+			fade.duration = 1f;
+
+			main.EffectPanel = Build.Child<EffectUI>(root, "EffectPanel");
+			main.EffectPanel.AncherTopObj = Build.Child(main.EffectPanel.gameObject, "AncherTop");
+			main.EffectPanel.AncherCenterObj = Build.Child(main.EffectPanel.gameObject, "AncherCenter");
+			main.EffectPanel.AncherBottomObj = Build.Child(main.EffectPanel.gameObject, "AncherBottom");
+
+			main.slider = Build.Child<UISlider>(root, "Slider");
+			main.ProgressText = Build.Child<UILabel>(root, "ProgressText");
+			main.TipTextLabel = Build.Child<UILabel>(Build.Hidden(root, "Tips"), "TipTextLabel");
+			main.LoginLoadingUI = Build.Hidden(root, "LoginLoadingUI");
+			main.LoginLoadingUI.AddComponent<LoginLoadingUI>();
+			main.InputSendLogin = Build.Child<UIInput>(root, "InputSendLogin");
+			Build.Child<UILabel>(main.InputSendLogin.gameObject, "Label");
+
+			LoginUI login = Build.Child<LoginUI>(root, "LoginUI");
+			main.LoginUI = login;
+			login.MainLogin = main;
+			login.LoginSwitchRegisterUI = Build.Hidden(login.gameObject, "LoginSwitchRegisterUI");
+			login.UserNameValue = Input(login.LoginSwitchRegisterUI, "UserNameValue");
+			login.PasswordValue = Input(login.LoginSwitchRegisterUI, "PasswordValue");
+			login.LoginEnterGameUI = Build.Hidden(login.gameObject, "LoginEnterGameUI");
+			login.UserNameLabValue = Input(login.LoginEnterGameUI, "UserNameLabValue");
+			login.ServerLabValue = Input(login.LoginEnterGameUI, "ServerLabValue");
+			login.LoginSelectServerUI = Build.Hidden(login.gameObject, "LoginSelectServerUI");
+			login.LoginDeviceTestUI = Build.Hidden(login.gameObject, "LoginDeviceTestUI");
+			login.DeviceTestValue = Input(login.LoginDeviceTestUI, "DeviceTestValue");
+			login.IpPortInput = Input(login.LoginDeviceTestUI, "IpPortInput");
+			login.EnterGameBtn = Build.Child(login.LoginDeviceTestUI, "EnterGameBtn");
+			login.EnterGameByInputBtn = Build.Child(login.LoginDeviceTestUI, "EnterGameByInputBtn");
+			return Build.Serialized(root);
+		}
+
+		// An input with the label that shows its value.
+		private static UIInput Input(GameObject parent, string name)
+		{
+			UIInput input = Build.Child<UIInput>(parent, name);
+			Build.Child<UILabel>(input.gameObject, "Label");
+			return input;
+		}
+
+		// The busy indicator of LittleLoading.Open: a panel with LittleLoading and the ring it shows late.
+		private static GameObject BuildLittleLoading()
+		{
+			GameObject root = new GameObject("LittleLoading");
+			root.AddComponent<UIPanel>();
+			LittleLoading little = root.AddComponent<LittleLoading>();
+			little.loadingObj = Build.Child(root, "loadingObj");
+			return Build.Serialized(root);
+		}
+
+		// One login effect of EffectUI.InitEffectUI: EffectPanel with its texture and the tweens that OnTexture plays.
+		private static GameObject BuildEffectObj()
+		{
+			GameObject root = new GameObject("EffectObj");
+			EffectPanel effect = root.AddComponent<EffectPanel>();
+			effect.TextureObj = root.AddComponent<UITexture>();
+			effect.ScaleObj = Stopped(root.AddComponent<TweenScale>());
+			effect.PositionObj = Stopped(root.AddComponent<TweenPosition>());
+			effect.RotationObj = Stopped(root.AddComponent<TweenRotation>());
+			return Build.Serialized(root);
+		}
+
+		// A tween the prefab saves disabled: it runs when the code plays it.
+		private static T Stopped<T>(T tween) where T : UITweener
+		{
+			tween.enabled = false;
+			return tween;
+		}
+
+		// The city's main UI: WorldUIMain with the bars, panels, lights and anchors that its Awake, OnEnable, Start and
+		// OnSceneChange read, and the bottom bar (WorldBottomCity) with what its OnEnable refreshes.
+		private static GameObject BuildWorldMainUIObj()
+		{
+			GameObject root = new GameObject("WorldMainUIObj");
+			root.layer = Build.UILayer;
+			WorldUIMain ui = root.AddComponent<WorldUIMain>();
+
+			ui.TopWorldPanel = Build.Child(root, "TopWorldPanel");
+			Stopped(ui.TopWorldPanel.AddComponent<TweenPosition>());
+			ui.TopWorldUI = Build.Child(ui.TopWorldPanel, "TopWorldUI");
+			ui.TopCityUI = Build.Child(root, "TopCityUI");
+			ui.TopRight = Build.Child(root, "TopRight");
+			ui.TopRightTimeQueueObj = Build.Child(ui.TopRight, "TimeQueue");
+			ui.ServerTimeLabel = Build.Child<UILabel>(ui.TopRight, "ServerTimeLabel");
+			ui.CenterCityUI = Build.Child(root, "AnchorCenterCity");
+			ui.MenuView = Build.Child(root, "MenuView");
+			Stopped(ui.MenuView.AddComponent<TweenPosition>());
+			ui.MainBtnSprite = Build.Child<UISprite>(root, "MainBtnSprite");
+			ui.RedLight = Build.Child(root, "RedLight");
+			ui.RedLight.AddComponent<UIAnimationCtrl>();
+			ui.GreenLight = Build.Child(root, "GreenLight");
+			ui.GreenLight.AddComponent<UIAnimationCtrl>();
+			ui.RedEffect = Build.Child<UITexture>(root, "RedEffect");
+			ui.RedEffect.gameObject.SetActive(false);
+			ui.RedKuang = Build.Child<UITexture>(root, "RedKuang");
+			ui.RedKuang.gameObject.SetActive(false);
+
+			ui.BottomCityPanel = Build.Child(root, "BottomCityPanel");
+			Stopped(ui.BottomCityPanel.AddComponent<TweenPosition>());
+			WorldBottomCity bottom = Build.Child<WorldBottomCity>(ui.BottomCityPanel, "BottomUI");
+			ui.BottomUI = bottom;
+			bottom.AllianceSpr = Build.Child(bottom.gameObject, "AllianceSpr");
+			bottom.ACountLab = Build.Child<UILabel>(bottom.AllianceSpr, "ACountLab");
+			bottom.AllianceGiftTex = Build.Child<UISprite>(bottom.gameObject, "AllianceGiftTex");
+			bottom.MoreSpr = Build.Child(bottom.gameObject, "MoreSpr");
+			bottom.MailSpr = Build.Child(bottom.gameObject, "MailSpr");
+			bottom.MCountLab = Build.Child<UILabel>(bottom.MailSpr, "MCountLab");
+			bottom.QuestFinishSpr = Build.Child(bottom.gameObject, "QuestFinishSpr");
+			bottom.QuestAcceptSpr = Build.Child(bottom.gameObject, "QuestAcceptSpr");
+			bottom.QuestCountLab = Build.Child<UILabel>(bottom.QuestAcceptSpr, "QuestCountLab");
+			bottom.AjustQuest = Build.Child(bottom.gameObject, "AjustQuest");
+			bottom.WorldPosition = Build.Child(bottom.gameObject, "WorldPosition");
+			bottom.WorldPositionLabX = Build.Child<UILabel>(bottom.WorldPosition, "WorldPositionLabX");
+			bottom.WorldPositionLabY = Build.Child<UILabel>(bottom.WorldPosition, "WorldPositionLabY");
+			bottom.PositionBg = Build.Child<UISprite>(bottom.WorldPosition, "PositionBg");
+			bottom.ChatTips = Build.Child(bottom.gameObject, "ChatTips");
+			bottom.DisPosition = Build.Child(bottom.gameObject, "DisPosition");
+			bottom.DisLabel = Build.Child<UILabel>(bottom.DisPosition, "DisLabel");
+			return Build.Serialized(root);
+		}
+
+		// The resource gain numbers of GetResourceNumEffect.Instance: the parents and fly points its code reads.
+		private static GameObject BuildGetResourceNumEffect()
+		{
+			GameObject root = new GameObject("GetResourceNumEffect");
+			GetResourceNumEffect effect = root.AddComponent<GetResourceNumEffect>();
+			effect.ItemParent = Build.Child(root, "ItemParent");
+			effect.ItemParentGold = Build.Child(root, "ItemParentGold");
+			effect.effectParent = Build.Child(root, "effectParent");
+			effect.CenterPoint = Build.Child(root, "CenterPoint");
+			effect.LeftPoint = Build.Child(root, "LeftPoint");
+			effect.RightPoint = Build.Child(root, "RightPoint");
+			effect.QuestGetPoint = Build.Child(root, "QuestGetPoint");
+			return Build.Serialized(root);
+		}
+
+		// One resource gain number: GetResNumItem with its rows, labels, icon, arrow and tweens.
+		private static GameObject BuildGetResNumItem()
+		{
+			GameObject root = new GameObject("GetResNumItem");
+			GetResNumItem item = root.AddComponent<GetResNumItem>();
+			item.ResObj = Build.Child(root, "ResObj");
+			item.ResCount = Build.Child<UILabel>(item.ResObj, "ResCount");
+			item.ResIcon = Build.Child<UITexture>(item.ResObj, "ResIcon");
+			item.ResArrow = Build.Child<UISprite>(item.ResObj, "ResArrow");
+			item.GoldDouboObj = Build.Child(root, "GoldDouboObj");
+			item.GoldDouboCount = Build.Child<UILabel>(item.GoldDouboObj, "GoldDouboCount");
+			item.TA = Stopped(root.AddComponent<TweenAlpha>());
+			item.TP = Stopped(root.AddComponent<TweenPosition>());
+			return Build.Serialized(root);
+		}
+	}
+}

@@ -1,0 +1,41 @@
+// The start: what Unity does for this game and no more. It registers with the Unity stand-in a builder for each
+// scene the game loads on its way to the city and for each prefab that path instantiates and drives, loads the
+// first scene and runs the player loop until the game quits or the process is stopped.
+using System.Diagnostics;
+using System.Threading;
+using UnityEngine;
+
+namespace GameStart
+{
+	public class Program
+	{
+		// The first scene of the build: its only object holds StartToLogin, which loads "Login".
+		public const string FirstScene = "Start";
+
+		private const float FrameTime = 1f / 30f;
+
+		public static void Main(string[] args)
+		{
+			StandIn.RegisterScene(FirstScene, Scenes.BuildStart);
+			StandIn.RegisterScene("Login", Scenes.BuildLogin);
+			StandIn.RegisterScene("Loading", Scenes.BuildLoading);
+			StandIn.RegisterScene(Scenes.CitySceneName(), Scenes.BuildCity);
+			Prefabs.Register();
+
+			Application.LoadLevel(FirstScene);
+			Stopwatch clock = Stopwatch.StartNew();
+			double last = -FrameTime;
+			while (!StandIn.QuitRequested)
+			{
+				double now = clock.Elapsed.TotalSeconds;
+				StandIn.Step((float)(now - last));
+				last = now;
+				double left = FrameTime - (clock.Elapsed.TotalSeconds - now);
+				if (left > 0)
+				{
+					Thread.Sleep((int)(left * 1000));
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,89 @@
+// The scenes the game loads on its way to the city, as the scene files would hold them: each builder creates the
+// project's components and the objects and references their code reads (gaps/boot.md sections 1, 2 and 7).
+using System.IO;
+using UnityEngine;
+
+namespace GameStart
+{
+	public static class Scenes
+	{
+		// The city scene's name: CitySceneName of ClientConfig/GamePlayer.txt (the code's default when it has none).
+		public static string CitySceneName()
+		{
+			string name = "MyWorldTest";
+			string file = Path.Combine(StandIn.ResourcesPath ?? "", "ClientConfig", "GamePlayer.txt");
+			if (File.Exists(file))
+			{
+				foreach (string line in File.ReadAllLines(file))
+				{
+					string[] pair = line.Trim().Split('=');
+					if (pair.Length == 2 && pair[0].Trim() == "CitySceneName" && pair[1].Trim().Length > 0)
+					{
+						name = pair[1].Trim();
+					}
+				}
+			}
+			return name;
+		}
+
+		// The first scene: StartToLogin loads "Login".
+		public static void BuildStart()
+		{
+			new GameObject("StartToLogin").AddComponent<StartToLogin>();
+		}
+
+		// The Global object first (LoginMain.OnEnable reads Global.Instance), then the UI with LoginMain, found by
+		// that name in Global.BeginInitGame.
+		public static void BuildLogin()
+		{
+			GameObject global = new GameObject("Global");
+			global.AddComponent<Global>();
+			global.AddComponent<GameFps>();
+			global.AddComponent<BackSoundMgr>();
+			global.AddComponent<LocalPushManager>();
+			global.AddComponent<FunPlus_SDK>();
+			global.AddComponent<BundleDownLoadControl>();
+			Build.Serialized(global);
+
+			GameObject camera = Build.UIRoot();
+			Build.Place(camera, Prefabs.LoginMain);
+		}
+
+		// The Loading scene: LoadingUI and its bar, picture and tip.
+		public static void BuildLoading()
+		{
+			GameObject camera = Build.UIRoot();
+			LoadingUI loading = Build.Child<LoadingUI>(camera, "LoadingUI");
+			loading.processBar = Build.Child<UISlider>(loading.gameObject, "processBar");
+			loading.mainTexture = Build.Child<UITexture>(loading.gameObject, "mainTexture");
+			loading.TipTextLabel = Build.Child<UILabel>(loading.gameObject, "TipTextLabel");
+			Build.Serialized(loading.gameObject);
+		}
+
+		// The city: the world roots of WorldInit, the city cameras of CityMainBackgroupMgr, and "UI Root/UICamera" with
+		// the main UI (WorldMainUIObj) and UIMainMgr.
+		public static void BuildCity()
+		{
+			GameObject sceneRoot = new GameObject("Scene Root");
+			WorldInit world = Build.Child<WorldInit>(sceneRoot, "WorldInit");
+			world.MyWorldSceneMainObj = Build.Hidden(world.gameObject, "MyWorldSceneMainObj");
+			world.My2DCitySceneMainObj = Build.Child(world.gameObject, "My2DCitySceneMainObj");
+			world.obj_f1 = Build.Child(world.gameObject, "obj_f1");
+			world.obj_f2 = Build.Child(world.gameObject, "obj_f2");
+			Build.Serialized(world.gameObject);
+
+			CityMainBackgroupMgr background = Build.Child<CityMainBackgroupMgr>(sceneRoot, "CityBackground");
+			background.CityCamera = Build.Child<Camera>(sceneRoot, "CityCamera");
+			background.CityCamera.orthographic = true;
+			background.CityCamera.cullingMask = ~(1 << Build.UILayer);
+			background.CityWaterCamera = Build.Child<Camera>(sceneRoot, "CityWaterCamera");
+			background.CityWaterCamera.orthographic = true;
+			background.CityWaterCamera.cullingMask = ~(1 << Build.UILayer);
+			Build.Serialized(background.gameObject);
+
+			GameObject camera = Build.UIRoot();
+			Build.Place(camera, Prefabs.WorldMainUIObj);
+			Build.Serialized(Build.Child<UIMainMgr>(camera, "UIMainMgr").gameObject);
+		}
+	}
+}

@@ -1,0 +1,4 @@
+public static class AUTH_TYPE
+{
+	public const int _AUTH_NONE = 0;
+}

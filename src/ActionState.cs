@@ -1,0 +1,7 @@
+public enum ActionState
+{
+	Link,
+	Build,
+	Upgrade,
+	All
+}

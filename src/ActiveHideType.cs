@@ -1,0 +1,4 @@
+public static class ActiveHideType
+{
+	public const int EAllHide = 0;
+}

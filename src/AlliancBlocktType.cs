@@ -1,0 +1,5 @@
+public enum AlliancBlocktType
+{
+	BLOCK,
+	BLOCK_REQ
+}

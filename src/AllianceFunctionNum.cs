@@ -1,0 +1,5 @@
+public enum AllianceFunctionNum
+{
+	KickOut,
+	AllianceBuildingCost
+}

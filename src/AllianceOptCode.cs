@@ -1,0 +1,4 @@
+public enum AllianceOptCode
+{
+	T_ACCEPT_INVITE
+}

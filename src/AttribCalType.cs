@@ -1,0 +1,7 @@
+public enum AttribCalType
+{
+	ATT_SET_UP_VALUE,
+	ATT_LIMIT,
+	ATT_BY_LIMIT,
+	ATT_ADD_VALUE_CONST
+}

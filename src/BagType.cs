@@ -1,0 +1,6 @@
+public enum BagType
+{
+	equip_gem,
+	equip_material,
+	BarrackBag
+}

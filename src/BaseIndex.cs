@@ -1,0 +1,4 @@
+public enum BaseIndex
+{
+	CITY_BUILDING_UI
+}

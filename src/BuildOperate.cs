@@ -1,0 +1,5 @@
+public enum BuildOperate
+{
+	Gold,
+	Item
+}

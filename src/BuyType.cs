@@ -1,0 +1,4 @@
+public static class BuyType
+{
+	public const int ITEM = 0;
+}

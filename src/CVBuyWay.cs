@@ -1,0 +1,5 @@
+public enum CVBuyWay
+{
+	LEVELUPMALL,
+	SHOP
+}

@@ -1,0 +1,5 @@
+public enum ChatChannel
+{
+	CHAT_CHANNEL_PRIVATE,
+	CHAT_CHANNEL_ALLIANCE
+}

@@ -1,0 +1,126 @@
+using UnityEngine;
+using System.Collections.Generic;
+using net_pb;
+
+/// <summary>
+/// Chat screen with three tabs: world (kingdom) and alliance show their channel's messages and send
+/// into it; the chat room tab shows the contacts and rooms (ChatManage).
+/// </summary>
+public class ChatRoom : ComponentBase
+{
+    public GameObject MessagePanel;
+    public GameObject ChatRoomPanel;
+    public GameObject ListParent;
+    public UIScrollView scrollview;
+    public GameObject ChatingItem;
+    public UIInput input;
+
+    int curType = (int)EPBChatType.PBType_Kingdom;
+
+    void OnEnable()
+    {
+        Game.Instance.ChatUpdate += ChatUpdate;
+    }
+
+    void OnDisable()
+    {
+        Game.Instance.ChatUpdate -= ChatUpdate;
+    }
+
+    public void ClickKingdom()
+    {
+        ShowChannel((int)EPBChatType.PBType_Kingdom, Game.ChatMgr.KingdomChatList);
+    }
+
+    public void ClickAlliance()
+    {
+        ShowChannel((int)EPBChatType.PBType_Alliance, Game.ChatMgr.AllianceChatList);
+    }
+
+    public void ClickChatRoom()
+    {
+        SetActive(MessagePanel, false);
+        SetActive(ChatRoomPanel, true);
+        if (ChatRoomPanel != null)
+        {
+            ChatManage manage = ChatRoomPanel.GetComponentInChildren<ChatManage>(true);
+            if (manage != null)
+            {
+                manage.InitChatManage(gameObject);
+            }
+        }
+    }
+
+    void ShowChannel(int type, List<PBChatMessage> list)
+    {
+        curType = type;
+        Game.ChatMgr.type = type;
+        SetActive(ChatRoomPanel, false);
+        SetActive(MessagePanel, true);
+        if (ListParent == null)
+        {
+            return;
+        }
+        NGUITools.ClearChildren(ListParent.transform, false);
+        if (list != null)
+        {
+            foreach (PBChatMessage info in list)
+            {
+                AddChating(info);
+            }
+        }
+        Reposition();
+    }
+
+    void ChatUpdate(PBChatMessage info)
+    {
+        if (info.type == curType && MessagePanel != null && MessagePanel.activeSelf)
+        {
+            AddChating(info);
+            Reposition();
+        }
+    }
+
+    void AddChating(PBChatMessage info)
+    {
+        if (ChatingItem == null)
+        {
+            return;
+        }
+        GameObject item = NGUITools.AddChild(ListParent, ChatingItem);
+        item.SetActive(true);
+        Chating chating = item.GetComponent<Chating>();
+        if (chating.dragscrollview != null)
+        {
+            chating.dragscrollview.scrollView = scrollview;
+        }
+        chating.InitChating(info);
+    }
+
+    void Reposition()
+    {
+        UITable table = ListParent.GetComponent<UITable>();
+        if (table != null)
+        {
+            table.Reposition();
+        }
+    }
+
+    void ClickSend()
+    {
+        if (input == null || string.IsNullOrEmpty(input.value))
+        {
+            return;
+        }
+        GameSendMsg.C2SChatSend(curType, input.value);
+        input.value = string.Empty;
+    }
+
+    void SetActive(GameObject go, bool active)
+    {
+        if (go != null && go.activeSelf != active)
+        {
+            go.SetActive(active);
+        }
+    }
+}

@@ -1,0 +1,20 @@
+public enum CityBuildingType
+{
+	ECounsel,
+	EBarracks,
+	EFarmland,
+	ESawmill,
+	EQuarry,
+	EMine,
+	ECommandCenter,
+	EHospital,
+	EMarketplace,
+	EWareHouse,
+	EBase,
+	EMightyBui,
+	EWall,
+	EWatchTower,
+	EUranium,
+	EOil,
+	EElectricity
+}

@@ -1,0 +1,130 @@
+using System.Collections.Generic;
+using UnityEngine;
+using net_pb;
+
+/// <summary>
+/// 主城场景的管理: 主城里的建筑(按建筑id), 奖励直升机, 镜头缩放, 视野判断, 能否领取礼物
+/// </summary>
+public class CityMainManager : MonoBehaviour
+{
+	public static CityMainManager Instance;
+
+	public delegate void OnCanGetGift();
+	public event OnCanGetGift OnCanGetGiftEvent;
+
+	//奖励直升机
+	public RewardHelicopter rewardHelicopter;
+	//建筑是否在视野内的判断
+	public JudgeIfInViewCtrl _JudgeIfInViewCtrl;
+	//主城镜头缩放
+	public UIDragScaleCameraView ScaleCameraView;
+
+	//是否可以领取礼物
+	public bool CanGetGift;
+
+	//建筑id, 建筑
+	public Dictionary<int, CityBuildingMgr> BuildingList = new Dictionary<int, CityBuildingMgr>();
+	//主城里的功能建筑
+	public List<CityBuildingMgr> FunctionBuildList = new List<CityBuildingMgr>();
+
+	void Awake()
+	{
+		Instance = this;
+	}
+
+	void OnDestroy()
+	{
+		Instance = null;
+	}
+
+	void Start()
+	{
+		InitBuildings();
+	}
+
+	/// <summary>
+	/// 主城里的每个建筑按id取服务器的建筑信息初始化
+	/// </summary>
+	void InitBuildings()
+	{
+		BuildingList.Clear();
+		FunctionBuildList.Clear();
+		CityBuildingMgr[] buildings = GetComponentsInChildren<CityBuildingMgr>(true);
+		for (int i = 0; i < buildings.Length; i++)
+		{
+			CityBuildingMgr building = buildings[i];
+			if (BuildingList.ContainsKey(building.ID))
+			{
+				continue;
+			}
+			BuildingList.Add(building.ID, building);
+			FunctionBuildList.Add(building);
+			if (Game.CityMgr.MainCityInfo != null)
+			{
+				S2CBuildingInfo info = Game.CityMgr.GetBuildingInfoById(building.ID);
+				if (info != null)
+				{
+					building.Init(info);
+				}
+			}
+		}
+	}
+
+	/// <summary>
+	/// 可以领取礼物时通知
+	/// </summary>
+	public static void CanGetGiftFunc()
+	{
+		if (Instance != null && Instance.OnCanGetGiftEvent != null)
+		{
+			Instance.OnCanGetGiftEvent();
+		}
+	}
+
+	public CityBuildingMgr GetBuildingInfoByType(BuildingType type)
+	{
+		foreach (CityBuildingMgr building in BuildingList.Values)
+		{
+			if (building != null && building.Type == (int)type)
+			{
+				return building;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// 所有建筑的升级标记
+	/// </summary>
+	public void LevelUpProcess(bool levelUp)
+	{
+		foreach (CityBuildingMgr building in BuildingList.Values)
+		{
+			if (building != null)
+			{
+				building.LevelUpProcess(levelUp);
+			}
+		}
+	}
+
+	/// <summary>
+	/// WalkPeople表里这种类型的人的id
+	/// </summary>
+	public static List<int> GetPeopleDataByType(EWalkPeopleType type)
+	{
+		List<int> peopleList = new List<int>();
+		if (ExlDataMgr.WalkPeople == null)
+		{
+			return peopleList;
+		}
+		for (int i = 0; i < ExlDataMgr.WalkPeople.GetRowCount(); i++)
+		{
+			ExlRow row = ExlDataMgr.WalkPeople.GetRowByIndex(i);
+			if (row != null && (int)row.GetRowField(ExlField_WalkPeople.PeopleType) == (int)type)
+			{
+				peopleList.Add((int)row.GetRowField(ExlField_WalkPeople.PeopleId));
+			}
+		}
+		return peopleList;
+	}
+}

@@ -1,0 +1,6 @@
+public enum CommonMessageEnum
+{
+	DebrisCantRepair,
+	ResOptCantResOpt,
+	SelfChoose
+}

@@ -1,0 +1,5 @@
+public enum ECVBUYWAY
+{
+	GoldBuy,
+	GoldUpGrade
+}

@@ -1,0 +1,4 @@
+public enum ECVState
+{
+	ON_GOLD
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// GameConfig row id; value not known, next id free after GameConfigType.
+/// </summary>
+public enum EGAMECFGID
+{
+	SHIPSCALEPARA = 135
+}

@@ -1,0 +1,4 @@
+public enum EITEMID
+{
+	SCROLLTELEPORT
+}

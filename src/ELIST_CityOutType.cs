@@ -1,0 +1,5 @@
+public enum ELIST_CityOutType
+{
+	SHIP,
+	CV
+}

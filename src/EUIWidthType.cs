@@ -1,0 +1,4 @@
+public static class EUIWidthType
+{
+	public const int EUIWIDTH_STANDARD = 0;
+}

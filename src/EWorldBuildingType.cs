@@ -1,0 +1,10 @@
+public enum EWorldBuildingType
+{
+	WALL,
+	FOOD,
+	WOOD,
+	STONE,
+	IRON,
+	SILVER,
+	GOLD
+}

@@ -1,0 +1,4 @@
+public enum EWorldCollectTips
+{
+	STOP_PROTECT
+}

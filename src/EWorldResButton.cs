@@ -1,0 +1,6 @@
+public enum EWorldResButton
+{
+	STATIONED,
+	SCOUT,
+	ATTACK
+}

@@ -1,0 +1,5 @@
+public enum EWorldResMoreInfo
+{
+	TITLE,
+	WONDER
+}

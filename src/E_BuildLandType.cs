@@ -1,0 +1,4 @@
+public enum E_BuildLandType
+{
+	E_BUILDLAND_TYPE_STATIC
+}

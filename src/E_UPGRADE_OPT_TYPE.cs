@@ -1,0 +1,4 @@
+public enum E_UPGRADE_OPT_TYPE
+{
+	E_UPGRADE_OPT_TYPE_UPGRADE
+}

@@ -1,0 +1,8 @@
+public enum EmpireQuestGroupType
+{
+	Main,
+	Special,
+	Daily,
+	Achi,
+	System
+}

@@ -1,0 +1,9 @@
+public enum EnumEventObject
+{
+	Resource,
+	PK,
+	Monster,
+	Fight,
+	Quest,
+	Alliance
+}

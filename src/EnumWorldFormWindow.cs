@@ -1,0 +1,4 @@
+public static class EnumWorldFormWindow
+{
+	public const int FleetCard = 0;
+}

@@ -1,0 +1,4 @@
+public static class ExClientErrorCode
+{
+	public const int GOLD_IS_NOT_ENOUGH = 0;
+}

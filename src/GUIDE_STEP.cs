@@ -1,0 +1,4 @@
+public enum GUIDE_STEP
+{
+	MAIN_INVADE
+}

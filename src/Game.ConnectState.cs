@@ -1,0 +1,9 @@
+// The project's Game.ConnectState, missing from the first commit: the connection state that BattleUICtl and
+// BattleResultUICtl compare with the int Game.SocketState.
+public partial class Game
+{
+    public static class ConnectState
+    {
+        public const int Close = (int)SocketNetWorkMgr_bw.SocketNetState.State_DisConnect;
+    }
+}

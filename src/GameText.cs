@@ -1,0 +1,11 @@
+public enum GameText
+{
+	RallyProgress,
+	RallyRetreat,
+	RallyCancle,
+	RetreatNow,
+	RaditReserveRefuse,
+	BtnRecall,
+	CancleRallyText,
+	BackAllTroopsMessage
+}

@@ -1,0 +1,6 @@
+public enum GuardStage
+{
+	NORMAL,
+	ADD,
+	LOSE
+}

@@ -1,0 +1,4 @@
+public enum Guide_Type
+{
+	TYPE_COLLECTCARD
+}

@@ -1,0 +1,5 @@
+public enum HealType
+{
+	STANDARD,
+	IMMEDIATELY
+}

@@ -1,0 +1,4 @@
+public enum ItemUseAction
+{
+	SPEED_BUILDING
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Property id 36.
+/// </summary>
+public enum KProperyType
+{
+	Propery_036 = 36
+}

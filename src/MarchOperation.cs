@@ -1,0 +1,5 @@
+public enum MarchOperation
+{
+	OpRally,
+	OpBattle
+}

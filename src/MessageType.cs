@@ -1,0 +1,6 @@
+public enum MessageType
+{
+	MsgVipStart,
+	MsgVipEnd,
+	NOT_ENOUGH_MONEY_1
+}

@@ -1,0 +1,7 @@
+public enum OccupyTypeEnum
+{
+	NULL,
+	Mine,
+	Alliance,
+	Others
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// 点击特效播放完的回调
+/// </summary>
+public delegate void OnClickEffectCallback();

@@ -1,0 +1,4 @@
+public static class OpenPanelMode
+{
+	public const int MODE_CENTER = 0;
+}

@@ -1,0 +1,7 @@
+public enum OpenUpgradeUIState
+{
+	EReady,
+	ENeedMoreRes,
+	ENoEnoughItem,
+	ENotIdleForQueneTime
+}

@@ -1,0 +1,4 @@
+public enum OperationalType
+{
+	SU_FINISH
+}

@@ -1,0 +1,4 @@
+public enum PlaneOpt
+{
+	LEVEL_UP
+}

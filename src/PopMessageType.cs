@@ -1,0 +1,4 @@
+public enum PopMessageType
+{
+	GoldShortage
+}

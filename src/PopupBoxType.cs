@@ -1,0 +1,4 @@
+public enum PopupBoxType
+{
+	CV_AVC_GoldUp
+}

@@ -1,0 +1,6 @@
+public enum ProWarStage
+{
+	NOT_WAR,
+	READ,
+	WAR
+}

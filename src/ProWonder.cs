@@ -1,0 +1,9 @@
+public enum ProWonder
+{
+	NORMAL,
+	IMPLORE,
+	PROSPERITY,
+	BAD,
+	INTONE,
+	DECAY
+}

@@ -1,0 +1,5 @@
+public enum PropertyValue
+{
+	TYPE_NORMAL,
+	TYPE_INT
+}

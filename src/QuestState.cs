@@ -1,0 +1,5 @@
+public enum QuestState
+{
+	Doing,
+	Rewarded
+}

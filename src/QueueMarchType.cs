@@ -1,0 +1,9 @@
+public enum QueueMarchType
+{
+	MarchTypeReckonRally,
+	MarchTypeBuildRailgun,
+	MarchTypeRailgunRally,
+	MarchTypeDefenceDock,
+	MarchTypeRaiders,
+	MarchTypeRaidersReinforce
+}

@@ -1,0 +1,5 @@
+public enum QueueTimeSpeedUpType
+{
+	Tem_upgrade,
+	Permanent_upgrade
+}

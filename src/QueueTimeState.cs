@@ -1,0 +1,5 @@
+public enum QueueTimeState
+{
+	QUEUE_SPEED_UP,
+	QUEUE_HELP_FRIEND
+}

@@ -1,0 +1,5 @@
+public enum ResTpye
+{
+	Planet,
+	World
+}

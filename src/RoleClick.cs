@@ -1,0 +1,7 @@
+public enum RoleClick
+{
+	DeleteRow,
+	UpRank,
+	DownRank,
+	ChangeLeader
+}

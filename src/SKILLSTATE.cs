@@ -1,0 +1,6 @@
+public enum SKILLSTATE
+{
+	LOCK,
+	UNLOCK_UNMAX,
+	UNLOCK_MAX
+}

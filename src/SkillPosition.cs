@@ -1,0 +1,5 @@
+public enum SkillPosition
+{
+	LEFT,
+	RIGHT
+}

@@ -1,0 +1,4 @@
+public enum TOASTTEXT
+{
+	BUILD_AROCKNOTOPEN
+}

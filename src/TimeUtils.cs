@@ -1,0 +1,4 @@
+public static class TimeUtils
+{
+	public const int MSEC_PER_SEC = 1000;
+}

@@ -1,0 +1,5 @@
+public enum TipStringInfo
+{
+	AllianceCannotEmpty,
+	AllianceCreateJoinSendRequestTip
+}

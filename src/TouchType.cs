@@ -1,0 +1,4 @@
+public enum TouchType
+{
+	TASK_COMPLETE
+}

@@ -1,0 +1,4 @@
+public static class UIWindowType
+{
+	public const int AllianceStoreBuyItem = 0;
+}

@@ -1,0 +1,4 @@
+public enum WarehouseMessageType
+{
+	REMOVE
+}

@@ -1,0 +1,5 @@
+public enum WatchTowerData
+{
+	SHIPBORN,
+	SHIPNUM
+}

@@ -1,0 +1,7 @@
+public enum WorldAnimationEnum
+{
+	Xingjun,
+	Yunshu,
+	Zhencha,
+	Jijie
+}

@@ -1,0 +1,16 @@
+/// <summary>
+/// Land and point types: 2 abyss, 5 city, 11 open land. GUIJIAO starts the land types up to 60,
+/// after the sea types 12 to 25 (its own number is not known). The others have no known number and
+/// count on from 102.
+/// </summary>
+public enum WorldLandTypeEnum
+{
+	DAYUAN = 2,
+	CITY = 5,
+	BASE_LAND = 11,
+	GUIJIAO = 26,
+	BASE_CITY = 102,
+	Alliance_FT,
+	Alliance_Small_Wonder,
+	SHENGYUAN
+}

@@ -1,0 +1,8 @@
+public enum WorldLightEffectSpeed
+{
+	FAST,
+	MIDDLE,
+	SLOW,
+	VERY_SLOW,
+	BLINK
+}

@@ -1,0 +1,7 @@
+public enum eMailItemType
+{
+	EXP,
+	HONOR,
+	GOLD,
+	ITEM
+}

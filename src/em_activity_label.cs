@@ -1,0 +1,4 @@
+public enum em_activity_label
+{
+	ActivityName
+}

@@ -1,0 +1,5 @@
+public enum enumButtonState
+{
+	AllianceChatButton,
+	KingdomChatButton
+}

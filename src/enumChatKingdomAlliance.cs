@@ -1,0 +1,5 @@
+public enum enumChatKingdomAlliance
+{
+	AllianceChat,
+	KingdomChat
+}

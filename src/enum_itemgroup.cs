@@ -1,0 +1,8 @@
+public enum enum_itemgroup
+{
+	Specialitems,
+	ResourcesItems,
+	SpeedUpItems,
+	WarIsItems,
+	TreasureItems
+}

@@ -1,0 +1,6 @@
+public enum net_activity_types
+{
+	ACT_TIME_START_POWER,
+	ACT_TIME_START_ALLIANCE,
+	ACT_TIME_START_TODAY
+}

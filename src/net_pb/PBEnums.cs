@@ -1,0 +1,284 @@
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using ProtoBuf;
+
+// ReSharper disable InconsistentNaming
+namespace net_pb {
+    [ProtoContract(Name=@"BuildingMissionType")]
+    public enum BuildingMissionType {
+        [ProtoEnum(Name=@"CURE_TROOP_ONCE")]
+        CURE_TROOP_ONCE = 1,
+    }
+
+    [ProtoContract(Name=@"BuildResOptionType")]
+    public enum BuildResOptionType {
+        [ProtoEnum(Name=@"BuildInit")]
+        BuildInit = 1,
+    }
+
+    [ProtoContract(Name=@"Constant_pb")]
+    public enum Constant_pb {
+        [ProtoEnum(Name=@"HP")]
+        HP = 1,
+    }
+
+    [ProtoContract(Name=@"E_BOOSTS_TYPE")]
+    public enum E_BOOSTS_TYPE {
+        [ProtoEnum(Name=@"ATTACK_CITY")]
+        ATTACK_CITY = 1,
+        [ProtoEnum(Name=@"OTHER_UNABLEIN")]
+        OTHER_UNABLEIN = 2,
+    }
+
+    [ProtoContract(Name=@"E_DataKey")]
+    public enum E_DataKey {
+        [ProtoEnum(Name=@"game_cure_cue_state")]
+        game_cure_cue_state = 1,
+    }
+
+    [ProtoContract(Name=@"EPBChatDisplayType")]
+    public enum EPBChatDisplayType {
+        [ProtoEnum(Name=@"Text")]
+        Text = 1,
+    }
+
+    [ProtoContract(Name=@"EPBChatType")]
+    public enum EPBChatType {
+        [ProtoEnum(Name=@"PBType_Kingdom")]
+        PBType_Kingdom = 1,
+        [ProtoEnum(Name=@"PBType_Alliance")]
+        PBType_Alliance = 2,
+        [ProtoEnum(Name=@"PBType_Peer")]
+        PBType_Peer = 3,
+    }
+
+    [ProtoContract(Name=@"EPBRewardType")]
+    public enum EPBRewardType {
+        [ProtoEnum(Name=@"RwCoin")]
+        RwCoin = 1,
+        [ProtoEnum(Name=@"RwMetal")]
+        RwMetal = 2,
+        [ProtoEnum(Name=@"RwElec")]
+        RwElec = 3,
+        [ProtoEnum(Name=@"RwOil")]
+        RwOil = 4,
+        [ProtoEnum(Name=@"RwFood")]
+        RwFood = 5,
+        [ProtoEnum(Name=@"RwExp")]
+        RwExp = 6,
+        [ProtoEnum(Name=@"RwGoods")]
+        RwGoods = 7,
+        [ProtoEnum(Name=@"RwHonnor")]
+        RwHonnor = 8,
+        [ProtoEnum(Name=@"RwPower")]
+        RwPower = 9,
+    }
+
+    [ProtoContract(Name=@"EquipInfoId")]
+    public enum EquipInfoId {
+        [ProtoEnum(Name=@"IEI_Weapond")]
+        IEI_Weapond = 20001,
+        [ProtoEnum(Name=@"IEI_Armor")]
+        IEI_Armor = 20002,
+        [ProtoEnum(Name=@"IEI_Helmet")]
+        IEI_Helmet = 20003,
+        [ProtoEnum(Name=@"IEI_Boots")]
+        IEI_Boots = 20004,
+        [ProtoEnum(Name=@"IEI_Shield")]
+        IEI_Shield = 20005,
+    }
+
+    [ProtoContract(Name=@"ERssState")]
+    public enum ERssState {
+        [ProtoEnum(Name=@"Occupied")]
+        Occupied = 1,
+        [ProtoEnum(Name=@"Monster")]
+        Monster = 2,
+    }
+
+    [ProtoContract(Name=@"MarchState")]
+    public enum MarchState {
+        [ProtoEnum(Name=@"MARCH_STATE_RETREATING")]
+        MARCH_STATE_RETREATING = 1,
+        [ProtoEnum(Name=@"MILITARY_STATE_RETREAT_FINISH")]
+        MILITARY_STATE_RETREAT_FINISH = 2,
+        [ProtoEnum(Name=@"MILITARY_STATE_CAMP")]
+        MILITARY_STATE_CAMP = 3,
+        [ProtoEnum(Name=@"MILITARY_STATE_CAMPRETURN")]
+        MILITARY_STATE_CAMPRETURN = 4,
+        [ProtoEnum(Name=@"MILITARY_STATE_GATHERRETURN")]
+        MILITARY_STATE_GATHERRETURN = 5,
+        [ProtoEnum(Name=@"MILITARY_STATE_GARRISON")]
+        MILITARY_STATE_GARRISON = 6,
+        [ProtoEnum(Name=@"MILITARY_STATE_MARCH")]
+        MILITARY_STATE_MARCH = 7,
+        [ProtoEnum(Name=@"MILITARY_STATE_RALLY_WAIT")]
+        MILITARY_STATE_RALLY_WAIT = 8,
+        [ProtoEnum(Name=@"MILITARY_STATE_RALLY_MARCH")]
+        MILITARY_STATE_RALLY_MARCH = 9,
+        [ProtoEnum(Name=@"MarchStateGarrison")]
+        MarchStateGarrison = 10,
+        [ProtoEnum(Name=@"MarchStateMarch")]
+        MarchStateMarch = 11,
+        [ProtoEnum(Name=@"MARCH_RESULT")]
+        MARCH_RESULT = 12,
+        [ProtoEnum(Name=@"MARCH_BATTLE")]
+        MARCH_BATTLE = 13,
+    }
+
+    [ProtoContract(Name=@"PBAllianceOP")]
+    public enum PBAllianceOP {
+        [ProtoEnum(Name=@"APBedit_alliance")]
+        APBedit_alliance = 1,
+        [ProtoEnum(Name=@"APBedit_description")]
+        APBedit_description = 2,
+    }
+
+    [ProtoContract(Name=@"PBBagTabType")]
+    public enum PBBagTabType {
+        [ProtoEnum(Name=@"AirChip")]
+        AirChip = 1,
+        [ProtoEnum(Name=@"AirMakeMaterial")]
+        AirMakeMaterial = 2,
+    }
+
+    [ProtoContract(Name=@"PBMailGroupType")]
+    public enum PBMailGroupType {
+        [ProtoEnum(Name=@"EMailGroupAlliance")]
+        EMailGroupAlliance = 1,
+    }
+
+    [ProtoContract(Name=@"PBMarchState")]
+    public enum PBMarchState {
+        [ProtoEnum(Name=@"MARCHING")]
+        MARCHING = 1,
+        [ProtoEnum(Name=@"RETURNING")]
+        RETURNING = 2,
+        [ProtoEnum(Name=@"ARRIVED")]
+        ARRIVED = 3,
+        [ProtoEnum(Name=@"MARCH_GO")]
+        MARCH_GO = 4,
+        [ProtoEnum(Name=@"MARCH_BACK")]
+        MARCH_BACK = 5,
+        [ProtoEnum(Name=@"MARCH_RETURN")]
+        MARCH_RETURN = 6,
+        [ProtoEnum(Name=@"MARCH_PAUSE")]
+        MARCH_PAUSE = 7,
+        [ProtoEnum(Name=@"MARCH_BATTLE")]
+        MARCH_BATTLE = 8,
+        [ProtoEnum(Name=@"MARCH_GATHER")]
+        MARCH_GATHER = 9,
+    }
+
+    public class PbMarchState {
+        public const int WaitToStart = 1;
+        public const int GoToTarget = 2;
+        public const int Occupied = 3;
+        public const int Back = 4;
+        public const int Assemble = 5;
+        public const int Run4Assemble = 6;
+    }
+
+    [ProtoContract(Name=@"PBMarchStateType")]
+    public enum PBMarchStateType {
+        [ProtoEnum(Name=@"RALLY_MARCH_FORWARD")]
+        RALLY_MARCH_FORWARD = 1,
+        [ProtoEnum(Name=@"RALLY_MARCH")]
+        RALLY_MARCH = 2,
+    }
+
+    [ProtoContract(Name=@"PBMarchType")]
+    public enum PBMarchType {
+        [ProtoEnum(Name=@"marchCityRally")]
+        marchCityRally = 1,
+        [ProtoEnum(Name=@"marchPVERally")]
+        marchPVERally = 2,
+        [ProtoEnum(Name=@"marchMonsterAttack")]
+        marchMonsterAttack = 3,
+        [ProtoEnum(Name=@"marchQijiRally")]
+        marchQijiRally = 4,
+    }
+
+    [ProtoContract(Name=@"PBQueueType")]
+    public enum PBQueueType {
+        [ProtoEnum(Name=@"BuildingQueue")]
+        BuildingQueue = 1,
+        [ProtoEnum(Name=@"CVMakeQueue")]
+        CVMakeQueue = 2,
+        [ProtoEnum(Name=@"SpecialSoldierQueue")]
+        SpecialSoldierQueue = 3,
+        [ProtoEnum(Name=@"EquipQueue")]
+        EquipQueue = 4,
+    }
+
+    [ProtoContract(Name=@"PBResType")]
+    public enum PBResType {
+        [ProtoEnum(Name=@"RES_CITY")]
+        RES_CITY = 1,
+        [ProtoEnum(Name=@"RES_STATIONED")]
+        RES_STATIONED = 2,
+        [ProtoEnum(Name=@"RES_JUNCTION")]
+        RES_JUNCTION = 3,
+        [ProtoEnum(Name=@"RES_ELECTRIC")]
+        RES_ELECTRIC = 4,
+        [ProtoEnum(Name=@"RES_URANIUM")]
+        RES_URANIUM = 5,
+        [ProtoEnum(Name=@"RES_ALLIANCE_BUILDING")]
+        RES_ALLIANCE_BUILDING = 6,
+        [ProtoEnum(Name=@"RES_LITTLE_WONDER")]
+        RES_LITTLE_WONDER = 7,
+    }
+
+    [ProtoContract(Name=@"PBRssState")]
+    public enum PBRssState {
+        [ProtoEnum(Name=@"STATE_STATIONED")]
+        STATE_STATIONED = 1,
+        [ProtoEnum(Name=@"STATE_OCCUPY_OVER")]
+        STATE_OCCUPY_OVER = 2,
+        [ProtoEnum(Name=@"STATE_FIGHT")]
+        STATE_FIGHT = 3,
+        [ProtoEnum(Name=@"STATE_OCCUPY")]
+        STATE_OCCUPY = 4,
+    }
+
+    [ProtoContract(Name=@"RoleData")]
+    public enum RoleData {
+        [ProtoEnum(Name=@"ITEM_TIME")]
+        ITEM_TIME = 1,
+    }
+
+    [ProtoContract(Name=@"S2C_AirCraftCarrier_Fleet_State")]
+    public enum S2C_AirCraftCarrier_Fleet_State {
+        [ProtoEnum(Name=@"S2CSTATE_CV_COOLDOWN")]
+        S2CSTATE_CV_COOLDOWN = 1,
+        [ProtoEnum(Name=@"S2CSTATE_CV_LOST")]
+        S2CSTATE_CV_LOST = 2,
+    }
+
+    [ProtoContract(Name=@"S2CAllianceAction")]
+    public enum S2CAllianceAction {
+        [ProtoEnum(Name=@"AA_LEAVE")]
+        AA_LEAVE = 1,
+        [ProtoEnum(Name=@"AA_DISMISS")]
+        AA_DISMISS = 2,
+    }
+
+    [ProtoContract(Name=@"SpCopyType")]
+    public enum SpCopyType {
+        [ProtoEnum(Name=@"SPT_BlacksmithPromotion")]
+        SPT_BlacksmithPromotion = 1,
+    }
+
+    [ProtoContract(Name=@"EnumAsset")]
+    public enum EnumAsset {
+        [ProtoEnum(Name=@"ET_EquipmentMaking")]
+        ET_EquipmentMaking = 1,
+    }
+
+    [ProtoContract(Name=@"EnumQualityType")]
+    public enum EnumQualityType {
+        [ProtoEnum(Name=@"EQT_White")]
+        EQT_White = 1,
+    }
+}

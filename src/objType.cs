@@ -1,0 +1,7 @@
+public enum objType
+{
+	union,
+	player,
+	city,
+	store
+}

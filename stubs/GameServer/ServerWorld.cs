@@ -1,0 +1,479 @@
+// Stand-in for the game server: its one in-memory world (accounts made on first login by device
+// code, a role per server with its city) and the answer to each request the client sends.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using net_pb;
+
+namespace GameServerStandIn
+{
+	public class ServerAccount
+	{
+		public long UserId;
+		public string Name;
+		public string Token;
+		public int LastServerId;
+		public Dictionary<int, ServerRole> Roles = new Dictionary<int, ServerRole>();
+	}
+
+	public class ServerRole
+	{
+		public long RoleId;
+		public int ServerId;
+		public ServerAccount Account;
+		public PBRoleInfo Info;
+		public S2CMainCityInfo City;
+		public List<PBRoleData> Data = new List<PBRoleData>();
+		public List<PBQueueTimeInfo> Queues = new List<PBQueueTimeInfo>();
+		public S2CTroop Troops;
+		public S2CTroop Wound;
+		public PBIntMap Guide = new PBIntMap();
+	}
+
+	public class ServerWorld
+	{
+		public const string Ip = "127.0.0.1";
+		public const int ServerId = 1;
+
+		// building types of the new city (BuildingType), one building each, its id = its type
+		private static readonly int[] CityBuildings = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 22, 23, 24, 28, 29, 30, 31, 32, 33, 34, 35 };
+		// the enums whose values the client reads as keys of Game.RoleData
+		private static readonly string[] RoleDataKeys = { "RoleDataType", "AttrIndex", "eRoleAttr", "ERoleAttr", "net_pb.E_DataKey", "net_pb.RoleData", "BooleanField", "m_PlayerProperty" };
+
+		private readonly GameServer _server;
+		private readonly object _lock = new object();
+		private readonly Dictionary<string, ServerAccount> _accounts = new Dictionary<string, ServerAccount>();
+		private readonly Dictionary<long, ServerRole> _roles = new Dictionary<long, ServerRole>();
+		// roles given a game-server address and not yet connected: the next connection serves them
+		private readonly Queue<ServerRole> _pending = new Queue<ServerRole>();
+		private readonly Dictionary<int, Action<ServerConnection, byte[]>> _handlers = new Dictionary<int, Action<ServerConnection, byte[]>>();
+		private long _nextUserId = 10000;
+		private long _nextRoleId = 100000000;
+		private long _nextSession = 1;
+
+		public ServerWorld(GameServer server)
+		{
+			_server = server;
+			On<PBString>(C2S_ActionEnumEnum.C2S_CHECK_VERSION, CheckVersion);
+			On<C2SLogin>(C2S_ActionEnumEnum.C2S_LOGIN, Login);
+			On<PBLong>(C2S_ActionEnumEnum.C2S_LOGIN_SERVER, LoginServer);
+			On<C2SAuth>(C2S_ActionEnumEnum.C2S_AUTH, Auth);
+			On(C2S_ActionEnumEnum.C2S_LOAD_END, LoadEnd);
+			On<PBLong>(C2S_ActionEnumEnum.C2S_GET_SERVER_TIME, GetServerTime);
+			On<PBLong>(C2S_ActionEnumEnum.C2S_GET_ACT_SERVER_TIME, GetActivityServerTime);
+			On(C2S_ActionEnumEnum.C2S_PING_ALIVE, Ping);
+			On(C2S_ActionEnumEnum.C2S_GET_SERVERS, GetServers);
+			On<PBIntKeyValue>(C2S_ActionEnumEnum.C2S_ADD_NEW_GUIDE, AddNewGuide);
+			On<PBInt>(C2S_ActionEnumEnum.C2S_CHARGE_CHECK, ChargeCheck);
+			On(C2S_ActionEnumEnum.C2S_LOGOUT, Logout);
+		}
+
+		private void On<T>(int action, Action<ServerConnection, T> handler)
+		{
+			_handlers.Add(action, (c, body) =>
+			{
+				T msg = ProtoBuf.Serializer.Deserialize<T>(new MemoryStream(body));
+				GameServer.Log(c, "<- " + GameServer.C2SName(action) + " (" + action + ") " + typeof(T).Name + " " + Describe(msg));
+				handler(c, msg);
+			});
+		}
+
+		private void On(int action, Action<ServerConnection> handler)
+		{
+			_handlers.Add(action, (c, body) =>
+			{
+				GameServer.Log(c, "<- " + GameServer.C2SName(action) + " (" + action + ")");
+				handler(c);
+			});
+		}
+
+		public void Handle(ServerConnection connection, int action, byte[] body)
+		{
+			Action<ServerConnection, byte[]> handler;
+			lock (_lock)
+			{
+				if (_handlers.TryGetValue(action, out handler))
+				{
+					handler(connection, body);
+				}
+				else
+				{
+					GameServer.Log(connection, "<- " + GameServer.C2SName(action) + " (" + action + ") " + body.Length + "b: not answered");
+				}
+			}
+		}
+
+		/// <summary>
+		/// A connection made after C2S_LOGIN_SERVER is the client coming to this game server: it
+		/// gets its session at once (the client sends nothing there until S2C_SESSION_CREATED).
+		/// </summary>
+		public void Connected(ServerConnection connection)
+		{
+			lock (_lock)
+			{
+				if (_pending.Count == 0)
+				{
+					return;
+				}
+				ServerRole role = _pending.Dequeue();
+				connection.Account = role.Account;
+				connection.Role = role;
+				connection.Session = _nextSession++;
+				S2CSessionCreated msg = new S2CSessionCreated();
+				msg.session = connection.Session;
+				msg.role_id = role.RoleId;
+				msg.server_id = role.ServerId;
+				connection.Send(S2C_ActionEnumEnum.S2C_SESSION_CREATED, msg, "session " + msg.session + " role " + msg.role_id);
+			}
+		}
+
+		public void Closed(ServerConnection connection)
+		{
+		}
+
+		public ServerAccount FindAccount(string name)
+		{
+			lock (_lock)
+			{
+				ServerAccount account;
+				_accounts.TryGetValue(name, out account);
+				return account;
+			}
+		}
+
+		#region login
+
+		private void CheckVersion(ServerConnection c, PBString msg)
+		{
+			c.SendEmpty(S2C_ActionEnumEnum.S2C_CHECK_VERSION, null);
+		}
+
+		private void Login(ServerConnection c, C2SLogin msg)
+		{
+			// device login (auth_type 1) by device code, account login (2) by user name, SDK login by its id
+			string name = msg.devicecode;
+			if (msg.auth_type == 2 && msg.username != "")
+			{
+				name = msg.username;
+			}
+			else if (name == "" && msg.other_id != "")
+			{
+				name = msg.other_id;
+			}
+			ServerAccount account;
+			if (!_accounts.TryGetValue(name, out account))
+			{
+				account = new ServerAccount();
+				account.UserId = ++_nextUserId;
+				account.Name = name;
+				account.LastServerId = ServerId;
+				_accounts.Add(name, account);
+				NewRole(account, ServerId);
+				GameServer.Log(c, "new account " + account.UserId + " for \"" + name + "\"");
+			}
+			account.Token = "token-" + account.UserId + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
+			c.Account = account;
+
+			S2CLogin reply = new S2CLogin();
+			reply.result = 0;
+			reply.user_id = account.UserId;
+			reply.token = account.Token;
+			reply.other_id = msg.other_id;
+			reply.auth_type = msg.auth_type;
+			reply.is_bind = 0;
+			reply.last_server_id = account.LastServerId;
+			reply.account = account.Name;
+			reply.servers.AddRange(ServerList());
+			foreach (ServerRole role in account.Roles.Values)
+			{
+				PBIntLongKeyValue kv = new PBIntLongKeyValue();
+				kv.key = role.ServerId;
+				kv.value = role.RoleId;
+				reply.roles.Add(kv);
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_LOGIN, reply, "user " + reply.user_id + " roles " + reply.roles.Count);
+		}
+
+		private void LoginServer(ServerConnection c, PBLong msg)
+		{
+			// the client sends the role id of the last server, or a server id when it has no role there
+			ServerRole role;
+			if (!_roles.TryGetValue(msg.value, out role))
+			{
+				if (c.Account == null)
+				{
+					GameServer.Log(c, "C2S_LOGIN_SERVER before C2S_LOGIN: not answered");
+					return;
+				}
+				int serverId = (int)msg.value;
+				if (!c.Account.Roles.TryGetValue(serverId, out role))
+				{
+					role = NewRole(c.Account, serverId);
+				}
+			}
+			role.Account.LastServerId = role.ServerId;
+			_pending.Enqueue(role);
+
+			S2CLoginServer reply = new S2CLoginServer();
+			reply.ip = Ip + "|" + Ip;
+			reply.port = _server.Port;
+			reply.server_id = role.ServerId;
+			reply.role_id = role.RoleId;
+			c.Send(S2C_ActionEnumEnum.S2C_LOGIN_SERVER, reply, reply.ip + " " + reply.port + " role " + reply.role_id);
+		}
+
+		private void Auth(ServerConnection c, C2SAuth msg)
+		{
+			if (c.Authed)
+			{
+				GameServer.Log(c, "repeated C2S_AUTH on this connection: not answered again");
+				return;
+			}
+			ServerRole role;
+			if (!_roles.TryGetValue(msg.role_id, out role))
+			{
+				role = c.Role;
+			}
+			if (role == null || role.Account.UserId != msg.user_id || role.Account.Token != msg.token)
+			{
+				c.SendEmpty(S2C_ActionEnumEnum.S2C_INVALID_TOKEN, "unknown role, user or token");
+				return;
+			}
+			c.Authed = true;
+			c.Account = role.Account;
+			c.Role = role;
+
+			// what the city reads, before the enter-game reply that takes the client to it
+			c.Send(S2C_ActionEnumEnum.S2C_MAIN_CITY_INFO, role.City, role.City.building_info.Count + " buildings");
+			c.Send(S2C_ActionEnumEnum.S2C_DATA_COUNT_RESP, role.Data, role.Data.Count + " role data");
+			c.Send(S2C_ActionEnumEnum.S2C_ITEM_REFRESH_RESP, new List<PBAllBags>(), "no items");
+			c.Send(S2C_ActionEnumEnum.S2C_TROOP_INFO, role.Troops, role.Troops.troops.Count + " troops");
+			c.Send(S2C_ActionEnumEnum.S2C_ROLE_AIRCRAFTCARRIER, new S2CRoleAirCraftCarrier(), "no carriers");
+			c.Send(S2C_ActionEnumEnum.S2C_FORMATION_UNLOCK, new S2CRoleWarShipFormation(), "no formations");
+			c.Send(S2C_ActionEnumEnum.S2C_PLAYER_MARCHES, new List<PBMarchInfo>(), "no marches");
+			c.Send(S2C_ActionEnumEnum.S2C_BOOKMARK_INFOS, new List<S2CBookMarkInfo>(), "no bookmarks");
+
+			S2CEnterGame enter = new S2CEnterGame();
+			enter.roleInfo = role.Info;
+			enter.timeQueue = new PBQueueTimeInfoList();
+			enter.timeQueue.queueTimeList.AddRange(role.Queues);
+			enter.onlineReward = new S2COnlineRewardInfo();
+			enter.onlineReward.can_deliver = false;
+			enter.onlineReward.lef_time = 600;
+			enter.onlineReward.rewards = new PBRewardList();
+			enter.wound = role.Wound;
+			enter.new_guide = role.Guide;
+			c.Send(S2C_ActionEnumEnum.S2C_ENTER_GAME, enter, "role " + role.RoleId + " server " + role.ServerId);
+		}
+
+		private void LoadEnd(ServerConnection c)
+		{
+			c.SendEmpty(S2C_ActionEnumEnum.S2C_AFTER_ENTER_GAME, null);
+		}
+
+		private void Logout(ServerConnection c)
+		{
+			c.Authed = false;
+		}
+
+		private void GetServers(ServerConnection c)
+		{
+			S2CServerList reply = new S2CServerList();
+			reply.servers.AddRange(ServerList());
+			if (c.Account != null)
+			{
+				foreach (ServerRole role in c.Account.Roles.Values)
+				{
+					PBUserRole userRole = new PBUserRole();
+					userRole.server_id = role.ServerId;
+					userRole.role_id = role.RoleId;
+					reply.roles.Add(userRole);
+				}
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_GET_SERVERS, reply, reply.servers.Count + " servers");
+		}
+
+		private List<PBServerInfo> ServerList()
+		{
+			List<PBServerInfo> servers = new List<PBServerInfo>();
+			PBServerInfo server = new PBServerInfo();
+			server.server_id = ServerId;
+			server.server_name = "Stand-in " + ServerId;
+			server.is_recommend = 1;
+			server.state = 1;
+			servers.Add(server);
+			return servers;
+		}
+
+		#endregion
+
+		#region time
+
+		private void GetServerTime(ServerConnection c, PBLong msg)
+		{
+			c.Send(S2C_ActionEnumEnum.S2C_GET_SERVER_TIME_SERVER, ServerTime(msg.value), null);
+		}
+
+		private void GetActivityServerTime(ServerConnection c, PBLong msg)
+		{
+			c.Send(S2C_ActionEnumEnum.S2C_GET_ACT_SERVER_TIME_SERVER, ServerTime(msg.value), null);
+		}
+
+		private void Ping(ServerConnection c)
+		{
+			c.SendEmpty(S2C_ActionEnumEnum.S2C_PING_ALIVE, null);
+		}
+
+		/// <summary>
+		/// key = the client's ticks sent back, value = server time in ms since 1970 (UTC).
+		/// </summary>
+		private static PBLongKeyValue ServerTime(long clientTicks)
+		{
+			PBLongKeyValue reply = new PBLongKeyValue();
+			reply.key = clientTicks;
+			reply.value = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			return reply;
+		}
+
+		public static int NowSeconds()
+		{
+			return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+
+		#endregion
+
+		#region role
+
+		private void AddNewGuide(ServerConnection c, PBIntKeyValue msg)
+		{
+			// key -1 marks the loading steps (LoadingUI), not a guide
+			if (c.Role == null || msg.key == -1)
+			{
+				return;
+			}
+			foreach (PBIntKeyValue step in c.Role.Guide.entry)
+			{
+				if (step.key == msg.key)
+				{
+					step.value = msg.value;
+					return;
+				}
+			}
+			PBIntKeyValue added = new PBIntKeyValue();
+			added.key = msg.key;
+			added.value = msg.value;
+			c.Role.Guide.entry.Add(added);
+		}
+
+		private void ChargeCheck(ServerConnection c, PBInt msg)
+		{
+			// unpaid: the check lets the purchase go on, and nothing is ever paid here
+			PBIntKeyValue reply = new PBIntKeyValue();
+			reply.key = msg.value;
+			reply.value = 0;
+			c.Send(S2C_ActionEnumEnum.S2C_CHARGE_CHECK, reply, "pay " + msg.value + " unpaid");
+		}
+
+		private ServerRole NewRole(ServerAccount account, int serverId)
+		{
+			ServerRole role = new ServerRole();
+			role.RoleId = ++_nextRoleId;
+			role.ServerId = serverId;
+			role.Account = account;
+
+			PBRoleInfo info = new PBRoleInfo();
+			info.role_id = role.RoleId;
+			info.serverId = serverId;
+			info.city_name = "Commander" + role.RoleId % 100000;
+			info.avatar = "1";
+			info.level = 1;
+			info.gold = 1000;
+			info.chip = 0;
+			info.oil = 50000;
+			info.electric = 50000;
+			info.uranium = 20000;
+			info.loyalty = 0;
+			info.point = new PBPoint();
+			info.point.x = 100 + (int)(role.RoleId % 400);
+			info.point.y = 100 + (int)(role.RoleId / 400 % 400);
+			role.Info = info;
+
+			role.City = new S2CMainCityInfo();
+			foreach (int type in CityBuildings)
+			{
+				S2CBuildingInfo building = new S2CBuildingInfo();
+				building.id = type;
+				building.type = type;
+				building.level = 1;
+				building.unlock = 1;
+				building.state = 0;
+				role.City.building_info.Add(building);
+			}
+
+			HashSet<int> keys = new HashSet<int>();
+			foreach (string name in RoleDataKeys)
+			{
+				Type keyType = typeof(PBRoleInfo).Assembly.GetType(name);
+				if (keyType == null || !keyType.IsEnum)
+				{
+					continue;
+				}
+				foreach (object value in Enum.GetValues(keyType))
+				{
+					int key = Convert.ToInt32(value);
+					if (keys.Add(key))
+					{
+						PBRoleData data = new PBRoleData();
+						data.type = key;
+						data.data = 0;
+						role.Data.Add(data);
+					}
+				}
+			}
+
+			role.Troops = new S2CTroop();
+			role.Wound = new S2CTroop();
+
+			account.Roles[serverId] = role;
+			_roles.Add(role.RoleId, role);
+			return role;
+		}
+
+		#endregion
+
+		private static string Describe(object msg)
+		{
+			PBLong l = msg as PBLong;
+			if (l != null)
+			{
+				return "value " + l.value;
+			}
+			PBString s = msg as PBString;
+			if (s != null)
+			{
+				return "\"" + s.value + "\"";
+			}
+			PBInt i = msg as PBInt;
+			if (i != null)
+			{
+				return "value " + i.value;
+			}
+			PBIntKeyValue kv = msg as PBIntKeyValue;
+			if (kv != null)
+			{
+				return kv.key + "=" + kv.value;
+			}
+			C2SLogin login = msg as C2SLogin;
+			if (login != null)
+			{
+				return "auth_type " + login.auth_type + " device \"" + login.devicecode + "\"";
+			}
+			C2SAuth auth = msg as C2SAuth;
+			if (auth != null)
+			{
+				return "user " + auth.user_id + " role " + auth.role_id + " server " + auth.server_id;
+			}
+			return "";
+		}
+	}
+}
