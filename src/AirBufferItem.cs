@@ -23,7 +23,7 @@ public class AirBufferItem : MonoBehaviour
     /// GameObject. The highlight frame shows only when CurrentLevel is exactly one below
     /// unlockLevel, so with the defaults (0 and 0) it stays off.
     /// </summary>
-    public void InitAirBufferItem(int bufferDataId, bool Active, int unlockLevel = 0, bool isQulity = false, int CurrentLevel = 0)
+    public void InitAirBufferItem(int bufferDataId, bool Active = true, int unlockLevel = 0, bool isQulity = false, int CurrentLevel = 0)
     {
         Icon = gameObject.GetComponent<UISprite>();
         IsQuality = isQulity;

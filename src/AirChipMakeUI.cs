@@ -290,7 +290,7 @@ public class AirChipMakeUI : ComponentBase
         if (TagIndex == Materials.Length)
         {
             int uranium = (int)row.GetRowField(ExlField_AirPlaneMake.NeedUranium);
-            int costUranium = uranium - Singleton<Game>.Instance.ClientRoleInfo.uranium;
+            int costUranium = uranium - (int)Singleton<Game>.Instance.ClientRoleInfo.uranium;
             if (costUranium > 0)
             {
                 // The gold cost is worked out from the full fuel requirement, not from the

@@ -975,11 +975,11 @@ public class BattleSceneCtl : MonoBehaviour
 	/// </summary>
 	public EffectCtl GetFreeEffect()
 	{
-		foreach(EffectCtl ctl in _EffectCtlList)
+		foreach(EffectCtl ctl2 in _EffectCtlList)
 		{
-			if (ctl.Working==false)
+			if (ctl2.Working==false)
 			{
-				return ctl;
+				return ctl2;
 			}
 		}
 
@@ -1028,11 +1028,11 @@ public class BattleSceneCtl : MonoBehaviour
 	/// </summary>
 	public BulletCtl GetFreeBulletCtl()
 	{
-		foreach(BulletCtl ctl in _BulletCtlList)
+		foreach(BulletCtl ctl2 in _BulletCtlList)
 		{
-			if (ctl.Working==false)
+			if (ctl2.Working==false)
 			{
-				return ctl;
+				return ctl2;
 			}
 		}
 

@@ -436,7 +436,7 @@ public class BuildRequirementUI : ComponentBase
             needGold += CityBuildNeedChecker.GetNeedQueueTimeGold(info);
 
 			// needGold totals the skip cost of resources, the item and the remaining queue time.
-			BuildingUI.Init(info, state, CityBuildNeedChecker.CheckBuildUpState(line), needGold);
+			BuildingUI.Init(info, state, CityBuildNeedChecker.CheckBuildUpState(line, upgradeDataName), needGold);
 
 			#region 取得当前升级所属性值
 			int Info1Type = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.Boosts_1);

@@ -346,8 +346,8 @@ public class CityBuildingRequirementUIMgr : MonoBehaviour
             if (temp_line != null)
             {
                 int temp = (int)temp_line.GetRowField(vIndex);
-                int content = (int)line.GetRowField(vIndex);
-                content_value = content - temp;
+                int content2 = (int)line.GetRowField(vIndex);
+                content_value = content2 - temp;
             }
         }
         string content = string.Empty;

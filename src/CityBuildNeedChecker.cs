@@ -384,7 +384,7 @@ public class CityBuildNeedChecker
         // it.
         if (buildingID == -1)
             return true;//Building not required
-        foreach (var info in Singleton<Game>.Instance.CityMgr.MainCityInfo.building_info)
+        foreach (var info in Game.CityMgr.MainCityInfo.building_info)
         {
             if (info.type == buildingID && info.level >= buildingLV)
             {

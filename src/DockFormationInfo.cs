@@ -539,12 +539,12 @@ public class DockFormationInfo : ComponentBase {
             // missing from the data stays empty.
             for (int i = 0; i < FormationShips.Length; i++) {
                 FormationShips[i].InitFormationID(formationID);
-                FormationShips[i].InitShip();
+                FormationShips[i].InitShip(null, All);
             }
             for (int i = 0; i < FormationShips.Length; i++) {
                 foreach (S2CGridWarShip Info in info.ship) {
                     if (FormationShips[i].GridID == Info.gridId) {
-                        FormationShips[i].InitShip(Info);
+                        FormationShips[i].InitShip(Info, All);
                     }
                 }
             }

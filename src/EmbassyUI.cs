@@ -105,7 +105,7 @@ public class EmbassyUI : MonoBehaviour
         }
 
         this.uiTitle.Init(info, null, this.EmbassyListParent.transform.parent.gameObject);
-        this.uiTitle.InitStrategyId(strategyId: ExlField_StrategyId.GetUIToStrategyId("EmbassyUI"));
+        this.uiTitle.InitStrategyId(strategyid: ExlField_StrategyId.GetUIToStrategyId("EmbassyUI"));
 
         this.CheckAllianceState();
     }

@@ -29,7 +29,7 @@ public class ExlField_PirateRnd
     {
         int maxLevel = 0;
         // A level with no row gives 0.
-        ExlRow tR_Table_Row = ExlDataMgr.PirateRnd.GetRowById(PirateMgr.StrongHoldLevelForPirate);
+        ExlRow tR_Table_Row = ExlDataMgr.PirateRnd.GetRowById(Game.PirateMgr.StrongHoldLevelForPirate);
         if (tR_Table_Row != null)
         {
             maxLevel = (int)tR_Table_Row.GetRowField(Pirate_MAX);
@@ -40,7 +40,7 @@ public class ExlField_PirateRnd
     public static int GetMinLevel()
     {
         int minLevel = 0;
-        ExlRow tR_Table_Row = ExlDataMgr.PirateRnd.GetRowById(PirateMgr.StrongHoldLevelForPirate);
+        ExlRow tR_Table_Row = ExlDataMgr.PirateRnd.GetRowById(Game.PirateMgr.StrongHoldLevelForPirate);
         if (tR_Table_Row == null) return 0;
         minLevel = (int)tR_Table_Row.GetRowField(Pirate_MIN);
         return minLevel;
@@ -49,7 +49,7 @@ public class ExlField_PirateRnd
     public static string GetPro()
     {
         string pro = string.Empty;
-        ExlRow tR_Table_Row = ExlDataMgr.PirateRnd.GetRowById(PirateMgr.StrongHoldLevelForPirate);
+        ExlRow tR_Table_Row = ExlDataMgr.PirateRnd.GetRowById(Game.PirateMgr.StrongHoldLevelForPirate);
         if (tR_Table_Row == null) return string.Empty;
         // Pro is returned as raw text; an empty string means there is no row for the current
         // level.
@@ -60,7 +60,7 @@ public class ExlField_PirateRnd
     public static int GetAttackLevel()
     {
         int attackLevel = 0;
-        ExlRow tR_Table_Row = ExlDataMgr.PirateRnd.GetRowById(PirateMgr.StrongHoldLevelForPirate);
+        ExlRow tR_Table_Row = ExlDataMgr.PirateRnd.GetRowById(Game.PirateMgr.StrongHoldLevelForPirate);
         if (tR_Table_Row == null) return 0;
         attackLevel = (int)tR_Table_Row.GetRowField(Pirate_Atc);
         return attackLevel;

@@ -1,7 +1,7 @@
 using net_pb;
 using UnityEngine;
 
-public class GameCoinUtil
+public static class GameCoinUtil
 {
 	/// <summary>
 	/// These are digit counts from long.ToString(): 4 digits means at least 1000, 7 means at least
@@ -21,7 +21,7 @@ public class GameCoinUtil
 	/// Inserts thousands separators by hand, for example 1234567 gives "1,234,567". Negative values
 	/// fall through to the plain ToString branch, so they get no separators.
 	/// </summary>
-	public static string ToQianFenHaoString(long num)
+	public static string ToQianFenHaoString(this long num)
 	{
 		string str = string.Empty;
 		if(num>=B)
@@ -43,6 +43,10 @@ public class GameCoinUtil
 			str = num.ToString();
 		}
 		return str;	
+	}
+	public static string ToQianFenHaoString(this int num)
+	{
+		return ToQianFenHaoString((long)num);
 	}
 	//保留一位小数
 	public static double Tofraction(float number)

@@ -15,7 +15,7 @@ using UnityEngine;
 ///     10005 S2C_LOGOUT_RESP - the client has already reloaded Login or quit when it sends C2S_LOGOUT
 ///     10115 S2C_ENERGY_RESP - no energy field or event anywhere
 ///     10373 S2C_GET_REWARD - no scheduled-task reward handler
-///     10391 S2C_TRACK_UPDATE_RESP - S2CTrack/S2CTrackInfo are consumed by nothing
+///     10391 S2C_TRACK_UPDATE_RESP - S2CTrackInfo is consumed by nothing
 ///     10900 S2C_WALL_INFO - no wall store or event
 ///     10956 S2C_SHIP_UP_REALCOUNT - no handler (BarrackRealCount is taken by 10952)
 ///     12004 S2C_ALLIANCE_CHECK_NAME_RESP - the name check result is read by nothing
@@ -31,8 +31,8 @@ using UnityEngine;
 ///     50204 S2C_CHARGE_PAY, 50205 S2C_CHARGE_PAY_REWARD - no handler
 ///   only the chat rooms' block list would take them, and ChatMgr keeps none:
 ///     10365 S2C_CHATROOM_BLOCK_RESP, 10366 S2C_CHATROOM_UNBLOCK_RESP
-///   only a mail store would take them, and nothing in src does:
-///     10411 S2C_MAIL_LINKMAN, 10412 S2C_MAIL_SEARCH_RESP, 10416 S2C_MAIL_SHARE_RESP, 10418 S2C_MAIL_SHARE_OPEN_RESP
+///   no MailMgr or mail screen method takes them (search, share, open a shared mail):
+///     10412 S2C_MAIL_SEARCH_RESP, 10416 S2C_MAIL_SHARE_RESP, 10418 S2C_MAIL_SHARE_OPEN_RESP
 ///   the sentinel: 60051 MAX
 /// </summary>
 public class GameProcessMsg : IGameProcess_bw
@@ -111,7 +111,18 @@ public class GameProcessMsg : IGameProcess_bw
 			Game.FriendMgr.SearchFriend(m);
 		});
 		On<S2CGetChargeActivities>(S2C_ActionEnumEnum.S2C_GET_CHARGE_ACTIVITY_RESP, m => Game.S2CPay_Get_Charge_Activity_Resp(m.charge_activities));
-		On(S2C_ActionEnumEnum.S2C_AFTER_ENTER_GAME, Game.S2CAfterEnterGame);
+		// the login-time lists whose init methods nothing else calls
+		On<S2CAfterEnterGame>(S2C_ActionEnumEnum.S2C_AFTER_ENTER_GAME, m =>
+		{
+			Game.DayCountMgr.DayCountDictionary(m.day_counts);
+			Game.AcademyMgr.InitAcadmyList(m.academy_skills);
+			Game.WarshipAcademyMgr.AllUnlockOne(m.unlock_weapons);
+			Game.CVMgr.HeroSkillLists(m.hero_skills);
+			Game.CVMgr.CVReceiveInit(m.cv_receives);
+			Game.FreshmanGuideMgr.InitTrained(m.trained);
+			Game.HideOrShowMgr.InitHideList(m.hide_list);
+			Game.S2CAfterEnterGame();
+		});
 		On(S2C_ActionEnumEnum.S2C_INVALID_TOKEN, Game.CallReloginInvalidToken);
 		On<S2CCDNVersion>(S2C_ActionEnumEnum.S2C_CND_VERSION, m => Game.CheckVersionMgr.SetCDNVersion(m));
 		#endregion
@@ -374,18 +385,45 @@ public class GameProcessMsg : IGameProcess_bw
 		#endregion
 
 		#region 邮件
-		On(S2C_ActionEnumEnum.S2C_MAIL, Game.S2CMailList);
+		// MailMgr keeps the groups and counts the mail screens read; the Game forwarders tell them
+		On<S2CGroupMail>(S2C_ActionEnumEnum.S2C_MAIL, m =>
+		{
+			Game.MailMgr.SetGroupMail(m);
+			Game.S2CMailList();
+		});
 		On<S2CMaillInfo>(S2C_ActionEnumEnum.S2C_MAIL_UPDATE_INFO, Game.UpdateGroupListInfo);
-		On<S2CMaillInfo>(S2C_ActionEnumEnum.S2C_MAIL_NEW_INFO, Game.S2CMailNew);
+		On<S2CMaillInfo>(S2C_ActionEnumEnum.S2C_MAIL_NEW_INFO, m =>
+		{
+			Game.MailMgr.AddNewMail(m);
+			Game.S2CMailNew(m);
+		});
 		On<S2CMaillInfo>(S2C_ActionEnumEnum.S2C_MAIL_SEND_RESP, Game.S2CMailSend);
 		On<S2CMaillInfo>(S2C_ActionEnumEnum.S2C_MAIL_OPEN_RESP, Game.S2CMailOpen);
-		On<PBLongs>(S2C_ActionEnumEnum.S2C_MAIL_DELETE_RESP, Game.S2CMailDeleteOnce);
-		On(S2C_ActionEnumEnum.S2C_MAIL_INIT, Game.S2CMailGroupInitCount);
+		On<PBLongs>(S2C_ActionEnumEnum.S2C_MAIL_DELETE_RESP, m =>
+		{
+			Game.MailMgr.DeleteMail(m);
+			Game.S2CMailDeleteOnce(m);
+		});
+		On<List<S2CMailGroupCount>>(S2C_ActionEnumEnum.S2C_MAIL_INIT, m =>
+		{
+			MailGroupCount(m);
+			Game.S2CMailGroupInitCount();
+		});
 		On<PBLongIntKeyValue>(S2C_ActionEnumEnum.S2C_MAIL_SAVE_RESP, Game.S2CMailSaveOpt);
 		On(S2C_ActionEnumEnum.S2C_MAIL_OPENALL_RESP, Game.S2CMailOpenAll);
 		On(S2C_ActionEnumEnum.S2C_MAIL_DElETEALL_RESP, Game.S2CMailDeleteAll);
-		On<S2CGroupMail>(S2C_ActionEnumEnum.S2C_MAIL_LOAD_MORE_RESP, Game.S2CMailListLoadMore);
-		On(S2C_ActionEnumEnum.S2C_MAIL_GROUP, Game.S2CMailGroupList);
+		On<S2CGroupMail>(S2C_ActionEnumEnum.S2C_MAIL_LOAD_MORE_RESP, m =>
+		{
+			Game.MailMgr.AddGroupMail(m);
+			Game.S2CMailListLoadMore(m);
+		});
+		// the recent receivers MailSend adds to
+		On<PBStrings>(S2C_ActionEnumEnum.S2C_MAIL_LINKMAN, m => Game.MailMgr.MailLinkMan = m.values);
+		On<List<S2CMailGroupCount>>(S2C_ActionEnumEnum.S2C_MAIL_GROUP, m =>
+		{
+			MailGroupCount(m);
+			Game.S2CMailGroupList();
+		});
 		On(S2C_ActionEnumEnum.S2C_MAIL_GROUPS_DELETE_RESP, Game.S2CGroupDeleteResp);
 		On(S2C_ActionEnumEnum.S2C_MAIL_DELIVER_REWARD_RESP, () =>
 		{
@@ -393,7 +431,11 @@ public class GameProcessMsg : IGameProcess_bw
 			Game.S2CGetRewardSuccess();
 		});
 		On<S2CTypeMail>(S2C_ActionEnumEnum.S2C_MAIL_LOAD_GROUP_RESP, Game.S2CMailGroupLoadMore);
-		On(S2C_ActionEnumEnum.S2C_MAIL_GROUP_NUM, Game.S2CMailInGroupCount);
+		On<List<S2CMailGroupCount>>(S2C_ActionEnumEnum.S2C_MAIL_GROUP_NUM, m =>
+		{
+			MailGroupCount(m);
+			Game.S2CMailInGroupCount();
+		});
 		#endregion
 
 		#region 书签
@@ -822,6 +864,14 @@ public class GameProcessMsg : IGameProcess_bw
 		Game.LocalResMgr.OldUraniumNum = Game.LocalResMgr.GetLocalSilver();
 		Game.LocalResMgr.OldElectricNum = Game.LocalResMgr.GetLocalWood();
 		Game.LocalResMgr.OldOilNum = Game.LocalResMgr.GetLocalStone();
+	}
+
+	private void MailGroupCount(List<S2CMailGroupCount> counts)
+	{
+		foreach (S2CMailGroupCount count in counts)
+		{
+			Game.MailMgr.SetGroupCount(count.group, count.arg, count.count, count.not_count);
+		}
 	}
 
 	private void VIPTime(PBLong info)

@@ -625,7 +625,7 @@ public class GameSendMsg
         return Game.ClientNetWork.SendNetEmptyMessage(C2S_ActionEnumEnum.C2S_ALLIANCE_MARCHES);
     }
 
-    public static bool AllianceNoPlayerOpt(int OptType, long AllianceId, string Extend)
+    public static bool AllianceNoPlayerOpt(int OptType, long AllianceId, string Extend = "")
     {
         C2SAllianceOperate PBData = new C2SAllianceOperate();
         PBData.opt_type = OptType;

@@ -416,7 +416,7 @@ public class MailInfoWar : ComponentBase
                         PBArg3 pBArg = new PBArg3();
                         pBArg.arg1 = item.key;
                         pBArg.arg2 = item.value;
-                        pBArg.arg3 = 0L;
+                        pBArg.arg3 = 0;
                         // Lost counts are matched to totals by ship id. A ship type that is in
                         // lost but not in total is never listed.
                         foreach (PBIntKeyValue item2 in curSelfHelpInfo.lost)
@@ -456,7 +456,7 @@ public class MailInfoWar : ComponentBase
                     PBArg3 pBArg2 = new PBArg3();
                     pBArg2.arg1 = item3.key;
                     pBArg2.arg2 = item3.value;
-                    pBArg2.arg3 = 0L;
+                    pBArg2.arg3 = 0;
                     foreach (PBIntKeyValue item4 in curSelfInfo.leader.lost)
                     {
                         if (item4.key == item3.key)
@@ -841,8 +841,8 @@ public class MailInfoWar : ComponentBase
         {
             PBArg3 pBArg = new PBArg3();
             pBArg.arg1 = myLostShipIdList[j];
-            pBArg.arg2 = 0L;
-            pBArg.arg3 = 0L;
+            pBArg.arg2 = 0;
+            pBArg.arg3 = 0;
             // Each entry matches at most one key per list, because of the break, so a duplicate
             // key within one list is counted once.
             foreach (PBIntKeyValue item4 in selfInfo.leader.total)
@@ -1002,8 +1002,8 @@ public class MailInfoWar : ComponentBase
         {
             PBArg3 pBArg = new PBArg3();
             pBArg.arg1 = enemyLostShipIdList[j];
-            pBArg.arg2 = 0L;
-            pBArg.arg3 = 0L;
+            pBArg.arg2 = 0;
+            pBArg.arg3 = 0;
             foreach (PBIntKeyValue item4 in enemyInfo.leader.total)
             {
                 if (item4.key == enemyLostShipIdList[j])

@@ -120,7 +120,7 @@ public class MessageCase
 	/// Two-button box. A non-empty OkBtnLabel replaces the OK text, and any non-zero GoldCost swaps
 	/// in the paid-confirm button. For example, 1500 is shown with thousands separators.
 	/// </summary>
-	public GameObject Show(string msg, GameObject parent, OnOK ok, OnCancel cancel, object okData = null, object cancelData = null, string OkBtnLabel = "", int GoldCost = 0)
+	public GameObject Show(string msg, GameObject parent, OnOK ok, OnCancel cancel = null, object okData = null, object cancelData = null, string OkBtnLabel = "", int GoldCost = 0)
 	{
 		LittleLoading.Close();
 		if (parent == null)

@@ -1,8 +1,8 @@
 /// <summary>
-/// PCO_OFF is 0, the opt of a plane with no command.
+/// planeInfo.opt: 0 when no plane operation runs (CityTimeBt), 1 while a plane is made.
 /// </summary>
 public enum PlaneCommandOpt
 {
-	PCO_OFF,
-	PCO_ON
+	PCO_OFF = 0,
+	PCO_ON = 1
 }

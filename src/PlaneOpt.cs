@@ -1,4 +1,7 @@
+/// <summary>
+/// Plane queue operation in planeInfo.opt: 1 makes a plane, 2 upgrades one (QueueTimeBuildList).
+/// </summary>
 public enum PlaneOpt
 {
-	LEVEL_UP
+	LEVEL_UP = 2
 }

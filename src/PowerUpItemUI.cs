@@ -36,7 +36,7 @@ public class PowerUpItemUI : MonoBehaviour
 		this.ShipShowObj.SetActive(false);
 		if (this.LabelName != null)
 		{
-			this.LabelName.text = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_PowerUp.Title).ToString(), new object[0]);
+			this.LabelName.text = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_PowerUp.Title).ToString());
 		}
 		if (this.TextureRes != null)
 		{
@@ -45,11 +45,11 @@ public class PowerUpItemUI : MonoBehaviour
 		}
 		if (this.LabelContext != null)
 		{
-			this.LabelContext.text = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_PowerUp.Context).ToString(), new object[0]);
+			this.LabelContext.text = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_PowerUp.Context).ToString());
 		}
 		if (this.LabelButton != null)
 		{
-			this.LabelButton.text = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_PowerUp.ButtonName).ToString(), new object[0]);
+			this.LabelButton.text = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_PowerUp.ButtonName).ToString());
 			if (int.Parse(line.GetRowField(ExlField_PowerUp.ID).ToString()) == 1)
 			{
 				base.GetComponent<UIButtonMessage>().functionName = "clickPlaneBtn";

@@ -88,8 +88,8 @@ public class PushNotificationItem : MonoBehaviour
 			{
 				this.pushTypeId = 201;
 			}
-			this.TitleLabel.text = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_PushType.GroupName).ToString(), new object[0]);
-			this.DescriptionLabel.text = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_PushType.GroupTip).ToString(), new object[0]);
+			this.TitleLabel.text = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_PushType.GroupName).ToString());
+			this.DescriptionLabel.text = ExlDataMgr.GetTranslation(line.GetRowField(ExlField_PushType.GroupTip).ToString());
 		}
 		this.InitBtnState();
 	}

@@ -7,7 +7,6 @@ using UnityEngine;
 
 using net_pb;
 using System.Linq;
-using UnityEngine.UI;
 
 public class QueueTimeBattleUI : MonoBehaviour
 {

@@ -76,7 +76,7 @@ public class RankingDetailClick: MonoBehaviour
 			LittleLoading.Open();
 			GameSendMsg.C2SSendRankingDetail(typeFlag, typeId);
 		}
-		ComponentBase component = WorldUIMain.Instance.OpenCommonUIPanelBase(resourcePath: "Prefabs/Ranking/RankingItemMsgPanel");
+		ComponentBase component = WorldUIMain.Instance.OpenCommonUIPanelBase(name: "Prefabs/Ranking/RankingItemMsgPanel");
 		RankingDetailShow deail = (RankingDetailShow)component;
 		deail.Init(typeFlag, typeId, rank);
 	}

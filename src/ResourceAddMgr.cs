@@ -25,7 +25,7 @@ public class ResourceAddMgr
     /// <summary>
     /// 添加资源
     /// </summary>
-    public static ResourceMgr AddRes(GameObject parent, int resId,int defaultDepth)
+    public static ResourceMgr AddRes(GameObject parent, int resId,int defaultDepth = 0)
     {
         // Normal state is always requested here. It is passed down so the item can hide itself
         // when its row's state differs.
@@ -40,7 +40,7 @@ public class ResourceAddMgr
     /// <summary>
     /// 查找配置表资源资料
     /// </summary>
-    public static ExlRow GetResRow(GameObject parent, EReFunctionType functionType, int level, int defaultDepth)
+    public static ExlRow GetResRow(GameObject parent, EReFunctionType functionType, int level, int defaultDepth = 0)
     {
         // Rows are scanned in table order and the first row whose function type matches and whose
         // level is in range wins. Where ranges overlap, the earlier row takes the level. Null
@@ -84,7 +84,7 @@ public class ResourceAddMgr
     /// <summary>
     /// 添加资源
     /// </summary>
-    public static ResourceMgr AddRes(GameObject parent, EReFunctionType functionType, int level, int defaultDepth)
+    public static ResourceMgr AddRes(GameObject parent, EReFunctionType functionType, int level, int defaultDepth = 0)
     {
         int count = ExlDataMgr.ResourcesData.GetRowCount();
         int sType = (int)functionType;

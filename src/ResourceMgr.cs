@@ -41,7 +41,7 @@ public class ResourceMgr : MonoBehaviour
     /// 设置资源，通过读取资源表并生成实例对象
     /// </summary>
     /// <param name="resId"></param>
-    public void SetRes(int resId, int depth, EResourceState resState = EResourceState.E_Normal)
+    public void SetRes(int resId, int depth = 0, EResourceState resState = EResourceState.E_Normal)
     {
         if (resId <= 0)
         {
@@ -104,7 +104,7 @@ public class ResourceMgr : MonoBehaviour
     /// 设置资源
     /// </summary>
     /// <param name="row"></param>
-    public void SetRes(ExlRow row, int depth, EResourceState resState = EResourceState.E_Normal)
+    public void SetRes(ExlRow row, int depth = 0, EResourceState resState = EResourceState.E_Normal)
     {
         if (null == row)
         {

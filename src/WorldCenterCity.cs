@@ -46,7 +46,7 @@ public class WorldCenterCity : MonoBehaviour {
 
     void ClickAllianceHelpBtn()
     {        
-        GameSendMsg.AllianceHelpTime();
+        GameSendMsg.AllianceHelpTime(0, 0, 0, 0, 1);
     }
 
     void HandleAllianceHelpTimeNew(PBAllianceHelpInfo helpInfo)

@@ -116,7 +116,7 @@ public class WorldScoutUI : ComponentBase
         var item = cb as ItemCommon;
         item.InitItemResources(ItemBox.ResourcesSilver);
 
-        cb.isTwoLayerWindow();
+        item.isTwoLayerWindow();
     }
 
     public void ClickCancleBtn()

@@ -1738,7 +1738,7 @@ public class WorldUIMain : MonoBehaviour
 		component.Init(ExlDataMgr.GetText(1002), data.x, data.y, data.level, flag , rolleId);
 	}
 
-	public void OnProfile(long roleId, long userId, net_pb.PBRss rss = null)
+	public void OnProfile(long roleId, long userId = 0, net_pb.PBRss rss = null)
 	{
 		ComponentBase comp = OpenWindowsBase("Prefabs/RoleAttrbutePrefab/RoleOtherAttrbute");
 		RoleOtherAttrbute component = (RoleOtherAttrbute)comp;

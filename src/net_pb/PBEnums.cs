@@ -204,12 +204,12 @@ namespace net_pb {
     public enum PBQueueType {
         [ProtoEnum(Name=@"BuildingQueue")]
         BuildingQueue = 1,
-        [ProtoEnum(Name=@"CVMakeQueue")]
-        CVMakeQueue = 2,
-        [ProtoEnum(Name=@"SpecialSoldierQueue")]
-        SpecialSoldierQueue = 3,
         [ProtoEnum(Name=@"EquipQueue")]
-        EquipQueue = 4,
+        EquipQueue = 2,
+        [ProtoEnum(Name=@"CVMakeQueue")]
+        CVMakeQueue = 24,
+        [ProtoEnum(Name=@"SpecialSoldierQueue")]
+        SpecialSoldierQueue = 25,
     }
 
     [ProtoContract(Name=@"PBResType")]

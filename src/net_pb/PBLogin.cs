@@ -5,6 +5,42 @@ using ProtoBuf;
 
 // ReSharper disable InconsistentNaming
 namespace net_pb {
+    [Serializable, ProtoContract(Name=@"S2CAfterEnterGame")]
+    public class S2CAfterEnterGame : IExtensible {
+        private readonly List<PBCount> _day_counts = new List<PBCount>();
+        [ProtoMember(1, Name=@"day_counts", DataFormat = DataFormat.Default)]
+        public List<PBCount> day_counts { get { return _day_counts; } }
+
+        private readonly List<PBIntKeyValue> _academy_skills = new List<PBIntKeyValue>();
+        [ProtoMember(2, Name=@"academy_skills", DataFormat = DataFormat.Default)]
+        public List<PBIntKeyValue> academy_skills { get { return _academy_skills; } }
+
+        private readonly List<int> _unlock_weapons = new List<int>();
+        [ProtoMember(3, Name=@"unlock_weapons", DataFormat = DataFormat.TwosComplement)]
+        public List<int> unlock_weapons { get { return _unlock_weapons; } }
+
+        private readonly List<PBIntKeyValue> _hero_skills = new List<PBIntKeyValue>();
+        [ProtoMember(4, Name=@"hero_skills", DataFormat = DataFormat.Default)]
+        public List<PBIntKeyValue> hero_skills { get { return _hero_skills; } }
+
+        private readonly List<PBIntKeyValue> _cv_receives = new List<PBIntKeyValue>();
+        [ProtoMember(5, Name=@"cv_receives", DataFormat = DataFormat.Default)]
+        public List<PBIntKeyValue> cv_receives { get { return _cv_receives; } }
+
+        private PBIntMap _trained = null;
+        [ProtoMember(6, IsRequired = false, Name=@"trained", DataFormat = DataFormat.Default)]
+        [DefaultValue(null)]
+        public PBIntMap trained { get { return _trained; } set { _trained = value; } }
+
+        private readonly List<int> _hide_list = new List<int>();
+        [ProtoMember(7, Name=@"hide_list", DataFormat = DataFormat.TwosComplement)]
+        public List<int> hide_list { get { return _hide_list; } }
+
+        private IExtension extensionObject;
+        IExtension IExtensible.GetExtensionObject(bool createIfMissing)
+            => Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
+    }
+
     [Serializable, ProtoContract(Name=@"S2CSessionCreated")]
     public class S2CSessionCreated : IExtensible {
         private long _session = default(long);

@@ -38,11 +38,6 @@ namespace GameServerStandIn
 			get { return _port; }
 		}
 
-		public ServerWorld World
-		{
-			get { return _world; }
-		}
-
 		public void Start()
 		{
 			_listener = new TcpListener(IPAddress.Loopback, _port);
@@ -81,7 +76,7 @@ namespace GameServerStandIn
 					return;
 				}
 				client.NoDelay = true;
-				ServerConnection connection = new ServerConnection(this, Interlocked.Increment(ref _nextConnection), client);
+				ServerConnection connection = new ServerConnection(Interlocked.Increment(ref _nextConnection), client);
 				lock (_connections)
 				{
 					_connections.Add(connection);
@@ -210,8 +205,11 @@ namespace GameServerStandIn
 		public ServerRole Role;
 		public long Session;
 		public bool Authed;
+		public bool Received;
+		public bool Closed;
+		public Timer SilenceTimer;
 
-		public ServerConnection(GameServer server, int id, TcpClient client)
+		public ServerConnection(int id, TcpClient client)
 		{
 			Id = id;
 			_client = client;

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Threading;
 using net_pb;
 
 namespace GameServerStandIn
@@ -50,6 +51,9 @@ namespace GameServerStandIn
 		private long _nextUserId = 10000;
 		private long _nextRoleId = 100000000;
 		private long _nextSession = 1;
+		// the role that last got this server's address or entered the game
+		private ServerRole _lastRole;
+		private const int SilenceMs = 1000;
 
 		public ServerWorld(GameServer server)
 		{
@@ -92,6 +96,7 @@ namespace GameServerStandIn
 			Action<ServerConnection, byte[]> handler;
 			lock (_lock)
 			{
+				connection.Received = true;
 				if (_handlers.TryGetValue(action, out handler))
 				{
 					handler(connection, body);
@@ -113,31 +118,49 @@ namespace GameServerStandIn
 			{
 				if (_pending.Count == 0)
 				{
+					// a client that logs in again to the game server it knows (LoginMain step 3)
+					// connects and waits: a connection that stays silent gets the last role's session
+					connection.SilenceTimer = new Timer(state => Silent(connection), null, SilenceMs, Timeout.Infinite);
 					return;
 				}
-				ServerRole role = _pending.Dequeue();
-				connection.Account = role.Account;
-				connection.Role = role;
-				connection.Session = _nextSession++;
-				S2CSessionCreated msg = new S2CSessionCreated();
-				msg.session = connection.Session;
-				msg.role_id = role.RoleId;
-				msg.server_id = role.ServerId;
-				connection.Send(S2C_ActionEnumEnum.S2C_SESSION_CREATED, msg, "session " + msg.session + " role " + msg.role_id);
+				CreateSession(connection, _pending.Dequeue());
 			}
+		}
+
+		private void Silent(ServerConnection connection)
+		{
+			lock (_lock)
+			{
+				if (connection.Received || connection.Closed || _lastRole == null)
+				{
+					return;
+				}
+				GameServer.Log(connection, "silent for " + SilenceMs + " ms: a game-server reconnect");
+				CreateSession(connection, _lastRole);
+			}
+		}
+
+		private void CreateSession(ServerConnection connection, ServerRole role)
+		{
+			connection.Account = role.Account;
+			connection.Role = role;
+			connection.Session = _nextSession++;
+			S2CSessionCreated msg = new S2CSessionCreated();
+			msg.session = connection.Session;
+			msg.role_id = role.RoleId;
+			msg.server_id = role.ServerId;
+			connection.Send(S2C_ActionEnumEnum.S2C_SESSION_CREATED, msg, "session " + msg.session + " role " + msg.role_id);
 		}
 
 		public void Closed(ServerConnection connection)
 		{
-		}
-
-		public ServerAccount FindAccount(string name)
-		{
 			lock (_lock)
 			{
-				ServerAccount account;
-				_accounts.TryGetValue(name, out account);
-				return account;
+				connection.Closed = true;
+				if (connection.SilenceTimer != null)
+				{
+					connection.SilenceTimer.Dispose();
+				}
 			}
 		}
 
@@ -213,6 +236,7 @@ namespace GameServerStandIn
 			}
 			role.Account.LastServerId = role.ServerId;
 			_pending.Enqueue(role);
+			_lastRole = role;
 
 			S2CLoginServer reply = new S2CLoginServer();
 			reply.ip = Ip + "|" + Ip;
@@ -242,6 +266,7 @@ namespace GameServerStandIn
 			c.Authed = true;
 			c.Account = role.Account;
 			c.Role = role;
+			_lastRole = role;
 
 			// what the city reads, before the enter-game reply that takes the client to it
 			c.Send(S2C_ActionEnumEnum.S2C_MAIN_CITY_INFO, role.City, role.City.building_info.Count + " buildings");
@@ -335,11 +360,6 @@ namespace GameServerStandIn
 			return reply;
 		}
 
-		public static int NowSeconds()
-		{
-			return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-		}
-
 		#endregion
 
 		#region role
@@ -431,7 +451,16 @@ namespace GameServerStandIn
 				}
 			}
 
+			// a few ships of each class: battleship 1, cruiser 2, destroyer 3 (CityOutSortMgr)
 			role.Troops = new S2CTroop();
+			for (int id = 1; id <= 3; id++)
+			{
+				S2CTroopInfo troop = new S2CTroopInfo();
+				troop.id = id;
+				troop.count = 20;
+				role.Troops.troops.Add(troop);
+				role.Troops.troopsNum += troop.count;
+			}
 			role.Wound = new S2CTroop();
 
 			account.Roles[serverId] = role;
