@@ -1,4 +1,7 @@
+/// <summary>
+/// Alliance rank of the leader: rank 5 (AllianceMgr.ChangeLeaderId).
+/// </summary>
 public enum ALLIANCEJOB
 {
-	MENGZHU
+	MENGZHU = 5
 }

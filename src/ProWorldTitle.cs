@@ -1,4 +1,7 @@
+/// <summary>
+/// World title 1 is the king (MiracleNameKing).
+/// </summary>
 public enum ProWorldTitle
 {
-	KING
+	KING = 1
 }

@@ -293,7 +293,10 @@ namespace GameServerStandIn
 
 		private void LoadEnd(ServerConnection c)
 		{
-			c.SendEmpty(S2C_ActionEnumEnum.S2C_AFTER_ENTER_GAME, null);
+			// the login-time lists: a new role has no daily counts, skills, unlocks or trained ships yet
+			S2CAfterEnterGame reply = new S2CAfterEnterGame();
+			reply.trained = new PBIntMap();
+			c.Send(S2C_ActionEnumEnum.S2C_AFTER_ENTER_GAME, reply, null);
 		}
 
 		private void Logout(ServerConnection c)
