@@ -19,6 +19,8 @@ namespace GameStart
 
 		public const string GetResNumItem = "Prefabs/GetResourceEffect/GetResNumItem";
 
+		public const string TipBox = "Prefabs/TipBox/TipBox";
+
 		public static void Register()
 		{
 			StandIn.RegisterPrefab(LoginMain, BuildLoginMain);
@@ -27,6 +29,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(WorldMainUIObj, BuildWorldMainUIObj);
 			StandIn.RegisterPrefab(GetResourceNumEffect, BuildGetResourceNumEffect);
 			StandIn.RegisterPrefab(GetResNumItem, BuildGetResNumItem);
+			StandIn.RegisterPrefab(TipBox, BuildTipBox);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -192,6 +195,21 @@ namespace GameStart
 			item.GoldDouboCount = Build.Child<UILabel>(item.GoldDouboObj, "GoldDouboCount");
 			item.TA = Stopped(root.AddComponent<TweenAlpha>());
 			item.TP = Stopped(root.AddComponent<TweenPosition>());
+			return Build.Serialized(root);
+		}
+
+		// The prompt of UIMainMgr.OnTipBox_bw: a panel with TipsMgr (its text and background), the box tween that
+		// MakeBoxPretty switches and the UIFade that shows it.
+		private static GameObject BuildTipBox()
+		{
+			GameObject root = new GameObject("TipBox");
+			root.AddComponent<UIPanel>();
+			TipsMgr tips = root.AddComponent<TipsMgr>();
+			root.AddComponent<UIFade>();
+			GameObject box = Build.Child(root, "Box");
+			Stopped(box.AddComponent<TweenTransform>());
+			tips._bgSprite = Build.Child<UITexture>(box, "Bg");
+			tips._text = Build.Child<UILabel>(box, "Label");
 			return Build.Serialized(root);
 		}
 	}
