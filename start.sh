@@ -4,8 +4,10 @@
 # The console shows the game's log, and the server's lines prefixed with [GameServer].
 set -e
 cd "$(dirname "$0")"
-dotnet build Start/Start.csproj -v q -nologo
-dotnet build stubs/GameServer/GameServer.csproj -v q -nologo
+for project in Start/Start.csproj stubs/GameServer/GameServer.csproj; do
+	echo "Building $project"
+	out=$(dotnet build "$project" -nologo 2>&1) || { echo "$out"; exit 1; }
+done
 
 work=$(mktemp -d)
 log="$work/server.log"

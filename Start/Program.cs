@@ -14,6 +14,9 @@ namespace GameStart
 
 		private const float FrameTime = 1f / 30f;
 
+		// Unity's Time.maximumDeltaTime: a longer frame (a scene or the tables loading) counts as this long.
+		private const float MaximumDeltaTime = 1f / 3f;
+
 		public static void Main(string[] args)
 		{
 			StandIn.RegisterScene(FirstScene, Scenes.BuildStart);
@@ -28,7 +31,7 @@ namespace GameStart
 			while (!StandIn.QuitRequested)
 			{
 				double now = clock.Elapsed.TotalSeconds;
-				StandIn.Step((float)(now - last));
+				StandIn.Step(Mathf.Min((float)(now - last), MaximumDeltaTime));
 				last = now;
 				double left = FrameTime - (clock.Elapsed.TotalSeconds - now);
 				if (left > 0)

@@ -13,49 +13,63 @@ public class SocketNetWork
 {
 	public event SocketDidConnectError OnSocketDidConnectError;
 
-	private TcpClient _client;
-	private NetworkStream _stream;
+	/// <summary>
+	/// One connection's client, stream and closed flag, so that a read thread of a closed
+	/// connection never reports on the connection that replaced it.
+	/// </summary>
+	private class Link
+	{
+		public TcpClient client;
+		public NetworkStream stream;
+		public volatile bool closed;
+	}
+
+	private Link _link;
 	private readonly object _sendLock = new object();
-	private volatile bool _closed;
 
 	public bool Connected
 	{
-		get { return !_closed && _client != null && _client.Connected; }
+		get
+		{
+			Link link = _link;
+			return link != null && !link.closed && link.client.Connected;
+		}
 	}
 
 	public void Connect(string ip, ushort port, Action<MessageStruct> onMessage, Action<string> onLost)
 	{
-		_closed = false;
-		_client = new TcpClient();
-		_client.NoDelay = true;
-		_client.Connect(ip, port);
-		_stream = _client.GetStream();
-		Thread reader = new Thread(() => ReadLoop(_stream, onMessage, onLost));
+		Link link = new Link();
+		link.client = new TcpClient();
+		link.client.NoDelay = true;
+		link.client.Connect(ip, port);
+		link.stream = link.client.GetStream();
+		_link = link;
+		Thread reader = new Thread(() => ReadLoop(link, onMessage, onLost));
 		reader.IsBackground = true;
 		reader.Start();
 	}
 
-	private void ReadLoop(NetworkStream stream, Action<MessageStruct> onMessage, Action<string> onLost)
+	private void ReadLoop(Link link, Action<MessageStruct> onMessage, Action<string> onLost)
 	{
 		try
 		{
 			byte[] head = new byte[8];
-			while (!_closed)
+			while (!link.closed)
 			{
-				ReadFull(stream, head, 4);
+				ReadFull(link.stream, head, 4);
 				int length = ReadInt(head, 0);
-				ReadFull(stream, head, 4);
+				ReadFull(link.stream, head, 4);
 				int action = ReadInt(head, 0);
 				byte[] body = new byte[length - 4];
-				ReadFull(stream, body, body.Length);
+				ReadFull(link.stream, body, body.Length);
 				onMessage(new MessageStruct(action, body));
 			}
 		}
 		catch (Exception e)
 		{
-			if (!_closed && stream == _stream)
+			if (!link.closed)
 			{
-				_closed = true;
+				link.closed = true;
 				onLost(e.Message);
 			}
 		}
@@ -99,17 +113,18 @@ public class SocketNetWork
 		byte[] frame = Frame(action, body);
 		lock (_sendLock)
 		{
-			_stream.Write(frame, 0, frame.Length);
+			_link.stream.Write(frame, 0, frame.Length);
 		}
 		return true;
 	}
 
 	public void Close()
 	{
-		_closed = true;
-		if (_client != null)
+		Link link = _link;
+		if (link != null)
 		{
-			_client.Close();
+			link.closed = true;
+			link.client.Close();
 		}
 	}
 

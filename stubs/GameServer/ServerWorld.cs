@@ -17,7 +17,7 @@ namespace GameServerStandIn
 		public Dictionary<int, ServerRole> Roles = new Dictionary<int, ServerRole>();
 	}
 
-	public class ServerRole
+	public partial class ServerRole
 	{
 		public long RoleId;
 		public int ServerId;
@@ -31,7 +31,7 @@ namespace GameServerStandIn
 		public PBIntMap Guide = new PBIntMap();
 	}
 
-	public class ServerWorld
+	public partial class ServerWorld
 	{
 		public const string Ip = "127.0.0.1";
 		public const int ServerId = 1;
@@ -70,7 +70,27 @@ namespace GameServerStandIn
 			On<PBIntKeyValue>(C2S_ActionEnumEnum.C2S_ADD_NEW_GUIDE, AddNewGuide);
 			On<PBInt>(C2S_ActionEnumEnum.C2S_CHARGE_CHECK, ChargeCheck);
 			On(C2S_ActionEnumEnum.C2S_LOGOUT, Logout);
+			// each feature's requests, in its own ServerWorld.<Feature>.cs
+			RegisterAccount();
+			RegisterCity();
+			RegisterMilitary();
+			RegisterCarriers();
+			RegisterEquipment();
+			RegisterItems();
+			RegisterSocial();
+			RegisterAlliance();
+			RegisterWorld();
 		}
+
+		partial void RegisterAccount();
+		partial void RegisterCity();
+		partial void RegisterMilitary();
+		partial void RegisterCarriers();
+		partial void RegisterEquipment();
+		partial void RegisterItems();
+		partial void RegisterSocial();
+		partial void RegisterAlliance();
+		partial void RegisterWorld();
 
 		private void On<T>(int action, Action<ServerConnection, T> handler)
 		{
