@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Loading panel of the login screen. Init fills each of its labels with the translated text that
-/// the LoadingInfo table gives for the label's name; labels without a row keep their text.
+/// the LoadingInfo table gives for the label's name; labels without a row keep their text. Then it
+/// loads the Loading scene, which loads LoadingMgr.NextScene.
 /// </summary>
 public class LoginLoadingUI : MonoBehaviour
 {
@@ -17,5 +18,6 @@ public class LoginLoadingUI : MonoBehaviour
                 label.text = text;
             }
         }
+        Application.LoadLevel("Loading");
     }
 }

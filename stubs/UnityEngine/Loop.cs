@@ -945,6 +945,8 @@ namespace UnityEngine
 			RunCoroutines(false);
 			RunStarts();
 			CallEach("LateUpdate");
+			// nothing is drawn, but the frame's render callback still comes
+			CallEach("OnRenderObject");
 			RunCoroutines(true);
 			ProcessDestroys();
 			if (s_PendingScene != null)
@@ -980,6 +982,7 @@ namespace UnityEngine
 				}
 			}
 			s_LoadedScene = name;
+			Debug.Log("Scene '" + name + "' loaded");
 			Action build;
 			if (!s_Scenes.TryGetValue(name, out build))
 			{
