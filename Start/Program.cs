@@ -19,12 +19,7 @@ namespace GameStart
 
 		public static void Main(string[] args)
 		{
-			StandIn.RegisterScene(FirstScene, Scenes.BuildStart);
-			StandIn.RegisterScene("Login", Scenes.BuildLogin);
-			StandIn.RegisterScene("Loading", Scenes.BuildLoading);
-			StandIn.RegisterScene(Scenes.CitySceneName(), Scenes.BuildCity);
-			Prefabs.Register();
-
+			Register();
 			Application.LoadLevel(FirstScene);
 			Stopwatch clock = Stopwatch.StartNew();
 			double last = -FrameTime;
@@ -39,6 +34,16 @@ namespace GameStart
 					Thread.Sleep((int)(left * 1000));
 				}
 			}
+		}
+	
+		/// <summary>The scene and prefab builders of the way to the city.</summary>
+		public static void Register()
+		{
+			StandIn.RegisterScene(FirstScene, Scenes.BuildStart);
+			StandIn.RegisterScene("Login", Scenes.BuildLogin);
+			StandIn.RegisterScene("Loading", Scenes.BuildLoading);
+			StandIn.RegisterScene(Scenes.CitySceneName(), Scenes.BuildCity);
+			Prefabs.Register();
 		}
 	}
 }

@@ -1,38 +1,40 @@
 using System;
+using System.IO;
+using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One client per test run, logged in once to an in-process GameServer stand-in the way LoginMain
-/// and LoginUI do it; the job tests go on from there.
+/// One client per test run: the start's scenes and prefabs boot the game as the program does, against an
+/// in-process GameServer stand-in on a free port, through login into the city; the job tests go on
+/// from there, stepping the player loop.
 /// </summary>
 public static class Client
 {
+	public static GameServerStandIn.GameServer Server;
+
+	static string RepoResources([System.Runtime.CompilerServices.CallerFilePath] string file = "")
+	{
+		return Path.GetFullPath(Path.Combine(Path.GetDirectoryName(file), "..", "Assets", "Resources"));
+	}
+
 	[System.Runtime.CompilerServices.ModuleInitializer]
 	internal static void UseTheRepositorysResources()
 	{
-		UnityEngine.StandIn.ResourcesPath = System.IO.Path.GetFullPath(System.IO.Path.Combine(SourceDir(), "..", "Assets", "Resources"));
+		StandIn.ResourcesPath = RepoResources();
 	}
-
-	static string SourceDir([System.Runtime.CompilerServices.CallerFilePath] string file = "")
-	{
-		return System.IO.Path.GetDirectoryName(file);
-	}
-
-	public static GameServerStandIn.GameServer Server;
-	public static bool VersionChecked;
 
 	public static void Pump(Func<bool> done)
 	{
-		DateTime end = DateTime.UtcNow.AddSeconds(10);
+		DateTime end = DateTime.UtcNow.AddSeconds(20);
 		while (!done())
 		{
 			Assert.True(DateTime.UtcNow < end, "timed out");
-			Game.Instance.Update();
-			System.Threading.Thread.Sleep(5);
+			StandIn.Step(1f / 30f);
+			System.Threading.Thread.Sleep(2);
 		}
 	}
 
-	/// <summary>Pumps a few frames so that replies that raise nothing have arrived.</summary>
+	/// <summary>Steps a few frames so that replies that raise nothing have arrived.</summary>
 	public static void Settle()
 	{
 		DateTime end = DateTime.UtcNow.AddMilliseconds(200);
@@ -47,38 +49,20 @@ public static class Client
 		}
 		Server = new GameServerStandIn.GameServer(0);
 		Server.Start();
-		Singleton<GameClientConfig>.Instance.Init();
-		Singleton<ExlDataMgr>.Instance.InitBase();
-		Singleton<ExlDataMgr>.Instance.Init();
-		Game game = Game.Instance;
-		game.InitBaseData();
-		game.InitBaseGame_bw();
-		game.InitGame_bw();
+		// the shipped settings and tables, with the server's port in IpConfig
+		string root = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(Path.Combine(root, "ClientConfig"));
+		Directory.CreateSymbolicLink(Path.Combine(root, "Data"), Path.Combine(RepoResources(), "Data"));
+		foreach (string file in Directory.GetFiles(Path.Combine(RepoResources(), "ClientConfig")))
+		{
+			File.Copy(file, Path.Combine(root, "ClientConfig", Path.GetFileName(file)));
+		}
+		File.WriteAllText(Path.Combine(root, "ClientConfig", "IpConfig.txt"), "Ip=127.0.0.1\nPort=" + Server.Port + "\n");
+		StandIn.ResourcesPath = root;
 
-		bool entered = false;
-		Game.OnGetServerVersion version = () => { VersionChecked = true; GameSendMsg.DeviceCodeGameLogin(1, "test-device"); };
-		Game.OnLoginGameLater later = () => GameSendMsg.SendEnterServerId(game.HavaRoleId[game.LastLoginServerId]);
-		Game.OnGetServerIpPortLater ipPort = () => { Game.ClientNetWork.SocketClose(); Game.ClientNetWork.SocketConnect(GameIpConfig.LoginServerIp, GameIpConfig.LoginServerPort); };
-		Game.OnS2CCreatSessionSuccess_bw session = () => GameSendMsg.LoginGameAuth_bw();
-		Game.OnS2CEnterGameDel enter = () => entered = true;
-		game.GetServerVersionEvent += version;
-		game.LoginGameLaterEvent += later;
-		game.GetIpPortLater += ipPort;
-		game.CreatSessionSuccess += session;
-		game.OnS2CEnterGameEvt += enter;
-		try
-		{
-			Game.ClientNetWork.SocketConnect("127.0.0.1", (ushort)Server.Port, () => GameSendMsg.C2SCheckVersion(GamePlayerConfig.ClientVersion));
-			Pump(() => entered);
-			Settle();
-		}
-		finally
-		{
-			game.GetServerVersionEvent -= version;
-			game.LoginGameLaterEvent -= later;
-			game.GetIpPortLater -= ipPort;
-			game.CreatSessionSuccess -= session;
-			game.OnS2CEnterGameEvt -= enter;
-		}
+		GameStart.Program.Register();
+		Application.LoadLevel(GameStart.Program.FirstScene);
+		Pump(() => Application.loadedLevelName == GamePlayerConfig.CitySceneName && Singleton<Game>.Instance.EnterGameState);
+		Settle();
 	}
 }

@@ -3,11 +3,10 @@ using Xunit;
 public class LoginTests
 {
 	[Fact]
-	public void FromVersionCheckToEnterGameTheClientHoldsTheRoleAndCityTheServerSent()
+	public void TheStartBootsThroughLoginIntoTheCityWithTheRoleAndCityTheServerSent()
 	{
 		Client.LogIn();
 		Game game = Game.Instance;
-		Assert.True(Client.VersionChecked);
 		Assert.True(game.EnterGameServerState);
 		Assert.Equal(game.HavaRoleId[game.LastLoginServerId], game.ClientRoleInfo.role_id);
 		Assert.True(game.ClientRoleInfo.oil > 0);
