@@ -142,6 +142,8 @@ namespace GameStart
 			ui.RedEffect.gameObject.SetActive(false);
 			ui.RedKuang = Build.Child<UITexture>(root, "RedKuang");
 			ui.RedKuang.gameObject.SetActive(false);
+			// the chat panel, closed: CloseAllUIPanel and the panels' buttons set its tips
+			ui.chatui = Build.Child<ChatUI>(Build.Hidden(root, "ChatPanel"), "ChatUI");
 
 			ui.BottomCityPanel = Build.Child(root, "BottomCityPanel");
 			Stopped(ui.BottomCityPanel.AddComponent<TweenPosition>());

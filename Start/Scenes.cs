@@ -70,6 +70,8 @@ namespace GameStart
 			world.My2DCitySceneMainObj = Build.Child(world.gameObject, "My2DCitySceneMainObj");
 			world.obj_f1 = Build.Child(world.gameObject, "obj_f1");
 			world.obj_f2 = Build.Child(world.gameObject, "obj_f2");
+			// the world map's logic, awake from the start (World.Instance), whether the world is shown or not
+			Build.Child<World>(world.gameObject, "World");
 			Build.Serialized(world.gameObject);
 
 			CityMainBackgroupMgr background = Build.Child<CityMainBackgroupMgr>(sceneRoot, "CityBackground");

@@ -439,6 +439,8 @@ namespace GameServerStandIn
 			info.point = new PBPoint();
 			info.point.x = 100 + (int)(role.RoleId % 400);
 			info.point.y = 100 + (int)(role.RoleId / 400 % 400);
+			// no plane being made (AirPlane.AirPlaneOpt.INAC_NOTHING)
+			info.planeInfo = new PBHavePlaneInfo();
 			role.Info = info;
 
 			role.City = new S2CMainCityInfo();
