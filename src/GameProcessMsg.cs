@@ -28,7 +28,7 @@ using UnityEngine;
 ///     28401 S2C_UNLOCK_COPY_UPDATE, 28402 S2C_UNLOCK_INSTANCE_UPDATE - no dungeon code in src
 ///     30100 S2C_VERSION_UPDATE, 30300 S2C_VERSION_CLOSE_ACTIVE - no handler
 ///     50101 S2C_USE_SERIAL_BY_MAIL - the mail itself arrives through 10402
-///     50204 S2C_CHARGE_PAY, 50205 S2C_CHARGE_PAY_REWARD - no handler
+///     50204 S2C_CHARGE_PAY - no handler
 ///   only the chat rooms' block list would take them, and ChatMgr keeps none:
 ///     10365 S2C_CHATROOM_BLOCK_RESP, 10366 S2C_CHATROOM_UNBLOCK_RESP
 ///   no MailMgr or mail screen method takes them (search, share, open a shared mail):
@@ -212,7 +212,8 @@ public class GameProcessMsg : IGameProcess_bw
 		On<S2CBuildingInfo>(S2C_ActionEnumEnum.S2C_BUILDING_INFO, m =>
 		{
 			List<S2CBuildingInfo> buildings = Game.CityMgr.MainCityInfo.building_info;
-			int index = buildings.IndexOf(Game.CityMgr.GetBuildingInfoById(m.id));
+			// by land id (GetBuildingInfoById matches the building type)
+			int index = buildings.FindIndex(b => b.id == m.id);
 			if (index >= 0)
 			{
 				buildings[index] = m;
@@ -690,7 +691,8 @@ public class GameProcessMsg : IGameProcess_bw
 			Game.S2CGetTitleInfo(m);
 			Game.MiracleMgr.SetNameList(m);
 		});
-		On<PBInt>(S2C_ActionEnumEnum.S2C_SET_TITLE, Title);
+		// the reply to the granter: the title it gave (its own comes as S2C_UPDATE_TITLE)
+		On<PBInt>(S2C_ActionEnumEnum.S2C_SET_TITLE, m => Game.S2CSetTitleSuccess(m.value));
 		On<S2CRangePirate>(S2C_ActionEnumEnum.S2C_GET_RANGE_PIRATES, m => Game.PirateMgr.GetPirates(m));
 		On<S2COtherForceTowerAttr>(S2C_ActionEnumEnum.S2C_OTHER_FORCE_TOWER_ATTR, Game.S2COnJudgeKickOutFromTower);
 		On<PBPoint>(S2C_ActionEnumEnum.S2C_CITY_POINT_CHANGE, m =>
@@ -818,6 +820,8 @@ public class GameProcessMsg : IGameProcess_bw
 		On<PBIntKeyValue>(S2C_ActionEnumEnum.S2C_CHARGE_TIME, Game.S2CsetRewardCNDSingle);
 		On<List<PBIntKeyValue>>(S2C_ActionEnumEnum.S2C_CHARGE_TIME_INIT, Game.S2CsetRewardCNDALL);
 		On<PBIntKeyValue>(S2C_ActionEnumEnum.S2C_CHARGE_CHECK, Game.S2CPayCheck);
+		// the offers and monthly cards on sale, the reply to C2S_CHARGE_INFO (GameSendMsg.C2SGetPayRewards)
+		On<S2CPayRewards>(S2C_ActionEnumEnum.S2C_CHARGE_PAY_REWARD, m => Game.PayMsg.S2CPayRewardList(m));
 		On<S2CServerList>(S2C_ActionEnumEnum.S2C_GET_SERVERS, Game.S2CGetServerList);
 		#endregion
 	}

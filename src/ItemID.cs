@@ -1,5 +1,5 @@
 public static class ItemID
 {
-	public const int ITEM_RECALL_ID = 0;
-	public const int ITEM_SPEED_ID = 1;
+	public const int ITEM_RECALL_ID = 108;
+	public const int ITEM_SPEED_ID = 7;
 }

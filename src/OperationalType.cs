@@ -1,4 +1,5 @@
 public enum OperationalType
 {
-	SU_FINISH
+	// the free finish: speed type 2, as QueueTimeSpeedUp's free button sends it
+	SU_FINISH = 2
 }

@@ -1,6 +1,6 @@
 public static class QuestColumnType
 {
-	public const int Daily = 0;
-	public const int Collaborate = 1;
-	public const int Club = 2;
+	public const int Daily = 2;
+	public const int Collaborate = 4;
+	public const int Club = 3;
 }

@@ -1,5 +1,5 @@
 public enum QuestState
 {
-	Doing,
-	Rewarded
+	Doing = 1,
+	Rewarded = 3
 }

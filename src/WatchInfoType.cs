@@ -1,5 +1,5 @@
 public enum WatchInfoType
 {
-	WATCH_NPC_PATROL_INFO,
+	WATCH_NPC_PATROL_INFO = 1,
 	WATCH_NPC_TRACK_INFO
 }

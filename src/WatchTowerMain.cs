@@ -24,7 +24,7 @@ public class WatchTowerMain: ComponentBase
 	/// </summary>
 	public enum TYPE
 	{
-		MARCH,
+		MARCH = 1,
 		TRACK
 	}
 

@@ -1,6 +1,6 @@
 public enum enum_itemgroup
 {
-	Specialitems,
+	Specialitems = 1,
 	ResourcesItems,
 	SpeedUpItems,
 	WarIsItems,

@@ -129,18 +129,19 @@ namespace net_pb {
 
     [ProtoContract(Name=@"PBAllianceOP")]
     public enum PBAllianceOP {
+        // sent as C2SAllianceOperate.opt_type: AllianceOPT.OPT_CHANGE_NAME and OPT_CHANGEINFO
         [ProtoEnum(Name=@"APBedit_alliance")]
-        APBedit_alliance = 1,
+        APBedit_alliance = 9,
         [ProtoEnum(Name=@"APBedit_description")]
-        APBedit_description = 2,
+        APBedit_description = 14,
     }
 
     [ProtoContract(Name=@"PBBagTabType")]
     public enum PBBagTabType {
         [ProtoEnum(Name=@"AirChip")]
-        AirChip = 1,
+        AirChip = 6,
         [ProtoEnum(Name=@"AirMakeMaterial")]
-        AirMakeMaterial = 2,
+        AirMakeMaterial = 4,
     }
 
     [ProtoContract(Name=@"PBMailGroupType")]
@@ -258,10 +259,11 @@ namespace net_pb {
 
     [ProtoContract(Name=@"S2CAllianceAction")]
     public enum S2CAllianceAction {
+        // sent as C2SAllianceOperate.opt_type: AllianceOPT.OPT_LEAVE and OPT_DISMISS
         [ProtoEnum(Name=@"AA_LEAVE")]
-        AA_LEAVE = 1,
+        AA_LEAVE = 13,
         [ProtoEnum(Name=@"AA_DISMISS")]
-        AA_DISMISS = 2,
+        AA_DISMISS = 12,
     }
 
     [ProtoContract(Name=@"SpCopyType")]

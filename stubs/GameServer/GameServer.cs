@@ -21,6 +21,11 @@ namespace GameServerStandIn
 		private readonly List<ServerConnection> _connections = new List<ServerConnection>();
 		private readonly ServerWorld _world;
 
+		public ServerWorld World
+		{
+			get { return _world; }
+		}
+
 		private static readonly Dictionary<int, string> C2SNames = CodeNames(typeof(C2S_ActionEnumEnum));
 		private static readonly Dictionary<int, string> S2CNames = CodeNames(typeof(S2C_ActionEnumEnum));
 

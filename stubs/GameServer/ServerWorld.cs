@@ -291,24 +291,40 @@ namespace GameServerStandIn
 			// what the city reads, before the enter-game reply that takes the client to it
 			c.Send(S2C_ActionEnumEnum.S2C_MAIN_CITY_INFO, role.City, role.City.building_info.Count + " buildings");
 			c.Send(S2C_ActionEnumEnum.S2C_DATA_COUNT_RESP, role.Data, role.Data.Count + " role data");
-			c.Send(S2C_ActionEnumEnum.S2C_ITEM_REFRESH_RESP, new List<PBAllBags>(), "no items");
+			// the bags by Game.BackPackStaple's types: 1 items, 2 equipment, 5 planes, 6 plane chips
+			List<PBAllBags> bags = new List<PBAllBags>();
+			bags.Add(ItemBag(role));
+			bags.Add(Bag(2, role.Equipment));
+			bags.Add(Bag(5, role.Planes));
+			List<PBItem> chips = new List<PBItem>();
+			foreach (KeyValuePair<int, int> chip in role.PlaneChips)
+			{
+				PBItem item = new PBItem();
+				item.item_id = chip.Key;
+				item.num = chip.Value;
+				chips.Add(item);
+			}
+			bags.Add(Bag(6, chips));
+			c.Send(S2C_ActionEnumEnum.S2C_ITEM_REFRESH_RESP, bags, bags.Count + " bags");
 			c.Send(S2C_ActionEnumEnum.S2C_TROOP_INFO, role.Troops, role.Troops.troops.Count + " troops");
-			c.Send(S2C_ActionEnumEnum.S2C_ROLE_AIRCRAFTCARRIER, new S2CRoleAirCraftCarrier(), "no carriers");
+			S2CRoleAirCraftCarrier carriers = new S2CRoleAirCraftCarrier();
+			carriers.airCraftCarrier.AddRange(role.Carriers);
+			c.Send(S2C_ActionEnumEnum.S2C_ROLE_AIRCRAFTCARRIER, carriers, carriers.airCraftCarrier.Count + " carriers");
+			c.Send(S2C_ActionEnumEnum.S2C_ROLE_EQUIP, role.EquipPanels, role.EquipPanels.equipPanel.Count + " loadouts");
 			c.Send(S2C_ActionEnumEnum.S2C_FORMATION_UNLOCK, new S2CRoleWarShipFormation(), "no formations");
 			c.Send(S2C_ActionEnumEnum.S2C_PLAYER_MARCHES, new List<PBMarchInfo>(), "no marches");
 			c.Send(S2C_ActionEnumEnum.S2C_BOOKMARK_INFOS, new List<S2CBookMarkInfo>(), "no bookmarks");
+			AuthItems(c, role);
 
 			S2CEnterGame enter = new S2CEnterGame();
 			enter.roleInfo = role.Info;
 			enter.timeQueue = new PBQueueTimeInfoList();
 			enter.timeQueue.queueTimeList.AddRange(role.Queues);
-			enter.onlineReward = new S2COnlineRewardInfo();
-			enter.onlineReward.can_deliver = false;
-			enter.onlineReward.lef_time = 600;
-			enter.onlineReward.rewards = new PBRewardList();
+			enter.onlineReward = OnlineGift(role);
 			enter.wound = role.Wound;
 			enter.new_guide = role.Guide;
 			c.Send(S2C_ActionEnumEnum.S2C_ENTER_GAME, enter, "role " + role.RoleId + " server " + role.ServerId);
+			EnterGameSocial(c);
 		}
 
 		private void LoadEnd(ServerConnection c)
@@ -317,6 +333,15 @@ namespace GameServerStandIn
 			S2CAfterEnterGame reply = new S2CAfterEnterGame();
 			reply.trained = new PBIntMap();
 			c.Send(S2C_ActionEnumEnum.S2C_AFTER_ENTER_GAME, reply, null);
+			LoadEndItems(c, c.Role);
+		}
+
+		private static PBAllBags Bag(int type, List<PBItem> items)
+		{
+			PBAllBags bag = new PBAllBags();
+			bag.type = type;
+			bag.items.AddRange(items);
+			return bag;
 		}
 
 		private void Logout(ServerConnection c)
@@ -475,6 +500,24 @@ namespace GameServerStandIn
 					}
 				}
 			}
+			// the push and battle-tip switches (PushNotificationItem 201-207, BattleVolumeControl 208): on
+			foreach (PBRoleData data in role.Data)
+			{
+				if (data.type >= 201 && data.type <= 208)
+				{
+					data.data = 2;
+				}
+			}
+			for (int key = 201; key <= 208; key++)
+			{
+				if (keys.Add(key))
+				{
+					PBRoleData data = new PBRoleData();
+					data.type = key;
+					data.data = 2;
+					role.Data.Add(data);
+				}
+			}
 
 			// a few ships of each class: battleship 1, cruiser 2, destroyer 3 (CityOutSortMgr)
 			role.Troops = new S2CTroop();
@@ -486,7 +529,13 @@ namespace GameServerStandIn
 				role.Troops.troops.Add(troop);
 				role.Troops.troopsNum += troop.count;
 			}
+			// a few damaged ships, as after a battle
 			role.Wound = new S2CTroop();
+			S2CTroopInfo wound = new S2CTroopInfo();
+			wound.id = 1;
+			wound.count = 5;
+			role.Wound.troops.Add(wound);
+			role.Wound.troopsNum = 5;
 
 			account.Roles[serverId] = role;
 			_roles.Add(role.RoleId, role);

@@ -1,0 +1,199 @@
+// Stand-in for the game server's account, payment and settings services: the server switch, the
+// account's bind state, the pay flow (every purchase stays unpaid: nothing is ever credited), the
+// offers and monthly card on sale, the push switches, the language, the guide's resource tile and
+// the GM console (logged, never run).
+using System.Collections.Generic;
+using net_pb;
+
+namespace GameServerStandIn
+{
+	public partial class ServerRole
+	{
+		public string Language = "";
+		public int NextThroughCargo = 1;
+	}
+
+	public partial class ServerWorld
+	{
+		// S2CPayReward.specialGoods of a monthly card (PayMgr)
+		private const int MonthCard = 3;
+		// the offers on sale: a limited-time offer and a monthly card
+		private const int LimitedOffer = 1;
+		private const int MonthCardOffer = 2;
+		// the resource the guide's first gathering finds next to the city (PBResType)
+		private const int GuideResType = (int)PBResType.RES_URANIUM;
+		// user id -> the account type bound to it (0: none; 1 Google, 2 Facebook, 3 e-mail, 99 other)
+		private readonly Dictionary<long, int> _binds = new Dictionary<long, int>();
+
+		partial void RegisterAccount()
+		{
+			On(C2S_ActionEnumEnum.C2S_CHANGE_SERVER, ChangeServer);
+			On(C2S_ActionEnumEnum.C2S_GET_BIND_ID, GetBindId);
+			On<PBInt>(C2S_ActionEnumEnum.C2S_UPDATE_BIND_ID, UpdateBindId);
+			On(C2S_ActionEnumEnum.C2S_GET_CHARGE_THROUGH_CARGO, ThroughCargo);
+			On<PBStringKeyValue>(C2S_ActionEnumEnum.C2S_CHARGE_TEST, ChargeTest);
+			On(C2S_ActionEnumEnum.C2S_CHARGE_INFO, ChargeInfo);
+			On(C2S_ActionEnumEnum.C2S_FULL_SCREEN_REWARD, FullScreenReward);
+			On<PBInt>(C2S_ActionEnumEnum.C2S_PROMOTION_BUY, PromotionBuy);
+			On<C2SPushControlSwitch>(C2S_ActionEnumEnum.C2S_PUSH_CONTROL_SWITCH, PushControlSwitch);
+			On<PBString>(C2S_ActionEnumEnum.C2S_UPDATE_LANGUAGE, UpdateLanguage);
+			On(C2S_ActionEnumEnum.C2S_ROLE_CREATE_RSS, RoleCreateRss);
+			On(C2S_ActionEnumEnum.C2S_OPEN_STRATEGY, OpenStrategy);
+			On<C2SGM>(C2S_ActionEnumEnum.C2S_GM_COMMAND, GmCommand);
+		}
+
+		#region account
+
+		private void ChangeServer(ServerConnection c)
+		{
+			// the client reloads Login and logs in again to the server it chose: this session ends
+			c.Authed = false;
+		}
+
+		private void GetBindId(ServerConnection c)
+		{
+			if (c.Account == null)
+			{
+				return;
+			}
+			int bind;
+			_binds.TryGetValue(c.Account.UserId, out bind);
+			PBInt reply = new PBInt();
+			reply.value = bind;
+			c.Send(S2C_ActionEnumEnum.S2C_GET_BIND_ID, reply, "bind " + reply.value);
+		}
+
+		private void UpdateBindId(ServerConnection c, PBInt msg)
+		{
+			if (c.Account == null)
+			{
+				return;
+			}
+			_binds[c.Account.UserId] = msg.value;
+			GetBindId(c);
+		}
+
+		#endregion
+
+		#region pay
+
+		private void ThroughCargo(ServerConnection c)
+		{
+			if (c.Role == null)
+			{
+				return;
+			}
+			PBString reply = new PBString();
+			reply.value = "cargo-" + c.Role.RoleId + "-" + c.Role.NextThroughCargo++;
+			c.Send(S2C_ActionEnumEnum.S2C_CHARGE_THROUGH_CARGO, reply, reply.value);
+		}
+
+		private void ChargeTest(ServerConnection c, PBStringKeyValue msg)
+		{
+			GameServer.Log(c, "test charge of " + msg.key + " (" + msg.value + "): unpaid, nothing credited");
+		}
+
+		private void ChargeInfo(ServerConnection c)
+		{
+			S2CPayRewards reply = new S2CPayRewards();
+			reply.payReward.Add(PayReward(LimitedOffer, "standin.offer", "4.99", 1, 500));
+			reply.payReward.Add(PayReward(MonthCardOffer, "standin.monthcard", "9.99", MonthCard, 300));
+			c.Send(S2C_ActionEnumEnum.S2C_CHARGE_PAY_REWARD, reply, reply.payReward.Count + " offers");
+		}
+
+		private static S2CPayReward PayReward(int id, string goodsId, string pay, int specialGoods, int gold)
+		{
+			S2CPayReward reward = new S2CPayReward();
+			reward.id = id;
+			reward.payGroup = id;
+			reward.goodsId = goodsId;
+			reward.pay = pay;
+			reward.payShould = pay;
+			reward.specialGoods = specialGoods;
+			reward.getgold = gold;
+			reward.rewardLimit = 1;
+			return reward;
+		}
+
+		private void FullScreenReward(ServerConnection c)
+		{
+			// the offer the full-screen window shows
+			PBInt reply = new PBInt();
+			reply.value = LimitedOffer;
+			c.Send(S2C_ActionEnumEnum.S2C_FULL_SCREEN_REWARD, reply, "offer " + reply.value);
+		}
+
+		private void PromotionBuy(ServerConnection c, PBInt msg)
+		{
+			// no daily deal is on sale here: nothing is sold, and 0 tells the window there is none
+			PBInt reply = new PBInt();
+			reply.value = 0;
+			c.Send(S2C_ActionEnumEnum.S2C_PROMOTION, reply, "promotion " + msg.value + " not on sale");
+		}
+
+		#endregion
+
+		#region settings
+
+		private void PushControlSwitch(ServerConnection c, C2SPushControlSwitch msg)
+		{
+			if (c.Role == null)
+			{
+				return;
+			}
+			PBRoleData data = c.Role.Data.Find(d => d.type == msg.id);
+			if (data == null)
+			{
+				data = new PBRoleData();
+				data.type = msg.id;
+				c.Role.Data.Add(data);
+			}
+			data.data = msg.state;
+			// the whole role data: the client keeps only the keys it was first given
+			c.Send(S2C_ActionEnumEnum.S2C_DATA_COUNT_RESP, c.Role.Data, "push " + msg.id + " = " + msg.state);
+		}
+
+		private void UpdateLanguage(ServerConnection c, PBString msg)
+		{
+			if (c.Role != null)
+			{
+				c.Role.Language = msg.value;
+			}
+		}
+
+		#endregion
+
+		#region guide
+
+		private void RoleCreateRss(ServerConnection c)
+		{
+			if (c.Role == null)
+			{
+				return;
+			}
+			// a resource tile two land units east of the city
+			S2CRoleCreateRss reply = new S2CRoleCreateRss();
+			reply.isSuccess = true;
+			reply.rss = new PBRss();
+			reply.rss.point = new PBPoint();
+			reply.rss.point.x = c.Role.Info.point.x + 2;
+			reply.rss.point.y = c.Role.Info.point.y;
+			reply.rss.type = GuideResType;
+			reply.rss.level = 1;
+			reply.rss.leftCount = 10000;
+			c.Send(S2C_ActionEnumEnum.S2C_ROLE_CREATE_RSS, reply, "resource at " + reply.rss.point.x + "," + reply.rss.point.y);
+		}
+
+		private void OpenStrategy(ServerConnection c)
+		{
+			// only a click count: nothing to answer
+		}
+
+		private void GmCommand(ServerConnection c, C2SGM msg)
+		{
+			GameServer.Log(c, "GM command \"" + msg.command + " " + string.Join(" ", msg.command_args) + "\": not run");
+		}
+
+		#endregion
+	}
+}

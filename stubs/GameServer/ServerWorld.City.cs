@@ -1,0 +1,489 @@
+// Stand-in for the game server's city: building, upgrading and demolishing buildings, unlocking
+// plots, the timed queues (speed up, finish, cancel, ask the alliance for help, help allies) and
+// moving the city on the world map. Times and costs are the stand-in's own plain numbers.
+using System;
+using System.Collections.Generic;
+using net_pb;
+
+namespace GameServerStandIn
+{
+	public partial class ServerRole
+	{
+		public int QueueIndex;
+	}
+
+	public partial class ServerWorld
+	{
+		// queue types (QueueTimeType): 1 building, 2 research, 6 repair; 7, 11, 12 the shipyards
+		private const int QueueBuilding = 1;
+		private const int QueueResearch = 2;
+		private const int QueueHealing = 6;
+		// seconds a building level takes, and what it costs (oil and electricity, or gold at once)
+		private const int BuildSecondsPerLevel = 60;
+		private const int BuildResPerLevel = 100;
+		private const int BuildGoldPerLevel = 10;
+		// an item speed-up takes this many seconds off per item
+		private const int ItemSpeedUpSeconds = 60;
+		// an alliance help request takes this many helps, each AllianceHelpSeconds off the queue
+		private const int AllianceHelpMax = 5;
+		private const int AllianceHelpSeconds = 60;
+		// the client's own message for "not enough gold"
+		private const int NotEnoughGold = -10100;
+
+		partial void RegisterCity()
+		{
+			On<C2SBuild>(C2S_ActionEnumEnum.C2S_BUILD, Build);
+			On<C2SUpgrade>(C2S_ActionEnumEnum.C2S_UPGRADE, Upgrade);
+			On<C2SDestroy>(C2S_ActionEnumEnum.C2S_DESTROY, Destroy);
+			On<PBInt>(C2S_ActionEnumEnum.C2S_UNLOCK_LAND, UnlockLand);
+			On<C2SSpeedUpTimeQueue>(C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP, QueueSpeedUp);
+			On<PBQueueTimeInfo>(C2S_ActionEnumEnum.C2S_TIME_QUEUE_OVER, QueueOver);
+			On<PBQueueTimeInfo>(C2S_ActionEnumEnum.C2S_TIME_QUEUE_DELETE, QueueDelete);
+			On(C2S_ActionEnumEnum.C2S_RELOAD_TIME_QUEUE, ReloadQueues);
+			On<C2SSpeedUpTimeQueue>(C2S_ActionEnumEnum.C2S_TIME_QUEUE_SPEED_UP_FAKE, FakeQueueSpeedUp);
+			On<PBIntKeyValue>(C2S_ActionEnumEnum.C2S_TIME_QUEUE_OVER_FAKE, FakeQueueOver);
+			On<PBIntKeyValue>(C2S_ActionEnumEnum.C2S_TIME_QUEUE_DELETE_FAKE, FakeQueueDelete);
+			On<C2SAllianceHelpTime>(C2S_ActionEnumEnum.C2S_ALLIANCE_HELP_TIME, AllianceHelpTime);
+			On<C2STeleport>(C2S_ActionEnumEnum.C2S_TELEPORT, Teleport);
+			On(C2S_ActionEnumEnum.C2S_GUIDE_TELEPORT, GuideTeleport);
+		}
+
+		#region buildings
+
+		private void Build(ServerConnection c, C2SBuild msg)
+		{
+			S2CBuildingInfo building = Building(c.Role, msg.land_id);
+			if (building != null && !building.is_empty && building.type != 0)
+			{
+				GameServer.Log(c, "land " + msg.land_id + " is taken: not built");
+				return;
+			}
+			if (building == null)
+			{
+				building = new S2CBuildingInfo();
+				building.id = msg.land_id;
+				building.unlock = 1;
+				c.Role.City.building_info.Add(building);
+			}
+			building.type = msg.build_id;
+			building.level = 0;
+			building.is_empty = false;
+			LevelUp(c, building, msg.opt_type == 1);
+		}
+
+		private void Upgrade(ServerConnection c, C2SUpgrade msg)
+		{
+			S2CBuildingInfo building = Building(c.Role, msg.land_id);
+			if (building == null || building.is_empty || FakeQueue(c.Role, QueueBuilding, msg.land_id) != null)
+			{
+				GameServer.Log(c, "no building on land " + msg.land_id + ", or one going up: not upgraded");
+				return;
+			}
+			LevelUp(c, building, msg.opt_type == 1);
+		}
+
+		/// <summary>
+		/// Gold: the next level at once. Otherwise: oil and electricity now, the level when the
+		/// building queue ends (args: land, building type, target level, building slot).
+		/// </summary>
+		private void LevelUp(ServerConnection c, S2CBuildingInfo building, bool gold)
+		{
+			int level = building.level + 1;
+			if (gold)
+			{
+				if (!PayGold(c, BuildGoldPerLevel * level))
+				{
+					return;
+				}
+				building.level = level;
+				c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " type " + building.type + " level " + level);
+				return;
+			}
+			PayRes(c, BuildResPerLevel * level);
+			int slot = 1;
+			foreach (PBQueueTimeInfo queue in c.Role.Queues)
+			{
+				if (queue.type == QueueBuilding)
+				{
+					slot++;
+				}
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " type " + building.type + " building");
+			AddQueue(c, QueueBuilding, BuildSecondsPerLevel * level, building.id.ToString(), building.type.ToString(), level.ToString(), slot.ToString());
+		}
+
+		private void Destroy(ServerConnection c, C2SDestroy msg)
+		{
+			// opt_type 0 for gold, 1 with a demolition item (the items' stand-in keeps the bag)
+			S2CBuildingInfo building = Building(c.Role, msg.land_id);
+			if (building == null || building.is_empty)
+			{
+				GameServer.Log(c, "no building on land " + msg.land_id + ": nothing demolished");
+				return;
+			}
+			if (msg.opt_type == 0 && !PayGold(c, BuildGoldPerLevel * building.level))
+			{
+				return;
+			}
+			building.type = 0;
+			building.level = 0;
+			building.is_empty = true;
+			c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " free");
+		}
+
+		private void UnlockLand(ServerConnection c, PBInt msg)
+		{
+			// a plot the role has not used yet is a free one
+			S2CBuildingInfo building = Building(c.Role, msg.value);
+			if (building == null)
+			{
+				building = new S2CBuildingInfo();
+				building.id = msg.value;
+				building.is_empty = true;
+				c.Role.City.building_info.Add(building);
+			}
+			building.unlock = 1;
+			c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " unlocked");
+		}
+
+		private static S2CBuildingInfo Building(ServerRole role, int landId)
+		{
+			foreach (S2CBuildingInfo building in role.City.building_info)
+			{
+				if (building.id == landId)
+				{
+					return building;
+				}
+			}
+			return null;
+		}
+
+		#endregion
+
+		#region resources
+
+		private bool PayGold(ServerConnection c, int gold)
+		{
+			if (c.Role.Info.gold < gold)
+			{
+				S2CMessage error = new S2CMessage();
+				error.msg_id = NotEnoughGold;
+				c.Send(S2C_ActionEnumEnum.S2C_ERROR_CODE, error, "not enough gold: " + c.Role.Info.gold + " of " + gold);
+				return false;
+			}
+			AddGold(c, -gold);
+			return true;
+		}
+
+		private void AddGold(ServerConnection c, int gold)
+		{
+			c.Role.Info.gold += gold;
+			PBLong reply = new PBLong();
+			reply.value = c.Role.Info.gold;
+			c.Send(S2C_ActionEnumEnum.S2C_GOLD_RESP, reply, "gold " + reply.value);
+		}
+
+		/// <summary>
+		/// Takes (or gives back, when negative) as much oil as electricity; a role short of either
+		/// goes down to 0 (the client checks the cost before it asks).
+		/// </summary>
+		private void PayRes(ServerConnection c, int amount)
+		{
+			c.Role.Info.oil = Math.Max(0, c.Role.Info.oil - amount);
+			c.Role.Info.electric = Math.Max(0, c.Role.Info.electric - amount);
+			PBLongIntKeyValue oil = new PBLongIntKeyValue();
+			oil.key = c.Role.Info.oil;
+			c.Send(S2C_ActionEnumEnum.S2C_OIL_RESP, oil, "oil " + oil.key);
+			PBLongIntKeyValue electric = new PBLongIntKeyValue();
+			electric.key = c.Role.Info.electric;
+			c.Send(S2C_ActionEnumEnum.S2C_ELECTRIC_RESP, electric, "electric " + electric.key);
+		}
+
+		#endregion
+
+		#region time queues
+
+		private static int Now()
+		{
+			return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+
+		private PBQueueTimeInfo AddQueue(ServerConnection c, int type, int seconds, params string[] args)
+		{
+			PBQueueTimeInfo queue = new PBQueueTimeInfo();
+			queue.type = type;
+			queue.index = ++c.Role.QueueIndex;
+			queue.beginTime = Now();
+			queue.endTime = queue.beginTime + seconds;
+			queue.finalTime = queue.endTime;
+			queue.args = new PBStrings();
+			queue.args.values.AddRange(args);
+			c.Role.Queues.Add(queue);
+			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_INFO, queue, QueueName(queue) + " ends in " + seconds + " s");
+			return queue;
+		}
+
+		private static PBQueueTimeInfo FindQueue(ServerRole role, int type, int index)
+		{
+			foreach (PBQueueTimeInfo queue in role.Queues)
+			{
+				if (queue.type == type && queue.index == index)
+				{
+					return queue;
+				}
+			}
+			return null;
+		}
+
+		private static string QueueName(PBQueueTimeInfo queue)
+		{
+			return "queue " + queue.type + "/" + queue.index + " [" + string.Join(",", queue.args.values) + "]";
+		}
+
+		private void QueueSpeedUp(ServerConnection c, C2SSpeedUpTimeQueue msg)
+		{
+			PBQueueTimeInfo queue = FindQueue(c.Role, msg.queue_type, msg.queue_index);
+			if (queue == null)
+			{
+				GameServer.Log(c, "no queue " + msg.queue_type + "/" + msg.queue_index + ": not sped up");
+				return;
+			}
+			// speed_type 1 items, 2 finish (free window), 3 ask the alliance for help
+			if (msg.speed_type == 3)
+			{
+				AskAllianceHelp(c, queue);
+				return;
+			}
+			if (msg.speed_type == 2)
+			{
+				FinishQueue(c, queue);
+				return;
+			}
+			queue.endTime -= ItemSpeedUpSeconds * Math.Max(1, msg.item_num);
+			if (queue.endTime <= Now())
+			{
+				FinishQueue(c, queue);
+				return;
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_UPDATE, queue, QueueName(queue) + " ends in " + (queue.endTime - Now()) + " s");
+		}
+
+		private void QueueOver(ServerConnection c, PBQueueTimeInfo msg)
+		{
+			PBQueueTimeInfo queue = FindQueue(c.Role, msg.type, msg.index);
+			if (queue == null)
+			{
+				// the client's countdown asks every second until the queue is gone
+				c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_DELETE, msg, "queue " + msg.type + "/" + msg.index + " unknown: gone");
+				return;
+			}
+			if (queue.endTime > Now())
+			{
+				c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_UPDATE, queue, QueueName(queue) + " not over yet");
+				return;
+			}
+			FinishQueue(c, queue);
+		}
+
+		/// <summary>
+		/// The queue's effect, then its end (S2C_TIME_QUEUE_DELETE).
+		/// </summary>
+		private void FinishQueue(ServerConnection c, PBQueueTimeInfo queue)
+		{
+			List<string> args = queue.args.values;
+			if (queue.type == QueueBuilding)
+			{
+				S2CBuildingInfo building = Building(c.Role, int.Parse(args[0]));
+				if (building != null)
+				{
+					building.level = int.Parse(args[2]);
+					c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " type " + building.type + " level " + building.level);
+				}
+			}
+			else
+			{
+				FinishMilitaryQueue(c, queue);
+			}
+			c.Role.Queues.Remove(queue);
+			queue.endTime = Now();
+			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_DELETE, queue, QueueName(queue) + " finished");
+		}
+
+		private void QueueDelete(ServerConnection c, PBQueueTimeInfo msg)
+		{
+			PBQueueTimeInfo queue = FindQueue(c.Role, msg.type, msg.index);
+			if (queue == null)
+			{
+				c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_DELETE, msg, "queue " + msg.type + "/" + msg.index + " unknown: gone");
+				return;
+			}
+			// a cancelled building queue gives its cost back; a building never finished frees its plot
+			if (queue.type == QueueBuilding)
+			{
+				int level = int.Parse(queue.args.values[2]);
+				PayRes(c, -BuildResPerLevel * level);
+				S2CBuildingInfo building = Building(c.Role, int.Parse(queue.args.values[0]));
+				if (building != null && building.level == 0)
+				{
+					building.type = 0;
+					building.is_empty = true;
+					c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " free again");
+				}
+			}
+			c.Role.Queues.Remove(queue);
+			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_DELETE, queue, QueueName(queue) + " cancelled");
+		}
+
+		/// <summary>
+		/// A queue the client keeps itself (index below 0, ClientControlMgr) is told by type and,
+		/// for a building, by its land: the stand-in's own queue of that kind, if it has one.
+		/// </summary>
+		private static PBQueueTimeInfo FakeQueue(ServerRole role, int type, int land)
+		{
+			foreach (PBQueueTimeInfo queue in role.Queues)
+			{
+				if (queue.type == type && (type != QueueBuilding || queue.args.values[0] == land.ToString()))
+				{
+					return queue;
+				}
+			}
+			return null;
+		}
+
+		private void FakeQueueSpeedUp(ServerConnection c, C2SSpeedUpTimeQueue msg)
+		{
+			PBQueueTimeInfo queue = FakeQueue(c.Role, msg.queue_type, msg.queue_index);
+			if (queue == null)
+			{
+				return;
+			}
+			msg.queue_index = queue.index;
+			QueueSpeedUp(c, msg);
+		}
+
+		private void FakeQueueOver(ServerConnection c, PBIntKeyValue msg)
+		{
+			PBQueueTimeInfo queue = FakeQueue(c.Role, msg.key, msg.value);
+			if (queue != null)
+			{
+				FinishQueue(c, queue);
+			}
+		}
+
+		private void FakeQueueDelete(ServerConnection c, PBIntKeyValue msg)
+		{
+			PBQueueTimeInfo queue = FakeQueue(c.Role, msg.key, msg.value);
+			if (queue != null)
+			{
+				QueueDelete(c, queue);
+			}
+		}
+
+		private void ReloadQueues(ServerConnection c)
+		{
+			PBQueueTimeInfoList reply = new PBQueueTimeInfoList();
+			reply.queueTimeList.AddRange(c.Role.Queues);
+			c.Send(S2C_ActionEnumEnum.S2C_RELOAD_TIME_QUEUE, reply, reply.queueTimeList.Count + " queues");
+		}
+
+		/// <summary>
+		/// The queue's help button: the queue goes on the alliance's help list, once.
+		/// </summary>
+		private void AskAllianceHelp(ServerConnection c, PBQueueTimeInfo queue)
+		{
+			if (c.Role.Alliance == null || queue.is_helped == 1)
+			{
+				GameServer.Log(c, "no alliance, or help asked already: " + QueueName(queue) + " not on the help list");
+				return;
+			}
+			queue.is_helped = 1;
+			PBAllianceHelpInfo help = new PBAllianceHelpInfo();
+			help.queue_type = queue.type;
+			help.queue_index = queue.index;
+			help.role_id = c.Role.RoleId;
+			help.help_max = AllianceHelpMax;
+			help.create_time = Now();
+			c.Role.Alliance.Info.helps.Add(help);
+			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_UPDATE, queue, QueueName(queue) + " help asked");
+			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_NEW_HELP_RESP, help, "help " + help.queue_type + "/" + help.queue_index + " on the list");
+		}
+
+		/// <summary>
+		/// Helping an ally's queue, or (optType 1) all of them: each help takes AllianceHelpSeconds off
+		/// the ally's queue. The reply goes to the helper: role 0 for help-all, else the queue helped.
+		/// </summary>
+		private void AllianceHelpTime(ServerConnection c, C2SAllianceHelpTime msg)
+		{
+			if (c.Role.Alliance == null)
+			{
+				GameServer.Log(c, "no alliance: nobody to help");
+				return;
+			}
+			foreach (PBAllianceHelpInfo help in c.Role.Alliance.Info.helps.ToArray())
+			{
+				bool all = msg.opt_type == 1 && help.role_id != c.Role.RoleId;
+				if (all || (help.role_id == msg.role_id && help.queue_type == msg.queue_type && help.queue_index == msg.index))
+				{
+					help.cur_help++;
+					ServerRole ally;
+					PBQueueTimeInfo queue = _roles.TryGetValue(help.role_id, out ally) ? FindQueue(ally, help.queue_type, help.queue_index) : null;
+					if (queue != null)
+					{
+						queue.endTime -= AllianceHelpSeconds;
+					}
+					if (help.cur_help >= help.help_max)
+					{
+						c.Role.Alliance.Info.helps.Remove(help);
+					}
+				}
+			}
+			S2CAllianceHelpTime reply = new S2CAllianceHelpTime();
+			reply.role_id = msg.opt_type == 1 ? 0 : msg.role_id;
+			reply.queue_type = msg.queue_type;
+			reply.index = msg.index;
+			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_HELP_TIME_RESP, reply, "helped role " + reply.role_id + " queue " + reply.queue_type + "/" + reply.index);
+		}
+
+		#endregion
+
+		#region teleport
+
+		private void Teleport(ServerConnection c, C2STeleport msg)
+		{
+			MoveCity(c, msg.target.x, msg.target.y);
+		}
+
+		/// <summary>
+		/// The tutorial's move (UIGuideMgr.SendGoToCVPMsg): the city goes next to its alliance's
+		/// stronghold (CVP).
+		/// </summary>
+		private void GuideTeleport(ServerConnection c)
+		{
+			if (c.Role.Alliance == null || c.Role.Alliance.Info.towerPoint == null)
+			{
+				GameServer.Log(c, "no alliance stronghold: the city stays");
+				return;
+			}
+			MoveCity(c, c.Role.Alliance.Info.towerPoint.x + 2, c.Role.Alliance.Info.towerPoint.y);
+		}
+
+		private void MoveCity(ServerConnection c, int x, int y)
+		{
+			PBPoint point = new PBPoint();
+			point.x = x;
+			point.y = y;
+			c.Role.Info.point = point;
+			c.Send(S2C_ActionEnumEnum.S2C_CITY_POINT_CHANGE, point, "city at " + x + "," + y);
+			S2CTeleport reply = new S2CTeleport();
+			reply.type = 0;
+			reply.rss = new PBRss();
+			reply.rss.point = point;
+			reply.rss.roleId = c.Role.RoleId;
+			reply.rss.userId = c.Role.Account.UserId;
+			reply.rss.level = c.Role.Info.level;
+			c.Send(S2C_ActionEnumEnum.S2C_TELEPORT, reply, "city at " + x + "," + y);
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,520 @@
+// Stand-in for the game server's military: building and upgrading warships, unlocking warship
+// types and weapons, academy research, repairing damaged ships, fleet formations and the city's
+// defence posture. Times and costs are the stand-in's own plain numbers.
+using System;
+using System.Collections.Generic;
+using net_pb;
+
+namespace GameServerStandIn
+{
+	public partial class ServerRole
+	{
+		public List<S2CWarShipFormation> Formations = new List<S2CWarShipFormation>();
+		public List<PBIntKeyValue> Skills = new List<PBIntKeyValue>();
+		public List<int> Unlocks = new List<int>();
+		public int GoAllOut;
+		public int AutoDefence;
+	}
+
+	public partial class ServerWorld
+	{
+		// the three ship classes repeat by rank: ids 1, 4, 7… battleships, 2, 5, 8… cruisers,
+		// 3, 6, 9… destroyers; each class has its shipyard queue (QueueTimeType 7, 11, 12)
+		private static readonly int[] ShipyardQueues = { 7, 11, 12 };
+		private const int ShipClasses = 3;
+		private const int ShipSeconds = 10;
+		private const int ShipRes = 10;
+		private const int ShipGold = 1;
+		private const int UnlockSeconds = 300;
+		private const int ResearchSecondsPerLevel = 120;
+		private const int HealSeconds = 5;
+		private const int FormationGrids = 6;
+
+		partial void RegisterMilitary()
+		{
+			On<C2STroop>(C2S_ActionEnumEnum.C2S_TROOP_BUILD, TroopBuild);
+			On<C2SUpgradeTroop>(C2S_ActionEnumEnum.C2S_UPGRADE_TROOP, TroopUpgrade);
+			On<PBIntKeyValue>(C2S_ActionEnumEnum.C2S_RESEARCH_UNLOCK, ResearchUnlock);
+			On<PBIntKeyValue>(C2S_ActionEnumEnum.C2S_RESEARCH_SKILL_UP, ResearchSkillUp);
+			On<C2SCure>(C2S_ActionEnumEnum.C2S_CURE, Cure);
+			On(C2S_ActionEnumEnum.C2S_CURE_OUT_TIME_END, CureOutTimeEnd);
+			On<C2SWarshipArrange>(C2S_ActionEnumEnum.C2S_ARRANGE_FORMATION_WARSHIP, ArrangeWarships);
+			On<PBIntKeyValue>(C2S_ActionEnumEnum.C2S_ARRANGE_AIRCRAFTCARRIER, ArrangeCarrier);
+			On<PBInt>(C2S_ActionEnumEnum.C2S_ARRANGE_AUTO_CREEPS, AutoAddFormation);
+			On<PBInt>(C2S_ActionEnumEnum.C2S_CANCLE_WARSHIP, AutoCutFormation);
+			On<PBInt>(C2S_ActionEnumEnum.C2S_FORMATION_UPDATE_STATE, FormationState);
+			On(C2S_ActionEnumEnum.C2S_IS_FIRST_PEACE_TIME, FirstPeaceTime);
+			On<PBInt>(C2S_ActionEnumEnum.C2S_CHANGE_ALL_OUT, ChangeAllOut);
+			On<PBInt>(C2S_ActionEnumEnum.C2S_CHANGE_AUTO_DEFNED, ChangeAutoDefence);
+			On(C2S_ActionEnumEnum.C2S_GET_PREPARE, GetPrepare);
+		}
+
+		#region shipyards
+
+		private static int ShipyardQueue(int shipId)
+		{
+			return ShipyardQueues[(shipId - 1) % ShipClasses];
+		}
+
+		/// <summary>
+		/// opt_type 0: a shipyard queue (args: 2, ship id, count); 1: the ships at once for gold.
+		/// </summary>
+		private void TroopBuild(ServerConnection c, C2STroop msg)
+		{
+			if (msg.count <= 0)
+			{
+				return;
+			}
+			if (msg.opt_type == 1)
+			{
+				if (PayGold(c, ShipGold * msg.count))
+				{
+					DeliverShips(c, msg.id, msg.count);
+				}
+				return;
+			}
+			PayRes(c, ShipRes * msg.count);
+			AddQueue(c, ShipyardQueue(msg.id), ShipSeconds * msg.count, "2", msg.id.ToString(), msg.count.ToString());
+		}
+
+		/// <summary>
+		/// Ships of one rank become the next rank of their class (args: 3, ship id, count).
+		/// </summary>
+		private void TroopUpgrade(ServerConnection c, C2SUpgradeTroop msg)
+		{
+			if (msg.num <= 0 || TroopCount(c.Role.Troops, msg.troopId) < msg.num)
+			{
+				GameServer.Log(c, "not " + msg.num + " ships " + msg.troopId + ": not upgraded");
+				return;
+			}
+			if (msg.optType == 1)
+			{
+				if (PayGold(c, ShipGold * msg.num))
+				{
+					UpgradeShips(c, msg.troopId, msg.num);
+				}
+				return;
+			}
+			PayRes(c, ShipRes * msg.num);
+			AddTroops(c.Role.Troops, msg.troopId, -msg.num);
+			SendTroops(c, msg.troopId);
+			AddQueue(c, ShipyardQueue(msg.troopId), ShipSeconds * msg.num, "3", msg.troopId.ToString(), msg.num.ToString());
+		}
+
+		private void DeliverShips(ServerConnection c, int shipId, int count)
+		{
+			AddTroops(c.Role.Troops, shipId, count);
+			SendTroops(c, shipId);
+			S2CTroopInfo delivered = new S2CTroopInfo();
+			delivered.id = shipId;
+			delivered.count = count;
+			c.Send(S2C_ActionEnumEnum.S2C_DELIVER_SHIP_CHANGE, delivered, count + " ships " + shipId + " delivered");
+		}
+
+		private void UpgradeShips(ServerConnection c, int shipId, int count)
+		{
+			if (TroopCount(c.Role.Troops, shipId) >= count)
+			{
+				AddTroops(c.Role.Troops, shipId, -count);
+				SendTroops(c, shipId);
+			}
+			DeliverShips(c, shipId + ShipClasses, count);
+		}
+
+		private static int TroopCount(S2CTroop troops, int id)
+		{
+			foreach (S2CTroopInfo troop in troops.troops)
+			{
+				if (troop.id == id)
+				{
+					return troop.count;
+				}
+			}
+			return 0;
+		}
+
+		/// <summary>
+		/// Adds (or takes, when negative) ships of one id, down to none.
+		/// </summary>
+		private static void AddTroops(S2CTroop troops, int id, int count)
+		{
+			foreach (S2CTroopInfo troop in troops.troops)
+			{
+				if (troop.id == id)
+				{
+					int added = Math.Max(-troop.count, count);
+					troop.count += added;
+					troops.troopsNum += added;
+					return;
+				}
+			}
+			if (count > 0)
+			{
+				S2CTroopInfo added = new S2CTroopInfo();
+				added.id = id;
+				added.count = count;
+				troops.troops.Add(added);
+				troops.troopsNum += count;
+			}
+		}
+
+		/// <summary>
+		/// One ship id's new count in the barracks (S2C_TROOP: the client replaces its count).
+		/// </summary>
+		private void SendTroops(ServerConnection c, int id)
+		{
+			S2CTroop reply = new S2CTroop();
+			S2CTroopInfo troop = new S2CTroopInfo();
+			troop.id = id;
+			troop.count = TroopCount(c.Role.Troops, id);
+			reply.troops.Add(troop);
+			reply.troopsNum = c.Role.Troops.troopsNum;
+			c.Send(S2C_ActionEnumEnum.S2C_TROOP, reply, "ships " + id + ": " + troop.count);
+		}
+
+		/// <summary>
+		/// What a queue other than a building's does when it ends (see FinishQueue).
+		/// </summary>
+		private void FinishMilitaryQueue(ServerConnection c, PBQueueTimeInfo queue)
+		{
+			List<string> args = queue.args.values;
+			if (queue.type == QueueResearch)
+			{
+				SetSkill(c, int.Parse(args[0]), int.Parse(args[1]));
+			}
+			else if (queue.type == QueueHealing)
+			{
+				for (int i = 0; i + 1 < args.Count; i += 2)
+				{
+					AddTroops(c.Role.Troops, int.Parse(args[i]), int.Parse(args[i + 1]));
+					SendTroops(c, int.Parse(args[i]));
+				}
+			}
+			else if (args[0] == "1")
+			{
+				Unlock(c, int.Parse(args[1]));
+			}
+			else if (args[0] == "2")
+			{
+				DeliverShips(c, int.Parse(args[1]), int.Parse(args[2]));
+			}
+			else if (args[0] == "3")
+			{
+				// the ships left the barracks when the upgrade began
+				DeliverShips(c, int.Parse(args[1]) + ShipClasses, int.Parse(args[2]));
+			}
+		}
+
+		#endregion
+
+		#region academy
+
+		/// <summary>
+		/// key UnlockType (0 a shipyard queue with args 1, unlock id; 1 at once), value the unlock
+		/// (ship type or weapon) id.
+		/// </summary>
+		private void ResearchUnlock(ServerConnection c, PBIntKeyValue msg)
+		{
+			if (c.Role.Unlocks.Contains(msg.value))
+			{
+				GameServer.Log(c, "unlock " + msg.value + " is done already");
+				return;
+			}
+			if (msg.key == 1)
+			{
+				Unlock(c, msg.value);
+				return;
+			}
+			AddQueue(c, ShipyardQueues[0], UnlockSeconds, "1", msg.value.ToString());
+		}
+
+		private void Unlock(ServerConnection c, int id)
+		{
+			c.Role.Unlocks.Add(id);
+			PBInt reply = new PBInt();
+			reply.value = id;
+			c.Send(S2C_ActionEnumEnum.S2C_RESEARCH_UNLOCK_UPDATE, reply, "unlocked " + id);
+		}
+
+		/// <summary>
+		/// key 0: the research queue (args: skill type, next level); 1: the next level at once.
+		/// </summary>
+		private void ResearchSkillUp(ServerConnection c, PBIntKeyValue msg)
+		{
+			int level = SkillLevel(c.Role, msg.value) + 1;
+			if (msg.key == 1)
+			{
+				SetSkill(c, msg.value, level);
+				return;
+			}
+			foreach (PBQueueTimeInfo queue in c.Role.Queues)
+			{
+				if (queue.type == QueueResearch)
+				{
+					GameServer.Log(c, "research queue busy: skill " + msg.value + " not started");
+					return;
+				}
+			}
+			PayRes(c, BuildResPerLevel * level);
+			AddQueue(c, QueueResearch, ResearchSecondsPerLevel * level, msg.value.ToString(), level.ToString());
+		}
+
+		private static int SkillLevel(ServerRole role, int skill)
+		{
+			foreach (PBIntKeyValue kv in role.Skills)
+			{
+				if (kv.key == skill)
+				{
+					return kv.value;
+				}
+			}
+			return 0;
+		}
+
+		private void SetSkill(ServerConnection c, int skill, int level)
+		{
+			PBIntKeyValue kv = null;
+			foreach (PBIntKeyValue known in c.Role.Skills)
+			{
+				if (known.key == skill)
+				{
+					kv = known;
+				}
+			}
+			if (kv == null)
+			{
+				kv = new PBIntKeyValue();
+				kv.key = skill;
+				c.Role.Skills.Add(kv);
+			}
+			kv.value = level;
+			c.Send(S2C_ActionEnumEnum.S2C_RESEARCH_SKILL_UPDATE, kv, "skill " + skill + " level " + level);
+			c.SendEmpty(S2C_ActionEnumEnum.S2C_RESEARCH_SKILL_UPDATE_OPT_OK, null);
+		}
+
+		#endregion
+
+		#region dock: repair
+
+		/// <summary>
+		/// type HealType (0 the repair queue, args: ship id, count pairs; 1 at once for gold). The
+		/// damaged ships leave the list now (S2C_CURE) and join the barracks when repaired.
+		/// </summary>
+		private void Cure(ServerConnection c, C2SCure msg)
+		{
+			List<string> args = new List<string>();
+			int count = 0;
+			foreach (C2SCureTroop ship in msg.wound)
+			{
+				int repaired = Math.Min(ship.count, TroopCount(c.Role.Wound, ship.id));
+				if (repaired > 0)
+				{
+					args.Add(ship.id.ToString());
+					args.Add(repaired.ToString());
+					count += repaired;
+				}
+			}
+			if (count == 0)
+			{
+				GameServer.Log(c, "no such damaged ships: nothing repaired");
+				return;
+			}
+			if (msg.type == 1 && !PayGold(c, ShipGold * count))
+			{
+				return;
+			}
+			for (int i = 0; i < args.Count; i += 2)
+			{
+				AddTroops(c.Role.Wound, int.Parse(args[i]), -int.Parse(args[i + 1]));
+			}
+			c.Role.Wound.troops.RemoveAll(t => t.count == 0);
+			c.Send(S2C_ActionEnumEnum.S2C_CURE, c.Role.Wound, c.Role.Wound.troopsNum + " damaged ships left");
+			if (msg.type == 1)
+			{
+				for (int i = 0; i < args.Count; i += 2)
+				{
+					AddTroops(c.Role.Troops, int.Parse(args[i]), int.Parse(args[i + 1]));
+					SendTroops(c, int.Parse(args[i]));
+				}
+				return;
+			}
+			AddQueue(c, QueueHealing, HealSeconds * count, args.ToArray());
+		}
+
+		/// <summary>
+		/// The client's countdown to the damaged ships' end (shipcure_outtime) ran out: the stand-in
+		/// keeps them, and the countdown is off.
+		/// </summary>
+		private void CureOutTimeEnd(ServerConnection c)
+		{
+			c.Role.Info.shipcure_outtime = 0;
+			PBInt reply = new PBInt();
+			reply.value = 0;
+			c.Send(S2C_ActionEnumEnum.S2C_CURE_OUT_TIME_UPDATE, reply, "no countdown");
+		}
+
+		#endregion
+
+		#region dock: formations
+
+		private static S2CWarShipFormation Formation(ServerRole role, int id)
+		{
+			foreach (S2CWarShipFormation formation in role.Formations)
+			{
+				if (formation.formationId == id)
+				{
+					return formation;
+				}
+			}
+			S2CWarShipFormation added = new S2CWarShipFormation();
+			added.formationId = id;
+			for (int grid = 1; grid <= FormationGrids; grid++)
+			{
+				S2CGridWarShip ship = new S2CGridWarShip();
+				ship.gridId = grid;
+				added.ship.Add(ship);
+			}
+			role.Formations.Add(added);
+			return added;
+		}
+
+		private static S2CGridWarShip Grid(S2CWarShipFormation formation, int gridId)
+		{
+			foreach (S2CGridWarShip ship in formation.ship)
+			{
+				if (ship.gridId == gridId)
+				{
+					return ship;
+				}
+			}
+			S2CGridWarShip added = new S2CGridWarShip();
+			added.gridId = gridId;
+			formation.ship.Add(added);
+			return added;
+		}
+
+		private void SendFormation(ServerConnection c, S2CWarShipFormation formation)
+		{
+			int ships = 0;
+			foreach (S2CGridWarShip ship in formation.ship)
+			{
+				ships += ship.num;
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_FORMATION_UPDATE, formation, "formation " + formation.formationId + ": " + ships + " ships, carrier " + formation.airCraft);
+		}
+
+		/// <summary>
+		/// Only the grids sent change (DockFormationInfo sends the edited ones).
+		/// </summary>
+		private void ArrangeWarships(ServerConnection c, C2SWarshipArrange msg)
+		{
+			S2CWarShipFormation formation = Formation(c.Role, msg.id);
+			foreach (C2SFormationWarshipArrange arrange in msg.warshipId)
+			{
+				S2CGridWarShip ship = Grid(formation, arrange.gridId);
+				ship.warShipId = arrange.warshipId;
+				ship.num = arrange.num;
+			}
+			SendFormation(c, formation);
+		}
+
+		/// <summary>
+		/// key the formation, value the carrier's produce id (-1: none).
+		/// </summary>
+		private void ArrangeCarrier(ServerConnection c, PBIntKeyValue msg)
+		{
+			S2CWarShipFormation formation = Formation(c.Role, msg.key);
+			formation.airCraft = msg.value;
+			SendFormation(c, formation);
+		}
+
+		/// <summary>
+		/// Fills the grids with the kinds of ships the barracks hold most of, one kind a grid.
+		/// </summary>
+		private void AutoAddFormation(ServerConnection c, PBInt msg)
+		{
+			S2CWarShipFormation formation = Formation(c.Role, msg.value);
+			List<S2CTroopInfo> troops = new List<S2CTroopInfo>(c.Role.Troops.troops);
+			troops.RemoveAll(t => t.count <= 0);
+			troops.Sort((a, b) => b.count.CompareTo(a.count));
+			for (int i = 0; i < formation.ship.Count; i++)
+			{
+				formation.ship[i].warShipId = i < troops.Count ? troops[i].id : 0;
+				formation.ship[i].num = i < troops.Count ? troops[i].count : 0;
+			}
+			SendFormation(c, formation);
+		}
+
+		private void AutoCutFormation(ServerConnection c, PBInt msg)
+		{
+			S2CWarShipFormation formation = Formation(c.Role, msg.value);
+			foreach (S2CGridWarShip ship in formation.ship)
+			{
+				ship.warShipId = 0;
+				ship.num = 0;
+			}
+			SendFormation(c, formation);
+		}
+
+		/// <summary>
+		/// Toggles a formation between reserve (0) and guard (1, DockMgr.GetState).
+		/// </summary>
+		private void FormationState(ServerConnection c, PBInt msg)
+		{
+			S2CWarShipFormation formation = Formation(c.Role, msg.value);
+			formation.state = formation.state == 0 ? 1 : 0;
+			PBIntKeyValue reply = new PBIntKeyValue();
+			reply.key = formation.formationId;
+			reply.value = formation.state;
+			c.Send(S2C_ActionEnumEnum.S2C_FORMATION_UPDATE_STATE, reply, "formation " + reply.key + " state " + reply.value);
+		}
+
+		/// <summary>
+		/// A new role is in its first peace time (1).
+		/// </summary>
+		private void FirstPeaceTime(ServerConnection c)
+		{
+			PBInt reply = new PBInt();
+			reply.value = 1;
+			c.Send(S2C_ActionEnumEnum.S2C_IS_FIRST_PEACE_TIME, reply, "first peace time");
+		}
+
+		#endregion
+
+		#region dock: defence
+
+		private void ChangeAllOut(ServerConnection c, PBInt msg)
+		{
+			c.Role.GoAllOut = msg.value;
+			PBInt reply = new PBInt();
+			reply.value = msg.value;
+			c.Send(S2C_ActionEnumEnum.S2C_CHANGE_ALL_OUT, reply, "all out " + reply.value);
+		}
+
+		private void ChangeAutoDefence(ServerConnection c, PBInt msg)
+		{
+			c.Role.AutoDefence = msg.value;
+			PBInt reply = new PBInt();
+			reply.value = msg.value;
+			c.Send(S2C_ActionEnumEnum.S2C_CHANGE_AUTO_DEFNED, reply, "auto defence " + reply.value);
+		}
+
+		/// <summary>
+		/// The ships in the barracks that stand by to relieve the guard (ship id → count).
+		/// </summary>
+		private void GetPrepare(ServerConnection c)
+		{
+			PBIntMap reply = new PBIntMap();
+			foreach (S2CTroopInfo troop in c.Role.Troops.troops)
+			{
+				PBIntKeyValue kv = new PBIntKeyValue();
+				kv.key = troop.id;
+				kv.value = troop.count;
+				reply.entry.Add(kv);
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_GET_PREPARE, reply, reply.entry.Count + " kinds of ships");
+		}
+
+		#endregion
+	}
+}

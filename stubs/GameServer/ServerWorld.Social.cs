@@ -1,0 +1,1200 @@
+// Stand-in for the game server: its social part (jobs 30-37): chat channels and rooms, friends,
+// invitations and the block list, mail between roles, fight replays, other players' profiles and
+// search, rankings, renaming, commander skills and honorary titles. One partner role stands in the
+// world beside the player's, to be found, befriended, written to and ranked against.
+using System;
+using System.Collections.Generic;
+using net_pb;
+
+namespace GameServerStandIn
+{
+	public partial class ServerRole
+	{
+		// the connection that serves this role, for what others send it (chat, notices, mail)
+		public ServerConnection SocialConnection;
+		public List<long> FriendIds = new List<long>();
+		// role ids this role invited / was invited by
+		public List<long> FriendInvitesSent = new List<long>();
+		public List<long> FriendInvitesReceived = new List<long>();
+		public List<S2CFriendBlock> FriendBlocks = new List<S2CFriendBlock>();
+		// unread private chat per sender role id
+		public Dictionary<long, int> ChatUnread = new Dictionary<long, int>();
+		public List<PBChatMessage> AllianceChat = new List<PBChatMessage>();
+		public List<S2CMaillInfo> MailBox = new List<S2CMaillInfo>();
+		// commander skill id, level
+		public Dictionary<int, int> HeroSkills = new Dictionary<int, int>();
+	}
+
+	public partial class ServerWorld
+	{
+		// the second role of the world, made with the world
+		public const string PartnerName = "Partner";
+		private const int MailPageSize = 10;
+		private const int ChatRecordSize = 50;
+
+		private long _nextMailId = 1;
+		// title id, role id of its holder
+		private readonly Dictionary<int, long> _titles = new Dictionary<int, long>();
+		// fight id, its script, for C2S_FIGHT_SCRIPT (the battles that make them record them with RecordFight)
+		private readonly Dictionary<int, S2CFightResult> _fights = new Dictionary<int, S2CFightResult>();
+		private int _nextFightId = 1;
+		private readonly List<PBChatMessage> _kingdomChat = new List<PBChatMessage>();
+
+		partial void RegisterSocial()
+		{
+			ServerAccount account = new ServerAccount();
+			account.UserId = ++_nextUserId;
+			account.Name = PartnerName;
+			account.LastServerId = ServerId;
+			ServerRole partner = NewRole(account, ServerId);
+			partner.Info.city_name = PartnerName;
+			partner.Partner = true;
+
+			// chat
+			On<C2SChat>(C2S_ActionEnumEnum.C2S_CHAT, Chat);
+			On<PBInt>(C2S_ActionEnumEnum.C2S_CHAT_ALLIANCE_RECORD, ChatAllianceRecord);
+			On<PBIntLongKeyValue>(C2S_ActionEnumEnum.C2S_CHAT_READ, ChatRead);
+			On<PBLongKeyValue>(C2S_ActionEnumEnum.C2S_CHATER, Chater);
+			On<PBStringKeyValue>(C2S_ActionEnumEnum.C2S_CHATROOM_CREATE, (c, m) => ChatRoomReply(c, S2C_ActionEnumEnum.S2C_CHATROOM_CREATE_RESP, "created \"" + m.key + "\""));
+			On<PBString>(C2S_ActionEnumEnum.C2S_CHATROOM_JOIN, (c, m) => ChatRoomReply(c, S2C_ActionEnumEnum.S2C_CHATROOM_JOIN_RESP, "joined \"" + m.value + "\""));
+			On<PBLongStringKeyValue>(C2S_ActionEnumEnum.C2S_CHATROOM_WELCOM, (c, m) => ChatRoomReply(c, S2C_ActionEnumEnum.S2C_CHATROOM_WELCOM_RESP, "welcome of room " + m.key));
+			On<C2SOptChatRoom>(C2S_ActionEnumEnum.C2S_CHATROOM_OPERATE, (c, m) => ChatRoomReply(c, S2C_ActionEnumEnum.S2C_CHATROOM_UPORDOWN_RESP, "operation " + m.opt_type + " in room " + m.chatRoom_id));
+			On<PBLong>(C2S_ActionEnumEnum.C2S_CHATROOM_QUIT, (c, m) => c.Send(S2C_ActionEnumEnum.S2C_CHATROOM_QUIT_RESP, m, "left room " + m.value));
+			On<PBLong>(C2S_ActionEnumEnum.C2S_CHATROOM_MEMBER, (c, m) => c.Send(S2C_ActionEnumEnum.S2C_CHATROOM_MEMBER_RESP, new S2CChatRoomMember(), "room " + m.value));
+			On<PBLongIntKeyValue>(C2S_ActionEnumEnum.C2S_CHATROOM_RECORD, (c, m) => c.Send(S2C_ActionEnumEnum.S2C_CHATROOM_RECORD_RESP, new S2CChatRoomRecord(), "room " + m.key));
+
+			// friends
+			On<PBString>(C2S_ActionEnumEnum.C2S_GET_PLAYER_INFO, (c, m) => c.Send(S2C_ActionEnumEnum.S2C_PLAYER_INFO_RESP, SearchPlayers(c, m.value), null));
+			On<C2SInvite>(C2S_ActionEnumEnum.C2S_FRIEND_INVITE, FriendInvite);
+			On<PBLong>(C2S_ActionEnumEnum.C2S_FRIEND_ACCEPT, FriendAccept);
+			On<PBLong>(C2S_ActionEnumEnum.C2S_FRIEND_REJECT, FriendReject);
+			On<PBLong>(C2S_ActionEnumEnum.C2S_FRIEND_APPLY_DELETE, FriendRevoke);
+			On<PBLong>(C2S_ActionEnumEnum.C2S_FRIEND_DELETE, FriendDelete);
+			On<C2SFriendBlock>(C2S_ActionEnumEnum.C2S_FRIEND_BLOCK, FriendBlock);
+			On<PBLong>(C2S_ActionEnumEnum.C2S_FRIEND_UNBLOCK, FriendUnblock);
+
+			// mail
+			On<C2SSendMail>(C2S_ActionEnumEnum.C2S_MAIL_SEND, MailSend);
+			On<PBInt>(C2S_ActionEnumEnum.C2S_MAIL_BOX_OPEN, MailBoxOpen);
+			On<PBIntLongKeyValue>(C2S_ActionEnumEnum.C2S_MAIL_GROUP_OPEN, (c, m) => MailGroupOpen(c, m, false));
+			On<PBIntLongKeyValue>(C2S_ActionEnumEnum.C2S_MAIL_GROUP_OPEN_ALL, (c, m) => MailGroupOpen(c, m, true));
+			On<C2SMailGroupLoad>(C2S_ActionEnumEnum.C2S_MAIL_GROUP_LOAD_MORE, MailGroupLoadMore);
+			On<PBIntKeyValue>(C2S_ActionEnumEnum.C2S_MAIL_LOAD_MORE, MailLoadMore);
+			On<PBLong>(C2S_ActionEnumEnum.C2S_MAIL_OPEN, MailOpen);
+			On<PBInt>(C2S_ActionEnumEnum.C2S_MAIL_OPENALL, MailOpenAll);
+			On<C2SDeleteMail>(C2S_ActionEnumEnum.C2S_MAIL_DELETE, MailDelete);
+			On<PBInt>(C2S_ActionEnumEnum.C2S_MAIL_DElETEALL, MailDeleteAll);
+			On<C2SMailGroupsDelete>(C2S_ActionEnumEnum.C2S_MAIL_GROUPS_DELETE, MailGroupsDelete);
+			On<PBLong>(C2S_ActionEnumEnum.C2S_MAIL_SAVE, (c, m) => MailSave(c, m.value, 1));
+			On<PBLong>(C2S_ActionEnumEnum.C2S_MAIL_CANCEL_SAVE, (c, m) => MailSave(c, m.value, 0));
+			On<PBLong>(C2S_ActionEnumEnum.C2S_MAIL_DELIVER_REWARD, MailDeliverReward);
+
+			// battle replay
+			On<PBInt>(C2S_ActionEnumEnum.C2S_FIGHT_SCRIPT, FightScript);
+
+			// other players
+			On<PBString>(C2S_ActionEnumEnum.C2S_SEEK_PLAYER, (c, m) => c.Send(S2C_ActionEnumEnum.S2C_SEEK_PLAYER_INFO_RESP, SearchPlayers(c, m.value), null));
+			On<PBLongKeyValue>(C2S_ActionEnumEnum.C2S_SHOW_OTHER_ATTRIBUTE, OtherAttribute);
+			On<PBLongKeyValue>(C2S_ActionEnumEnum.C2S_SHOW_OTHER_HERO, OtherHero);
+
+			// own profile
+			On<PBString>(C2S_ActionEnumEnum.C2S_CHANGE_NAME_CHECK, RoleCheckName);
+			On<PBString>(C2S_ActionEnumEnum.C2S_CHANGE_NAME, RoleChangeName);
+			On<PBInt>(C2S_ActionEnumEnum.C2S_HERO_SKILL_UP, HeroSkillUp);
+			On<PBInt>(C2S_ActionEnumEnum.C2S_HERO_SKILL_RESET, HeroSkillReset);
+
+			// rankings
+			On(C2S_ActionEnumEnum.C2S_RANKING, Rankings);
+			On<PBIntKeyValue>(C2S_ActionEnumEnum.C2S_RANKING_DETAIL, RankingDetail);
+			On<long>(C2S_ActionEnumEnum.C2S_USER_RANKING, UserRanking);
+
+			// titles
+			On(C2S_ActionEnumEnum.C2S_GET_TITLES, GetTitles);
+			On<C2SSetTitle>(C2S_ActionEnumEnum.C2S_SET_TITLE, SetTitle);
+		}
+
+		/// <summary>
+		/// Keeps a fight for its replay (C2S_FIGHT_SCRIPT) and returns its id.
+		/// </summary>
+		public int RecordFight(S2CFightResult fight)
+		{
+			lock (_lock)
+			{
+				int id = _nextFightId++;
+				_fights.Add(id, fight);
+				return id;
+			}
+		}
+
+		/// <summary>
+		/// What a role entering the game gets of its social state: its friends, invitations and
+		/// block list, the kingdom channel's last lines and its mail groups' counts.
+		/// </summary>
+		partial void EnterGameSocial(ServerConnection c);
+
+		partial void EnterGameSocial(ServerConnection c)
+		{
+			ServerRole me = SocialMe(c);
+			if (me == null)
+			{
+				return;
+			}
+			S2CFriend friends = new S2CFriend();
+			foreach (long id in me.FriendIds)
+			{
+				friends.friendInfo.Add(FriendInfo(SocialRole(id)));
+			}
+			foreach (long id in me.FriendInvitesReceived)
+			{
+				friends.receive.Add(FriendApply(SocialRole(id)));
+			}
+			foreach (long id in me.FriendInvitesSent)
+			{
+				friends.send.Add(FriendApply(SocialRole(id)));
+			}
+			friends.block.AddRange(me.FriendBlocks);
+			c.Send(S2C_ActionEnumEnum.S2C_FRIEND_INFOS, friends, friends.friendInfo.Count + " friends");
+			foreach (long id in me.FriendIds)
+			{
+				SocialSend(SocialRole(id), S2C_ActionEnumEnum.S2C_FRIEND_ONLINE, SocialLong(me.RoleId), "friend " + me.RoleId + " on line");
+			}
+			PBChatRecord kingdom = new PBChatRecord();
+			kingdom.message.AddRange(_kingdomChat);
+			c.Send(S2C_ActionEnumEnum.S2C_CHAT_WORLD_INIT_RESP, kingdom, kingdom.message.Count + " kingdom lines");
+			List<S2CMailGroupCount> counts = MailGroupCounts(me, mail => true);
+			c.Send(S2C_ActionEnumEnum.S2C_MAIL_INIT, counts, counts.Count + " mail groups");
+		}
+
+		#region social: roles
+
+		/// <summary>
+		/// The connection's role, remembered as the one that serves it.
+		/// </summary>
+		private ServerRole SocialMe(ServerConnection c)
+		{
+			if (c.Role != null)
+			{
+				c.Role.SocialConnection = c;
+			}
+			return c.Role;
+		}
+
+		private ServerRole SocialRole(long roleId)
+		{
+			ServerRole role;
+			_roles.TryGetValue(roleId, out role);
+			return role;
+		}
+
+		/// <summary>
+		/// Sends to a role that is on line (a role nobody plays gets nothing).
+		/// </summary>
+		private static void SocialSend<T>(ServerRole role, int action, T msg, string note)
+		{
+			if (role.SocialConnection != null && !role.SocialConnection.Closed && role.SocialConnection.Role == role)
+			{
+				role.SocialConnection.Send(action, msg, note);
+			}
+		}
+
+		private static bool SocialBlocks(ServerRole role, long roleId)
+		{
+			return role.FriendBlocks.Exists(b => b.roleId == roleId);
+		}
+
+		/// <summary>
+		/// The role's alliance (ServerWorld.Alliance.cs), or null.
+		/// </summary>
+		private static PBAlliance SocialAlliance(ServerRole role)
+		{
+			return role.Alliance != null ? role.Alliance.Info : null;
+		}
+
+		/// <summary>
+		/// Power as the client sums it (Game.GetTotalPower): the ship counts of the role data.
+		/// </summary>
+		private static long SocialPower(ServerRole role)
+		{
+			long power = 0;
+			foreach (PBRoleData data in role.Data)
+			{
+				if (data.type >= (int)RoleDataType.ROLE_DATA_CV_COUNT && data.type <= (int)RoleDataType.ROLE_DATA_DD_COUNT)
+				{
+					power += data.data;
+				}
+			}
+			return power;
+		}
+
+		private static long SocialData(ServerRole role, int type)
+		{
+			foreach (PBRoleData data in role.Data)
+			{
+				if (data.type == type)
+				{
+					return data.data;
+				}
+			}
+			return 0;
+		}
+
+		private static int SocialNow()
+		{
+			return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		}
+
+		private S2CPlayerInfoList SearchPlayers(ServerConnection c, string name)
+		{
+			ServerRole me = SocialMe(c);
+			S2CPlayerInfoList reply = new S2CPlayerInfoList();
+			foreach (ServerRole role in _roles.Values)
+			{
+				if (role == me || name == "" || role.Info.city_name.IndexOf(name, StringComparison.OrdinalIgnoreCase) < 0)
+				{
+					continue;
+				}
+				PBPlayerInfo player = new PBPlayerInfo();
+				player.user_id = role.Account.UserId;
+				player.role_id = role.RoleId;
+				player.role_name = role.Info.city_name;
+				player.avatar = role.Info.avatar;
+				player.power = SocialPower(role);
+				PBAlliance alliance = SocialAlliance(role);
+				if (alliance != null)
+				{
+					player.alliance_id = alliance.id;
+					player.alliance_name = alliance.name;
+					player.alliance_tag = alliance.tag;
+				}
+				reply.players.Add(player);
+			}
+			GameServer.Log(c, "\"" + name + "\": " + reply.players.Count + " players");
+			return reply;
+		}
+
+		#endregion
+
+		#region social: chat
+
+		private PBChatMessage ChatMessage(ServerRole from, int type, string content)
+		{
+			PBChatMessage msg = new PBChatMessage();
+			msg.type = type;
+			msg.role_id = from.RoleId;
+			msg.userId = from.Account.UserId;
+			msg.vip_level = from.Info.vip_level;
+			msg.role_name = from.Info.city_name;
+			msg.avatar = from.Info.avatar;
+			msg.titleId = from.Info.title;
+			msg.power = (int)SocialPower(from);
+			msg.content = content;
+			msg.time = SocialNow();
+			msg.display_type = (int)EPBChatDisplayType.Text;
+			PBAlliance alliance = SocialAlliance(from);
+			if (alliance != null)
+			{
+				msg.allianceId = alliance.id;
+				msg.aliance_tag = alliance.tag;
+				msg.aliance_name = alliance.name;
+				msg.alliance_rank = from.Rank;
+			}
+			return msg;
+		}
+
+		/// <summary>
+		/// Kingdom (1) to every role on line, alliance (2) to the alliance's members (kept for its
+		/// record), private (4) to the sender and the receiver, a room's to the sender; a role that
+		/// blocks the sender gets nothing.
+		/// </summary>
+		private void Chat(ServerConnection c, C2SChat m)
+		{
+			ServerRole me = SocialMe(c);
+			PBChatMessage msg = ChatMessage(me, m.type, m.content);
+			msg.chatRoomId = m.chatRoom_id;
+			msg.chatToRole = m.chatTo;
+			if (m.type == (int)EPBChatType.PBType_Kingdom)
+			{
+				_kingdomChat.Add(msg);
+				if (_kingdomChat.Count > ChatRecordSize)
+				{
+					_kingdomChat.RemoveAt(0);
+				}
+				foreach (ServerRole role in _roles.Values)
+				{
+					if (!SocialBlocks(role, me.RoleId))
+					{
+						SocialSend(role, S2C_ActionEnumEnum.S2C_CHAT_RESP, msg, "kingdom chat of " + me.RoleId);
+					}
+				}
+				return;
+			}
+			if (m.type == (int)EPBChatType.PBType_Alliance)
+			{
+				if (me.Alliance == null)
+				{
+					GameServer.Log(c, "alliance chat without an alliance: not answered");
+					return;
+				}
+				foreach (ServerRole role in me.Alliance.Members)
+				{
+					role.AllianceChat.Add(msg);
+					if (role != me && !SocialBlocks(role, me.RoleId))
+					{
+						SocialSend(role, S2C_ActionEnumEnum.S2C_CHAT_RESP, msg, "alliance chat of " + me.RoleId);
+					}
+				}
+			}
+			else if (m.type == 4)
+			{
+				ServerRole to = SocialRole(m.chatTo);
+				if (to == null)
+				{
+					GameServer.Log(c, "private chat to unknown role " + m.chatTo + ": not delivered");
+					return;
+				}
+				if (to != me && !SocialBlocks(to, me.RoleId))
+				{
+					int unread;
+					to.ChatUnread.TryGetValue(me.RoleId, out unread);
+					to.ChatUnread[me.RoleId] = unread + 1;
+					SocialSend(to, S2C_ActionEnumEnum.S2C_CHAT_RESP, msg, "private chat of " + me.RoleId);
+				}
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_CHAT_RESP, msg, "type " + m.type);
+		}
+
+		private void ChatAllianceRecord(ServerConnection c, PBInt m)
+		{
+			ServerRole me = SocialMe(c);
+			PBChatRecord record = new PBChatRecord();
+			int count = Math.Min(m.value > 0 ? m.value : ChatRecordSize, me.AllianceChat.Count);
+			record.message.AddRange(me.AllianceChat.GetRange(me.AllianceChat.Count - count, count));
+			c.Send(S2C_ActionEnumEnum.S2C_CHAT_ALLIANCE_RECORD_RESP, record, record.message.Count + " messages");
+		}
+
+		/// <summary>
+		/// key = chat type (4 a friend's chat, else a room), value = its id: the unread left of that kind.
+		/// </summary>
+		private void ChatRead(ServerConnection c, PBIntLongKeyValue m)
+		{
+			ServerRole me = SocialMe(c);
+			PBIntKeyValue reply = new PBIntKeyValue();
+			reply.key = m.key == 4 ? 1 : 2;
+			if (m.key == 4)
+			{
+				me.ChatUnread.Remove(m.value);
+				foreach (int unread in me.ChatUnread.Values)
+				{
+					reply.value += unread;
+				}
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_CHAT_COUNT_RESP, reply, reply.value + " unread");
+		}
+
+		private void Chater(ServerConnection c, PBLongKeyValue m)
+		{
+			SocialMe(c);
+			ServerRole role = SocialRole(m.value);
+			if (role == null)
+			{
+				GameServer.Log(c, "unknown role " + m.value + ": not answered");
+				return;
+			}
+			S2CChaterInfo reply = new S2CChaterInfo();
+			reply.role_id = role.RoleId;
+			reply.user_id = role.Account.UserId;
+			reply.name = role.Info.city_name;
+			reply.power = (int)SocialPower(role);
+			reply.kill = 0;
+			PBAlliance alliance = SocialAlliance(role);
+			if (alliance != null)
+			{
+				reply.alliance_id = alliance.id;
+				reply.alliance_name = alliance.name;
+				reply.alliance_tag = alliance.tag;
+				reply.alliance_rank = role.Rank;
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_CHATER_RESP, reply, reply.name);
+		}
+
+		/// <summary>
+		/// The room replies carry no fields the client reads.
+		/// </summary>
+		private void ChatRoomReply(ServerConnection c, int action, string note)
+		{
+			SocialMe(c);
+			c.Send(action, new S2CChatRoomInfo(), note);
+		}
+
+		#endregion
+
+		#region social: friends
+
+		private static S2CFriendApply FriendApply(ServerRole role)
+		{
+			S2CFriendApply apply = new S2CFriendApply();
+			apply.invite_id = role.RoleId;
+			apply.user_id = role.Account.UserId;
+			apply.avatar = role.Info.avatar;
+			apply.name = role.Info.city_name;
+			if (role.Alliance != null)
+			{
+				apply.alliance_Tag = role.Alliance.Info.tag;
+			}
+			return apply;
+		}
+
+		private static S2CFriendInfo FriendInfo(ServerRole role)
+		{
+			S2CFriendInfo info = new S2CFriendInfo();
+			info.role_id = role.RoleId;
+			info.name = role.Info.city_name;
+			info.power = (int)SocialPower(role);
+			info.online = role.SocialConnection != null && !role.SocialConnection.Closed;
+			info.vip_level = role.Info.vip_level;
+			info.avatar = role.Info.avatar;
+			if (role.Alliance != null)
+			{
+				info.alliance_Tag = role.Alliance.Info.tag;
+			}
+			return info;
+		}
+
+		private static PBLong SocialLong(long value)
+		{
+			PBLong msg = new PBLong();
+			msg.value = value;
+			return msg;
+		}
+
+		private void FriendInvite(ServerConnection c, C2SInvite m)
+		{
+			ServerRole me = SocialMe(c);
+			ServerRole to = SocialRole(m.role_id);
+			if (to == null || to == me || me.FriendIds.Contains(to.RoleId) || me.FriendInvitesSent.Contains(to.RoleId))
+			{
+				GameServer.Log(c, "invitation to role " + m.role_id + " (unknown, self, friend or invited): not answered");
+				return;
+			}
+			me.FriendInvitesSent.Add(to.RoleId);
+			if (!SocialBlocks(to, me.RoleId))
+			{
+				to.FriendInvitesReceived.Add(me.RoleId);
+				SocialSend(to, S2C_ActionEnumEnum.S2C_FRIEND_INVITE_NOTICE, FriendApply(me), "invited by " + me.RoleId);
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_FRIEND_INVITE_RESP, FriendApply(to), "invited " + to.RoleId);
+		}
+
+		private void FriendAccept(ServerConnection c, PBLong m)
+		{
+			ServerRole me = SocialMe(c);
+			ServerRole from = SocialRole(m.value);
+			if (from == null || !me.FriendInvitesReceived.Remove(from.RoleId))
+			{
+				GameServer.Log(c, "no invitation from role " + m.value + ": not answered");
+				return;
+			}
+			from.FriendInvitesSent.Remove(me.RoleId);
+			me.FriendIds.Add(from.RoleId);
+			from.FriendIds.Add(me.RoleId);
+			SocialSend(from, S2C_ActionEnumEnum.S2C_FRIEND_ACCEPT_NOTICE, FriendInfo(me), "accepted by " + me.RoleId);
+			c.Send(S2C_ActionEnumEnum.S2C_FRIEND_ACCEPT_RESP, FriendInfo(from), "friend " + from.RoleId);
+		}
+
+		private void FriendReject(ServerConnection c, PBLong m)
+		{
+			ServerRole me = SocialMe(c);
+			ServerRole from = SocialRole(m.value);
+			me.FriendInvitesReceived.Remove(m.value);
+			if (from != null && from.FriendInvitesSent.Remove(me.RoleId))
+			{
+				SocialSend(from, S2C_ActionEnumEnum.S2C_FRIEND_REJECT_NOTICE, SocialLong(me.RoleId), "rejected by " + me.RoleId);
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_FRIEND_REJECT_RESP, m, "rejected " + m.value);
+		}
+
+		/// <summary>
+		/// Takes back an invitation this role sent (key 2), or drops one it got (key 1).
+		/// </summary>
+		private void FriendRevoke(ServerConnection c, PBLong m)
+		{
+			ServerRole me = SocialMe(c);
+			ServerRole other = SocialRole(m.value);
+			PBLongKeyValue reply = new PBLongKeyValue();
+			reply.value = m.value;
+			if (me.FriendInvitesSent.Remove(m.value))
+			{
+				reply.key = 2;
+				if (other != null)
+				{
+					other.FriendInvitesReceived.Remove(me.RoleId);
+				}
+			}
+			else if (me.FriendInvitesReceived.Remove(m.value))
+			{
+				reply.key = 1;
+				if (other != null)
+				{
+					other.FriendInvitesSent.Remove(me.RoleId);
+				}
+			}
+			else
+			{
+				GameServer.Log(c, "no invitation with role " + m.value + ": not answered");
+				return;
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_FRIEND_APPLY_DELETE_RESP, reply, "key " + reply.key);
+		}
+
+		private void FriendDelete(ServerConnection c, PBLong m)
+		{
+			ServerRole me = SocialMe(c);
+			ServerRole other = SocialRole(m.value);
+			me.FriendIds.Remove(m.value);
+			if (other != null && other.FriendIds.Remove(me.RoleId))
+			{
+				SocialSend(other, S2C_ActionEnumEnum.S2C_FRIEND_DELETE_NOTICE, SocialLong(me.RoleId), "deleted by " + me.RoleId);
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_FRIEND_DELETE_RESP, m, "deleted " + m.value);
+		}
+
+		/// <summary>
+		/// Blocking ends the friendship and the invitations both ways.
+		/// </summary>
+		private void FriendBlock(ServerConnection c, C2SFriendBlock m)
+		{
+			ServerRole me = SocialMe(c);
+			ServerRole other = SocialRole(m.roleId);
+			if (other == null || other == me || SocialBlocks(me, m.roleId))
+			{
+				GameServer.Log(c, "block of role " + m.roleId + " (unknown, self or blocked): not answered");
+				return;
+			}
+			S2CFriendBlock block = new S2CFriendBlock();
+			block.roleId = m.roleId;
+			block.name = m.name;
+			block.allianceTag = m.allianceTag;
+			block.avatar = m.avatar;
+			block.power = m.power;
+			me.FriendBlocks.Add(block);
+			me.FriendIds.Remove(other.RoleId);
+			me.FriendInvitesSent.Remove(other.RoleId);
+			me.FriendInvitesReceived.Remove(other.RoleId);
+			other.FriendIds.Remove(me.RoleId);
+			other.FriendInvitesSent.Remove(me.RoleId);
+			other.FriendInvitesReceived.Remove(me.RoleId);
+			SocialSend(other, S2C_ActionEnumEnum.S2C_FRIEND_BLOCK_NOTICE, SocialLong(me.RoleId), "blocked by " + me.RoleId);
+			c.Send(S2C_ActionEnumEnum.S2C_FRIEND_BLOCK_RESP, block, "blocked " + block.roleId);
+		}
+
+		private void FriendUnblock(ServerConnection c, PBLong m)
+		{
+			ServerRole me = SocialMe(c);
+			if (me.FriendBlocks.RemoveAll(b => b.roleId == m.value) == 0)
+			{
+				GameServer.Log(c, "role " + m.value + " is not blocked: not answered");
+				return;
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_FRIEND_UNBLOCK_RESP, m, "unblocked " + m.value);
+		}
+
+		#endregion
+
+		#region social: mail
+
+		private static bool MailIsInbox(int group)
+		{
+			return group == (int)MailGroupType.PLAYER_GROUP || group == (int)MailGroupType.PLAYER_ALLIANCE_GROUP;
+		}
+
+		/// <summary>
+		/// Box type 1 is the inbox (the player groups), 2 the reports (every other group).
+		/// </summary>
+		private static bool MailInBox(S2CMaillInfo mail, int boxType)
+		{
+			return MailIsInbox(mail.group) == (boxType == (int)MailEnum.InboxMail);
+		}
+
+		/// <summary>
+		/// A group's mails, newest first.
+		/// </summary>
+		private static List<S2CMaillInfo> MailGroupMails(ServerRole role, int group, long arg)
+		{
+			return role.MailBox.FindAll(mail => mail.group == group && mail.arg == arg);
+		}
+
+		private static List<S2CMailGroupCount> MailGroupCounts(ServerRole role, Predicate<S2CMaillInfo> match)
+		{
+			List<S2CMailGroupCount> counts = new List<S2CMailGroupCount>();
+			foreach (S2CMaillInfo mail in role.MailBox)
+			{
+				if (!match(mail))
+				{
+					continue;
+				}
+				S2CMailGroupCount count = counts.Find(g => g.group == mail.group && g.arg == mail.arg);
+				if (count == null)
+				{
+					count = new S2CMailGroupCount();
+					count.group = mail.group;
+					count.arg = mail.arg;
+					counts.Add(count);
+				}
+				count.count++;
+				if (mail.state == 0)
+				{
+					count.not_count++;
+				}
+			}
+			return counts;
+		}
+
+		private static S2CGroupMail MailPage(List<S2CMaillInfo> mails, int skip)
+		{
+			S2CGroupMail page = new S2CGroupMail();
+			if (skip < mails.Count)
+			{
+				page.mails.AddRange(mails.GetRange(skip, Math.Min(MailPageSize, mails.Count - skip)));
+			}
+			return page;
+		}
+
+		private S2CMaillInfo NewMail(ServerRole owner, int group, long arg, ServerRole from, ServerRole to, C2SSendMail m)
+		{
+			S2CMaillInfo mail = new S2CMaillInfo();
+			mail.id = _nextMailId++;
+			mail.type = m.type;
+			mail.group = group;
+			mail.arg = arg;
+			mail.from = from.Info.city_name;
+			mail.fromer_id = from.RoleId;
+			mail.from_avatar = from.Info.avatar;
+			if (from.Alliance != null)
+			{
+				mail.from_alliance = from.Alliance.Info.tag;
+			}
+			mail.title = m.title;
+			mail.content = m.content;
+			mail.time = SocialNow();
+			if (to != null)
+			{
+				mail.to = to.Info.city_name;
+				mail.to_id = to.RoleId;
+				mail.to_avatar = to.Info.avatar;
+			}
+			// the writer's own copy is read, the receiver's not
+			mail.state = owner == from ? 1 : 0;
+			mail.send = owner == from ? 1 : 0;
+			owner.MailBox.Insert(0, mail);
+			return mail;
+		}
+
+		/// <summary>
+		/// Private mail (ChatChannel 0) goes to the thread with the receiver on both sides; alliance
+		/// mail (1) to the alliance thread (its argument the alliance id) of each member. The writer
+		/// gets its copy as a new mail, then the send reply.
+		/// </summary>
+		private void MailSend(ServerConnection c, C2SSendMail m)
+		{
+			ServerRole me = SocialMe(c);
+			S2CMaillInfo mine;
+			if (m.type == (int)ChatChannel.CHAT_CHANNEL_PRIVATE)
+			{
+				ServerRole to = SocialRole(m.receviceId);
+				if (to == null || to == me)
+				{
+					GameServer.Log(c, "mail to role " + m.receviceId + " (unknown or self): not answered");
+					return;
+				}
+				mine = NewMail(me, (int)MailGroupType.PLAYER_GROUP, to.RoleId, me, to, m);
+				if (!SocialBlocks(to, me.RoleId))
+				{
+					S2CMaillInfo theirs = NewMail(to, (int)MailGroupType.PLAYER_GROUP, me.RoleId, me, to, m);
+					SocialSend(to, S2C_ActionEnumEnum.S2C_MAIL_NEW_INFO, theirs, "mail " + theirs.id + " from " + me.RoleId);
+				}
+			}
+			else
+			{
+				if (me.Alliance == null)
+				{
+					GameServer.Log(c, "alliance mail without an alliance: not answered");
+					return;
+				}
+				long allianceId = me.Alliance.Info.id;
+				mine = NewMail(me, (int)MailGroupType.PLAYER_ALLIANCE_GROUP, allianceId, me, null, m);
+				foreach (ServerRole member in me.Alliance.Members)
+				{
+					if (member != me && !SocialBlocks(member, me.RoleId))
+					{
+						S2CMaillInfo theirs = NewMail(member, (int)MailGroupType.PLAYER_ALLIANCE_GROUP, allianceId, me, null, m);
+						SocialSend(member, S2C_ActionEnumEnum.S2C_MAIL_NEW_INFO, theirs, "alliance mail " + theirs.id + " from " + me.RoleId);
+					}
+				}
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_MAIL_NEW_INFO, mine, "mail " + mine.id);
+			c.Send(S2C_ActionEnumEnum.S2C_MAIL_SEND_RESP, mine, "mail " + mine.id + " sent");
+		}
+
+		private void MailBoxOpen(ServerConnection c, PBInt m)
+		{
+			ServerRole me = SocialMe(c);
+			List<S2CMailGroupCount> counts = MailGroupCounts(me, mail => MailInBox(mail, m.value));
+			c.Send(S2C_ActionEnumEnum.S2C_MAIL_INIT, counts, counts.Count + " groups");
+		}
+
+		/// <summary>
+		/// key = group, value = its argument (the other role of a private thread); the first page,
+		/// all of it read when openAll. The group's count comes first, then its mails.
+		/// </summary>
+		private void MailGroupOpen(ServerConnection c, PBIntLongKeyValue m, bool openAll)
+		{
+			ServerRole me = SocialMe(c);
+			List<S2CMaillInfo> mails = MailGroupMails(me, m.key, m.value);
+			if (openAll)
+			{
+				foreach (S2CMaillInfo mail in mails)
+				{
+					mail.state = 1;
+				}
+			}
+			List<S2CMailGroupCount> counts = MailGroupCounts(me, mail => mail.group == m.key && mail.arg == m.value);
+			c.Send(S2C_ActionEnumEnum.S2C_MAIL_GROUP_NUM, counts, null);
+			c.Send(S2C_ActionEnumEnum.S2C_MAIL, MailPage(mails, 0), "group " + m.key + "/" + m.value + ": " + mails.Count + " mails");
+		}
+
+		private void MailGroupLoadMore(ServerConnection c, C2SMailGroupLoad m)
+		{
+			ServerRole me = SocialMe(c);
+			S2CGroupMail page = MailPage(MailGroupMails(me, m.group, m.arg), m.num);
+			c.Send(S2C_ActionEnumEnum.S2C_MAIL_LOAD_MORE_RESP, page, page.mails.Count + " more");
+		}
+
+		/// <summary>
+		/// key = box type, value = the mails the client has of it.
+		/// </summary>
+		private void MailLoadMore(ServerConnection c, PBIntKeyValue m)
+		{
+			ServerRole me = SocialMe(c);
+			S2CGroupMail page = MailPage(me.MailBox.FindAll(mail => MailInBox(mail, m.key)), m.value);
+			c.Send(S2C_ActionEnumEnum.S2C_MAIL_LOAD_MORE_RESP, page, page.mails.Count + " more");
+		}
+
+		private void MailOpen(ServerConnection c, PBLong m)
+		{
+			ServerRole me = SocialMe(c);
+			S2CMaillInfo mail = me.MailBox.Find(x => x.id == m.value);
+			if (mail == null)
+			{
+				GameServer.Log(c, "no mail " + m.value + ": not answered");
+				return;
+			}
+			mail.state = 1;
+			c.Send(S2C_ActionEnumEnum.S2C_MAIL_OPEN_RESP, mail, "mail " + mail.id);
+		}
+
+		private void MailOpenAll(ServerConnection c, PBInt m)
+		{
+			ServerRole me = SocialMe(c);
+			foreach (S2CMaillInfo mail in me.MailBox)
+			{
+				if (MailInBox(mail, m.value))
+				{
+					mail.state = 1;
+				}
+			}
+			c.SendEmpty(S2C_ActionEnumEnum.S2C_MAIL_OPENALL_RESP, "box " + m.value);
+		}
+
+		private void MailDelete(ServerConnection c, C2SDeleteMail m)
+		{
+			ServerRole me = SocialMe(c);
+			PBLongs deleted = new PBLongs();
+			foreach (long id in m.mail_id.ids)
+			{
+				if (me.MailBox.RemoveAll(mail => mail.id == id) > 0)
+				{
+					deleted.ids.Add(id);
+				}
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_MAIL_DELETE_RESP, deleted, deleted.ids.Count + " deleted");
+		}
+
+		private void MailDeleteAll(ServerConnection c, PBInt m)
+		{
+			ServerRole me = SocialMe(c);
+			int count = me.MailBox.RemoveAll(mail => MailInBox(mail, m.value));
+			c.SendEmpty(S2C_ActionEnumEnum.S2C_MAIL_DElETEALL_RESP, count + " deleted");
+		}
+
+		private void MailGroupsDelete(ServerConnection c, C2SMailGroupsDelete m)
+		{
+			ServerRole me = SocialMe(c);
+			int count = 0;
+			foreach (PBIntLongKeyValue group in m.entry)
+			{
+				count += me.MailBox.RemoveAll(mail => mail.group == group.key && mail.arg == group.value);
+			}
+			c.SendEmpty(S2C_ActionEnumEnum.S2C_MAIL_GROUPS_DELETE_RESP, count + " deleted");
+		}
+
+		/// <summary>
+		/// key = mail id, value = 1 kept, 0 no longer kept.
+		/// </summary>
+		private void MailSave(ServerConnection c, long id, int mark)
+		{
+			ServerRole me = SocialMe(c);
+			S2CMaillInfo mail = me.MailBox.Find(x => x.id == id);
+			if (mail == null)
+			{
+				GameServer.Log(c, "no mail " + id + ": not answered");
+				return;
+			}
+			mail.mark = mark;
+			PBLongIntKeyValue reply = new PBLongIntKeyValue();
+			reply.key = id;
+			reply.value = mark;
+			c.Send(S2C_ActionEnumEnum.S2C_MAIL_SAVE_RESP, reply, "mail " + id + " mark " + mark);
+		}
+
+		/// <summary>
+		/// The mail's reward is taken (the mail becomes read and rewardless); a mail without one is refused.
+		/// </summary>
+		private void MailDeliverReward(ServerConnection c, PBLong m)
+		{
+			ServerRole me = SocialMe(c);
+			S2CMaillInfo mail = me.MailBox.Find(x => x.id == m.value);
+			if (mail == null || !mail.have_reward)
+			{
+				GameServer.Log(c, "mail " + m.value + " has no reward: not answered");
+				return;
+			}
+			mail.have_reward = false;
+			mail.state = 1;
+			c.SendEmpty(S2C_ActionEnumEnum.S2C_MAIL_DELIVER_REWARD_RESP, "mail " + m.value);
+		}
+
+		#endregion
+
+		#region social: fights
+
+		private void FightScript(ServerConnection c, PBInt m)
+		{
+			SocialMe(c);
+			S2CFightResult fight;
+			if (!_fights.TryGetValue(m.value, out fight))
+			{
+				GameServer.Log(c, "no fight " + m.value + ": not answered");
+				return;
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_FIGHT_SCRIPT, fight, "fight " + m.value + ", " + fight.script.Count + " rounds");
+		}
+
+		#endregion
+
+		#region social: other players
+
+		/// <summary>
+		/// key = user id, value = role id.
+		/// </summary>
+		private void OtherAttribute(ServerConnection c, PBLongKeyValue m)
+		{
+			SocialMe(c);
+			ServerRole role = SocialRole(m.value);
+			if (role == null)
+			{
+				GameServer.Log(c, "unknown role " + m.value + ": not answered");
+				return;
+			}
+			S2COtherAttbrInfo reply = new S2COtherAttbrInfo();
+			reply.role_datas.AddRange(role.Data);
+			reply.rankings.AddRange(RankPlaces(role));
+			reply.vip_level = role.Info.vip_level;
+			reply.loyalty = role.Info.loyalty;
+			reply.name = role.Info.city_name;
+			reply.avatar = role.Info.avatar;
+			reply.power = (int)SocialPower(role);
+			reply.server_name = "Stand-in " + role.ServerId;
+			reply.title = role.Info.title;
+			reply.countryId = role.ServerId;
+			PBAlliance alliance = SocialAlliance(role);
+			if (alliance != null)
+			{
+				reply.allianceInd = alliance.id;
+				reply.allianceName = alliance.name;
+				reply.allianceTag = alliance.tag;
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_SHOW_OTHER_ATTRIBUTE, reply, reply.name);
+		}
+
+		private void OtherHero(ServerConnection c, PBLongKeyValue m)
+		{
+			SocialMe(c);
+			ServerRole role = SocialRole(m.value);
+			if (role == null)
+			{
+				GameServer.Log(c, "unknown role " + m.value + ": not answered");
+				return;
+			}
+			S2CHeroInfo reply = new S2CHeroInfo();
+			reply.name = role.Info.city_name;
+			reply.level = role.Info.level;
+			reply.avatar = role.Info.avatar;
+			c.Send(S2C_ActionEnumEnum.S2C_SHOW_OTHER_HERO, reply, reply.name);
+		}
+
+		#endregion
+
+		#region social: own profile
+
+		private bool RoleNameTaken(ServerRole me, string name)
+		{
+			foreach (ServerRole role in _roles.Values)
+			{
+				if (role != me && string.Equals(role.Info.city_name, name, StringComparison.OrdinalIgnoreCase))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// A free name is answered; an empty or taken one is not.
+		/// </summary>
+		private void RoleCheckName(ServerConnection c, PBString m)
+		{
+			ServerRole me = SocialMe(c);
+			if (m.value == "" || RoleNameTaken(me, m.value))
+			{
+				GameServer.Log(c, "name \"" + m.value + "\" empty or taken: not answered");
+				return;
+			}
+			c.SendEmpty(S2C_ActionEnumEnum.S2C_CHANGE_NAME_CHECK_RESP, "\"" + m.value + "\" is free");
+		}
+
+		private void RoleChangeName(ServerConnection c, PBString m)
+		{
+			ServerRole me = SocialMe(c);
+			if (m.value == "" || RoleNameTaken(me, m.value))
+			{
+				GameServer.Log(c, "name \"" + m.value + "\" empty or taken: not answered");
+				return;
+			}
+			me.Info.city_name = m.value;
+			me.Info.change_name_count++;
+			PBLongStringKeyValue notice = new PBLongStringKeyValue();
+			notice.key = me.RoleId;
+			notice.value = m.value;
+			foreach (long id in me.FriendIds)
+			{
+				SocialSend(SocialRole(id), S2C_ActionEnumEnum.S2C_FRIEND_CHANGENAME_NOTICE, notice, "friend " + me.RoleId + " renamed");
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_CHANGE_NAME_RESP, m, "renamed \"" + m.value + "\"");
+		}
+
+		/// <summary>
+		/// A skill point raises the skill one level; without a point nothing is answered.
+		/// </summary>
+		private void HeroSkillUp(ServerConnection c, PBInt m)
+		{
+			ServerRole me = SocialMe(c);
+			if (me.Info.skill_point <= 0)
+			{
+				GameServer.Log(c, "no skill point: not answered");
+				return;
+			}
+			int level;
+			me.HeroSkills.TryGetValue(m.value, out level);
+			me.HeroSkills[m.value] = level + 1;
+			me.Info.skill_point--;
+			PBIntKeyValue skill = new PBIntKeyValue();
+			skill.key = m.value;
+			skill.value = level + 1;
+			PBInt points = new PBInt();
+			points.value = me.Info.skill_point;
+			c.Send(S2C_ActionEnumEnum.S2C_HERO_SKILL_UPDATE, skill, "skill " + skill.key + " level " + skill.value);
+			c.Send(S2C_ActionEnumEnum.S2C_HERO_SKILL_POINT_RESP, points, points.value + " points");
+		}
+
+		private void HeroSkillReset(ServerConnection c, PBInt m)
+		{
+			ServerRole me = SocialMe(c);
+			foreach (int level in me.HeroSkills.Values)
+			{
+				me.Info.skill_point += level;
+			}
+			me.HeroSkills.Clear();
+			PBInt points = new PBInt();
+			points.value = me.Info.skill_point;
+			c.SendEmpty(S2C_ActionEnumEnum.S2C_HERO_SKILL_RESET, "item " + m.value);
+			c.Send(S2C_ActionEnumEnum.S2C_HERO_SKILL_POINT_RESP, points, points.value + " points");
+		}
+
+		#endregion
+
+		#region social: rankings
+
+		/// <summary>
+		/// The roles of the world by one role data value, highest first (equal values by role id).
+		/// </summary>
+		private List<ServerRole> RankedRoles(int type)
+		{
+			List<ServerRole> roles = new List<ServerRole>(_roles.Values);
+			roles.Sort((a, b) =>
+			{
+				int order = SocialData(b, type).CompareTo(SocialData(a, type));
+				return order != 0 ? order : a.RoleId.CompareTo(b.RoleId);
+			});
+			return roles;
+		}
+
+		private static PBRanker RankerOf(ServerRole role, int type)
+		{
+			PBRanker ranker = new PBRanker();
+			ranker.user_id = role.Account.UserId;
+			ranker.role_id = role.RoleId;
+			ranker.role_name = role.Info.city_name;
+			ranker.avatar = role.Info.avatar;
+			ranker.value = SocialData(role, type);
+			PBAlliance alliance = SocialAlliance(role);
+			if (alliance != null)
+			{
+				ranker.allianceId = alliance.id;
+				ranker.aliance_tag = alliance.tag;
+				ranker.aliance_name = alliance.name;
+				ranker.aliance_icon = alliance.symbol;
+			}
+			return ranker;
+		}
+
+		/// <summary>
+		/// The statistics ranked are the role data types (the Stats table's ids): the leader of each.
+		/// </summary>
+		private void Rankings(ServerConnection c)
+		{
+			ServerRole me = SocialMe(c);
+			List<S2CRanking> reply = new List<S2CRanking>();
+			foreach (PBRoleData data in me.Data)
+			{
+				S2CRanking ranking = new S2CRanking();
+				ranking.dataType = data.type;
+				ranking.ranker = RankerOf(RankedRoles(data.type)[0], data.type);
+				reply.Add(ranking);
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_RANKING, reply, reply.Count + " statistics");
+		}
+
+		/// <summary>
+		/// key = 1 players, 2 alliances; value = the statistic. myRanking counts from 1.
+		/// </summary>
+		private void RankingDetail(ServerConnection c, PBIntKeyValue m)
+		{
+			ServerRole me = SocialMe(c);
+			S2CRankingDetail reply = new S2CRankingDetail();
+			if (m.key == 1)
+			{
+				List<ServerRole> roles = RankedRoles(m.value);
+				for (int i = 0; i < roles.Count && i < 100; i++)
+				{
+					reply.ranker.Add(RankerOf(roles[i], m.value));
+				}
+				reply.myRanking = roles.IndexOf(me) + 1;
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_RANKING_DETAIL, reply, "statistic " + m.value + ": " + reply.ranker.Count + " ranked, own " + reply.myRanking);
+		}
+
+		/// <summary>
+		/// The role's place in each statistic, counted from 0.
+		/// </summary>
+		private void UserRanking(ServerConnection c, long roleId)
+		{
+			SocialMe(c);
+			ServerRole role = SocialRole(roleId);
+			if (role == null)
+			{
+				GameServer.Log(c, "unknown role " + roleId + ": not answered");
+				return;
+			}
+			List<PBIntKeyValue> reply = RankPlaces(role);
+			c.Send(S2C_ActionEnumEnum.S2C_USER_RANKING, reply, reply.Count + " statistics");
+		}
+
+		private List<PBIntKeyValue> RankPlaces(ServerRole role)
+		{
+			List<PBIntKeyValue> places = new List<PBIntKeyValue>();
+			foreach (PBRoleData data in role.Data)
+			{
+				PBIntKeyValue place = new PBIntKeyValue();
+				place.key = data.type;
+				place.value = RankedRoles(data.type).IndexOf(role);
+				places.Add(place);
+			}
+			return places;
+		}
+
+		#endregion
+
+		#region social: titles
+
+		private void GetTitles(ServerConnection c)
+		{
+			SocialMe(c);
+			S2CTitles reply = new S2CTitles();
+			foreach (KeyValuePair<int, long> held in _titles)
+			{
+				ServerRole role = SocialRole(held.Value);
+				PBTitle title = new PBTitle();
+				title.title = held.Key;
+				title.userId = role.Account.UserId;
+				title.roleId = role.RoleId;
+				title.roleName = role.Info.city_name;
+				title.avatar = role.Info.avatar;
+				PBAlliance alliance = SocialAlliance(role);
+				if (alliance != null)
+				{
+					title.allianceName = alliance.name;
+					title.allianceTag = alliance.tag;
+				}
+				reply.titles.Add(title);
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_GET_TITLES, reply, reply.titles.Count + " titles held");
+		}
+
+		/// <summary>
+		/// Gives the title to the role (title 0 takes its title away); a role holds one title and a
+		/// title one role. The granter gets the title id, the holder (and a former holder) its title.
+		/// </summary>
+		private void SetTitle(ServerConnection c, C2SSetTitle m)
+		{
+			SocialMe(c);
+			ServerRole role = SocialRole(m.roleId);
+			if (role == null)
+			{
+				GameServer.Log(c, "unknown role " + m.roleId + ": not answered");
+				return;
+			}
+			if (role.Info.title != 0)
+			{
+				_titles.Remove(role.Info.title);
+			}
+			long holder;
+			if (m.title != 0 && _titles.TryGetValue(m.title, out holder) && holder != role.RoleId)
+			{
+				ServerRole former = SocialRole(holder);
+				former.Info.title = 0;
+				SocialSend(former, S2C_ActionEnumEnum.S2C_UPDATE_TITLE, new PBInt(), "title " + m.title + " taken away");
+			}
+			role.Info.title = m.title;
+			if (m.title != 0)
+			{
+				_titles[m.title] = role.RoleId;
+			}
+			PBInt reply = new PBInt();
+			reply.value = m.title;
+			SocialSend(role, S2C_ActionEnumEnum.S2C_UPDATE_TITLE, reply, "title " + m.title);
+			c.Send(S2C_ActionEnumEnum.S2C_SET_TITLE, reply, "role " + role.RoleId + " title " + m.title);
+		}
+
+		#endregion
+	}
+}

@@ -1,0 +1,388 @@
+using System;
+using net_pb;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 1-3, 28, 29 and 55-59: the session's clock, the server list, the account screen, the pay
+/// flow (always unpaid), the offers and monthly card, settings, language, the guide, the offline
+/// helpers and the GM console, each through the client's own code and the GameServer stand-in.
+/// </summary>
+public class AccountJobsTests
+{
+	[Fact]
+	public void TheClockSyncGivesTheServerTimeTheCountdownsCountFrom()
+	{
+		Client.LogIn();
+		long serverTime = 0;
+		Game.OnS2CGetServerTimes_bw handler = t => serverTime = t;
+		Game.Instance.ServerTimes += handler;
+		try
+		{
+			GameSendMsg.GetServerTime_bw(DateTime.UtcNow.Ticks);
+			Client.Pump(() => serverTime != 0);
+		}
+		finally
+		{
+			Game.Instance.ServerTimes -= handler;
+		}
+		long now = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+		Assert.InRange(serverTime, now - 5000, now);
+		Assert.InRange(Game.GetServerTimeSeconds(), serverTime, now + 5000);
+	}
+
+	[Fact]
+	public void TheServerListShowsTheServerThePlayersRoleIsOn()
+	{
+		Client.LogIn();
+		S2CServerList list = null;
+		Game.OnS2CGetServer handler = l => list = l;
+		Game.Instance.OnS2CGetServerEvent += handler;
+		try
+		{
+			GameSendMsg.C2S_GETSERVERLIST();
+			Client.Pump(() => list != null);
+		}
+		finally
+		{
+			Game.Instance.OnS2CGetServerEvent -= handler;
+		}
+		PBRoleInfo me = Game.Instance.ClientRoleInfo;
+		Assert.Contains(list.servers, s => s.server_id == me.serverId && s.state == 1);
+		Assert.Contains(list.roles, r => r.server_id == me.serverId && r.role_id == me.role_id);
+	}
+
+	[Fact]
+	public void TheAccountScreenShowsUnboundAndBindingThroughTheSdkIsNotAvailable()
+	{
+		Client.LogIn();
+		// the SDK component on Global, signed in by the login (TestLogin=0)
+		FunPlus_SDK sdk = FunPlus_SDK.Instance;
+		GameObject screen = new GameObject("AccountUI");
+		UIButton bindBtn = screen.AddComponent<UIButton>();
+		bindBtn.isEnabled = false;
+		int bind = -1;
+		Game.OnBindAccount handler = b => bind = b;
+		Game.Instance.OnBindAccountEvent += handler;
+		try
+		{
+			// opening the screen asks the server for the bind state
+			screen.AddComponent<AccountUI>().bindBtn = bindBtn;
+			Client.Pump(() => bind != -1);
+			Assert.Equal(0, bind);
+			Assert.True(bindBtn.isEnabled);
+
+			// the SDK answers "not available": nothing is bound, so the server still has none
+			sdk.bindGoogle();
+			sdk.OpenHelpShift();
+			bind = -1;
+			GameSendMsg.C2SGetBindInfo();
+			Client.Pump(() => bind != -1);
+		}
+		finally
+		{
+			Game.Instance.OnBindAccountEvent -= handler;
+			UnityEngine.Object.DestroyImmediate(screen);
+		}
+		Assert.Equal(0, bind);
+		Assert.True(bindBtn.isEnabled);
+	}
+
+	[Fact]
+	public void BuyingAGoldPackEndsUnpaidAndCreditsNothing()
+	{
+		// the Pay table's gold pack (Assets/Resources/Data/Pay.tsv)
+		const int PayId = 1;
+		Client.LogIn();
+		Game game = Game.Instance;
+		long gold = game.ClientRoleInfo.gold;
+		PBIntKeyValue check = null;
+		string cargo = null;
+		bool goldUpdated = false;
+		Game.OnS2CPayCheck onCheck = c => check = c;
+		Game.OnS2CThroughArg onCargo = a => cargo = a;
+		Game.OnGoldUpdate onGold = () => goldUpdated = true;
+		game.S2CPayCheckEvent += onCheck;
+		game.S2CThroughArgEvent += onCargo;
+		game.GoldUpdate += onGold;
+		// the shop's entry for the pack, drawn from its row
+		GameObject entry = new GameObject("payInfo");
+		entry.SetActive(false);
+		payInfo pack = entry.AddComponent<payInfo>();
+		try
+		{
+			pack.moneyCount_Label = new GameObject("moneyCount_Label").AddComponent<UILabel>();
+			pack.payForMoney = new GameObject("payForMoney").AddComponent<UILabel>();
+			pack.IconSpr = new GameObject("IconSpr").AddComponent<UITexture>();
+			pack.moreMoney = new GameObject("moreMoney").AddComponent<UILabel>();
+			pack.xiangou = new GameObject("xiangou").AddComponent<UILabel>();
+			pack.remai = new GameObject("remai");
+			pack.button = new GameObject("button").AddComponent<UIButton>();
+			pack.topImg = new GameObject("topImg");
+			entry.SetActive(true);
+			pack.InitItemList(PayId);
+			Assert.Equal("500 G", pack.moneyCount_Label.text);
+			Assert.Equal("4.99", pack.payForMoney.text);
+
+			// the check lets the purchase go on to the store, which ends it unpaid
+			pack.Btn_Pay();
+			Client.Pump(() => cargo != null);
+			Client.Settle();
+		}
+		finally
+		{
+			game.S2CPayCheckEvent -= onCheck;
+			game.S2CThroughArgEvent -= onCargo;
+			game.GoldUpdate -= onGold;
+			UnityEngine.Object.DestroyImmediate(entry);
+		}
+		Assert.Equal(PayId, check.key);
+		Assert.Equal(0, check.value);
+		Assert.Equal("standin.gold1", SdkforWin.GoodsID);
+		Assert.False(goldUpdated);
+		Assert.Equal(gold, game.ClientRoleInfo.gold);
+	}
+
+	[Fact]
+	public void ATestChargeInTheClientsTestModeIsNotCreditedByTheServer()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		long gold = game.ClientRoleInfo.gold;
+		string cargo = null;
+		bool goldUpdated = false;
+		Game.OnS2CThroughArg onCargo = a => cargo = a;
+		Game.OnGoldUpdate onGold = () => goldUpdated = true;
+		game.S2CThroughArgEvent += onCargo;
+		game.GoldUpdate += onGold;
+		// SdkforWin.buyGold sends C2STestBuy in place of the store purchase
+		SdkforWin.isTestBuy = true;
+		try
+		{
+			SdkforWin.ThroughArgs("standin.gold1");
+			Client.Pump(() => cargo != null);
+			Client.Settle();
+		}
+		finally
+		{
+			SdkforWin.isTestBuy = false;
+			game.S2CThroughArgEvent -= onCargo;
+			game.GoldUpdate -= onGold;
+		}
+		Assert.False(goldUpdated);
+		Assert.Equal(gold, game.ClientRoleInfo.gold);
+	}
+
+	[Fact]
+	public void TheOffersListTheMonthlyCardWhichStaysUnboughtWhenItsPurchaseEndsUnpaid()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		long gold = game.ClientRoleInfo.gold;
+		int fullScreen = -1;
+		string cargo = null;
+		// as FullScreenReward: the offers' arrival asks which one the full-screen window shows
+		Game.OnPayReward onOffers = () => GameSendMsg.C2SFullScreenGet();
+		Game.OnFullScreen onFull = id => fullScreen = id;
+		Game.OnS2CThroughArg onCargo = a => cargo = a;
+		game.OnPayRewardEvt += onOffers;
+		game.FullScreenEvt += onFull;
+		game.S2CThroughArgEvent += onCargo;
+		try
+		{
+			GameSendMsg.C2SGetPayRewards();
+			Client.Pump(() => fullScreen != -1);
+			Assert.Equal(2, Game.PayMsg.PayRewardList.Count);
+			Assert.Contains(Game.PayMsg.PayRewardList, r => r.id == fullScreen);
+			S2CPayReward card = Assert.Single(Game.PayMsg.PayMonthRewardList);
+			Assert.Equal(3, card.specialGoods);
+
+			// as PayMonthRewardUI: the card goes to the store, which ends the purchase unpaid
+			SdkforWin.ThroughArgs(card.goodsId);
+			Client.Pump(() => cargo != null);
+			Client.Settle();
+			Assert.DoesNotContain(card.id, Game.PayMsg.HavaBuyMonthRewardList);
+			Assert.Contains(card, Game.PayMsg.PayMonthRewardList);
+		}
+		finally
+		{
+			game.OnPayRewardEvt -= onOffers;
+			game.FullScreenEvt -= onFull;
+			game.S2CThroughArgEvent -= onCargo;
+		}
+		Assert.Equal(gold, game.ClientRoleInfo.gold);
+	}
+
+	[Fact]
+	public void TheBattleTipSwitchIsSavedOnTheServerAndRedrawnFromTheRoleData()
+	{
+		const int BattleTip = 208;
+		Client.LogIn();
+		Game game = Game.Instance;
+		// as the switch does when it shows on (2): turn it off
+		GameSendMsg.C2SPushNotification(BattleTip, 0, false);
+		Client.Pump(() => game.RoleData.ContainsKey(BattleTip) && game.RoleData[BattleTip] == 0);
+
+		// the window opens once its children are set
+		GameObject panel = new GameObject("BattleVolumeControl");
+		panel.SetActive(false);
+		BattleVolumeControl control = panel.AddComponent<BattleVolumeControl>();
+		try
+		{
+			control.StateLabal = new GameObject("StateLabal").AddComponent<UILabel>();
+			control.StateFlag = new GameObject("StateFlag");
+			control.StateBgSpr = new GameObject("StateBgSpr").AddComponent<UISprite>();
+			panel.SetActive(true);
+			Assert.Equal("LM-zhaomukaiguan_huidi", control.StateBgSpr.spriteName);
+			Assert.False(game.IsShowBattaleTip);
+
+			control.OnClickChange();
+			Client.Pump(() => control.StateBgSpr.spriteName == "LM-zhaomukaiguan_lvdi");
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(panel);
+		}
+		Assert.Equal(2, game.RoleData[BattleTip]);
+		Assert.True(game.IsShowBattaleTip);
+	}
+
+	[Fact]
+	public void TheMusicSwitchSilencesTheBackgroundMusicAndIsKept()
+	{
+		Client.LogIn();
+		if (BackSoundMgr.Instance == null)
+		{
+			new GameObject("BackSoundMgr").AddComponent<BackSoundMgr>();
+		}
+		BackSoundMgr sound = BackSoundMgr.Instance;
+		GameObject panel = new GameObject("MusicVolumeControlPanel");
+		panel.SetActive(false);
+		MusicVolumeControlPanel control = panel.AddComponent<MusicVolumeControlPanel>();
+		try
+		{
+			control.BgStateFlag = new GameObject("BgStateFlag");
+			control.BgStateBgSpr = new GameObject("BgStateBgSpr").AddComponent<UISprite>();
+			control.MusicStateFlag = new GameObject("MusicStateFlag");
+			control.MusicStateBgSpr = new GameObject("MusicStateBgSpr").AddComponent<UISprite>();
+			panel.SetActive(true);
+			int before = sound.BgState;
+			control.OnClickChangeBg();
+			if (before == 0)
+			{
+				// it was off: on first, then off
+				control.OnClickChangeBg();
+			}
+			Assert.Equal(0, sound.BgState);
+			Assert.Equal(0, PlayerPrefs.GetInt("BgSound"));
+			Assert.Equal(0f, sound.BackgroudSoundRes.volume);
+			Assert.Equal("LM-zhaomukaiguan_huidi", control.BgStateBgSpr.spriteName);
+
+			control.OnClickChangeBg();
+			Assert.Equal(1, PlayerPrefs.GetInt("BgSound"));
+			Assert.Equal(1f, sound.BackgroudSoundRes.volume);
+			Assert.Equal("LM-zhaomukaiguan_lvdi", control.BgStateBgSpr.spriteName);
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(panel);
+		}
+	}
+
+	[Fact]
+	public void ALanguageChoiceIsIgnoredByABuildWithoutLanguagePacks()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		ExlRow row = ExlDataMgr.Language.GetRowById(1);
+		string saved = PlayerPrefs.GetString("SystemLanguage");
+		string current = game.languageStr;
+		GameObject item = new GameObject("SetItemValue_Language");
+		SetItemValue_Language language = item.AddComponent<SetItemValue_Language>();
+		try
+		{
+			language.desc = item.AddComponent<UILabel>();
+			language.image = item.AddComponent<UITexture>();
+			language.Init(row);
+			Assert.Equal(ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Language.LanguageName).ToString()), language.desc.text);
+			// LoaderConfig's IfContainLanguage=0: the click neither loads, saves nor sends a language
+			Assert.Equal(0, GameDataLoaderConfig.IfContainLanguage);
+			item.SendMessage("OnClick");
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(item);
+		}
+		Assert.Equal(saved, PlayerPrefs.GetString("SystemLanguage"));
+		Assert.Equal(current, game.languageStr);
+	}
+
+	[Fact]
+	public void TheGuideFindsAResourceTileNextToTheCity()
+	{
+		Client.LogIn();
+		S2CRoleCreateRss found = null;
+		Game.OnS2CGetARes handler = info => found = info;
+		Game.Instance.GetARes += handler;
+		try
+		{
+			GameSendMsg.FindResForGuide();
+			Client.Pump(() => found != null);
+		}
+		finally
+		{
+			Game.Instance.GetARes -= handler;
+		}
+		PBPoint city = Game.Instance.ClientRoleInfo.point;
+		Assert.True(found.isSuccess);
+		Assert.Equal(city.x + 2, found.rss.point.x);
+		Assert.Equal(city.y, found.rss.point.y);
+	}
+
+	[Fact]
+	public void CountdownsAndAmountsAreFormattedForTheScreens()
+	{
+		Assert.Equal("02:05", 125.ToMinuteSecondString());
+		Assert.Equal("01:02:05", 3725.ToMinuteSecondString());
+		Assert.Equal("24:00:00", 86400.ToDayHourMinuteSecondString());
+		Assert.Equal("01:02:05", 3725.ToSmartTimeFormatString());
+		Assert.Equal("70/01/02 01:00:00", 90000.ToTimeFormatString());
+		Assert.Equal("1970-01-02 00:00", Game.FormatTime(86400000, "yyyy-MM-dd HH:mm"));
+		Assert.Equal(4, Game.FormatTimeWeek(0));
+		Assert.Equal("1,002,003", 1002003.ToQianFenHaoString());
+		Assert.Equal("-1500", (-1500).ToQianFenHaoString());
+		Assert.Equal("999", GameCoinUtil.CoinFormat(999));
+		Assert.Equal("1.5K", GameCoinUtil.CoinFormat(1500));
+		Assert.Equal("2.5M", GameCoinUtil.CoinFormat(2500000));
+		Assert.Equal("9,999,999", GameCoinUtil.CoinFormat_new(9999999));
+		Assert.Equal("12.3M", GameCoinUtil.CoinFormat_new(12300000));
+	}
+
+	[Fact]
+	public void AServerGmCommandIsSentAndRunsNothing()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		long gold = game.ClientRoleInfo.gold;
+		bool goldUpdated = false;
+		long serverTime = 0;
+		Game.OnGoldUpdate onGold = () => goldUpdated = true;
+		Game.OnS2CGetServerTimes_bw onTime = t => serverTime = t;
+		game.GoldUpdate += onGold;
+		game.ServerTimes += onTime;
+		try
+		{
+			GMCommon.Execute("addgold  1000");
+			// the session goes on: the next request is answered
+			GameSendMsg.GetServerTime_bw(DateTime.UtcNow.Ticks);
+			Client.Pump(() => serverTime != 0);
+		}
+		finally
+		{
+			game.GoldUpdate -= onGold;
+			game.ServerTimes -= onTime;
+		}
+		Assert.False(goldUpdated);
+		Assert.Equal(gold, game.ClientRoleInfo.gold);
+	}
+}

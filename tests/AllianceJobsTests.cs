@@ -1,0 +1,608 @@
+using System.Collections.Generic;
+using net_pb;
+using Xunit;
+
+/// <summary>
+/// Jobs 38-47: the alliance screens' requests through GameSendMsg to the GameServer stand-in and back
+/// through the dispatcher to the Game events and AllianceMgr/DockMgr state the screens read. The server
+/// holds an open alliance ("OPN") and one that takes applications ("CLS"), led by roles it plays; a new
+/// alliance gets an application from a new such role.
+/// </summary>
+public class AllianceJobsTests
+{
+	private static int _created;
+
+	private static long MyRoleId
+	{
+		get { return Game.Instance.ClientRoleInfo.role_id; }
+	}
+
+	[Fact]
+	public void Job38_TheRecommendedListLeadsToJoiningAnOpenAlliance()
+	{
+		LeaveAnyAlliance();
+		PBAlliance open = FindInList("OPN");
+		bool joined = false;
+		Game.OnS2CAllianceJoinOrCreate onJoin = () => joined = true;
+		Game.Instance.AllianceJoinOrCreate += onJoin;
+		try
+		{
+			GameSendMsg.C2SAllianceJoin(open.id);
+			Client.Pump(() => joined);
+		}
+		finally
+		{
+			Game.Instance.AllianceJoinOrCreate -= onJoin;
+		}
+		Assert.True(Game.AlliancesMgr.AllianceState);
+		Assert.Equal(open.id, Game.AlliancesMgr.AllianceInfo.id);
+		Assert.True(Game.AlliancesMgr.isInMyAlliance(MyRoleId));
+	}
+
+	[Fact]
+	public void Job38_CreatingAnAllianceMakesThePlayerItsLeader()
+	{
+		LeaveAnyAlliance();
+		string name = "Test Fleet " + (++_created);
+		CreateAlliance(name);
+		Assert.True(Game.AlliancesMgr.AllianceState);
+		Assert.Equal(name, Game.AlliancesMgr.AllianceInfo.name);
+		Assert.Equal(MyRoleId, Game.AlliancesMgr.AllianceInfo.role_id);
+		Assert.Equal(5, Game.AlliancesMgr.GetRankByRoleID(MyRoleId));
+	}
+
+	[Fact]
+	public void Job38_AnAllianceThatTakesApplicationsOnlyRecordsTheApplication()
+	{
+		LeaveAnyAlliance();
+		PBAlliance closed = FindInList("CLS");
+		long applied = 0;
+		List<PBAlliance> myApplications = null;
+		Game.OnAllianceApplySuccess onApply = id => applied = id;
+		Game.OnAllianceGetMyApplyResp onList = list => myApplications = list;
+		Game.Instance.AllianceApplySuccess += onApply;
+		Game.Instance.AllianceGetMyApplyResp += onList;
+		try
+		{
+			GameSendMsg.C2SAllianceJoin(closed.id);
+			Client.Pump(() => applied != 0);
+			GameSendMsg.AllianceGetMyApplyList();
+			Client.Pump(() => myApplications != null);
+		}
+		finally
+		{
+			Game.Instance.AllianceApplySuccess -= onApply;
+			Game.Instance.AllianceGetMyApplyResp -= onList;
+		}
+		Assert.Equal(closed.id, applied);
+		Assert.False(Game.AlliancesMgr.AllianceState);
+		Assert.Contains(myApplications, a => a.id == closed.id);
+	}
+
+	[Fact]
+	public void Job39_PromotingAMemberRaisesItsRank()
+	{
+		PBPlayerInfo member = NewAllianceWithMember();
+		List<S2CAllianceRankChange> changes = null;
+		Game.OnAllianceChangeRank onRank = list => changes = list;
+		Game.Instance.AllianceChangeRank += onRank;
+		try
+		{
+			GameSendMsg.C2SAllianceOperate(4, member.role_id, string.Empty, string.Empty, null, string.Empty, null);
+			Client.Pump(() => changes != null);
+		}
+		finally
+		{
+			Game.Instance.AllianceChangeRank -= onRank;
+		}
+		Assert.Equal(member.role_id, changes[0].role_id);
+		Assert.Equal(2, Game.AlliancesMgr.GetRankByRoleID(member.role_id));
+	}
+
+	[Fact]
+	public void Job39_TheSummaryStatsGetEveryStatOfTheAlliance()
+	{
+		BeLeader();
+		bool got = false;
+		Game.OnAllianceStatInfo onStats = () => got = true;
+		Game.Instance.AllianceStatInfo += onStats;
+		try
+		{
+			// AllianceSummaryStats.InitAllianceStatInfo
+			GameSendMsg.AllianceStatInfo(Game.AlliancesMgr.AllianceInfo.id, Game.Instance._ServerID);
+			Client.Pump(() => got);
+		}
+		finally
+		{
+			Game.Instance.AllianceStatInfo -= onStats;
+		}
+		// the ratios 7, 13 and 35 of the screen read stats 1, 2, 9-12, 33 and 34
+		Assert.Equal(35, Game.AlliancesMgr.AllianceSummaryStats.Count);
+		Assert.Equal(0, Game.AlliancesMgr.AllianceSummaryStats[33]);
+	}
+
+	[Fact]
+	public void Job40_AcceptingAnApplicantMakesItAMember()
+	{
+		LeaveAnyAlliance();
+		CreateAlliance("Test Fleet " + (++_created));
+		PBPlayerInfo applicant = GetApplicants()[0];
+		S2CAllianceOperate reply = null;
+		bool memberChanged = false;
+		Game.OnAllianceOptResp onOpt = r => reply = r;
+		Game.OnAllianceChangeMember onMember = () => memberChanged = true;
+		Game.Instance.AllianceOptResp += onOpt;
+		Game.Instance.AllianceChangeMember += onMember;
+		try
+		{
+			// AllianceManageInvitesList's OK button on an applicant row (InvitesType 2)
+			GameSendMsg.C2SAllianceOperate(3, applicant.role_id, "1", string.Empty, null, applicant.role_name, null);
+			Client.Pump(() => reply != null && memberChanged);
+		}
+		finally
+		{
+			Game.Instance.AllianceOptResp -= onOpt;
+			Game.Instance.AllianceChangeMember -= onMember;
+		}
+		Assert.Equal(3, reply.opt_type);
+		Assert.Equal(applicant.role_id, reply.be_opt_role_id);
+		Assert.True(Game.AlliancesMgr.isInMyAlliance(applicant.role_id));
+	}
+
+	[Fact]
+	public void Job40_TheRecruitmentSwitchTurnsOpenRecruitmentOff()
+	{
+		LeaveAnyAlliance();
+		CreateAlliance("Test Fleet " + (++_created));
+		int before = Game.AlliancesMgr.AllianceInfo.recruit_state;
+		bool changed = false;
+		Game.OnAllianceChangeRecruitSuccess onRecruit = () => changed = true;
+		Game.Instance.AllianceChangeRecruitSuccess += onRecruit;
+		try
+		{
+			GameSendMsg.C2SAllianceOperate(8, 0L, string.Empty, string.Empty, null, string.Empty, null);
+			Client.Pump(() => changed);
+		}
+		finally
+		{
+			Game.Instance.AllianceChangeRecruitSuccess -= onRecruit;
+		}
+		Assert.Equal(1, before);
+		Assert.Equal(0, Game.AlliancesMgr.AllianceInfo.recruit_state);
+	}
+
+	[Fact]
+	public void Job41_RenamingTheAllianceChangesItsNameAndTag()
+	{
+		BeLeader();
+		string name = "Renamed Fleet " + (++_created);
+		bool renamed = false;
+		Game.OnAllianceChangeNameSuccess onName = () => renamed = true;
+		Game.Instance.AllianceChangeNameSuccess += onName;
+		try
+		{
+			GameSendMsg.C2SAllianceOperate((int)PBAllianceOP.APBedit_alliance, 0, name, "RNM");
+			Client.Pump(() => renamed);
+		}
+		finally
+		{
+			Game.Instance.AllianceChangeNameSuccess -= onName;
+		}
+		Assert.Equal(name, Game.AlliancesMgr.AllianceInfo.name);
+		Assert.Equal("RNM", Game.AlliancesMgr.AllianceInfo.tag);
+	}
+
+	[Fact]
+	public void Job41_DisbandingTheAllianceLeavesThePlayerWithoutOne()
+	{
+		BeLeader();
+		Disband();
+		Assert.False(Game.AlliancesMgr.AllianceState);
+		Assert.Equal(0, Game.AlliancesMgr.AllianceInfo.id);
+	}
+
+	[Fact]
+	public void Job41_AMemberLeavingIsNoLongerInTheAlliance()
+	{
+		LeaveAnyAlliance();
+		long open = FindInList("OPN").id;
+		bool joined = false;
+		Game.OnS2CAllianceJoinOrCreate onJoin = () => joined = true;
+		Game.Instance.AllianceJoinOrCreate += onJoin;
+		try
+		{
+			GameSendMsg.C2SAllianceJoin(open);
+			Client.Pump(() => joined);
+		}
+		finally
+		{
+			Game.Instance.AllianceJoinOrCreate -= onJoin;
+		}
+		Leave();
+		Assert.False(Game.AlliancesMgr.AllianceState);
+		Assert.Equal(0, Game.AlliancesMgr.SelfRank);
+		// the alliance goes on without the player
+		Assert.Equal(open, FindInList("OPN").id);
+	}
+
+	[Fact]
+	public void Job42_OpeningAGiftRaisesTheGiftExperience()
+	{
+		LeaveAnyAlliance();
+		CreateAlliance("Test Fleet " + (++_created));
+		PBAllianceGift gift = Game.AlliancesMgr.AllianceInfo.gifts.Find(g => g.state == 0);
+		long expBefore = Game.AlliancesMgr.AllianceInfo.gift_exp;
+		S2CAllianceOperate reply = null;
+		Game.OnAllianceOptResp onOpt = r => reply = r;
+		Game.Instance.AllianceOptResp += onOpt;
+		try
+		{
+			// AllianceGiftsList's open button
+			GameSendMsg.C2SAllianceOperate(120, gift.index, "1", "", null, gift.type.ToString());
+			Client.Pump(() => reply != null);
+		}
+		finally
+		{
+			Game.Instance.AllianceOptResp -= onOpt;
+		}
+		Assert.Equal(120, reply.opt_type);
+		Assert.Equal("1", reply.extend);
+		Assert.Equal(gift.index, reply.be_opt_role_id);
+		Assert.True(Game.AlliancesMgr.AllianceInfo.gift_exp > expBefore);
+	}
+
+	[Fact]
+	public void Job43_APostedCommentComesBackForTheBoard()
+	{
+		BeLeader();
+		PBAllianceComment posted = null;
+		Game.OnAlliancePostCommentSuccess onPost = c => posted = c;
+		Game.Instance.AlliancePostCommentSuccess += onPost;
+		try
+		{
+			GameSendMsg.AlliancePostComment("" + Game.AlliancesMgr.AllianceInfo.id, "Fair winds");
+			Client.Pump(() => posted != null);
+		}
+		finally
+		{
+			Game.Instance.AlliancePostCommentSuccess -= onPost;
+		}
+		Assert.Equal("Fair winds", posted.message);
+		Assert.Equal(Game.Instance.ClientRoleInfo.city_name, posted.save_role_name);
+	}
+
+	[Fact]
+	public void Job43_TheEventLogShowsTheMembersJoining()
+	{
+		BeLeader();
+		List<PBAllianceEvent> events = null;
+		Game.OnAllianceEvent onEvents = list => events = list;
+		Game.Instance.OnGetAllianceEvent += onEvents;
+		try
+		{
+			GameSendMsg.AllianceGetEvent(0);
+			Client.Pump(() => events != null);
+		}
+		finally
+		{
+			Game.Instance.OnGetAllianceEvent -= onEvents;
+		}
+		Assert.Contains(events, e => e.@params.Contains(Game.Instance.ClientRoleInfo.city_name));
+	}
+
+	[Fact]
+	public void Job42_TheStoreSellsAnItemForLoyalty()
+	{
+		HelpAStore(NewAllianceWithMember());
+		long loyalty = Game.Instance.ClientRoleInfo.loyalty;
+		int bought = 0;
+		Game.OnS2CAllianceStoreItemBuy onBuy = id => bought = id;
+		Game.Instance.AllianceStoreItemBuy += onBuy;
+		try
+		{
+			GameSendMsg.C2SAllianceBuyItem(20001);
+			Client.Pump(() => bought != 0);
+		}
+		finally
+		{
+			Game.Instance.AllianceStoreItemBuy -= onBuy;
+		}
+		Assert.Equal(20001, bought);
+		Assert.True(Game.Instance.ClientRoleInfo.loyalty < loyalty);
+		Assert.Contains(Game.ItemsMgr.ItemAllList, i => i.item_id == 20001);
+	}
+
+	[Fact]
+	public void Job44_HelpingAnAllysStrongholdStoreCountsTheHelp()
+	{
+		PBPlayerInfo member = NewAllianceWithMember();
+		long loyalty = Game.Instance.ClientRoleInfo.loyalty;
+		PBTowerStore store = HelpAStore(member);
+		Assert.Contains(MyRoleId, store.helpedRoles);
+		Assert.True(Game.Instance.ClientRoleInfo.loyalty > loyalty);
+	}
+
+	[Fact]
+	public void Job44_ResourcesSentToTheNewStrongholdAreStoredForThePlayer()
+	{
+		LeaveAnyAlliance();
+		CreateAlliance("Test Fleet " + (++_created));
+		// WorldResInfo's build button on an empty tile
+		PBPoint tile = new PBPoint();
+		tile.x = Game.Instance.ClientRoleInfo.point.x + 3;
+		tile.y = Game.Instance.ClientRoleInfo.point.y;
+		GameSendMsg.C2SAllianceOperate((int)AllianceOperate.ALLIANCE_OPERATE_BUILD, 0, string.Empty, string.Empty, null, string.Empty, tile);
+		Client.Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null);
+		Assert.Equal(tile.x, Game.AlliancesMgr.AllianceInfo.towerPoint.x);
+
+		// AllianceTowerResOpt's send button: a CVPResOptTo march of 1000 oil to the stronghold
+		if (World.Instance == null)
+		{
+			UnityEngine.GameObject go = new UnityEngine.GameObject("World");
+			go.AddComponent<World>();
+			go.SetActive(false);
+		}
+		PBNeedResource oil = new PBNeedResource();
+		oil.resource_id = (int)ResourceType.OIL;
+		oil.value = 1000;
+		WorldUnit toUnit = World.TransformLandToUnit(tile.x, tile.y);
+		PBTowerStore stored = null;
+		Game.OnAllianceTowerOptInfo onStore = s => stored = s;
+		Game.Instance.AllianceTowerResOptEvent += onStore;
+		try
+		{
+			GameSendMsg.C2SMarch(WorldMarchEnum.CVPResOptTo, toUnit.x, toUnit.y, 0, 0, 0, 0, null, 0, -1, new List<PBNeedResource> { oil });
+			Client.Pump(() => stored != null);
+		}
+		finally
+		{
+			Game.Instance.AllianceTowerResOptEvent -= onStore;
+		}
+		Assert.Equal(MyRoleId, Game.AlliancesMgr.SelfTowerResOptInfo.roleId);
+		Assert.Equal(1000, Game.AlliancesMgr.SelfTowerResOptInfo.res[0].arg1);
+	}
+
+	/// <summary>The member's store at the stronghold (AllianceTowerUI's list), helped.</summary>
+	private static PBTowerStore HelpAStore(PBPlayerInfo member)
+	{
+		bool stores = false;
+		Game.OnS2CGetTowerResLater onStores = () => stores = true;
+		Game.Instance.S2CGetTowerResLaterEvent += onStores;
+		try
+		{
+			GameSendMsg.C2SGetAlliacnePartList((int)AlliancePartListOpt.TOWERRES_OPT);
+			Client.Pump(() => stores);
+		}
+		finally
+		{
+			Game.Instance.S2CGetTowerResLaterEvent -= onStores;
+		}
+		PBTowerStore store = Game.AlliancesMgr.AllianceResOptInfoList.Find(s => s.roleId == member.role_id);
+		List<PBIntLongKeyValue> helps = null;
+		Game.OnAllianceTowerResHelp onHelp = list => helps = list;
+		Game.Instance.AllianceTowerResHelpEvent += onHelp;
+		try
+		{
+			// AllianceTowerResOptList's help button sends the store owner's role id
+			GameSendMsg.AllianceTowerResHelp(store.roleId);
+			Client.Pump(() => helps != null);
+		}
+		finally
+		{
+			Game.Instance.AllianceTowerResHelpEvent -= onHelp;
+		}
+		Assert.Equal(store.marchId, helps[0].key);
+		// the loyalty the help earns comes after it
+		Client.Settle();
+		return store;
+	}
+
+	[Fact]
+	public void Job45_TheMarketplaceGivesTheMarchTimeToAMember()
+	{
+		PBPlayerInfo member = NewAllianceWithMember();
+		int time = -1;
+		Game.OnMarketHelpTime onTime = t => time = t;
+		Game.Instance.MarketHelpTime += onTime;
+		try
+		{
+			GameSendMsg.C2SMarketHelpTime(member.user_id, member.role_id);
+			Client.Pump(() => time >= 0);
+		}
+		finally
+		{
+			Game.Instance.MarketHelpTime -= onTime;
+		}
+		Assert.True(time > 0);
+	}
+
+	[Fact]
+	public void Job46_TheWarHallListsTheAlliancesRallies()
+	{
+		PBPlayerInfo member = NewAllianceWithMember();
+		S2CAllianceMarches marches = null;
+		Game.OnHallWarAllianceMarches onMarches = m => marches = m;
+		Game.Instance.HallWarAllianceMarches += onMarches;
+		try
+		{
+			GameSendMsg.HallOfWarAllianceMarches();
+			Client.Pump(() => marches != null);
+		}
+		finally
+		{
+			Game.Instance.HallWarAllianceMarches -= onMarches;
+		}
+		PBMarchInfo rally = Assert.Single(marches.rally_marches);
+		Assert.Equal(member.role_id, rally.roleId);
+		Assert.Equal((int)WorldMarchEnum.PVERally, rally.marchType);
+	}
+
+	[Fact]
+	public void Job47_AnAllysReinforcementSentHomeLeavesTheEmbassy()
+	{
+		PBPlayerInfo member = NewAllianceWithMember();
+		List<PBMarchInfo> reinforces = null;
+		Game.OnEmbassyReinforcesSuccess onList = list => reinforces = list;
+		Game.Instance.EmbassyReinforcesSuccess += onList;
+		try
+		{
+			GameSendMsg.EmbassyPlayerReinforces(Game.Instance.ClientRoleInfo.point.x, Game.Instance.ClientRoleInfo.point.y);
+			Client.Pump(() => reinforces != null);
+		}
+		finally
+		{
+			Game.Instance.EmbassyReinforcesSuccess -= onList;
+		}
+		PBMarchInfo reinforce = Assert.Single(reinforces);
+		Assert.Equal(member.role_id, reinforce.roleId);
+		int sentHome = 0;
+		Game.OnEmbassySendOneSuccess onHome = id => sentHome = id;
+		Game.Instance.EmbassySendOneSuccess += onHome;
+		try
+		{
+			GameSendMsg.EmbassySendOneHome(reinforce.marchId);
+			Client.Pump(() => sentHome != 0);
+		}
+		finally
+		{
+			Game.Instance.EmbassySendOneSuccess -= onHome;
+		}
+		Assert.Equal(reinforce.marchId, sentHome);
+	}
+
+	/// <summary>The list's alliance with this tag (AllianceJoinUI's recommended list).</summary>
+	private static PBAlliance FindInList(string tag)
+	{
+		Client.LogIn();
+		bool listed = false;
+		Game.OnS2CGetAllicesList onList = () => listed = true;
+		Game.Instance.AllicesList += onList;
+		try
+		{
+			GameSendMsg.C2SAllianceList();
+			Client.Pump(() => listed);
+		}
+		finally
+		{
+			Game.Instance.AllicesList -= onList;
+		}
+		return Game.AlliancesMgr.AllianceList.Find(a => a.tag == tag);
+	}
+
+	private static void CreateAlliance(string name)
+	{
+		bool created = false;
+		Game.OnS2CAllianceJoinOrCreate onCreate = () => created = true;
+		Game.Instance.AllianceJoinOrCreate += onCreate;
+		try
+		{
+			GameSendMsg.C2SCreatAlliance(name, "T" + _created, "1");
+			Client.Pump(() => created);
+		}
+		finally
+		{
+			Game.Instance.AllianceJoinOrCreate -= onCreate;
+		}
+	}
+
+	private static List<PBPlayerInfo> GetApplicants()
+	{
+		bool listed = false;
+		Game.OnAllianceApplyListResp onList = () => listed = true;
+		Game.Instance.AllianceApplyListResp += onList;
+		try
+		{
+			GameSendMsg.AllianceGetApplyList();
+			Client.Pump(() => listed);
+		}
+		finally
+		{
+			Game.Instance.AllianceApplyListResp -= onList;
+		}
+		return Game.AlliancesMgr.ApplicantsInvites;
+	}
+
+	/// <summary>A new alliance of the player's, with its applicant taken in as a member.</summary>
+	private static PBPlayerInfo NewAllianceWithMember()
+	{
+		LeaveAnyAlliance();
+		CreateAlliance("Test Fleet " + (++_created));
+		PBPlayerInfo applicant = GetApplicants()[0];
+		bool joined = false;
+		Game.OnAllianceChangeMember onMember = () => joined = true;
+		Game.Instance.AllianceChangeMember += onMember;
+		try
+		{
+			GameSendMsg.C2SAllianceOperate(3, applicant.role_id, "1", string.Empty, null, applicant.role_name, null);
+			Client.Pump(() => joined);
+		}
+		finally
+		{
+			Game.Instance.AllianceChangeMember -= onMember;
+		}
+		return applicant;
+	}
+
+	/// <summary>Leader of an alliance: the present one, or else a new one.</summary>
+	private static void BeLeader()
+	{
+		Client.LogIn();
+		if (Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.role_id == MyRoleId)
+		{
+			return;
+		}
+		LeaveAnyAlliance();
+		CreateAlliance("Test Fleet " + (++_created));
+	}
+
+	/// <summary>
+	/// Out of any alliance: the leader disbands it (AllianceLeaveOrDismissS's second confirmation), a
+	/// member leaves it (its first).
+	/// </summary>
+	private static void LeaveAnyAlliance()
+	{
+		Client.LogIn();
+		if (!Game.AlliancesMgr.AllianceState)
+		{
+			return;
+		}
+		if (Game.AlliancesMgr.AllianceInfo.role_id == MyRoleId)
+		{
+			Disband();
+			return;
+		}
+		Leave();
+	}
+
+	private static void Leave()
+	{
+		bool left = false;
+		Game.OnAllianceLeave onLeave = () => left = true;
+		Game.Instance.AllianceLeave += onLeave;
+		try
+		{
+			GameSendMsg.C2SAllianceOperate((int)S2CAllianceAction.AA_LEAVE, 0, string.Empty, string.Empty, null, string.Empty, null);
+			Client.Pump(() => left);
+		}
+		finally
+		{
+			Game.Instance.AllianceLeave -= onLeave;
+		}
+	}
+
+	private static void Disband()
+	{
+		bool disbanded = false;
+		Game.OnAllianceDisMiss onDismiss = () => disbanded = true;
+		Game.Instance.AllianceDisMiss += onDismiss;
+		try
+		{
+			GameSendMsg.C2SAllianceOperate((int)S2CAllianceAction.AA_DISMISS, 0, string.Empty, string.Empty, null, string.Empty, null);
+			Client.Pump(() => disbanded);
+		}
+		finally
+		{
+			Game.Instance.AllianceDisMiss -= onDismiss;
+		}
+	}
+}

@@ -1,0 +1,358 @@
+using System.Collections.Generic;
+using net_pb;
+using Xunit;
+
+/// <summary>
+/// Jobs 21-27: items and boosts, free rewards, the wishing well, empire and daily quests with the
+/// activity chests, timed events and VIP, each through GameSendMsg, the GameServer stand-in and the
+/// dispatcher to the Game event and the manager state the screens read.
+/// </summary>
+public class ItemsJobsTests
+{
+	// the stand-in's catalogue: an oil pack, VIP points, VIP time, a boost
+	const int OilPack = 20001;
+	const int VipPoints = 20101;
+	const int VipTime = 20102;
+	const int Boost = 20201;
+
+	[Fact]
+	public void BuyingAnItemTakesItsGoldAndPutsItInTheBag()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		long gold = game.ClientRoleInfo.gold;
+		int owned = Game.ItemsMgr.ItemOwnCount(OilPack);
+		int bought = 0;
+		Game.OnItemBuySuccess handler = id => bought = id;
+		game.ItemBuySuccess += handler;
+		try
+		{
+			GameSendMsg.C2SItemBuy(OilPack);
+			Client.Pump(() => bought != 0);
+		}
+		finally
+		{
+			game.ItemBuySuccess -= handler;
+		}
+		Assert.Equal(OilPack, bought);
+		Assert.Equal(owned + 1, Game.ItemsMgr.ItemOwnCount(OilPack));
+		Assert.Equal(gold - 10, game.ClientRoleInfo.gold);
+		// the bag's resources tab (ItemGroup 2 in Item.tsv)
+		Assert.Contains(Game.ItemsMgr.ResourcesItem, item => item.item_id == OilPack);
+	}
+
+	[Fact]
+	public void UsingABoostItemStartsTheBoostThePanelCountsDown()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		bool bought = false;
+		int used = 0;
+		bool updated = false;
+		Game.OnItemBuySuccess buy = id => bought = true;
+		Game.OnS2CItemUseSuccess use = id => used = id;
+		Game.OnBuffUpdate buff = () => updated = true;
+		game.ItemBuySuccess += buy;
+		game.ItemUseSuccess += use;
+		game.BuffUpdate += buff;
+		try
+		{
+			GameSendMsg.C2SItemBuy(Boost);
+			Client.Pump(() => bought);
+			int owned = Game.ItemsMgr.ItemOwnCount(Boost);
+			GameSendMsg.C2SItemUSe(Boost, 1);
+			Client.Pump(() => used != 0 && updated);
+			Assert.Equal(owned - 1, Game.ItemsMgr.ItemOwnCount(Boost));
+		}
+		finally
+		{
+			game.ItemBuySuccess -= buy;
+			game.ItemUseSuccess -= use;
+			game.BuffUpdate -= buff;
+		}
+		Assert.Equal(Boost, used);
+		PBBoostsLimitCount running = BufferMgr.itemUserBuff[Boost];
+		Assert.True(running.end_time > Game.GetServerTimeSeconds() / 1000);
+	}
+
+	[Fact]
+	public void ClaimingTheDaysLoginRewardMarksItClaimedAndGivesItsItem()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		int id = Game.LoginRewardMgr.LastRewardDay + 1;
+		int owned = Game.ItemsMgr.ItemOwnCount(OilPack);
+		PBReward got = null;
+		Game.OnGetLoginRewardRespDelagate handler = reward => got = reward;
+		game.GetLoginRewardResp += handler;
+		try
+		{
+			GameSendMsg.C2SGetLoginReward(id);
+			Client.Pump(() => got != null);
+		}
+		finally
+		{
+			game.GetLoginRewardResp -= handler;
+		}
+		Assert.Equal(id, Game.LoginRewardMgr.LastRewardDay);
+		Assert.True(Game.LoginRewardMgr.UnlockRewardBtn);
+		Assert.Equal(owned + got.arg2, Game.ItemsMgr.ItemOwnCount((int)got.arg1));
+	}
+
+	[Fact]
+	public void AGiftCodeGivesItsRewardsOnceOnly()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		List<PBReward> got = null;
+		Game.OnS2CUseExchange handler = rewards => got = rewards;
+		game.UseExchangeEvent += handler;
+		try
+		{
+			GameSendMsg.C2S_USE_SERIAL("STANDIN", 1);
+			Client.Pump(() => got != null);
+			Assert.NotEmpty(got);
+			got = null;
+			GameSendMsg.C2S_USE_SERIAL("STANDIN", 1);
+			Client.Settle();
+		}
+		finally
+		{
+			game.UseExchangeEvent -= handler;
+		}
+		Assert.Null(got);
+	}
+
+	[Fact]
+	public void AnOnlineGiftAskedForEarlyTellsTheTimeLeft()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		S2COnlineRewardInfo got = null;
+		Game.OnS2COnlineRewardInfo handler = info => got = info;
+		game.OnlineRewardInfo += handler;
+		try
+		{
+			GameSendMsg.C2SOnlineRewardEnd();
+			Client.Pump(() => got != null);
+		}
+		finally
+		{
+			game.OnlineRewardInfo -= handler;
+		}
+		Assert.False(Game.RewardMgr.CanGetReward);
+		Assert.True(Game.RewardMgr.CountDown > 0);
+	}
+
+	[Fact]
+	public void TheWishingWellsFreeDrawLandsOnACellAndGivesItsReward()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		S2CNewWishInfo got = null;
+		Game.OnWishRespDelagate handler = info => got = info;
+		game.WishingResp += handler;
+		try
+		{
+			GameSendMsg.C2SUnlockLottery();
+			GameSendMsg.C2SGetLotteryInfo();
+			Client.Pump(() => Game.LotteryMgr.LotteryList.Count > 0 && game.RoleData[(int)eRoleAttr.LotteryFreeCount] > 0);
+			int owned = Game.ItemsMgr.ItemOwnCount(OilPack);
+			GameSendMsg.C2SWish(1, 0.5f);
+			Client.Pump(() => got != null);
+			Assert.Equal(owned + got.reward.arg2, Game.ItemsMgr.ItemOwnCount((int)got.reward.arg1));
+		}
+		finally
+		{
+			game.WishingResp -= handler;
+		}
+		Assert.InRange(got.location, 1, Game.LotteryMgr.LotteryList.Count);
+		Assert.Equal(0, game.RoleData[(int)eRoleAttr.LotteryFreeCount]);
+	}
+
+	[Fact]
+	public void CollectingAnEmpireQuestMovesItToTheCollectedQuests()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		const int quest = 20010102;
+		S2CMissionInfo got = null;
+		Game.OnS2CMainMissionResp handler = info => got = info;
+		game.MainMissionRespEvt += handler;
+		try
+		{
+			GameSendMsg.C2SDeliverMission(1, quest);
+			Client.Pump(() => got != null);
+		}
+		finally
+		{
+			game.MainMissionRespEvt -= handler;
+		}
+		Assert.Contains(Game.QuestMgr.CollectedQuests, q => q.id == quest && q.state == EmpireQuestState.Collected);
+		Assert.DoesNotContain(Game.QuestMgr.EmpireQuestFinished, q => q.id == quest);
+	}
+
+	[Fact]
+	public void ADailyMissionStartedFinishesAndIsCollectedFromItsList()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		bool listed = false;
+		S2CDailyMissionInfo changed = null;
+		Game.OnS2CDailyMission list = info => listed = true;
+		Game.OnS2CDailyMissionResp resp = info => changed = info;
+		game.DailyMissionEvt += list;
+		game.DailyMissionRespEvt += resp;
+		try
+		{
+			GameSendMsg.C2SDailyMissionRefresh(0, 0);
+			Client.Pump(() => listed);
+			S2CDailyMissionInfo mission = Game.QuestMgr.dailyMissionList.Find(m => m.state == 0);
+			GameSendMsg.C2SDoDailyMission(mission.id, mission.type);
+			Client.Pump(() => changed != null);
+			Assert.Equal(2, Game.QuestMgr.dailyMissionList.Find(m => m.id == mission.id).state);
+			changed = null;
+			GameSendMsg.C2SDeliverMission(mission.type, mission.id);
+			Client.Pump(() => changed != null);
+			Assert.DoesNotContain(Game.QuestMgr.dailyMissionList, m => m.id == mission.id);
+		}
+		finally
+		{
+			game.DailyMissionEvt -= list;
+			game.DailyMissionRespEvt -= resp;
+		}
+	}
+
+	[Fact]
+	public void ACollectedMissionsActivityPointsOpenTheFirstChest()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		bool listed = false;
+		S2CDailyMissionInfo changed = null;
+		bool opened = false;
+		Game.OnS2CDailyMission list = info => listed = true;
+		Game.OnS2CDailyMissionResp resp = info => changed = info;
+		Game.OnActiveDailyBox box = () => opened = true;
+		game.DailyMissionEvt += list;
+		game.DailyMissionRespEvt += resp;
+		game.ActiveDailyBoxEve += box;
+		try
+		{
+			GameSendMsg.C2SDailyMissionRefresh(0, 0);
+			Client.Pump(() => listed);
+			S2CDailyMissionInfo mission = Game.QuestMgr.VIPMissionList.Find(m => m.state == 0);
+			GameSendMsg.C2SDoDailyMission(mission.id, mission.type);
+			Client.Pump(() => changed != null);
+			changed = null;
+			GameSendMsg.C2SDeliverMission(mission.type, mission.id);
+			Client.Pump(() => changed != null);
+			GameSendMsg.C2SActiveDailyBox(1);
+			Client.Pump(() => opened);
+		}
+		finally
+		{
+			game.DailyMissionEvt -= list;
+			game.DailyMissionRespEvt -= resp;
+			game.ActiveDailyBoxEve -= box;
+		}
+		Assert.Contains(Game.ActiveDailyMgr.ScoreList, s => s.value >= 10);
+		Assert.Contains(Game.ActiveDailyMgr.BoxList, b => b.key == 1 && b.value == 1);
+	}
+
+	[Fact]
+	public void AnEventsDetailGetsThePointsBeforeTheRewardTargets()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		S2CEventInfo info = null;
+		long pointsAtRewards = -1;
+		S2CEventRewards rewards = null;
+		Game.OnS2CEventInfo infoHandler = m => info = m;
+		Game.OnS2CEventRewards rewardsHandler = m => { rewards = m; pointsAtRewards = info != null ? info.user_point : -1; };
+		game.EventInfo += infoHandler;
+		game.S2CEventRewardsHandle += rewardsHandler;
+		try
+		{
+			GameSendMsg.C2SEventInfo(1);
+			Client.Pump(() => rewards != null);
+		}
+		finally
+		{
+			game.EventInfo -= infoHandler;
+			game.S2CEventRewardsHandle -= rewardsHandler;
+		}
+		Assert.True(pointsAtRewards > 0);
+		Assert.Equal(3, rewards.rewards.Count);
+	}
+
+	[Fact]
+	public void AnEventsRankingListsThePlayer()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		S2CEventRanking got = null;
+		Game.OnS2CEventRank handler = m => got = m;
+		game.S2CEventRankHandle += handler;
+		try
+		{
+			GameSendMsg.C2SEventRank(1);
+			Client.Pump(() => got != null);
+		}
+		finally
+		{
+			game.S2CEventRankHandle -= handler;
+		}
+		Assert.Equal(1, got.eventId);
+		Assert.Contains(got.ranking, r => r.role_id == game.ClientRoleInfo.role_id);
+	}
+
+	[Fact]
+	public void UsingABoughtVipTimeItemActivatesVip()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		long before = game.ClientRoleInfo.vip_expire_time;
+		bool bought = false;
+		bool timed = false;
+		Game.OnItemBuySuccess buy = id => bought = true;
+		Game.OnS2CVIPTime handler = () => timed = true;
+		game.ItemBuySuccess += buy;
+		game.VIPTime += handler;
+		try
+		{
+			GameSendMsg.C2SItemBuy(VipTime);
+			Client.Pump(() => bought);
+			GameSendMsg.C2SItemUSe(VipTime, 1);
+			Client.Pump(() => timed);
+		}
+		finally
+		{
+			game.ItemBuySuccess -= buy;
+			game.VIPTime -= handler;
+		}
+		Assert.True(game.ClientRoleInfo.vip_expire_time > before);
+		Assert.True(Game.VIPMgr.GetifActive());
+	}
+
+	[Fact]
+	public void BuyingAndUsingVipPointsRaisesThePoints()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		int before = game.ClientRoleInfo.vip_point;
+		bool pointed = false;
+		Game.OnS2CVIPPoint handler = () => pointed = true;
+		game.VIPPoint += handler;
+		try
+		{
+			GameSendMsg.C2SItemBuyAndUse(VipPoints, 0);
+			Client.Pump(() => pointed);
+		}
+		finally
+		{
+			game.VIPPoint -= handler;
+		}
+		Assert.Equal(before + 500, game.ClientRoleInfo.vip_point);
+	}
+}

@@ -1,0 +1,343 @@
+using net_pb;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Jobs 48-54: the world map's requests through GameSendMsg to the GameServer stand-in and back
+/// through the dispatcher to the Game events and the managers the world screens read. The stand-in's
+/// sea holds the roles' cities and the great wonder; nobody is king.
+/// </summary>
+public class WorldJobsTests
+{
+	private static PBPoint MyCity
+	{
+		get { return Game.Instance.ClientRoleInfo.point; }
+	}
+
+	/// <summary>
+	/// The logged-in client in the city, whose scene holds the world map (World) with the prefabs that
+	/// draw a march on it: the fleet (Direction and MarchAnimation rows name it) and its route line.
+	/// </summary>
+	private static void InTheCityWithTheWorldLoaded()
+	{
+		Client.LogIn();
+		StandIn.RegisterPrefab("Prefabs/Animation/WorldMarchAni", () =>
+		{
+			GameObject root = new GameObject("WorldMarchAni");
+			root.AddComponent<TweenPosition>().enabled = false;
+			WorldMarchItem item = root.AddComponent<WorldMarchItem>();
+			item.AC = new GameObject("AC");
+			item.AC.transform.parent = root.transform;
+			item.AcSpr = Widget<UISprite>(item.AC, "AcSpr");
+			item.Ships = new UISprite[0];
+			item.image = Widget<UITexture>(item.AC, "image");
+			item.roleName = Widget<UILabel>(root, "roleName");
+			return root;
+		});
+		StandIn.RegisterPrefab("Prefabs/Animation/LineAniPrefab", () =>
+		{
+			GameObject line = new GameObject("LineAniPrefab");
+			line.AddComponent<UISprite>();
+			return line;
+		});
+	}
+
+	/// <summary>
+	/// Sends a fleet of the first formation to a tile near the city, as DockFormationInfo does, and
+	/// returns the march the server reported.
+	/// </summary>
+	private static PBMarchInfo SendFleet(WorldMarchEnum type)
+	{
+		WorldUnit target = World.TransformLandToUnit(MyCity.x + 2, MyCity.y + 4);
+		return March(() => GameSendMsg.C2SMarch(type, target.x, target.y, -1, -1, 1));
+	}
+
+	private static PBMarchInfo March(System.Action send)
+	{
+		PBMarchInfo sent = null;
+		Game.OnS2CPlayerMarchChange onChange = m => sent = m;
+		Game.Instance.S2CPlayerMarchChangeEvt += onChange;
+		try
+		{
+			send();
+			Client.Pump(() => sent != null);
+		}
+		finally
+		{
+			Game.Instance.S2CPlayerMarchChangeEvt -= onChange;
+		}
+		return sent;
+	}
+
+	[Fact]
+	public void Job48_TheMapAroundTheCityShowsTheCityOnItsTile()
+	{
+		InTheCityWithTheWorldLoaded();
+		S2CRsses around = null;
+		Game.OnS2CWorldLandResDataDel onData = r => around = r;
+		Game.Instance.S2CWorldLandResDataEvt += onData;
+		try
+		{
+			// as World.DisplayWorld asks for the block around the screen centre
+			GameSendMsg.GetWorldBuildLandData(MyCity.x, MyCity.y, 5, 16, Game.Instance._ServerID);
+			Client.Pump(() => around != null);
+		}
+		finally
+		{
+			Game.Instance.S2CWorldLandResDataEvt -= onData;
+		}
+		PBRss city = around.rsses.Find(r => r.roleId == Game.Instance.ClientRoleInfo.role_id);
+		Assert.NotNull(city);
+		Assert.Equal((int)PBResType.RES_CITY, city.type);
+		Assert.Equal(MyCity.x, city.point.x);
+		Assert.Equal(MyCity.y, city.point.y);
+		Assert.Equal(Game.Instance.ClientRoleInfo.city_name, city.roleName);
+		// and the map has put it on the city's tile
+		WorldUnit tile = World.TransformLandToUnit(MyCity.x, MyCity.y);
+		Assert.Equal(city.roleId, World.Instance.GetWorldLandData(tile.x, tile.y).res.roleId);
+	}
+
+	[Fact]
+	public void Job48_EnteringTheWorldAsksForTheKingAndLeavingItTellsTheServer()
+	{
+		InTheCityWithTheWorldLoaded();
+		long king = -1;
+		Game.OnS2CWorldKingID onKing = id => king = id;
+		Game.Instance.S2CWorldKingIDEvt += onKing;
+		if (WorldBattleManager.Instance == null)
+		{
+			new GameObject("WorldBattleManager").AddComponent<WorldBattleManager>();
+		}
+		try
+		{
+			// the main button: to the world
+			WorldUIMain.Instance.OnSceneChange();
+			Assert.True(WorldUIMain.Instance.isInWorld);
+			Client.Pump(() => king != -1);
+			// and back to the city
+			WorldUIMain.Instance.OnSceneChange();
+			Client.Settle();
+		}
+		finally
+		{
+			Game.Instance.S2CWorldKingIDEvt -= onKing;
+		}
+		Assert.False(WorldUIMain.Instance.isInWorld);
+		Assert.Equal(0, World.Instance.KingRoleId);
+	}
+
+	[Fact]
+	public void Job49_AFleetSentToATileIsListedAsMarchingThere()
+	{
+		InTheCityWithTheWorldLoaded();
+		PBMarchInfo march = SendFleet(WorldMarchEnum.OccupyLand);
+		PBMarchInfo listed = Game.MyMarchListMgr.GetBattleMarchById(march.marchId);
+		Assert.NotNull(listed);
+		Assert.Equal((int)WorldMarchEnum.OccupyLand, listed.marchType);
+		Assert.Equal(1, listed.state);
+		Assert.Equal(MyCity.x + 2, listed.target.x);
+		Assert.Equal(MyCity.y + 4, listed.target.y);
+		Assert.True(listed.targetTime > 0);
+		// and the map draws it
+		Assert.Same(listed, World.Instance.GetCachedMarchByID(march.marchId));
+	}
+
+	[Fact]
+	public void Job49_ScoutingTheWonderCostsUranium()
+	{
+		InTheCityWithTheWorldLoaded();
+		long before = Game.Instance.ClientRoleInfo.uranium;
+		// as WorldScoutUI.OnScout sends it
+		PBMarchInfo march = March(() => GameSendMsg.C2SMarch(WorldMarchEnum.Scout, World.QijiPositionUnit.x, World.QijiPositionUnit.y, 0, -1, 0, 0, null, 0, -1, null));
+		// WorldScoutUI's cost: GameConfig 67 Arg1 + Arg2 x level, and the wonder is level 1
+		int cost = int.Parse(ExlField_GameConfig.GetArg1(67)) + int.Parse(ExlField_GameConfig.GetArg2(67)) * 1;
+		Assert.Equal(before - cost, Game.Instance.ClientRoleInfo.uranium);
+		Assert.Equal((int)WorldMarchEnum.Scout, Game.MyMarchListMgr.GetBattleMarchById(march.marchId).marchType);
+	}
+
+	[Fact]
+	public void Job50_AMarchCalledHomeTurnsBack()
+	{
+		InTheCityWithTheWorldLoaded();
+		int marchId = SendFleet(WorldMarchEnum.AttackLand).marchId;
+		PBMarchInfo changed = null;
+		Game.OnS2CPlayerMarchChange onChange = m => changed = m;
+		Game.Instance.S2CPlayerMarchChangeEvt += onChange;
+		try
+		{
+			GameSendMsg.C2SMarchGoHome(marchId);
+			Client.Pump(() => changed != null);
+		}
+		finally
+		{
+			Game.Instance.S2CPlayerMarchChangeEvt -= onChange;
+		}
+		// 6: returning (WorldMarchMgr, WorldUIMain.GetMarchTypeName)
+		Assert.Equal(6, Game.MyMarchListMgr.GetBattleMarchById(marchId).state);
+	}
+
+	[Fact]
+	public void Job51_ABookmarkIsAddedRenamedAndDeleted()
+	{
+		InTheCityWithTheWorldLoaded();
+		S2CBookMarkInfo added = null;
+		S2CBookMarkInfo edited = null;
+		int deleted = 0;
+		Game.BookMarkAddDelegate onAdd = m => added = m;
+		Game.BookMarkEditDelegate onEdit = m => edited = m;
+		Game.BookMarkDeleteDelegate onDelete = id => deleted = id;
+		Game.Instance.BookMarkAddEvt += onAdd;
+		Game.Instance.BookMarkEditEvt += onEdit;
+		Game.Instance.BookMarkDeleteEvt += onDelete;
+		try
+		{
+			GameSendMsg.C2SBookMarkAdd("Home", 1, MyCity.x, MyCity.y);
+			Client.Pump(() => added != null);
+			Assert.Contains(Game.BookMarkMgr.bookMarkInfoList, m => m.id == added.id && m.name == "Home" && m.point.x == MyCity.x);
+
+			GameSendMsg.C2SBookMarkEdit(added.id, "Harbour", 2, MyCity.x, MyCity.y);
+			Client.Pump(() => edited != null);
+			S2CBookMarkInfo mark = Game.BookMarkMgr.bookMarkInfoList.Find(m => m.id == added.id);
+			Assert.Equal("Harbour", mark.name);
+			Assert.Equal(2, mark.type);
+
+			GameSendMsg.C2SBookMarkDelete(added.id);
+			Client.Pump(() => deleted == added.id);
+			Assert.DoesNotContain(Game.BookMarkMgr.bookMarkInfoList, m => m.id == added.id);
+		}
+		finally
+		{
+			Game.Instance.BookMarkAddEvt -= onAdd;
+			Game.Instance.BookMarkEditEvt -= onEdit;
+			Game.Instance.BookMarkDeleteEvt -= onDelete;
+		}
+	}
+
+	/// <summary>
+	/// The item window (Prefabs/Items/ItemSingle) with the widgets its InitItemSingle fills; the
+	/// world screens open it to spend an item on an action.
+	/// </summary>
+	private static void ItemWindow()
+	{
+		StandIn.RegisterPrefab("Prefabs/Items/ItemSingle", () =>
+		{
+			GameObject root = new GameObject("ItemSingle");
+			root.AddComponent<UIPanel>();
+			ItemSingle item = root.AddComponent<ItemSingle>();
+			item.Bg = new GameObject("Bg");
+			item.Bg.transform.parent = root.transform;
+			item.ItemPanel = item.Bg;
+			item.Title = Widget<UILabel>(root, "Title");
+			item.ItemName = Widget<UILabel>(root, "ItemName");
+			item.ItemDec = Widget<UILabel>(root, "ItemDec");
+			item.ItemNum = Widget<UILabel>(root, "ItemNum");
+			item.ItemBtnLab = Widget<UILabel>(root, "ItemBtnLab");
+			item.CostNum = Widget<UILabel>(root, "CostNum");
+			item.ItemIcon = Widget<UITexture>(root, "ItemIcon");
+			item.IconBack = Widget<UITexture>(root, "IconBack");
+			item.ItemBtn = Widget<UIButton>(root, "ItemBtn");
+			item.ItemBtnBgSpr = Widget<UISprite>(root, "ItemBtnBgSpr");
+			return root;
+		});
+	}
+
+	private static T Widget<T>(GameObject parent, string name) where T : Component
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent.transform;
+		return go.AddComponent<T>();
+	}
+
+	[Fact]
+	public void Job52_ACityFoundAtItsTileIsTrackedOnTheWatchList()
+	{
+		InTheCityWithTheWorldLoaded();
+		ItemWindow();
+		S2CTrackLocal found = null;
+		S2CWatchInfo watched = null;
+		Game.OnAddTrackingPositonDel onFound = t => found = t;
+		Game.OnUpdateWatchTowerInfoListDel onWatch = w => watched = w;
+		Game.Instance.OnAddTrackingPositonEvt += onFound;
+		Game.Instance.OnUpdateWatchTowerInfoListEvt += onWatch;
+		try
+		{
+			// WorldLandCityUIInfo asks who is at the city's tile; WorldUIMain offers the tracking item for it
+			GameSendMsg.C2SAddTrackingPosRoleId(TrackingType.City, MyCity.x, MyCity.y, 0);
+			Client.Pump(() => found != null);
+			Assert.Equal(1, found.target);
+			Assert.Equal(Game.Instance.ClientRoleInfo.role_id, found.track_role_id);
+			ItemSingle window = Object.FindObjectOfType<ItemSingle>();
+			Assert.NotNull(window);
+			Assert.Contains(found.name, window.Title.text);
+
+			// the player uses the item: WorldUIMain.AddTracking sends the target found
+			window.SendMessage("ClickUseItem");
+			Client.Pump(() => watched != null);
+		}
+		finally
+		{
+			Game.Instance.OnAddTrackingPositonEvt -= onFound;
+			Game.Instance.OnUpdateWatchTowerInfoListEvt -= onWatch;
+		}
+		S2CWatchInfo track = Game.MyMarchListMgr.GetWatchTowerInfoByIdAndType(watched.id, (int)WatchInfoType.WATCH_NPC_TRACK_INFO);
+		Assert.NotNull(track);
+		Assert.Equal(found.track_role_id, track.track.trackRoleId);
+		Assert.Equal(MyCity.x, track.track.point.x);
+	}
+
+	[Fact]
+	public void Job53_AWantedPirateChosenForAFleetFillsItsSlot()
+	{
+		InTheCityWithTheWorldLoaded();
+		bool updated = false;
+		Game.OnWantedPirateUpdate onUpdate = () => updated = true;
+		Game.Instance.WantedPirateUpdateEve += onUpdate;
+		try
+		{
+			// PirateFindEditUI.Close: formation 2 wants type 2 level 5, id (2 - 1) * 21 + 5
+			GameSendMsg.C2SPirateWantedUpdate(2, 26);
+			Client.Pump(() => updated);
+		}
+		finally
+		{
+			Game.Instance.WantedPirateUpdateEve -= onUpdate;
+		}
+		Assert.Equal(26, Game.PirateMgr.GetPirateIdByKey(2));
+	}
+
+	[Fact]
+	public void Job54_TheWonderPopupShowsTheWonderAndTheWarViewNoWar()
+	{
+		InTheCityWithTheWorldLoaded();
+		S2CWonderInfo wonder = null;
+		bool marches = false;
+		S2CWonderWar war = null;
+		Game.OnS2CShowWonderInfoDel onWonder = w => wonder = w;
+		Game.OnS2CMiracleWarMarch onMarches = m => marches = true;
+		Game.OnS2CMiracleWarMarchStateNoAction onNoWar = w => war = w;
+		Game.Instance.OnS2CShowWonderInfoEvt += onWonder;
+		Game.Instance.OnS2CMiracleWarMarchEvt += onMarches;
+		Game.Instance.OnS2CMiracleWarMarchStateNoActionEvt += onNoWar;
+		try
+		{
+			GameSendMsg.C2SShowWonderInfo();
+			Client.Pump(() => wonder != null);
+			GameSendMsg.C2S_OPEN_WONDER_WAR(0);
+			Client.Pump(() => marches && war != null);
+		}
+		finally
+		{
+			Game.Instance.OnS2CShowWonderInfoEvt -= onWonder;
+			Game.Instance.OnS2CMiracleWarMarchEvt -= onMarches;
+			Game.Instance.OnS2CMiracleWarMarchStateNoActionEvt -= onNoWar;
+		}
+		// the wonder tile (WorldUIMain.InitWonder takes type 4) at the wonder's cell
+		WorldUnit unit = World.TransformLandToUnit(wonder.wonder.point.x, wonder.wonder.point.y);
+		Assert.Equal(4, wonder.wonder.type);
+		Assert.Equal(World.QijiPositionUnit.x, unit.x);
+		Assert.Equal(World.QijiPositionUnit.y, unit.y);
+		Assert.Equal(string.Empty, wonder.king);
+		Assert.Equal((int)ProWarStage.NOT_WAR, Game.MiracleMgr.MiracleTitle.waring_state);
+		Assert.Empty(Game.MiracleMgr.GuardList);
+	}
+}
