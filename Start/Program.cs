@@ -23,11 +23,17 @@ namespace GameStart
 			Application.LoadLevel(FirstScene);
 			Stopwatch clock = Stopwatch.StartNew();
 			double last = -FrameTime;
+			bool entered = false;
 			while (!StandIn.QuitRequested)
 			{
 				double now = clock.Elapsed.TotalSeconds;
 				StandIn.Step(Mathf.Min((float)(now - last), MaximumDeltaTime));
 				last = now;
+				if (!entered && Singleton<Game>.Instance.EnterGameState)
+				{
+					entered = true;
+					UnityEngine.Debug.Log("Game.EnterGameState is true: in the game, scene '" + Application.loadedLevelName + "'");
+				}
 				double left = FrameTime - (clock.Elapsed.TotalSeconds - now);
 				if (left > 0)
 				{
