@@ -21,8 +21,21 @@ namespace GameStart
 
 		public const string TipBox = "Prefabs/TipBox/TipBox";
 
+		public const string DJHuode = "Cartoon/Daojuhuode/DJ_huode";
+
+		public const string ItemEffects = "Prefabs/Items/ItemEffects";
+
+		public const string WorldMarchAni = "Prefabs/Animation/WorldMarchAni";
+
+		public const string LineAniPrefab = "Prefabs/Animation/LineAniPrefab";
+
+		public const string ItemSingle = "Prefabs/Items/ItemSingle";
+
 		public static void Register()
 		{
+			StandIn.RegisterPrefab(WorldMarchAni, BuildWorldMarchAni);
+			StandIn.RegisterPrefab(LineAniPrefab, BuildLineAniPrefab);
+			StandIn.RegisterPrefab(ItemSingle, BuildItemSingle);
 			StandIn.RegisterPrefab(LoginMain, BuildLoginMain);
 			StandIn.RegisterPrefab(LittleLoading, BuildLittleLoading);
 			StandIn.RegisterPrefab(EffectObj, BuildEffectObj);
@@ -30,6 +43,8 @@ namespace GameStart
 			StandIn.RegisterPrefab(GetResourceNumEffect, BuildGetResourceNumEffect);
 			StandIn.RegisterPrefab(GetResNumItem, BuildGetResNumItem);
 			StandIn.RegisterPrefab(TipBox, BuildTipBox);
+			StandIn.RegisterPrefab(DJHuode, BuildDJHuode);
+			StandIn.RegisterPrefab(ItemEffects, BuildItemEffects);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -213,6 +228,97 @@ namespace GameStart
 			tips._bgSprite = Build.Child<UITexture>(box, "Bg");
 			tips._text = Build.Child<UILabel>(box, "Label");
 			return Build.Serialized(root);
+		}
+
+		// The reward pop-up of GetResAndGoosMgr.ItemUpDateList: the pop-up (PrentGameObject) with ItemMores, the
+		// anchors of its nine layouts (layout n holds n), the object its opening animation moves and that animation,
+		// and its times (the file's values are not known: these show the items within the animation's time).
+		private static GameObject BuildDJHuode()
+		{
+			GameObject root = new GameObject("DJ_huode");
+			root.layer = Build.UILayer;
+			ItemMores more = Build.Child<ItemMores>(root, "ItemMores");
+			more.PrentGameObject = root;
+			more.InitVecObje = Build.Child(more.gameObject, "InitVecObje");
+			more.uiAnimationCtrl = more.InitVecObje.AddComponent<UIAnimationCtrl>();
+			more.ItemEffectPosArr = new ItemStruct[9];
+			for (int n = 1; n <= 9; n++)
+			{
+				GameObject layout = Build.Child(more.gameObject, "Pos" + n);
+				more.ItemEffectPosArr[n - 1] = new ItemStruct();
+				more.ItemEffectPosArr[n - 1].PosArr = new GameObject[n];
+				for (int k = 0; k < n; k++)
+				{
+					more.ItemEffectPosArr[n - 1].PosArr[k] = Build.Child(layout, "Pos" + (k + 1));
+				}
+			}
+			more.effPlayStart = 0.2f;
+			more.effPlayEnd = 1f;
+			more.chindSurvive = 1f;
+			return Build.Serialized(root);
+		}
+
+		// One reward shown by ItemMores (and the item effect of ShowItemEffect): ItemEffects with its background, the
+		// icon and IconMain that a looped showing scales, the number labels and the effect that ItemMores switches on.
+		// The file saves it inactive, so that SinlgeInit sets its time before OnEnable reads it.
+		private static GameObject BuildItemEffects()
+		{
+			GameObject root = new GameObject("ItemEffects");
+			root.layer = Build.UILayer;
+			ItemEffects effects = root.AddComponent<ItemEffects>();
+			effects.BgSp = Build.Child<UISprite>(root, "BgSp");
+			effects.IconMain = Build.Child(root, "IconMain");
+			effects.IconTx = Build.Child<UITexture>(effects.IconMain, "IconTx");
+			effects.numLabel = Build.Child<UILabel>(root, "numLabel");
+			effects.MoreItemsNum = Build.Child<UILabel>(root, "MoreItemsNum");
+			effects.EffectObj = Build.Hidden(root, "EffectObj");
+			effects.BtendTime = 1f;
+			root.SetActive(false);
+			return Build.Serialized(root);
+		}
+
+		// A fleet on the world map (the Direction and MarchAnimation rows name it): its carrier, ships and owner's name.
+		private static GameObject BuildWorldMarchAni()
+		{
+			GameObject root = new GameObject("WorldMarchAni");
+			root.AddComponent<TweenPosition>().enabled = false;
+			WorldMarchItem item = root.AddComponent<WorldMarchItem>();
+			item.AC = Build.Child(root, "AC");
+			item.AcSpr = Build.Child<UISprite>(item.AC, "AcSpr");
+			item.Ships = new UISprite[0];
+			item.image = Build.Child<UITexture>(item.AC, "image");
+			item.roleName = Build.Child<UILabel>(root, "roleName");
+			return root;
+		}
+
+		// A march's route line.
+		private static GameObject BuildLineAniPrefab()
+		{
+			GameObject line = new GameObject("LineAniPrefab");
+			line.AddComponent<UISprite>();
+			return line;
+		}
+
+		// The item window the world screens open to spend an item on an action, with the widgets InitItemSingle fills.
+		private static GameObject BuildItemSingle()
+		{
+			GameObject root = new GameObject("ItemSingle");
+			root.layer = Build.UILayer;
+			root.AddComponent<UIPanel>();
+			ItemSingle item = root.AddComponent<ItemSingle>();
+			item.Bg = Build.Child(root, "Bg");
+			item.ItemPanel = item.Bg;
+			item.Title = Build.Child<UILabel>(root, "Title");
+			item.ItemName = Build.Child<UILabel>(root, "ItemName");
+			item.ItemDec = Build.Child<UILabel>(root, "ItemDec");
+			item.ItemNum = Build.Child<UILabel>(root, "ItemNum");
+			item.ItemBtnLab = Build.Child<UILabel>(root, "ItemBtnLab");
+			item.CostNum = Build.Child<UILabel>(root, "CostNum");
+			item.ItemIcon = Build.Child<UITexture>(root, "ItemIcon");
+			item.IconBack = Build.Child<UITexture>(root, "IconBack");
+			item.ItemBtn = Build.Child<UIButton>(root, "ItemBtn");
+			item.ItemBtnBgSpr = Build.Child<UISprite>(root, "ItemBtnBgSpr");
+			return root;
 		}
 	}
 }

@@ -86,6 +86,8 @@ namespace GameStart
 			GameObject camera = Build.UIRoot();
 			Build.Place(camera, Prefabs.WorldMainUIObj);
 			Build.Serialized(Build.Child<UIMainMgr>(camera, "UIMainMgr").gameObject);
+			// the switcher between the city's and the world's panels (WorldUIMain.OnSceneChange)
+			Build.Child<WorldBattleManager>(sceneRoot, "WorldBattleManager");
 		}
 	}
 }

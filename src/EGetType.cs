@@ -3,7 +3,7 @@
 /// </summary>
 public enum EGetType
 {
-	EGT_ITEM_GOODS,
-	EGT_GOLD,
+	EGT_ITEM_GOODS = 7,
+	EGT_GOLD = 1,
 	EGT_COUPON
 }

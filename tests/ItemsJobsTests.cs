@@ -258,6 +258,9 @@ public class ItemsJobsTests
 		}
 		Assert.Contains(Game.ActiveDailyMgr.ScoreList, s => s.value >= 10);
 		Assert.Contains(Game.ActiveDailyMgr.BoxList, b => b.key == 1 && b.value == 1);
+		// the chest's oil pack shows in the reward pop-up under the city's centre anchor
+		ItemMores popup = UnityEngine.GameObject.Find("UI Root/UICamera/WorldMainUIObj/AnchorCenterCity").GetComponentInChildren<ItemMores>();
+		Assert.Contains(popup.GetComponentsInChildren<ItemEffects>(), e => e.ItemReward.arg1 == 20001);
 	}
 
 	[Fact]

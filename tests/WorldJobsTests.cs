@@ -15,34 +15,6 @@ public class WorldJobsTests
 	}
 
 	/// <summary>
-	/// The logged-in client in the city, whose scene holds the world map (World) with the prefabs that
-	/// draw a march on it: the fleet (Direction and MarchAnimation rows name it) and its route line.
-	/// </summary>
-	private static void InTheCityWithTheWorldLoaded()
-	{
-		Client.LogIn();
-		StandIn.RegisterPrefab("Prefabs/Animation/WorldMarchAni", () =>
-		{
-			GameObject root = new GameObject("WorldMarchAni");
-			root.AddComponent<TweenPosition>().enabled = false;
-			WorldMarchItem item = root.AddComponent<WorldMarchItem>();
-			item.AC = new GameObject("AC");
-			item.AC.transform.parent = root.transform;
-			item.AcSpr = Widget<UISprite>(item.AC, "AcSpr");
-			item.Ships = new UISprite[0];
-			item.image = Widget<UITexture>(item.AC, "image");
-			item.roleName = Widget<UILabel>(root, "roleName");
-			return root;
-		});
-		StandIn.RegisterPrefab("Prefabs/Animation/LineAniPrefab", () =>
-		{
-			GameObject line = new GameObject("LineAniPrefab");
-			line.AddComponent<UISprite>();
-			return line;
-		});
-	}
-
-	/// <summary>
 	/// Sends a fleet of the first formation to a tile near the city, as DockFormationInfo does, and
 	/// returns the march the server reported.
 	/// </summary>
@@ -70,66 +42,46 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job48_TheMapAroundTheCityShowsTheCityOnItsTile()
+	public void Job48_InTheWorldTheMapAroundTheCityShowsTheCityOnItsTile()
 	{
-		InTheCityWithTheWorldLoaded();
-		S2CRsses around = null;
-		Game.OnS2CWorldLandResDataDel onData = r => around = r;
+		Client.LogIn();
+		WorldUnit tile = World.TransformLandToUnit(MyCity.x, MyCity.y);
+		bool kingAsked = false;
+		PBRss city = null;
+		Game.OnS2CWorldKingID onKing = id => kingAsked = true;
+		Game.OnS2CWorldLandResDataDel onData = r => city = r.rsses.Find(rss => rss.roleId == Game.Instance.ClientRoleInfo.role_id) ?? city;
+		Game.Instance.S2CWorldKingIDEvt += onKing;
 		Game.Instance.S2CWorldLandResDataEvt += onData;
 		try
 		{
-			// as World.DisplayWorld asks for the block around the screen centre
-			GameSendMsg.GetWorldBuildLandData(MyCity.x, MyCity.y, 5, 16, Game.Instance._ServerID);
-			Client.Pump(() => around != null);
-		}
-		finally
-		{
-			Game.Instance.S2CWorldLandResDataEvt -= onData;
-		}
-		PBRss city = around.rsses.Find(r => r.roleId == Game.Instance.ClientRoleInfo.role_id);
-		Assert.NotNull(city);
-		Assert.Equal((int)PBResType.RES_CITY, city.type);
-		Assert.Equal(MyCity.x, city.point.x);
-		Assert.Equal(MyCity.y, city.point.y);
-		Assert.Equal(Game.Instance.ClientRoleInfo.city_name, city.roleName);
-		// and the map has put it on the city's tile
-		WorldUnit tile = World.TransformLandToUnit(MyCity.x, MyCity.y);
-		Assert.Equal(city.roleId, World.Instance.GetWorldLandData(tile.x, tile.y).res.roleId);
-	}
-
-	[Fact]
-	public void Job48_EnteringTheWorldAsksForTheKingAndLeavingItTellsTheServer()
-	{
-		InTheCityWithTheWorldLoaded();
-		long king = -1;
-		Game.OnS2CWorldKingID onKing = id => king = id;
-		Game.Instance.S2CWorldKingIDEvt += onKing;
-		if (WorldBattleManager.Instance == null)
-		{
-			new GameObject("WorldBattleManager").AddComponent<WorldBattleManager>();
-		}
-		try
-		{
-			// the main button: to the world
+			// the main button takes the player to the world, the bottom bar's button to the city on it
 			WorldUIMain.Instance.OnSceneChange();
 			Assert.True(WorldUIMain.Instance.isInWorld);
-			Client.Pump(() => king != -1);
-			// and back to the city
+			WorldUIMain.Instance.BottomUI.ClickDistance();
+			Client.Pump(() => kingAsked && city != null);
+			Assert.Equal(tile.x, World.Instance.GetCurrentUnitX());
+			Assert.Equal(tile.y, World.Instance.GetCurrentUnitY());
+			// and back to the city (the server is told)
 			WorldUIMain.Instance.OnSceneChange();
 			Client.Settle();
 		}
 		finally
 		{
 			Game.Instance.S2CWorldKingIDEvt -= onKing;
+			Game.Instance.S2CWorldLandResDataEvt -= onData;
 		}
 		Assert.False(WorldUIMain.Instance.isInWorld);
 		Assert.Equal(0, World.Instance.KingRoleId);
+		Assert.Equal((int)PBResType.RES_CITY, city.type);
+		Assert.Equal(Game.Instance.ClientRoleInfo.city_name, city.roleName);
+		// the map has put the city on its tile
+		Assert.Equal(city.roleId, World.Instance.GetWorldLandData(tile.x, tile.y).res.roleId);
 	}
 
 	[Fact]
 	public void Job49_AFleetSentToATileIsListedAsMarchingThere()
 	{
-		InTheCityWithTheWorldLoaded();
+		Client.LogIn();
 		PBMarchInfo march = SendFleet(WorldMarchEnum.OccupyLand);
 		PBMarchInfo listed = Game.MyMarchListMgr.GetBattleMarchById(march.marchId);
 		Assert.NotNull(listed);
@@ -145,7 +97,7 @@ public class WorldJobsTests
 	[Fact]
 	public void Job49_ScoutingTheWonderCostsUranium()
 	{
-		InTheCityWithTheWorldLoaded();
+		Client.LogIn();
 		long before = Game.Instance.ClientRoleInfo.uranium;
 		// as WorldScoutUI.OnScout sends it
 		PBMarchInfo march = March(() => GameSendMsg.C2SMarch(WorldMarchEnum.Scout, World.QijiPositionUnit.x, World.QijiPositionUnit.y, 0, -1, 0, 0, null, 0, -1, null));
@@ -158,7 +110,7 @@ public class WorldJobsTests
 	[Fact]
 	public void Job50_AMarchCalledHomeTurnsBack()
 	{
-		InTheCityWithTheWorldLoaded();
+		Client.LogIn();
 		int marchId = SendFleet(WorldMarchEnum.AttackLand).marchId;
 		PBMarchInfo changed = null;
 		Game.OnS2CPlayerMarchChange onChange = m => changed = m;
@@ -179,7 +131,7 @@ public class WorldJobsTests
 	[Fact]
 	public void Job51_ABookmarkIsAddedRenamedAndDeleted()
 	{
-		InTheCityWithTheWorldLoaded();
+		Client.LogIn();
 		S2CBookMarkInfo added = null;
 		S2CBookMarkInfo edited = null;
 		int deleted = 0;
@@ -213,46 +165,10 @@ public class WorldJobsTests
 		}
 	}
 
-	/// <summary>
-	/// The item window (Prefabs/Items/ItemSingle) with the widgets its InitItemSingle fills; the
-	/// world screens open it to spend an item on an action.
-	/// </summary>
-	private static void ItemWindow()
-	{
-		StandIn.RegisterPrefab("Prefabs/Items/ItemSingle", () =>
-		{
-			GameObject root = new GameObject("ItemSingle");
-			root.AddComponent<UIPanel>();
-			ItemSingle item = root.AddComponent<ItemSingle>();
-			item.Bg = new GameObject("Bg");
-			item.Bg.transform.parent = root.transform;
-			item.ItemPanel = item.Bg;
-			item.Title = Widget<UILabel>(root, "Title");
-			item.ItemName = Widget<UILabel>(root, "ItemName");
-			item.ItemDec = Widget<UILabel>(root, "ItemDec");
-			item.ItemNum = Widget<UILabel>(root, "ItemNum");
-			item.ItemBtnLab = Widget<UILabel>(root, "ItemBtnLab");
-			item.CostNum = Widget<UILabel>(root, "CostNum");
-			item.ItemIcon = Widget<UITexture>(root, "ItemIcon");
-			item.IconBack = Widget<UITexture>(root, "IconBack");
-			item.ItemBtn = Widget<UIButton>(root, "ItemBtn");
-			item.ItemBtnBgSpr = Widget<UISprite>(root, "ItemBtnBgSpr");
-			return root;
-		});
-	}
-
-	private static T Widget<T>(GameObject parent, string name) where T : Component
-	{
-		GameObject go = new GameObject(name);
-		go.transform.parent = parent.transform;
-		return go.AddComponent<T>();
-	}
-
 	[Fact]
 	public void Job52_ACityFoundAtItsTileIsTrackedOnTheWatchList()
 	{
-		InTheCityWithTheWorldLoaded();
-		ItemWindow();
+		Client.LogIn();
 		S2CTrackLocal found = null;
 		S2CWatchInfo watched = null;
 		Game.OnAddTrackingPositonDel onFound = t => found = t;
@@ -288,7 +204,7 @@ public class WorldJobsTests
 	[Fact]
 	public void Job53_AWantedPirateChosenForAFleetFillsItsSlot()
 	{
-		InTheCityWithTheWorldLoaded();
+		Client.LogIn();
 		bool updated = false;
 		Game.OnWantedPirateUpdate onUpdate = () => updated = true;
 		Game.Instance.WantedPirateUpdateEve += onUpdate;
@@ -308,7 +224,7 @@ public class WorldJobsTests
 	[Fact]
 	public void Job54_TheWonderPopupShowsTheWonderAndTheWarViewNoWar()
 	{
-		InTheCityWithTheWorldLoaded();
+		Client.LogIn();
 		S2CWonderInfo wonder = null;
 		bool marches = false;
 		S2CWonderWar war = null;

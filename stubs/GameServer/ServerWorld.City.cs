@@ -305,6 +305,7 @@ namespace GameServerStandIn
 				FinishMilitaryQueue(c, queue);
 			}
 			c.Role.Queues.Remove(queue);
+			EndAllianceHelp(c, queue);
 			queue.endTime = Now();
 			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_DELETE, queue, QueueName(queue) + " finished");
 		}
@@ -331,6 +332,7 @@ namespace GameServerStandIn
 				}
 			}
 			c.Role.Queues.Remove(queue);
+			EndAllianceHelp(c, queue);
 			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_DELETE, queue, QueueName(queue) + " cancelled");
 		}
 
@@ -406,6 +408,23 @@ namespace GameServerStandIn
 			c.Role.Alliance.Info.helps.Add(help);
 			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_UPDATE, queue, QueueName(queue) + " help asked");
 			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_NEW_HELP_RESP, help, "help " + help.queue_type + "/" + help.queue_index + " on the list");
+		}
+
+		/// <summary>
+		/// A queue that ends leaves the alliance's help list.
+		/// </summary>
+		private void EndAllianceHelp(ServerConnection c, PBQueueTimeInfo queue)
+		{
+			if (c.Role.Alliance == null || queue.is_helped != 1)
+			{
+				return;
+			}
+			c.Role.Alliance.Info.helps.RemoveAll(h => h.role_id == c.Role.RoleId && h.queue_type == queue.type && h.queue_index == queue.index);
+			S2CAllianceHelpTime reply = new S2CAllianceHelpTime();
+			reply.role_id = c.Role.RoleId;
+			reply.queue_type = queue.type;
+			reply.index = queue.index;
+			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_DEL_TIME_QUEUE_RESP, reply, "help " + queue.type + "/" + queue.index + " off the list");
 		}
 
 		/// <summary>

@@ -14,7 +14,6 @@ namespace GameServerStandIn
 		public List<S2CBookMarkInfo> BookMarks = new List<S2CBookMarkInfo>();
 		public int NextBookMarkId = 1;
 		public List<S2CWatchInfo> Tracks = new List<S2CWatchInfo>();
-		public List<PBIntKeyValue> WantedPirates = new List<PBIntKeyValue>();
 	}
 
 	public partial class ServerWorld
@@ -87,24 +86,12 @@ namespace GameServerStandIn
 			// job 54: the wonder
 			On(C2S_ActionEnumEnum.C2S_SHOW_WONDER, ShowWonder);
 			On(C2S_ActionEnumEnum.C2S_GET_WONDER_MARCHES, GetWonderMarches);
-			OnWonder(C2S_ActionEnumEnum.C2S_OPEN_WONDER_WAR, OpenWonderWar);
-			OnWonder(C2S_ActionEnumEnum.C2S_CLOSE_WONDER_WAR, (c, id) => { });
-			OnWonder(C2S_ActionEnumEnum.C2S_GET_WONDER_WAR_VIDEOS, GetWonderWarVideos);
+			// these come empty for the great wonder (a PBInt of 0) and with the landmark's id otherwise
+			On<PBInt>(C2S_ActionEnumEnum.C2S_OPEN_WONDER_WAR, OpenWonderWar);
+			On<PBInt>(C2S_ActionEnumEnum.C2S_CLOSE_WONDER_WAR, CloseWonderWar);
+			On<PBInt>(C2S_ActionEnumEnum.C2S_GET_WONDER_WAR_VIDEOS, GetWonderWarVideos);
 			On(C2S_ActionEnumEnum.C2S_WONDER_SEE_SCORE, WonderSeeScore);
 			On<PBInt>(C2S_ActionEnumEnum.C2S_SEND_WONDER_REINFORCE_HOME, MarchGoHome);
-		}
-
-		/// <summary>
-		/// The wonder war requests come empty for the great wonder and as a PBInt for a landmark.
-		/// </summary>
-		private void OnWonder(int action, Action<ServerConnection, int> handler)
-		{
-			_handlers.Add(action, (c, body) =>
-			{
-				int id = body.Length == 0 ? 0 : ProtoBuf.Serializer.Deserialize<PBInt>(new System.IO.MemoryStream(body)).value;
-				GameServer.Log(c, "<- " + GameServer.C2SName(action) + " (" + action + ") wonder " + id);
-				handler(c, id);
-			});
 		}
 
 		#region map
@@ -184,6 +171,12 @@ namespace GameServerStandIn
 			rss.roleName = role.Info.city_name;
 			rss.avatar = role.Info.avatar;
 			rss.title = role.Info.title;
+			if (role.Alliance != null)
+			{
+				rss.allianceId = role.Alliance.Info.id;
+				rss.allianceName = role.Alliance.Info.name;
+				rss.allianceTag = role.Alliance.Info.tag;
+			}
 			return rss;
 		}
 
@@ -535,6 +528,11 @@ namespace GameServerStandIn
 				reply.track_role_id = role.RoleId;
 				reply.name = role.Info.city_name;
 				reply.point = Point(role.Info.point.x, role.Info.point.y);
+				if (role.Alliance != null)
+				{
+					reply.allianceName = role.Alliance.Info.name;
+					reply.allianceTag = role.Alliance.Info.tag;
+				}
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_TRACK_LOCAL_RESP, reply, "target " + reply.target + " role " + reply.track_role_id);
 		}
@@ -598,8 +596,6 @@ namespace GameServerStandIn
 		private void PirateWantedUpdate(ServerConnection c, PBIntKeyValue msg)
 		{
 			// key = the fleet's slot, value = the wanted pirate id
-			c.Role.WantedPirates.RemoveAll(w => w.key == msg.key);
-			c.Role.WantedPirates.Add(msg);
 			c.Send(S2C_ActionEnumEnum.S2C_PIRATE_WANTED_UPDATE, msg, "slot " + msg.key + " wants pirate " + msg.value);
 		}
 
@@ -672,7 +668,7 @@ namespace GameServerStandIn
 			return marches;
 		}
 
-		private void OpenWonderWar(ServerConnection c, int wonderId)
+		private void OpenWonderWar(ServerConnection c, PBInt msg)
 		{
 			// the war view: the role's fleets on their way are the attackers, nobody defends, no war on
 			S2CWonderWarMarch marches = new S2CWonderWarMarch();
@@ -684,7 +680,12 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_WONDER_WAR, war, "no war");
 		}
 
-		private void GetWonderWarVideos(ServerConnection c, int wonderId)
+		private void CloseWonderWar(ServerConnection c, PBInt msg)
+		{
+			// the war view closed: nothing to answer
+		}
+
+		private void GetWonderWarVideos(ServerConnection c, PBInt msg)
 		{
 			// no battle has been fought there
 			c.Send(S2C_ActionEnumEnum.S2C_GET_WONDER_WAR_VIDEOS, new List<PBAttackVideo>(), "no videos");

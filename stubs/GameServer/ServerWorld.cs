@@ -312,8 +312,9 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_ROLE_AIRCRAFTCARRIER, carriers, carriers.airCraftCarrier.Count + " carriers");
 			c.Send(S2C_ActionEnumEnum.S2C_ROLE_EQUIP, role.EquipPanels, role.EquipPanels.equipPanel.Count + " loadouts");
 			c.Send(S2C_ActionEnumEnum.S2C_FORMATION_UNLOCK, new S2CRoleWarShipFormation(), "no formations");
-			c.Send(S2C_ActionEnumEnum.S2C_PLAYER_MARCHES, new List<PBMarchInfo>(), "no marches");
-			c.Send(S2C_ActionEnumEnum.S2C_BOOKMARK_INFOS, new List<S2CBookMarkInfo>(), "no bookmarks");
+			List<PBMarchInfo> marches = new List<PBMarchInfo>(role.Marches.Values);
+			c.Send(S2C_ActionEnumEnum.S2C_PLAYER_MARCHES, marches, marches.Count + " marches");
+			c.Send(S2C_ActionEnumEnum.S2C_BOOKMARK_INFOS, role.BookMarks, role.BookMarks.Count + " bookmarks");
 			AuthItems(c, role);
 
 			S2CEnterGame enter = new S2CEnterGame();
