@@ -270,7 +270,7 @@ public class CarriersJobsTests
 		Assert.Contains(Game.EquipmentMgr.EquipmentList, item => item.item_id == gear.item_id);
 	}
 
-	// job 20
+	// job 20: decomposed gear
 	[Fact]
 	public void DecomposedGearLeavesTheEquipmentList()
 	{
@@ -289,5 +289,26 @@ public class CarriersJobsTests
 			Game.Instance.EquipmentDelete -= delete;
 		}
 		Assert.DoesNotContain(Game.EquipmentMgr.EquipmentList, item => item.item_id == gear.item_id);
+	}
+
+	// job 20: gear worn on a grid of the loadout in use (S2C_ROLE_EQUIP at login)
+	[Fact]
+	public void GearPutOnAGridOfTheLoadoutInUseIsWorn()
+	{
+		Client.LogIn();
+		PBItem gear = Forge(602);
+		int worn = 0;
+		Game.OnEquipmentChange change = (state, grid, equip) => { if (state == 1 && grid == 2) worn = equip; };
+		Game.Instance.EquipmentChange += change;
+		try
+		{
+			GameSendMsg.C2SEquipmentPuton(2, gear.item_id);
+			Client.Pump(() => worn == gear.item_id);
+		}
+		finally
+		{
+			Game.Instance.EquipmentChange -= change;
+		}
+		Assert.True(Game.EquipmentMgr.EquipmentCheck(gear.item_id));
 	}
 }

@@ -403,11 +403,21 @@ namespace GameServerStandIn
 		private void PlaneExpItemUse(ServerConnection c, PBArg3 msg)
 		{
 			PBPlaneInfo plane = AnyPlane(c, msg.arg1);
-			if (plane != null)
+			int items;
+			c.Role.Items.TryGetValue(msg.arg2, out items);
+			if (plane == null || items < msg.arg3)
 			{
-				plane.exp += PlaneExpPerItem * msg.arg3;
-				PlaneChanged(c, plane);
+				GameServer.Log(c, "item " + msg.arg2 + " x" + items + " of " + msg.arg3 + ": not used");
+				return;
 			}
+			c.Role.Items[msg.arg2] = items - msg.arg3;
+			S2CItemUpdate update = new S2CItemUpdate();
+			update.type = 1;
+			update.item_id = msg.arg2;
+			update.num = items - msg.arg3;
+			c.Send(S2C_ActionEnumEnum.S2C_ITEM_UPDATE_RESP, update, "item " + msg.arg2 + " now " + update.num);
+			plane.exp += PlaneExpPerItem * msg.arg3;
+			PlaneChanged(c, plane);
 		}
 
 		/// <summary>
