@@ -369,13 +369,17 @@ namespace GameServerStandIn
 
 		private List<PBServerInfo> ServerList()
 		{
+			// two game servers in one world, so that a player can switch to the other one (a role is made there on entry)
 			List<PBServerInfo> servers = new List<PBServerInfo>();
-			PBServerInfo server = new PBServerInfo();
-			server.server_id = ServerId;
-			server.server_name = "Stand-in " + ServerId;
-			server.is_recommend = 1;
-			server.state = 1;
-			servers.Add(server);
+			for (int id = ServerId; id <= ServerId + 1; id++)
+			{
+				PBServerInfo server = new PBServerInfo();
+				server.server_id = id;
+				server.server_name = "Stand-in " + id;
+				server.is_recommend = id == ServerId ? 1 : 0;
+				server.state = 1;
+				servers.Add(server);
+			}
 			return servers;
 		}
 
