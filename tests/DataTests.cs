@@ -35,3 +35,22 @@ public class DataTests
 		Assert.Equal(2, back.GetRowCount());
 	}
 }
+
+public class BundleFileTests
+{
+	[Fact]
+	public void AFileTheUpdateCompressesIsReadBackWhole()
+	{
+		string dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "lzma-" + System.Guid.NewGuid().ToString("N"));
+		System.IO.Directory.CreateDirectory(dir);
+		byte[] data = new byte[100000];
+		new System.Random(7).NextBytes(data);
+		System.Array.Copy(System.Text.Encoding.ASCII.GetBytes(new string('a', 50000)), data, 50000);
+		System.IO.File.WriteAllBytes(System.IO.Path.Combine(dir, "data.ab"), data);
+		AssetBundleLoadManagerBase.CompressFileLZMA(System.IO.Path.Combine(dir, "data.ab"), System.IO.Path.Combine(dir, "data.lzma"));
+		AssetBundleLoadManagerBase.DecompressFileLZMA(System.IO.Path.Combine(dir, "data.lzma"), System.IO.Path.Combine(dir, "back.ab"));
+		Assert.True(new System.IO.FileInfo(System.IO.Path.Combine(dir, "data.lzma")).Length < data.Length);
+		Assert.Equal(data, System.IO.File.ReadAllBytes(System.IO.Path.Combine(dir, "back.ab")));
+		System.IO.Directory.Delete(dir, true);
+	}
+}
