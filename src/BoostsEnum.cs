@@ -144,11 +144,11 @@ public enum BoostsEnum {
 	//战机
 	BP_ATTACK_ECONOMICS=251,//战机-重创%
 	BP_CRITRATE_ECONOMICS=256,//战机-摧毁%
-	BP_HITRATE_ECONOMICS,
+	BP_HITRATE_ECONOMICS,//战机-命准%
 	/// <summary>
 	/// Forest buffs; their numbers are not known and count on after BP_HITRATE_ECONOMICS.
 	/// </summary>
 	BOOST_SENLIN_1,
 	BOOST_SENLIN_2,
-	BOOST_SENLIN_3,//战机-命准%
+	BOOST_SENLIN_3,
 }

@@ -6,6 +6,6 @@ enum BuildingState
 	ENormal = 1, // 正常
 	EBuilding = 2,// 正在建造
 	EUpgrading = 3,// 正在升级
-	EDeconstruct = 4,
-	UPGRADE = EUpgrading,// 拆除建筑
+	EDeconstruct = 4,// 拆除建筑
+	UPGRADE = EUpgrading,
 }

@@ -392,7 +392,7 @@ public class BuildingUpItemList : MonoBehaviour {
 		// set before they call back into Init.
 		buildinginfo = info;
 		
-		// Arg1 of the Building game config holds the top level as text. At or above it the max
+		// Arg1 of the BuildLevelMax game config holds the top level as text. At or above it the max
 		// panel replaces the requirement list and nothing more is built.
 		if (buildinginfo.level >= int.Parse(ExlField_GameConfig.GetArg1((int)GameConfigType.BuildLevelMax)))
 		{

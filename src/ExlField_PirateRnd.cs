@@ -1,7 +1,7 @@
 
 /// <summary>
 /// Column indexes for the pirate random table. Every getter looks up the row whose ID is
-/// PirateMgr.StrongHoldLevelForPirate, not an ID passed in.
+/// Game.PirateMgr.StrongHoldLevelForPirate, not an ID passed in.
 /// </summary>
 public class ExlField_PirateRnd
 {

@@ -23,7 +23,7 @@ public partial class Game : Singleton<Game>
     public event OnGetServerVersion GetServerVersionEvent;
 
     /// <summary>
-    /// The token here is an int, unlike the string SDK token stored in _TokenStr.
+    /// Carries no arguments; the SDK token is kept in _TokenStr.
     /// </summary>
     public event OnLoginGameLater LoginGameLaterEvent;
 
@@ -34,8 +34,7 @@ public partial class Game : Singleton<Game>
     public event OnS2CCreatSessionSuccess_bw CreatSessionSuccess;
 
     /// <summary>
-    /// Full-screen prompt, redesigned to show a buffer icon. The payload is untyped, so subscribers
-    /// must cast to the expected type.
+    /// Full-screen prompt: carries the text id, the formatted text and its colour value.
     /// </summary>
     public event DisplayPromptCenterDelegate DisplayPromptCenterEvt;
 
@@ -104,8 +103,7 @@ public partial class Game : Singleton<Game>
     public event OnClickCancelUpgradeD CancelUpgradeEvt;
 
     /// <summary>
-    /// Shares the delegate type with CancelUpgradeEvt, so radar-unlock subscribers also receive a
-    /// PBForceUpgradeInfo payload.
+    /// Shares the delegate type with CancelUpgradeEvt; neither carries a payload.
     /// </summary>
     public event OnClickCancelUpgradeD RadarUnLockEvt;
 
@@ -187,13 +185,12 @@ public partial class Game : Singleton<Game>
     //当前场景类型
     //1:登录界面 2：主页 3：战斗
     /// <summary>
-    /// Per the note, the values are 1 login, 2 home and 3 battle. A default-initialized value is 0,
-    /// which matches none of them until the scene is set.
+    /// Per the note, the values are 1 login, 2 home and 3 battle. It starts as ECity.
     /// </summary>
     public ESceneType SceneType { get { return _ESceneType; } set { _ESceneType = value; } }
     //玩家当前处于的服务器列表
     /// <summary>
-    /// Null until assigned, so callers must check before iterating.
+    /// Starts as an empty list, so callers can iterate it without a check.
     /// </summary>
     public List<PBServerInfo> ServerList { get { return _serverList; } set { _serverList = value; } }
     #endregion

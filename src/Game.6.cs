@@ -1829,7 +1829,7 @@ public partial class Game : Singleton<Game>
         // 70000 becomes 4464 and -1 becomes 65535. Callers must pass 0..65535 to get the port they
         // meant.
         GameIpConfig.LoginServerPort = ((ushort)port);//继续登陆游戏服务器
-        // The IP and port are stored before subscribers run, so an OnLoginGameServer handler can
+        // The IP and port are stored before subscribers run, so a GetLoginGameServerIp handler can
         // read them from GameIpConfig. Moving the assignments below this call would hand
         // subscribers the previous server's address.
         if (Instance.GetLoginGameServerIp != null)

@@ -26,7 +26,7 @@ public partial class Game : Singleton<Game>
     public delegate void OnReLoginInvalidToken();
     /// <summary>
     /// Raised when the token is rejected, so listeners can run account login again. It is a
-    /// separate event from reloginAfterUpdate, which is raised after an update cycle.
+    /// separate event from ReAccountLoginAfterUpdateEvent, which is raised after an update cycle.
     /// </summary>
     public static void CallReloginInvalidToken()
     {
@@ -35,7 +35,7 @@ public partial class Game : Singleton<Game>
     }
 
     /// <summary>
-    /// Forwards a progress value and its label together to onSetProgress. Nothing is clamped or
+    /// Forwards a progress value and its label together to SetProgressEvent. Nothing is clamped or
     /// validated here, so listeners receive the raw value.
     /// </summary>
     public static void SetProgress(float value, string text)
@@ -45,7 +45,7 @@ public partial class Game : Singleton<Game>
     }
 
     /// <summary>
-    /// The server list is stored before checkVersionOver fires. Listeners that read ServerList
+    /// The server list is stored before CheckVersionOverEvent fires. Listeners that read ServerList
     /// inside the callback therefore see the new list. Swapping these two steps would hand them the
     /// previous list.
     /// </summary>
@@ -74,7 +74,7 @@ public partial class Game : Singleton<Game>
 
     public delegate void OnCheckGetListLater();
     /// <summary>
-    /// Despite its name, this raises checkGetListLater, which is typed by the OnCheckGetListLater
+    /// Despite its name, this raises CheckGetLaterEvent, which is typed by the OnCheckGetListLater
     /// delegate declared just above. It does not use OnLoginGameLater.
     /// </summary>
     public static void LoginGameServerLater()
@@ -545,8 +545,7 @@ public partial class Game : Singleton<Game>
     public delegate void OnS2CWeaponDebris();
 
     /// <summary>
-    /// Online reward information goes to OnOnlineRewardInfo. This field name starts with a capital
-    /// letter, unlike most other listener fields, so search for it with that exact spelling.
+    /// Online reward information goes to OnlineRewardInfo.
     /// </summary>
     public static void S2COnlineRewardInfo(S2COnlineRewardInfo bInfo)
     {
@@ -655,9 +654,9 @@ public partial class Game : Singleton<Game>
     }
 
     /// <summary>
-    /// Raises onS2CALL with the charge arguments. The listeners that should run after it are raised
-    /// separately through S2CchargeUpdateAfterDelete, so the order depends on the caller invoking
-    /// these two methods in sequence.
+    /// Raises S2CchargeUpdateEvent with the charge arguments. The listeners that should run after
+    /// it are raised separately through S2CchargeUpdateAfterDelete, so the order depends on the
+    /// caller invoking these two methods in sequence.
     /// </summary>
     public static void S2CchargeUpdateDelete(PBArg3List arg)
     {
@@ -710,7 +709,7 @@ public partial class Game : Singleton<Game>
 	/// Handles a plane update from the server. The plane listeners run first, so UI state they
 	/// refresh is current when the plane-command checks below read ClientRoleInfo.planeInfo.opt.
 	/// Everything, including the follow-up request, is skipped when no listener is registered for
-	/// onS2CGetPlane.
+	/// GetPlane.
 	/// </summary>
 	public static void S2CGetPlane(PBHavePlaneInfo ays)
     {
@@ -817,7 +816,7 @@ public partial class Game : Singleton<Game>
     }
 
     /// <summary>
-    /// Forwards the pay id to updatePayActivityEvent. No OnXxx delegate type for this event is
+    /// Forwards the pay id to OnUpdatePayActivityEvt. No OnXxx delegate type for this event is
     /// declared in this file.
     /// </summary>
     public static void UpdatePayActivityEvent(int payId)
@@ -861,8 +860,8 @@ public partial class Game : Singleton<Game>
     }
 
     /// <summary>
-    /// Hands the reward list to onExchangeDel as received. Unlike the battle reward path, no reward
-    /// types are filtered out here.
+    /// Hands the reward list to UseExchangeEvent as received. Unlike the battle reward path, no
+    /// reward types are filtered out here.
     /// </summary>
     public static void S2CUseExchange(List<PBReward> ays)
     {

@@ -342,6 +342,12 @@ public class GameProcessMsg : IGameProcess_bw
 			Game.EquipmentMgr.UpdateEquipItem(m.type, m.item_id, m.num, m.destroy_time);
 			Game.AirPlaneMgr.UpdateAirChipItem(m.type, m.item_id, m.num, m.destroy_time);
 			Game.AirPlaneMgr.UpdateAirMaterialItem(m.type, m.item_id, m.num, m.destroy_time);
+			// ItemMgr raises ItemUpdate for its own bag; the screens of the other bags wait for it too
+			// (AirMaterialInfo after a combine, AirChipMakeUI)
+			if (m.type != 1 && m.type != 8)
+			{
+				Game.S2CItemUpdate(m.item_id);
+			}
 		});
 		On<PBInt>(S2C_ActionEnumEnum.S2C_BUY_MALL_RESP, m => Game.S2CItemBuySuccess(m.value));
 		On<PBInt>(S2C_ActionEnumEnum.S2C_ITEM_USE_RESP, m => Game.S2CItemUseSuccess(m.value));

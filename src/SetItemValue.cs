@@ -342,7 +342,7 @@ public class SetItemValue : MonoBehaviour
     {
         if (row != null)
         {
-            // The select sound column may be empty or missing; a null clip simply plays nothing.
+            // The music column may be empty or missing; a null clip simply plays nothing.
             AudioClip ac = GameAssetCache.LoadAudioClip(row.FieldList[(int)ExlField_More.Music].ToString(), false, true, true);
             if (ac != null) BackSoundMgr.Instance.SoundRes.PlayOneShot(ac);
         }

@@ -1534,7 +1534,7 @@ public class WorldResInfo : MonoBehaviour
     }
     int GetAlliAnceState(PBRss rss)
     {
-        // The checks run in order and the last match wins. The result is YES_BOTH only when both
+        // The checks run in order and the last match wins. The result is BOTH_HAVE only when both
         // sides have an alliance.
         int type = (int)AllianceState.BOTH_HAVE;
         if (Game.AlliancesMgr.AllianceState && string.IsNullOrEmpty(rss.allianceName))

@@ -1,7 +1,7 @@
 // Stand-in for the game server's equipment: forging gear from a recipe and advancing it, wearing and
 // taking off gear on the grids of the loadout in use, switching loadouts, socketing and removing
-// gems and decomposing gear. The stand-in has no data tables and keeps no forging materials or
-// gems: the client checks them before it asks; costs are its own plain numbers.
+// gems and decomposing gear, combining gems and materials. The stand-in has no data tables and keeps
+// no forging materials: the client checks them before it asks; costs are its own plain numbers.
 using System.Collections.Generic;
 using net_pb;
 
@@ -13,6 +13,17 @@ namespace GameServerStandIn
 		public S2CRoleEquip EquipPanels = NewEquipPanels();
 		// the gems socketed in a piece of gear: gear item id -> (gem grid -> gem id)
 		public Dictionary<int, Dictionary<int, int>> EquipGems = new Dictionary<int, Dictionary<int, int>>();
+		// the gem bag (3) and the material bag (4) of S2C_ITEM_REFRESH_RESP: a few of the lowest level
+		public List<PBItem> Gems = NewBagItems(ServerWorld.Gem, 6);
+		public List<PBItem> Materials = NewBagItems(ServerWorld.Material, 6);
+
+		private static List<PBItem> NewBagItems(int itemId, int num)
+		{
+			PBItem item = new PBItem();
+			item.item_id = itemId;
+			item.num = num;
+			return new List<PBItem> { item };
+		}
 
 		/// <summary>
 		/// Two loadouts, the first in use, each with six empty grids, all grids open.
@@ -46,6 +57,13 @@ namespace GameServerStandIn
 	{
 		private const int EquipGold = 10;
 		private const int EquipUranium = 100;
+		private const int BagGem = 3;
+		private const int BagMaterial = 4;
+		// the rows of Assets/Resources/Data: Gem 50101 (GemID 501, GemLv 1) and 50102 (GemLv 2);
+		// Material 30101 (CombineID 30102) and 30102. Two of a kind make one of the next.
+		public const int Gem = 50101;
+		public const int Material = 30101;
+		private static readonly Dictionary<int, int> CombineInto = new Dictionary<int, int> { { Gem, 50102 }, { Material, 30102 } };
 
 		partial void RegisterEquipment()
 		{
@@ -57,6 +75,10 @@ namespace GameServerStandIn
 			On<C2SInlayGem>(C2S_ActionEnumEnum.C2S_EQUIP_INLAY_GEM, EmbedGem);
 			On<PBIntKeyValue>(C2S_ActionEnumEnum.C2S_EQUIP_REMOVE_GEM, RemoveGem);
 			On<PBInt>(C2S_ActionEnumEnum.C2S_EQUIP_DECOMPOSE, DecomposeEquipment);
+			On<PBInt>(C2S_ActionEnumEnum.C2S_MATERIAL_GEM_COMBINE, (c, m) => Combine(c, c.Role.Gems, BagGem, m.value, 1));
+			On<PBInt>(C2S_ActionEnumEnum.C2S_MATERIAL_GEM_COMBINE_All, (c, m) => Combine(c, c.Role.Gems, BagGem, m.value, BagCount(c.Role.Gems, m.value) / 2));
+			// AirMaterialInfo.ClickOK: key = the material, value = the pairs to combine
+			On<PBIntKeyValue>(C2S_ActionEnumEnum.C2S_MATERIAL_COMBINE, (c, m) => Combine(c, c.Role.Materials, BagMaterial, m.key, m.value));
 		}
 
 		/// <summary>
@@ -219,6 +241,45 @@ namespace GameServerStandIn
 			c.Role.Equipment.Remove(gear);
 			c.Role.EquipGems.Remove(gear.item_id);
 			c.Send(S2C_ActionEnumEnum.S2C_EQUIP_DELETE, msg, "gear " + gear.item_id + " decomposed");
+		}
+
+		/// <summary>
+		/// Two of itemId make one of the item it combines into, count times: both new counts go out as
+		/// S2C_ITEM_UPDATE_RESP of the bag.
+		/// </summary>
+		private void Combine(ServerConnection c, List<PBItem> bag, int bagType, int itemId, int count)
+		{
+			int into;
+			if (!CombineInto.TryGetValue(itemId, out into) || count <= 0 || BagCount(bag, itemId) < count * 2)
+			{
+				GameServer.Log(c, "not " + count * 2 + " of " + itemId + " to combine: not combined");
+				return;
+			}
+			SetBagCount(c, bag, bagType, itemId, BagCount(bag, itemId) - count * 2);
+			SetBagCount(c, bag, bagType, into, BagCount(bag, into) + count);
+		}
+
+		private static int BagCount(List<PBItem> bag, int itemId)
+		{
+			PBItem item = bag.Find(i => i.item_id == itemId);
+			return item != null ? item.num : 0;
+		}
+
+		private void SetBagCount(ServerConnection c, List<PBItem> bag, int bagType, int itemId, int num)
+		{
+			bag.RemoveAll(i => i.item_id == itemId);
+			if (num > 0)
+			{
+				PBItem item = new PBItem();
+				item.item_id = itemId;
+				item.num = num;
+				bag.Add(item);
+			}
+			S2CItemUpdate update = new S2CItemUpdate();
+			update.type = bagType;
+			update.item_id = itemId;
+			update.num = num;
+			c.Send(S2C_ActionEnumEnum.S2C_ITEM_UPDATE_RESP, update, "bag " + bagType + " item " + itemId + " x" + num);
 		}
 
 		private static PBItem Gear(ServerConnection c, int itemId)

@@ -1,6 +1,6 @@
 // Stand-in for the game server's military: building and upgrading warships, unlocking warship
-// types and weapons, academy research, repairing damaged ships, fleet formations and the city's
-// defence posture. Times and costs are the stand-in's own plain numbers.
+// types and weapons, academy research, repairing damaged ships, dismissing ships and damaged ships,
+// fleet formations and the city's defence posture. Times and costs are the stand-in's own plain numbers.
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -34,6 +34,8 @@ namespace GameServerStandIn
 		{
 			On<C2STroop>(C2S_ActionEnumEnum.C2S_TROOP_BUILD, TroopBuild);
 			On<C2SUpgradeTroop>(C2S_ActionEnumEnum.C2S_UPGRADE_TROOP, TroopUpgrade);
+			On<C2STroop>(C2S_ActionEnumEnum.C2S_TROOP_DESTROY, TroopDestroy);
+			On<C2STroop>(C2S_ActionEnumEnum.C2S_WOUND_DESTROY, WoundDestroy);
 			On<PBIntKeyValue>(C2S_ActionEnumEnum.C2S_RESEARCH_UNLOCK, ResearchUnlock);
 			On<PBIntKeyValue>(C2S_ActionEnumEnum.C2S_RESEARCH_SKILL_UP, ResearchSkillUp);
 			On<C2SCure>(C2S_ActionEnumEnum.C2S_CURE, Cure);
@@ -99,6 +101,37 @@ namespace GameServerStandIn
 			AddTroops(c.Role.Troops, msg.troopId, -msg.num);
 			SendTroops(c, msg.troopId);
 			AddQueue(c, ShipyardQueue(msg.troopId), ShipSeconds * msg.num, "3", msg.troopId.ToString(), msg.num.ToString());
+		}
+
+		/// <summary>
+		/// Dismisses up to count ships of one id from the barracks (S2C_TROOP).
+		/// </summary>
+		private void TroopDestroy(ServerConnection c, C2STroop msg)
+		{
+			int count = Math.Min(msg.count, TroopCount(c.Role.Troops, msg.id));
+			if (count <= 0)
+			{
+				GameServer.Log(c, "no ships " + msg.id + ": none dismissed");
+				return;
+			}
+			AddTroops(c.Role.Troops, msg.id, -count);
+			SendTroops(c, msg.id);
+		}
+
+		/// <summary>
+		/// Dismisses up to count damaged ships of one id: the damaged list as it is now (S2C_WOUND).
+		/// </summary>
+		private void WoundDestroy(ServerConnection c, C2STroop msg)
+		{
+			int count = Math.Min(msg.count, TroopCount(c.Role.Wound, msg.id));
+			if (count <= 0)
+			{
+				GameServer.Log(c, "no damaged ships " + msg.id + ": none dismissed");
+				return;
+			}
+			AddTroops(c.Role.Wound, msg.id, -count);
+			c.Role.Wound.troops.RemoveAll(t => t.count == 0);
+			c.Send(S2C_ActionEnumEnum.S2C_WOUND, c.Role.Wound, c.Role.Wound.troopsNum + " damaged ships left");
 		}
 
 		private void DeliverShips(ServerConnection c, int shipId, int count)

@@ -291,10 +291,12 @@ namespace GameServerStandIn
 			// what the city reads, before the enter-game reply that takes the client to it
 			c.Send(S2C_ActionEnumEnum.S2C_MAIN_CITY_INFO, role.City, role.City.building_info.Count + " buildings");
 			c.Send(S2C_ActionEnumEnum.S2C_DATA_COUNT_RESP, role.Data, role.Data.Count + " role data");
-			// the bags by Game.BackPackStaple's types: 1 items, 2 equipment, 5 planes, 6 plane chips
+			// the bags by Game.BackPackStaple's types: 1 items, 2 equipment, 3 gems, 4 materials, 5 planes, 6 plane chips
 			List<PBAllBags> bags = new List<PBAllBags>();
 			bags.Add(ItemBag(role));
 			bags.Add(Bag(2, role.Equipment));
+			bags.Add(Bag(3, role.Gems));
+			bags.Add(Bag(4, role.Materials));
 			bags.Add(Bag(5, role.Planes));
 			List<PBItem> chips = new List<PBItem>();
 			foreach (KeyValuePair<int, int> chip in role.PlaneChips)
