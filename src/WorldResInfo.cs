@@ -1534,20 +1534,20 @@ public class WorldResInfo : MonoBehaviour
     }
     int GetAlliAnceState(PBRss rss)
     {
-        // The checks run in order and the last match wins. The result is BOTH_HAVE only when both
+        // The checks run in order and the last match wins. The result is YES_BOTH only when both
         // sides have an alliance.
-        int type = (int)AllianceState.BOTH_HAVE;
+        int type = (int)AllianceAndState.YES_BOTH;
         if (Game.AlliancesMgr.AllianceState && string.IsNullOrEmpty(rss.allianceName))
         {
-            type = (int)AllianceState.I_HAVE;
+            type = (int)AllianceAndState.YES_ONLYME;
         }
         if (!Game.AlliancesMgr.AllianceState && !string.IsNullOrEmpty(rss.allianceName))
         {
-            type = (int)AllianceState.HE_HAVE;
+            type = (int)AllianceAndState.NO_ONLYHIM;
         }
         if (!Game.AlliancesMgr.AllianceState && string.IsNullOrEmpty(rss.allianceName))
         {
-            type = (int)AllianceState.NO_HAVE;
+            type = (int)AllianceAndState.NO_BOTH;
         }
         return type;
     }
@@ -1733,7 +1733,7 @@ public class WorldResInfo : MonoBehaviour
         // level, distance, no current rally, both sides in an alliance, and a target outside our
         // alliance.
         int temp2 = GetAlliAnceState(Res);
-        if (temp2 == (int)AllianceState.I_HAVE)
+        if (temp2 == (int)AllianceAndState.YES_ONLYME)
         {
             MessageCase tmd = new MessageCase();
             tmd.ShowSingleBtn(ExlDataMgr.GetText((int)UIStringItemEnum.WORLD_NO_ALLIANCE_RESOURCES), WorldUIMain.Instance.CenterCityUI);
