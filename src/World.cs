@@ -586,6 +586,16 @@ public class World : MonoBehaviour
     void OnPlayerMarchChange(PBMarchInfo march)
     {
         WorldMarchMgr mgr = null;
+        if (march.state == (int)MarchState.MILITARY_STATE_RETREAT_FINISH)
+        {
+            // the march is over: its line and fleet leave the map
+            if (_MarchMgrs.TryGetValue(march.marchId, out mgr))
+            {
+                mgr.WolrdMarchStop();
+                _MarchMgrs.Remove(march.marchId);
+            }
+            return;
+        }
         if (!_MarchMgrs.TryGetValue(march.marchId, out mgr))
         {
             mgr = new WorldMarchMgr();

@@ -108,24 +108,30 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job50_AMarchCalledHomeTurnsBack()
+	public void Job50_AMarchCalledHomeTurnsBackAndEndsAtHome()
 	{
 		Client.LogIn();
 		int marchId = SendFleet(WorldMarchEnum.AttackLand).marchId;
 		PBMarchInfo changed = null;
-		Game.OnS2CPlayerMarchChange onChange = m => changed = m;
+		int returning = 0;
+		Game.OnS2CPlayerMarchChange onChange = m => changed = m.marchId == marchId ? m : changed;
 		Game.Instance.S2CPlayerMarchChangeEvt += onChange;
 		try
 		{
 			GameSendMsg.C2SMarchGoHome(marchId);
 			Client.Pump(() => changed != null);
+			// 6: returning (WorldMarchMgr, WorldUIMain.GetMarchTypeName)
+			returning = Game.MyMarchListMgr.GetBattleMarchById(marchId).state;
+			// back home, the march has ended and leaves the list
+			Client.Pump(() => changed.state != returning);
 		}
 		finally
 		{
 			Game.Instance.S2CPlayerMarchChangeEvt -= onChange;
 		}
-		// 6: returning (WorldMarchMgr, WorldUIMain.GetMarchTypeName)
-		Assert.Equal(6, Game.MyMarchListMgr.GetBattleMarchById(marchId).state);
+		Assert.Equal(6, returning);
+		Assert.Equal((int)MarchState.MILITARY_STATE_RETREAT_FINISH, changed.state);
+		Assert.Null(Game.MyMarchListMgr.GetBattleMarchById(marchId));
 	}
 
 	[Fact]

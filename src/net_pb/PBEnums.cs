@@ -97,34 +97,37 @@ namespace net_pb {
         Monster = 2,
     }
 
+    // PBMarchInfo.state as the client compares it (WorldMarchMgr, WorldMarchItemUI, MarchQueueMore, AllianceTowerUI):
+    // 1 marching, 2 scouting, 3 trading, 4 camped, 5 occupying/gathering, 6 returning, 7 rally waiting/war,
+    // 8 garrisoned, 11 rally marching, 12 countdown, 13 waiting to leave, 100 finished
     [ProtoContract(Name=@"MarchState")]
     public enum MarchState {
         [ProtoEnum(Name=@"MARCH_STATE_RETREATING")]
-        MARCH_STATE_RETREATING = 1,
+        MARCH_STATE_RETREATING = 6,
         [ProtoEnum(Name=@"MILITARY_STATE_RETREAT_FINISH")]
-        MILITARY_STATE_RETREAT_FINISH = 2,
+        MILITARY_STATE_RETREAT_FINISH = 100,
         [ProtoEnum(Name=@"MILITARY_STATE_CAMP")]
-        MILITARY_STATE_CAMP = 3,
+        MILITARY_STATE_CAMP = 4,
         [ProtoEnum(Name=@"MILITARY_STATE_CAMPRETURN")]
-        MILITARY_STATE_CAMPRETURN = 4,
+        MILITARY_STATE_CAMPRETURN = 5,
         [ProtoEnum(Name=@"MILITARY_STATE_GATHERRETURN")]
-        MILITARY_STATE_GATHERRETURN = 5,
+        MILITARY_STATE_GATHERRETURN = 6,
         [ProtoEnum(Name=@"MILITARY_STATE_GARRISON")]
-        MILITARY_STATE_GARRISON = 6,
+        MILITARY_STATE_GARRISON = 8,
         [ProtoEnum(Name=@"MILITARY_STATE_MARCH")]
-        MILITARY_STATE_MARCH = 7,
+        MILITARY_STATE_MARCH = 1,
         [ProtoEnum(Name=@"MILITARY_STATE_RALLY_WAIT")]
-        MILITARY_STATE_RALLY_WAIT = 8,
+        MILITARY_STATE_RALLY_WAIT = 7,
         [ProtoEnum(Name=@"MILITARY_STATE_RALLY_MARCH")]
-        MILITARY_STATE_RALLY_MARCH = 9,
+        MILITARY_STATE_RALLY_MARCH = 11,
         [ProtoEnum(Name=@"MarchStateGarrison")]
-        MarchStateGarrison = 10,
+        MarchStateGarrison = 8,
         [ProtoEnum(Name=@"MarchStateMarch")]
-        MarchStateMarch = 11,
+        MarchStateMarch = 1,
         [ProtoEnum(Name=@"MARCH_RESULT")]
-        MARCH_RESULT = 12,
+        MARCH_RESULT = 6,
         [ProtoEnum(Name=@"MARCH_BATTLE")]
-        MARCH_BATTLE = 13,
+        MARCH_BATTLE = 7,
     }
 
     [ProtoContract(Name=@"PBAllianceOP")]
@@ -155,30 +158,30 @@ namespace net_pb {
         [ProtoEnum(Name=@"MARCHING")]
         MARCHING = 1,
         [ProtoEnum(Name=@"RETURNING")]
-        RETURNING = 2,
+        RETURNING = 6,
         [ProtoEnum(Name=@"ARRIVED")]
-        ARRIVED = 3,
+        ARRIVED = 8,
         [ProtoEnum(Name=@"MARCH_GO")]
-        MARCH_GO = 4,
+        MARCH_GO = 1,
         [ProtoEnum(Name=@"MARCH_BACK")]
-        MARCH_BACK = 5,
+        MARCH_BACK = 6,
         [ProtoEnum(Name=@"MARCH_RETURN")]
         MARCH_RETURN = 6,
         [ProtoEnum(Name=@"MARCH_PAUSE")]
-        MARCH_PAUSE = 7,
+        MARCH_PAUSE = 4,
         [ProtoEnum(Name=@"MARCH_BATTLE")]
-        MARCH_BATTLE = 8,
+        MARCH_BATTLE = 7,
         [ProtoEnum(Name=@"MARCH_GATHER")]
-        MARCH_GATHER = 9,
+        MARCH_GATHER = 5,
     }
 
     public class PbMarchState {
-        public const int WaitToStart = 1;
-        public const int GoToTarget = 2;
-        public const int Occupied = 3;
-        public const int Back = 4;
-        public const int Assemble = 5;
-        public const int Run4Assemble = 6;
+        public const int WaitToStart = 13;
+        public const int GoToTarget = 1;
+        public const int Occupied = 5;
+        public const int Back = 6;
+        public const int Assemble = 7;
+        public const int Run4Assemble = 11;
     }
 
     [ProtoContract(Name=@"PBMarchStateType")]
@@ -186,7 +189,7 @@ namespace net_pb {
         [ProtoEnum(Name=@"RALLY_MARCH_FORWARD")]
         RALLY_MARCH_FORWARD = 1,
         [ProtoEnum(Name=@"RALLY_MARCH")]
-        RALLY_MARCH = 2,
+        RALLY_MARCH = 7,
     }
 
     [ProtoContract(Name=@"PBMarchType")]

@@ -2,6 +2,7 @@
 // sea, the roles' marches, bookmarks, tracking, pirates and the wonder war.
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using net_pb;
 
 namespace GameServerStandIn
@@ -11,6 +12,8 @@ namespace GameServerStandIn
 		public Dictionary<int, PBMarchInfo> Marches = new Dictionary<int, PBMarchInfo>();
 		// when each march set out on its present leg (curTime counts from it)
 		public Dictionary<int, DateTime> MarchStart = new Dictionary<int, DateTime>();
+		// the timers that bring the returning marches home
+		public Dictionary<int, Timer> MarchHome = new Dictionary<int, Timer>();
 		public List<S2CBookMarkInfo> BookMarks = new List<S2CBookMarkInfo>();
 		public int NextBookMarkId = 1;
 		public List<S2CWatchInfo> Tracks = new List<S2CWatchInfo>();
@@ -20,7 +23,10 @@ namespace GameServerStandIn
 	{
 		// the client's march states (WorldMarchMgr.WorldMarchExecute): 1 marching, 2 scouting, 6 returning
 		private const int MarchMarching = 1;
+		private const int MarchScouting = 2;
 		private const int MarchReturning = 6;
+		// home: the client drops the march from its list (MyMarchListMgr.UpdateMyBattleMarchInfo)
+		private const int MarchHomeState = (int)MarchState.MILITARY_STATE_RETREAT_FINISH;
 		// 7 idle: a rally waiting for its time (WorldMarchItemUI offers to cancel it)
 		private const int MarchWaiting = 7;
 		// WorldMarchEnum.CityRally, PVERally, QijiRally: a march that starts a rally
@@ -261,8 +267,7 @@ namespace GameServerStandIn
 			}
 			else
 			{
-				// a scout goes in state 1 too: state 2 (scouting) is the state MyMarchListMgr drops a march on
-				march.state = MarchMarching;
+				march.state = msg.marchType == MarchTypeScout ? MarchScouting : MarchMarching;
 				float distance = (float)Math.Sqrt(Math.Pow(msg.target.x - role.Info.point.x, 2) + Math.Pow(msg.target.y - role.Info.point.y, 2));
 				march.targetTime = Math.Max(MarchMinSeconds, distance * MarchSecondsPerUnit);
 			}
@@ -372,6 +377,10 @@ namespace GameServerStandIn
 				march.curTime = Elapsed(c.Role, march);
 				march.targetTime = march.curTime + (march.targetTime - march.curTime) / 2f;
 				SendMarch(c, march);
+				if (march.state == MarchReturning)
+				{
+					HomeAfter(c, march, march.targetTime - march.curTime);
+				}
 			}
 		}
 
@@ -426,6 +435,38 @@ namespace GameServerStandIn
 			march.targetTime = Math.Max(1f, seconds);
 			c.Role.MarchStart[march.marchId] = DateTime.UtcNow;
 			SendMarch(c, march);
+			HomeAfter(c, march, march.targetTime);
+		}
+
+		/// <summary>
+		/// When the way back is done the march is home: the role no longer has it, and the client is told.
+		/// </summary>
+		private void HomeAfter(ServerConnection c, PBMarchInfo march, float seconds)
+		{
+			ServerRole role = c.Role;
+			Timer timer;
+			if (role.MarchHome.TryGetValue(march.marchId, out timer))
+			{
+				timer.Dispose();
+			}
+			role.MarchHome[march.marchId] = new Timer(state => Home(c, role, march), null, (int)(seconds * 1000), Timeout.Infinite);
+		}
+
+		private void Home(ServerConnection c, ServerRole role, PBMarchInfo march)
+		{
+			lock (_lock)
+			{
+				if (!role.Marches.Remove(march.marchId))
+				{
+					return;
+				}
+				role.MarchStart.Remove(march.marchId);
+				role.MarchHome[march.marchId].Dispose();
+				role.MarchHome.Remove(march.marchId);
+				march.state = MarchHomeState;
+				march.curTime = march.targetTime;
+				SendMarch(c, march);
+			}
 		}
 
 		private static float Elapsed(ServerRole role, PBMarchInfo march)
