@@ -63,10 +63,6 @@ namespace GameServerStandIn
 		// alliance event ids of the log (the text is the client's)
 		private const int EventJoin = 1;
 		private const int EventLeave = 2;
-		// S2C_ERROR_CODE tips (MessageTotalMgr)
-		private const int ErrorNotAllowed = 1;
-		private const int ErrorNameTaken = 2;
-		private const int ErrorNotEnough = 3;
 		// a rally of the war hall and a stronghold store last an hour
 		private const int ActivitySeconds = 3600;
 		// an opened gift holds this item (ServerWorld.Items' catalogue); the store sells any item for

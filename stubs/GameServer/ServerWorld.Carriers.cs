@@ -36,7 +36,6 @@ namespace GameServerStandIn
 		private const int ChipSellChip = 5;
 		private const int PlaneExpPerItem = 100;
 		// the client's own message for "not enough gold" (MessageTotalMgr)
-		private const int CarrierNoGold = -10100;
 
 		partial void RegisterCarriers()
 		{
@@ -255,7 +254,7 @@ namespace GameServerStandIn
 			if (c.Role.Info.gold < gold)
 			{
 				S2CMessage error = new S2CMessage();
-				error.msg_id = CarrierNoGold;
+				error.msg_id = ErrorGold;
 				c.Send(S2C_ActionEnumEnum.S2C_ERROR_CODE, error, "not enough gold: " + c.Role.Info.gold + " of " + gold);
 				return false;
 			}

@@ -28,7 +28,6 @@ namespace GameServerStandIn
 		private const int AllianceHelpMax = 5;
 		private const int AllianceHelpSeconds = 60;
 		// the client's own message for "not enough gold"
-		private const int NotEnoughGold = -10100;
 
 		partial void RegisterCity()
 		{
@@ -167,7 +166,7 @@ namespace GameServerStandIn
 			if (c.Role.Info.gold < gold)
 			{
 				S2CMessage error = new S2CMessage();
-				error.msg_id = NotEnoughGold;
+				error.msg_id = ErrorGold;
 				c.Send(S2C_ActionEnumEnum.S2C_ERROR_CODE, error, "not enough gold: " + c.Role.Info.gold + " of " + gold);
 				return false;
 			}

@@ -73,11 +73,6 @@ namespace GameServerStandIn
 		// the empire quests the stand-in's player has done (rows of EmpireQuest.tsv); the stand-in
 		// follows no quest's progress
 		private static readonly int[] FinishedQuests = { 20010102 };
-		// S2C_ERROR_CODE message ids: not enough gold, not enough items, nothing to claim, used code
-		private const int ErrorGold = 2;
-		private const int ErrorItem = 3;
-		private const int ErrorClaim = 4;
-		private const int ErrorSerial = 5;
 		// gift codes the stand-in accepts
 		private static readonly string[] Serials = { "STANDIN" };
 
