@@ -147,6 +147,53 @@ public class SocialJobsTests
 	}
 
 	[Fact]
+	public void Job32_TheAllianceButtonOpensTheAllianceThread()
+	{
+		Client.LogIn();
+		bool created = false;
+		bool own = !Game.AlliancesMgr.AllianceState;
+		S2CMaillInfo sent = null;
+		bool listed = false;
+		Game.OnS2CAllianceJoinOrCreate create = () => created = true;
+		Game.OnMailSend send = info => sent = info;
+		Game.OnMailList list = () => listed = true;
+		Game.Instance.AllianceJoinOrCreate += create;
+		Game.Instance.MailSend += send;
+		Game.Instance.MailList += list;
+		try
+		{
+			if (own)
+			{
+				GameSendMsg.C2SCreatAlliance("Mail Fleet " + Game.Instance.ClientRoleInfo.role_id % 1000, "ML", "1");
+				Client.Pump(() => created);
+			}
+			GameSendMsg.MailSend((int)ChatChannel.CHAT_CHANNEL_ALLIANCE, 0, string.Empty, "All hands to the harbour");
+			Client.Pump(() => sent != null);
+
+			// AllianceClickUI opens the alliance thread before the alliance screen
+			GameSendMsg.MailGroupOpen((int)PBMailGroupType.EMailGroupAlliance, Game.AlliancesMgr.AllianceInfo.id);
+			Client.Pump(() => listed);
+			List<S2CMaillInfo> thread = Game.MailMgr.MailGroupList[new MailGroupKey((int)MailGroupType.PLAYER_ALLIANCE_GROUP, Game.AlliancesMgr.AllianceInfo.id)].GroupMail.mails;
+			Assert.Equal("All hands to the harbour", thread[0].content);
+		}
+		finally
+		{
+			if (own && created)
+			{
+				bool gone = false;
+				Game.OnAllianceDisMiss dismiss = () => gone = true;
+				Game.Instance.AllianceDisMiss += dismiss;
+				GameSendMsg.C2SAllianceOperate((int)S2CAllianceAction.AA_DISMISS, 0, string.Empty, string.Empty, null, string.Empty, null);
+				Client.Pump(() => gone);
+				Game.Instance.AllianceDisMiss -= dismiss;
+			}
+			Game.Instance.AllianceJoinOrCreate -= create;
+			Game.Instance.MailSend -= send;
+			Game.Instance.MailList -= list;
+		}
+	}
+
+	[Fact]
 	public void Job33_AFoughtBattleIsReplayedFromItsFightScript()
 	{
 		Client.LogIn();

@@ -150,7 +150,7 @@ namespace net_pb {
     [ProtoContract(Name=@"PBMailGroupType")]
     public enum PBMailGroupType {
         [ProtoEnum(Name=@"EMailGroupAlliance")]
-        EMailGroupAlliance = 1,
+        EMailGroupAlliance = 12,
     }
 
     [ProtoContract(Name=@"PBMarchState")]
