@@ -776,11 +776,11 @@ public class GameProcessMsg : IGameProcess_bw
 		#endregion
 
 		#region 排行, 搜索
-		// one reply (to the empty C2S_RANKING) carries both; each dictionary is read by its own dataType ids
+		// one reply (to the empty C2S_RANKING) carries both, each leader marked with its RankingType
 		On<List<S2CRanking>>(S2C_ActionEnumEnum.S2C_RANKING, m =>
 		{
-			Game.RankingMgr.InitUserRank(m);
-			Game.RankingMgr.InitAllianceRank(m);
+			Game.RankingMgr.InitUserRank(m.FindAll(r => r.rankType == (int)RankingType.PLAYERTYPE));
+			Game.RankingMgr.InitAllianceRank(m.FindAll(r => r.rankType != (int)RankingType.PLAYERTYPE));
 		});
 		On<S2CRankingDetail>(S2C_ActionEnumEnum.S2C_RANKING_DETAIL, m => Game.RankingMgr.InitRankingDetail(m));
 		On<List<PBIntKeyValue>>(S2C_ActionEnumEnum.S2C_USER_RANKING, m => Game.RankingMgr.InitUserRanking(m));

@@ -1,4 +1,4 @@
 public enum RankingType
 {
-	PLAYERTYPE
+	PLAYERTYPE = 1
 }

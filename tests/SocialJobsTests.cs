@@ -308,35 +308,55 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job36_AStatisticsDetailListsTheRankersWithTheOwnPlace()
+	public void Job36_EachTabListsTheLeadersOfItsStatisticsAndADetailRanksThem()
 	{
 		Client.LogIn();
-		bool leaders = false;
+		bool players = false;
+		bool alliances = false;
 		bool detail = false;
-		int statistic = 0;
-		Game.OnS2CPlayerRankingDel top = () => leaders = true;
+		Game.OnS2CPlayerRankingDel top = () => players = true;
+		Game.OnS2CAllianceRankingDel topAlliances = () => alliances = true;
 		Game.OnS2CRankingDetailDel slice = () => detail = true;
 		Game.Instance.OnS2CPlayerRankingEvt += top;
+		Game.Instance.OnS2CAllianceRankingEvt += topAlliances;
 		Game.Instance.OnS2CRankingDetailEvt += slice;
 		try
 		{
+			// RankingUI.Init
 			GameSendMsg.C2SSendRankings();
-			Client.Pump(() => leaders);
-			statistic = Game.RankingMgr.userDict.Keys.First();
+			Client.Pump(() => players && alliances);
+			// the Stats rows ranked in each tab (If_Rank, Alliance_Rank): players, then alliances
+			Assert.True(Game.RankingMgr.userDict.ContainsKey(10));
+			Assert.False(Game.RankingMgr.allianceDict.ContainsKey(10));
+			Assert.False(string.IsNullOrEmpty(Game.RankingMgr.allianceDict[9].aliance_name));
 
 			// RankingDetailClick: 1 = the players' ranking
-			GameSendMsg.C2SSendRankingDetail(1, statistic);
+			GameSendMsg.C2SSendRankingDetail((int)RankingType.PLAYERTYPE, 10);
 			Client.Pump(() => detail);
+			S2CRankingDetail ranking = Game.RankingMgr.rankDetail;
+			Assert.Contains(ranking.ranker, r => r.role_name == ServerWorld.PartnerName);
+			Assert.Equal(Game.Instance.ClientRoleInfo.role_id, ranking.ranker[ranking.myRanking - 1].role_id);
+			Assert.Equal(ranking.ranker[0].role_id, Game.RankingMgr.userDict[10].role_id);
+
+			// 2 = the alliances' ranking
+			detail = false;
+			GameSendMsg.C2SSendRankingDetail(2, 9);
+			Client.Pump(() => detail);
+			Assert.Equal(Game.RankingMgr.allianceDict[9].allianceId, Game.RankingMgr.rankDetail.ranker[0].allianceId);
+			Assert.All(Game.RankingMgr.rankDetail.ranker, r => Assert.NotEqual(0, r.allianceId));
+
+			// a statistic the alliance tab does not rank is refused
+			detail = false;
+			GameSendMsg.C2SSendRankingDetail(2, 10);
+			Client.Settle();
+			Assert.False(detail);
 		}
 		finally
 		{
 			Game.Instance.OnS2CPlayerRankingEvt -= top;
+			Game.Instance.OnS2CAllianceRankingEvt -= topAlliances;
 			Game.Instance.OnS2CRankingDetailEvt -= slice;
 		}
-		S2CRankingDetail ranking = Game.RankingMgr.rankDetail;
-		Assert.Contains(ranking.ranker, r => r.role_name == ServerWorld.PartnerName);
-		Assert.Equal(Game.Instance.ClientRoleInfo.role_id, ranking.ranker[ranking.myRanking - 1].role_id);
-		Assert.Equal(ranking.ranker[0].role_id, Game.RankingMgr.userDict[statistic].role_id);
 	}
 
 	[Fact]

@@ -326,6 +326,12 @@ namespace net_pb {
         [DefaultValue(null)]
         public PBRanker ranker { get { return _ranker; } set { _ranker = value; } }
 
+        // RankingType: 1 a players' statistic, else an alliances'
+        private int _rankType = default(int);
+        [ProtoMember(3, IsRequired = false, Name=@"rankType", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int rankType { get { return _rankType; } set { _rankType = value; } }
+
         private IExtension extensionObject;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
             => Extensible.GetExtensionObject(ref extensionObject, createIfMissing);

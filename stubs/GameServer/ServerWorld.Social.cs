@@ -1068,30 +1068,98 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// The statistics ranked are the role data types (the Stats table's ids): the leader of each.
+		/// The alliances of the world by the sum of their members' values of one statistic, highest first.
 		/// </summary>
-		private void Rankings(ServerConnection c)
+		private List<ServerAlliance> RankedAlliances(int type)
 		{
-			ServerRole me = SocialMe(c);
-			List<S2CRanking> reply = new List<S2CRanking>();
-			foreach (PBRoleData data in me.Data)
+			List<ServerAlliance> alliances = new List<ServerAlliance>(_alliances);
+			alliances.Sort((a, b) =>
 			{
-				S2CRanking ranking = new S2CRanking();
-				ranking.dataType = data.type;
-				ranking.ranker = RankerOf(RankedRoles(data.type)[0], data.type);
-				reply.Add(ranking);
+				int order = AllianceStat(b, type).CompareTo(AllianceStat(a, type));
+				return order != 0 ? order : a.Info.id.CompareTo(b.Info.id);
+			});
+			return alliances;
+		}
+
+		private static long AllianceStat(ServerAlliance alliance, int type)
+		{
+			long sum = 0;
+			foreach (ServerRole member in alliance.Members)
+			{
+				sum += SocialData(member, type);
 			}
-			c.Send(S2C_ActionEnumEnum.S2C_RANKING, reply, reply.Count + " statistics");
+			return sum;
+		}
+
+		private static PBRanker AllianceRankerOf(ServerAlliance alliance, int type)
+		{
+			PBRanker ranker = new PBRanker();
+			ranker.allianceId = alliance.Info.id;
+			ranker.aliance_tag = alliance.Info.tag;
+			ranker.aliance_name = alliance.Info.name;
+			ranker.aliance_icon = alliance.Info.symbol;
+			ranker.value = AllianceStat(alliance, type);
+			return ranker;
 		}
 
 		/// <summary>
-		/// key = 1 players, 2 alliances; value = the statistic. myRanking counts from 1.
+		/// The leader of each statistic the Stats table ranks: a role for each players' statistic
+		/// (If_Rank 1), an alliance for each alliances' statistic (Alliance_Rank 1), while there is one.
+		/// </summary>
+		private void Rankings(ServerConnection c)
+		{
+			SocialMe(c);
+			List<S2CRanking> reply = new List<S2CRanking>();
+			foreach (int id in ServerTables.Rows("Stats").Keys)
+			{
+				int type = ServerTables.Int("Stats", id, "StatsID");
+				if (ServerTables.Int("Stats", id, RankColumn(RankingType.PLAYERTYPE)) == 1)
+				{
+					S2CRanking ranking = new S2CRanking();
+					ranking.rankType = (int)RankingType.PLAYERTYPE;
+					ranking.dataType = type;
+					ranking.ranker = RankerOf(RankedRoles(type)[0], type);
+					reply.Add(ranking);
+				}
+				if (ServerTables.Int("Stats", id, RankColumn(0)) == 1 && _alliances.Count > 0)
+				{
+					S2CRanking ranking = new S2CRanking();
+					ranking.dataType = type;
+					ranking.ranker = AllianceRankerOf(RankedAlliances(type)[0], type);
+					reply.Add(ranking);
+				}
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_RANKING, reply, reply.Count + " leaders");
+		}
+
+		/// <summary>
+		/// The Stats column that marks a statistic ranked among players (If_Rank) or alliances (Alliance_Rank).
+		/// </summary>
+		private static string RankColumn(RankingType kind)
+		{
+			return kind == RankingType.PLAYERTYPE ? "If_Rank" : "Alliance_Rank";
+		}
+
+		/// <summary>
+		/// key = 1 players, 2 alliances; value = the statistic. myRanking counts from 1 (0: the
+		/// role's alliance is not ranked, having none). A statistic the Stats table does not rank
+		/// in that kind is refused.
 		/// </summary>
 		private void RankingDetail(ServerConnection c, PBIntKeyValue m)
 		{
 			ServerRole me = SocialMe(c);
+			bool ranked = false;
+			foreach (int id in ServerTables.Rows("Stats").Keys)
+			{
+				ranked |= ServerTables.Int("Stats", id, "StatsID") == m.value && ServerTables.Int("Stats", id, RankColumn((RankingType)m.key)) == 1;
+			}
+			if (!ranked)
+			{
+				Error(c, ErrorNotFound, "statistic " + m.key + "/" + m.value + " is not ranked");
+				return;
+			}
 			S2CRankingDetail reply = new S2CRankingDetail();
-			if (m.key == 1)
+			if (m.key == (int)RankingType.PLAYERTYPE)
 			{
 				List<ServerRole> roles = RankedRoles(m.value);
 				for (int i = 0; i < roles.Count && i < 100; i++)
@@ -1100,7 +1168,16 @@ namespace GameServerStandIn
 				}
 				reply.myRanking = roles.IndexOf(me) + 1;
 			}
-			c.Send(S2C_ActionEnumEnum.S2C_RANKING_DETAIL, reply, "statistic " + m.value + ": " + reply.ranker.Count + " ranked, own " + reply.myRanking);
+			else
+			{
+				List<ServerAlliance> alliances = RankedAlliances(m.value);
+				for (int i = 0; i < alliances.Count && i < 100; i++)
+				{
+					reply.ranker.Add(AllianceRankerOf(alliances[i], m.value));
+				}
+				reply.myRanking = alliances.IndexOf(me.Alliance) + 1;
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_RANKING_DETAIL, reply, "statistic " + m.key + "/" + m.value + ": " + reply.ranker.Count + " ranked, own " + reply.myRanking);
 		}
 
 		/// <summary>
