@@ -360,11 +360,10 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job37_ATitleGrantedToAPlayerIsListedAsHisAndLeavesTheGrantersOwn()
+	public void Job37_OnlyTheWondersKingGrantsATitleWhichIsListedAsTheHolders()
 	{
 		Client.LogIn();
 		PBPlayerInfo partner = Partner();
-		int own = Game.Instance.ClientRoleInfo.title;
 		int granted = -1;
 		S2CTitles titles = null;
 		Game.OnSetTitleSuccess set = id => granted = id;
@@ -373,8 +372,23 @@ public class SocialJobsTests
 		Game.Instance.GetTitleInfo += get;
 		try
 		{
-			// MiracleNameUI / RoleTitlePanelList
-			GameSendMsg.C2SSetTitle(partner.user_id, partner.role_id, partner.role_name, 2);
+			// the king's title is the wonder's, granted by nobody
+			GameSendMsg.C2SSetTitle(partner.user_id, partner.role_id, partner.role_name, (int)ProWorldTitle.KING);
+			Client.Settle();
+			Assert.Equal(-1, granted);
+
+			// the role that takes the wonder is crowned and told its title
+			Client.Server.World.CrownKing(Game.Instance.ClientRoleInfo.role_id);
+			Client.Pump(() => granted == (int)ProWorldTitle.KING);
+			Assert.Equal((int)ProWorldTitle.KING, Game.Instance.ClientRoleInfo.title);
+
+			// MiracleNameUI / RoleTitlePanelList: the king grants a title of the table
+			granted = -1;
+			GameSendMsg.C2SSetTitle(partner.user_id, partner.role_id, partner.role_name, 201);
+			Client.Pump(() => granted != -1);
+			Assert.Equal(201, granted);
+			granted = -1;
+			GameSendMsg.C2SSetTitle(partner.user_id, partner.role_id, partner.role_name, 101);
 			Client.Pump(() => granted != -1);
 			GameSendMsg.C2SGetTitles();
 			Client.Pump(() => titles != null);
@@ -384,8 +398,10 @@ public class SocialJobsTests
 			Game.Instance.SetTitleSuccess -= set;
 			Game.Instance.GetTitleInfo -= get;
 		}
-		Assert.Equal(2, granted);
-		Assert.Equal(own, Game.Instance.ClientRoleInfo.title);
-		Assert.Contains(titles.titles, t => t.title == 2 && t.roleId == partner.role_id);
+		Assert.Equal((int)ProWorldTitle.KING, Game.Instance.ClientRoleInfo.title);
+		Assert.Contains(titles.titles, t => t.title == 101 && t.roleId == partner.role_id);
+		Assert.DoesNotContain(titles.titles, t => t.title == 201);
+		Assert.Contains(titles.titles, t => t.title == (int)ProWorldTitle.KING && t.roleId == Game.Instance.ClientRoleInfo.role_id);
+		Assert.False(string.IsNullOrEmpty(ExlField_Title.GetTitleName(101)));
 	}
 }

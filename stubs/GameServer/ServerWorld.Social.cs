@@ -1238,38 +1238,66 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Gives the title to the role (title 0 takes its title away); a role holds one title and a
-		/// title one role. The granter gets the title id, the holder (and a former holder) its title.
+		/// The role that holds the wonder is its king: the king's title (ProWorldTitle.KING) goes to
+		/// it, and with it the right to grant the others. The wonder war (ServerWorld.World.cs) calls
+		/// this when the wonder changes hands.
+		/// </summary>
+		public void CrownKing(long roleId)
+		{
+			lock (_lock)
+			{
+				GiveTitle(SocialRole(roleId), (int)ProWorldTitle.KING);
+			}
+		}
+
+		/// <summary>
+		/// Only the king grants titles (MiracleNameUI, RoleTitlePanelList are his screens), and only
+		/// those of the Title table but his own; title 0 takes the role's title away.
 		/// </summary>
 		private void SetTitle(ServerConnection c, C2SSetTitle m)
 		{
-			SocialMe(c);
+			ServerRole me = SocialMe(c);
 			ServerRole role = SocialRole(m.roleId);
-			if (role == null)
+			if (me.Info.title != (int)ProWorldTitle.KING || m.title == (int)ProWorldTitle.KING)
 			{
-				GameServer.Log(c, "unknown role " + m.roleId + ": not answered");
+				Error(c, ErrorNotAllowed, "role " + me.RoleId + " (title " + me.Info.title + ") may not grant title " + m.title);
 				return;
 			}
+			if (role == null || role == me || (m.title != 0 && ServerTables.Row("Title", m.title) == null))
+			{
+				Error(c, ErrorNotFound, "no role " + m.roleId + " (or the king himself) or no title " + m.title);
+				return;
+			}
+			GiveTitle(role, m.title);
+			PBInt reply = new PBInt();
+			reply.value = m.title;
+			c.Send(S2C_ActionEnumEnum.S2C_SET_TITLE, reply, "role " + role.RoleId + " title " + m.title);
+		}
+
+		/// <summary>
+		/// A role holds one title and a title one role: the holder (and a former holder) gets its title.
+		/// </summary>
+		private void GiveTitle(ServerRole role, int title)
+		{
 			if (role.Info.title != 0)
 			{
 				_titles.Remove(role.Info.title);
 			}
 			long holder;
-			if (m.title != 0 && _titles.TryGetValue(m.title, out holder) && holder != role.RoleId)
+			if (title != 0 && _titles.TryGetValue(title, out holder) && holder != role.RoleId)
 			{
 				ServerRole former = SocialRole(holder);
 				former.Info.title = 0;
-				SocialSend(former, S2C_ActionEnumEnum.S2C_UPDATE_TITLE, new PBInt(), "title " + m.title + " taken away");
+				SocialSend(former, S2C_ActionEnumEnum.S2C_UPDATE_TITLE, new PBInt(), "title " + title + " taken away");
 			}
-			role.Info.title = m.title;
-			if (m.title != 0)
+			role.Info.title = title;
+			if (title != 0)
 			{
-				_titles[m.title] = role.RoleId;
+				_titles[title] = role.RoleId;
 			}
-			PBInt reply = new PBInt();
-			reply.value = m.title;
-			SocialSend(role, S2C_ActionEnumEnum.S2C_UPDATE_TITLE, reply, "title " + m.title);
-			c.Send(S2C_ActionEnumEnum.S2C_SET_TITLE, reply, "role " + role.RoleId + " title " + m.title);
+			PBInt update = new PBInt();
+			update.value = title;
+			SocialSend(role, S2C_ActionEnumEnum.S2C_UPDATE_TITLE, update, "title " + title);
 		}
 
 		#endregion
