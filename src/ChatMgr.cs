@@ -25,6 +25,8 @@ public class ChatMgr
 	public int ContactChatCount;
 	//聊天室未读总数
 	public int ChatRoomChatCount;
+	//所在的聊天室, 按聊天室id
+	public Dictionary<long, S2CChatRoomInfo> ChatRooms = new Dictionary<long, S2CChatRoomInfo>();
 
 	public ChatMgr()
 	{
@@ -49,6 +51,24 @@ public class ChatMgr
 	{
 		ChatRoomChatCount = num;
 		Game.C2CChangeRoomMessageNum(ChatRoomChatCount);
+	}
+
+	/// <summary>
+	/// 创建, 加入, 改欢迎词, 升降职后的聊天室 (S2C_CHATROOM_*_RESP)
+	/// </summary>
+	public void UpdateChatRoom(S2CChatRoomInfo info)
+	{
+		ChatRooms[info.chatRoom_id] = info;
+		Game.S2CChatRoomUpdate(info);
+	}
+
+	/// <summary>
+	/// 退出或被踢出的聊天室
+	/// </summary>
+	public void RemoveChatRoom(PBLong info)
+	{
+		ChatRooms.Remove(info.value);
+		Game.S2CChatRoomDeleteUpdate(info);
 	}
 
 	/// <summary>

@@ -308,21 +308,21 @@ public class GameProcessMsg : IGameProcess_bw
 		{
 			foreach (S2CChatRoomInfo room in m)
 			{
-				Game.S2CChatRoomUpdate(room);
+				Game.ChatMgr.UpdateChatRoom(room);
 			}
 		});
-		On<S2CChatRoomInfo>(S2C_ActionEnumEnum.S2C_CHATROOM_CREATE_RESP, Game.S2CChatRoomUpdate);
-		On<S2CChatRoomInfo>(S2C_ActionEnumEnum.S2C_CHATROOM_JOIN_RESP, Game.S2CChatRoomUpdate);
+		On<S2CChatRoomInfo>(S2C_ActionEnumEnum.S2C_CHATROOM_CREATE_RESP, m => Game.ChatMgr.UpdateChatRoom(m));
+		On<S2CChatRoomInfo>(S2C_ActionEnumEnum.S2C_CHATROOM_JOIN_RESP, m => Game.ChatMgr.UpdateChatRoom(m));
 		On<PBChatMember>(S2C_ActionEnumEnum.S2C_CHATROOM_JOIN_NOTICE, Game.S2CChatRoomJoinNotice);
 		// the room's member list after a member left
 		On<S2CChatRoomMember>(S2C_ActionEnumEnum.S2C_CHATROOM_DROP_NOTICE, Game.S2CChatRoomGetMember);
 		On<S2CChatRoomMember>(S2C_ActionEnumEnum.S2C_CHATROOM_MEMBER_RESP, Game.S2CChatRoomGetMember);
 		On<S2CChatRoomRecord>(S2C_ActionEnumEnum.S2C_CHATROOM_RECORD_RESP, Game.S2CChatRoomMessageUpdate);
-		On<PBLong>(S2C_ActionEnumEnum.S2C_CHATROOM_QUIT_RESP, Game.S2CChatRoomDeleteUpdate);
-		On<S2CChatRoomInfo>(S2C_ActionEnumEnum.S2C_CHATROOM_UPORDOWN_RESP, Game.S2CChatRoomUpdate);
-		On<PBLong>(S2C_ActionEnumEnum.S2C_CHATROOM_BE_OUT_NOTICE, Game.S2CChatRoomDeleteUpdate);
+		On<PBLong>(S2C_ActionEnumEnum.S2C_CHATROOM_QUIT_RESP, m => Game.ChatMgr.RemoveChatRoom(m));
+		On<S2CChatRoomInfo>(S2C_ActionEnumEnum.S2C_CHATROOM_UPORDOWN_RESP, m => Game.ChatMgr.UpdateChatRoom(m));
+		On<PBLong>(S2C_ActionEnumEnum.S2C_CHATROOM_BE_OUT_NOTICE, m => Game.ChatMgr.RemoveChatRoom(m));
 		On<S2CChatRoomMember>(S2C_ActionEnumEnum.S2C_CHATROOM_BE_OUT_RESP, Game.S2CChatRoomGetMember);
-		On<S2CChatRoomInfo>(S2C_ActionEnumEnum.S2C_CHATROOM_WELCOM_RESP, Game.S2CChatRoomUpdate);
+		On<S2CChatRoomInfo>(S2C_ActionEnumEnum.S2C_CHATROOM_WELCOM_RESP, m => Game.ChatMgr.UpdateChatRoom(m));
 		On<PBChatRecord>(S2C_ActionEnumEnum.S2C_CHAT_WORLD_INIT_RESP, m => Game.ChatMgr.InitKingdomChat(m));
 		On<S2CChaterInfo>(S2C_ActionEnumEnum.S2C_CHATER_RESP, Game.C2CchaterInfo);
 		On<S2CFriendChatLogin>(S2C_ActionEnumEnum.S2C_FRIEND_CHATE_RESP, m => Game.FriendMgr.FriendMessage(m));

@@ -49,6 +49,69 @@ public class SocialJobsTests
 		Assert.Equal("Fair winds to the kingdom", last.content);
 		Assert.Equal(Game.Instance.ClientRoleInfo.role_id, last.role_id);
 		Assert.Equal(Game.Instance.ClientRoleInfo.city_name, last.role_name);
+		// a player's line is shown as its text, not rebuilt as an announcement (Chating, ChatUI)
+		Assert.NotEqual(1, last.display_type);
+		Assert.Equal((int)EPBChatDisplayType.Text, last.display_type);
+	}
+
+	[Fact]
+	public void Job30_AChatRoomIsCreatedJoinedAndWelcomedAsItsLimitsLet()
+	{
+		Client.LogIn();
+		string name = "Room " + Game.Instance.ClientRoleInfo.role_id % 1000;
+		S2CChatRoomInfo updated = null;
+		S2CChatRoomRecord record = null;
+		Game.OnS2CChatRoomUpdate update = info => updated = info;
+		Game.OnS2CChatRoomMessageUpdate lines = info => record = info;
+		Game.Instance.ChatRoomUpdate += update;
+		Game.Instance.ChatRoomMessageUpdate += lines;
+		try
+		{
+			// ChatCreatRoom.ClickCreat: the player owns the new room
+			GameSendMsg.C2SChatCreatRoom(name, "Ahoy");
+			Client.Pump(() => updated != null);
+			S2CChatRoomInfo own = Game.ChatMgr.ChatRooms[updated.chatRoom_id];
+			Assert.Equal(name, own.name);
+			Assert.Equal("Ahoy", own.welcome);
+
+			// ChatEditWelcome.ClickRename
+			updated = null;
+			GameSendMsg.C2SChatRoomWelcome(own.chatRoom_id, "Fair winds");
+			Client.Pump(() => updated != null);
+			Assert.Equal("Fair winds", Game.ChatMgr.ChatRooms[own.chatRoom_id].welcome);
+
+			// the welcome of a room that does not exist is refused
+			updated = null;
+			GameSendMsg.C2SChatRoomWelcome(own.chatRoom_id + 1000, "Nobody hears");
+			Client.Settle();
+			Assert.Null(updated);
+
+			// ChatJoinRoom.ClickJoin: another role's room, as a user
+			GameSendMsg.C2SChatJointRoom(ServerWorld.PartnerRoomName);
+			Client.Pump(() => updated != null);
+			S2CChatRoomInfo joined = Game.ChatMgr.ChatRooms[updated.chatRoom_id];
+			Assert.Equal("Welcome aboard, sailors.", joined.welcome);
+
+			// a user may not set its welcome (ChatroomLimit)
+			updated = null;
+			GameSendMsg.C2SChatRoomWelcome(joined.chatRoom_id, "Mine now");
+			Client.Settle();
+			Assert.Null(updated);
+			Assert.Equal("Welcome aboard, sailors.", Game.ChatMgr.ChatRooms[joined.chatRoom_id].welcome);
+
+			// ChatRoomChat.ClickSend, then the room's record: the join announcement and the line
+			GameSendMsg.C2SChatSend((int)EPBChatType.PBType_Peer, "Hello harbour", joined.chatRoom_id);
+			GameSendMsg.C2SChatRoomRecord(joined.chatRoom_id, 10);
+			Client.Pump(() => record != null);
+		}
+		finally
+		{
+			Game.Instance.ChatRoomUpdate -= update;
+			Game.Instance.ChatRoomMessageUpdate -= lines;
+		}
+		PBChatMessage announcement = record.message.Last(x => x.display_type == 1 && x.role_id == Game.Instance.ClientRoleInfo.role_id);
+		Assert.Equal(Game.Instance.ClientRoleInfo.city_name + " joined the chat room.", Chating.getContent(announcement));
+		Assert.Equal("Hello harbour", record.message.Last().content);
 	}
 
 	[Fact]

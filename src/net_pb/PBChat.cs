@@ -148,6 +148,27 @@ namespace net_pb {
 
     [Serializable, ProtoContract(Name=@"S2CChatRoomInfo")]
     public class S2CChatRoomInfo : IExtensible {
+        private long _chatRoom_id = default(long);
+        [ProtoMember(1, IsRequired = false, Name=@"chatRoom_id", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long chatRoom_id { get { return _chatRoom_id; } set { _chatRoom_id = value; } }
+
+        private string _name = "";
+        [ProtoMember(2, IsRequired = false, Name=@"name", DataFormat = DataFormat.Default)]
+        [DefaultValue("")]
+        public string name { get { return _name; } set { _name = value; } }
+
+        private string _welcome = "";
+        [ProtoMember(3, IsRequired = false, Name=@"welcome", DataFormat = DataFormat.Default)]
+        [DefaultValue("")]
+        public string welcome { get { return _welcome; } set { _welcome = value; } }
+
+        // the role's place in the room: ChatroomLimit's 1 owner, 2 admin, 3 user, 4 banned
+        private int _job = default(int);
+        [ProtoMember(4, IsRequired = false, Name=@"job", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(int))]
+        public int job { get { return _job; } set { _job = value; } }
+
         private IExtension extensionObject;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
             => Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
@@ -155,6 +176,15 @@ namespace net_pb {
 
     [Serializable, ProtoContract(Name=@"S2CChatRoomMember")]
     public class S2CChatRoomMember : IExtensible {
+        private long _chatRoom_id = default(long);
+        [ProtoMember(1, IsRequired = false, Name=@"chatRoom_id", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long chatRoom_id { get { return _chatRoom_id; } set { _chatRoom_id = value; } }
+
+        private readonly List<PBChatMember> _member = new List<PBChatMember>();
+        [ProtoMember(2, Name=@"member", DataFormat = DataFormat.Default)]
+        public List<PBChatMember> member { get { return _member; } }
+
         private IExtension extensionObject;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
             => Extensible.GetExtensionObject(ref extensionObject, createIfMissing);
@@ -162,6 +192,15 @@ namespace net_pb {
 
     [Serializable, ProtoContract(Name=@"S2CChatRoomRecord")]
     public class S2CChatRoomRecord : IExtensible {
+        private long _chatRoom_id = default(long);
+        [ProtoMember(1, IsRequired = false, Name=@"chatRoom_id", DataFormat = DataFormat.TwosComplement)]
+        [DefaultValue(default(long))]
+        public long chatRoom_id { get { return _chatRoom_id; } set { _chatRoom_id = value; } }
+
+        private readonly List<PBChatMessage> _message = new List<PBChatMessage>();
+        [ProtoMember(2, Name=@"message", DataFormat = DataFormat.Default)]
+        public List<PBChatMessage> message { get { return _message; } }
+
         private IExtension extensionObject;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
             => Extensible.GetExtensionObject(ref extensionObject, createIfMissing);

@@ -40,7 +40,7 @@ namespace net_pb {
     [ProtoContract(Name=@"EPBChatDisplayType")]
     public enum EPBChatDisplayType {
         [ProtoEnum(Name=@"Text")]
-        Text = 1,
+        Text = 0,
     }
 
     [ProtoContract(Name=@"EPBChatType")]

@@ -19,16 +19,29 @@ namespace GameServerStandIn
 		public List<S2CFriendBlock> FriendBlocks = new List<S2CFriendBlock>();
 		// unread private chat per sender role id
 		public Dictionary<long, int> ChatUnread = new Dictionary<long, int>();
+		// unread room chat per room id
+		public Dictionary<long, int> ChatRoomUnread = new Dictionary<long, int>();
 		public List<PBChatMessage> AllianceChat = new List<PBChatMessage>();
 		public List<S2CMaillInfo> MailBox = new List<S2CMaillInfo>();
 		// commander skill id, level
 		public Dictionary<int, int> HeroSkills = new Dictionary<int, int>();
 	}
 
+	public class ServerChatRoom
+	{
+		public long Id;
+		public string Name;
+		public string Welcome;
+		// each member with its job (ChatroomLimit: 1 owner, 2 admin, 3 user, 4 banned)
+		public List<PBChatMember> Members = new List<PBChatMember>();
+		public List<PBChatMessage> Record = new List<PBChatMessage>();
+	}
+
 	public partial class ServerWorld
 	{
-		// the second role of the world, made with the world
+		// the second role of the world, made with the world, and its chat room
 		public const string PartnerName = "Partner";
+		public const string PartnerRoomName = "Harbour Talk";
 		private const int MailPageSize = 10;
 		private const int ChatRecordSize = 50;
 
@@ -39,6 +52,8 @@ namespace GameServerStandIn
 		private readonly Dictionary<int, S2CFightResult> _fights = new Dictionary<int, S2CFightResult>();
 		private int _nextFightId = 1;
 		private readonly List<PBChatMessage> _kingdomChat = new List<PBChatMessage>();
+		private readonly Dictionary<long, ServerChatRoom> _chatRooms = new Dictionary<long, ServerChatRoom>();
+		private long _nextChatRoomId = 1;
 
 		partial void RegisterSocial()
 		{
@@ -49,19 +64,20 @@ namespace GameServerStandIn
 			ServerRole partner = NewRole(account, ServerId);
 			partner.Info.city_name = PartnerName;
 			partner.Partner = true;
+			NewChatRoom(partner, PartnerRoomName, "Welcome aboard, sailors.");
 
 			// chat
 			On<C2SChat>(C2S_ActionEnumEnum.C2S_CHAT, Chat);
 			On<PBInt>(C2S_ActionEnumEnum.C2S_CHAT_ALLIANCE_RECORD, ChatAllianceRecord);
 			On<PBIntLongKeyValue>(C2S_ActionEnumEnum.C2S_CHAT_READ, ChatRead);
 			On<PBLongKeyValue>(C2S_ActionEnumEnum.C2S_CHATER, Chater);
-			On<PBStringKeyValue>(C2S_ActionEnumEnum.C2S_CHATROOM_CREATE, (c, m) => ChatRoomReply(c, S2C_ActionEnumEnum.S2C_CHATROOM_CREATE_RESP, "created \"" + m.key + "\""));
-			On<PBString>(C2S_ActionEnumEnum.C2S_CHATROOM_JOIN, (c, m) => ChatRoomReply(c, S2C_ActionEnumEnum.S2C_CHATROOM_JOIN_RESP, "joined \"" + m.value + "\""));
-			On<PBLongStringKeyValue>(C2S_ActionEnumEnum.C2S_CHATROOM_WELCOM, (c, m) => ChatRoomReply(c, S2C_ActionEnumEnum.S2C_CHATROOM_WELCOM_RESP, "welcome of room " + m.key));
-			On<C2SOptChatRoom>(C2S_ActionEnumEnum.C2S_CHATROOM_OPERATE, (c, m) => ChatRoomReply(c, S2C_ActionEnumEnum.S2C_CHATROOM_UPORDOWN_RESP, "operation " + m.opt_type + " in room " + m.chatRoom_id));
-			On<PBLong>(C2S_ActionEnumEnum.C2S_CHATROOM_QUIT, (c, m) => c.Send(S2C_ActionEnumEnum.S2C_CHATROOM_QUIT_RESP, m, "left room " + m.value));
-			On<PBLong>(C2S_ActionEnumEnum.C2S_CHATROOM_MEMBER, (c, m) => c.Send(S2C_ActionEnumEnum.S2C_CHATROOM_MEMBER_RESP, new S2CChatRoomMember(), "room " + m.value));
-			On<PBLongIntKeyValue>(C2S_ActionEnumEnum.C2S_CHATROOM_RECORD, (c, m) => c.Send(S2C_ActionEnumEnum.S2C_CHATROOM_RECORD_RESP, new S2CChatRoomRecord(), "room " + m.key));
+			On<PBStringKeyValue>(C2S_ActionEnumEnum.C2S_CHATROOM_CREATE, ChatRoomCreate);
+			On<PBString>(C2S_ActionEnumEnum.C2S_CHATROOM_JOIN, ChatRoomJoin);
+			On<PBLongStringKeyValue>(C2S_ActionEnumEnum.C2S_CHATROOM_WELCOM, ChatRoomWelcome);
+			On<C2SOptChatRoom>(C2S_ActionEnumEnum.C2S_CHATROOM_OPERATE, ChatRoomOperate);
+			On<PBLong>(C2S_ActionEnumEnum.C2S_CHATROOM_QUIT, ChatRoomQuit);
+			On<PBLong>(C2S_ActionEnumEnum.C2S_CHATROOM_MEMBER, ChatRoomMembers);
+			On<PBLongIntKeyValue>(C2S_ActionEnumEnum.C2S_CHATROOM_RECORD, ChatRoomRecord);
 
 			// friends
 			On<PBString>(C2S_ActionEnumEnum.C2S_GET_PLAYER_INFO, (c, m) => c.Send(S2C_ActionEnumEnum.S2C_PLAYER_INFO_RESP, SearchPlayers(c, m.value), null));
@@ -158,6 +174,16 @@ namespace GameServerStandIn
 			{
 				SocialSend(SocialRole(id), S2C_ActionEnumEnum.S2C_FRIEND_ONLINE, SocialLong(me.RoleId), "friend " + me.RoleId + " on line");
 			}
+			List<S2CChatRoomInfo> rooms = new List<S2CChatRoomInfo>();
+			foreach (ServerChatRoom room in _chatRooms.Values)
+			{
+				PBChatMember member = room.Members.Find(x => x.role_id == me.RoleId);
+				if (member != null)
+				{
+					rooms.Add(RoomInfo(room, member));
+				}
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_CHATROOM_INIT_RESP, rooms, rooms.Count + " chat rooms");
 			PBChatRecord kingdom = new PBChatRecord();
 			kingdom.message.AddRange(_kingdomChat);
 			c.Send(S2C_ActionEnumEnum.S2C_CHAT_WORLD_INIT_RESP, kingdom, kingdom.message.Count + " kingdom lines");
@@ -303,8 +329,8 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// Kingdom (1) to every role on line, alliance (2) to the alliance's members (kept for its
-		/// record), private (4) to the sender and the receiver, a room's to the sender; a role that
-		/// blocks the sender gets nothing.
+		/// record), a room's (3) to its members (kept for its record), private (4) to the sender and
+		/// the receiver; a role that blocks the sender gets nothing.
 		/// </summary>
 		private void Chat(ServerConnection c, C2SChat m)
 		{
@@ -332,7 +358,7 @@ namespace GameServerStandIn
 			{
 				if (me.Alliance == null)
 				{
-					GameServer.Log(c, "alliance chat without an alliance: not answered");
+					Error(c, ErrorNotAllowed, "alliance chat without an alliance");
 					return;
 				}
 				foreach (ServerRole role in me.Alliance.Members)
@@ -344,12 +370,27 @@ namespace GameServerStandIn
 					}
 				}
 			}
+			else if (m.type == (int)EPBChatType.PBType_Peer)
+			{
+				PBChatMember member;
+				ServerChatRoom room = RoomOf(c, m.chatRoom_id, out member);
+				if (room == null)
+				{
+					return;
+				}
+				if (!RoomMay(member, RoomLimitSpeak))
+				{
+					Error(c, ErrorNotAllowed, "job " + member.job + " may not speak in room " + room.Id);
+					return;
+				}
+				RoomSay(room, msg, me);
+			}
 			else if (m.type == 4)
 			{
 				ServerRole to = SocialRole(m.chatTo);
 				if (to == null)
 				{
-					GameServer.Log(c, "private chat to unknown role " + m.chatTo + ": not delivered");
+					Error(c, ErrorNotFound, "private chat to unknown role " + m.chatTo);
 					return;
 				}
 				if (to != me && !SocialBlocks(to, me.RoleId))
@@ -380,13 +421,11 @@ namespace GameServerStandIn
 			ServerRole me = SocialMe(c);
 			PBIntKeyValue reply = new PBIntKeyValue();
 			reply.key = m.key == 4 ? 1 : 2;
-			if (m.key == 4)
+			Dictionary<long, int> unreads = m.key == 4 ? me.ChatUnread : me.ChatRoomUnread;
+			unreads.Remove(m.value);
+			foreach (int unread in unreads.Values)
 			{
-				me.ChatUnread.Remove(m.value);
-				foreach (int unread in me.ChatUnread.Values)
-				{
-					reply.value += unread;
-				}
+				reply.value += unread;
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_CHAT_COUNT_RESP, reply, reply.value + " unread");
 		}
@@ -417,13 +456,305 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_CHATER_RESP, reply, reply.name);
 		}
 
+		// ChatroomLimit's rows: what each job of a room may do
+		private const int RoomLimitSpeak = 1;
+		private const int RoomLimitWelcome = 2;
+		private const int RoomLimitKick = 3;
+		private const int RoomLimitPromote = 4;
+		// C2SOptChatRoom.opt_type: make an admin, make a user, hand the room over, put out
+		private const int RoomOptUp = 1;
+		private const int RoomOptDown = 2;
+		private const int RoomOptOwner = 3;
+		private const int RoomOptOut = 4;
+		// Chatroom templates of the announcements a room gets
+		private const int RoomTextJoined = 1;
+		private const int RoomTextLeft = 2;
+
+		private ServerChatRoom NewChatRoom(ServerRole owner, string name, string welcome)
+		{
+			ServerChatRoom room = new ServerChatRoom();
+			room.Id = _nextChatRoomId++;
+			room.Name = name;
+			room.Welcome = welcome;
+			room.Members.Add(RoomMember(owner, 1));
+			_chatRooms.Add(room.Id, room);
+			return room;
+		}
+
+		private static PBChatMember RoomMember(ServerRole role, int job)
+		{
+			PBChatMember member = new PBChatMember();
+			member.role_id = role.RoleId;
+			member.role_name = role.Info.city_name;
+			member.job = job;
+			member.join_time = SocialNow();
+			PBAlliance alliance = SocialAlliance(role);
+			if (alliance != null)
+			{
+				member.allianceId = alliance.id;
+				member.aliance_tag = alliance.tag;
+			}
+			return member;
+		}
+
+		private static S2CChatRoomInfo RoomInfo(ServerChatRoom room, PBChatMember member)
+		{
+			S2CChatRoomInfo info = new S2CChatRoomInfo();
+			info.chatRoom_id = room.Id;
+			info.name = room.Name;
+			info.welcome = room.Welcome;
+			info.job = member.job;
+			return info;
+		}
+
 		/// <summary>
-		/// The room replies carry no fields the client reads.
+		/// Whether a member of this job may do this (a ChatroomLimit row: 1 allowed).
 		/// </summary>
-		private void ChatRoomReply(ServerConnection c, int action, string note)
+		private static bool RoomMay(PBChatMember member, int limit)
+		{
+			string[] jobs = { "Owner", "Admins", "Users", "Banned" };
+			return member != null && member.job >= 1 && member.job <= jobs.Length && ServerTables.Int("ChatroomLimit", limit, jobs[member.job - 1]) == 1;
+		}
+
+		/// <summary>
+		/// The room and the role's place in it; a missing room or a role not in it is refused.
+		/// </summary>
+		private ServerChatRoom RoomOf(ServerConnection c, long roomId, out PBChatMember member)
+		{
+			ServerChatRoom room;
+			_chatRooms.TryGetValue(roomId, out room);
+			member = room != null ? room.Members.Find(x => x.role_id == c.Role.RoleId) : null;
+			if (member == null)
+			{
+				Error(c, ErrorNotFound, "no room " + roomId + " with role " + c.Role.RoleId + " in it");
+				return null;
+			}
+			return room;
+		}
+
+		/// <summary>
+		/// A line to the room: kept in its record, sent to its members on line, unread for the others.
+		/// </summary>
+		private void RoomSay(ServerChatRoom room, PBChatMessage msg, ServerRole from)
+		{
+			msg.chatRoomId = room.Id;
+			room.Record.Add(msg);
+			if (room.Record.Count > ChatRecordSize)
+			{
+				room.Record.RemoveAt(0);
+			}
+			foreach (PBChatMember member in room.Members)
+			{
+				ServerRole role = SocialRole(member.role_id);
+				if (role == from || SocialBlocks(role, from.RoleId))
+				{
+					continue;
+				}
+				int unread;
+				role.ChatRoomUnread.TryGetValue(room.Id, out unread);
+				role.ChatRoomUnread[room.Id] = unread + 1;
+				SocialSend(role, S2C_ActionEnumEnum.S2C_CHAT_RESP, msg, "room " + room.Id + " chat of " + from.RoleId);
+			}
+		}
+
+		/// <summary>
+		/// An announcement of a Chatroom template (display type 1, Chating.getContent) to the room.
+		/// </summary>
+		private void RoomAnnounce(ServerChatRoom room, ServerRole about, int template)
+		{
+			PBChatMessage msg = ChatMessage(about, (int)EPBChatType.PBType_Peer, string.Empty);
+			msg.display_type = 1;
+			msg.display_content.Add(template);
+			msg.display_param.Add(about.Info.city_name);
+			RoomSay(room, msg, about);
+		}
+
+		/// <summary>
+		/// key = the room's name, value = its welcome text; a name that is empty or taken is refused.
+		/// </summary>
+		private void ChatRoomCreate(ServerConnection c, PBStringKeyValue m)
+		{
+			ServerRole me = SocialMe(c);
+			if (string.IsNullOrEmpty(m.key) || ChatRoomNamed(m.key) != null)
+			{
+				Error(c, ErrorNameTaken, "room name \"" + m.key + "\" empty or taken");
+				return;
+			}
+			ServerChatRoom room = NewChatRoom(me, m.key, m.value);
+			c.Send(S2C_ActionEnumEnum.S2C_CHATROOM_CREATE_RESP, RoomInfo(room, room.Members[0]), "created room " + room.Id + " \"" + room.Name + "\"");
+		}
+
+		private ServerChatRoom ChatRoomNamed(string name)
+		{
+			foreach (ServerChatRoom room in _chatRooms.Values)
+			{
+				if (string.Equals(room.Name, name, StringComparison.OrdinalIgnoreCase))
+				{
+					return room;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// Joins the room of this name as a user; the members hear of it. An unknown name is refused,
+		/// and so is a banned role.
+		/// </summary>
+		private void ChatRoomJoin(ServerConnection c, PBString m)
+		{
+			ServerRole me = SocialMe(c);
+			ServerChatRoom room = ChatRoomNamed(m.value);
+			if (room == null)
+			{
+				Error(c, ErrorNotFound, "no room \"" + m.value + "\"");
+				return;
+			}
+			PBChatMember member = room.Members.Find(x => x.role_id == me.RoleId);
+			if (member != null && member.job == 4)
+			{
+				Error(c, ErrorNotAllowed, "role " + me.RoleId + " is banned from room " + room.Id);
+				return;
+			}
+			if (member == null)
+			{
+				member = RoomMember(me, 3);
+				foreach (PBChatMember other in room.Members)
+				{
+					SocialSend(SocialRole(other.role_id), S2C_ActionEnumEnum.S2C_CHATROOM_JOIN_NOTICE, member, me.RoleId + " joined room " + room.Id);
+				}
+				room.Members.Add(member);
+				RoomAnnounce(room, me, RoomTextJoined);
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_CHATROOM_JOIN_RESP, RoomInfo(room, member), "joined room " + room.Id + " \"" + room.Name + "\"");
+		}
+
+		/// <summary>
+		/// key = room, value = its new welcome text: for the jobs ChatroomLimit lets.
+		/// </summary>
+		private void ChatRoomWelcome(ServerConnection c, PBLongStringKeyValue m)
 		{
 			SocialMe(c);
-			c.Send(action, new S2CChatRoomInfo(), note);
+			PBChatMember member;
+			ServerChatRoom room = RoomOf(c, m.key, out member);
+			if (room == null)
+			{
+				return;
+			}
+			if (!RoomMay(member, RoomLimitWelcome))
+			{
+				Error(c, ErrorNotAllowed, "job " + member.job + " may not set the welcome of room " + room.Id);
+				return;
+			}
+			room.Welcome = m.value;
+			c.Send(S2C_ActionEnumEnum.S2C_CHATROOM_WELCOM_RESP, RoomInfo(room, member), "welcome of room " + room.Id);
+		}
+
+		/// <summary>
+		/// Makes a member an admin or a user, hands the room over (the owner becomes an admin), or
+		/// puts a member out, as ChatroomLimit lets the operator's job; the member gets its new place.
+		/// </summary>
+		private void ChatRoomOperate(ServerConnection c, C2SOptChatRoom m)
+		{
+			SocialMe(c);
+			PBChatMember me;
+			ServerChatRoom room = RoomOf(c, m.chatRoom_id, out me);
+			if (room == null)
+			{
+				return;
+			}
+			PBChatMember member = room.Members.Find(x => x.role_id == m.opt_role);
+			int limit = m.opt_type == RoomOptOut ? RoomLimitKick : RoomLimitPromote;
+			if (member == null || member == me || member.job <= me.job || m.opt_type < RoomOptUp || m.opt_type > RoomOptOut || !RoomMay(me, limit))
+			{
+				Error(c, ErrorNotAllowed, "operation " + m.opt_type + " on role " + m.opt_role + " in room " + room.Id + " not allowed");
+				return;
+			}
+			ServerRole role = SocialRole(member.role_id);
+			if (m.opt_type == RoomOptOut)
+			{
+				room.Members.Remove(member);
+				SocialSend(role, S2C_ActionEnumEnum.S2C_CHATROOM_BE_OUT_NOTICE, SocialLong(room.Id), "put out of room " + room.Id);
+				c.Send(S2C_ActionEnumEnum.S2C_CHATROOM_BE_OUT_RESP, RoomMembers(room), "role " + member.role_id + " put out of room " + room.Id);
+				return;
+			}
+			member.job = m.opt_type == RoomOptUp ? 2 : m.opt_type == RoomOptDown ? 3 : 1;
+			if (m.opt_type == RoomOptOwner)
+			{
+				me.job = 2;
+			}
+			SocialSend(role, S2C_ActionEnumEnum.S2C_CHATROOM_UPORDOWN_RESP, RoomInfo(room, member), "job " + member.job + " in room " + room.Id);
+			c.Send(S2C_ActionEnumEnum.S2C_CHATROOM_UPORDOWN_RESP, RoomInfo(room, me), "role " + member.role_id + " job " + member.job + " in room " + room.Id);
+		}
+
+		/// <summary>
+		/// Leaves the room; an owner leaving hands it to the longest member, the last one leaving closes it.
+		/// </summary>
+		private void ChatRoomQuit(ServerConnection c, PBLong m)
+		{
+			ServerRole me = SocialMe(c);
+			PBChatMember member;
+			ServerChatRoom room = RoomOf(c, m.value, out member);
+			if (room == null)
+			{
+				return;
+			}
+			room.Members.Remove(member);
+			me.ChatRoomUnread.Remove(room.Id);
+			if (room.Members.Count == 0)
+			{
+				_chatRooms.Remove(room.Id);
+			}
+			else
+			{
+				if (member.job == 1)
+				{
+					room.Members[0].job = 1;
+				}
+				foreach (PBChatMember other in room.Members)
+				{
+					SocialSend(SocialRole(other.role_id), S2C_ActionEnumEnum.S2C_CHATROOM_DROP_NOTICE, RoomMembers(room), me.RoleId + " left room " + room.Id);
+				}
+				RoomAnnounce(room, me, RoomTextLeft);
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_CHATROOM_QUIT_RESP, m, "left room " + m.value);
+		}
+
+		private static S2CChatRoomMember RoomMembers(ServerChatRoom room)
+		{
+			S2CChatRoomMember reply = new S2CChatRoomMember();
+			reply.chatRoom_id = room.Id;
+			reply.member.AddRange(room.Members);
+			return reply;
+		}
+
+		private void ChatRoomMembers(ServerConnection c, PBLong m)
+		{
+			SocialMe(c);
+			PBChatMember member;
+			ServerChatRoom room = RoomOf(c, m.value, out member);
+			if (room != null)
+			{
+				c.Send(S2C_ActionEnumEnum.S2C_CHATROOM_MEMBER_RESP, RoomMembers(room), "room " + room.Id + ": " + room.Members.Count + " members");
+			}
+		}
+
+		/// <summary>
+		/// key = room, value = the lines wanted (the last ones).
+		/// </summary>
+		private void ChatRoomRecord(ServerConnection c, PBLongIntKeyValue m)
+		{
+			SocialMe(c);
+			PBChatMember member;
+			ServerChatRoom room = RoomOf(c, m.key, out member);
+			if (room == null)
+			{
+				return;
+			}
+			S2CChatRoomRecord reply = new S2CChatRoomRecord();
+			reply.chatRoom_id = room.Id;
+			int count = Math.Min(m.value > 0 ? m.value : ChatRecordSize, room.Record.Count);
+			reply.message.AddRange(room.Record.GetRange(room.Record.Count - count, count));
+			c.Send(S2C_ActionEnumEnum.S2C_CHATROOM_RECORD_RESP, reply, "room " + room.Id + ": " + reply.message.Count + " lines");
 		}
 
 		#endregion
