@@ -140,6 +140,84 @@ public class SocialJobsTests
 	}
 
 	[Fact]
+	public void Job31_InvitationsFromOtherRolesAreAcceptedOrRejectedAndAFriendDeleted()
+	{
+		Client.LogIn();
+		// the roles the server plays invited the player as he entered the game (ChatYaoqing's list)
+		Assert.True(Game.FriendMgr.BeiyaoqingList.Count >= 2);
+		S2CFriendApply first = Game.FriendMgr.BeiyaoqingList[0];
+		S2CFriendApply second = Game.FriendMgr.BeiyaoqingList[1];
+		S2CFriendInfo befriended = null;
+		long deleted = 0;
+		bool listed = false;
+		Game.OnS2CFriendUpdate update = info => befriended = info;
+		Game.OnS2CFriendDelete delete = id => deleted = id;
+		Game.OnS2CFriendBeiyaoqingUpdate invitations = () => listed = true;
+		Game.Instance.FriendUpdate += update;
+		Game.Instance.FriendDelete += delete;
+		Game.Instance.FriendBeiyaoqingUpdate += invitations;
+		try
+		{
+			// ChatYaoqing: accept the first, reject the second
+			GameSendMsg.C2SFriendAccept(first.invite_id);
+			Client.Pump(() => befriended != null);
+			Assert.Equal(first.invite_id, befriended.role_id);
+			Assert.Contains(Game.FriendMgr.FriendList, f => f.role_id == first.invite_id);
+			GameSendMsg.C2SFriendReject(second.invite_id);
+			Client.Pump(() => listed && !Game.FriendMgr.BeiyaoqingList.Contains(second));
+
+			// an invitation no longer standing is refused
+			befriended = null;
+			GameSendMsg.C2SFriendAccept(second.invite_id);
+			Client.Settle();
+			Assert.Null(befriended);
+
+			// ChatDeleteContact
+			GameSendMsg.C2SFriendDelete(first.invite_id);
+			Client.Pump(() => deleted != 0);
+			Assert.Equal(first.invite_id, deleted);
+			Assert.DoesNotContain(Game.FriendMgr.FriendList, f => f.role_id == first.invite_id);
+		}
+		finally
+		{
+			Game.Instance.FriendUpdate -= update;
+			Game.Instance.FriendDelete -= delete;
+			Game.Instance.FriendBeiyaoqingUpdate -= invitations;
+		}
+	}
+
+	[Fact]
+	public void Job31_AnInvitedPlayerAnswersByBecomingAFriend()
+	{
+		Client.LogIn();
+		PBPlayerInfo partner = Partner();
+		S2CFriendInfo befriended = null;
+		long deleted = 0;
+		Game.OnS2CFriendUpdate update = info => befriended = info;
+		Game.OnS2CFriendDelete delete = id => deleted = id;
+		Game.Instance.FriendUpdate += update;
+		Game.Instance.FriendDelete += delete;
+		try
+		{
+			GameSendMsg.C2SFriendInvite(partner.role_id, partner.user_id, partner.role_name, string.Empty, partner.avatar);
+			Client.Pump(() => befriended != null);
+			Assert.Equal(partner.role_id, befriended.role_id);
+			Assert.DoesNotContain(Game.FriendMgr.YaoqingList, a => a.invite_id == partner.role_id);
+			Assert.Contains(Game.FriendMgr.FriendList, f => f.role_id == partner.role_id);
+		}
+		finally
+		{
+			if (befriended != null)
+			{
+				GameSendMsg.C2SFriendDelete(partner.role_id);
+				Client.Pump(() => deleted != 0);
+			}
+			Game.Instance.FriendUpdate -= update;
+			Game.Instance.FriendDelete -= delete;
+		}
+	}
+
+	[Fact]
 	public void Job31_BlockingAPlayerDropsTheInvitationToHimAndUnblockingTakesHimOffTheList()
 	{
 		Client.LogIn();

@@ -1,9 +1,12 @@
 // Stand-in for the game server: its social part (jobs 30-37): chat channels and rooms, friends,
 // invitations and the block list, mail between roles, fight replays, other players' profiles and
 // search, rankings, renaming, commander skills and honorary titles. One partner role stands in the
-// world beside the player's, to be found, befriended, written to and ranked against.
+// world beside the player's, to be found, befriended, written to and ranked against, with its chat
+// room to join; the other roles the server plays invite a role entering the game to be friends, and
+// they answer its invitations on their own after a while.
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using net_pb;
 
 namespace GameServerStandIn
@@ -53,6 +56,10 @@ namespace GameServerStandIn
 		private int _nextFightId = 1;
 		private readonly List<PBChatMessage> _kingdomChat = new List<PBChatMessage>();
 		private readonly Dictionary<long, ServerChatRoom> _chatRooms = new Dictionary<long, ServerChatRoom>();
+		private ServerRole _partner;
+		// a role the server plays answers an invitation this long after it came
+		private const int FriendAnswerMs = 1500;
+		private readonly List<Timer> _friendAnswers = new List<Timer>();
 		private long _nextChatRoomId = 1;
 
 		partial void RegisterSocial()
@@ -64,6 +71,7 @@ namespace GameServerStandIn
 			ServerRole partner = NewRole(account, ServerId);
 			partner.Info.city_name = PartnerName;
 			partner.Partner = true;
+			_partner = partner;
 			NewChatRoom(partner, PartnerRoomName, "Welcome aboard, sailors.");
 
 			// chat
@@ -154,6 +162,15 @@ namespace GameServerStandIn
 			if (me == null)
 			{
 				return;
+			}
+			// the roles the server plays invite a role they have no tie with (the partner waits to be invited)
+			foreach (ServerRole role in _roles.Values)
+			{
+				if (role.Partner && role != _partner && !FriendTied(me, role))
+				{
+					role.FriendInvitesSent.Add(me.RoleId);
+					me.FriendInvitesReceived.Add(role.RoleId);
+				}
 			}
 			S2CFriend friends = new S2CFriend();
 			foreach (long id in me.FriendIds)
@@ -436,7 +453,7 @@ namespace GameServerStandIn
 			ServerRole role = SocialRole(m.value);
 			if (role == null)
 			{
-				GameServer.Log(c, "unknown role " + m.value + ": not answered");
+				Error(c, ErrorNotFound, "unknown role " + m.value);
 				return;
 			}
 			S2CChaterInfo reply = new S2CChaterInfo();
@@ -798,13 +815,56 @@ namespace GameServerStandIn
 			return msg;
 		}
 
+		/// <summary>
+		/// Friends, an invitation either way, or a block either way.
+		/// </summary>
+		private static bool FriendTied(ServerRole me, ServerRole role)
+		{
+			return me.FriendIds.Contains(role.RoleId) || me.FriendInvitesSent.Contains(role.RoleId) || me.FriendInvitesReceived.Contains(role.RoleId)
+				|| SocialBlocks(me, role.RoleId) || SocialBlocks(role, me.RoleId);
+		}
+
+		/// <summary>
+		/// An invitation to a role the server plays is answered after a while: taken, if it still stands.
+		/// </summary>
+		private void FriendAnswer(ServerRole invitee, ServerRole inviter)
+		{
+			Timer timer = null;
+			timer = new Timer(state =>
+			{
+				lock (_lock)
+				{
+					_friendAnswers.Remove(timer);
+					timer.Dispose();
+					if (invitee.FriendInvitesReceived.Contains(inviter.RoleId))
+					{
+						Befriend(invitee, inviter);
+					}
+				}
+			}, null, Timeout.Infinite, Timeout.Infinite);
+			_friendAnswers.Add(timer);
+			timer.Change(FriendAnswerMs, Timeout.Infinite);
+		}
+
+		/// <summary>
+		/// The role takes the other's invitation: both are friends, and the other is told.
+		/// </summary>
+		private static void Befriend(ServerRole me, ServerRole from)
+		{
+			me.FriendInvitesReceived.Remove(from.RoleId);
+			from.FriendInvitesSent.Remove(me.RoleId);
+			me.FriendIds.Add(from.RoleId);
+			from.FriendIds.Add(me.RoleId);
+			SocialSend(from, S2C_ActionEnumEnum.S2C_FRIEND_ACCEPT_NOTICE, FriendInfo(me), "accepted by " + me.RoleId);
+		}
+
 		private void FriendInvite(ServerConnection c, C2SInvite m)
 		{
 			ServerRole me = SocialMe(c);
 			ServerRole to = SocialRole(m.role_id);
 			if (to == null || to == me || me.FriendIds.Contains(to.RoleId) || me.FriendInvitesSent.Contains(to.RoleId))
 			{
-				GameServer.Log(c, "invitation to role " + m.role_id + " (unknown, self, friend or invited): not answered");
+				Error(c, ErrorNotAllowed, "invitation to role " + m.role_id + " (unknown, self, friend or invited)");
 				return;
 			}
 			me.FriendInvitesSent.Add(to.RoleId);
@@ -812,6 +872,10 @@ namespace GameServerStandIn
 			{
 				to.FriendInvitesReceived.Add(me.RoleId);
 				SocialSend(to, S2C_ActionEnumEnum.S2C_FRIEND_INVITE_NOTICE, FriendApply(me), "invited by " + me.RoleId);
+				if (to.Partner)
+				{
+					FriendAnswer(to, me);
+				}
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_FRIEND_INVITE_RESP, FriendApply(to), "invited " + to.RoleId);
 		}
@@ -820,15 +884,12 @@ namespace GameServerStandIn
 		{
 			ServerRole me = SocialMe(c);
 			ServerRole from = SocialRole(m.value);
-			if (from == null || !me.FriendInvitesReceived.Remove(from.RoleId))
+			if (from == null || !me.FriendInvitesReceived.Contains(from.RoleId))
 			{
-				GameServer.Log(c, "no invitation from role " + m.value + ": not answered");
+				Error(c, ErrorNotFound, "no invitation from role " + m.value);
 				return;
 			}
-			from.FriendInvitesSent.Remove(me.RoleId);
-			me.FriendIds.Add(from.RoleId);
-			from.FriendIds.Add(me.RoleId);
-			SocialSend(from, S2C_ActionEnumEnum.S2C_FRIEND_ACCEPT_NOTICE, FriendInfo(me), "accepted by " + me.RoleId);
+			Befriend(me, from);
 			c.Send(S2C_ActionEnumEnum.S2C_FRIEND_ACCEPT_RESP, FriendInfo(from), "friend " + from.RoleId);
 		}
 
@@ -871,7 +932,7 @@ namespace GameServerStandIn
 			}
 			else
 			{
-				GameServer.Log(c, "no invitation with role " + m.value + ": not answered");
+				Error(c, ErrorNotFound, "no invitation with role " + m.value);
 				return;
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_FRIEND_APPLY_DELETE_RESP, reply, "key " + reply.key);
@@ -898,7 +959,7 @@ namespace GameServerStandIn
 			ServerRole other = SocialRole(m.roleId);
 			if (other == null || other == me || SocialBlocks(me, m.roleId))
 			{
-				GameServer.Log(c, "block of role " + m.roleId + " (unknown, self or blocked): not answered");
+				Error(c, ErrorNotAllowed, "block of role " + m.roleId + " (unknown, self or blocked)");
 				return;
 			}
 			S2CFriendBlock block = new S2CFriendBlock();
@@ -923,7 +984,7 @@ namespace GameServerStandIn
 			ServerRole me = SocialMe(c);
 			if (me.FriendBlocks.RemoveAll(b => b.roleId == m.value) == 0)
 			{
-				GameServer.Log(c, "role " + m.value + " is not blocked: not answered");
+				Error(c, ErrorNotFound, "role " + m.value + " is not blocked");
 				return;
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_FRIEND_UNBLOCK_RESP, m, "unblocked " + m.value);
@@ -1034,7 +1095,7 @@ namespace GameServerStandIn
 				ServerRole to = SocialRole(m.receviceId);
 				if (to == null || to == me)
 				{
-					GameServer.Log(c, "mail to role " + m.receviceId + " (unknown or self): not answered");
+					Error(c, ErrorNotFound, "mail to role " + m.receviceId + " (unknown or self)");
 					return;
 				}
 				mine = NewMail(me, (int)MailGroupType.PLAYER_GROUP, to.RoleId, me, to, m);
@@ -1048,7 +1109,7 @@ namespace GameServerStandIn
 			{
 				if (me.Alliance == null)
 				{
-					GameServer.Log(c, "alliance mail without an alliance: not answered");
+					Error(c, ErrorNotAllowed, "alliance mail without an alliance");
 					return;
 				}
 				long allianceId = me.Alliance.Info.id;
@@ -1116,7 +1177,7 @@ namespace GameServerStandIn
 			S2CMaillInfo mail = me.MailBox.Find(x => x.id == m.value);
 			if (mail == null)
 			{
-				GameServer.Log(c, "no mail " + m.value + ": not answered");
+				Error(c, ErrorNotFound, "no mail " + m.value);
 				return;
 			}
 			mail.state = 1;
@@ -1177,7 +1238,7 @@ namespace GameServerStandIn
 			S2CMaillInfo mail = me.MailBox.Find(x => x.id == id);
 			if (mail == null)
 			{
-				GameServer.Log(c, "no mail " + id + ": not answered");
+				Error(c, ErrorNotFound, "no mail " + id);
 				return;
 			}
 			mail.mark = mark;
@@ -1196,7 +1257,7 @@ namespace GameServerStandIn
 			S2CMaillInfo mail = me.MailBox.Find(x => x.id == m.value);
 			if (mail == null || !mail.have_reward)
 			{
-				GameServer.Log(c, "mail " + m.value + " has no reward: not answered");
+				Error(c, ErrorClaim, "mail " + m.value + " has no reward");
 				return;
 			}
 			mail.have_reward = false;
@@ -1214,7 +1275,7 @@ namespace GameServerStandIn
 			S2CFightResult fight;
 			if (!_fights.TryGetValue(m.value, out fight))
 			{
-				GameServer.Log(c, "no fight " + m.value + ": not answered");
+				Error(c, ErrorNotFound, "no fight " + m.value);
 				return;
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_FIGHT_SCRIPT, fight, "fight " + m.value + ", " + fight.script.Count + " rounds");
@@ -1233,7 +1294,7 @@ namespace GameServerStandIn
 			ServerRole role = SocialRole(m.value);
 			if (role == null)
 			{
-				GameServer.Log(c, "unknown role " + m.value + ": not answered");
+				Error(c, ErrorNotFound, "unknown role " + m.value);
 				return;
 			}
 			S2COtherAttbrInfo reply = new S2COtherAttbrInfo();
@@ -1263,7 +1324,7 @@ namespace GameServerStandIn
 			ServerRole role = SocialRole(m.value);
 			if (role == null)
 			{
-				GameServer.Log(c, "unknown role " + m.value + ": not answered");
+				Error(c, ErrorNotFound, "unknown role " + m.value);
 				return;
 			}
 			S2CHeroInfo reply = new S2CHeroInfo();
@@ -1290,14 +1351,14 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A free name is answered; an empty or taken one is not.
+		/// A free name is answered; an empty or taken one is refused.
 		/// </summary>
 		private void RoleCheckName(ServerConnection c, PBString m)
 		{
 			ServerRole me = SocialMe(c);
 			if (m.value == "" || RoleNameTaken(me, m.value))
 			{
-				GameServer.Log(c, "name \"" + m.value + "\" empty or taken: not answered");
+				Error(c, ErrorNameTaken, "name \"" + m.value + "\" empty or taken");
 				return;
 			}
 			c.SendEmpty(S2C_ActionEnumEnum.S2C_CHANGE_NAME_CHECK_RESP, "\"" + m.value + "\" is free");
@@ -1308,7 +1369,7 @@ namespace GameServerStandIn
 			ServerRole me = SocialMe(c);
 			if (m.value == "" || RoleNameTaken(me, m.value))
 			{
-				GameServer.Log(c, "name \"" + m.value + "\" empty or taken: not answered");
+				Error(c, ErrorNameTaken, "name \"" + m.value + "\" empty or taken");
 				return;
 			}
 			me.Info.city_name = m.value;
@@ -1324,14 +1385,14 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A skill point raises the skill one level; without a point nothing is answered.
+		/// A skill point raises the skill one level; without a point it is refused.
 		/// </summary>
 		private void HeroSkillUp(ServerConnection c, PBInt m)
 		{
 			ServerRole me = SocialMe(c);
 			if (me.Info.skill_point <= 0)
 			{
-				GameServer.Log(c, "no skill point: not answered");
+				Error(c, ErrorNotEnough, "no skill point");
 				return;
 			}
 			int level;
@@ -1520,7 +1581,7 @@ namespace GameServerStandIn
 			ServerRole role = SocialRole(roleId);
 			if (role == null)
 			{
-				GameServer.Log(c, "unknown role " + roleId + ": not answered");
+				Error(c, ErrorNotFound, "unknown role " + roleId);
 				return;
 			}
 			List<PBIntKeyValue> reply = RankPlaces(role);
