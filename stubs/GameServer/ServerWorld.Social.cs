@@ -51,7 +51,7 @@ namespace GameServerStandIn
 		private long _nextMailId = 1;
 		// title id, role id of its holder
 		private readonly Dictionary<int, long> _titles = new Dictionary<int, long>();
-		// fight id, its script, for C2S_FIGHT_SCRIPT (the battles that make them record them with RecordFight)
+		// fight id, its script, for C2S_FIGHT_SCRIPT (the battles record them with SendFightReport)
 		private readonly Dictionary<int, S2CFightResult> _fights = new Dictionary<int, S2CFightResult>();
 		private int _nextFightId = 1;
 		private readonly List<PBChatMessage> _kingdomChat = new List<PBChatMessage>();
@@ -148,6 +148,48 @@ namespace GameServerStandIn
 				_fights.Add(id, fight);
 				return id;
 			}
+		}
+
+		/// <summary>
+		/// A settled battle's report to a role that fought it: the fight is kept for its replay and
+		/// its id put in the report (MailInfoWar's replay button), among the role's battle reports as
+		/// Mail row 11 (won) or 12 (lost), its params the sides as MailList reads them ("roleId,tag,name"
+		/// joined by '@'). The world's battles (ServerWorld.World.cs) call this for each side's role.
+		/// </summary>
+		public S2CMaillInfo SendFightReport(long roleId, S2CFightResult fight, S2CFightMail report)
+		{
+			lock (_lock)
+			{
+				ServerRole owner = SocialRole(roleId);
+				bool attacker = fight.attaker.roleId.Contains(roleId);
+				report.fightId = RecordFight(fight);
+				report.attackOrdefen = attacker ? 1 : 0;
+				S2CMaillInfo mail = new S2CMaillInfo();
+				mail.id = _nextMailId++;
+				mail.branch_type = attacker == fight.result.result ? 11 : 12;
+				mail.group = ServerTables.Int("Mail", mail.branch_type, "Group");
+				mail.time = SocialNow();
+				mail.@params.Add(FightSide(fight.attaker));
+				mail.@params.Add(FightSide(fight.defender));
+				mail.accessory = new S2CAccessory();
+				mail.accessory.fightMail = report;
+				owner.MailBox.Insert(0, mail);
+				SocialSend(owner, S2C_ActionEnumEnum.S2C_MAIL_NEW_INFO, mail, "report " + mail.id + " of fight " + report.fightId);
+				return mail;
+			}
+		}
+
+		private string FightSide(S2CFightTeam team)
+		{
+			List<string> side = new List<string>();
+			foreach (long id in team.roleId)
+			{
+				ServerRole role = SocialRole(id);
+				PBAlliance alliance = role != null ? SocialAlliance(role) : null;
+				side.Add(id + "," + (alliance != null ? alliance.tag : "") + "," + (role != null ? role.Info.city_name : ""));
+			}
+			// a side of no role (pirates) is role 0
+			return side.Count > 0 ? string.Join("@", side) : "0,,";
 		}
 
 		/// <summary>
