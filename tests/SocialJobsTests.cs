@@ -425,32 +425,53 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job34_APlayerFoundByNameShowsHisProfile()
+	public void Job34_APlayerFoundByNameShowsHisProfileAndHero()
 	{
 		Client.LogIn();
 		bool found = false;
 		S2COtherAttbrInfo profile = null;
+		S2CHeroInfo hero = null;
 		Game.OnS2CSearchPlayerList search = () => found = true;
 		Game.OnOtherRoleDateInfo view = info => profile = info;
+		Game.OnOtherRoleHeroInfo viewHero = info => hero = info;
 		Game.Instance.playerList += search;
 		Game.Instance.OtherRoleDateInfo += view;
+		Game.Instance.OtherRoleHeroInfo += viewHero;
 		try
 		{
+			// PlayerAddAllianceSearchPanel: a name that fits nobody finds nobody
+			GameSendMsg.C2SSearchPlayer("No such captain");
+			Client.Pump(() => found);
+			Assert.Empty(Game.AlliancesMgr.SendInvites);
+			found = false;
 			GameSendMsg.C2SSearchPlayer(ServerWorld.PartnerName);
 			Client.Pump(() => found);
 			PBPlayerInfo partner = Game.AlliancesMgr.SendInvites.Single(p => p.role_name == ServerWorld.PartnerName);
 
 			// RoleOtherAttrbute.InitOtherAttrbute
 			GameSendMsg.GetOtherRoleBoosts(partner.user_id, partner.role_id);
-			Client.Pump(() => profile != null);
+			GameSendMsg.GetOtherRoleHeroInfo(partner.user_id, partner.role_id);
+			Client.Pump(() => profile != null && hero != null);
+			Assert.Equal(ServerWorld.PartnerName, profile.name);
+			Assert.NotEmpty(profile.role_datas);
+
+			// a role that is not there is refused
+			profile = null;
+			GameSendMsg.GetOtherRoleBoosts(0, 1);
+			Client.Settle();
+			Assert.Null(profile);
 		}
 		finally
 		{
 			Game.Instance.playerList -= search;
 			Game.Instance.OtherRoleDateInfo -= view;
+			Game.Instance.OtherRoleHeroInfo -= viewHero;
 		}
-		Assert.Equal(ServerWorld.PartnerName, profile.name);
-		Assert.NotEmpty(profile.role_datas);
+		Assert.Equal(ServerWorld.PartnerName, hero.name);
+		Assert.True(hero.level >= 1);
+		// RoleOtherHero shows the hero of the avatar's HeroImage row, and the level's experience from Hero
+		Assert.Contains(Enumerable.Range(0, ExlDataMgr.HeroImage.GetRowCount()), i => ExlDataMgr.HeroImage.GetRowByIndex(i).GetRowField(ExlField_HeroImage.HeadRes).ToString() == hero.avatar);
+		Assert.True(ExlField_Hero.GetHeroReachExp(hero.level + 1) > ExlField_Hero.GetHeroReachExp(hero.level));
 	}
 
 	[Fact]
