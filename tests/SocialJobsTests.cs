@@ -267,6 +267,11 @@ public class SocialJobsTests
 		Game.Instance.MailList += list;
 		try
 		{
+			// a mail to a role that is not there is refused
+			GameSendMsg.MailSend((int)ChatChannel.CHAT_CHANNEL_PRIVATE, 1, string.Empty, "Nobody reads this");
+			Client.Settle();
+			Assert.Null(sent);
+
 			GameSendMsg.MailSend((int)ChatChannel.CHAT_CHANNEL_PRIVATE, partner.role_id, string.Empty, "Meet at the strait");
 			Client.Pump(() => sent != null);
 			Assert.Equal((int)MailGroupType.PLAYER_GROUP, sent.group);
@@ -508,6 +513,11 @@ public class SocialJobsTests
 		Game.Instance.StrongholdChangeName += change;
 		try
 		{
+			// another role's name is refused
+			GameSendMsg.C2SCheckName(ServerWorld.PartnerName);
+			Client.Settle();
+			Assert.False(checkedName);
+
 			GameSendMsg.C2SCheckName(name);
 			Client.Pump(() => checkedName);
 			GameSendMsg.C2SChangeName(name);
