@@ -58,7 +58,7 @@ namespace GameServerStandIn
 		private readonly Dictionary<long, ServerChatRoom> _chatRooms = new Dictionary<long, ServerChatRoom>();
 		private ServerRole _partner;
 		// a role the server plays answers an invitation this long after it came
-		private const int FriendAnswerMs = 1500;
+		private const int FriendAnswerMs = 5000;
 		private readonly List<Timer> _friendAnswers = new List<Timer>();
 		private long _nextChatRoomId = 1;
 
