@@ -144,6 +144,12 @@ public class AccountJobsTests
 	}
 
 	[Fact]
+	public void APayIdThePayTablesDoNotHoldIsRefused()
+	{
+		Assert.Equal(7, ItemsJobsTests.Refusal(() => GameSendMsg.SendC2SPayCheck(999)));
+	}
+
+	[Fact]
 	public void ATestChargeInTheClientsTestModeIsNotCreditedByTheServer()
 	{
 		Client.LogIn();

@@ -15,6 +15,39 @@ public class ItemsJobsTests
 	const int VipTime = 20102;
 	const int Boost = 20201;
 
+	/// <summary>The S2C_ERROR_CODE id that answers what send sends (the dispatcher's own path, watched).</summary>
+	public static int Refusal(System.Action send)
+	{
+		Client.LogIn();
+		RefusalWatch watch = new RefusalWatch();
+		Game.ClientNetWork.SetGameProcessMsgHandle(watch);
+		try
+		{
+			send();
+			Client.Pump(() => watch.Error != 0);
+		}
+		finally
+		{
+			Game.ClientNetWork.SetGameProcessMsgHandle(watch.Next);
+		}
+		return watch.Error;
+	}
+
+	class RefusalWatch : IGameProcess_bw
+	{
+		public readonly GameProcessMsg Next = new GameProcessMsg();
+		public int Error;
+
+		public void GameMessageProcess(MessageStruct msg)
+		{
+			if (msg.action == S2C_ActionEnumEnum.S2C_ERROR_CODE)
+			{
+				Error = ProtoBuf.Serializer.Deserialize<S2CMessage>(new System.IO.MemoryStream(msg.data)).msg_id;
+			}
+			Next.GameMessageProcess(msg);
+		}
+	}
+
 	[Fact]
 	public void BuyingAnItemTakesItsGoldAndPutsItInTheBag()
 	{
@@ -357,5 +390,16 @@ public class ItemsJobsTests
 			game.VIPPoint -= handler;
 		}
 		Assert.Equal(before + 500, game.ClientRoleInfo.vip_point);
+	}
+
+	[Fact]
+	public void AnItemThatIsNotSoldIsRefusedWhetherBoughtOrBoughtAndUsed()
+	{
+		// the steel plate of Item.tsv is not sold (IFSell 0)
+		const int NotSold = 30101;
+		long gold = 0;
+		Assert.Equal(4, Refusal(() => { gold = Game.Instance.ClientRoleInfo.gold; GameSendMsg.C2SItemBuy(NotSold); }));
+		Assert.Equal(4, Refusal(() => GameSendMsg.C2SItemBuyAndUse(NotSold, 0)));
+		Assert.Equal(gold, Game.Instance.ClientRoleInfo.gold);
 	}
 }

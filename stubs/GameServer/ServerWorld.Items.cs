@@ -1,6 +1,7 @@
 // Stand-in for the game server: items and boosts, the free rewards (daily login, online gift, gift
 // codes), the wishing well, empire and daily quests with the daily-activity chests, timed events
-// and VIP. Prices and effects come from the small catalogue below, not from the client's tables.
+// and VIP. Prices and amounts come from the client's tables (Item.tsv: Cost, IFSell, Arg1); what
+// each item does, from the small catalogue below.
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -38,28 +39,14 @@ namespace GameServerStandIn
 			Chip
 		}
 
-		private class CatalogueItem
+		// item id -> effect (the rows of Assets/Resources/Data/Item.tsv with these ids; the amount is Arg1)
+		private static readonly Dictionary<int, ItemEffect> Catalogue = new Dictionary<int, ItemEffect>
 		{
-			public int Cost;
-			public ItemEffect Effect;
-			public int Amount;
-
-			public CatalogueItem(int cost, ItemEffect effect, int amount)
-			{
-				Cost = cost;
-				Effect = effect;
-				Amount = amount;
-			}
-		}
-
-		// item id -> gold price and effect (the rows of Assets/Resources/Data/Item.tsv with these ids)
-		private static readonly Dictionary<int, CatalogueItem> Catalogue = new Dictionary<int, CatalogueItem>
-		{
-			{ 20001, new CatalogueItem(10, ItemEffect.Oil, 10000) },
-			{ 20101, new CatalogueItem(20, ItemEffect.VipPoint, 500) },
-			{ 20102, new CatalogueItem(30, ItemEffect.VipTime, 86400) },
-			{ 20201, new CatalogueItem(25, ItemEffect.Boost, 3600) },
-			{ 20301, new CatalogueItem(10, ItemEffect.Chip, 10) }
+			{ 20001, ItemEffect.Oil },
+			{ 20101, ItemEffect.VipPoint },
+			{ 20102, ItemEffect.VipTime },
+			{ 20201, ItemEffect.Boost },
+			{ 20301, ItemEffect.Chip }
 		};
 
 		// the item each reward below hands out
@@ -183,7 +170,7 @@ namespace GameServerStandIn
 		private void ItemUse(ServerConnection c, PBIntKeyValue msg)
 		{
 			int count = msg.value > 0 ? msg.value : 1;
-			CatalogueItem item;
+			ItemEffect item;
 			if (!Catalogue.TryGetValue(msg.key, out item) || ItemCount(c.Role, msg.key) < count)
 			{
 				Error(c, ErrorItem, "item " + msg.key + " x" + count + " not owned");
@@ -199,12 +186,11 @@ namespace GameServerStandIn
 		/// <summary>key = produce id (0: none), value = item id</summary>
 		private void ItemBuyAndUse(ServerConnection c, PBIntKeyValue msg)
 		{
-			CatalogueItem item;
-			if (!Catalogue.TryGetValue(msg.value, out item) || !Buy(c, msg.value))
+			if (!Buy(c, msg.value))
 			{
 				return;
 			}
-			Apply(c, msg.value, item, 1);
+			Apply(c, msg.value, Catalogue[msg.value], 1);
 			PBInt reply = new PBInt();
 			reply.value = msg.value;
 			c.Send(S2C_ActionEnumEnum.S2C_ITEM_USE_RESP, reply, "bought and used " + msg.value);
@@ -238,18 +224,18 @@ namespace GameServerStandIn
 
 		private bool Buy(ServerConnection c, int itemId)
 		{
-			CatalogueItem item;
-			if (!Catalogue.TryGetValue(itemId, out item))
+			int cost = ServerTables.Int("Item", itemId, "Cost");
+			if (!Catalogue.ContainsKey(itemId) || ServerTables.Int("Item", itemId, "IFSell") != 1)
 			{
 				Error(c, ErrorItem, "item " + itemId + " not sold");
 				return false;
 			}
-			if (c.Role.Info.gold < item.Cost)
+			if (c.Role.Info.gold < cost)
 			{
-				Error(c, ErrorGold, "gold " + c.Role.Info.gold + " < " + item.Cost);
+				Error(c, ErrorGold, "gold " + c.Role.Info.gold + " < " + cost);
 				return false;
 			}
-			c.Role.Info.gold -= item.Cost;
+			c.Role.Info.gold -= cost;
 			PBLong gold = new PBLong();
 			gold.value = c.Role.Info.gold;
 			c.Send(S2C_ActionEnumEnum.S2C_GOLD_RESP, gold, "gold " + gold.value);
@@ -257,11 +243,11 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>A boost item starts (or lengthens) the boost of its own id (its Arg2 in Item.tsv).</summary>
-		private void Apply(ServerConnection c, int itemId, CatalogueItem item, int count)
+		private void Apply(ServerConnection c, int itemId, ItemEffect effect, int count)
 		{
 			PBRoleInfo info = c.Role.Info;
-			int amount = item.Amount * count;
-			switch (item.Effect)
+			int amount = ServerTables.Int("Item", itemId, "Arg1") * count;
+			switch (effect)
 			{
 				case ItemEffect.Oil:
 					info.oil += amount;

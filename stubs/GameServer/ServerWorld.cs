@@ -452,7 +452,13 @@ namespace GameServerStandIn
 
 		private void ChargeCheck(ServerConnection c, PBInt msg)
 		{
-			// unpaid: the check lets the purchase go on, and nothing is ever paid here
+			// a gold pack (Pay.tsv) or an offer (PayReward.tsv): the check lets the purchase go on, and
+			// nothing is ever paid here
+			if (ServerTables.Row("Pay", msg.value) == null && ServerTables.Row("PayReward", msg.value) == null)
+			{
+				Error(c, ErrorNotFound, "pay " + msg.value + " not sold");
+				return;
+			}
 			PBIntKeyValue reply = new PBIntKeyValue();
 			reply.key = msg.value;
 			reply.value = 0;
