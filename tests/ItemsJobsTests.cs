@@ -372,24 +372,47 @@ public class ItemsJobsTests
 	}
 
 	[Fact]
-	public void BuyingAndUsingVipPointsRaisesThePoints()
+	public void VipPointsRaiseTheLevelAsTheVipTableSays()
 	{
 		Client.LogIn();
 		Game game = Game.Instance;
-		int before = game.ClientRoleInfo.vip_point;
-		bool pointed = false;
-		Game.OnS2CVIPPoint handler = () => pointed = true;
-		game.VIPPoint += handler;
-		try
+		for (int i = 0; i < 2; i++)
 		{
-			GameSendMsg.C2SItemBuyAndUse(VipPoints, 0);
-			Client.Pump(() => pointed);
+			int before = game.ClientRoleInfo.vip_point;
+			bool pointed = false;
+			Game.OnS2CVIPPoint handler = () => pointed = true;
+			game.VIPPoint += handler;
+			try
+			{
+				GameSendMsg.C2SItemBuyAndUse(VipPoints, 0);
+				Client.Pump(() => pointed);
+				Client.Pump(() => game.ClientRoleInfo.vip_level == VipLevel(game.ClientRoleInfo.vip_point));
+			}
+			finally
+			{
+				game.VIPPoint -= handler;
+			}
+			Assert.Equal(before + ExlField_Item.GetItemArg1(VipPoints), game.ClientRoleInfo.vip_point);
 		}
-		finally
+		// 2000 points or more: VIPLimit's level 2 at least
+		Assert.True(game.ClientRoleInfo.vip_level >= 2);
+		// points not owned cannot be used
+		Assert.Equal(4, Refusal(() => GameSendMsg.C2SItemUSe(VipPoints, 1000)));
+	}
+
+	/// <summary>The highest row of VIPLimit whose NeedPt the points reach (VIPUI reads the rows so).</summary>
+	static int VipLevel(int points)
+	{
+		int level = 0;
+		for (int i = 0; i < ExlDataMgr.VIPLimit.GetRowCount(); i++)
 		{
-			game.VIPPoint -= handler;
+			ExlRow row = ExlDataMgr.VIPLimit.GetRowByIndex(i);
+			if ((int)row.GetRowField(ExlField_VIPLimit.NeedPt) <= points)
+			{
+				level = System.Math.Max(level, (int)row.GetRowField(ExlField_VIPLimit.VIP));
+			}
 		}
-		Assert.Equal(before + 500, game.ClientRoleInfo.vip_point);
+		return level;
 	}
 
 	[Fact]

@@ -55,7 +55,6 @@ namespace GameServerStandIn
 		private const int LotteryCells = 12;
 		private const int LotteryCost = 10;
 		private const int LotteryTenCost = 90;
-		private const int VipPointsPerLevel = 1000;
 		private const int EmpireMission = 1;
 		// the empire quests the stand-in's player has done (rows of EmpireQuest.tsv); the stand-in
 		// follows no quest's progress
@@ -772,7 +771,15 @@ namespace GameServerStandIn
 			S2CVipInfo point = new S2CVipInfo();
 			point.vip_point = info.vip_point;
 			c.Send(S2C_ActionEnumEnum.S2C_VIP_POINT_RESP, point, "vip points " + info.vip_point);
-			int level = 1 + info.vip_point / VipPointsPerLevel;
+			// the highest level of VIPLimit.tsv whose NeedPt the points reach
+			int level = 0;
+			foreach (KeyValuePair<int, Dictionary<string, string>> row in ServerTables.Rows("VIPLimit"))
+			{
+				if (row.Key > level && ServerTables.Int("VIPLimit", row.Key, "NeedPt") <= info.vip_point)
+				{
+					level = row.Key;
+				}
+			}
 			if (level != info.vip_level)
 			{
 				info.vip_level = level;
