@@ -204,11 +204,34 @@ public class ItemsJobsTests
 	}
 
 	[Fact]
-	public void CollectingAnEmpireQuestMovesItToTheCollectedQuests()
+	public void AnEmpireQuestIsDoneWhenTheCityMeetsItsRowAndIsCollectedOnce()
 	{
+		// EmpireQuest.tsv: report in (asks nothing), the shipyard (8) at level 2, the reactor (10) at level 2
+		const int reportIn = 20010102;
+		const int shipyard = 20010103;
+		const int reactor = 20010104;
 		Client.LogIn();
+		Client.Pump(() => Game.QuestMgr.EmpireQuestFinished.Exists(q => q.id == reportIn));
+		Collect(reportIn);
+		Assert.Equal(5, Refusal(() => GameSendMsg.C2SDeliverMission(1, reportIn)));
+		Assert.Equal(5, Refusal(() => GameSendMsg.C2SDeliverMission(1, shipyard)));
+
+		// the shipyard raised for gold (SendC2SUpgrade's request, without its camera move to the land)
+		C2SUpgrade upgrade = new C2SUpgrade();
+		upgrade.land_id = 8;
+		upgrade.opt_type = 1;
+		Game.ClientNetWork.SendNetMessage<C2SUpgrade>(C2S_ActionEnumEnum.C2S_UPGRADE, upgrade);
+		Client.Pump(() => Game.QuestMgr.EmpireQuestFinished.Exists(q => q.id == shipyard));
+		Collect(shipyard);
+		Assert.Equal(5, Refusal(() => GameSendMsg.C2SDeliverMission(1, reactor)));
+		Assert.DoesNotContain(Game.QuestMgr.EmpireQuestFinished, q => q.id == reactor);
+	}
+
+	static void Collect(int quest)
+	{
 		Game game = Game.Instance;
-		const int quest = 20010102;
+		int item = (int)ExlDataMgr.EmpireQuest.GetRowById(quest).GetRowField(ExlField_EmpireQuest.RewardItem);
+		int owned = Game.ItemsMgr.ItemOwnCount(item);
 		S2CMissionInfo got = null;
 		Game.OnS2CMainMissionResp handler = info => got = info;
 		game.MainMissionRespEvt += handler;
@@ -223,6 +246,7 @@ public class ItemsJobsTests
 		}
 		Assert.Contains(Game.QuestMgr.CollectedQuests, q => q.id == quest && q.state == EmpireQuestState.Collected);
 		Assert.DoesNotContain(Game.QuestMgr.EmpireQuestFinished, q => q.id == quest);
+		Assert.Equal(owned + (int)ExlDataMgr.EmpireQuest.GetRowById(quest).GetRowField(ExlField_EmpireQuest.Num), Game.ItemsMgr.ItemOwnCount(item));
 	}
 
 	[Fact]

@@ -56,9 +56,8 @@ namespace GameServerStandIn
 		private const int LotteryCost = 10;
 		private const int LotteryTenCost = 90;
 		private const int EmpireMission = 1;
-		// the empire quests the stand-in's player has done (rows of EmpireQuest.tsv); the stand-in
-		// follows no quest's progress
-		private static readonly int[] FinishedQuests = { 20010102 };
+		// EmpireQuestType of a quest that asks a building (Arg1: its type) at a level (Arg2)
+		private const int QuestBuild = 1002;
 		// gift codes the stand-in accepts
 		private static readonly string[] Serials = { "STANDIN" };
 
@@ -117,19 +116,7 @@ namespace GameServerStandIn
 
 		partial void LoadEndItems(ServerConnection c, ServerRole role)
 		{
-			S2CMission missions = new S2CMission();
-			foreach (int id in FinishedQuests)
-			{
-				if (!role.CollectedQuests.Contains(id))
-				{
-					S2CMissionInfo info = new S2CMissionInfo();
-					info.id = id;
-					info.group = 1;
-					info.state = 1;
-					missions.infos.Add(info);
-				}
-			}
-			c.Send(S2C_ActionEnumEnum.S2C_MAIN_MISSION_INFO, missions, missions.infos.Count + " quests done");
+			QuestsDone(c);
 		}
 
 		/// <summary>The item bag (type 1) of S2C_ITEM_REFRESH_RESP.</summary>
@@ -546,17 +533,31 @@ namespace GameServerStandIn
 		{
 			if (msg.mission_type == EmpireMission)
 			{
-				if (Array.IndexOf(FinishedQuests, msg.missionId) < 0 || !c.Role.CollectedQuests.Add(msg.missionId))
+				if (!QuestDone(c.Role, msg.missionId) || !c.Role.CollectedQuests.Add(msg.missionId))
 				{
 					Error(c, ErrorClaim, "empire quest " + msg.missionId + " not done or already collected");
 					return;
 				}
-				Give(c, new List<PBReward> { Reward(RewardItem, 1) });
+				// the row's rewards: its item, and its gold where it has some
+				int item = ServerTables.Int("EmpireQuest", msg.missionId, "RewardItem");
+				if (item > 0)
+				{
+					Give(c, new List<PBReward> { Reward(item, ServerTables.Int("EmpireQuest", msg.missionId, "Num")) });
+				}
+				int gold = ServerTables.Int("EmpireQuest", msg.missionId, "RewardGold");
+				if (gold > 0)
+				{
+					c.Role.Info.gold += gold;
+					PBLong total = new PBLong();
+					total.value = c.Role.Info.gold;
+					c.Send(S2C_ActionEnumEnum.S2C_GOLD_RESP, total, "gold " + total.value);
+				}
 				S2CMissionInfo info = new S2CMissionInfo();
 				info.id = msg.missionId;
 				info.state = 2;
 				c.Send(S2C_ActionEnumEnum.S2C_MAIN_MISSION_RESP, info, "empire quest " + info.id + " collected");
 				c.SendEmpty(S2C_ActionEnumEnum.S2C_MISSION_REWARD_RESP, null);
+				QuestsDone(c);
 				return;
 			}
 			S2CDailyMissionInfo mission = DailyMission(c.Role, msg.missionId);
@@ -572,6 +573,49 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_DAILY_MISSION_RESP, mission, "mission " + mission.id + " collected");
 			c.SendEmpty(S2C_ActionEnumEnum.S2C_MISSION_REWARD_RESP, null);
 			AddActiveScore(c, 1, 10);
+		}
+
+		/// <summary>Whether the role's state meets what the quest's row of EmpireQuest.tsv asks.</summary>
+		private static bool QuestDone(ServerRole role, int id)
+		{
+			Dictionary<string, string> row = ServerTables.Row("EmpireQuest", id);
+			if (row == null)
+			{
+				return false;
+			}
+			switch (ServerTables.Int("EmpireQuest", id, "EmpireQuestType"))
+			{
+				case 0:
+					// a quest that asks nothing (reporting in)
+					return true;
+				case QuestBuild:
+					int type = ServerTables.Int("EmpireQuest", id, "Arg1");
+					int level = ServerTables.Int("EmpireQuest", id, "Arg2");
+					return role.City.building_info.Exists(b => b.type == type && !b.is_empty && b.level >= level);
+				default:
+					return false;
+			}
+		}
+
+		/// <summary>
+		/// The empire quests done and not yet collected (at load end, after a collection, after a
+		/// building's new level: ServerWorld.City calls it).
+		/// </summary>
+		private void QuestsDone(ServerConnection c)
+		{
+			S2CMission missions = new S2CMission();
+			foreach (int id in ServerTables.Rows("EmpireQuest").Keys)
+			{
+				if (!c.Role.CollectedQuests.Contains(id) && QuestDone(c.Role, id))
+				{
+					S2CMissionInfo info = new S2CMissionInfo();
+					info.id = id;
+					info.group = ServerTables.Int("EmpireQuest", id, "EmpireQuestGroup");
+					info.state = 1;
+					missions.infos.Add(info);
+				}
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_MAIN_MISSION_INFO, missions, missions.infos.Count + " quests done");
 		}
 
 		private void DoDailyMission(ServerConnection c, C2SDoMission msg)
