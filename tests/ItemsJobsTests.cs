@@ -321,9 +321,53 @@ public class ItemsJobsTests
 	}
 
 	[Fact]
-	public void AnEventsDetailGetsThePointsBeforeTheRewardTargets()
+	public void UsingAnItemEarnsTheEventsPointsWhichTheDetailAndTheRankingShow()
 	{
+		// Event.tsv 1: the player's (Object 1) Supply Drive; PtData 1: 10 points an item used
+		const int player = 1;
+		const int eventId = 1;
 		Client.LogIn();
+		Game game = Game.Instance;
+		long before = EventPoints(player).user_point;
+		bool bought = false;
+		Game.OnItemBuySuccess buy = id => bought = true;
+		game.ItemBuySuccess += buy;
+		try
+		{
+			GameSendMsg.C2SItemBuy(OilPack);
+			Client.Pump(() => bought);
+			GameSendMsg.C2SItemUSe(OilPack, 1);
+		}
+		finally
+		{
+			game.ItemBuySuccess -= buy;
+		}
+		long points = EventPoints(player).user_point;
+		Assert.Equal(before + int.Parse(ExlDataMgr.PtData.GetRowById(1).GetRowField(ExlField_PtData.GetPt).ToString()), points);
+
+		S2CEventRanking got = null;
+		Game.OnS2CEventRank handler = m => got = m;
+		game.S2CEventRankHandle += handler;
+		try
+		{
+			GameSendMsg.C2SEventRank(eventId);
+			Client.Pump(() => got != null);
+		}
+		finally
+		{
+			game.S2CEventRankHandle -= handler;
+		}
+		Assert.Equal(eventId, got.eventId);
+		Assert.Contains(got.ranking, r => r.role_id == game.ClientRoleInfo.role_id && r.value == points);
+
+		// no event of the alliance (Object 3) runs, and no event 99 exists
+		Assert.Equal(7, Refusal(() => GameSendMsg.C2SEventInfo(3)));
+		Assert.Equal(7, Refusal(() => GameSendMsg.C2SEventRank(99)));
+	}
+
+	/// <summary>As ActivityItem.ClickItem: the event's points, then its reward targets (EventData's row).</summary>
+	static S2CEventInfo EventPoints(int objectType)
+	{
 		Game game = Game.Instance;
 		S2CEventInfo info = null;
 		long pointsAtRewards = -1;
@@ -334,7 +378,7 @@ public class ItemsJobsTests
 		game.S2CEventRewardsHandle += rewardsHandler;
 		try
 		{
-			GameSendMsg.C2SEventInfo(1);
+			GameSendMsg.C2SEventInfo(objectType);
 			Client.Pump(() => rewards != null);
 		}
 		finally
@@ -342,29 +386,11 @@ public class ItemsJobsTests
 			game.EventInfo -= infoHandler;
 			game.S2CEventRewardsHandle -= rewardsHandler;
 		}
-		Assert.True(pointsAtRewards > 0);
-		Assert.Equal(3, rewards.rewards.Count);
-	}
-
-	[Fact]
-	public void AnEventsRankingListsThePlayer()
-	{
-		Client.LogIn();
-		Game game = Game.Instance;
-		S2CEventRanking got = null;
-		Game.OnS2CEventRank handler = m => got = m;
-		game.S2CEventRankHandle += handler;
-		try
-		{
-			GameSendMsg.C2SEventRank(1);
-			Client.Pump(() => got != null);
-		}
-		finally
-		{
-			game.S2CEventRankHandle -= handler;
-		}
-		Assert.Equal(1, got.eventId);
-		Assert.Contains(got.ranking, r => r.role_id == game.ClientRoleInfo.role_id);
+		Assert.Equal(info.user_point, pointsAtRewards);
+		ExlRow data = ExlDataMgr.EventData.GetRowById(1);
+		Assert.Equal(long.Parse(data.GetRowField(ExlField_EventData.Target_1).ToString()), rewards.rewards[0].target_point);
+		Assert.Equal(long.Parse(data.GetRowField(ExlField_EventData.Target_3).ToString()), rewards.rewards[2].target_point);
+		return info;
 	}
 
 	[Fact]

@@ -25,6 +25,8 @@ namespace GameServerStandIn
 		public int ActiveScore;
 		public HashSet<int> ActiveBoxes = new HashSet<int>();
 		public bool LotteryUnlocked;
+		// Event.tsv id -> the points the role has earned in it
+		public Dictionary<int, long> EventPoints = new Dictionary<int, long>();
 	}
 
 	public partial class ServerWorld
@@ -164,6 +166,7 @@ namespace GameServerStandIn
 			}
 			AddItem(c, msg.key, -count);
 			Apply(c, msg.key, item, count);
+			AddEventPoints(c, PtItemUse, count);
 			PBInt reply = new PBInt();
 			reply.value = msg.key;
 			c.Send(S2C_ActionEnumEnum.S2C_ITEM_USE_RESP, reply, "used " + msg.key + " x" + count);
@@ -177,6 +180,7 @@ namespace GameServerStandIn
 				return;
 			}
 			Apply(c, msg.value, Catalogue[msg.value], 1);
+			AddEventPoints(c, PtItemUse, 1);
 			PBInt reply = new PBInt();
 			reply.value = msg.value;
 			c.Send(S2C_ActionEnumEnum.S2C_ITEM_USE_RESP, reply, "bought and used " + msg.value);
@@ -557,6 +561,7 @@ namespace GameServerStandIn
 				info.state = 2;
 				c.Send(S2C_ActionEnumEnum.S2C_MAIN_MISSION_RESP, info, "empire quest " + info.id + " collected");
 				c.SendEmpty(S2C_ActionEnumEnum.S2C_MISSION_REWARD_RESP, null);
+				AddEventPoints(c, PtEmpireQuest, 1);
 				QuestsDone(c);
 				return;
 			}
@@ -573,6 +578,7 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_DAILY_MISSION_RESP, mission, "mission " + mission.id + " collected");
 			c.SendEmpty(S2C_ActionEnumEnum.S2C_MISSION_REWARD_RESP, null);
 			AddActiveScore(c, 1, 10);
+			AddEventPoints(c, PtDailyMission, 1);
 		}
 
 		/// <summary>Whether the role's state meets what the quest's row of EmpireQuest.tsv asks.</summary>
@@ -754,25 +760,101 @@ namespace GameServerStandIn
 
 		#region events
 
-		// the points the stand-in's player has in every event, and the three targets of its rewards
-		private const long EventPoints = 1500;
-		private static readonly long[] EventTargets = { 1000, 3000, 6000 };
+		// PtData.tsv Arg1: the player's actions that earn event points
+		private const int PtItemUse = 1;
+		private const int PtEmpireQuest = 2;
+		private const int PtDailyMission = 3;
 
-		/// <summary>value = the event id; the points go first, the reward targets after them</summary>
+		/// <summary>The running Event.tsv rows: the hour of the week (Sunday 0:00 = 0) within StartHour..OverHour.</summary>
+		private static List<int> RunningEvents()
+		{
+			DateTime now = DateTime.UtcNow;
+			int hour = (int)now.DayOfWeek * 24 + now.Hour;
+			List<int> running = new List<int>();
+			foreach (int id in ServerTables.Rows("Event").Keys)
+			{
+				if (hour >= ServerTables.Int("Event", id, "StartHour") && hour < ServerTables.Int("Event", id, "OverHour"))
+				{
+					running.Add(id);
+				}
+			}
+			return running;
+		}
+
+		/// <summary>The EventData.tsv row of an event (same Object and EventType): its targets and their rewards.</summary>
+		private static Dictionary<string, string> EventData(int eventId)
+		{
+			foreach (Dictionary<string, string> row in ServerTables.Rows("EventData").Values)
+			{
+				if (row["Object"] == ServerTables.Row("Event", eventId)["Object"] && row["EventType"] == ServerTables.Row("Event", eventId)["EventType"])
+				{
+					return row;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The player did something (PtData's Arg1) times times: each running event whose PtData rows
+		/// name it adds their GetPt, and a target of its EventData row passed gives its reward.
+		/// </summary>
+		private void AddEventPoints(ServerConnection c, int way, int times)
+		{
+			foreach (int eventId in RunningEvents())
+			{
+				int eventType = ServerTables.Int("Event", eventId, "EventType");
+				long points = 0;
+				foreach (KeyValuePair<int, Dictionary<string, string>> pt in ServerTables.Rows("PtData"))
+				{
+					if (ServerTables.Int("PtData", pt.Key, "EventType") == eventType && ServerTables.Int("PtData", pt.Key, "Arg1") == way)
+					{
+						points += ServerTables.Int("PtData", pt.Key, "GetPt") * (long)times;
+					}
+				}
+				if (points == 0)
+				{
+					continue;
+				}
+				long before;
+				c.Role.EventPoints.TryGetValue(eventId, out before);
+				c.Role.EventPoints[eventId] = before + points;
+				Dictionary<string, string> data = EventData(eventId);
+				for (int i = 1; data != null && i <= 3; i++)
+				{
+					long target = long.Parse(data["Target_" + i]);
+					if (before < target && before + points >= target)
+					{
+						Give(c, new List<PBReward> { Reward(int.Parse(data["Arg" + i + "_2"]), int.Parse(data["Arg" + i + "_3"])) });
+					}
+				}
+				GameServer.Log(c, "event " + eventId + " points " + (before + points));
+			}
+		}
+
+		/// <summary>value = the event's Object (1 the player's ...); its points go first, the reward targets after them</summary>
 		private void EventInfo(ServerConnection c, PBInt msg)
 		{
+			int eventId = RunningEvents().Find(id => ServerTables.Int("Event", id, "Object") == msg.value);
+			Dictionary<string, string> data = eventId != 0 ? EventData(eventId) : null;
+			if (data == null)
+			{
+				Error(c, ErrorNotFound, "no event of object " + msg.value + " running");
+				return;
+			}
+			long points;
+			c.Role.EventPoints.TryGetValue(eventId, out points);
 			S2CEventInfo info = new S2CEventInfo();
-			info.event_id = msg.value;
-			info.user_point = EventPoints;
+			info.event_id = eventId;
+			info.user_point = points;
 			info.alliance_point = 0;
-			c.Send(S2C_ActionEnumEnum.S2C_EVENT_INFO, info, "event " + msg.value + " points " + info.user_point);
+			c.Send(S2C_ActionEnumEnum.S2C_EVENT_INFO, info, "event " + eventId + " points " + info.user_point);
 			S2CEventRewards rewards = new S2CEventRewards();
-			for (int i = 0; i < EventTargets.Length; i++)
+			for (int i = 1; i <= 3; i++)
 			{
 				S2CEventReward target = new S2CEventReward();
-				target.target_level = i + 1;
-				target.target_point = EventTargets[i];
-				target.target_reward = Reward(RewardItem, i + 1);
+				target.target_level = i;
+				target.target_point = long.Parse(data["Target_" + i]);
+				target.target_reward = Reward(int.Parse(data["Arg" + i + "_2"]), int.Parse(data["Arg" + i + "_3"]));
 				rewards.rewards.Add(target);
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_EVENT_REWARDS, rewards, rewards.rewards.Count + " targets");
@@ -790,18 +872,31 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_EVENT_RECORD, records, "no past events");
 		}
 
-		/// <summary>the stand-in's only ranker is the player</summary>
+		/// <summary>value = the Event.tsv id: the roles with points in it, the most first</summary>
 		private void EventRanking(ServerConnection c, PBInt msg)
 		{
+			if (ServerTables.Row("Event", msg.value) == null)
+			{
+				Error(c, ErrorNotFound, "no event " + msg.value);
+				return;
+			}
 			S2CEventRanking ranking = new S2CEventRanking();
 			ranking.eventId = msg.value;
-			PBRanker ranker = new PBRanker();
-			ranker.user_id = c.Role.Account.UserId;
-			ranker.role_id = c.Role.RoleId;
-			ranker.role_name = c.Role.Info.city_name;
-			ranker.value = EventPoints;
-			ranking.ranking.Add(ranker);
-			c.Send(S2C_ActionEnumEnum.S2C_EVENT_RANKING, ranking, "1 ranker");
+			foreach (ServerRole role in _roles.Values)
+			{
+				long points;
+				if (role.EventPoints.TryGetValue(msg.value, out points))
+				{
+					PBRanker ranker = new PBRanker();
+					ranker.user_id = role.Account != null ? role.Account.UserId : 0;
+					ranker.role_id = role.RoleId;
+					ranker.role_name = role.Info.city_name;
+					ranker.value = points;
+					ranking.ranking.Add(ranker);
+				}
+			}
+			ranking.ranking.Sort((a, b) => b.value.CompareTo(a.value));
+			c.Send(S2C_ActionEnumEnum.S2C_EVENT_RANKING, ranking, ranking.ranking.Count + " rankers");
 		}
 
 		#endregion
