@@ -150,6 +150,53 @@ public class AccountJobsTests
 	}
 
 	[Fact]
+	public void TheDealOfTheDayIsSoldOnceForItsPriceAndOneForMoneyIsNotSold()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		int deal = -1;
+		int bought = 0;
+		Game.OnS2CPromotion onDeal = id => deal = id;
+		Game.OnItemBuySuccess onBought = id => bought = id;
+		game.S2CPromotionEvent += onDeal;
+		game.ItemBuySuccess += onBought;
+		try
+		{
+			// a deal that is not today's is refused, and today's is told again (Sale.tsv)
+			Assert.Equal(1, ItemsJobsTests.Refusal(() => GameSendMsg.SendC2SPromotionBuy(-1)));
+			Client.Pump(() => deal != -1);
+			int today = deal;
+			Assert.NotNull(ExlDataMgr.SalePromotion.GetRowById(today));
+			int currency = ExlField_PaySPromotion.GetSPCurrency(today);
+			int item = ExlField_PaySPromotion.GetSPItemId(today);
+			long gold = game.ClientRoleInfo.gold;
+			long oil = game.ClientRoleInfo.oil;
+			if (currency >= 100)
+			{
+				// sold for money: through the store only, where it ends unpaid
+				Assert.Equal(1, ItemsJobsTests.Refusal(() => GameSendMsg.SendC2SPromotionBuy(today)));
+				Assert.Equal(gold, game.ClientRoleInfo.gold);
+				return;
+			}
+			// as PaySalePromotionUI.SendMessage: sold for its price, then no deal is left today
+			int owned = Game.ItemsMgr.ItemOwnCount(item);
+			deal = -1;
+			GameSendMsg.SendC2SPromotionBuy(today);
+			Client.Pump(() => deal == 0 && bought == item);
+			Assert.Equal(owned + ExlField_PaySPromotion.GetSPItemCount(today), Game.ItemsMgr.ItemOwnCount(item));
+			int price = ExlField_PaySPromotion.GetSPAmount(today);
+			Assert.Equal(currency == 1 ? gold - price : gold, game.ClientRoleInfo.gold);
+			Assert.Equal(currency == 4 ? oil - price : oil, game.ClientRoleInfo.oil);
+			Assert.Equal(1, ItemsJobsTests.Refusal(() => GameSendMsg.SendC2SPromotionBuy(today)));
+		}
+		finally
+		{
+			game.S2CPromotionEvent -= onDeal;
+			game.ItemBuySuccess -= onBought;
+		}
+	}
+
+	[Fact]
 	public void ATestChargeInTheClientsTestModeIsNotCreditedByTheServer()
 	{
 		Client.LogIn();

@@ -1,7 +1,7 @@
 // Stand-in for the game server's account, payment and settings services: the server switch, the
 // account's bind state, the pay flow (every purchase stays unpaid: nothing is ever credited), the
-// offers and monthly card on sale, the push switches, the language, the guide's resource tile and
-// the GM console (logged, never run).
+// offers and monthly card on sale, the deal of the day (sold for gold or resources), the push
+// switches, the language, the guide's resource tile and the GM console (logged, never run).
 using System.Collections.Generic;
 using net_pb;
 
@@ -123,12 +123,85 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_FULL_SCREEN_REWARD, reply, "offer " + reply.value);
 		}
 
+		/// <summary>
+		/// The role's deal of the day (a Sale.tsv row, by the day and the role), 0 once bought that day.
+		/// </summary>
+		private static int TodaysPromotion(ServerRole role)
+		{
+			int day = NowSeconds() / 86400;
+			List<int> deals = new List<int>(ServerTables.Rows("Sale").Keys);
+			if (deals.Count == 0 || role.PromotionBoughtDay == day)
+			{
+				return 0;
+			}
+			deals.Sort();
+			return deals[(int)((day + role.RoleId) % deals.Count)];
+		}
+
+		/// <summary>S2C_PROMOTION: the role's deal of the day (at load end, and after each buy).</summary>
+		private void SendPromotion(ServerConnection c)
+		{
+			PBInt reply = new PBInt();
+			reply.value = TodaysPromotion(c.Role);
+			c.Send(S2C_ActionEnumEnum.S2C_PROMOTION, reply, "deal of the day " + reply.value);
+		}
+
+		/// <summary>
+		/// The deal of the day for its price (Sale.tsv currency 1 gold, 2 uranium, 3 electricity, 4 oil,
+		/// as PaySalePromotionUI checks them); one for money (100, 101) goes through the store and ends
+		/// unpaid, so it is not sold here.
+		/// </summary>
 		private void PromotionBuy(ServerConnection c, PBInt msg)
 		{
-			// no daily deal is on sale here: nothing is sold, and 0 tells the window there is none
-			PBInt reply = new PBInt();
-			reply.value = 0;
-			c.Send(S2C_ActionEnumEnum.S2C_PROMOTION, reply, "promotion " + msg.value + " not on sale");
+			int deal = TodaysPromotion(c.Role);
+			int currency = ServerTables.Int("Sale", deal, "currency");
+			int amount = ServerTables.Int("Sale", deal, "amount");
+			PBRoleInfo info = c.Role.Info;
+			if (deal == 0 || msg.value != deal || currency >= 100)
+			{
+				Error(c, ErrorNotAllowed, "promotion " + msg.value + " not on sale for gold or resources (today's: " + deal + ")");
+			}
+			else if ((currency == 1 ? info.gold : currency == 2 ? info.uranium : currency == 3 ? info.electric : info.oil) < amount)
+			{
+				Error(c, currency == 1 ? ErrorGold : ErrorNotEnough, "promotion " + deal + " costs " + amount + " of currency " + currency);
+			}
+			else
+			{
+				switch (currency)
+				{
+					case 1:
+						info.gold -= amount;
+						PBLong gold = new PBLong();
+						gold.value = info.gold;
+						c.Send(S2C_ActionEnumEnum.S2C_GOLD_RESP, gold, "gold " + gold.value);
+						break;
+					case 2:
+						info.uranium -= amount;
+						PBLongIntKeyValue uranium = new PBLongIntKeyValue();
+						uranium.key = info.uranium;
+						c.Send(S2C_ActionEnumEnum.S2C_URANIUM_RESP, uranium, "uranium " + uranium.key);
+						break;
+					case 3:
+						info.electric -= amount;
+						PBLongIntKeyValue electric = new PBLongIntKeyValue();
+						electric.key = info.electric;
+						c.Send(S2C_ActionEnumEnum.S2C_ELECTRIC_RESP, electric, "electric " + electric.key);
+						break;
+					default:
+						info.oil -= amount;
+						PBLongIntKeyValue oil = new PBLongIntKeyValue();
+						oil.key = info.oil;
+						c.Send(S2C_ActionEnumEnum.S2C_OIL_RESP, oil, "oil " + oil.key);
+						break;
+				}
+				int item = ServerTables.Int("Sale", deal, "item_id");
+				AddItem(c, item, ServerTables.Int("Sale", deal, "item_count"));
+				PBInt bought = new PBInt();
+				bought.value = item;
+				c.Send(S2C_ActionEnumEnum.S2C_BUY_MALL_RESP, bought, "deal " + deal + " bought");
+				c.Role.PromotionBoughtDay = NowSeconds() / 86400;
+			}
+			SendPromotion(c);
 		}
 
 		#endregion

@@ -27,6 +27,8 @@ namespace GameServerStandIn
 		public bool LotteryUnlocked;
 		// Event.tsv id -> the points the role has earned in it
 		public Dictionary<int, long> EventPoints = new Dictionary<int, long>();
+		// the day (days since 1970) the role bought its deal of the day (ServerWorld.Account)
+		public int PromotionBoughtDay = -1;
 	}
 
 	public partial class ServerWorld
@@ -112,13 +114,14 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// After loading (LoginMain has built the quest lists from the table): the empire quests done
-		/// and not yet collected (ServerWorld.LoadEnd calls it).
+		/// and not yet collected, and the deal of the day (ServerWorld.LoadEnd calls it).
 		/// </summary>
 		partial void LoadEndItems(ServerConnection c, ServerRole role);
 
 		partial void LoadEndItems(ServerConnection c, ServerRole role)
 		{
 			QuestsDone(c);
+			SendPromotion(c);
 		}
 
 		/// <summary>The item bag (type 1) of S2C_ITEM_REFRESH_RESP.</summary>
