@@ -1,4 +1,5 @@
 public enum eItemCommonType
 {
-	Coin
+	// the wishing coins' item box (ItemBox.WishingCoins), which LotteryUI opens
+	Coin = 35
 }

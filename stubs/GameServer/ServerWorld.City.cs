@@ -96,7 +96,7 @@ namespace GameServerStandIn
 				}
 				building.level = level;
 				c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " type " + building.type + " level " + level);
-				QuestsDone(c);
+				BuildingLevelled(c, building);
 				return;
 			}
 			PayRes(c, BuildResPerLevel * level);
@@ -298,7 +298,7 @@ namespace GameServerStandIn
 				{
 					building.level = int.Parse(args[2]);
 					c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " type " + building.type + " level " + building.level);
-					QuestsDone(c);
+					BuildingLevelled(c, building);
 				}
 			}
 			else

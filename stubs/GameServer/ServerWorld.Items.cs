@@ -40,7 +40,8 @@ namespace GameServerStandIn
 			VipPoint,
 			VipTime,
 			Boost,
-			Chip
+			Chip,
+			Chest
 		}
 
 		// item id -> effect (the rows of Assets/Resources/Data/Item.tsv with these ids; the amount is Arg1)
@@ -50,13 +51,13 @@ namespace GameServerStandIn
 			{ 20101, ItemEffect.VipPoint },
 			{ 20102, ItemEffect.VipTime },
 			{ 20201, ItemEffect.Boost },
-			{ 20301, ItemEffect.Chip }
+			{ 20301, ItemEffect.Chip },
+			{ 20401, ItemEffect.Chest }
 		};
 
 		// the item each reward below hands out
 		private const int RewardItem = 20001;
 		private const int OnlineGiftSeconds = 600;
-		private const int LotteryCells = 12;
 		private const int LotteryCost = 10;
 		private const int LotteryTenCost = 90;
 		private const int EmpireMission = 1;
@@ -265,6 +266,17 @@ namespace GameServerStandIn
 					time.value = info.vip_expire_time;
 					c.Send(S2C_ActionEnumEnum.S2C_VIP_TIME_RESP, time, "vip until " + time.value);
 					break;
+				case ItemEffect.Chest:
+					// the chest's items (its row of Chest.tsv; an item -1 is an empty slot)
+					for (int i = 1; i <= 20; i++)
+					{
+						int content = ServerTables.Int("Chest", itemId, "GetItem_" + i);
+						if (content > 0)
+						{
+							AddItem(c, content, ServerTables.Int("Chest", itemId, "GetNum_" + i) * count);
+						}
+					}
+					break;
 				case ItemEffect.Boost:
 					PBBoostsLimitCount boost;
 					int start = NowSeconds();
@@ -449,13 +461,14 @@ namespace GameServerStandIn
 
 		private void WishInfo(ServerConnection c)
 		{
+			// the cells: the rows of WishingWell.tsv
 			S2CTunTables cells = new S2CTunTables();
-			for (int id = 1; id <= LotteryCells; id++)
+			foreach (int id in ServerTables.Rows("WishingWell").Keys)
 			{
 				S2CTunTable cell = new S2CTunTable();
 				cell.id = id;
-				cell.itemId = RewardItem;
-				cell.commonNum = id;
+				cell.itemId = ServerTables.Int("WishingWell", id, "ItemID");
+				cell.commonNum = ServerTables.Int("WishingWell", id, "commonNum");
 				cells.tunTable.Add(cell);
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_WISH_TUNTABLE_INFO, cells, cells.tunTable.Count + " cells");
@@ -485,10 +498,11 @@ namespace GameServerStandIn
 				chip.value = role.Info.chip;
 				c.Send(S2C_ActionEnumEnum.S2C_CHIP_RESP, chip, "chip " + chip.value);
 			}
-			int location = _random.Next(1, LotteryCells + 1);
+			List<int> wells = new List<int>(ServerTables.Rows("WishingWell").Keys);
+			int location = wells[_random.Next(wells.Count)];
 			S2CNewWishInfo reply = new S2CNewWishInfo();
 			reply.location = location;
-			reply.reward = Reward(RewardItem, location * draws);
+			reply.reward = Reward(ServerTables.Int("WishingWell", location, "ItemID"), ServerTables.Int("WishingWell", location, "commonNum") * draws);
 			Give(c, new List<PBReward> { reply.reward });
 			c.Send(S2C_ActionEnumEnum.S2C_WISH_RESP, reply, "cell " + location);
 		}
@@ -580,7 +594,7 @@ namespace GameServerStandIn
 			c.Role.DailyMissions.Remove(mission);
 			c.Send(S2C_ActionEnumEnum.S2C_DAILY_MISSION_RESP, mission, "mission " + mission.id + " collected");
 			c.SendEmpty(S2C_ActionEnumEnum.S2C_MISSION_REWARD_RESP, null);
-			AddActiveScore(c, 1, 10);
+			AddActiveScore(c, DailyMissionBehaviour);
 			AddEventPoints(c, PtDailyMission, 1);
 		}
 
@@ -607,8 +621,31 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
+		/// A building has reached a new level (ServerWorld.City calls it): its LevelupReward.tsv row's
+		/// items (an item -1 is an empty slot), and the empire quests it may have done.
+		/// </summary>
+		private void BuildingLevelled(ServerConnection c, S2CBuildingInfo building)
+		{
+			foreach (KeyValuePair<int, Dictionary<string, string>> row in ServerTables.Rows("LevelupReward"))
+			{
+				if (ServerTables.Int("LevelupReward", row.Key, "BuildID") == building.type && ServerTables.Int("LevelupReward", row.Key, "Level") == building.level)
+				{
+					for (int i = 1; i <= 10; i++)
+					{
+						int item = ServerTables.Int("LevelupReward", row.Key, "ItemID_" + i);
+						if (item > 0)
+						{
+							AddItem(c, item, ServerTables.Int("LevelupReward", row.Key, "Count_" + i));
+						}
+					}
+				}
+			}
+			QuestsDone(c);
+		}
+
+		/// <summary>
 		/// The empire quests done and not yet collected (at load end, after a collection, after a
-		/// building's new level: ServerWorld.City calls it).
+		/// building's new level).
 		/// </summary>
 		private void QuestsDone(ServerConnection c)
 		{
@@ -717,6 +754,8 @@ namespace GameServerStandIn
 
 		#region daily activity
 
+		// BehaviorAndScore.tsv: a daily mission completed
+		private const int DailyMissionBehaviour = 1;
 		// the activity points each chest needs (chest id -> points)
 		private static readonly int[] ActiveBoxPoints = { 0, 10, 50, 100 };
 
@@ -749,10 +788,10 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_ANIMATE_RECEIVE, msg, "chest " + msg.value);
 		}
 
-		/// <summary>key = the behaviour id, value = the points it has earned today</summary>
-		private void AddActiveScore(ServerConnection c, int behaviour, int points)
+		/// <summary>key = the behaviour id, value = the points it has earned today (GetPoints of its BehaviorAndScore row)</summary>
+		private void AddActiveScore(ServerConnection c, int behaviour)
 		{
-			c.Role.ActiveScore += points;
+			c.Role.ActiveScore += ServerTables.Int("BehaviorAndScore", behaviour, "GetPoints");
 			PBIntKeyValue score = new PBIntKeyValue();
 			score.key = behaviour;
 			score.value = c.Role.ActiveScore;
