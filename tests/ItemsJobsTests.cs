@@ -109,6 +109,43 @@ public class ItemsJobsTests
 	}
 
 	[Fact]
+	public void ASupplyChestBoughtAndUsedOpensIntoItsChestRow()
+	{
+		const int chest = 20401;
+		Client.LogIn();
+		Game game = Game.Instance;
+		ExlRow row = ExlDataMgr.Chest.GetRowById(chest);
+		Dictionary<int, int> expected = new Dictionary<int, int>();
+		for (int i = 0; i < 20; i++)
+		{
+			int item = (int)row.GetRowField(ExlField_Chest.GetItem[i]);
+			if (item != -1)
+			{
+				expected[item] = Game.ItemsMgr.ItemOwnCount(item) + (int)row.GetRowField(ExlField_Chest.GetNum[i]);
+			}
+		}
+		long gold = game.ClientRoleInfo.gold;
+		int used = 0;
+		Game.OnS2CItemUseSuccess use = id => used = id;
+		game.ItemUseSuccess += use;
+		try
+		{
+			GameSendMsg.C2SItemBuyAndUse(chest, 0);
+			Client.Pump(() => used == chest);
+		}
+		finally
+		{
+			game.ItemUseSuccess -= use;
+		}
+		Assert.Equal(3, expected.Count);
+		foreach (KeyValuePair<int, int> item in expected)
+		{
+			Assert.Equal(item.Value, Game.ItemsMgr.ItemOwnCount(item.Key));
+		}
+		Assert.Equal(gold - ExlField_Item.GetItemCost(chest), game.ClientRoleInfo.gold);
+	}
+
+	[Fact]
 	public void ClaimingTheDaysLoginRewardMarksItClaimedAndGivesItsItem()
 	{
 		Client.LogIn();
