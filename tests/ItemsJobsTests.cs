@@ -167,6 +167,8 @@ public class ItemsJobsTests
 		Assert.Equal(id, Game.LoginRewardMgr.LastRewardDay);
 		Assert.True(Game.LoginRewardMgr.UnlockRewardBtn);
 		Assert.Equal(owned + got.arg2, Game.ItemsMgr.ItemOwnCount((int)got.arg1));
+		// a day claimed is not claimed again
+		Assert.Equal(5, Refusal(() => GameSendMsg.C2SGetLoginReward(id)));
 	}
 
 	[Fact]
@@ -183,8 +185,8 @@ public class ItemsJobsTests
 			Client.Pump(() => got != null);
 			Assert.NotEmpty(got);
 			got = null;
-			GameSendMsg.C2S_USE_SERIAL("STANDIN", 1);
-			Client.Settle();
+			Assert.Equal(6, Refusal(() => GameSendMsg.C2S_USE_SERIAL("STANDIN", 1)));
+			Assert.Equal(6, Refusal(() => GameSendMsg.C2S_USE_SERIAL("NOSUCHCODE", 1)));
 		}
 		finally
 		{
@@ -231,13 +233,26 @@ public class ItemsJobsTests
 			GameSendMsg.C2SWish(1, 0.5f);
 			Client.Pump(() => got != null);
 			Assert.Equal(owned + got.reward.arg2, Game.ItemsMgr.ItemOwnCount((int)got.reward.arg1));
+			Assert.InRange(got.location, 1, Game.LotteryMgr.LotteryList.Count);
+			Assert.Equal(0, game.RoleData[(int)eRoleAttr.LotteryFreeCount]);
+
+			// the free draw used, a draw costs GameConfig's LotteryCost in wishing coins
+			const int coins = 20301;
+			int cost = int.Parse(ExlField_GameConfig.GetArg1((int)GameConfigType.LotteryCost).ToString());
+			Assert.True(game.ClientRoleInfo.chip < cost);
+			Assert.Equal(3, Refusal(() => GameSendMsg.C2SWish(1, 0.5f)));
+			GameSendMsg.C2SItemBuyAndUse(coins, 0);
+			Client.Pump(() => game.ClientRoleInfo.chip >= cost);
+			long chip = game.ClientRoleInfo.chip;
+			got = null;
+			GameSendMsg.C2SWish(1, 0.5f);
+			Client.Pump(() => got != null);
+			Assert.Equal(chip - cost, game.ClientRoleInfo.chip);
 		}
 		finally
 		{
 			game.WishingResp -= handler;
 		}
-		Assert.InRange(got.location, 1, Game.LotteryMgr.LotteryList.Count);
-		Assert.Equal(0, game.RoleData[(int)eRoleAttr.LotteryFreeCount]);
 	}
 
 	[Fact]
@@ -352,6 +367,10 @@ public class ItemsJobsTests
 		}
 		Assert.Contains(Game.ActiveDailyMgr.ScoreList, s => s.value >= 10);
 		Assert.Contains(Game.ActiveDailyMgr.BoxList, b => b.key == 1 && b.value == 1);
+		// the last chest wants more points than two missions give (PointsCorrespondingReward 3), and
+		// the first is not opened twice
+		Assert.Equal(5, Refusal(() => GameSendMsg.C2SActiveDailyBox(3)));
+		Assert.Equal(5, Refusal(() => GameSendMsg.C2SActiveDailyBox(1)));
 		// the chest's oil pack shows in the reward pop-up under the city's centre anchor
 		ItemMores popup = UnityEngine.GameObject.Find("UI Root/UICamera/WorldMainUIObj/AnchorCenterCity").GetComponentInChildren<ItemMores>();
 		Assert.Contains(popup.GetComponentsInChildren<ItemEffects>(), e => e.ItemReward.arg1 == 20001);

@@ -58,8 +58,9 @@ namespace GameServerStandIn
 		// the item each reward below hands out
 		private const int RewardItem = 20001;
 		private const int OnlineGiftSeconds = 600;
-		private const int LotteryCost = 10;
-		private const int LotteryTenCost = 90;
+		// GameConfig.tsv rows of the draws' prices in wishing coins (GameConfigType.LotteryCost, LotteryTenCost)
+		private const int LotteryCost = 64;
+		private const int LotteryTenCost = 65;
 		private const int EmpireMission = 1;
 		// EmpireQuestType of a quest that asks a building (Arg1: its type) at a level (Arg2)
 		private const int QuestBuild = 1002;
@@ -487,10 +488,15 @@ namespace GameServerStandIn
 			}
 			else
 			{
-				int cost = draws == 1 ? LotteryCost : LotteryTenCost;
+				// as LotteryUI prices them: ten draws at the VIP level's rate (VIPLimit DiscountPumpingTimes, in 1/10000) while VIP is on
+				int cost = ServerTables.Int("GameConfig", draws == 1 ? LotteryCost : LotteryTenCost, "Arg1");
+				if (draws == 10 && role.Info.vip_expire_time > NowSeconds())
+				{
+					cost = (int)(cost * (ServerTables.Int("VIPLimit", role.Info.vip_level, "DiscountPumpingTimes") / 10000f));
+				}
 				if (role.Info.chip < cost)
 				{
-					Error(c, ErrorGold, "chip " + role.Info.chip + " < " + cost);
+					Error(c, ErrorNotEnough, "chip " + role.Info.chip + " < " + cost);
 					return;
 				}
 				role.Info.chip -= cost;
@@ -756,8 +762,6 @@ namespace GameServerStandIn
 
 		// BehaviorAndScore.tsv: a daily mission completed
 		private const int DailyMissionBehaviour = 1;
-		// the activity points each chest needs (chest id -> points)
-		private static readonly int[] ActiveBoxPoints = { 0, 10, 50, 100 };
 
 		private void ActiveDaily(ServerConnection c)
 		{
@@ -779,12 +783,22 @@ namespace GameServerStandIn
 
 		private void ActiveDailyBox(ServerConnection c, PBInt msg)
 		{
-			if (msg.value <= 0 || msg.value >= ActiveBoxPoints.Length || c.Role.ActiveScore < ActiveBoxPoints[msg.value] || !c.Role.ActiveBoxes.Add(msg.value))
+			// the chest's row of PointsCorrespondingReward.tsv: the points it needs (Target_1), its items
+			// and their counts (Arg1_1, Arg1_2, '|' between them)
+			Dictionary<string, string> row = ServerTables.Row("PointsCorrespondingReward", msg.value);
+			if (row == null || c.Role.ActiveScore < ServerTables.Int("PointsCorrespondingReward", msg.value, "Target_1") || !c.Role.ActiveBoxes.Add(msg.value))
 			{
 				Error(c, ErrorClaim, "chest " + msg.value + " not open to score " + c.Role.ActiveScore);
 				return;
 			}
-			Give(c, new List<PBReward> { Reward(RewardItem, msg.value) });
+			string[] items = row["Arg1_1"].Split('|');
+			string[] counts = row["Arg1_2"].Split('|');
+			List<PBReward> rewards = new List<PBReward>();
+			for (int i = 0; i < items.Length; i++)
+			{
+				rewards.Add(Reward(int.Parse(items[i]), int.Parse(counts[i])));
+			}
+			Give(c, rewards);
 			c.Send(S2C_ActionEnumEnum.S2C_ANIMATE_RECEIVE, msg, "chest " + msg.value);
 		}
 
