@@ -167,8 +167,9 @@ public class ItemsJobsTests
 		Assert.Equal(id, Game.LoginRewardMgr.LastRewardDay);
 		Assert.True(Game.LoginRewardMgr.UnlockRewardBtn);
 		Assert.Equal(owned + got.arg2, Game.ItemsMgr.ItemOwnCount((int)got.arg1));
-		// a day claimed is not claimed again
+		// a day claimed is not claimed again, nor the next one before its time (LoginReward's CollectionTime)
 		Assert.Equal(5, Refusal(() => GameSendMsg.C2SGetLoginReward(id)));
+		Assert.Equal(5, Refusal(() => GameSendMsg.C2SGetLoginReward(id + 1)));
 	}
 
 	[Fact]

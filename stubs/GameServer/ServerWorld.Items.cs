@@ -361,13 +361,17 @@ namespace GameServerStandIn
 
 		#region free rewards
 
-		/// <summary>value = the login reward id the client claims</summary>
+		/// <summary>
+		/// value = the login reward id the client claims: its LoginReward.tsv row, the first at once,
+		/// the others CollectionTime hours after the first was claimed (LoginRewardMgr counts so)
+		/// </summary>
 		private void LoginReward(ServerConnection c, PBInt msg)
 		{
 			ServerRole role = c.Role;
-			if (msg.value <= role.LoginRewardId)
+			bool due = role.LoginRewardId == 0 ? msg.value == 1 : NowSeconds() - role.LoginRewardBegin >= ServerTables.Int("LoginReward", msg.value, "CollectionTime") * 3600;
+			if (msg.value <= role.LoginRewardId || ServerTables.Row("LoginReward", msg.value) == null || !due)
 			{
-				Error(c, ErrorClaim, "login reward " + msg.value + " already claimed");
+				Error(c, ErrorClaim, "login reward " + msg.value + " already claimed or not due");
 				return;
 			}
 			if (role.LoginRewardId == 0)
@@ -381,7 +385,7 @@ namespace GameServerStandIn
 			info.receiveId = role.LoginRewardId;
 			c.Send(S2C_ActionEnumEnum.S2C_CONTINUE_REWARD_INFO, info, "claimed up to " + info.receiveId);
 
-			PBReward reward = Reward(RewardItem, msg.value);
+			PBReward reward = Reward(ServerTables.Int("LoginReward", msg.value, "ItemId"), ServerTables.Int("LoginReward", msg.value, "ItemNumber"));
 			Give(c, new List<PBReward> { reward });
 			c.Send(S2C_ActionEnumEnum.S2C_CONTINUE_REWARD_REWARD, reward, "login reward " + msg.value);
 		}
