@@ -1,7 +1,9 @@
 // Stand-in for the game server: items and boosts, the free rewards (daily login, online gift, gift
 // codes), the wishing well, empire and daily quests with the daily-activity chests, timed events
-// and VIP. Prices and amounts come from the client's tables (Item.tsv: Cost, IFSell, Arg1); what
-// each item does, from the small catalogue below.
+// and VIP. Prices, amounts, requirements and rewards come from the client's tables (Item, Chest,
+// LoginReward, WishingWell, GameConfig, EmpireQuest, LevelupReward, PointsCorrespondingReward,
+// BehaviorAndScore, Event, EventData, PtData, VIPLimit); what each item does, from the small
+// catalogue below.
 using System;
 using System.Collections.Generic;
 using net_pb;
