@@ -334,6 +334,47 @@ public class ItemsJobsTests
 	}
 
 	[Fact]
+	public void AnActiveVipOfLevelTwoCompletesADailyMissionWithoutItsTime()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		// VIPLimit: daily missions go without their time from level 2, VIP missions never
+		while (!Game.VIPMgr.GetifActive() || game.ClientRoleInfo.vip_level < 2)
+		{
+			long expire = game.ClientRoleInfo.vip_expire_time;
+			int points = game.ClientRoleInfo.vip_point;
+			bool timeNeeded = !Game.VIPMgr.GetifActive();
+			GameSendMsg.C2SItemBuyAndUse(timeNeeded ? VipTime : VipPoints, 0);
+			Client.Pump(() => timeNeeded ? game.ClientRoleInfo.vip_expire_time > expire : game.ClientRoleInfo.vip_point > points);
+			Client.Settle();
+		}
+		bool listed = false;
+		S2CDailyMissionInfo changed = null;
+		Game.OnS2CDailyMission list = info => listed = true;
+		Game.OnS2CDailyMissionResp resp = info => changed = info;
+		game.DailyMissionEvt += list;
+		game.DailyMissionRespEvt += resp;
+		try
+		{
+			GameSendMsg.C2SDailyMissionRefresh(0, 0);
+			Client.Pump(() => listed);
+			// as QuestItemMgr.OnAutoCompleteClick on a mission not started
+			S2CDailyMissionInfo mission = Game.QuestMgr.dailyMissionList.Find(m => m.state == 0);
+			GameSendMsg.C2SDeliverMission(mission.type, mission.id);
+			Client.Pump(() => changed != null);
+			Assert.Equal(3, changed.state);
+			Assert.DoesNotContain(Game.QuestMgr.dailyMissionList, m => m.id == mission.id);
+			S2CDailyMissionInfo vipMission = Game.QuestMgr.VIPMissionList.Find(m => m.state == 0);
+			Assert.Equal(5, Refusal(() => GameSendMsg.C2SDeliverMission(vipMission.type, vipMission.id)));
+		}
+		finally
+		{
+			game.DailyMissionEvt -= list;
+			game.DailyMissionRespEvt -= resp;
+		}
+	}
+
+	[Fact]
 	public void ACollectedMissionsActivityPointsOpenTheFirstChest()
 	{
 		Client.LogIn();

@@ -594,13 +594,18 @@ namespace GameServerStandIn
 				QuestsDone(c);
 				return;
 			}
+			// a mission not done is completed at once by an active VIP whose level's row of VIPLimit.tsv
+			// lets daily (type 2) or alliance (4) missions go without their time (QuestItemMgr's
+			// auto-complete), then collected
 			S2CDailyMissionInfo mission = DailyMission(c.Role, msg.missionId);
-			if (mission == null || mission.state == 0)
+			PBRoleInfo role = c.Role.Info;
+			string noTime = mission == null ? null : mission.type == 2 ? "DailyQuestNoTime" : mission.type == 4 ? "AllianceQuestNoTime" : null;
+			bool autoComplete = noTime != null && role.vip_expire_time > NowSeconds() && ServerTables.Int("VIPLimit", role.vip_level, noTime) > 0;
+			if (mission == null || (mission.state != 2 && !autoComplete))
 			{
-				Error(c, ErrorClaim, "mission " + msg.missionId + " not started");
+				Error(c, ErrorClaim, "mission " + msg.missionId + " not done");
 				return;
 			}
-			// a running mission is completed at once (the VIP auto-complete), then collected
 			Give(c, mission.rewards);
 			mission.state = 3;
 			c.Role.DailyMissions.Remove(mission);
