@@ -57,7 +57,7 @@ namespace GameServerStandIn
 			{ 20401, ItemEffect.Chest }
 		};
 
-		// the item each reward below hands out
+		// the item the online gift, the gift codes and the daily missions hand out
 		private const int RewardItem = 20001;
 		private const int OnlineGiftSeconds = 600;
 		// GameConfig.tsv rows of the draws' prices in wishing coins (GameConfigType.LotteryCost, LotteryTenCost)
