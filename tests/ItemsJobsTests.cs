@@ -15,6 +15,39 @@ public class ItemsJobsTests
 	const int VipTime = 20102;
 	const int Boost = 20201;
 
+	/// <summary>The S2C_ERROR_CODE id that answers what send sends (the dispatcher's own path, watched).</summary>
+	public static int Refusal(System.Action send)
+	{
+		Client.LogIn();
+		RefusalWatch watch = new RefusalWatch();
+		Game.ClientNetWork.SetGameProcessMsgHandle(watch);
+		try
+		{
+			send();
+			Client.Pump(() => watch.Error != 0);
+		}
+		finally
+		{
+			Game.ClientNetWork.SetGameProcessMsgHandle(watch.Next);
+		}
+		return watch.Error;
+	}
+
+	class RefusalWatch : IGameProcess_bw
+	{
+		public readonly GameProcessMsg Next = new GameProcessMsg();
+		public int Error;
+
+		public void GameMessageProcess(MessageStruct msg)
+		{
+			if (msg.action == S2C_ActionEnumEnum.S2C_ERROR_CODE)
+			{
+				Error = ProtoBuf.Serializer.Deserialize<S2CMessage>(new System.IO.MemoryStream(msg.data)).msg_id;
+			}
+			Next.GameMessageProcess(msg);
+		}
+	}
+
 	[Fact]
 	public void BuyingAnItemTakesItsGoldAndPutsItInTheBag()
 	{
@@ -76,6 +109,43 @@ public class ItemsJobsTests
 	}
 
 	[Fact]
+	public void ASupplyChestBoughtAndUsedOpensIntoItsChestRow()
+	{
+		const int chest = 20401;
+		Client.LogIn();
+		Game game = Game.Instance;
+		ExlRow row = ExlDataMgr.Chest.GetRowById(chest);
+		Dictionary<int, int> expected = new Dictionary<int, int>();
+		for (int i = 0; i < 20; i++)
+		{
+			int item = (int)row.GetRowField(ExlField_Chest.GetItem[i]);
+			if (item != -1)
+			{
+				expected[item] = Game.ItemsMgr.ItemOwnCount(item) + (int)row.GetRowField(ExlField_Chest.GetNum[i]);
+			}
+		}
+		long gold = game.ClientRoleInfo.gold;
+		int used = 0;
+		Game.OnS2CItemUseSuccess use = id => used = id;
+		game.ItemUseSuccess += use;
+		try
+		{
+			GameSendMsg.C2SItemBuyAndUse(chest, 0);
+			Client.Pump(() => used == chest);
+		}
+		finally
+		{
+			game.ItemUseSuccess -= use;
+		}
+		Assert.Equal(3, expected.Count);
+		foreach (KeyValuePair<int, int> item in expected)
+		{
+			Assert.Equal(item.Value, Game.ItemsMgr.ItemOwnCount(item.Key));
+		}
+		Assert.Equal(gold - ExlField_Item.GetItemCost(chest), game.ClientRoleInfo.gold);
+	}
+
+	[Fact]
 	public void ClaimingTheDaysLoginRewardMarksItClaimedAndGivesItsItem()
 	{
 		Client.LogIn();
@@ -97,6 +167,9 @@ public class ItemsJobsTests
 		Assert.Equal(id, Game.LoginRewardMgr.LastRewardDay);
 		Assert.True(Game.LoginRewardMgr.UnlockRewardBtn);
 		Assert.Equal(owned + got.arg2, Game.ItemsMgr.ItemOwnCount((int)got.arg1));
+		// a day claimed is not claimed again, nor the next one before its time (LoginReward's CollectionTime)
+		Assert.Equal(5, Refusal(() => GameSendMsg.C2SGetLoginReward(id)));
+		Assert.Equal(5, Refusal(() => GameSendMsg.C2SGetLoginReward(id + 1)));
 	}
 
 	[Fact]
@@ -113,8 +186,8 @@ public class ItemsJobsTests
 			Client.Pump(() => got != null);
 			Assert.NotEmpty(got);
 			got = null;
-			GameSendMsg.C2S_USE_SERIAL("STANDIN", 1);
-			Client.Settle();
+			Assert.Equal(6, Refusal(() => GameSendMsg.C2S_USE_SERIAL("STANDIN", 1)));
+			Assert.Equal(6, Refusal(() => GameSendMsg.C2S_USE_SERIAL("NOSUCHCODE", 1)));
 		}
 		finally
 		{
@@ -161,21 +234,57 @@ public class ItemsJobsTests
 			GameSendMsg.C2SWish(1, 0.5f);
 			Client.Pump(() => got != null);
 			Assert.Equal(owned + got.reward.arg2, Game.ItemsMgr.ItemOwnCount((int)got.reward.arg1));
+			Assert.InRange(got.location, 1, Game.LotteryMgr.LotteryList.Count);
+			Assert.Equal(0, game.RoleData[(int)eRoleAttr.LotteryFreeCount]);
+
+			// the free draw used, a draw costs GameConfig's LotteryCost in wishing coins
+			const int coins = 20301;
+			int cost = int.Parse(ExlField_GameConfig.GetArg1((int)GameConfigType.LotteryCost).ToString());
+			Assert.True(game.ClientRoleInfo.chip < cost);
+			Assert.Equal(3, Refusal(() => GameSendMsg.C2SWish(1, 0.5f)));
+			GameSendMsg.C2SItemBuyAndUse(coins, 0);
+			Client.Pump(() => game.ClientRoleInfo.chip >= cost);
+			long chip = game.ClientRoleInfo.chip;
+			got = null;
+			GameSendMsg.C2SWish(1, 0.5f);
+			Client.Pump(() => got != null);
+			Assert.Equal(chip - cost, game.ClientRoleInfo.chip);
 		}
 		finally
 		{
 			game.WishingResp -= handler;
 		}
-		Assert.InRange(got.location, 1, Game.LotteryMgr.LotteryList.Count);
-		Assert.Equal(0, game.RoleData[(int)eRoleAttr.LotteryFreeCount]);
 	}
 
 	[Fact]
-	public void CollectingAnEmpireQuestMovesItToTheCollectedQuests()
+	public void AnEmpireQuestIsDoneWhenTheCityMeetsItsRowAndIsCollectedOnce()
 	{
+		// EmpireQuest.tsv: report in (asks nothing), the shipyard (8) at level 2, the reactor (10) at level 2
+		const int reportIn = 20010102;
+		const int shipyard = 20010103;
+		const int reactor = 20010104;
 		Client.LogIn();
+		Client.Pump(() => Game.QuestMgr.EmpireQuestFinished.Exists(q => q.id == reportIn));
+		Collect(reportIn);
+		Assert.Equal(5, Refusal(() => GameSendMsg.C2SDeliverMission(1, reportIn)));
+		Assert.Equal(5, Refusal(() => GameSendMsg.C2SDeliverMission(1, shipyard)));
+
+		// the shipyard raised for gold (SendC2SUpgrade's request, without its camera move to the land)
+		C2SUpgrade upgrade = new C2SUpgrade();
+		upgrade.land_id = 8;
+		upgrade.opt_type = 1;
+		Game.ClientNetWork.SendNetMessage<C2SUpgrade>(C2S_ActionEnumEnum.C2S_UPGRADE, upgrade);
+		Client.Pump(() => Game.QuestMgr.EmpireQuestFinished.Exists(q => q.id == shipyard));
+		Collect(shipyard);
+		Assert.Equal(5, Refusal(() => GameSendMsg.C2SDeliverMission(1, reactor)));
+		Assert.DoesNotContain(Game.QuestMgr.EmpireQuestFinished, q => q.id == reactor);
+	}
+
+	static void Collect(int quest)
+	{
 		Game game = Game.Instance;
-		const int quest = 20010102;
+		int item = (int)ExlDataMgr.EmpireQuest.GetRowById(quest).GetRowField(ExlField_EmpireQuest.RewardItem);
+		int owned = Game.ItemsMgr.ItemOwnCount(item);
 		S2CMissionInfo got = null;
 		Game.OnS2CMainMissionResp handler = info => got = info;
 		game.MainMissionRespEvt += handler;
@@ -190,6 +299,7 @@ public class ItemsJobsTests
 		}
 		Assert.Contains(Game.QuestMgr.CollectedQuests, q => q.id == quest && q.state == EmpireQuestState.Collected);
 		Assert.DoesNotContain(Game.QuestMgr.EmpireQuestFinished, q => q.id == quest);
+		Assert.Equal(owned + (int)ExlDataMgr.EmpireQuest.GetRowById(quest).GetRowField(ExlField_EmpireQuest.Num), Game.ItemsMgr.ItemOwnCount(item));
 	}
 
 	[Fact]
@@ -215,6 +325,47 @@ public class ItemsJobsTests
 			GameSendMsg.C2SDeliverMission(mission.type, mission.id);
 			Client.Pump(() => changed != null);
 			Assert.DoesNotContain(Game.QuestMgr.dailyMissionList, m => m.id == mission.id);
+		}
+		finally
+		{
+			game.DailyMissionEvt -= list;
+			game.DailyMissionRespEvt -= resp;
+		}
+	}
+
+	[Fact]
+	public void AnActiveVipOfLevelTwoCompletesADailyMissionWithoutItsTime()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		// VIPLimit: daily missions go without their time from level 2, VIP missions never
+		while (!Game.VIPMgr.GetifActive() || game.ClientRoleInfo.vip_level < 2)
+		{
+			long expire = game.ClientRoleInfo.vip_expire_time;
+			int points = game.ClientRoleInfo.vip_point;
+			bool timeNeeded = !Game.VIPMgr.GetifActive();
+			GameSendMsg.C2SItemBuyAndUse(timeNeeded ? VipTime : VipPoints, 0);
+			Client.Pump(() => timeNeeded ? game.ClientRoleInfo.vip_expire_time > expire : game.ClientRoleInfo.vip_point > points);
+			Client.Settle();
+		}
+		bool listed = false;
+		S2CDailyMissionInfo changed = null;
+		Game.OnS2CDailyMission list = info => listed = true;
+		Game.OnS2CDailyMissionResp resp = info => changed = info;
+		game.DailyMissionEvt += list;
+		game.DailyMissionRespEvt += resp;
+		try
+		{
+			GameSendMsg.C2SDailyMissionRefresh(0, 0);
+			Client.Pump(() => listed);
+			// as QuestItemMgr.OnAutoCompleteClick on a mission not started
+			S2CDailyMissionInfo mission = Game.QuestMgr.dailyMissionList.Find(m => m.state == 0);
+			GameSendMsg.C2SDeliverMission(mission.type, mission.id);
+			Client.Pump(() => changed != null);
+			Assert.Equal(3, changed.state);
+			Assert.DoesNotContain(Game.QuestMgr.dailyMissionList, m => m.id == mission.id);
+			S2CDailyMissionInfo vipMission = Game.QuestMgr.VIPMissionList.Find(m => m.state == 0);
+			Assert.Equal(5, Refusal(() => GameSendMsg.C2SDeliverMission(vipMission.type, vipMission.id)));
 		}
 		finally
 		{
@@ -258,15 +409,63 @@ public class ItemsJobsTests
 		}
 		Assert.Contains(Game.ActiveDailyMgr.ScoreList, s => s.value >= 10);
 		Assert.Contains(Game.ActiveDailyMgr.BoxList, b => b.key == 1 && b.value == 1);
+		// the last chest wants more points than two missions give (PointsCorrespondingReward 3), and
+		// the first is not opened twice
+		Assert.Equal(5, Refusal(() => GameSendMsg.C2SActiveDailyBox(3)));
+		Assert.Equal(5, Refusal(() => GameSendMsg.C2SActiveDailyBox(1)));
 		// the chest's oil pack shows in the reward pop-up under the city's centre anchor
 		ItemMores popup = UnityEngine.GameObject.Find("UI Root/UICamera/WorldMainUIObj/AnchorCenterCity").GetComponentInChildren<ItemMores>();
 		Assert.Contains(popup.GetComponentsInChildren<ItemEffects>(), e => e.ItemReward.arg1 == 20001);
 	}
 
 	[Fact]
-	public void AnEventsDetailGetsThePointsBeforeTheRewardTargets()
+	public void UsingAnItemEarnsTheEventsPointsWhichTheDetailAndTheRankingShow()
 	{
+		// Event.tsv 1: the player's (Object 1) Supply Drive; PtData 1: 10 points an item used
+		const int player = 1;
+		const int eventId = 1;
 		Client.LogIn();
+		Game game = Game.Instance;
+		long before = EventPoints(player).user_point;
+		bool bought = false;
+		Game.OnItemBuySuccess buy = id => bought = true;
+		game.ItemBuySuccess += buy;
+		try
+		{
+			GameSendMsg.C2SItemBuy(OilPack);
+			Client.Pump(() => bought);
+			GameSendMsg.C2SItemUSe(OilPack, 1);
+		}
+		finally
+		{
+			game.ItemBuySuccess -= buy;
+		}
+		long points = EventPoints(player).user_point;
+		Assert.Equal(before + int.Parse(ExlDataMgr.PtData.GetRowById(1).GetRowField(ExlField_PtData.GetPt).ToString()), points);
+
+		S2CEventRanking got = null;
+		Game.OnS2CEventRank handler = m => got = m;
+		game.S2CEventRankHandle += handler;
+		try
+		{
+			GameSendMsg.C2SEventRank(eventId);
+			Client.Pump(() => got != null);
+		}
+		finally
+		{
+			game.S2CEventRankHandle -= handler;
+		}
+		Assert.Equal(eventId, got.eventId);
+		Assert.Contains(got.ranking, r => r.role_id == game.ClientRoleInfo.role_id && r.value == points);
+
+		// no event of the alliance (Object 3) runs, and no event 99 exists
+		Assert.Equal(7, Refusal(() => GameSendMsg.C2SEventInfo(3)));
+		Assert.Equal(7, Refusal(() => GameSendMsg.C2SEventRank(99)));
+	}
+
+	/// <summary>As ActivityItem.ClickItem: the event's points, then its reward targets (EventData's row).</summary>
+	static S2CEventInfo EventPoints(int objectType)
+	{
 		Game game = Game.Instance;
 		S2CEventInfo info = null;
 		long pointsAtRewards = -1;
@@ -277,7 +476,7 @@ public class ItemsJobsTests
 		game.S2CEventRewardsHandle += rewardsHandler;
 		try
 		{
-			GameSendMsg.C2SEventInfo(1);
+			GameSendMsg.C2SEventInfo(objectType);
 			Client.Pump(() => rewards != null);
 		}
 		finally
@@ -285,29 +484,11 @@ public class ItemsJobsTests
 			game.EventInfo -= infoHandler;
 			game.S2CEventRewardsHandle -= rewardsHandler;
 		}
-		Assert.True(pointsAtRewards > 0);
-		Assert.Equal(3, rewards.rewards.Count);
-	}
-
-	[Fact]
-	public void AnEventsRankingListsThePlayer()
-	{
-		Client.LogIn();
-		Game game = Game.Instance;
-		S2CEventRanking got = null;
-		Game.OnS2CEventRank handler = m => got = m;
-		game.S2CEventRankHandle += handler;
-		try
-		{
-			GameSendMsg.C2SEventRank(1);
-			Client.Pump(() => got != null);
-		}
-		finally
-		{
-			game.S2CEventRankHandle -= handler;
-		}
-		Assert.Equal(1, got.eventId);
-		Assert.Contains(got.ranking, r => r.role_id == game.ClientRoleInfo.role_id);
+		Assert.Equal(info.user_point, pointsAtRewards);
+		ExlRow data = ExlDataMgr.EventData.GetRowById(1);
+		Assert.Equal(long.Parse(data.GetRowField(ExlField_EventData.Target_1).ToString()), rewards.rewards[0].target_point);
+		Assert.Equal(long.Parse(data.GetRowField(ExlField_EventData.Target_3).ToString()), rewards.rewards[2].target_point);
+		return info;
 	}
 
 	[Fact]
@@ -339,23 +520,57 @@ public class ItemsJobsTests
 	}
 
 	[Fact]
-	public void BuyingAndUsingVipPointsRaisesThePoints()
+	public void VipPointsRaiseTheLevelAsTheVipTableSays()
 	{
 		Client.LogIn();
 		Game game = Game.Instance;
-		int before = game.ClientRoleInfo.vip_point;
-		bool pointed = false;
-		Game.OnS2CVIPPoint handler = () => pointed = true;
-		game.VIPPoint += handler;
-		try
+		for (int i = 0; i < 2; i++)
 		{
-			GameSendMsg.C2SItemBuyAndUse(VipPoints, 0);
-			Client.Pump(() => pointed);
+			int before = game.ClientRoleInfo.vip_point;
+			bool pointed = false;
+			Game.OnS2CVIPPoint handler = () => pointed = true;
+			game.VIPPoint += handler;
+			try
+			{
+				GameSendMsg.C2SItemBuyAndUse(VipPoints, 0);
+				Client.Pump(() => pointed);
+				Client.Pump(() => game.ClientRoleInfo.vip_level == VipLevel(game.ClientRoleInfo.vip_point));
+			}
+			finally
+			{
+				game.VIPPoint -= handler;
+			}
+			Assert.Equal(before + ExlField_Item.GetItemArg1(VipPoints), game.ClientRoleInfo.vip_point);
 		}
-		finally
+		// 2000 points or more: VIPLimit's level 2 at least
+		Assert.True(game.ClientRoleInfo.vip_level >= 2);
+		// points not owned cannot be used
+		Assert.Equal(4, Refusal(() => GameSendMsg.C2SItemUSe(VipPoints, 1000)));
+	}
+
+	/// <summary>The highest row of VIPLimit whose NeedPt the points reach (VIPUI reads the rows so).</summary>
+	static int VipLevel(int points)
+	{
+		int level = 0;
+		for (int i = 0; i < ExlDataMgr.VIPLimit.GetRowCount(); i++)
 		{
-			game.VIPPoint -= handler;
+			ExlRow row = ExlDataMgr.VIPLimit.GetRowByIndex(i);
+			if ((int)row.GetRowField(ExlField_VIPLimit.NeedPt) <= points)
+			{
+				level = System.Math.Max(level, (int)row.GetRowField(ExlField_VIPLimit.VIP));
+			}
 		}
-		Assert.Equal(before + 500, game.ClientRoleInfo.vip_point);
+		return level;
+	}
+
+	[Fact]
+	public void AnItemThatIsNotSoldIsRefusedWhetherBoughtOrBoughtAndUsed()
+	{
+		// the steel plate of Item.tsv is not sold (IFSell 0)
+		const int NotSold = 30101;
+		long gold = 0;
+		Assert.Equal(4, Refusal(() => { gold = Game.Instance.ClientRoleInfo.gold; GameSendMsg.C2SItemBuy(NotSold); }));
+		Assert.Equal(4, Refusal(() => GameSendMsg.C2SItemBuyAndUse(NotSold, 0)));
+		Assert.Equal(gold, Game.Instance.ClientRoleInfo.gold);
 	}
 }

@@ -1,6 +1,9 @@
 // Stand-in for the game server: items and boosts, the free rewards (daily login, online gift, gift
 // codes), the wishing well, empire and daily quests with the daily-activity chests, timed events
-// and VIP. Prices and effects come from the small catalogue below, not from the client's tables.
+// and VIP. Prices, amounts, requirements and rewards come from the client's tables (Item, Chest,
+// LoginReward, WishingWell, GameConfig, EmpireQuest, LevelupReward, PointsCorrespondingReward,
+// BehaviorAndScore, Event, EventData, PtData, VIPLimit); what each item does, from the small
+// catalogue below.
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -24,6 +27,10 @@ namespace GameServerStandIn
 		public int ActiveScore;
 		public HashSet<int> ActiveBoxes = new HashSet<int>();
 		public bool LotteryUnlocked;
+		// Event.tsv id -> the points the role has earned in it
+		public Dictionary<int, long> EventPoints = new Dictionary<int, long>();
+		// the day (days since 1970) the role bought its deal of the day (ServerWorld.Account)
+		public int PromotionBoughtDay = -1;
 	}
 
 	public partial class ServerWorld
@@ -35,44 +42,30 @@ namespace GameServerStandIn
 			VipPoint,
 			VipTime,
 			Boost,
-			Chip
+			Chip,
+			Chest
 		}
 
-		private class CatalogueItem
+		// item id -> effect (the rows of Assets/Resources/Data/Item.tsv with these ids; the amount is Arg1)
+		private static readonly Dictionary<int, ItemEffect> Catalogue = new Dictionary<int, ItemEffect>
 		{
-			public int Cost;
-			public ItemEffect Effect;
-			public int Amount;
-
-			public CatalogueItem(int cost, ItemEffect effect, int amount)
-			{
-				Cost = cost;
-				Effect = effect;
-				Amount = amount;
-			}
-		}
-
-		// item id -> gold price and effect (the rows of Assets/Resources/Data/Item.tsv with these ids)
-		private static readonly Dictionary<int, CatalogueItem> Catalogue = new Dictionary<int, CatalogueItem>
-		{
-			{ 20001, new CatalogueItem(10, ItemEffect.Oil, 10000) },
-			{ 20101, new CatalogueItem(20, ItemEffect.VipPoint, 500) },
-			{ 20102, new CatalogueItem(30, ItemEffect.VipTime, 86400) },
-			{ 20201, new CatalogueItem(25, ItemEffect.Boost, 3600) },
-			{ 20301, new CatalogueItem(10, ItemEffect.Chip, 10) }
+			{ 20001, ItemEffect.Oil },
+			{ 20101, ItemEffect.VipPoint },
+			{ 20102, ItemEffect.VipTime },
+			{ 20201, ItemEffect.Boost },
+			{ 20301, ItemEffect.Chip },
+			{ 20401, ItemEffect.Chest }
 		};
 
-		// the item each reward below hands out
+		// the item the online gift, the gift codes and the daily missions hand out
 		private const int RewardItem = 20001;
 		private const int OnlineGiftSeconds = 600;
-		private const int LotteryCells = 12;
-		private const int LotteryCost = 10;
-		private const int LotteryTenCost = 90;
-		private const int VipPointsPerLevel = 1000;
+		// GameConfig.tsv rows of the draws' prices in wishing coins (GameConfigType.LotteryCost, LotteryTenCost)
+		private const int LotteryCost = 64;
+		private const int LotteryTenCost = 65;
 		private const int EmpireMission = 1;
-		// the empire quests the stand-in's player has done (rows of EmpireQuest.tsv); the stand-in
-		// follows no quest's progress
-		private static readonly int[] FinishedQuests = { 20010102 };
+		// EmpireQuestType of a quest that asks a building (Arg1: its type) at a level (Arg2)
+		private const int QuestBuild = 1002;
 		// gift codes the stand-in accepts
 		private static readonly string[] Serials = { "STANDIN" };
 
@@ -125,25 +118,14 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// After loading (LoginMain has built the quest lists from the table): the empire quests done
-		/// and not yet collected (ServerWorld.LoadEnd calls it).
+		/// and not yet collected, and the deal of the day (ServerWorld.LoadEnd calls it).
 		/// </summary>
 		partial void LoadEndItems(ServerConnection c, ServerRole role);
 
 		partial void LoadEndItems(ServerConnection c, ServerRole role)
 		{
-			S2CMission missions = new S2CMission();
-			foreach (int id in FinishedQuests)
-			{
-				if (!role.CollectedQuests.Contains(id))
-				{
-					S2CMissionInfo info = new S2CMissionInfo();
-					info.id = id;
-					info.group = 1;
-					info.state = 1;
-					missions.infos.Add(info);
-				}
-			}
-			c.Send(S2C_ActionEnumEnum.S2C_MAIN_MISSION_INFO, missions, missions.infos.Count + " quests done");
+			QuestsDone(c);
+			SendPromotion(c);
 		}
 
 		/// <summary>The item bag (type 1) of S2C_ITEM_REFRESH_RESP.</summary>
@@ -183,7 +165,7 @@ namespace GameServerStandIn
 		private void ItemUse(ServerConnection c, PBIntKeyValue msg)
 		{
 			int count = msg.value > 0 ? msg.value : 1;
-			CatalogueItem item;
+			ItemEffect item;
 			if (!Catalogue.TryGetValue(msg.key, out item) || ItemCount(c.Role, msg.key) < count)
 			{
 				Error(c, ErrorItem, "item " + msg.key + " x" + count + " not owned");
@@ -191,6 +173,7 @@ namespace GameServerStandIn
 			}
 			AddItem(c, msg.key, -count);
 			Apply(c, msg.key, item, count);
+			AddEventPoints(c, PtItemUse, count);
 			PBInt reply = new PBInt();
 			reply.value = msg.key;
 			c.Send(S2C_ActionEnumEnum.S2C_ITEM_USE_RESP, reply, "used " + msg.key + " x" + count);
@@ -199,12 +182,12 @@ namespace GameServerStandIn
 		/// <summary>key = produce id (0: none), value = item id</summary>
 		private void ItemBuyAndUse(ServerConnection c, PBIntKeyValue msg)
 		{
-			CatalogueItem item;
-			if (!Catalogue.TryGetValue(msg.value, out item) || !Buy(c, msg.value))
+			if (!Buy(c, msg.value))
 			{
 				return;
 			}
-			Apply(c, msg.value, item, 1);
+			Apply(c, msg.value, Catalogue[msg.value], 1);
+			AddEventPoints(c, PtItemUse, 1);
 			PBInt reply = new PBInt();
 			reply.value = msg.value;
 			c.Send(S2C_ActionEnumEnum.S2C_ITEM_USE_RESP, reply, "bought and used " + msg.value);
@@ -238,18 +221,18 @@ namespace GameServerStandIn
 
 		private bool Buy(ServerConnection c, int itemId)
 		{
-			CatalogueItem item;
-			if (!Catalogue.TryGetValue(itemId, out item))
+			int cost = ServerTables.Int("Item", itemId, "Cost");
+			if (!Catalogue.ContainsKey(itemId) || ServerTables.Int("Item", itemId, "IFSell") != 1)
 			{
 				Error(c, ErrorItem, "item " + itemId + " not sold");
 				return false;
 			}
-			if (c.Role.Info.gold < item.Cost)
+			if (c.Role.Info.gold < cost)
 			{
-				Error(c, ErrorGold, "gold " + c.Role.Info.gold + " < " + item.Cost);
+				Error(c, ErrorGold, "gold " + c.Role.Info.gold + " < " + cost);
 				return false;
 			}
-			c.Role.Info.gold -= item.Cost;
+			c.Role.Info.gold -= cost;
 			PBLong gold = new PBLong();
 			gold.value = c.Role.Info.gold;
 			c.Send(S2C_ActionEnumEnum.S2C_GOLD_RESP, gold, "gold " + gold.value);
@@ -257,11 +240,11 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>A boost item starts (or lengthens) the boost of its own id (its Arg2 in Item.tsv).</summary>
-		private void Apply(ServerConnection c, int itemId, CatalogueItem item, int count)
+		private void Apply(ServerConnection c, int itemId, ItemEffect effect, int count)
 		{
 			PBRoleInfo info = c.Role.Info;
-			int amount = item.Amount * count;
-			switch (item.Effect)
+			int amount = ServerTables.Int("Item", itemId, "Arg1") * count;
+			switch (effect)
 			{
 				case ItemEffect.Oil:
 					info.oil += amount;
@@ -285,6 +268,17 @@ namespace GameServerStandIn
 					PBLong time = new PBLong();
 					time.value = info.vip_expire_time;
 					c.Send(S2C_ActionEnumEnum.S2C_VIP_TIME_RESP, time, "vip until " + time.value);
+					break;
+				case ItemEffect.Chest:
+					// the chest's items (its row of Chest.tsv; an item -1 is an empty slot)
+					for (int i = 1; i <= 20; i++)
+					{
+						int content = ServerTables.Int("Chest", itemId, "GetItem_" + i);
+						if (content > 0)
+						{
+							AddItem(c, content, ServerTables.Int("Chest", itemId, "GetNum_" + i) * count);
+						}
+					}
 					break;
 				case ItemEffect.Boost:
 					PBBoostsLimitCount boost;
@@ -369,13 +363,17 @@ namespace GameServerStandIn
 
 		#region free rewards
 
-		/// <summary>value = the login reward id the client claims</summary>
+		/// <summary>
+		/// value = the login reward id the client claims: its LoginReward.tsv row, the first at once,
+		/// the others CollectionTime hours after the first was claimed (LoginRewardMgr counts so)
+		/// </summary>
 		private void LoginReward(ServerConnection c, PBInt msg)
 		{
 			ServerRole role = c.Role;
-			if (msg.value <= role.LoginRewardId)
+			bool due = role.LoginRewardId == 0 ? msg.value == 1 : NowSeconds() - role.LoginRewardBegin >= ServerTables.Int("LoginReward", msg.value, "CollectionTime") * 3600;
+			if (msg.value <= role.LoginRewardId || ServerTables.Row("LoginReward", msg.value) == null || !due)
 			{
-				Error(c, ErrorClaim, "login reward " + msg.value + " already claimed");
+				Error(c, ErrorClaim, "login reward " + msg.value + " already claimed or not due");
 				return;
 			}
 			if (role.LoginRewardId == 0)
@@ -389,7 +387,7 @@ namespace GameServerStandIn
 			info.receiveId = role.LoginRewardId;
 			c.Send(S2C_ActionEnumEnum.S2C_CONTINUE_REWARD_INFO, info, "claimed up to " + info.receiveId);
 
-			PBReward reward = Reward(RewardItem, msg.value);
+			PBReward reward = Reward(ServerTables.Int("LoginReward", msg.value, "ItemId"), ServerTables.Int("LoginReward", msg.value, "ItemNumber"));
 			Give(c, new List<PBReward> { reward });
 			c.Send(S2C_ActionEnumEnum.S2C_CONTINUE_REWARD_REWARD, reward, "login reward " + msg.value);
 		}
@@ -470,13 +468,14 @@ namespace GameServerStandIn
 
 		private void WishInfo(ServerConnection c)
 		{
+			// the cells: the rows of WishingWell.tsv
 			S2CTunTables cells = new S2CTunTables();
-			for (int id = 1; id <= LotteryCells; id++)
+			foreach (int id in ServerTables.Rows("WishingWell").Keys)
 			{
 				S2CTunTable cell = new S2CTunTable();
 				cell.id = id;
-				cell.itemId = RewardItem;
-				cell.commonNum = id;
+				cell.itemId = ServerTables.Int("WishingWell", id, "ItemID");
+				cell.commonNum = ServerTables.Int("WishingWell", id, "commonNum");
 				cells.tunTable.Add(cell);
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_WISH_TUNTABLE_INFO, cells, cells.tunTable.Count + " cells");
@@ -495,10 +494,15 @@ namespace GameServerStandIn
 			}
 			else
 			{
-				int cost = draws == 1 ? LotteryCost : LotteryTenCost;
+				// as LotteryUI prices them: ten draws at the VIP level's rate (VIPLimit DiscountPumpingTimes, in 1/10000) while VIP is on
+				int cost = ServerTables.Int("GameConfig", draws == 1 ? LotteryCost : LotteryTenCost, "Arg1");
+				if (draws == 10 && role.Info.vip_expire_time > NowSeconds())
+				{
+					cost = (int)(cost * (ServerTables.Int("VIPLimit", role.Info.vip_level, "DiscountPumpingTimes") / 10000f));
+				}
 				if (role.Info.chip < cost)
 				{
-					Error(c, ErrorGold, "chip " + role.Info.chip + " < " + cost);
+					Error(c, ErrorNotEnough, "chip " + role.Info.chip + " < " + cost);
 					return;
 				}
 				role.Info.chip -= cost;
@@ -506,10 +510,11 @@ namespace GameServerStandIn
 				chip.value = role.Info.chip;
 				c.Send(S2C_ActionEnumEnum.S2C_CHIP_RESP, chip, "chip " + chip.value);
 			}
-			int location = _random.Next(1, LotteryCells + 1);
+			List<int> wells = new List<int>(ServerTables.Rows("WishingWell").Keys);
+			int location = wells[_random.Next(wells.Count)];
 			S2CNewWishInfo reply = new S2CNewWishInfo();
 			reply.location = location;
-			reply.reward = Reward(RewardItem, location * draws);
+			reply.reward = Reward(ServerTables.Int("WishingWell", location, "ItemID"), ServerTables.Int("WishingWell", location, "commonNum") * draws);
 			Give(c, new List<PBReward> { reply.reward });
 			c.Send(S2C_ActionEnumEnum.S2C_WISH_RESP, reply, "cell " + location);
 		}
@@ -561,32 +566,119 @@ namespace GameServerStandIn
 		{
 			if (msg.mission_type == EmpireMission)
 			{
-				if (Array.IndexOf(FinishedQuests, msg.missionId) < 0 || !c.Role.CollectedQuests.Add(msg.missionId))
+				if (!QuestDone(c.Role, msg.missionId) || !c.Role.CollectedQuests.Add(msg.missionId))
 				{
 					Error(c, ErrorClaim, "empire quest " + msg.missionId + " not done or already collected");
 					return;
 				}
-				Give(c, new List<PBReward> { Reward(RewardItem, 1) });
+				// the row's rewards: its item, and its gold where it has some
+				int item = ServerTables.Int("EmpireQuest", msg.missionId, "RewardItem");
+				if (item > 0)
+				{
+					Give(c, new List<PBReward> { Reward(item, ServerTables.Int("EmpireQuest", msg.missionId, "Num")) });
+				}
+				int gold = ServerTables.Int("EmpireQuest", msg.missionId, "RewardGold");
+				if (gold > 0)
+				{
+					c.Role.Info.gold += gold;
+					PBLong total = new PBLong();
+					total.value = c.Role.Info.gold;
+					c.Send(S2C_ActionEnumEnum.S2C_GOLD_RESP, total, "gold " + total.value);
+				}
 				S2CMissionInfo info = new S2CMissionInfo();
 				info.id = msg.missionId;
 				info.state = 2;
 				c.Send(S2C_ActionEnumEnum.S2C_MAIN_MISSION_RESP, info, "empire quest " + info.id + " collected");
 				c.SendEmpty(S2C_ActionEnumEnum.S2C_MISSION_REWARD_RESP, null);
+				AddEventPoints(c, PtEmpireQuest, 1);
+				QuestsDone(c);
 				return;
 			}
+			// a mission not done is completed at once by an active VIP whose level's row of VIPLimit.tsv
+			// lets daily (type 2) or alliance (4) missions go without their time (QuestItemMgr's
+			// auto-complete), then collected
 			S2CDailyMissionInfo mission = DailyMission(c.Role, msg.missionId);
-			if (mission == null || mission.state == 0)
+			PBRoleInfo role = c.Role.Info;
+			string noTime = mission == null ? null : mission.type == 2 ? "DailyQuestNoTime" : mission.type == 4 ? "AllianceQuestNoTime" : null;
+			bool autoComplete = noTime != null && role.vip_expire_time > NowSeconds() && ServerTables.Int("VIPLimit", role.vip_level, noTime) > 0;
+			if (mission == null || (mission.state != 2 && !autoComplete))
 			{
-				Error(c, ErrorClaim, "mission " + msg.missionId + " not started");
+				Error(c, ErrorClaim, "mission " + msg.missionId + " not done");
 				return;
 			}
-			// a running mission is completed at once (the VIP auto-complete), then collected
 			Give(c, mission.rewards);
 			mission.state = 3;
 			c.Role.DailyMissions.Remove(mission);
 			c.Send(S2C_ActionEnumEnum.S2C_DAILY_MISSION_RESP, mission, "mission " + mission.id + " collected");
 			c.SendEmpty(S2C_ActionEnumEnum.S2C_MISSION_REWARD_RESP, null);
-			AddActiveScore(c, 1, 10);
+			AddActiveScore(c, DailyMissionBehaviour);
+			AddEventPoints(c, PtDailyMission, 1);
+		}
+
+		/// <summary>Whether the role's state meets what the quest's row of EmpireQuest.tsv asks.</summary>
+		private static bool QuestDone(ServerRole role, int id)
+		{
+			Dictionary<string, string> row = ServerTables.Row("EmpireQuest", id);
+			if (row == null)
+			{
+				return false;
+			}
+			switch (ServerTables.Int("EmpireQuest", id, "EmpireQuestType"))
+			{
+				case 0:
+					// a quest that asks nothing (reporting in)
+					return true;
+				case QuestBuild:
+					int type = ServerTables.Int("EmpireQuest", id, "Arg1");
+					int level = ServerTables.Int("EmpireQuest", id, "Arg2");
+					return role.City.building_info.Exists(b => b.type == type && !b.is_empty && b.level >= level);
+				default:
+					return false;
+			}
+		}
+
+		/// <summary>
+		/// A building has reached a new level (ServerWorld.City calls it): its LevelupReward.tsv row's
+		/// items (an item -1 is an empty slot), and the empire quests it may have done.
+		/// </summary>
+		private void BuildingLevelled(ServerConnection c, S2CBuildingInfo building)
+		{
+			foreach (KeyValuePair<int, Dictionary<string, string>> row in ServerTables.Rows("LevelupReward"))
+			{
+				if (ServerTables.Int("LevelupReward", row.Key, "BuildID") == building.type && ServerTables.Int("LevelupReward", row.Key, "Level") == building.level)
+				{
+					for (int i = 1; i <= 10; i++)
+					{
+						int item = ServerTables.Int("LevelupReward", row.Key, "ItemID_" + i);
+						if (item > 0)
+						{
+							AddItem(c, item, ServerTables.Int("LevelupReward", row.Key, "Count_" + i));
+						}
+					}
+				}
+			}
+			QuestsDone(c);
+		}
+
+		/// <summary>
+		/// The empire quests done and not yet collected (at load end, after a collection, after a
+		/// building's new level).
+		/// </summary>
+		private void QuestsDone(ServerConnection c)
+		{
+			S2CMission missions = new S2CMission();
+			foreach (int id in ServerTables.Rows("EmpireQuest").Keys)
+			{
+				if (!c.Role.CollectedQuests.Contains(id) && QuestDone(c.Role, id))
+				{
+					S2CMissionInfo info = new S2CMissionInfo();
+					info.id = id;
+					info.group = ServerTables.Int("EmpireQuest", id, "EmpireQuestGroup");
+					info.state = 1;
+					missions.infos.Add(info);
+				}
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_MAIN_MISSION_INFO, missions, missions.infos.Count + " quests done");
 		}
 
 		private void DoDailyMission(ServerConnection c, C2SDoMission msg)
@@ -679,8 +771,8 @@ namespace GameServerStandIn
 
 		#region daily activity
 
-		// the activity points each chest needs (chest id -> points)
-		private static readonly int[] ActiveBoxPoints = { 0, 10, 50, 100 };
+		// BehaviorAndScore.tsv: a daily mission completed
+		private const int DailyMissionBehaviour = 1;
 
 		private void ActiveDaily(ServerConnection c)
 		{
@@ -702,19 +794,29 @@ namespace GameServerStandIn
 
 		private void ActiveDailyBox(ServerConnection c, PBInt msg)
 		{
-			if (msg.value <= 0 || msg.value >= ActiveBoxPoints.Length || c.Role.ActiveScore < ActiveBoxPoints[msg.value] || !c.Role.ActiveBoxes.Add(msg.value))
+			// the chest's row of PointsCorrespondingReward.tsv: the points it needs (Target_1), its items
+			// and their counts (Arg1_1, Arg1_2, '|' between them)
+			Dictionary<string, string> row = ServerTables.Row("PointsCorrespondingReward", msg.value);
+			if (row == null || c.Role.ActiveScore < ServerTables.Int("PointsCorrespondingReward", msg.value, "Target_1") || !c.Role.ActiveBoxes.Add(msg.value))
 			{
 				Error(c, ErrorClaim, "chest " + msg.value + " not open to score " + c.Role.ActiveScore);
 				return;
 			}
-			Give(c, new List<PBReward> { Reward(RewardItem, msg.value) });
+			string[] items = row["Arg1_1"].Split('|');
+			string[] counts = row["Arg1_2"].Split('|');
+			List<PBReward> rewards = new List<PBReward>();
+			for (int i = 0; i < items.Length; i++)
+			{
+				rewards.Add(Reward(int.Parse(items[i]), int.Parse(counts[i])));
+			}
+			Give(c, rewards);
 			c.Send(S2C_ActionEnumEnum.S2C_ANIMATE_RECEIVE, msg, "chest " + msg.value);
 		}
 
-		/// <summary>key = the behaviour id, value = the points it has earned today</summary>
-		private void AddActiveScore(ServerConnection c, int behaviour, int points)
+		/// <summary>key = the behaviour id, value = the points it has earned today (GetPoints of its BehaviorAndScore row)</summary>
+		private void AddActiveScore(ServerConnection c, int behaviour)
 		{
-			c.Role.ActiveScore += points;
+			c.Role.ActiveScore += ServerTables.Int("BehaviorAndScore", behaviour, "GetPoints");
 			PBIntKeyValue score = new PBIntKeyValue();
 			score.key = behaviour;
 			score.value = c.Role.ActiveScore;
@@ -725,25 +827,101 @@ namespace GameServerStandIn
 
 		#region events
 
-		// the points the stand-in's player has in every event, and the three targets of its rewards
-		private const long EventPoints = 1500;
-		private static readonly long[] EventTargets = { 1000, 3000, 6000 };
+		// PtData.tsv Arg1: the player's actions that earn event points
+		private const int PtItemUse = 1;
+		private const int PtEmpireQuest = 2;
+		private const int PtDailyMission = 3;
 
-		/// <summary>value = the event id; the points go first, the reward targets after them</summary>
+		/// <summary>The running Event.tsv rows: the hour of the week (Sunday 0:00 = 0) within StartHour..OverHour.</summary>
+		private static List<int> RunningEvents()
+		{
+			DateTime now = DateTime.UtcNow;
+			int hour = (int)now.DayOfWeek * 24 + now.Hour;
+			List<int> running = new List<int>();
+			foreach (int id in ServerTables.Rows("Event").Keys)
+			{
+				if (hour >= ServerTables.Int("Event", id, "StartHour") && hour < ServerTables.Int("Event", id, "OverHour"))
+				{
+					running.Add(id);
+				}
+			}
+			return running;
+		}
+
+		/// <summary>The EventData.tsv row of an event (same Object and EventType): its targets and their rewards.</summary>
+		private static Dictionary<string, string> EventData(int eventId)
+		{
+			foreach (Dictionary<string, string> row in ServerTables.Rows("EventData").Values)
+			{
+				if (row["Object"] == ServerTables.Row("Event", eventId)["Object"] && row["EventType"] == ServerTables.Row("Event", eventId)["EventType"])
+				{
+					return row;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The player did something (PtData's Arg1) times times: each running event whose PtData rows
+		/// name it adds their GetPt, and a target of its EventData row passed gives its reward.
+		/// </summary>
+		private void AddEventPoints(ServerConnection c, int way, int times)
+		{
+			foreach (int eventId in RunningEvents())
+			{
+				int eventType = ServerTables.Int("Event", eventId, "EventType");
+				long points = 0;
+				foreach (KeyValuePair<int, Dictionary<string, string>> pt in ServerTables.Rows("PtData"))
+				{
+					if (ServerTables.Int("PtData", pt.Key, "EventType") == eventType && ServerTables.Int("PtData", pt.Key, "Arg1") == way)
+					{
+						points += ServerTables.Int("PtData", pt.Key, "GetPt") * (long)times;
+					}
+				}
+				if (points == 0)
+				{
+					continue;
+				}
+				long before;
+				c.Role.EventPoints.TryGetValue(eventId, out before);
+				c.Role.EventPoints[eventId] = before + points;
+				Dictionary<string, string> data = EventData(eventId);
+				for (int i = 1; data != null && i <= 3; i++)
+				{
+					long target = long.Parse(data["Target_" + i]);
+					if (before < target && before + points >= target)
+					{
+						Give(c, new List<PBReward> { Reward(int.Parse(data["Arg" + i + "_2"]), int.Parse(data["Arg" + i + "_3"])) });
+					}
+				}
+				GameServer.Log(c, "event " + eventId + " points " + (before + points));
+			}
+		}
+
+		/// <summary>value = the event's Object (1 the player's ...); its points go first, the reward targets after them</summary>
 		private void EventInfo(ServerConnection c, PBInt msg)
 		{
+			int eventId = RunningEvents().Find(id => ServerTables.Int("Event", id, "Object") == msg.value);
+			Dictionary<string, string> data = eventId != 0 ? EventData(eventId) : null;
+			if (data == null)
+			{
+				Error(c, ErrorNotFound, "no event of object " + msg.value + " running");
+				return;
+			}
+			long points;
+			c.Role.EventPoints.TryGetValue(eventId, out points);
 			S2CEventInfo info = new S2CEventInfo();
-			info.event_id = msg.value;
-			info.user_point = EventPoints;
+			info.event_id = eventId;
+			info.user_point = points;
 			info.alliance_point = 0;
-			c.Send(S2C_ActionEnumEnum.S2C_EVENT_INFO, info, "event " + msg.value + " points " + info.user_point);
+			c.Send(S2C_ActionEnumEnum.S2C_EVENT_INFO, info, "event " + eventId + " points " + info.user_point);
 			S2CEventRewards rewards = new S2CEventRewards();
-			for (int i = 0; i < EventTargets.Length; i++)
+			for (int i = 1; i <= 3; i++)
 			{
 				S2CEventReward target = new S2CEventReward();
-				target.target_level = i + 1;
-				target.target_point = EventTargets[i];
-				target.target_reward = Reward(RewardItem, i + 1);
+				target.target_level = i;
+				target.target_point = long.Parse(data["Target_" + i]);
+				target.target_reward = Reward(int.Parse(data["Arg" + i + "_2"]), int.Parse(data["Arg" + i + "_3"]));
 				rewards.rewards.Add(target);
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_EVENT_REWARDS, rewards, rewards.rewards.Count + " targets");
@@ -761,18 +939,31 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_EVENT_RECORD, records, "no past events");
 		}
 
-		/// <summary>the stand-in's only ranker is the player</summary>
+		/// <summary>value = the Event.tsv id: the roles with points in it, the most first</summary>
 		private void EventRanking(ServerConnection c, PBInt msg)
 		{
+			if (ServerTables.Row("Event", msg.value) == null)
+			{
+				Error(c, ErrorNotFound, "no event " + msg.value);
+				return;
+			}
 			S2CEventRanking ranking = new S2CEventRanking();
 			ranking.eventId = msg.value;
-			PBRanker ranker = new PBRanker();
-			ranker.user_id = c.Role.Account.UserId;
-			ranker.role_id = c.Role.RoleId;
-			ranker.role_name = c.Role.Info.city_name;
-			ranker.value = EventPoints;
-			ranking.ranking.Add(ranker);
-			c.Send(S2C_ActionEnumEnum.S2C_EVENT_RANKING, ranking, "1 ranker");
+			foreach (ServerRole role in _roles.Values)
+			{
+				long points;
+				if (role.EventPoints.TryGetValue(msg.value, out points))
+				{
+					PBRanker ranker = new PBRanker();
+					ranker.user_id = role.Account != null ? role.Account.UserId : 0;
+					ranker.role_id = role.RoleId;
+					ranker.role_name = role.Info.city_name;
+					ranker.value = points;
+					ranking.ranking.Add(ranker);
+				}
+			}
+			ranking.ranking.Sort((a, b) => b.value.CompareTo(a.value));
+			c.Send(S2C_ActionEnumEnum.S2C_EVENT_RANKING, ranking, ranking.ranking.Count + " rankers");
 		}
 
 		#endregion
@@ -786,7 +977,15 @@ namespace GameServerStandIn
 			S2CVipInfo point = new S2CVipInfo();
 			point.vip_point = info.vip_point;
 			c.Send(S2C_ActionEnumEnum.S2C_VIP_POINT_RESP, point, "vip points " + info.vip_point);
-			int level = 1 + info.vip_point / VipPointsPerLevel;
+			// the highest level of VIPLimit.tsv whose NeedPt the points reach
+			int level = 0;
+			foreach (KeyValuePair<int, Dictionary<string, string>> row in ServerTables.Rows("VIPLimit"))
+			{
+				if (row.Key > level && ServerTables.Int("VIPLimit", row.Key, "NeedPt") <= info.vip_point)
+				{
+					level = row.Key;
+				}
+			}
 			if (level != info.vip_level)
 			{
 				info.vip_level = level;
