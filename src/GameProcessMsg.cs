@@ -677,6 +677,12 @@ public class GameProcessMsg : IGameProcess_bw
 		On<PBInt>(S2C_ActionEnumEnum.S2C_BATTLE_PLANE_DELETE, m => Game.AirPlaneMgr.AirItemDelete(m.value));
 		On<PBItem>(S2C_ActionEnumEnum.S2C_BATTLE_PLANE_UPDATE, m => Game.AirPlaneMgr.AirItemChanged(m));
 		On<PBPlaneInfo>(S2C_ActionEnumEnum.S2C_PLANE_AIRCRAFTCARRIER_REFRESH, m => Game.CVMgr.CAAirChanged(m));
+		// the plane waiting to be collected, or collected (opt 0): Game.S2CGetPlane reads it from ClientRoleInfo
+		On<PBHavePlaneInfo>(S2C_ActionEnumEnum.S2C_DELIVER_PLANE, m =>
+		{
+			Game.Instance.ClientRoleInfo.planeInfo = m;
+			Game.S2CGetPlane(m);
+		});
 		#endregion
 
 		#region 世界

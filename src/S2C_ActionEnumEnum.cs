@@ -808,6 +808,9 @@ public class S2C_ActionEnumEnum
     //航母战机变化通知
     public static readonly int S2C_PLANE_AIRCRAFTCARRIER_REFRESH = 14304;
     
+    //战机领取(ClientRoleInfo.planeInfo): the reply of C2S_DELIVER_PLANE, and the plane made on the plane queue
+    public static readonly int S2C_DELIVER_PLANE = 14307;
+    
     //加载周边信息
     public static readonly int S2C_LOAD_WORLD_RSSES = 20000;
     

@@ -5,10 +5,23 @@ using Xunit;
 
 /// <summary>
 /// Jobs 15-20: carriers, planes and equipment, from the request the screen sends to the event it
-/// subscribes to and the manager data it shows.
+/// subscribes to and the manager data it shows; prices and requirements from the rows the screens read.
 /// </summary>
 public class CarriersJobsTests
 {
+	// CVData: 10001 claimed twice or bought for gold, its pieces 70001 (the new role's bag 7), upgraded
+	// into 10002; 10003 sold for real money only
+	const int Carrier = 10001;
+	const int NextCarrier = 10002;
+	const int PaidCarrier = 10003;
+	// PlaneMake 30001 makes PlaneData 20001, promoted into 20002; Material 30101 (the new role's bag 4)
+	const int Chip = 30001;
+	const int Plane = 20001;
+	const int Material = 30101;
+	// EquipmentMake 501; Gem 50101 (the new role's bag 3)
+	const int Recipe = 501;
+	const int Gem = 50101;
+
 	/// <summary>
 	/// The city scene's harbour: CVMgr lays out a new carrier there (CityOutSortMgr.InitCV) with the
 	/// city prefabs of a carrier model and its resource holder.
@@ -33,36 +46,93 @@ public class CarriersJobsTests
 		return harbor;
 	}
 
-	/// <summary>Claims a carrier as CVResearchList does and returns it.</summary>
-	static S2CAirCraftCarrier ClaimCarrier(int infoId)
+	/// <summary>Sends a claim, purchase or exchange as CVResearchList does and returns the new carrier.</summary>
+	static S2CAirCraftCarrier NewCarrier(System.Action send, int infoId)
 	{
 		GameObject harbor = Harbor();
+		int count = Game.CVMgr.CVInfoList.Count;
 		int got = 0;
 		Game.OnS2CGetCV getCV = id => got = id;
 		Game.Instance.S2CGetCVEvent += getCV;
 		try
 		{
-			GameSendMsg.C2SGetCV(infoId);
-			Client.Pump(() => got == infoId);
+			send();
+			Client.Pump(() => got == infoId && Game.CVMgr.CVInfoList.Count == count + 1);
+			Client.Settle();
 		}
 		finally
 		{
 			Game.Instance.S2CGetCVEvent -= getCV;
 			Object.DestroyImmediate(harbor);
 		}
-		return Game.CVMgr.CVInfoList.Last(cv => cv.infoId == infoId);
+		return Game.CVMgr.CVInfoList.OrderBy(cv => cv.produceId).Last(cv => cv.infoId == infoId);
+	}
+
+	static S2CAirCraftCarrier BuyCarrier()
+	{
+		return NewCarrier(() => GameSendMsg.C2SBuyCV(Carrier), Carrier);
+	}
+
+	/// <summary>
+	/// Sends a request the stand-in refuses and returns the text of the Cue row its error shows
+	/// (MessageTotalMgr.PushMessage: the error box).
+	/// </summary>
+	static string Refusal(System.Action send)
+	{
+		System.Func<GameObject> build = () =>
+		{
+			GameObject box = new GameObject("ErrorTipMild");
+			box.AddComponent<UIPanel>();
+			box.AddComponent<TweenScale>();
+			ErrorBox error = box.AddComponent<ErrorBox>();
+			error.ErrorLab = new GameObject("ErrorLab").AddComponent<UILabel>();
+			error.ErrorLab.transform.parent = box.transform;
+			error.BackPanel = new GameObject("BackPanel").AddComponent<UIPanel>();
+			error.BackPanel.transform.parent = box.transform;
+			return box;
+		};
+		StandIn.RegisterPrefab("Prefabs/TipBox/ErrorBox", build);
+		StandIn.RegisterPrefab("Prefabs/TipBox/ErrorTipMild", build);
+		// a box made before these prefabs were registered is a blank placeholder: gone, the next is built
+		foreach (GameObject blank in Object.FindObjectsOfType<GameObject>())
+		{
+			if ((blank.name.StartsWith("ErrorBox") || blank.name.StartsWith("ErrorTipMild")) && blank.GetComponent<ErrorBox>() == null)
+			{
+				Object.DestroyImmediate(blank);
+			}
+		}
+		foreach (ErrorBox shown in Object.FindObjectsOfType<ErrorBox>())
+		{
+			shown.ErrorLab.text = null;
+		}
+		send();
+		Client.Pump(() => Object.FindObjectsOfType<ErrorBox>().Any(box => !string.IsNullOrEmpty(box.ErrorLab.text)));
+		return Object.FindObjectsOfType<ErrorBox>().First(box => !string.IsNullOrEmpty(box.ErrorLab.text)).ErrorLab.text;
+	}
+
+	/// <summary>The text of a refusal's Cue row.</summary>
+	static string Cue(int id)
+	{
+		return ExlDataMgr.GetTranslation(ExlDataMgr.Cue.GetRowById(id).GetRowField(ExlField_Cue.CueText).ToString());
+	}
+
+	static int Materials()
+	{
+		PBItem item = Game.AirPlaneMgr.AirMaterialList.Find(i => i.item_id == Material);
+		return item != null ? item.num : 0;
 	}
 
 	/// <summary>Makes a plane from a chip with gold, as AirChipMakeUI does, and returns it.</summary>
-	static PBItem MakePlane(int chipId)
+	static PBItem MakePlane()
 	{
 		PBItem made = null;
 		Game.OnAirItemAdd add = item => made = item;
 		Game.Instance.AirItemAdd += add;
 		try
 		{
-			GameSendMsg.C2SSendComBinAirItem(chipId, 1);
+			GameSendMsg.C2SSendComBinAirItem(Chip, 1);
 			Client.Pump(() => made != null);
+			Client.Settle();
 		}
 		finally
 		{
@@ -71,16 +141,37 @@ public class CarriersJobsTests
 		return made;
 	}
 
+	/// <summary>Ends the plane and forging queue with the free finish (QueueTimeSpeedUp, speed type 2).</summary>
+	static void FinishForgingQueue()
+	{
+		PBQueueTimeInfo queue = null;
+		Client.Pump(() => (queue = Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING)) != null);
+		bool finished = false;
+		Game.OnQueueTimeFinish onFinish = t => finished |= t == QueueTimeType.QUEUE_FORGING;
+		Game.Instance.QueueTimeFinish += onFinish;
+		try
+		{
+			GameSendMsg.C2SQueueTimeSpeedUp(2, queue.type, queue.index, 0, "0", 1);
+			Client.Pump(() => finished);
+			Client.Settle();
+		}
+		finally
+		{
+			Game.Instance.QueueTimeFinish -= onFinish;
+		}
+	}
+
 	/// <summary>Forges gear from a recipe with gold, as EquipmentComBinUI does, and returns it.</summary>
-	static PBItem Forge(int recipeId)
+	static PBItem Forge()
 	{
 		PBItem forged = null;
 		Game.OnEquipmentAdd add = item => forged = item;
 		Game.Instance.EquipmentAdd += add;
 		try
 		{
-			GameSendMsg.SendC2S_EQUIP_CONBINE(recipeId, 1);
+			GameSendMsg.SendC2S_EQUIP_CONBINE(Recipe, 1);
 			Client.Pump(() => forged != null);
+			Client.Settle();
 		}
 		finally
 		{
@@ -89,50 +180,92 @@ public class CarriersJobsTests
 		return forged;
 	}
 
-	// job 15
+	// job 15: claims counted (cv_receives at login, S2C_AIRCRAFTCARRIER_DELIVER) up to the row's GetNum
 	[Fact]
-	public void AClaimedCarrierJoinsTheCarrierListWithASkillPointAndNoRepair()
+	public void AClaimedCarrierIsCountedUntilItsRowsClaimsAreUsedUp()
 	{
 		Client.LogIn();
-		int before = Game.CVMgr.CVInfoList.Count;
-
-		S2CAirCraftCarrier carrier = ClaimCarrier(101);
-
-		Assert.Equal(before + 1, Game.CVMgr.CVInfoList.Count);
-		Assert.Equal(1, carrier.level);
-		Assert.Equal(1, carrier.skillPoint);
-		Assert.Equal(-1, carrier.needTime);
-		Assert.Equal(3, carrier.battlePlane.Count);
+		int getNum = int.Parse(ExlDataMgr.CVData.GetRowById(Carrier).GetRowField(ExlField_CVData.GetNum).ToString());
+		Assert.True(getNum >= 1);
+		while (Game.CVMgr.GetCVReceiveCount(Carrier) < getNum)
+		{
+			int claimed = Game.CVMgr.GetCVReceiveCount(Carrier);
+			S2CAirCraftCarrier carrier = NewCarrier(() => GameSendMsg.C2SGetCV(Carrier), Carrier);
+			Client.Pump(() => Game.CVMgr.GetCVReceiveCount(Carrier) == claimed + 1);
+			Assert.Equal(1, carrier.level);
+			Assert.Equal(ExlField_CVData.GetHpRealValue(Carrier, 1), carrier.currentHp);
+			Assert.Equal(-1, carrier.needTime);
+			Assert.Equal(3, carrier.battlePlane.Count);
+		}
+		Assert.Equal(Cue(5), Refusal(() => GameSendMsg.C2SGetCV(Carrier)));
 	}
 
-	// job 15: a skill level costs the carrier's skill point
+	// job 15: bought for the row's GoldPrice (CVResearchList's GoldCost); a real-money carrier is not sold for gold
 	[Fact]
-	public void RaisingACarrierSkillSpendsItsSkillPoint()
+	public void BuyingACarrierTakesItsRowsGoldPrice()
 	{
 		Client.LogIn();
-		S2CAirCraftCarrier carrier = ClaimCarrier(102);
-		int level = 0;
-		Game.OnCVSkillUpdate skillUp = (cv, skill, lv) => { if (cv == carrier.produceId && skill == 7) level = lv; };
-		Game.Instance.CVSkillUpdateEvent += skillUp;
+		long gold = Game.Instance.ClientRoleInfo.gold;
+		BuyCarrier();
+		Assert.Equal(gold - ExlField_CVData.GetReceiveCVPriceGold(Carrier), Game.Instance.ClientRoleInfo.gold);
+		Assert.Equal(Cue(1), Refusal(() => GameSendMsg.C2SBuyCV(PaidCarrier)));
+	}
+
+	// job 15: the row's PieceNum blueprint pieces (bag 7) for the carrier
+	[Fact]
+	public void ExchangingBlueprintPiecesTakesThemForTheCarrier()
+	{
+		Client.LogIn();
+		ExlRow row = ExlDataMgr.CVData.GetRowById(Carrier);
+		int piece = int.Parse(row.GetRowField(ExlField_CVData.CVPieceID).ToString());
+		int need = int.Parse(row.GetRowField(ExlField_CVData.CVPieceNum).ToString());
+		int pieces = Game.CVMgr.CVPieceList[piece];
+		Assert.True(pieces >= need);
+		NewCarrier(() => GameSendMsg.C2SExchangeCV(Carrier), Carrier);
+		Client.Pump(() => Game.CVMgr.CVPieceList[piece] == pieces - need);
+		// no pieces of the next carrier
+		Assert.Equal(Cue(3), Refusal(() => GameSendMsg.C2SExchangeCV(NextCarrier)));
+	}
+
+	// job 15: a skill point raises a skill whose link is met; the reset item gives the points back
+	[Fact]
+	public void CarrierSkillsTakeSkillPointsAndTheResetItemGivesThemBack()
+	{
+		Client.LogIn();
+		S2CAirCraftCarrier carrier = BuyCarrier();
+		int points = carrier.skillPoint;
+		Assert.True(points >= 1);
+		// 102 links to 101 at level 1
+		Assert.Equal(Cue(1), Refusal(() => GameSendMsg.C2SCVSkillUP(carrier.produceId, 102)));
+		GameSendMsg.C2SCVSkillUP(carrier.produceId, 101);
+		Client.Pump(() => Game.CVMgr.GetSkillLv(carrier.produceId, 101) == 1);
+		Client.Pump(() => carrier.skillPoint == points - 1);
+
+		int resets = Game.ItemsMgr.ItemOwnCount(14);
+		bool reset = false;
+		Game.OnCVSkillResetUpdate onReset = () => reset = true;
+		Game.Instance.CVSkilResetUpdateEvent += onReset;
 		try
 		{
-			GameSendMsg.C2SCVSkillUP(carrier.produceId, 7);
-			Client.Pump(() => level == 1);
+			GameSendMsg.C2SResetCVSkill(carrier.produceId);
+			Client.Pump(() => reset && carrier.skillPoint == points);
 			Client.Settle();
 		}
 		finally
 		{
-			Game.Instance.CVSkillUpdateEvent -= skillUp;
+			Game.Instance.CVSkilResetUpdateEvent -= onReset;
 		}
-		Assert.Equal(0, Game.CVMgr.CVInfoList.First(cv => cv.produceId == carrier.produceId).skillPoint);
+		Assert.Equal(0, Game.CVMgr.GetSkillLv(carrier.produceId, 101));
+		Assert.Equal(resets - 1, Game.ItemsMgr.ItemOwnCount(14));
 	}
 
-	// job 15: a dismantled carrier leaves the list for gold
+	// job 15: dismantled for the row's CVSale; a carrier at full health is not repaired for gold
 	[Fact]
-	public void SellingACarrierRemovesItAndPaysGold()
+	public void DismantlingACarrierPaysItsRowsSalePrice()
 	{
 		Client.LogIn();
-		S2CAirCraftCarrier carrier = ClaimCarrier(103);
+		S2CAirCraftCarrier carrier = BuyCarrier();
+		Assert.Equal(Cue(1), Refusal(() => GameSendMsg.C2SCureByMoney(carrier.produceId)));
 		long gold = Game.Instance.ClientRoleInfo.gold;
 		int removed = 0;
 		Game.OnS2CCVAddDelete addDelete = id => removed = id;
@@ -140,7 +273,7 @@ public class CarriersJobsTests
 		try
 		{
 			GameSendMsg.C2SSellCV(carrier.produceId);
-			Client.Pump(() => removed == 103);
+			Client.Pump(() => removed == Carrier && Game.Instance.ClientRoleInfo.gold != gold);
 		}
 		finally
 		{
@@ -148,16 +281,20 @@ public class CarriersJobsTests
 		}
 		Assert.True(Game.CVMgr.IsDeleteCV);
 		Assert.DoesNotContain(Game.CVMgr.CVInfoList, cv => cv.produceId == carrier.produceId);
-		Assert.True(Game.Instance.ClientRoleInfo.gold > gold);
+		Assert.Equal(gold + int.Parse(ExlDataMgr.CVData.GetRowById(Carrier).GetRowField(ExlField_CVData.CVSale).ToString()), Game.Instance.ClientRoleInfo.gold);
 	}
 
-	// job 16: the gold upgrade (BuyType 1); the store purchase answers unpaid and runs no further
+	// job 16: a carrier with a next carrier opens the upgrade offer (BuyType 1); the gold upgrade takes the
+	// next row's price and materials once; the real-money carrier's store purchase ends unpaid
 	[Fact]
-	public void UpgradingACarrierWithGoldTurnsItIntoTheNextCarrierAndUsesUpTheOffer()
+	public void UpgradingACarrierWhileItsOfferIsOpenTurnsItIntoTheNextCarrierOnce()
 	{
 		Client.LogIn();
-		S2CAirCraftCarrier carrier = ClaimCarrier(201);
+		S2CAirCraftCarrier carrier = BuyCarrier();
+		Client.Pump(() => Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime > 0);
+		Assert.Equal(1, Game.CVMgr.GoldCvStrctInfoC.BuyType);
 		long gold = Game.Instance.ClientRoleInfo.gold;
+		int materials = Materials();
 		S2CAirCraftCarrier upgraded = null;
 		Game.OnS2CCVBuyAndUp buyAndUp = info => upgraded = info;
 		Game.Instance.S2CCVBuyAndUpEvt += buyAndUp;
@@ -171,52 +308,83 @@ public class CarriersJobsTests
 		{
 			Game.Instance.S2CCVBuyAndUpEvt -= buyAndUp;
 		}
-		Assert.Equal(202, upgraded.infoId);
-		Assert.Equal(202, Game.CVMgr.CVInfoList.First(cv => cv.produceId == carrier.produceId).infoId);
-		Assert.True(Game.Instance.ClientRoleInfo.gold < gold);
+		Assert.Equal(NextCarrier, upgraded.infoId);
+		Assert.Equal(NextCarrier, Game.CVMgr.CVInfoList.First(cv => cv.produceId == carrier.produceId).infoId);
+		Assert.Equal(gold - ExlField_CVData.GetReceiveCVPriceGold(NextCarrier), Game.Instance.ClientRoleInfo.gold);
+		Assert.Equal(materials - 3, Materials());
 		Assert.True(Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime < 0);
-	}
+		S2CAirCraftCarrier other = BuyCarrier();
+		Assert.Equal(Cue(1), Refusal(() => GameSendMsg.C2SUpGradeCV(other.produceId)));
 
-	// job 17
-	[Fact]
-	public void AMadePlaneArrivesInTheHangar()
-	{
-		Client.LogIn();
-
-		PBItem plane = MakePlane(301);
-
-		Assert.Equal(301, plane.plane.plane_id);
-		Assert.Contains(Game.AirPlaneMgr.AirPlaneList, item => item.item_id == plane.item_id);
-	}
-
-	// job 17: a scrapped plane leaves the hangar and gives its chip back (chip bag 6)
-	[Fact]
-	public void ScrappingAPlaneRemovesItAndReturnsItsChip()
-	{
-		Client.LogIn();
-		PBItem plane = MakePlane(302);
-		int deleted = 0;
-		Game.OnAirItemDelete delete = id => deleted = id;
-		Game.Instance.AirItemDelete += delete;
+		// CVResearchList.OnClickPayBuyBtn
+		string cargo = null;
+		Game.OnS2CThroughArg onCargo = a => cargo = a;
+		Game.Instance.S2CThroughArgEvent += onCargo;
 		try
 		{
-			GameSendMsg.C2SSendBreakAirItem(plane.item_id);
-			Client.Pump(() => deleted == plane.item_id && Game.AirPlaneMgr.AirChipList.Exists(chip => chip.item_id == 302));
+			SdkforWin.ThroughArgs(ExlField_CVData.GetPayIDbyCVID(PaidCarrier));
+			Client.Pump(() => cargo != null);
+			Client.Settle();
 		}
 		finally
 		{
-			Game.Instance.AirItemDelete -= delete;
+			Game.Instance.S2CThroughArgEvent -= onCargo;
 		}
-		Assert.DoesNotContain(Game.AirPlaneMgr.AirPlaneList, item => item.item_id == plane.item_id);
-		Assert.Equal(1, Game.AirPlaneMgr.AirChipList.Find(chip => chip.item_id == 302).num);
+		Assert.DoesNotContain(Game.CVMgr.CVInfoList, cv => cv.infoId == PaidCarrier);
 	}
 
-	// job 18
+	// job 17: at once for the chip's gold, or on the plane queue for a chip and uranium, then collected
 	[Fact]
-	public void LevellingUpAPlaneRaisesItsLevelInTheHangar()
+	public void APlaneIsMadeAtOnceForGoldOrOnThePlaneQueueAndThenCollected()
 	{
 		Client.LogIn();
-		PBItem plane = MakePlane(401);
+		long gold = Game.Instance.ClientRoleInfo.gold;
+		int materials = Materials();
+		PBItem plane = MakePlane();
+		Assert.Equal(Plane, plane.plane.plane_id);
+		Assert.Contains(Game.AirPlaneMgr.AirPlaneList, item => item.item_id == plane.item_id);
+		Assert.Equal(gold - ExlField_Item.GetItemCost(Chip), Game.Instance.ClientRoleInfo.gold);
+		Assert.Equal(materials - 3, Materials());
+
+		// scrapping gives the chip back, which goes on the queue
+		GameSendMsg.C2SSendBreakAirItem(plane.item_id);
+		Client.Pump(() => Game.AirPlaneMgr.AirChipList.Exists(chip => chip.item_id == Chip && chip.num == 1));
+		long uranium = Game.Instance.ClientRoleInfo.uranium;
+		GameSendMsg.C2SSendComBinAirItem(Chip, 0);
+		Client.Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null);
+		Assert.Equal(Chip, QueueTimeUI.ChipIdOfQueueTimeMakePlane());
+		Client.Pump(() => Game.Instance.ClientRoleInfo.uranium == uranium - (int)ExlDataMgr.AirPlaneMake.GetRowById(Chip).GetRowField(ExlField_AirPlaneMake.NeedUranium));
+		Assert.DoesNotContain(Game.AirPlaneMgr.AirChipList, chip => chip.item_id == Chip && chip.num > 0);
+		Assert.Equal(Cue(1), Refusal(() => GameSendMsg.C2SSendComBinAirItem(Chip, 1)));
+
+		int got = 0;
+		Game.OnS2CGetPlane onGet = () => got++;
+		Game.Instance.GetPlane += onGet;
+		try
+		{
+			// the made plane is reported (opt 1), and Game.S2CGetPlane collects it (C2SGetPlane)
+			FinishForgingQueue();
+			Client.Pump(() => got == 2);
+		}
+		finally
+		{
+			Game.Instance.GetPlane -= onGet;
+		}
+		int made = Game.Instance.ClientRoleInfo.planeInfo.info.produce_id;
+		Assert.Equal(0, Game.Instance.ClientRoleInfo.planeInfo.opt);
+		Assert.Contains(Game.AirPlaneMgr.AirPlaneList, item => item.item_id == made);
+		// AirPlaneUI.ClickGetPlane with nothing left to collect
+		Assert.Equal(Cue(5), Refusal(() => GameSendMsg.C2SGetPlane()));
+	}
+
+	// job 18: a level for the PlaneLevel row's materials and uranium; the plane exp item and no other
+	[Fact]
+	public void LevellingUpAPlaneTakesItsLevelsMaterialsAndUranium()
+	{
+		Client.LogIn();
+		PBItem plane = MakePlane();
+		int materials = Materials();
+		long uranium = Game.Instance.ClientRoleInfo.uranium;
 		PBItem changed = null;
 		Game.OnAirItemAdd add = item => changed = item;
 		Game.Instance.AirItemAdd += add;
@@ -224,13 +392,38 @@ public class CarriersJobsTests
 		{
 			GameSendMsg.C2SPlaneLevelUp(plane.plane.produce_id);
 			Client.Pump(() => changed != null);
+			Client.Settle();
+			Assert.Equal(2, changed.plane.level);
+			Assert.Equal(materials - 1, Materials());
+			Assert.Equal(uranium - (int)ExlDataMgr.PlaneLevel.GetRowById(1).GetRowField(ExlField_PlaneLevel.NeedUranium), Game.Instance.ClientRoleInfo.uranium);
+
+			// an oil pack is no exp item
+			Assert.Equal(Cue(4), Refusal(() => GameSendMsg.C2SExpItemUSe(plane.item_id, 20001)));
+			changed = null;
+			GameSendMsg.C2SExpItemUSe(plane.item_id, 40001);
+			Client.Pump(() => changed != null);
 		}
 		finally
 		{
 			Game.Instance.AirItemAdd -= add;
 		}
-		Assert.Equal(2, changed.plane.level);
-		Assert.Equal(2, Game.AirPlaneMgr.AirPlaneList.First(item => item.item_id == plane.item_id).plane.level);
+		Assert.Equal(3, Game.AirPlaneMgr.AirPlaneList.First(item => item.item_id == plane.item_id).plane.level);
+	}
+
+	// job 18: promotion takes the row's item and runs on the plane queue into its NextID
+	[Fact]
+	public void PromotingAPlaneTurnsItIntoItsNextPlaneAtTheQueuesEnd()
+	{
+		Client.LogIn();
+		PBItem plane = MakePlane();
+		int materials = Materials();
+		GameSendMsg.C2SPlaneQualityUp(plane.item_id);
+		Client.Pump(() => Materials() == materials - 1);
+		FinishForgingQueue();
+		int next = (int)ExlDataMgr.AirPlane.GetRowById(Plane).GetRowField(ExlField_AirPlane.NextID);
+		Client.Pump(() => Game.AirPlaneMgr.AirPlaneList.First(item => item.item_id == plane.item_id).plane.plane_id == next);
+		// the next plane has no next grade
+		Assert.Equal(Cue(1), Refusal(() => GameSendMsg.C2SPlaneQualityUp(plane.item_id)));
 	}
 
 	// job 18: a plane put on a carrier's grid leaves the hangar
@@ -238,8 +431,8 @@ public class CarriersJobsTests
 	public void APlaneDeployedOnACarrierGridLeavesTheHangar()
 	{
 		Client.LogIn();
-		S2CAirCraftCarrier carrier = ClaimCarrier(402);
-		PBItem plane = MakePlane(403);
+		S2CAirCraftCarrier carrier = BuyCarrier();
+		PBItem plane = MakePlane();
 		int grid = carrier.battlePlane[0].gridId;
 		S2CAirCraftCarrier updated = null;
 		Game.OnS2CCVInfoUpdate update = info => updated = info;
@@ -258,24 +451,92 @@ public class CarriersJobsTests
 		Assert.Contains(AirPlaneMgr.GetPlaneOnAC(), item => item.plane.produce_id == plane.item_id);
 	}
 
-	// job 19
+	// job 19: forged at once or on the forging queue for the recipe's materials; advanced gear stays listed
 	[Fact]
-	public void ForgedGearJoinsTheEquipmentList()
+	public void ForgingTakesTheRecipesMaterialsAndAdvancedGearStaysInTheList()
 	{
 		Client.LogIn();
-
-		PBItem gear = Forge(501);
-
-		Assert.Equal(501, gear.equip_info.equip_id);
+		int materials = Materials();
+		PBItem gear = Forge();
+		Assert.Equal(Recipe, gear.equip_info.equip_id);
+		Assert.Equal(materials - 4, Materials());
 		Assert.Contains(Game.EquipmentMgr.EquipmentList, item => item.item_id == gear.item_id);
+
+		PBItem queued = null;
+		Game.OnEquipmentAdd add = item => queued = item;
+		Game.Instance.EquipmentAdd += add;
+		try
+		{
+			long uranium = Game.Instance.ClientRoleInfo.uranium;
+			GameSendMsg.SendC2S_EQUIP_CONBINE(Recipe, 0);
+			Client.Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null);
+			Client.Pump(() => Game.Instance.ClientRoleInfo.uranium == uranium - int.Parse(ExlDataMgr.EquipmentMake.GetRowById(Recipe).GetRowField(ExlField_EquipMentMaking.NeedSilver).ToString()));
+			Assert.Null(queued);
+			FinishForgingQueue();
+			Client.Pump(() => queued != null);
+		}
+		finally
+		{
+			Game.Instance.EquipmentAdd -= add;
+		}
+
+		PBItem advanced = null;
+		Game.OnEquipmentUpdate onUpdate = item => advanced = item;
+		Game.Instance.EquipmentUpdate += onUpdate;
+		try
+		{
+			GameSendMsg.C2SEquipmentAdvance(gear.item_id, 1);
+			Client.Pump(() => advanced != null);
+		}
+		finally
+		{
+			Game.Instance.EquipmentUpdate -= onUpdate;
+		}
+		Assert.Equal(2, advanced.equip_info.quality);
+		Assert.Contains(Game.EquipmentMgr.EquipmentList, item => item.item_id == gear.item_id);
+		Assert.Equal(Cue(7), Refusal(() => GameSendMsg.SendC2S_EQUIP_CONBINE(999, 1)));
 	}
 
-	// job 20: decomposed gear
+	// job 20: a socketed gem leaves the bag and shows on the gear; removed, it comes back
 	[Fact]
-	public void DecomposedGearLeavesTheEquipmentList()
+	public void ASocketedGemLeavesTheBagAndShowsOnTheGear()
 	{
 		Client.LogIn();
-		PBItem gear = Forge(601);
+		PBItem gear = Forge();
+		int gems = Game.EquipmentMgr.EquipmentGemList.Find(i => i.item_id == Gem).num;
+		PBItem updated = null;
+		Game.OnEquipmentUpdate onUpdate = item => updated = item;
+		Game.Instance.EquipmentUpdate += onUpdate;
+		try
+		{
+			GameSendMsg.C2SSendGemEmbed(gear.item_id, Gem, 1);
+			Client.Pump(() => updated != null);
+			Client.Settle();
+			Assert.Contains(Game.EquipmentMgr.EquipmentFind(gear.item_id).equip_info.gems, g => g.key == 1 && g.value == Gem);
+			Assert.Equal(gems - 1, Game.EquipmentMgr.EquipmentGemList.Find(i => i.item_id == Gem).num);
+			updated = null;
+			GameSendMsg.C2SSendGemRemove(gear.item_id, 1);
+			Client.Pump(() => updated != null);
+			Client.Settle();
+		}
+		finally
+		{
+			Game.Instance.EquipmentUpdate -= onUpdate;
+		}
+		Assert.Empty(Game.EquipmentMgr.EquipmentFind(gear.item_id).equip_info.gems);
+		Assert.Equal(gems, Game.EquipmentMgr.EquipmentGemList.Find(i => i.item_id == Gem).num);
+		Assert.Equal(Cue(4), Refusal(() => GameSendMsg.C2SSendGemEmbed(gear.item_id, 50199, 1)));
+	}
+
+	// job 20: decomposed worn gear leaves its grid and the list and gives its recipe's materials back
+	[Fact]
+	public void DecomposedWornGearLeavesItsGridAndGivesItsMaterialsBack()
+	{
+		Client.LogIn();
+		PBItem gear = Forge();
+		GameSendMsg.C2SEquipmentPuton(2, gear.item_id);
+		Client.Pump(() => Game.EquipmentMgr.EquipmentCheck(gear.item_id));
+		int materials = Materials();
 		int deleted = 0;
 		Game.OnEquipmentDelete delete = id => deleted = id;
 		Game.Instance.EquipmentDelete += delete;
@@ -283,32 +544,14 @@ public class CarriersJobsTests
 		{
 			GameSendMsg.C2SSendBreakItem(gear.item_id);
 			Client.Pump(() => deleted == gear.item_id);
+			Client.Settle();
 		}
 		finally
 		{
 			Game.Instance.EquipmentDelete -= delete;
 		}
 		Assert.DoesNotContain(Game.EquipmentMgr.EquipmentList, item => item.item_id == gear.item_id);
-	}
-
-	// job 20: gear worn on a grid of the loadout in use (S2C_ROLE_EQUIP at login)
-	[Fact]
-	public void GearPutOnAGridOfTheLoadoutInUseIsWorn()
-	{
-		Client.LogIn();
-		PBItem gear = Forge(602);
-		int worn = 0;
-		Game.OnEquipmentChange change = (state, grid, equip) => { if (state == 1 && grid == 2) worn = equip; };
-		Game.Instance.EquipmentChange += change;
-		try
-		{
-			GameSendMsg.C2SEquipmentPuton(2, gear.item_id);
-			Client.Pump(() => worn == gear.item_id);
-		}
-		finally
-		{
-			Game.Instance.EquipmentChange -= change;
-		}
-		Assert.True(Game.EquipmentMgr.EquipmentCheck(gear.item_id));
+		Assert.False(Game.EquipmentMgr.EquipmentCheck(gear.item_id));
+		Assert.Equal(materials + 4, Materials());
 	}
 }

@@ -90,6 +90,11 @@ namespace net_pb {
         [DefaultValue(default(int))]
         public int equip_id { get { return _equip_id; } set { _equip_id = value; } }
 
+        // the gems socketed in the gear: key the hole, value the gem
+        private readonly List<PBIntKeyValue> _gems = new List<PBIntKeyValue>();
+        [ProtoMember(4, Name=@"gems", DataFormat = DataFormat.Default)]
+        public List<PBIntKeyValue> gems { get { return _gems; } }
+
         private IExtension extensionObject;
         IExtension IExtensible.GetExtensionObject(bool createIfMissing)
             => Extensible.GetExtensionObject(ref extensionObject, createIfMissing);

@@ -299,6 +299,10 @@ namespace GameServerStandIn
 					c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " type " + building.type + " level " + building.level);
 				}
 			}
+			else if (queue.type == QueueForging)
+			{
+				FinishForgingQueue(c, queue);
+			}
 			else
 			{
 				FinishMilitaryQueue(c, queue);

@@ -1,7 +1,8 @@
-// Stand-in for the game server's equipment: forging gear from a recipe and advancing it, wearing and
-// taking off gear on the grids of the loadout in use, switching loadouts, socketing and removing
-// gems and decomposing gear, combining gems and materials. The stand-in has no data tables and keeps
-// no forging materials: the client checks them before it asks; costs are its own plain numbers.
+// Stand-in for the game server's equipment: forging gear from a recipe and advancing it (their
+// materials and silver from EquipmentMake and EquipmentPromote, gold from InstantCost; the forging
+// queue or at once), wearing and taking off gear on the grids of the loadout in use, switching
+// loadouts, socketing gems from the gem bag and removing them, decomposing gear for its recipe's
+// materials, combining gems and materials.
 using System.Collections.Generic;
 using net_pb;
 
@@ -11,11 +12,9 @@ namespace GameServerStandIn
 	{
 		public List<PBItem> Equipment = new List<PBItem>();
 		public S2CRoleEquip EquipPanels = NewEquipPanels();
-		// the gems socketed in a piece of gear: gear item id -> (gem grid -> gem id)
-		public Dictionary<int, Dictionary<int, int>> EquipGems = new Dictionary<int, Dictionary<int, int>>();
 		// the gem bag (3) and the material bag (4) of S2C_ITEM_REFRESH_RESP: a few of the lowest level
-		public List<PBItem> Gems = NewBagItems(ServerWorld.Gem, 6);
-		public List<PBItem> Materials = NewBagItems(ServerWorld.Material, 6);
+		public List<PBItem> Gems = NewBagItems(ServerWorld.Gem, 10);
+		public List<PBItem> Materials = NewBagItems(ServerWorld.Material, 100);
 
 		private static List<PBItem> NewBagItems(int itemId, int num)
 		{
@@ -55,8 +54,6 @@ namespace GameServerStandIn
 
 	public partial class ServerWorld
 	{
-		private const int EquipGold = 10;
-		private const int EquipUranium = 100;
 		private const int BagGem = 3;
 		private const int BagMaterial = 4;
 		// the rows of Assets/Resources/Data: Gem 50101 (GemID 501, GemLv 1) and 50102 (GemLv 2);
@@ -82,57 +79,132 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// key = the recipe (EquipmentMake id, the gear's equip_id), value = 1 for gold at once, 0 for
-		/// uranium. The stand-in forges at once either way.
+		/// key = the recipe (EquipmentMake id, the gear's equip_id), value = 1 for gold at once, 0 on the
+		/// forging queue (args: recipe, quality, 0, level), at whose end the gear is handed over.
 		/// </summary>
 		private void ForgeEquipment(ServerConnection c, PBIntKeyValue msg)
 		{
-			if (!PayEquipment(c, msg.value))
+			Dictionary<string, string> row = ServerTables.Row("EquipmentMake", msg.key);
+			if (row == null)
+			{
+				Error(c, ErrorNotFound, "no recipe " + msg.key);
+				return;
+			}
+			if (!PayGear(c, row, msg.value))
 			{
 				return;
 			}
-			PBItem gear = new PBItem();
-			gear.item_id = c.Role.NextProduceId++;
-			gear.num = 1;
-			gear.is_new = true;
-			gear.equip_info = new PBEquipInfo();
-			gear.equip_info.equip_id = msg.key;
-			gear.equip_info.quality = 1;
-			gear.equip_info.level = 1;
-			c.Role.Equipment.Add(gear);
-			c.Send(S2C_ActionEnumEnum.S2C_EQUIP_ADD, gear, "gear " + gear.item_id + " (" + msg.key + ")");
+			string[] args = { msg.key.ToString(), row["Quality"], "0", "1" };
+			if (msg.value == 1)
+			{
+				FinishGear(c, new List<string>(args));
+				return;
+			}
+			AddQueue(c, QueueForging, int.Parse(row["OriginalTime"]), args);
 		}
 
 		/// <summary>
-		/// key = the gear, value = 1 for gold at once, 0 for uranium: the next quality.
+		/// key = the gear, value = 1 for gold at once, 0 on the forging queue (args: equip_id, the next
+		/// quality, the gear, its level): the EquipmentPromote row of its equip_id and quality, once the
+		/// gear has reached its quality's LevelLimit PromoteLevel.
 		/// </summary>
 		private void AdvanceEquipment(ServerConnection c, PBIntKeyValue msg)
 		{
 			PBItem gear = Gear(c, msg.key);
-			if (gear == null || !PayEquipment(c, msg.value))
+			if (gear == null)
 			{
 				return;
 			}
-			gear.equip_info.quality++;
-			c.Send(S2C_ActionEnumEnum.S2C_EQUIP_UPDATE, gear, "gear " + gear.item_id + " quality " + gear.equip_info.quality);
+			Dictionary<string, string> row = null;
+			foreach (Dictionary<string, string> each in ServerTables.Rows("EquipmentPromote").Values)
+			{
+				if (each["EquipID"] == gear.equip_info.equip_id.ToString() && each["NeedQuality"] == gear.equip_info.quality.ToString())
+				{
+					row = each;
+				}
+			}
+			int promoteLevel = ServerTables.Int("LevelLimit", gear.equip_info.quality, "PromoteLevel");
+			if (row == null || promoteLevel < 0 || gear.equip_info.level < promoteLevel)
+			{
+				Error(c, ErrorNotAllowed, "gear " + gear.item_id + " cannot advance from quality " + gear.equip_info.quality);
+				return;
+			}
+			if (!PayGear(c, row, msg.value))
+			{
+				return;
+			}
+			string[] args = { gear.equip_info.equip_id.ToString(), row["PromoteQuality"], gear.item_id.ToString(), gear.equip_info.level.ToString() };
+			if (msg.value == 1)
+			{
+				FinishGear(c, new List<string>(args));
+				return;
+			}
+			AddQueue(c, QueueForging, int.Parse(row["OriginalTime"]), args);
 		}
 
-		private bool PayEquipment(ServerConnection c, int atOnce)
+		/// <summary>
+		/// The four materials of a forging or advancing row and its NeedSilver (uranium); at once (1) also
+		/// the gold of its OriginalTime, and of the silver when the role is short of it
+		/// (EquipmentComBinUI.InitSilverGold).
+		/// </summary>
+		private bool PayGear(ServerConnection c, Dictionary<string, string> row, int atOnce)
 		{
-			if (atOnce == 1)
+			if (c.Role.Queues.Exists(queue => queue.type == QueueForging) && atOnce != 1)
 			{
-				return PayCarrierGold(c, EquipGold);
-			}
-			if (c.Role.Info.uranium < EquipUranium)
-			{
-				GameServer.Log(c, "not enough uranium: " + c.Role.Info.uranium + " of " + EquipUranium + ": not made");
+				Error(c, ErrorNotAllowed, "the forging queue is busy");
 				return false;
 			}
-			c.Role.Info.uranium -= EquipUranium;
-			PBLongIntKeyValue uranium = new PBLongIntKeyValue();
-			uranium.key = c.Role.Info.uranium;
-			c.Send(S2C_ActionEnumEnum.S2C_URANIUM_RESP, uranium, "uranium " + uranium.key);
-			return true;
+			string[] ids = { row["MaterialID_1"], row["MaterialID_2"], row["MaterialID_3"], row["MaterialID_4"] };
+			string[] nums = { row["MaterialsNUM_1"], row["MaterialsNUM_2"], row["MaterialsNUM_3"], row["MaterialsNUM_4"] };
+			int silver = int.Parse(row["NeedSilver"]);
+			if (!HasMaterials(c, ids, nums) || (atOnce != 1 && c.Role.Info.uranium < silver))
+			{
+				Error(c, ErrorNotEnough, "materials or silver short");
+				return false;
+			}
+			if (atOnce == 1)
+			{
+				int gold = InstantGold(1, int.Parse(row["OriginalTime"]));
+				if (c.Role.Info.uranium < silver)
+				{
+					gold += InstantGold(2, silver);
+					silver = 0;
+				}
+				if (!PayCarrierGold(c, gold))
+				{
+					return false;
+				}
+			}
+			TakeMaterials(c, ids, nums);
+			return PayUranium(c, silver);
+		}
+
+		/// <summary>
+		/// Forged gear (args[2] "0") joins the equipment; advanced gear (args[2] the gear) takes its new
+		/// quality.
+		/// </summary>
+		private void FinishGear(ServerConnection c, List<string> args)
+		{
+			if (args[2] == "0")
+			{
+				PBItem forged = new PBItem();
+				forged.item_id = c.Role.NextProduceId++;
+				forged.num = 1;
+				forged.is_new = true;
+				forged.equip_info = new PBEquipInfo();
+				forged.equip_info.equip_id = int.Parse(args[0]);
+				forged.equip_info.quality = int.Parse(args[1]);
+				forged.equip_info.level = int.Parse(args[3]);
+				c.Role.Equipment.Add(forged);
+				c.Send(S2C_ActionEnumEnum.S2C_EQUIP_ADD, forged, "gear " + forged.item_id + " (" + args[0] + ")");
+				return;
+			}
+			PBItem gear = Gear(c, int.Parse(args[2]));
+			if (gear != null)
+			{
+				gear.equip_info.quality = int.Parse(args[1]);
+				c.Send(S2C_ActionEnumEnum.S2C_EQUIP_UPDATE, gear, "gear " + gear.item_id + " quality " + gear.equip_info.quality);
+			}
 		}
 
 		/// <summary>
@@ -177,7 +249,7 @@ namespace GameServerStandIn
 					}
 				}
 			}
-			GameServer.Log(c, "no grid " + grid + " in the loadout in use: not answered");
+			Error(c, ErrorNotFound, "no grid " + grid + " in the loadout in use");
 		}
 
 		private void SwitchEquipPanel(ServerConnection c, PBInt msg)
@@ -189,7 +261,7 @@ namespace GameServerStandIn
 			}
 			if (!found)
 			{
-				GameServer.Log(c, "no loadout " + msg.value + ": not switched");
+				Error(c, ErrorNotFound, "no loadout " + msg.value + ": not switched");
 				return;
 			}
 			foreach (S2CEquipPanel panel in c.Role.EquipPanels.equipPanel)
@@ -199,6 +271,10 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_EQUIP_PANEL_EXCHANGE_RESP, msg, "loadout " + msg.value + " in use");
 		}
 
+		/// <summary>
+		/// A gem of the gem bag (3) goes into the gear's hole (a gem already there goes back to the bag);
+		/// the gear shows its gems (equip_info.gems: hole, gem).
+		/// </summary>
 		private void EmbedGem(ServerConnection c, C2SInlayGem msg)
 		{
 			PBItem gear = Gear(c, msg.equipItemId);
@@ -206,14 +282,33 @@ namespace GameServerStandIn
 			{
 				return;
 			}
-			Dictionary<int, int> gems;
-			if (!c.Role.EquipGems.TryGetValue(gear.item_id, out gems))
+			if (ServerTables.Row("Gem", msg.gemId) == null || BagCount(c.Role.Gems, msg.gemId) < 1)
 			{
-				gems = new Dictionary<int, int>();
-				c.Role.EquipGems.Add(gear.item_id, gems);
+				Error(c, ErrorItem, "no gem " + msg.gemId + " in the bag: not socketed");
+				return;
 			}
-			gems[msg.gemGridId] = msg.gemId;
+			SetBagCount(c, c.Role.Gems, BagGem, msg.gemId, BagCount(c.Role.Gems, msg.gemId) - 1);
+			TakeGem(c, gear, msg.gemGridId);
+			PBIntKeyValue gem = new PBIntKeyValue();
+			gem.key = msg.gemGridId;
+			gem.value = msg.gemId;
+			gear.equip_info.gems.Add(gem);
 			c.Send(S2C_ActionEnumEnum.S2C_EQUIP_UPDATE, gear, "gear " + gear.item_id + " gem " + msg.gemId + " in hole " + msg.gemGridId);
+		}
+
+		/// <summary>
+		/// Takes the gem in a hole of the gear back to the gem bag; false when the hole is empty.
+		/// </summary>
+		private bool TakeGem(ServerConnection c, PBItem gear, int hole)
+		{
+			PBIntKeyValue gem = gear.equip_info.gems.Find(each => each.key == hole);
+			if (gem == null)
+			{
+				return false;
+			}
+			gear.equip_info.gems.Remove(gem);
+			SetBagCount(c, c.Role.Gems, BagGem, gem.value, BagCount(c.Role.Gems, gem.value) + 1);
+			return true;
 		}
 
 		/// <summary>
@@ -222,15 +317,22 @@ namespace GameServerStandIn
 		private void RemoveGem(ServerConnection c, PBIntKeyValue msg)
 		{
 			PBItem gear = Gear(c, msg.key);
-			Dictionary<int, int> gems;
-			if (gear == null || !c.Role.EquipGems.TryGetValue(gear.item_id, out gems) || !gems.Remove(msg.value))
+			if (gear == null)
 			{
-				GameServer.Log(c, "no gem in hole " + msg.value + ": not removed");
+				return;
+			}
+			if (!TakeGem(c, gear, msg.value))
+			{
+				Error(c, ErrorNotFound, "no gem in hole " + msg.value + ": not removed");
 				return;
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_EQUIP_UPDATE, gear, "gear " + gear.item_id + " hole " + msg.value + " emptied");
 		}
 
+		/// <summary>
+		/// Decomposed gear leaves the grids it is worn on, its gems go back to the gem bag and its
+		/// recipe's materials to the material bag.
+		/// </summary>
 		private void DecomposeEquipment(ServerConnection c, PBInt msg)
 		{
 			PBItem gear = Gear(c, msg.value);
@@ -238,8 +340,34 @@ namespace GameServerStandIn
 			{
 				return;
 			}
+			foreach (S2CEquipPanel panel in c.Role.EquipPanels.equipPanel)
+			{
+				foreach (PBIntKeyValue slot in panel.equip)
+				{
+					if (slot.value == gear.item_id)
+					{
+						if (panel.isUse)
+						{
+							SetEquipGrid(c, slot.key, 0, S2C_ActionEnumEnum.S2C_EQUIP_PUTOFF_RESP);
+						}
+						slot.value = 0;
+					}
+				}
+			}
+			while (gear.equip_info.gems.Count > 0)
+			{
+				TakeGem(c, gear, gear.equip_info.gems[0].key);
+			}
+			Dictionary<string, string> recipe = ServerTables.Row("EquipmentMake", gear.equip_info.equip_id);
+			if (recipe != null)
+			{
+				for (int i = 1; i <= 4; i++)
+				{
+					int id = int.Parse(recipe["MaterialID_" + i]);
+					SetBagCount(c, c.Role.Materials, BagMaterial, id, BagCount(c.Role.Materials, id) + int.Parse(recipe["MaterialsNUM_" + i]));
+				}
+			}
 			c.Role.Equipment.Remove(gear);
-			c.Role.EquipGems.Remove(gear.item_id);
 			c.Send(S2C_ActionEnumEnum.S2C_EQUIP_DELETE, msg, "gear " + gear.item_id + " decomposed");
 		}
 
@@ -252,7 +380,7 @@ namespace GameServerStandIn
 			int into;
 			if (!CombineInto.TryGetValue(itemId, out into) || count <= 0 || BagCount(bag, itemId) < count * 2)
 			{
-				GameServer.Log(c, "not " + count * 2 + " of " + itemId + " to combine: not combined");
+				Error(c, ErrorNotEnough, "not " + count * 2 + " of " + itemId + " to combine: not combined");
 				return;
 			}
 			SetBagCount(c, bag, bagType, itemId, BagCount(bag, itemId) - count * 2);
@@ -291,7 +419,7 @@ namespace GameServerStandIn
 					return gear;
 				}
 			}
-			GameServer.Log(c, "no gear " + itemId + ": not answered");
+			Error(c, ErrorNotFound, "no gear " + itemId);
 			return null;
 		}
 	}

@@ -301,7 +301,7 @@ namespace GameServerStandIn
 			// what the city reads, before the enter-game reply that takes the client to it
 			c.Send(S2C_ActionEnumEnum.S2C_MAIN_CITY_INFO, role.City, role.City.building_info.Count + " buildings");
 			c.Send(S2C_ActionEnumEnum.S2C_DATA_COUNT_RESP, role.Data, role.Data.Count + " role data");
-			// the bags by Game.BackPackStaple's types: 1 items, 2 equipment, 3 gems, 4 materials, 5 planes, 6 plane chips
+			// the bags by Game.BackPackStaple's types: 1 items, 2 equipment, 3 gems, 4 materials, 5 planes, 6 plane chips, 7 blueprint pieces
 			List<PBAllBags> bags = new List<PBAllBags>();
 			bags.Add(ItemBag(role));
 			bags.Add(Bag(2, role.Equipment));
@@ -317,6 +317,7 @@ namespace GameServerStandIn
 				chips.Add(item);
 			}
 			bags.Add(Bag(6, chips));
+			bags.Add(Bag(7, role.CarrierPieces));
 			c.Send(S2C_ActionEnumEnum.S2C_ITEM_REFRESH_RESP, bags, bags.Count + " bags");
 			c.Send(S2C_ActionEnumEnum.S2C_TROOP_INFO, role.Troops, role.Troops.troops.Count + " troops");
 			S2CRoleAirCraftCarrier carriers = new S2CRoleAirCraftCarrier();
@@ -345,6 +346,7 @@ namespace GameServerStandIn
 			// the login-time lists: a new role has no daily counts, skills, unlocks or trained ships yet
 			S2CAfterEnterGame reply = new S2CAfterEnterGame();
 			reply.trained = new PBIntMap();
+			AfterEnterCarriers(c, reply);
 			c.Send(S2C_ActionEnumEnum.S2C_AFTER_ENTER_GAME, reply, null);
 			LoadEndItems(c, c.Role);
 		}
@@ -484,6 +486,7 @@ namespace GameServerStandIn
 			// no plane being made (AirPlane.AirPlaneOpt.INAC_NOTHING)
 			info.planeInfo = new PBHavePlaneInfo();
 			role.Info = info;
+			NewRoleCarriers(role);
 
 			role.City = new S2CMainCityInfo();
 			foreach (int type in CityBuildings)
