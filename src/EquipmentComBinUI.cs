@@ -228,7 +228,7 @@ public class EquipmentComBinUI : MonoBehaviour
         int EquipIndex = 0;
         foreach (var Equip in Game.EquipmentMgr.EquipmentList)
         {
-            PBEquipInfo eqInfo = null;
+            PBEquipInfo eqInfo = Equip.equip_info;
             ExlRow line = ExlDataMgr.Equipment.GetRowById(eqInfo.equip_id);
             if (line != null)
             {

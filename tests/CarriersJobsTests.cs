@@ -497,6 +497,61 @@ public class CarriersJobsTests
 		Assert.Equal(Cue(7), Refusal(() => GameSendMsg.SendC2S_EQUIP_CONBINE(999, 1)));
 	}
 
+	/// <summary>
+	/// A screen component on an inactive object, each of its unset public widget and object fields
+	/// given a child of its own (the prefab's parts).
+	/// </summary>
+	static T Screen<T>() where T : MonoBehaviour
+	{
+		GameObject root = new GameObject(typeof(T).Name);
+		root.SetActive(false);
+		T screen = root.AddComponent<T>();
+		foreach (System.Reflection.FieldInfo field in typeof(T).GetFields())
+		{
+			if (field.GetValue(screen) != null)
+			{
+				continue;
+			}
+			GameObject part = new GameObject(field.Name);
+			part.transform.parent = root.transform;
+			if (field.FieldType == typeof(GameObject))
+			{
+				field.SetValue(screen, part);
+			}
+			else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract)
+			{
+				field.SetValue(screen, part.AddComponent(field.FieldType));
+			}
+		}
+		return screen;
+	}
+
+	// job 19: the forging screen lists the owned gear (EquipmentComBinUI read each piece's info as null)
+	[Fact]
+	public void TheForgingScreenListsTheOwnedGear()
+	{
+		Client.LogIn();
+		Forge();
+		StandIn.RegisterPrefab("Prefabs/CommonPrefab/CommonUITitleSmall", () => { GameObject title = Screen<CommonUITitleSmall>().gameObject; title.SetActive(true); return title; });
+		StandIn.RegisterPrefab("Prefabs/EquipMentUI/EquipItemList", () =>
+		{
+			GameObject item = Screen<EquipItemList>().gameObject;
+			item.AddComponent<UIDragScrollView>();
+			item.SetActive(true);
+			return item;
+		});
+		EquipmentComBinUI screen = Screen<EquipmentComBinUI>();
+		try
+		{
+			screen.gameObject.SetActive(true);
+			Assert.Equal(Game.EquipmentMgr.EquipmentList.Count, screen.grid.GetComponentsInChildren<EquipItemList>().Length);
+		}
+		finally
+		{
+			Object.DestroyImmediate(screen.gameObject);
+		}
+	}
+
 	// job 20: a socketed gem leaves the bag and shows on the gear; removed, it comes back
 	[Fact]
 	public void ASocketedGemLeavesTheBagAndShowsOnTheGear()
