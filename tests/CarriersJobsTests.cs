@@ -18,9 +18,8 @@ public class CarriersJobsTests
 	const int Chip = 30001;
 	const int Plane = 20001;
 	const int Material = 30101;
-	// EquipmentMake 501; Gem 50101 (the new role's bag 3)
+	// EquipmentMake 501
 	const int Recipe = 501;
-	const int Gem = 50101;
 
 	/// <summary>
 	/// The city scene's harbour: CVMgr lays out a new carrier there (CityOutSortMgr.InitCV) with the
@@ -558,17 +557,20 @@ public class CarriersJobsTests
 	{
 		Client.LogIn();
 		PBItem gear = Forge();
-		int gems = Game.EquipmentMgr.EquipmentGemList.Find(i => i.item_id == Gem).num;
+		// a gem the bag holds (the combine tests may have turned the first level into the second)
+		int gem = Game.EquipmentMgr.EquipmentGemList.First(i => i.num > 0).item_id;
+		System.Func<int> gems = () => Game.EquipmentMgr.EquipmentGemList.Where(i => i.item_id == gem).Sum(i => i.num);
+		int owned = gems();
 		PBItem updated = null;
 		Game.OnEquipmentUpdate onUpdate = item => updated = item;
 		Game.Instance.EquipmentUpdate += onUpdate;
 		try
 		{
-			GameSendMsg.C2SSendGemEmbed(gear.item_id, Gem, 1);
+			GameSendMsg.C2SSendGemEmbed(gear.item_id, gem, 1);
 			Client.Pump(() => updated != null);
 			Client.Settle();
-			Assert.Contains(Game.EquipmentMgr.EquipmentFind(gear.item_id).equip_info.gems, g => g.key == 1 && g.value == Gem);
-			Assert.Equal(gems - 1, Game.EquipmentMgr.EquipmentGemList.Find(i => i.item_id == Gem).num);
+			Assert.Contains(Game.EquipmentMgr.EquipmentFind(gear.item_id).equip_info.gems, g => g.key == 1 && g.value == gem);
+			Assert.Equal(owned - 1, gems());
 			updated = null;
 			GameSendMsg.C2SSendGemRemove(gear.item_id, 1);
 			Client.Pump(() => updated != null);
@@ -579,7 +581,7 @@ public class CarriersJobsTests
 			Game.Instance.EquipmentUpdate -= onUpdate;
 		}
 		Assert.Empty(Game.EquipmentMgr.EquipmentFind(gear.item_id).equip_info.gems);
-		Assert.Equal(gems, Game.EquipmentMgr.EquipmentGemList.Find(i => i.item_id == Gem).num);
+		Assert.Equal(owned, gems());
 		Assert.Equal(Cue(4), Refusal(() => GameSendMsg.C2SSendGemEmbed(gear.item_id, 50199, 1)));
 	}
 
