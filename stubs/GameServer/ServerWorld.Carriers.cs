@@ -42,6 +42,8 @@ namespace GameServerStandIn
 		private const int CarrierSkillResetItem = 14;
 		// how long an upgrade offer stays open
 		private const int CarrierOfferSeconds = 86400;
+		// grids of a carrier (CVMgr.CVPlaneUpdate reads three)
+		private const int CarrierGrids = 3;
 
 		partial void RegisterCarriers()
 		{
@@ -196,16 +198,14 @@ namespace GameServerStandIn
 			}
 		}
 
-		// grids of a carrier (CVMgr.CVPlaneUpdate reads three)
-		private const int CarrierGrids = 3;
-
 		/// <summary>
 		/// CV_HP_A * lv * lv - CV_HP_B * lv + CV_HP_C (ExlField_CVData.GetHpRealValue).
 		/// </summary>
 		private static int CarrierMaxHp(S2CAirCraftCarrier carrier)
 		{
+			Dictionary<string, string> row = ServerTables.Row("CVData", carrier.infoId);
 			int lv = carrier.level;
-			return int.Parse(ServerTables.Row("CVData", carrier.infoId)["CV_HP_A"]) * lv * lv - int.Parse(ServerTables.Row("CVData", carrier.infoId)["CV_HP_B"]) * lv + int.Parse(ServerTables.Row("CVData", carrier.infoId)["CV_HP_C"]);
+			return int.Parse(row["CV_HP_A"]) * lv * lv - int.Parse(row["CV_HP_B"]) * lv + int.Parse(row["CV_HP_C"]);
 		}
 
 		/// <summary>
