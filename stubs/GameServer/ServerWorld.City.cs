@@ -301,6 +301,10 @@ namespace GameServerStandIn
 					BuildingLevelled(c, building);
 				}
 			}
+			else if (queue.type == QueueForging)
+			{
+				FinishForgingQueue(c, queue);
+			}
 			else
 			{
 				FinishMilitaryQueue(c, queue);
