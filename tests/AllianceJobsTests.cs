@@ -362,21 +362,10 @@ public class AllianceJobsTests
 		Assert.Equal(1000, Game.AlliancesMgr.SelfTowerResOptInfo.res[0].arg1);
 	}
 
-	/// <summary>The member's store at the stronghold (AllianceTowerUI's list), helped.</summary>
+	/// <summary>The member's store at the stronghold (AllianceTowerUI's list, told when the member came), helped.</summary>
 	private static PBTowerStore HelpAStore(PBPlayerInfo member)
 	{
-		bool stores = false;
-		Game.OnS2CGetTowerResLater onStores = () => stores = true;
-		Game.Instance.S2CGetTowerResLaterEvent += onStores;
-		try
-		{
-			GameSendMsg.C2SGetAlliacnePartList((int)AlliancePartListOpt.TOWERRES_OPT);
-			Client.Pump(() => stores);
-		}
-		finally
-		{
-			Game.Instance.S2CGetTowerResLaterEvent -= onStores;
-		}
+		Client.Pump(() => Game.AlliancesMgr.AllianceResOptInfoList.Exists(s => s.roleId == member.role_id));
 		PBTowerStore store = Game.AlliancesMgr.AllianceResOptInfoList.Find(s => s.roleId == member.role_id);
 		List<PBIntLongKeyValue> helps = null;
 		Game.OnAllianceTowerResHelp onHelp = list => helps = list;

@@ -174,6 +174,7 @@ namespace GameServerStandIn
 			// a player who wants in applies to the new alliance
 			alliance.Applicants.Add(NewPartner("Applicant " + _nextPartner));
 			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_CREATE_RESP, AllianceFull(alliance, c.Role), "alliance " + alliance.Info.id + " \"" + alliance.Info.name + "\"");
+			SendAllianceParts(c);
 		}
 
 		private void AllianceJoin(ServerConnection c, PBLong msg)
@@ -373,7 +374,18 @@ namespace GameServerStandIn
 					c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_CHANGE_SYMBOL, AllianceText(msg.extend1), msg.extend1);
 					break;
 				case OptChangeColor:
-					alliance.Info.color = int.Parse(msg.extend1);
+					// a colour of AllianceColor, by the ranks and for the gold of AllianceLimit row 110 (AllianceChangeColor shows it)
+					int color;
+					if (ServerTables.Int("AllianceLimit", OptChangeColor, "Rank" + c.Role.Rank) != 1 || !int.TryParse(msg.extend1, out color) || ServerTables.Row("AllianceColor", color) == null)
+					{
+						AllianceRefuse(c, ErrorNotAllowed, "no colour \"" + msg.extend1 + "\" or rank " + c.Role.Rank + " can't change it");
+						return;
+					}
+					if (!PayGold(c, ServerTables.Int("AllianceLimit", OptChangeColor, "Arg1")))
+					{
+						return;
+					}
+					alliance.Info.color = color;
 					c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_CHANGE_COLOR, AllianceText(msg.extend1), msg.extend1);
 					break;
 				case OptChangeInfo:
@@ -414,6 +426,7 @@ namespace GameServerStandIn
 					}
 					alliance.Info.towerPoint = msg.towerPoint;
 					c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_TOWER_CHANGEPOINT_NOTICE, msg.towerPoint, msg.towerPoint.x + "," + msg.towerPoint.y);
+					SettleIntruder(alliance);
 					break;
 				default:
 					GameServer.Log(c, "alliance opt " + msg.opt_type + ": not answered");
@@ -454,6 +467,10 @@ namespace GameServerStandIn
 			{
 				AddMember(alliance, other, 1);
 				c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_MEMBER, AllianceMember(other), "member " + other.RoleId + " joined");
+				foreach (PBTowerStore store in alliance.Stores.FindAll(s => s.roleId == other.RoleId))
+				{
+					c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_TOWER_STORE, store, "store " + store.marchId + " of the new member");
+				}
 			}
 		}
 
@@ -836,10 +853,69 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_OTHER_FORCE_TOWER_ATTR, reply, "role " + role.RoleId);
 		}
 
+		/// <summary>
+		/// An officer with the right (AllianceLimit row 19) expels a city of another force from the
+		/// stronghold's range (GiftLv's AllianceRange at the gift level) when WorldResInfo offers it
+		/// (GameConfig row 127, MayExpel): the city moves out of range and the map hears that its tile is empty.
+		/// </summary>
 		private void TowerExpel(ServerConnection c, PBLong msg)
 		{
-			// the intruder's fleet is sent home: nothing of it stays in this stand-in's state
-			GameServer.Log(c, "expelled role " + msg.value + " from the stronghold");
+			ServerAlliance alliance = c.Role.Alliance;
+			ServerRole role = AllianceRoleById(msg.value);
+			if (alliance == null || alliance.Info.towerPoint == null || role == null || role.Alliance == alliance || ServerTables.Int("AllianceLimit", 19, "Rank" + c.Role.Rank) != 1)
+			{
+				AllianceRefuse(c, ErrorNotAllowed, "no stronghold, no such other force or rank " + c.Role.Rank + " can't expel");
+				return;
+			}
+			int range = ServerTables.Int("GiftLv", alliance.Info.gift_level, "AllianceRange");
+			int hours = role.Partner ? 24 : 0;
+			if (TileDistance(role.Info.point, alliance.Info.towerPoint) > range || !MayExpel(hours, MemberPower(role)))
+			{
+				AllianceRefuse(c, ErrorNotAllowed, "role " + role.RoleId + " out of range or not to be expelled");
+				return;
+			}
+			PBRss left = new PBRss();
+			left.point = role.Info.point;
+			PBPoint away = new PBPoint();
+			away.x = alliance.Info.towerPoint.x + range + 10;
+			away.y = alliance.Info.towerPoint.y;
+			role.Info.point = away;
+			c.Send(S2C_ActionEnumEnum.S2C_SHOW_WORLD_RSS_INFO, left, "expelled role " + role.RoleId + " from " + left.point.x + "," + left.point.y);
+		}
+
+		/// <summary>
+		/// GameConfig row 127 as ExlField_GameConfig.CanKickOut reads it: Arg1 the bands of hours
+		/// offline, Arg2 the power each band must stay under; the last band takes any power.
+		/// </summary>
+		private static bool MayExpel(int hours, long power)
+		{
+			Dictionary<string, string> row = ServerTables.Row("GameConfig", 127);
+			if (row == null)
+			{
+				return false;
+			}
+			string[] bands = row["Arg1"].Split('|');
+			string[] powers = row["Arg2"].Split('|');
+			for (int i = 0; i < bands.Length && i < powers.Length; i++)
+			{
+				if (i + 1 < bands.Length ? hours >= int.Parse(bands[i]) && hours <= int.Parse(bands[i + 1]) && power < long.Parse(powers[i]) : hours >= int.Parse(bands[i]))
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+
+		/// <summary>
+		/// A new stronghold finds an idle city of no alliance two tiles from it: someone to expel.
+		/// </summary>
+		private void SettleIntruder(ServerAlliance alliance)
+		{
+			ServerRole intruder = NewPartner("Drifter " + _nextPartner);
+			PBPoint point = new PBPoint();
+			point.x = alliance.Info.towerPoint.x;
+			point.y = alliance.Info.towerPoint.y + 2;
+			intruder.Info.point = point;
 		}
 
 		#endregion
@@ -880,6 +956,11 @@ namespace GameServerStandIn
 					}
 					break;
 				case 27:
+					if (!MayStore(c, msg.res))
+					{
+						break;
+					}
+					TakeMarchRes(c, msg.res);
 					PBTowerStore store = new PBTowerStore();
 					store.roleId = c.Role.RoleId;
 					store.roleName = c.Role.Info.city_name;
@@ -896,6 +977,75 @@ namespace GameServerStandIn
 					alliance.Stores.Add(store);
 					c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_TOWER_STORE, store, "store " + store.marchId + " of " + store.res.Count + " resources");
 					break;
+			}
+		}
+
+		/// <summary>
+		/// Whether resources may go to the stronghold, refused if not: a stronghold, one store a role
+		/// (AllianceMgr keeps one), the load cap of AllianceTowerResOpt (GameConfig row 97 Arg1, a
+		/// uranium counting as its Rate 1000) and what the role has.
+		/// </summary>
+		private bool MayStore(ServerConnection c, List<PBNeedResource> res)
+		{
+			ServerAlliance alliance = c.Role.Alliance;
+			long load = 0;
+			foreach (PBNeedResource r in res)
+			{
+				load += r.resource_id == (int)ResourceType.UARNIUM ? r.value * 1000L : r.value;
+			}
+			if (alliance.Info.towerPoint == null || alliance.Stores.Exists(s => s.roleId == c.Role.RoleId) || load <= 0 || load > ServerTables.Int("GameConfig", 97, "Arg1"))
+			{
+				AllianceRefuse(c, ErrorNotAllowed, "no stronghold, a store already there or a load of " + load);
+				return false;
+			}
+			if (!HasMarchRes(c.Role, res))
+			{
+				AllianceRefuse(c, ErrorNotEnough, "not as many resources as sent");
+				return false;
+			}
+			return true;
+		}
+
+		private static bool HasMarchRes(ServerRole role, List<PBNeedResource> res)
+		{
+			foreach (PBNeedResource r in res)
+			{
+				long have = r.resource_id == (int)ResourceType.OIL ? role.Info.oil : r.resource_id == (int)ResourceType.COAL ? role.Info.electric : r.resource_id == (int)ResourceType.UARNIUM ? role.Info.uranium : 0;
+				if (r.value < 0 || have < r.value)
+				{
+					return false;
+				}
+			}
+			return true;
+		}
+
+		/// <summary>
+		/// Takes the resources a march carries (ids 4 oil, 3 electricity, 2 uranium) from the role,
+		/// with the update of each (HasMarchRes first); negative amounts give them back.
+		/// </summary>
+		private void TakeMarchRes(ServerConnection c, List<PBNeedResource> res)
+		{
+			foreach (PBNeedResource r in res)
+			{
+				PBLongIntKeyValue update = new PBLongIntKeyValue();
+				if (r.resource_id == (int)ResourceType.OIL)
+				{
+					c.Role.Info.oil -= r.value;
+					update.key = c.Role.Info.oil;
+					c.Send(S2C_ActionEnumEnum.S2C_OIL_RESP, update, "oil " + update.key);
+				}
+				else if (r.resource_id == (int)ResourceType.COAL)
+				{
+					c.Role.Info.electric -= r.value;
+					update.key = c.Role.Info.electric;
+					c.Send(S2C_ActionEnumEnum.S2C_ELECTRIC_RESP, update, "electric " + update.key);
+				}
+				else if (r.resource_id == (int)ResourceType.UARNIUM)
+				{
+					c.Role.Info.uranium -= r.value;
+					update.key = c.Role.Info.uranium;
+					c.Send(S2C_ActionEnumEnum.S2C_URANIUM_RESP, update, "uranium " + update.key);
+				}
 			}
 		}
 
@@ -926,6 +1076,7 @@ namespace GameServerStandIn
 			if (c.Role.Alliance != null)
 			{
 				// the rallies (a rally's id is its first march's); rally_troops the ships of all their marches
+				// (troop, and ship where the client puts a fleet's ships)
 				foreach (PBMarchInfo march in c.Role.Alliance.Rallies)
 				{
 					if (march.rallyId == march.marchId)
@@ -933,6 +1084,7 @@ namespace GameServerStandIn
 						reply.rally_marches.Add(march);
 					}
 					reply.rally_troops.AddRange(march.troop);
+					reply.rally_troops.AddRange(march.ship);
 				}
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_MARCHES, reply, reply.rally_marches.Count + " rallies");
@@ -1118,6 +1270,33 @@ namespace GameServerStandIn
 			alliance.Invited.Remove(c.Role);
 			AddMember(alliance, c.Role, 1);
 			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_INIT_RESP, AllianceFull(alliance, c.Role), "joined " + alliance.Info.id);
+			SendAllianceParts(c);
+		}
+
+		/// <summary>
+		/// A member entering the game gets its alliance as on joining (ServerWorld.cs calls this).
+		/// </summary>
+		private void EnterGameAlliance(ServerConnection c)
+		{
+			if (c.Role.Alliance != null)
+			{
+				c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_INIT_RESP, AllianceFull(c.Role.Alliance, c.Role), "member of " + c.Role.Alliance.Info.id);
+				SendAllianceParts(c);
+			}
+		}
+
+		/// <summary>
+		/// The lists a member's client loads after the alliance's info (AllianceMgr's MemberListInit,
+		/// InitGiftsList, HelpsListInit, GetTowerResOptInit): the stronghold's stores come only so.
+		/// </summary>
+		private void SendAllianceParts(ServerConnection c)
+		{
+			foreach (int part in new int[] { PartMembers, PartGifts, PartHelps, PartTowerStores })
+			{
+				PBInt msg = new PBInt();
+				msg.value = part;
+				AlliancePartList(c, msg);
+			}
 		}
 
 		private void AddMember(ServerAlliance alliance, ServerRole role, int rank)
@@ -1255,6 +1434,10 @@ namespace GameServerStandIn
 			foreach (PBIntKeyValue troop in march.troop)
 			{
 				count += troop.value;
+			}
+			foreach (PBIntKeyValue ship in march.ship)
+			{
+				count += ship.value;
 			}
 			return count;
 		}

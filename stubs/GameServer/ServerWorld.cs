@@ -347,6 +347,7 @@ namespace GameServerStandIn
 			reply.trained = new PBIntMap();
 			c.Send(S2C_ActionEnumEnum.S2C_AFTER_ENTER_GAME, reply, null);
 			LoadEndItems(c, c.Role);
+			EnterGameAlliance(c);
 		}
 
 		private static PBAllBags Bag(int type, List<PBItem> items)
