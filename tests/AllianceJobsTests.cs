@@ -10,6 +10,11 @@ using Xunit;
 /// </summary>
 public class AllianceJobsTests
 {
+	// the stand-in's refusal ids (their Cue rows: Assets/Resources/Data/Cue.tsv)
+	private const int ErrorNotAllowed = 1;
+	private const int ErrorNameTaken = 2;
+	private const int ErrorNotEnough = 3;
+
 	private static int _created;
 
 	private static long MyRoleId
@@ -37,6 +42,21 @@ public class AllianceJobsTests
 		Assert.True(Game.AlliancesMgr.AllianceState);
 		Assert.Equal(open.id, Game.AlliancesMgr.AllianceInfo.id);
 		Assert.True(Game.AlliancesMgr.isInMyAlliance(MyRoleId));
+		// after the info the lists of the alliance: the member list gives the player's rank, the
+		// stronghold's list the leader's store that AllianceTowerUI and AllianceMainUI show to help
+		Client.Pump(() => Game.AlliancesMgr.SelfRank == 1);
+		Client.Pump(() => Game.AlliancesMgr.AllianceResOptInfoList.Exists(st => st.roleId == open.role_id));
+	}
+
+	[Fact]
+	public void Job38_JoiningWhileInAnAllianceOrCreatingATakenNameIsRefused()
+	{
+		BeLeader();
+		PBAlliance open = FindInList("OPN");
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.C2SAllianceJoin(open.id)));
+		LeaveAnyAlliance();
+		Assert.Equal(ErrorNameTaken, RefusalOf(() => GameSendMsg.C2SCreatAlliance(open.name, "DUP", "1")));
+		Assert.False(Game.AlliancesMgr.AllianceState);
 	}
 
 	[Fact]
@@ -100,6 +120,14 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
+	public void Job39_DemotingAMemberBelowTheLowestRankIsRefused()
+	{
+		PBPlayerInfo member = NewAllianceWithMember();
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.C2SAllianceOperate(5, member.role_id, string.Empty, string.Empty, null, string.Empty, null)));
+		Assert.Equal(1, Game.AlliancesMgr.GetRankByRoleID(member.role_id));
+	}
+
+	[Fact]
 	public void Job39_TheSummaryStatsGetEveryStatOfTheAlliance()
 	{
 		BeLeader();
@@ -147,6 +175,8 @@ public class AllianceJobsTests
 		Assert.Equal(3, reply.opt_type);
 		Assert.Equal(applicant.role_id, reply.be_opt_role_id);
 		Assert.True(Game.AlliancesMgr.isInMyAlliance(applicant.role_id));
+		// its application is gone: accepting it again is refused
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.C2SAllianceOperate(3, applicant.role_id, "1", string.Empty, null, applicant.role_name, null)));
 	}
 
 	[Fact]
@@ -190,6 +220,34 @@ public class AllianceJobsTests
 		}
 		Assert.Equal(name, Game.AlliancesMgr.AllianceInfo.name);
 		Assert.Equal("RNM", Game.AlliancesMgr.AllianceInfo.tag);
+	}
+
+	[Fact]
+	public void Job41_ChangingTheColourTakesItsGoldAndAnUnknownColourIsRefused()
+	{
+		BeLeader();
+		// AllianceChangeColor: a colour of the AllianceColor table, for AllianceLimit row 110's gold
+		int price = int.Parse(ExlField_AllianceLimit.GetAllianceLimitArg1((int)OptType.ALLIANCE_OPT_MODIFY_COLOR));
+		int color = Game.AlliancesMgr.AllianceInfo.color == 3 ? 4 : 3;
+		Assert.NotNull(ExlDataMgr.AllianceColor.GetRowById(color));
+		long gold = Game.Instance.ClientRoleInfo.gold;
+		bool changed = false;
+		Game.OnAllianceChangeColor onColor = () => changed = true;
+		Game.Instance.AllianceChangeColor += onColor;
+		try
+		{
+			GameSendMsg.C2SAllianceOperate((int)OptType.ALLIANCE_OPT_MODIFY_COLOR, 0, color.ToString(), string.Empty, null, string.Empty, null);
+			Client.Pump(() => changed);
+			Client.Settle();
+		}
+		finally
+		{
+			Game.Instance.AllianceChangeColor -= onColor;
+		}
+		Assert.Equal(color, Game.AlliancesMgr.AllianceInfo.color);
+		Assert.Equal(gold - price, Game.Instance.ClientRoleInfo.gold);
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.C2SAllianceOperate((int)OptType.ALLIANCE_OPT_MODIFY_COLOR, 0, "99", string.Empty, null, string.Empty, null)));
+		Assert.Equal(color, Game.AlliancesMgr.AllianceInfo.color);
 	}
 
 	[Fact]
@@ -249,6 +307,7 @@ public class AllianceJobsTests
 		Assert.Equal("1", reply.extend);
 		Assert.Equal(gift.index, reply.be_opt_role_id);
 		Assert.True(Game.AlliancesMgr.AllianceInfo.gift_exp > expBefore);
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.C2SAllianceOperate(120, gift.index, "1", "", null, gift.type.ToString())));
 	}
 
 	[Fact]
@@ -269,6 +328,7 @@ public class AllianceJobsTests
 		}
 		Assert.Equal("Fair winds", posted.message);
 		Assert.Equal(Game.Instance.ClientRoleInfo.city_name, posted.save_role_name);
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.AlliancePostComment("" + Game.AlliancesMgr.AllianceInfo.id, string.Empty)));
 	}
 
 	[Fact]
@@ -323,35 +383,21 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job44_ResourcesSentToTheNewStrongholdAreStoredForThePlayer()
+	public void Job44_ResourcesSentToTheNewStrongholdAreTakenAndStoredForThePlayer()
 	{
-		LeaveAnyAlliance();
-		CreateAlliance("Test Fleet " + (++_created));
-		// WorldResInfo's build button on an empty tile
-		PBPoint tile = new PBPoint();
-		tile.x = Game.Instance.ClientRoleInfo.point.x + 3;
-		tile.y = Game.Instance.ClientRoleInfo.point.y;
-		GameSendMsg.C2SAllianceOperate((int)AllianceOperate.ALLIANCE_OPERATE_BUILD, 0, string.Empty, string.Empty, null, string.Empty, tile);
-		Client.Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null);
-		Assert.Equal(tile.x, Game.AlliancesMgr.AllianceInfo.towerPoint.x);
+		PBPoint tile = NewAllianceWithStronghold();
+		long oil = Game.Instance.ClientRoleInfo.oil;
+		// more oil than the player has is refused and takes nothing
+		Assert.Equal(ErrorNotEnough, RefusalOf(() => SendToStronghold(tile, oil + 1)));
+		Assert.Equal(oil, Game.Instance.ClientRoleInfo.oil);
 
 		// AllianceTowerResOpt's send button: a CVPResOptTo march of 1000 oil to the stronghold
-		if (World.Instance == null)
-		{
-			UnityEngine.GameObject go = new UnityEngine.GameObject("World");
-			go.AddComponent<World>();
-			go.SetActive(false);
-		}
-		PBNeedResource oil = new PBNeedResource();
-		oil.resource_id = (int)ResourceType.OIL;
-		oil.value = 1000;
-		WorldUnit toUnit = World.TransformLandToUnit(tile.x, tile.y);
 		PBTowerStore stored = null;
-		Game.OnAllianceTowerOptInfo onStore = s => stored = s;
+		Game.OnAllianceTowerOptInfo onStore = st => stored = st;
 		Game.Instance.AllianceTowerResOptEvent += onStore;
 		try
 		{
-			GameSendMsg.C2SMarch(WorldMarchEnum.CVPResOptTo, toUnit.x, toUnit.y, 0, 0, 0, 0, null, 0, -1, new List<PBNeedResource> { oil });
+			SendToStronghold(tile, 1000);
 			Client.Pump(() => stored != null);
 		}
 		finally
@@ -360,6 +406,79 @@ public class AllianceJobsTests
 		}
 		Assert.Equal(MyRoleId, Game.AlliancesMgr.SelfTowerResOptInfo.roleId);
 		Assert.Equal(1000, Game.AlliancesMgr.SelfTowerResOptInfo.res[0].arg1);
+		Assert.Equal(oil - 1000, Game.Instance.ClientRoleInfo.oil);
+		// one store a player: a second is refused
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => SendToStronghold(tile, 500)));
+		Assert.Equal(oil - 1000, Game.Instance.ClientRoleInfo.oil);
+	}
+
+	[Fact]
+	public void Job44_AnIntruderInTheStrongholdsRangeIsExpelledButAnAllyIsNot()
+	{
+		PBPoint tile = NewAllianceWithStronghold();
+		// WorldResInfo on the city two tiles from the stronghold: another force's, which it asks about
+		PBRss city = null;
+		Game.OnS2CLandResChange onTile = r => city = r;
+		Game.Instance.S2CLandResChangeEvt += onTile;
+		S2COtherForceTowerAttr attr = null;
+		Game.OnJudgeKickOutFromTower onAttr = a => attr = a;
+		Game.Instance.JudgeKickOutFromTowerEve += onAttr;
+		try
+		{
+			GameSendMsg.GetWorldBuildLandInfo(tile.x, tile.y + 2);
+			Client.Pump(() => city != null);
+			Assert.NotEqual(0, city.roleId);
+			GameSendMsg.JudgeKickOutFromAllianceTower(city.roleId);
+			Client.Pump(() => attr != null);
+			Assert.True(ExlField_GameConfig.CanKickOut((int)(Game.GetServerTimeSeconds() / 1000 - attr.last_logout_time) / 3600, attr.power));
+
+			// its kick-out button: the city goes, its tile is empty
+			long intruder = city.roleId;
+			city = null;
+			GameSendMsg.KickOutFromAllianceTower(intruder);
+			Client.Pump(() => city != null);
+		}
+		finally
+		{
+			Game.Instance.S2CLandResChangeEvt -= onTile;
+			Game.Instance.JudgeKickOutFromTowerEve -= onAttr;
+		}
+		Assert.Equal(tile.x, city.point.x);
+		Assert.Equal(tile.y + 2, city.point.y);
+		Assert.Equal(0, city.roleId);
+		// an ally is not expelled
+		long ally = Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id != MyRoleId).role_id;
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.KickOutFromAllianceTower(ally)));
+	}
+
+	/// <summary>A new alliance of the player's with a member, and its stronghold placed three tiles from the city.</summary>
+	private static PBPoint NewAllianceWithStronghold()
+	{
+		NewAllianceWithMember();
+		// WorldResInfo's build button on an empty tile
+		PBPoint tile = new PBPoint();
+		tile.x = Game.Instance.ClientRoleInfo.point.x + 3;
+		tile.y = Game.Instance.ClientRoleInfo.point.y;
+		GameSendMsg.C2SAllianceOperate((int)AllianceOperate.ALLIANCE_OPERATE_BUILD, 0, string.Empty, string.Empty, null, string.Empty, tile);
+		Client.Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null);
+		Assert.Equal(tile.x, Game.AlliancesMgr.AllianceInfo.towerPoint.x);
+		return tile;
+	}
+
+	/// <summary>AllianceTowerResOpt's march of this much oil to the stronghold.</summary>
+	private static bool SendToStronghold(PBPoint tile, long oil)
+	{
+		if (World.Instance == null)
+		{
+			UnityEngine.GameObject go = new UnityEngine.GameObject("World");
+			go.AddComponent<World>();
+			go.SetActive(false);
+		}
+		PBNeedResource res = new PBNeedResource();
+		res.resource_id = (int)ResourceType.OIL;
+		res.value = oil;
+		WorldUnit toUnit = World.TransformLandToUnit(tile.x, tile.y);
+		return GameSendMsg.C2SMarch(WorldMarchEnum.CVPResOptTo, toUnit.x, toUnit.y, 0, 0, 0, 0, null, 0, -1, new List<PBNeedResource> { res });
 	}
 
 	/// <summary>The member's store at the stronghold (AllianceTowerUI's list, told when the member came), helped.</summary>
@@ -403,6 +522,8 @@ public class AllianceJobsTests
 			Game.Instance.MarketHelpTime -= onTime;
 		}
 		Assert.True(time > 0);
+		PBAlliance closed = FindInList("CLS");
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.C2SMarketHelpTime(0, closed.role_id)));
 	}
 
 	[Fact]
@@ -424,6 +545,21 @@ public class AllianceJobsTests
 		PBMarchInfo rally = Assert.Single(marches.rally_marches);
 		Assert.Equal(member.role_id, rally.roleId);
 		Assert.Equal((int)WorldMarchEnum.PVERally, rally.marchType);
+		// HallOfWarRally asks to lead the rally's largest slot
+		int rallyId = 0;
+		Game.OnS2CMaxRallyCountDel onMax = (x, y, id, count, type) => rallyId = id;
+		Game.Instance.S2CMaxRallyCountEvt += onMax;
+		try
+		{
+			GameSendMsg.HallOfWallPlayerMaxRally(rally.rallyId);
+			Client.Pump(() => rallyId != 0);
+		}
+		finally
+		{
+			Game.Instance.S2CMaxRallyCountEvt -= onMax;
+		}
+		Assert.Equal(rally.rallyId, rallyId);
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.HallOfWallPlayerMaxRally(rally.rallyId + 1000)));
 	}
 
 	[Fact]
@@ -457,6 +593,41 @@ public class AllianceJobsTests
 			Game.Instance.EmbassySendOneSuccess -= onHome;
 		}
 		Assert.Equal(reinforce.marchId, sentHome);
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.EmbassySendOneHome(reinforce.marchId)));
+	}
+
+	/// <summary>
+	/// The id of the S2C_ERROR_CODE that answers what send asks, noted on its way to the dispatcher.
+	/// </summary>
+	private static int RefusalOf(System.Func<bool> send)
+	{
+		ErrorWatch watch = new ErrorWatch();
+		Game.ClientNetWork.SetGameProcessMsgHandle(watch);
+		try
+		{
+			send();
+			Client.Pump(() => watch.Id != 0);
+		}
+		finally
+		{
+			Game.ClientNetWork.SetGameProcessMsgHandle(new GameProcessMsg());
+		}
+		return watch.Id;
+	}
+
+	private class ErrorWatch : IGameProcess_bw
+	{
+		private readonly GameProcessMsg _dispatcher = new GameProcessMsg();
+		public int Id;
+
+		public void GameMessageProcess(MessageStruct msg)
+		{
+			if (msg.action == S2C_ActionEnumEnum.S2C_ERROR_CODE)
+			{
+				Id = ProtoBuf.Serializer.Deserialize<S2CMessage>(new System.IO.MemoryStream(msg.data)).msg_id;
+			}
+			_dispatcher.GameMessageProcess(msg);
+		}
 	}
 
 	/// <summary>The list's alliance with this tag (AllianceJoinUI's recommended list).</summary>
