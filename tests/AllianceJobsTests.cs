@@ -410,6 +410,24 @@ public class AllianceJobsTests
 		// one store a player: a second is refused
 		Assert.Equal(ErrorNotAllowed, RefusalOf(() => SendToStronghold(tile, 500)));
 		Assert.Equal(oil - 1000, Game.Instance.ClientRoleInfo.oil);
+
+		// AllianceTowerUI's withdraw calls the store's march home: the store goes, the oil comes back
+		int removed = 0;
+		Game.OnAllianceTowerOptInfoRemove onRemove = id => removed = id;
+		Game.Instance.AllianceTowerResOptRemoveEvent += onRemove;
+		try
+		{
+			GameSendMsg.C2SMarchGoHome(stored.marchId);
+			Client.Pump(() => removed != 0);
+			Client.Settle();
+		}
+		finally
+		{
+			Game.Instance.AllianceTowerResOptRemoveEvent -= onRemove;
+		}
+		Assert.Equal(stored.marchId, removed);
+		Assert.Equal(0, Game.AlliancesMgr.SelfTowerResOptInfo.marchId);
+		Assert.Equal(oil, Game.Instance.ClientRoleInfo.oil);
 	}
 
 	[Fact]

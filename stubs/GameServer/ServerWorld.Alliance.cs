@@ -925,7 +925,8 @@ namespace GameServerStandIn
 		/// <summary>
 		/// The alliance's part of a march: a new rally (6 city, 8 pirate, 9 wonder) or a fleet
 		/// joining one (12, 21) goes on the war hall's list, a reinforcement (7) of a member stations
-		/// in its city at once, and resources to the stronghold (27) are kept in a store of the role's.
+		/// in its city at once, and resources to the stronghold (27) are taken from the role (MayStore, TakeMarchRes) and kept
+		/// in a store of the role's until its march is called home (AllianceMarchHome).
 		/// </summary>
 		partial void AllianceMarch(ServerConnection c, C2SMarch msg, PBMarchInfo march)
 		{
@@ -978,6 +979,33 @@ namespace GameServerStandIn
 					c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_TOWER_STORE, store, "store " + store.marchId + " of " + store.res.Count + " resources");
 					break;
 			}
+		}
+
+		/// <summary>
+		/// A march called home (ServerWorld.World's MarchGoHome): the role's store at the stronghold
+		/// (AllianceTowerUI's withdraw) is gone and its resources are the role's again.
+		/// </summary>
+		private void AllianceMarchHome(ServerConnection c, PBMarchInfo march)
+		{
+			ServerAlliance alliance = c.Role.Alliance;
+			PBTowerStore store = alliance != null ? alliance.Stores.Find(s => s.marchId == march.marchId && s.roleId == c.Role.RoleId) : null;
+			if (store == null)
+			{
+				return;
+			}
+			alliance.Stores.Remove(store);
+			List<PBNeedResource> back = new List<PBNeedResource>();
+			foreach (PBReward reward in store.res)
+			{
+				PBNeedResource res = new PBNeedResource();
+				res.resource_id = reward.type;
+				res.value = -reward.arg1;
+				back.Add(res);
+			}
+			TakeMarchRes(c, back);
+			PBInt removed = new PBInt();
+			removed.value = store.marchId;
+			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_REMOVE_TOWER_STORE, removed, "store " + store.marchId + " withdrawn");
 		}
 
 		/// <summary>

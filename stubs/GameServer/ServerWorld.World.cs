@@ -348,6 +348,7 @@ namespace GameServerStandIn
 			PBMarchInfo march = OwnMarch(c, msg.value);
 			if (march != null)
 			{
+				AllianceMarchHome(c, march);
 				// back the way it came, as long as it has been out
 				Return(c, march, Elapsed(c.Role, march));
 			}
