@@ -347,7 +347,9 @@ public class AllianceJobsTests
 		{
 			Game.Instance.OnGetAllianceEvent -= onEvents;
 		}
-		Assert.Contains(events, e => e.@params.Contains(Game.Instance.ClientRoleInfo.city_name));
+		PBAllianceEvent joined = events.Find(e => e.@params.Contains(Game.Instance.ClientRoleInfo.city_name));
+		// AllianceEventMsgList's line: the event's AllianceInfo text with its parameters
+		Assert.Equal(Game.Instance.ClientRoleInfo.city_name + " joined the alliance.", string.Format(ExlField_AllianceInfo.GetText(joined.event_id), joined.@params[0]));
 	}
 
 	[Fact]
@@ -483,8 +485,8 @@ public class AllianceJobsTests
 		return tile;
 	}
 
-	/// <summary>AllianceTowerResOpt's march of this much oil to the stronghold.</summary>
-	private static bool SendToStronghold(PBPoint tile, long oil)
+	/// <summary>The world map's World (GameSendMsg.C2SMarch plays its march sound), held inactive.</summary>
+	private static void EnsureWorld()
 	{
 		if (World.Instance == null)
 		{
@@ -492,6 +494,22 @@ public class AllianceJobsTests
 			go.AddComponent<World>();
 			go.SetActive(false);
 		}
+	}
+
+	/// <summary>The ships a send-fleet screen sends (grid, ship id, count): this many of ship 1 from grid 1.</summary>
+	private static List<PBArg3> Ships(int count)
+	{
+		PBArg3 ships = new PBArg3();
+		ships.arg1 = 1;
+		ships.arg2 = 1;
+		ships.arg3 = count;
+		return new List<PBArg3> { ships };
+	}
+
+	/// <summary>AllianceTowerResOpt's march of this much oil to the stronghold.</summary>
+	private static bool SendToStronghold(PBPoint tile, long oil)
+	{
+		EnsureWorld();
 		PBNeedResource res = new PBNeedResource();
 		res.resource_id = (int)ResourceType.OIL;
 		res.value = oil;
@@ -578,6 +596,25 @@ public class AllianceJobsTests
 		}
 		Assert.Equal(rally.rallyId, rallyId);
 		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.HallOfWallPlayerMaxRally(rally.rallyId + 1000)));
+
+		// RallyDefendInfo's join: a PVERallyJoin march with the chosen ships to the rally's origin
+		EnsureWorld();
+		WorldUnit origin = World.TransformLandToUnit(rally.origin.x, rally.origin.y);
+		GameSendMsg.C2SMarch(WorldMarchEnum.PVERallyJoin, origin.x, origin.y, rally.roleId, -1, 0, rally.pirateId, Ships(5), 0, rally.rallyId);
+		List<PBMarchInfo> joined = null;
+		Game.OnEmbassyReinforcesSuccess onRally = list => joined = list;
+		Game.Instance.EmbassyReinforcesSuccess += onRally;
+		try
+		{
+			// WarMassUI's list of the rally's marches
+			GameSendMsg.HallOfWarRallyMarches(rally.rallyId);
+			Client.Pump(() => joined != null);
+		}
+		finally
+		{
+			Game.Instance.EmbassyReinforcesSuccess -= onRally;
+		}
+		Assert.Contains(joined, m => m.roleId == MyRoleId && m.marchType == (int)WorldMarchEnum.PVERallyJoin);
 	}
 
 	[Fact]
@@ -612,6 +649,27 @@ public class AllianceJobsTests
 		}
 		Assert.Equal(reinforce.marchId, sentHome);
 		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.EmbassySendOneHome(reinforce.marchId)));
+
+		// WorldSupportArmyUI's send: a Reinforce march with the chosen ships to the ally's city,
+		// which the ally's room (WorldResInfo's ship help) then counts
+		EnsureWorld();
+		PBAllianceMember ally = Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id == member.role_id);
+		WorldUnit city = World.TransformLandToUnit(ally.point.x, ally.point.y);
+		GameSendMsg.C2SMarch(WorldMarchEnum.Reinforce, city.x, city.y, member.role_id, member.user_id, 0, 0, Ships(5), 0, -1, null);
+		S2CPlayerMaxReinforces room = null;
+		Game.OnAllianceReinforceMax onRoom = r => room = r;
+		Game.Instance.AllianceReinforceMax += onRoom;
+		try
+		{
+			GameSendMsg.AllianceWonderReinforceMax(member.role_id, member.user_id);
+			Client.Pump(() => room != null);
+		}
+		finally
+		{
+			Game.Instance.AllianceReinforceMax -= onRoom;
+		}
+		Assert.Equal(member.role_id, room.roldId);
+		Assert.Single(room.curNum.entry);
 	}
 
 	/// <summary>

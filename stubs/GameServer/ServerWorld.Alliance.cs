@@ -920,7 +920,7 @@ namespace GameServerStandIn
 
 		#endregion
 
-		#region marches (ServerWorld.World's March calls this for each march)
+		#region marches (ServerWorld.World's March and MarchGoHome call these)
 
 		/// <summary>
 		/// The alliance's part of a march: a new rally (6 city, 8 pirate, 9 wonder) or a fleet
