@@ -2,7 +2,8 @@
 // invitations and block lists, gifts and store, comment board and event log, the stronghold's
 // stores, the marketplace, the war hall's rallies and the embassy's reinforcements. Two alliances
 // led by partner roles (never connected) are there from the start: one open to all, one that takes
-// applications; a new alliance gets an application from a new partner role.
+// applications; a new alliance gets an application from a new partner role, and a new stronghold an idle
+// city of no alliance in its range to expel.
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -370,6 +371,11 @@ namespace GameServerStandIn
 					c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_CHANGE_NAME, name, name.key + " [" + name.value + "]");
 					break;
 				case OptChangeSymbol:
+					// for AllianceLimit row 10's gold (AllianceChangeSymbol shows it)
+					if (!PayGold(c, ServerTables.Int("AllianceLimit", OptChangeSymbol, "Arg1")))
+					{
+						return;
+					}
 					alliance.Info.symbol = msg.extend1;
 					c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_CHANGE_SYMBOL, AllianceText(msg.extend1), msg.extend1);
 					break;
@@ -907,15 +913,18 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A new stronghold finds an idle city of no alliance two tiles from it: someone to expel.
+		/// A new stronghold finds an idle city of no alliance two tiles from it (unless a city is
+		/// there): someone to expel.
 		/// </summary>
 		private void SettleIntruder(ServerAlliance alliance)
 		{
-			ServerRole intruder = NewPartner("Drifter " + _nextPartner);
 			PBPoint point = new PBPoint();
 			point.x = alliance.Info.towerPoint.x;
 			point.y = alliance.Info.towerPoint.y + 2;
-			intruder.Info.point = point;
+			if (RoleAt(point.x, point.y) == null)
+			{
+				NewPartner("Drifter " + _nextPartner).Info.point = point;
+			}
 		}
 
 		#endregion
