@@ -10,6 +10,11 @@ using Xunit;
 /// </summary>
 public class AllianceJobsTests
 {
+	// the stand-in's refusal ids (their Cue rows: Assets/Resources/Data/Cue.tsv)
+	private const int ErrorNotAllowed = 1;
+	private const int ErrorNameTaken = 2;
+	private const int ErrorNotEnough = 3;
+
 	private static int _created;
 
 	private static long MyRoleId
@@ -37,6 +42,21 @@ public class AllianceJobsTests
 		Assert.True(Game.AlliancesMgr.AllianceState);
 		Assert.Equal(open.id, Game.AlliancesMgr.AllianceInfo.id);
 		Assert.True(Game.AlliancesMgr.isInMyAlliance(MyRoleId));
+		// after the info the lists of the alliance: the member list gives the player's rank, the
+		// stronghold's list the leader's store that AllianceTowerUI and AllianceMainUI show to help
+		Client.Pump(() => Game.AlliancesMgr.SelfRank == 1);
+		Client.Pump(() => Game.AlliancesMgr.AllianceResOptInfoList.Exists(st => st.roleId == open.role_id));
+	}
+
+	[Fact]
+	public void Job38_JoiningWhileInAnAllianceOrCreatingATakenNameIsRefused()
+	{
+		BeLeader();
+		PBAlliance open = FindInList("OPN");
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.C2SAllianceJoin(open.id)));
+		LeaveAnyAlliance();
+		Assert.Equal(ErrorNameTaken, RefusalOf(() => GameSendMsg.C2SCreatAlliance(open.name, "DUP", "1")));
+		Assert.False(Game.AlliancesMgr.AllianceState);
 	}
 
 	[Fact]
@@ -100,6 +120,14 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
+	public void Job39_DemotingAMemberBelowTheLowestRankIsRefused()
+	{
+		PBPlayerInfo member = NewAllianceWithMember();
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.C2SAllianceOperate(5, member.role_id, string.Empty, string.Empty, null, string.Empty, null)));
+		Assert.Equal(1, Game.AlliancesMgr.GetRankByRoleID(member.role_id));
+	}
+
+	[Fact]
 	public void Job39_TheSummaryStatsGetEveryStatOfTheAlliance()
 	{
 		BeLeader();
@@ -147,6 +175,8 @@ public class AllianceJobsTests
 		Assert.Equal(3, reply.opt_type);
 		Assert.Equal(applicant.role_id, reply.be_opt_role_id);
 		Assert.True(Game.AlliancesMgr.isInMyAlliance(applicant.role_id));
+		// its application is gone: accepting it again is refused
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.C2SAllianceOperate(3, applicant.role_id, "1", string.Empty, null, applicant.role_name, null)));
 	}
 
 	[Fact]
@@ -190,6 +220,34 @@ public class AllianceJobsTests
 		}
 		Assert.Equal(name, Game.AlliancesMgr.AllianceInfo.name);
 		Assert.Equal("RNM", Game.AlliancesMgr.AllianceInfo.tag);
+	}
+
+	[Fact]
+	public void Job41_ChangingTheColourTakesItsGoldAndAnUnknownColourIsRefused()
+	{
+		BeLeader();
+		// AllianceChangeColor: a colour of the AllianceColor table, for AllianceLimit row 110's gold
+		int price = int.Parse(ExlField_AllianceLimit.GetAllianceLimitArg1((int)OptType.ALLIANCE_OPT_MODIFY_COLOR));
+		int color = Game.AlliancesMgr.AllianceInfo.color == 3 ? 4 : 3;
+		Assert.NotNull(ExlDataMgr.AllianceColor.GetRowById(color));
+		long gold = Game.Instance.ClientRoleInfo.gold;
+		bool changed = false;
+		Game.OnAllianceChangeColor onColor = () => changed = true;
+		Game.Instance.AllianceChangeColor += onColor;
+		try
+		{
+			GameSendMsg.C2SAllianceOperate((int)OptType.ALLIANCE_OPT_MODIFY_COLOR, 0, color.ToString(), string.Empty, null, string.Empty, null);
+			Client.Pump(() => changed);
+			Client.Settle();
+		}
+		finally
+		{
+			Game.Instance.AllianceChangeColor -= onColor;
+		}
+		Assert.Equal(color, Game.AlliancesMgr.AllianceInfo.color);
+		Assert.Equal(gold - price, Game.Instance.ClientRoleInfo.gold);
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.C2SAllianceOperate((int)OptType.ALLIANCE_OPT_MODIFY_COLOR, 0, "99", string.Empty, null, string.Empty, null)));
+		Assert.Equal(color, Game.AlliancesMgr.AllianceInfo.color);
 	}
 
 	[Fact]
@@ -249,6 +307,7 @@ public class AllianceJobsTests
 		Assert.Equal("1", reply.extend);
 		Assert.Equal(gift.index, reply.be_opt_role_id);
 		Assert.True(Game.AlliancesMgr.AllianceInfo.gift_exp > expBefore);
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.C2SAllianceOperate(120, gift.index, "1", "", null, gift.type.ToString())));
 	}
 
 	[Fact]
@@ -269,6 +328,7 @@ public class AllianceJobsTests
 		}
 		Assert.Equal("Fair winds", posted.message);
 		Assert.Equal(Game.Instance.ClientRoleInfo.city_name, posted.save_role_name);
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.AlliancePostComment("" + Game.AlliancesMgr.AllianceInfo.id, string.Empty)));
 	}
 
 	[Fact]
@@ -287,7 +347,9 @@ public class AllianceJobsTests
 		{
 			Game.Instance.OnGetAllianceEvent -= onEvents;
 		}
-		Assert.Contains(events, e => e.@params.Contains(Game.Instance.ClientRoleInfo.city_name));
+		PBAllianceEvent joined = events.Find(e => e.@params.Contains(Game.Instance.ClientRoleInfo.city_name));
+		// AllianceEventMsgList's line: the event's AllianceInfo text with its parameters
+		Assert.Equal(Game.Instance.ClientRoleInfo.city_name + " joined the alliance.", string.Format(ExlField_AllianceInfo.GetText(joined.event_id), joined.@params[0]));
 	}
 
 	[Fact]
@@ -323,35 +385,21 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job44_ResourcesSentToTheNewStrongholdAreStoredForThePlayer()
+	public void Job44_ResourcesSentToTheNewStrongholdAreTakenAndStoredForThePlayer()
 	{
-		LeaveAnyAlliance();
-		CreateAlliance("Test Fleet " + (++_created));
-		// WorldResInfo's build button on an empty tile
-		PBPoint tile = new PBPoint();
-		tile.x = Game.Instance.ClientRoleInfo.point.x + 3;
-		tile.y = Game.Instance.ClientRoleInfo.point.y;
-		GameSendMsg.C2SAllianceOperate((int)AllianceOperate.ALLIANCE_OPERATE_BUILD, 0, string.Empty, string.Empty, null, string.Empty, tile);
-		Client.Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null);
-		Assert.Equal(tile.x, Game.AlliancesMgr.AllianceInfo.towerPoint.x);
+		PBPoint tile = NewAllianceWithStronghold();
+		long oil = Game.Instance.ClientRoleInfo.oil;
+		// more oil than the player has is refused and takes nothing
+		Assert.Equal(ErrorNotEnough, RefusalOf(() => SendToStronghold(tile, oil + 1)));
+		Assert.Equal(oil, Game.Instance.ClientRoleInfo.oil);
 
 		// AllianceTowerResOpt's send button: a CVPResOptTo march of 1000 oil to the stronghold
-		if (World.Instance == null)
-		{
-			UnityEngine.GameObject go = new UnityEngine.GameObject("World");
-			go.AddComponent<World>();
-			go.SetActive(false);
-		}
-		PBNeedResource oil = new PBNeedResource();
-		oil.resource_id = (int)ResourceType.OIL;
-		oil.value = 1000;
-		WorldUnit toUnit = World.TransformLandToUnit(tile.x, tile.y);
 		PBTowerStore stored = null;
-		Game.OnAllianceTowerOptInfo onStore = s => stored = s;
+		Game.OnAllianceTowerOptInfo onStore = st => stored = st;
 		Game.Instance.AllianceTowerResOptEvent += onStore;
 		try
 		{
-			GameSendMsg.C2SMarch(WorldMarchEnum.CVPResOptTo, toUnit.x, toUnit.y, 0, 0, 0, 0, null, 0, -1, new List<PBNeedResource> { oil });
+			SendToStronghold(tile, 1000);
 			Client.Pump(() => stored != null);
 		}
 		finally
@@ -360,23 +408,119 @@ public class AllianceJobsTests
 		}
 		Assert.Equal(MyRoleId, Game.AlliancesMgr.SelfTowerResOptInfo.roleId);
 		Assert.Equal(1000, Game.AlliancesMgr.SelfTowerResOptInfo.res[0].arg1);
-	}
+		Assert.Equal(oil - 1000, Game.Instance.ClientRoleInfo.oil);
+		// one store a player: a second is refused
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => SendToStronghold(tile, 500)));
+		Assert.Equal(oil - 1000, Game.Instance.ClientRoleInfo.oil);
 
-	/// <summary>The member's store at the stronghold (AllianceTowerUI's list), helped.</summary>
-	private static PBTowerStore HelpAStore(PBPlayerInfo member)
-	{
-		bool stores = false;
-		Game.OnS2CGetTowerResLater onStores = () => stores = true;
-		Game.Instance.S2CGetTowerResLaterEvent += onStores;
+		// AllianceTowerUI's withdraw calls the store's march home: the store goes, the oil comes back
+		int removed = 0;
+		Game.OnAllianceTowerOptInfoRemove onRemove = id => removed = id;
+		Game.Instance.AllianceTowerResOptRemoveEvent += onRemove;
 		try
 		{
-			GameSendMsg.C2SGetAlliacnePartList((int)AlliancePartListOpt.TOWERRES_OPT);
-			Client.Pump(() => stores);
+			GameSendMsg.C2SMarchGoHome(stored.marchId);
+			Client.Pump(() => removed != 0);
+			Client.Settle();
 		}
 		finally
 		{
-			Game.Instance.S2CGetTowerResLaterEvent -= onStores;
+			Game.Instance.AllianceTowerResOptRemoveEvent -= onRemove;
 		}
+		Assert.Equal(stored.marchId, removed);
+		Assert.Equal(0, Game.AlliancesMgr.SelfTowerResOptInfo.marchId);
+		Assert.Equal(oil, Game.Instance.ClientRoleInfo.oil);
+	}
+
+	[Fact]
+	public void Job44_AnIntruderInTheStrongholdsRangeIsExpelledButAnAllyIsNot()
+	{
+		PBPoint tile = NewAllianceWithStronghold();
+		// WorldResInfo on the city two tiles from the stronghold: another force's, which it asks about
+		PBRss city = null;
+		Game.OnS2CLandResChange onTile = r => city = r;
+		Game.Instance.S2CLandResChangeEvt += onTile;
+		S2COtherForceTowerAttr attr = null;
+		Game.OnJudgeKickOutFromTower onAttr = a => attr = a;
+		Game.Instance.JudgeKickOutFromTowerEve += onAttr;
+		try
+		{
+			GameSendMsg.GetWorldBuildLandInfo(tile.x, tile.y + 2);
+			Client.Pump(() => city != null);
+			Assert.NotEqual(0, city.roleId);
+			GameSendMsg.JudgeKickOutFromAllianceTower(city.roleId);
+			Client.Pump(() => attr != null);
+			Assert.True(ExlField_GameConfig.CanKickOut((int)(Game.GetServerTimeSeconds() / 1000 - attr.last_logout_time) / 3600, attr.power));
+
+			// its kick-out button: the city goes, its tile is empty
+			long intruder = city.roleId;
+			city = null;
+			GameSendMsg.KickOutFromAllianceTower(intruder);
+			Client.Pump(() => city != null);
+		}
+		finally
+		{
+			Game.Instance.S2CLandResChangeEvt -= onTile;
+			Game.Instance.JudgeKickOutFromTowerEve -= onAttr;
+		}
+		Assert.Equal(tile.x, city.point.x);
+		Assert.Equal(tile.y + 2, city.point.y);
+		Assert.Equal(0, city.roleId);
+		// an ally is not expelled
+		long ally = Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id != MyRoleId).role_id;
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.KickOutFromAllianceTower(ally)));
+	}
+
+	/// <summary>A new alliance of the player's with a member, and its stronghold placed three tiles from the city.</summary>
+	private static PBPoint NewAllianceWithStronghold()
+	{
+		NewAllianceWithMember();
+		// WorldResInfo's build button on an empty tile
+		PBPoint tile = new PBPoint();
+		tile.x = Game.Instance.ClientRoleInfo.point.x + 3;
+		tile.y = Game.Instance.ClientRoleInfo.point.y;
+		GameSendMsg.C2SAllianceOperate((int)AllianceOperate.ALLIANCE_OPERATE_BUILD, 0, string.Empty, string.Empty, null, string.Empty, tile);
+		Client.Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null);
+		Assert.Equal(tile.x, Game.AlliancesMgr.AllianceInfo.towerPoint.x);
+		return tile;
+	}
+
+	/// <summary>The world map's World (GameSendMsg.C2SMarch plays its march sound), held inactive.</summary>
+	private static void EnsureWorld()
+	{
+		if (World.Instance == null)
+		{
+			UnityEngine.GameObject go = new UnityEngine.GameObject("World");
+			go.AddComponent<World>();
+			go.SetActive(false);
+		}
+	}
+
+	/// <summary>The ships a send-fleet screen sends (grid, ship id, count): this many of ship 1 from grid 1.</summary>
+	private static List<PBArg3> Ships(int count)
+	{
+		PBArg3 ships = new PBArg3();
+		ships.arg1 = 1;
+		ships.arg2 = 1;
+		ships.arg3 = count;
+		return new List<PBArg3> { ships };
+	}
+
+	/// <summary>AllianceTowerResOpt's march of this much oil to the stronghold.</summary>
+	private static bool SendToStronghold(PBPoint tile, long oil)
+	{
+		EnsureWorld();
+		PBNeedResource res = new PBNeedResource();
+		res.resource_id = (int)ResourceType.OIL;
+		res.value = oil;
+		WorldUnit toUnit = World.TransformLandToUnit(tile.x, tile.y);
+		return GameSendMsg.C2SMarch(WorldMarchEnum.CVPResOptTo, toUnit.x, toUnit.y, 0, 0, 0, 0, null, 0, -1, new List<PBNeedResource> { res });
+	}
+
+	/// <summary>The member's store at the stronghold (AllianceTowerUI's list, told when the member came), helped.</summary>
+	private static PBTowerStore HelpAStore(PBPlayerInfo member)
+	{
+		Client.Pump(() => Game.AlliancesMgr.AllianceResOptInfoList.Exists(s => s.roleId == member.role_id));
 		PBTowerStore store = Game.AlliancesMgr.AllianceResOptInfoList.Find(s => s.roleId == member.role_id);
 		List<PBIntLongKeyValue> helps = null;
 		Game.OnAllianceTowerResHelp onHelp = list => helps = list;
@@ -414,6 +558,8 @@ public class AllianceJobsTests
 			Game.Instance.MarketHelpTime -= onTime;
 		}
 		Assert.True(time > 0);
+		PBAlliance closed = FindInList("CLS");
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.C2SMarketHelpTime(0, closed.role_id)));
 	}
 
 	[Fact]
@@ -435,6 +581,40 @@ public class AllianceJobsTests
 		PBMarchInfo rally = Assert.Single(marches.rally_marches);
 		Assert.Equal(member.role_id, rally.roleId);
 		Assert.Equal((int)WorldMarchEnum.PVERally, rally.marchType);
+		// HallOfWarRally asks to lead the rally's largest slot
+		int rallyId = 0;
+		Game.OnS2CMaxRallyCountDel onMax = (x, y, id, count, type) => rallyId = id;
+		Game.Instance.S2CMaxRallyCountEvt += onMax;
+		try
+		{
+			GameSendMsg.HallOfWallPlayerMaxRally(rally.rallyId);
+			Client.Pump(() => rallyId != 0);
+		}
+		finally
+		{
+			Game.Instance.S2CMaxRallyCountEvt -= onMax;
+		}
+		Assert.Equal(rally.rallyId, rallyId);
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.HallOfWallPlayerMaxRally(rally.rallyId + 1000)));
+
+		// RallyDefendInfo's join: a PVERallyJoin march with the chosen ships to the rally's origin
+		EnsureWorld();
+		WorldUnit origin = World.TransformLandToUnit(rally.origin.x, rally.origin.y);
+		GameSendMsg.C2SMarch(WorldMarchEnum.PVERallyJoin, origin.x, origin.y, rally.roleId, -1, 0, rally.pirateId, Ships(5), 0, rally.rallyId);
+		List<PBMarchInfo> joined = null;
+		Game.OnEmbassyReinforcesSuccess onRally = list => joined = list;
+		Game.Instance.EmbassyReinforcesSuccess += onRally;
+		try
+		{
+			// WarMassUI's list of the rally's marches
+			GameSendMsg.HallOfWarRallyMarches(rally.rallyId);
+			Client.Pump(() => joined != null);
+		}
+		finally
+		{
+			Game.Instance.EmbassyReinforcesSuccess -= onRally;
+		}
+		Assert.Contains(joined, m => m.roleId == MyRoleId && m.marchType == (int)WorldMarchEnum.PVERallyJoin);
 	}
 
 	[Fact]
@@ -468,6 +648,62 @@ public class AllianceJobsTests
 			Game.Instance.EmbassySendOneSuccess -= onHome;
 		}
 		Assert.Equal(reinforce.marchId, sentHome);
+		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.EmbassySendOneHome(reinforce.marchId)));
+
+		// WorldSupportArmyUI's send: a Reinforce march with the chosen ships to the ally's city,
+		// which the ally's room (WorldResInfo's ship help) then counts
+		EnsureWorld();
+		PBAllianceMember ally = Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id == member.role_id);
+		WorldUnit city = World.TransformLandToUnit(ally.point.x, ally.point.y);
+		GameSendMsg.C2SMarch(WorldMarchEnum.Reinforce, city.x, city.y, member.role_id, member.user_id, 0, 0, Ships(5), 0, -1, null);
+		S2CPlayerMaxReinforces room = null;
+		Game.OnAllianceReinforceMax onRoom = r => room = r;
+		Game.Instance.AllianceReinforceMax += onRoom;
+		try
+		{
+			GameSendMsg.AllianceWonderReinforceMax(member.role_id, member.user_id);
+			Client.Pump(() => room != null);
+		}
+		finally
+		{
+			Game.Instance.AllianceReinforceMax -= onRoom;
+		}
+		Assert.Equal(member.role_id, room.roldId);
+		Assert.Single(room.curNum.entry);
+	}
+
+	/// <summary>
+	/// The id of the S2C_ERROR_CODE that answers what send asks, noted on its way to the dispatcher.
+	/// </summary>
+	private static int RefusalOf(System.Func<bool> send)
+	{
+		ErrorWatch watch = new ErrorWatch();
+		Game.ClientNetWork.SetGameProcessMsgHandle(watch);
+		try
+		{
+			send();
+			Client.Pump(() => watch.Id != 0);
+		}
+		finally
+		{
+			Game.ClientNetWork.SetGameProcessMsgHandle(new GameProcessMsg());
+		}
+		return watch.Id;
+	}
+
+	private class ErrorWatch : IGameProcess_bw
+	{
+		private readonly GameProcessMsg _dispatcher = new GameProcessMsg();
+		public int Id;
+
+		public void GameMessageProcess(MessageStruct msg)
+		{
+			if (msg.action == S2C_ActionEnumEnum.S2C_ERROR_CODE)
+			{
+				Id = ProtoBuf.Serializer.Deserialize<S2CMessage>(new System.IO.MemoryStream(msg.data)).msg_id;
+			}
+			_dispatcher.GameMessageProcess(msg);
+		}
 	}
 
 	/// <summary>The list's alliance with this tag (AllianceJoinUI's recommended list).</summary>

@@ -349,6 +349,7 @@ namespace GameServerStandIn
 			AfterEnterCarriers(c, reply);
 			c.Send(S2C_ActionEnumEnum.S2C_AFTER_ENTER_GAME, reply, null);
 			LoadEndItems(c, c.Role);
+			EnterGameAlliance(c);
 		}
 
 		private static PBAllBags Bag(int type, List<PBItem> items)
