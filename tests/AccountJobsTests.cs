@@ -50,6 +50,24 @@ public class AccountJobsTests
 		PBRoleInfo me = Game.Instance.ClientRoleInfo;
 		Assert.Contains(list.servers, s => s.server_id == me.serverId && s.state == 1);
 		Assert.Contains(list.roles, r => r.server_id == me.serverId && r.role_id == me.role_id);
+
+		// the switch panel's rows: "S" + (id - 1000), the player's own server marked current
+		Assert.Equal(new[] { "S1", "S2" }, list.servers.ConvertAll(s => ServerRow(s, list).ServerIdLab.text));
+		Assert.True(ServerRow(list.servers.Find(s => s.server_id == me.serverId), list).curServerFlagSpr.gameObject.activeSelf);
+	}
+
+	private static SwitchServerList ServerRow(PBServerInfo server, S2CServerList list)
+	{
+		SwitchServerList row = new GameObject("SwitchServerList").AddComponent<SwitchServerList>();
+		row.ServerIdLab = new GameObject("ServerIdLab").AddComponent<UILabel>();
+		row.ServerNameLab = new GameObject("ServerNameLab").AddComponent<UILabel>();
+		row.curServerFlagSpr = new GameObject("curServerFlagSpr").AddComponent<UISprite>();
+		row.isNewServerFlag = new GameObject("isNewServerFlag");
+		row.isNewServerBg = new GameObject("isNewServerBg");
+		row.ServerStateSpr = new GameObject("ServerStateSpr").AddComponent<UISprite>();
+		row.ServerHaveRoleBg = new GameObject("ServerHaveRoleBg");
+		row.Init(server, list.roles);
+		return row;
 	}
 
 	[Fact]
@@ -86,6 +104,46 @@ public class AccountJobsTests
 		}
 		Assert.Equal(0, bind);
 		Assert.True(bindBtn.isEnabled);
+	}
+
+	[Fact]
+	public void SwitchingAccountSignsInAgainAndTheBoundAccountCanLogOutFromTheLoginScreen()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		long roleId = game.ClientRoleInfo.role_id;
+		GameObject screen = new GameObject("AccountUI");
+		screen.AddComponent<AccountUI>();
+		// the SDK signs out and in again: the new sign-in is bound (99, an express account) and the game logs in again
+		screen.GetComponent<AccountUI>().ClickSwitchAccount();
+		EnterAgain();
+		Assert.Equal(99, game.IsBind);
+		Assert.Equal(roleId, game.ClientRoleInfo.role_id);
+
+		// a bound account's login screen offers to log out, which takes it through the login again
+		GameObject switcher = new GameObject("LoginSwitch");
+		LoginSwitch login = switcher.AddComponent<LoginSwitch>();
+		login.CreatAccountBtn = new GameObject("CreatAccountBtn").AddComponent<UIButton>();
+		login.SignBtn = new GameObject("SignBtn").AddComponent<UIButton>();
+		login.SignBtnLab = new GameObject("SignBtnLab").AddComponent<UILabel>();
+		StandIn.Step(0f);
+		Assert.Equal(ExlDataMgr.GetText(3113), login.SignBtnLab.text);
+		Assert.False(login.CreatAccountBtn.gameObject.activeSelf);
+		login.ClickSignBtn();
+		EnterAgain();
+		Assert.Equal(roleId, game.ClientRoleInfo.role_id);
+	}
+
+	/// <summary>
+	/// From the Login scene back to the city: a bound account's login waits on its enter button.
+	/// </summary>
+	private static void EnterAgain()
+	{
+		Client.Pump(() => Application.loadedLevelName == "Login");
+		Client.Pump(() => UnityEngine.Object.FindObjectOfType<LoginUI>() != null && UnityEngine.Object.FindObjectOfType<LoginUI>().LoginEnterGameUI.activeSelf);
+		UnityEngine.Object.FindObjectOfType<LoginUI>().OnClickEnterGame();
+		Client.Pump(() => Application.loadedLevelName == GamePlayerConfig.CitySceneName && Game.Instance.EnterGameState);
+		Client.Settle();
 	}
 
 	[Fact]
@@ -345,6 +403,8 @@ public class AccountJobsTests
 		Assert.Equal("02:05", 125.ToMinuteSecondString());
 		Assert.Equal("01:02:05", 3725.ToMinuteSecondString());
 		Assert.Equal("24:00:00", 86400.ToDayHourMinuteSecondString());
+		// over a day: the day mark from Translation 1211132
+		Assert.Equal("1d 01:00:05", 90005.ToDayHourMinuteSecondString());
 		Assert.Equal("01:02:05", 3725.ToSmartTimeFormatString());
 		Assert.Equal("70/01/02 01:00:00", 90000.ToTimeFormatString());
 		Assert.Equal("1970-01-02 00:00", Game.FormatTime(86400000, "yyyy-MM-dd HH:mm"));
@@ -359,30 +419,65 @@ public class AccountJobsTests
 	}
 
 	[Fact]
-	public void AServerGmCommandIsSentAndRunsNothing()
+	public void GmCommandsChangeGoldItemsAndShipsAndRefuseWhatIsNotANumber()
 	{
+		const int OilPack = 20001;
+		const int Battleship = 1;
 		Client.LogIn();
 		Game game = Game.Instance;
 		long gold = game.ClientRoleInfo.gold;
-		bool goldUpdated = false;
-		long serverTime = 0;
-		Game.OnGoldUpdate onGold = () => goldUpdated = true;
-		Game.OnS2CGetServerTimes_bw onTime = t => serverTime = t;
-		game.GoldUpdate += onGold;
-		game.ServerTimes += onTime;
+		int packs = Game.ItemsMgr.ItemOwnCount(OilPack);
+		int ships = Game.BarrackMgr.GetShipNumById(Battleship);
+		ErrorSpy errors = ErrorSpy.Start();
 		try
 		{
-			GMCommon.Execute("addgold  1000");
-			// the session goes on: the next request is answered
-			GameSendMsg.GetServerTime_bw(DateTime.UtcNow.Ticks);
-			Client.Pump(() => serverTime != 0);
+			// the console's "!command" lines, as ChatWindow hands them to GMCommon
+			GMCommon.Execute("addgold 250");
+			Client.Pump(() => game.ClientRoleInfo.gold == gold + 250);
+			GMCommon.Execute("getitem " + OilPack + " 2");
+			Client.Pump(() => Game.ItemsMgr.ItemOwnCount(OilPack) == packs + 2);
+			GMCommon.Execute("addu " + Battleship + " 3");
+			Client.Pump(() => Game.BarrackMgr.GetShipNumById(Battleship) == ships + 3);
+
+			GMCommon.Execute("addgold lots");
+			Client.Pump(() => errors.Ids.Count > 0);
 		}
 		finally
 		{
-			game.GoldUpdate -= onGold;
-			game.ServerTimes -= onTime;
+			errors.Stop();
 		}
-		Assert.False(goldUpdated);
-		Assert.Equal(gold, game.ClientRoleInfo.gold);
+		Assert.Equal(1, Assert.Single(errors.Ids));
+		Assert.Equal(gold + 250, game.ClientRoleInfo.gold);
+	}
+}
+
+/// <summary>
+/// Stands between the socket and the client's dispatcher while a test runs, noting the ids of the
+/// refusals (S2C_ERROR_CODE) the server sends; every message still goes on to the dispatcher.
+/// </summary>
+public class ErrorSpy : IGameProcess_bw
+{
+	public System.Collections.Generic.List<int> Ids = new System.Collections.Generic.List<int>();
+	private readonly GameProcessMsg _dispatcher = new GameProcessMsg();
+
+	public static ErrorSpy Start()
+	{
+		ErrorSpy spy = new ErrorSpy();
+		Game.ClientNetWork.SetGameProcessMsgHandle(spy);
+		return spy;
+	}
+
+	public void Stop()
+	{
+		Game.ClientNetWork.SetGameProcessMsgHandle(_dispatcher);
+	}
+
+	public void GameMessageProcess(MessageStruct msg)
+	{
+		if (msg.action == S2C_ActionEnumEnum.S2C_ERROR_CODE)
+		{
+			Ids.Add(ProtoBuf.Serializer.Deserialize<S2CMessage>(new System.IO.MemoryStream(msg.data)).msg_id);
+		}
+		_dispatcher.GameMessageProcess(msg);
 	}
 }

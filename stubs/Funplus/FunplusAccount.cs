@@ -1,5 +1,6 @@
 // Stand-in for Funplus.FunplusAccount (the publisher's sign-in SDK): an express sign-in gives a session for this device
-// (an id made from this machine, a fresh key); binding other accounts and the user center are not available.
+// (an id made from this machine, a fresh key); a log-out signs in again as the SDK's sign-in window does once closed;
+// binding other accounts and the user center are not available.
 using System;
 using System.Security.Cryptography;
 using System.Text;
@@ -101,13 +102,19 @@ namespace Funplus
 			}
 		}
 
+		/// <summary>
+		/// Ends the session, then does what the SDK's sign-in window does after a log-out: the player signs
+		/// in again (express) and the window closes, each with its callback.
+		/// </summary>
 		public void Logout()
 		{
 			_session = null;
 			if (_delegate != null)
 			{
 				_delegate.OnLogout();
+				_delegate.OnCloseUserCenter();
 			}
+			Login(FunplusAccountType.FPAccountTypeExpress);
 		}
 
 		public void BindAccount(FunplusAccountType type)

@@ -1,7 +1,7 @@
 // Stand-in for the game server's account, payment and settings services: the server switch, the
 // account's bind state, the pay flow (every purchase stays unpaid: nothing is ever credited), the
 // offers and monthly card on sale, the push switches, the language, the guide's resource tile and
-// the GM console (logged, never run).
+// the GM console (the commands on what this world keeps run, the others are logged).
 using System.Collections.Generic;
 using net_pb;
 
@@ -22,6 +22,13 @@ namespace GameServerStandIn
 		private const int MonthCardOffer = 2;
 		// the resource the guide's first gathering finds next to the city (PBResType)
 		private const int GuideResType = (int)PBResType.RES_URANIUM;
+		// the GM commands (GMCommon's list) that change what this world keeps, with the numbers each needs
+		private static readonly Dictionary<string, int> GmCommands = new Dictionary<string, int>
+		{
+			{ "addgold", 1 }, { "adde", 1 }, { "getitem", 2 }, { "addmaterial", 2 }, { "addgem", 2 }, { "addchip", 1 },
+			{ "addloyalty", 1 }, { "addvippoint", 1 }, { "addviptime", 1 }, { "buildlevel", 1 }, { "addu", 2 },
+			{ "addwound", 2 }, { "addplane", 2 }, { "addcv", 1 }
+		};
 		// user id -> the account type bound to it (0: none; 1 Google, 2 Facebook, 3 e-mail, 99 other)
 		private readonly Dictionary<long, int> _binds = new Dictionary<long, int>();
 
@@ -189,9 +196,108 @@ namespace GameServerStandIn
 			// only a click count: nothing to answer
 		}
 
+		/// <summary>
+		/// The GM commands whose effect is on what this world keeps run, each sending the update the same
+		/// change sends elsewhere: addgold / adde n (gold, the game's diamonds), getitem, addmaterial, addgem
+		/// id n, addchip n, addloyalty n, addvippoint n, addviptime seconds, buildlevel level (the base) or
+		/// buildlevel type level, addu / addwound / addplane id n (ships, damaged ships, planes), addcv id
+		/// (a carrier). Arguments that are not whole numbers above 0 are refused; the other commands are
+		/// logged and not run.
+		/// </summary>
 		private void GmCommand(ServerConnection c, C2SGM msg)
 		{
-			GameServer.Log(c, "GM command \"" + msg.command + " " + string.Join(" ", msg.command_args) + "\": not run");
+			string line = msg.command + " " + string.Join(" ", msg.command_args);
+			int needed;
+			if (c.Role == null || !GmCommands.TryGetValue(msg.command, out needed))
+			{
+				GameServer.Log(c, "GM command \"" + line + "\": not run");
+				return;
+			}
+			List<int> args = new List<int>();
+			foreach (string arg in msg.command_args)
+			{
+				int value;
+				if (!int.TryParse(arg, out value) || value <= 0)
+				{
+					Error(c, ErrorNotAllowed, "GM command \"" + line + "\": not a number above 0");
+					return;
+				}
+				args.Add(value);
+			}
+			if (args.Count < needed)
+			{
+				Error(c, ErrorNotAllowed, "GM command \"" + line + "\": " + needed + " numbers needed");
+				return;
+			}
+			ServerRole role = c.Role;
+			switch (msg.command)
+			{
+				case "addgold":
+				case "adde":
+					AddGold(c, args[0]);
+					break;
+				case "getitem":
+					AddItem(c, args[0], args[1]);
+					break;
+				case "addmaterial":
+					SetBagCount(c, role.Materials, BagMaterial, args[0], BagCount(role.Materials, args[0]) + args[1]);
+					break;
+				case "addgem":
+					SetBagCount(c, role.Gems, BagGem, args[0], BagCount(role.Gems, args[0]) + args[1]);
+					break;
+				case "addchip":
+					GiveChip(c, args[0]);
+					break;
+				case "addloyalty":
+					AddLoyalty(c, args[0]);
+					break;
+				case "addvippoint":
+					AddVipPoints(c, args[0]);
+					break;
+				case "addviptime":
+					role.Info.vip_expire_time = System.Math.Max(role.Info.vip_expire_time, NowSeconds()) + args[0];
+					PBLong time = new PBLong();
+					time.value = role.Info.vip_expire_time;
+					c.Send(S2C_ActionEnumEnum.S2C_VIP_TIME_RESP, time, "vip until " + time.value);
+					break;
+				case "buildlevel":
+					int type = args.Count > 1 ? args[0] : (int)BuildingType.CVBase;
+					S2CBuildingInfo building = role.City.building_info.Find(b => b.type == type);
+					if (building == null)
+					{
+						Error(c, ErrorNotFound, "GM command \"" + line + "\": no building of type " + type);
+						return;
+					}
+					building.level = args[args.Count - 1];
+					c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " type " + building.type + " level " + building.level);
+					break;
+				case "addu":
+					AddTroops(role.Troops, args[0], args[1]);
+					SendTroops(c, args[0]);
+					break;
+				case "addwound":
+					AddTroops(role.Wound, args[0], args[1]);
+					c.Send(S2C_ActionEnumEnum.S2C_WOUND, role.Wound, role.Wound.troopsNum + " damaged ships");
+					break;
+				case "addplane":
+					for (int i = 0; i < args[1]; i++)
+					{
+						PBItem plane = new PBItem();
+						plane.item_id = role.NextProduceId++;
+						plane.num = 1;
+						plane.is_new = true;
+						plane.plane = new PBPlaneInfo();
+						plane.plane.plane_id = args[0];
+						plane.plane.produce_id = plane.item_id;
+						plane.plane.level = 1;
+						role.Planes.Add(plane);
+						c.Send(S2C_ActionEnumEnum.S2C_BATTLE_PLANE_ADD, plane, "plane " + plane.item_id + " (" + args[0] + ")");
+					}
+					break;
+				case "addcv":
+					AddCarrier(c, args[0]);
+					break;
+			}
 		}
 
 		#endregion

@@ -34,7 +34,8 @@ namespace GameServerStandIn
 	public partial class ServerWorld
 	{
 		public const string Ip = "127.0.0.1";
-		public const int ServerId = 1;
+		// the first game server's id: SwitchServerList shows a server as "S" + (id - 1000)
+		public const int ServerId = 1001;
 
 		// building types of the new city (BuildingType), one building each, its id = its type
 		private static readonly int[] CityBuildings = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 22, 23, 24, 28, 29, 30, 31, 32, 33, 34, 35 };
@@ -233,7 +234,9 @@ namespace GameServerStandIn
 			reply.token = account.Token;
 			reply.other_id = msg.other_id;
 			reply.auth_type = msg.auth_type;
-			reply.is_bind = 0;
+			int bind;
+			_binds.TryGetValue(account.UserId, out bind);
+			reply.is_bind = bind;
 			reply.last_server_id = account.LastServerId;
 			reply.account = account.Name;
 			reply.servers.AddRange(ServerList());
