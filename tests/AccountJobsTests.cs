@@ -400,6 +400,7 @@ public class AccountJobsTests
 	[Fact]
 	public void CountdownsAndAmountsAreFormattedForTheScreens()
 	{
+		Client.LogIn();
 		Assert.Equal("02:05", 125.ToMinuteSecondString());
 		Assert.Equal("01:02:05", 3725.ToMinuteSecondString());
 		Assert.Equal("24:00:00", 86400.ToDayHourMinuteSecondString());
