@@ -306,6 +306,58 @@ public class AccountJobsTests
 	}
 
 	[Fact]
+	public void ThePushPanelShowsASwitchForEachPushTypeAndSavesItWithoutTouchingTheBattleTip()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		ExlData types = ExlDataMgr.PushType;
+		Assert.Equal(7, types.GetRowCount());
+		PushNotificationItem construction = null;
+		GameObject panel = new GameObject("PushItemParent");
+		ErrorSpy errors = ErrorSpy.Start();
+		try
+		{
+			// as PushNotificationPanel: one item per row, titled from it
+			for (int i = 0; i < types.GetRowCount(); i++)
+			{
+				GameObject entry = new GameObject("PushNotificationItem" + i);
+				entry.transform.parent = panel.transform;
+				PushNotificationItem item = entry.AddComponent<PushNotificationItem>();
+				item.TitleLabel = new GameObject("TitleLabel").AddComponent<UILabel>();
+				item.DescriptionLabel = new GameObject("DescriptionLabel").AddComponent<UILabel>();
+				item.StateFlag = new GameObject("StateFlag");
+				item.StateBgSpr = new GameObject("StateBgSpr").AddComponent<UISprite>();
+				item.InitPushData(types.GetRowByIndex(i));
+				Assert.Equal(types.GetRowByIndex(i).GetRowField(ExlField_PushType.GroupName).ToString(), item.TitleLabel.text);
+				Assert.Equal("LM-zhaomukaiguan_lvdi", item.StateBgSpr.spriteName);
+				construction = construction ?? item;
+			}
+			Assert.Equal("Construction", construction.TitleLabel.text);
+
+			// off, then on again: each click is saved and redrawn from the role data the server sends back
+			construction.OnClickChange();
+			Client.Pump(() => construction.StateBgSpr.spriteName == "LM-zhaomukaiguan_huidi");
+			Assert.Equal(0, game.RoleData[201]);
+			// the battle tip follows its own switch (208), whatever update brings the role data
+			Assert.Equal(game.RoleData[208] != 0, game.IsShowBattaleTip);
+			construction.OnClickChange();
+			Client.Pump(() => construction.StateBgSpr.spriteName == "LM-zhaomukaiguan_lvdi");
+			Assert.Equal(2, game.RoleData[201]);
+
+			// a state that no switch has is refused
+			GameSendMsg.C2SPushNotification(201, 1, false);
+			Client.Pump(() => errors.Ids.Count > 0);
+		}
+		finally
+		{
+			errors.Stop();
+			UnityEngine.Object.DestroyImmediate(panel);
+		}
+		Assert.Equal(1, Assert.Single(errors.Ids));
+		Assert.Equal(2, game.RoleData[201]);
+	}
+
+	[Fact]
 	public void TheMusicSwitchSilencesTheBackgroundMusicAndIsKept()
 	{
 		Client.LogIn();

@@ -148,6 +148,12 @@ namespace GameServerStandIn
 			{
 				return;
 			}
+			// the switches are role data 201-209 (PushType's groups, the battle tip, the gold reminder): off 0, on 2
+			if (msg.id < 201 || msg.id > 209 || msg.state != 0 && msg.state != 2)
+			{
+				Error(c, ErrorNotAllowed, "push " + msg.id + " = " + msg.state + ": no such switch or state");
+				return;
+			}
 			PBRoleData data = c.Role.Data.Find(d => d.type == msg.id);
 			if (data == null)
 			{
