@@ -320,5 +320,13 @@ namespace GameStart
 			item.ItemBtnBgSpr = Build.Child<UISprite>(root, "ItemBtnBgSpr");
 			return root;
 		}
+
+		// The text-pack loader a language choice instantiates (SetItemValue_Language): its Loadddd.
+		public static GameObject BuildUpdateGD()
+		{
+			GameObject root = new GameObject("Update_GD");
+			root.AddComponent<Loadddd>();
+			return root;
+		}
 	}
 }

@@ -400,31 +400,52 @@ public class AccountJobsTests
 	}
 
 	[Fact]
-	public void ALanguageChoiceIsIgnoredByABuildWithoutLanguagePacks()
+	public void ALanguageChoiceIsSavedSentToTheServerAndItsTextPackAskedFor()
 	{
 		Client.LogIn();
 		Game game = Game.Instance;
-		ExlRow row = ExlDataMgr.Language.GetRowById(1);
+		Assert.Equal(3, ExlDataMgr.Language.GetRowCount());
 		string saved = PlayerPrefs.GetString("SystemLanguage");
 		string current = game.languageStr;
+		string dir = Game.CheckVersionMgr.LanguageDir;
 		GameObject item = new GameObject("SetItemValue_Language");
 		SetItemValue_Language language = item.AddComponent<SetItemValue_Language>();
+		ErrorSpy errors = ErrorSpy.Start();
 		try
 		{
 			language.desc = item.AddComponent<UILabel>();
 			language.image = item.AddComponent<UITexture>();
-			language.Init(row);
-			Assert.Equal(ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Language.LanguageName).ToString()), language.desc.text);
-			// LoaderConfig's IfContainLanguage=0: the click neither loads, saves nor sends a language
-			Assert.Equal(0, GameDataLoaderConfig.IfContainLanguage);
-			item.SendMessage("OnClick");
+			// the language screen's entries, as LanguageUI makes them from the table's rows; a click chooses one
+			foreach (int id in new[] { 2, 3 })
+			{
+				ExlRow row = ExlDataMgr.Language.GetRowById(id);
+				language.Init(row);
+				Assert.Equal(row.GetRowField(ExlField_Language.LanguageName).ToString(), language.desc.text);
+				item.SendMessage("OnClick");
+				string chosen = row.GetRowField(ExlField_Language.SystemName).ToString();
+				Assert.Equal(chosen, PlayerPrefs.GetString("SystemLanguage"));
+				Assert.Equal(chosen, game.languageStr);
+				// the text pack the Update_GD loader asks for (no download address here: it says so and stops)
+				Assert.Equal(chosen.ToLower(), Game.CheckVersionMgr.LanguageDir);
+				Assert.NotNull(Loadddd.Instance);
+				UnityEngine.Object.DestroyImmediate(Loadddd.Instance.gameObject);
+			}
+			Client.Settle();
+
+			// the server takes only the languages the table offers
+			GameSendMsg.C2S_UPDATE_LANGUAGE("Klingon");
+			Client.Pump(() => errors.Ids.Count > 0);
 		}
 		finally
 		{
+			errors.Stop();
 			UnityEngine.Object.DestroyImmediate(item);
+			PlayerPrefs.SetString("SystemLanguage", saved);
+			game.languageStr = current;
+			Game.CheckVersionMgr.LanguageDir = dir;
+			GameSendMsg.C2S_UPDATE_LANGUAGE(ExlDataMgr.Language.GetRowById(1).GetRowField(ExlField_Language.SystemName).ToString());
 		}
-		Assert.Equal(saved, PlayerPrefs.GetString("SystemLanguage"));
-		Assert.Equal(current, game.languageStr);
+		Assert.Equal(7, Assert.Single(errors.Ids));
 	}
 
 	[Fact]

@@ -166,12 +166,25 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_DATA_COUNT_RESP, c.Role.Data, "push " + msg.id + " = " + msg.state);
 		}
 
+		/// <summary>
+		/// The language chosen on the language screen, one of the Language table's SystemName values.
+		/// </summary>
 		private void UpdateLanguage(ServerConnection c, PBString msg)
 		{
-			if (c.Role != null)
+			if (c.Role == null)
 			{
-				c.Role.Language = msg.value;
+				return;
 			}
+			foreach (Dictionary<string, string> row in ServerTables.Rows("Language").Values)
+			{
+				if (row["SystemName"] == msg.value)
+				{
+					c.Role.Language = msg.value;
+					GameServer.Log(c, "language " + msg.value);
+					return;
+				}
+			}
+			Error(c, ErrorNotFound, "language \"" + msg.value + "\" is not offered");
 		}
 
 		#endregion

@@ -300,6 +300,7 @@ namespace GameServerStandIn
 			c.Account = role.Account;
 			c.Role = role;
 			_lastRole = role;
+			role.Language = msg.language;
 
 			// what the city reads, before the enter-game reply that takes the client to it
 			c.Send(S2C_ActionEnumEnum.S2C_MAIN_CITY_INFO, role.City, role.City.building_info.Count + " buildings");
