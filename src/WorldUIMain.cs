@@ -389,6 +389,7 @@ public class WorldUIMain : MonoBehaviour
 		if (index == 0)
 		{
 			Singleton<Game>.Instance.EnterGameState = true;
+			Game.FreshmanGuideMgr.EnteredGameScene = true;
 			index++;
 		}
 	}

@@ -440,6 +440,12 @@ namespace GameServerStandIn
 			{
 				return;
 			}
+			// a step of the guide (its GuideDetail row; the client sends the last one for the whole guide done)
+			if (ServerTables.Int("GuideDetail", msg.value, "Guide") != msg.key)
+			{
+				Error(c, ErrorNotFound, "guide " + msg.key + " has no step " + msg.value);
+				return;
+			}
 			foreach (PBIntKeyValue step in c.Role.Guide.entry)
 			{
 				if (step.key == msg.key)
