@@ -512,6 +512,51 @@ public class AccountJobsTests
 	}
 
 	[Fact]
+	public void TheStrategyGuideShowsATopicsEntriesAndItsLinkToAnother()
+	{
+		Client.LogIn();
+		// the detail pane's line, as the StrategyDetailLabel prefab holds it
+		StandIn.RegisterPrefab("Prefabs/Strategy/StrategyDetailLabel", () =>
+		{
+			GameObject line = new GameObject("StrategyDetailLabel");
+			line.AddComponent<UILabel>();
+			line.AddComponent<BoxCollider>();
+			line.AddComponent<StrategyDetailLabel>();
+			return line;
+		});
+		GameObject pane = new GameObject("StrategyDetails");
+		pane.AddComponent<UIScrollView>();
+		StrategyDetailsMgr details = pane.AddComponent<StrategyDetailsMgr>();
+		details.DetailsNameLabel = new GameObject("DetailsNameLabel").AddComponent<UILabel>();
+		details.DetailTable = new GameObject("DetailTable").AddComponent<UITable>();
+		details.DetailTable.transform.parent = pane.transform;
+		try
+		{
+			details.Init();
+			Assert.Equal(ExlDataMgr.GetText(4000), details.DetailsNameLabel.text);
+
+			// topic 1 (StrategyID.tsv): its heading, its text and the link to topic 2
+			details.ShowTheDetail(1, ExlField_StrategyId.GetStrategyName(1));
+			StandIn.Step(0f);
+			Assert.Equal("Building", details.DetailsNameLabel.text);
+			StrategyDetailLabel[] lines = details.DetailTable.GetComponentsInChildren<StrategyDetailLabel>();
+			Assert.Equal(new[] { "Upgrading", "Each building gets stronger with its level; the Carrier Base sets the highest level the others can reach.\n", "[u]See how fleets sail out.[/u]\n\n" },
+				Array.ConvertAll(lines, l => l.GetComponent<UILabel>().text));
+			StrategyDetailLabel link = Array.Find(lines, l => l.isInterLink);
+			Assert.Equal(2, link.LinkID);
+
+			details.ShowTheDetail(link.LinkID, ExlField_StrategyId.GetStrategyName(link.LinkID));
+			StandIn.Step(0f);
+			Assert.Equal("Fleets", details.DetailsNameLabel.text);
+			Assert.Equal(2, details.DetailTable.GetComponentsInChildren<StrategyDetailLabel>().Length);
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(pane);
+		}
+	}
+
+	[Fact]
 	public void TheGuideFindsAResourceTileNextToTheCity()
 	{
 		Client.LogIn();
