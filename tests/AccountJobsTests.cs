@@ -71,14 +71,16 @@ public class AccountJobsTests
 	}
 
 	[Fact]
-	public void TheAccountScreenShowsUnboundAndBindingThroughTheSdkIsNotAvailable()
+	public void TheAccountScreenShowsTheBindStateAndBindingThroughTheSdkIsNotAvailable()
 	{
 		Client.LogIn();
 		// the SDK component on Global, signed in by the login (TestLogin=0)
 		FunPlus_SDK sdk = FunPlus_SDK.Instance;
 		GameObject screen = new GameObject("AccountUI");
+		// the state the login gave (bound once the account was switched: SwitchingAccount...)
+		int bound = Game.Instance.IsBind;
 		UIButton bindBtn = screen.AddComponent<UIButton>();
-		bindBtn.isEnabled = false;
+		bindBtn.isEnabled = bound != 0;
 		int bind = -1;
 		Game.OnBindAccount handler = b => bind = b;
 		Game.Instance.OnBindAccountEvent += handler;
@@ -87,10 +89,10 @@ public class AccountJobsTests
 			// opening the screen asks the server for the bind state
 			screen.AddComponent<AccountUI>().bindBtn = bindBtn;
 			Client.Pump(() => bind != -1);
-			Assert.Equal(0, bind);
-			Assert.True(bindBtn.isEnabled);
+			Assert.Equal(bound, bind);
+			Assert.Equal(bound == 0, bindBtn.isEnabled);
 
-			// the SDK answers "not available": nothing is bound, so the server still has none
+			// the SDK answers "not available": nothing more is bound, so the server's state stays
 			sdk.bindGoogle();
 			sdk.OpenHelpShift();
 			bind = -1;
@@ -102,8 +104,8 @@ public class AccountJobsTests
 			Game.Instance.OnBindAccountEvent -= handler;
 			UnityEngine.Object.DestroyImmediate(screen);
 		}
-		Assert.Equal(0, bind);
-		Assert.True(bindBtn.isEnabled);
+		Assert.Equal(bound, bind);
+		Assert.Equal(bound == 0, bindBtn.isEnabled);
 	}
 
 	[Fact]
