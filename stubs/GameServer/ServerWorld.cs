@@ -1,5 +1,6 @@
 // Stand-in for the game server: its one in-memory world (accounts made on first login by device
-// code, a role per server with its city) and the answer to each request the client sends.
+// code or by user name and password, a role per server with its city) and the answer to each request
+// the client sends.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,6 +14,8 @@ namespace GameServerStandIn
 		public long UserId;
 		public string Name;
 		public string Token;
+		// the password of an account made by an account login (auth_type 2); other accounts have none
+		public string Password = "";
 		public int LastServerId;
 		public Dictionary<int, ServerRole> Roles = new Dictionary<int, ServerRole>();
 	}
@@ -221,9 +224,17 @@ namespace GameServerStandIn
 				account.UserId = ++_nextUserId;
 				account.Name = name;
 				account.LastServerId = ServerId;
+				account.Password = msg.auth_type == 2 ? msg.password : "";
 				_accounts.Add(name, account);
 				NewRole(account, ServerId);
 				GameServer.Log(c, "new account " + account.UserId + " for \"" + name + "\"");
+			}
+			else if (msg.auth_type == 2 && account.Password != msg.password)
+			{
+				S2CLogin refused = new S2CLogin();
+				refused.result = 1;
+				c.Send(S2C_ActionEnumEnum.S2C_LOGIN, refused, "wrong password for \"" + name + "\"");
+				return;
 			}
 			account.Token = "token-" + account.UserId + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			c.Account = account;
