@@ -603,7 +603,7 @@ public class AccountJobsTests
 	}
 
 	[Fact]
-	public void GmCommandsChangeGoldItemsAndShipsAndRefuseWhatIsNotANumber()
+	public void GmCommandsChangeWhatTheServerKeepsAndRefuseWhatIsNotANumber()
 	{
 		const int OilPack = 20001;
 		const int Battleship = 1;
@@ -622,6 +622,12 @@ public class AccountJobsTests
 			Client.Pump(() => Game.ItemsMgr.ItemOwnCount(OilPack) == packs + 2);
 			GMCommon.Execute("addu " + Battleship + " 3");
 			Client.Pump(() => Game.BarrackMgr.GetShipNumById(Battleship) == ships + 3);
+			int wounded = Game.HospitalMgr.WoundNum;
+			long loyalty = game.ClientRoleInfo.loyalty;
+			GMCommon.Execute("addwound " + Battleship + " 2");
+			Client.Pump(() => Game.HospitalMgr.WoundNum == wounded + 2);
+			GMCommon.Execute("addloyalty 40");
+			Client.Pump(() => game.ClientRoleInfo.loyalty == loyalty + 40);
 
 			GMCommon.Execute("addgold lots");
 			Client.Pump(() => errors.Ids.Count > 0);
