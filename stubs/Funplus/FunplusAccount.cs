@@ -103,8 +103,8 @@ namespace Funplus
 		}
 
 		/// <summary>
-		/// Ends the session, then does what the SDK's sign-in window does after a log-out: the player signs
-		/// in again (express) and the window closes, each with its callback.
+		/// Ends the session, then does what the SDK's sign-in window does after a log-out: it closes with
+		/// the player signed in again (express), each step with its callback.
 		/// </summary>
 		public void Logout()
 		{
