@@ -431,6 +431,17 @@ public class AccountJobsTests
 				Assert.Equal(chosen.ToLower(), Game.CheckVersionMgr.LanguageDir);
 				Assert.NotNull(Loadddd.Instance);
 				UnityEngine.Object.DestroyImmediate(Loadddd.Instance.gameObject);
+				// the settings menu's language entry (More row 16) then shows the chosen language's flag
+				GameObject entry = new GameObject("FunctionItem");
+				entry.SetActive(false);
+				SetItemValue more = entry.AddComponent<SetItemValue>();
+				more.desc = entry.AddComponent<UILabel>();
+				more.image = entry.AddComponent<UITexture>();
+				more.NumAll = new GameObject("NumAll");
+				more.Init(ExlDataMgr.More.GetRowById(16));
+				Assert.Equal("Language", more.desc.text);
+				Assert.Equal(row.GetRowField(ExlField_Language.IconRes).ToString().Split('/')[2], more.image.mainTexture.name);
+				UnityEngine.Object.DestroyImmediate(entry);
 			}
 			Client.Settle();
 
