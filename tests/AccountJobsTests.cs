@@ -50,17 +50,37 @@ public class AccountJobsTests
 		PBRoleInfo me = Game.Instance.ClientRoleInfo;
 		Assert.Contains(list.servers, s => s.server_id == me.serverId && s.state == 1);
 		Assert.Contains(list.roles, r => r.server_id == me.serverId && r.role_id == me.role_id);
+
+		// the switch panel's rows: "S" + (id - 1000), the player's own server marked current
+		Assert.Equal(new[] { "S1", "S2" }, list.servers.ConvertAll(s => ServerRow(s, list).ServerIdLab.text));
+		Assert.True(ServerRow(list.servers.Find(s => s.server_id == me.serverId), list).curServerFlagSpr.gameObject.activeSelf);
+	}
+
+	private static SwitchServerList ServerRow(PBServerInfo server, S2CServerList list)
+	{
+		SwitchServerList row = new GameObject("SwitchServerList").AddComponent<SwitchServerList>();
+		row.ServerIdLab = new GameObject("ServerIdLab").AddComponent<UILabel>();
+		row.ServerNameLab = new GameObject("ServerNameLab").AddComponent<UILabel>();
+		row.curServerFlagSpr = new GameObject("curServerFlagSpr").AddComponent<UISprite>();
+		row.isNewServerFlag = new GameObject("isNewServerFlag");
+		row.isNewServerBg = new GameObject("isNewServerBg");
+		row.ServerStateSpr = new GameObject("ServerStateSpr").AddComponent<UISprite>();
+		row.ServerHaveRoleBg = new GameObject("ServerHaveRoleBg");
+		row.Init(server, list.roles);
+		return row;
 	}
 
 	[Fact]
-	public void TheAccountScreenShowsUnboundAndBindingThroughTheSdkIsNotAvailable()
+	public void TheAccountScreenShowsTheBindStateAndBindingThroughTheSdkIsNotAvailable()
 	{
 		Client.LogIn();
 		// the SDK component on Global, signed in by the login (TestLogin=0)
 		FunPlus_SDK sdk = FunPlus_SDK.Instance;
 		GameObject screen = new GameObject("AccountUI");
+		// the state the login gave (bound once the account was switched: SwitchingAccount...)
+		int bound = Game.Instance.IsBind;
 		UIButton bindBtn = screen.AddComponent<UIButton>();
-		bindBtn.isEnabled = false;
+		bindBtn.isEnabled = bound != 0;
 		int bind = -1;
 		Game.OnBindAccount handler = b => bind = b;
 		Game.Instance.OnBindAccountEvent += handler;
@@ -69,10 +89,10 @@ public class AccountJobsTests
 			// opening the screen asks the server for the bind state
 			screen.AddComponent<AccountUI>().bindBtn = bindBtn;
 			Client.Pump(() => bind != -1);
-			Assert.Equal(0, bind);
-			Assert.True(bindBtn.isEnabled);
+			Assert.Equal(bound, bind);
+			Assert.Equal(bound == 0, bindBtn.isEnabled);
 
-			// the SDK answers "not available": nothing is bound, so the server still has none
+			// the SDK answers "not available": nothing more is bound, so the server's state stays
 			sdk.bindGoogle();
 			sdk.OpenHelpShift();
 			bind = -1;
@@ -84,8 +104,48 @@ public class AccountJobsTests
 			Game.Instance.OnBindAccountEvent -= handler;
 			UnityEngine.Object.DestroyImmediate(screen);
 		}
-		Assert.Equal(0, bind);
-		Assert.True(bindBtn.isEnabled);
+		Assert.Equal(bound, bind);
+		Assert.Equal(bound == 0, bindBtn.isEnabled);
+	}
+
+	[Fact]
+	public void SwitchingAccountSignsInAgainAndTheBoundAccountCanLogOutFromTheLoginScreen()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		long roleId = game.ClientRoleInfo.role_id;
+		GameObject screen = new GameObject("AccountUI");
+		screen.AddComponent<AccountUI>();
+		// the SDK signs out and in again: the new sign-in is bound (99, an express account) and the game logs in again
+		screen.GetComponent<AccountUI>().ClickSwitchAccount();
+		EnterAgain();
+		Assert.Equal(99, game.IsBind);
+		Assert.Equal(roleId, game.ClientRoleInfo.role_id);
+
+		// a bound account's login screen offers to log out, which takes it through the login again
+		GameObject switcher = new GameObject("LoginSwitch");
+		LoginSwitch login = switcher.AddComponent<LoginSwitch>();
+		login.CreatAccountBtn = new GameObject("CreatAccountBtn").AddComponent<UIButton>();
+		login.SignBtn = new GameObject("SignBtn").AddComponent<UIButton>();
+		login.SignBtnLab = new GameObject("SignBtnLab").AddComponent<UILabel>();
+		StandIn.Step(0f);
+		Assert.Equal(ExlDataMgr.GetText(3113), login.SignBtnLab.text);
+		Assert.False(login.CreatAccountBtn.gameObject.activeSelf);
+		login.ClickSignBtn();
+		EnterAgain();
+		Assert.Equal(roleId, game.ClientRoleInfo.role_id);
+	}
+
+	/// <summary>
+	/// From the Login scene back to the city: a bound account's login waits on its enter button.
+	/// </summary>
+	private static void EnterAgain()
+	{
+		Client.Pump(() => Application.loadedLevelName == "Login");
+		Client.Pump(() => UnityEngine.Object.FindObjectOfType<LoginUI>() != null && UnityEngine.Object.FindObjectOfType<LoginUI>().LoginEnterGameUI.activeSelf);
+		UnityEngine.Object.FindObjectOfType<LoginUI>().OnClickEnterGame();
+		Client.Pump(() => Application.loadedLevelName == GamePlayerConfig.CitySceneName && Game.Instance.EnterGameState);
+		Client.Settle();
 	}
 
 	[Fact]
@@ -301,6 +361,58 @@ public class AccountJobsTests
 	}
 
 	[Fact]
+	public void ThePushPanelShowsASwitchForEachPushTypeAndSavesItWithoutTouchingTheBattleTip()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		ExlData types = ExlDataMgr.PushType;
+		Assert.Equal(7, types.GetRowCount());
+		PushNotificationItem construction = null;
+		GameObject panel = new GameObject("PushItemParent");
+		ErrorSpy errors = ErrorSpy.Start();
+		try
+		{
+			// as PushNotificationPanel: one item per row, titled from it
+			for (int i = 0; i < types.GetRowCount(); i++)
+			{
+				GameObject entry = new GameObject("PushNotificationItem" + i);
+				entry.transform.parent = panel.transform;
+				PushNotificationItem item = entry.AddComponent<PushNotificationItem>();
+				item.TitleLabel = new GameObject("TitleLabel").AddComponent<UILabel>();
+				item.DescriptionLabel = new GameObject("DescriptionLabel").AddComponent<UILabel>();
+				item.StateFlag = new GameObject("StateFlag");
+				item.StateBgSpr = new GameObject("StateBgSpr").AddComponent<UISprite>();
+				item.InitPushData(types.GetRowByIndex(i));
+				Assert.Equal(types.GetRowByIndex(i).GetRowField(ExlField_PushType.GroupName).ToString(), item.TitleLabel.text);
+				Assert.Equal("LM-zhaomukaiguan_lvdi", item.StateBgSpr.spriteName);
+				construction = construction ?? item;
+			}
+			Assert.Equal("Construction", construction.TitleLabel.text);
+
+			// off, then on again: each click is saved and redrawn from the role data the server sends back
+			construction.OnClickChange();
+			Client.Pump(() => construction.StateBgSpr.spriteName == "LM-zhaomukaiguan_huidi");
+			Assert.Equal(0, game.RoleData[201]);
+			// the battle tip follows its own switch (208), whatever update brings the role data
+			Assert.Equal(game.RoleData[208] != 0, game.IsShowBattaleTip);
+			construction.OnClickChange();
+			Client.Pump(() => construction.StateBgSpr.spriteName == "LM-zhaomukaiguan_lvdi");
+			Assert.Equal(2, game.RoleData[201]);
+
+			// a state that no switch has is refused
+			GameSendMsg.C2SPushNotification(201, 1, false);
+			Client.Pump(() => errors.Ids.Count > 0);
+		}
+		finally
+		{
+			errors.Stop();
+			UnityEngine.Object.DestroyImmediate(panel);
+		}
+		Assert.Equal(1, Assert.Single(errors.Ids));
+		Assert.Equal(2, game.RoleData[201]);
+	}
+
+	[Fact]
 	public void TheMusicSwitchSilencesTheBackgroundMusicAndIsKept()
 	{
 		Client.LogIn();
@@ -343,31 +455,171 @@ public class AccountJobsTests
 	}
 
 	[Fact]
-	public void ALanguageChoiceIsIgnoredByABuildWithoutLanguagePacks()
+	public void ALanguageChoiceIsSavedSentToTheServerAndItsTextPackAskedFor()
 	{
 		Client.LogIn();
 		Game game = Game.Instance;
-		ExlRow row = ExlDataMgr.Language.GetRowById(1);
+		Assert.Equal(3, ExlDataMgr.Language.GetRowCount());
 		string saved = PlayerPrefs.GetString("SystemLanguage");
 		string current = game.languageStr;
+		string dir = Game.CheckVersionMgr.LanguageDir;
 		GameObject item = new GameObject("SetItemValue_Language");
 		SetItemValue_Language language = item.AddComponent<SetItemValue_Language>();
+		ErrorSpy errors = ErrorSpy.Start();
 		try
 		{
 			language.desc = item.AddComponent<UILabel>();
 			language.image = item.AddComponent<UITexture>();
-			language.Init(row);
-			Assert.Equal(ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Language.LanguageName).ToString()), language.desc.text);
-			// LoaderConfig's IfContainLanguage=0: the click neither loads, saves nor sends a language
-			Assert.Equal(0, GameDataLoaderConfig.IfContainLanguage);
-			item.SendMessage("OnClick");
+			// the language screen's entries, as LanguageUI makes them from the table's rows; a click chooses one
+			foreach (int id in new[] { 2, 3 })
+			{
+				ExlRow row = ExlDataMgr.Language.GetRowById(id);
+				language.Init(row);
+				Assert.Equal(row.GetRowField(ExlField_Language.LanguageName).ToString(), language.desc.text);
+				item.SendMessage("OnClick");
+				string chosen = row.GetRowField(ExlField_Language.SystemName).ToString();
+				Assert.Equal(chosen, PlayerPrefs.GetString("SystemLanguage"));
+				Assert.Equal(chosen, game.languageStr);
+				// the text pack the Update_GD loader asks for (no download address here: it says so and stops)
+				Assert.Equal(chosen.ToLower(), Game.CheckVersionMgr.LanguageDir);
+				Assert.NotNull(Loadddd.Instance);
+				UnityEngine.Object.DestroyImmediate(Loadddd.Instance.gameObject);
+				// the settings menu's language entry (More row 16) then shows the chosen language's flag
+				GameObject entry = new GameObject("FunctionItem");
+				entry.SetActive(false);
+				SetItemValue more = entry.AddComponent<SetItemValue>();
+				more.desc = entry.AddComponent<UILabel>();
+				more.image = entry.AddComponent<UITexture>();
+				more.NumAll = new GameObject("NumAll");
+				more.Init(ExlDataMgr.More.GetRowById(16));
+				Assert.Equal("Language", more.desc.text);
+				Assert.Equal(row.GetRowField(ExlField_Language.IconRes).ToString().Split('/')[2], more.image.mainTexture.name);
+				UnityEngine.Object.DestroyImmediate(entry);
+			}
+			Client.Settle();
+
+			// the server takes only the languages the table offers
+			GameSendMsg.C2S_UPDATE_LANGUAGE("Klingon");
+			Client.Pump(() => errors.Ids.Count > 0);
 		}
 		finally
 		{
+			errors.Stop();
 			UnityEngine.Object.DestroyImmediate(item);
+			PlayerPrefs.SetString("SystemLanguage", saved);
+			game.languageStr = current;
+			Game.CheckVersionMgr.LanguageDir = dir;
+			GameSendMsg.C2S_UPDATE_LANGUAGE(ExlDataMgr.Language.GetRowById(1).GetRowField(ExlField_Language.SystemName).ToString());
 		}
-		Assert.Equal(saved, PlayerPrefs.GetString("SystemLanguage"));
-		Assert.Equal(current, game.languageStr);
+		Assert.Equal(7, Assert.Single(errors.Ids));
+	}
+
+	[Fact]
+	public void TheTutorialShowsItsStepsInTheCityAndSavesThemOnTheServer()
+	{
+		// Guide.tsv's guide 6: on entering the city, the adviser's two steps (GuideDetail 601, 602)
+		const int Welcome = 6;
+		Client.LogIn();
+		Assert.True(Game.FreshmanGuideMgr.EnteredGameScene);
+		Assert.False(Game.FreshmanGuideMgr.ifHappendByID(Welcome));
+		// the city UI's guide layer: its blocking boxes and the adviser's portrait panel
+		GameObject layer = new GameObject("UIGuideMgr");
+		layer.SetActive(false);
+		UIGuideMgr guide = layer.AddComponent<UIGuideMgr>();
+		guide.Box = new GameObject("Box");
+		guide.Box2 = new GameObject("Box2");
+		GameObject panel = new GameObject("GuideFreshman");
+		panel.SetActive(false);
+		FreshmanGuide adviser = panel.AddComponent<FreshmanGuide>();
+		adviser.TA = panel.AddComponent<TweenAlpha>();
+		adviser.TS = panel.AddComponent<TweenScale>();
+		adviser.photo = new GameObject("photo").AddComponent<UITexture>();
+		adviser.title = new GameObject("title").AddComponent<UILabel>();
+		adviser.Des = new GameObject("Des").AddComponent<UILabel>();
+		adviser.Des.gameObject.AddComponent<TypewriterEffect>();
+		adviser.Bg = new GameObject("Bg").AddComponent<UISprite>();
+		adviser.SpriteAll = new GameObject("SpriteAll");
+		adviser.AnimationCtrl = new GameObject("AnimationCtrl").AddComponent<UIAnimationCtrl>();
+		adviser.MoreText = new GameObject("MoreText");
+		adviser.Marker = new GameObject("Marker").AddComponent<UISprite>();
+		adviser.Heidi = new GameObject("Heidi");
+		guide.GuideMM = panel;
+		ErrorSpy errors = ErrorSpy.Start();
+		try
+		{
+			// the layer comes up with the city: entering it starts the guide
+			layer.SetActive(true);
+			Client.Pump(() => panel.activeSelf && adviser.Des.text == "Welcome aboard, Commander.");
+			Assert.Equal("Adviser", adviser.title.text);
+			Assert.True(UIGuideMgr.gettype());
+			// a click shows the next page, the next the next step
+			adviser.ClickDown();
+			Assert.Equal("This harbour is yours to build.", adviser.Des.text);
+			adviser.ClickDown();
+			Client.Pump(() => panel.activeSelf && adviser.Des.text == "Upgrade your Carrier Base to open new buildings.");
+			// the last step's click ends the guide, saved as done
+			adviser.ClickDown();
+			Client.Pump(() => !panel.activeSelf);
+			Assert.False(UIGuideMgr.gettype());
+			Assert.True(Game.FreshmanGuideMgr.ifHappendByID(Welcome));
+
+			// the server takes only the steps its guides have
+			GameSendMsg.C2SAddNewGuide(Welcome, 700);
+			Client.Pump(() => errors.Ids.Count > 0);
+		}
+		finally
+		{
+			errors.Stop();
+			UnityEngine.Object.DestroyImmediate(layer);
+			UnityEngine.Object.DestroyImmediate(panel);
+			UIGuideMgr.Instance = null;
+		}
+		Assert.Equal(7, Assert.Single(errors.Ids));
+	}
+
+	[Fact]
+	public void TheStrategyGuideShowsATopicsEntriesAndItsLinkToAnother()
+	{
+		Client.LogIn();
+		// the detail pane's line, as the StrategyDetailLabel prefab holds it
+		StandIn.RegisterPrefab("Prefabs/Strategy/StrategyDetailLabel", () =>
+		{
+			GameObject line = new GameObject("StrategyDetailLabel");
+			line.AddComponent<UILabel>();
+			line.AddComponent<BoxCollider>();
+			line.AddComponent<StrategyDetailLabel>();
+			return line;
+		});
+		GameObject pane = new GameObject("StrategyDetails");
+		pane.AddComponent<UIScrollView>();
+		StrategyDetailsMgr details = pane.AddComponent<StrategyDetailsMgr>();
+		details.DetailsNameLabel = new GameObject("DetailsNameLabel").AddComponent<UILabel>();
+		details.DetailTable = new GameObject("DetailTable").AddComponent<UITable>();
+		details.DetailTable.transform.parent = pane.transform;
+		try
+		{
+			details.Init();
+			Assert.Equal(ExlDataMgr.GetText(4000), details.DetailsNameLabel.text);
+
+			// topic 1 (StrategyID.tsv): its heading, its text and the link to topic 2
+			details.ShowTheDetail(1, ExlField_StrategyId.GetStrategyName(1));
+			StandIn.Step(0f);
+			Assert.Equal("Building", details.DetailsNameLabel.text);
+			StrategyDetailLabel[] lines = details.DetailTable.GetComponentsInChildren<StrategyDetailLabel>();
+			Assert.Equal(new[] { "Upgrading", "Each building gets stronger with its level; the Carrier Base sets the highest level the others can reach.\n", "[u]See how fleets sail out.[/u]\n\n" },
+				Array.ConvertAll(lines, l => l.GetComponent<UILabel>().text));
+			StrategyDetailLabel link = Array.Find(lines, l => l.isInterLink);
+			Assert.Equal(2, link.LinkID);
+
+			details.ShowTheDetail(link.LinkID, ExlField_StrategyId.GetStrategyName(link.LinkID));
+			StandIn.Step(0f);
+			Assert.Equal("Fleets", details.DetailsNameLabel.text);
+			Assert.Equal(2, details.DetailTable.GetComponentsInChildren<StrategyDetailLabel>().Length);
+		}
+		finally
+		{
+			UnityEngine.Object.DestroyImmediate(pane);
+		}
 	}
 
 	[Fact]
@@ -395,9 +647,12 @@ public class AccountJobsTests
 	[Fact]
 	public void CountdownsAndAmountsAreFormattedForTheScreens()
 	{
+		Client.LogIn();
 		Assert.Equal("02:05", 125.ToMinuteSecondString());
 		Assert.Equal("01:02:05", 3725.ToMinuteSecondString());
 		Assert.Equal("24:00:00", 86400.ToDayHourMinuteSecondString());
+		// over a day: the day mark from Translation 1211132
+		Assert.Equal("1d 01:00:05", 90005.ToDayHourMinuteSecondString());
 		Assert.Equal("01:02:05", 3725.ToSmartTimeFormatString());
 		Assert.Equal("70/01/02 01:00:00", 90000.ToTimeFormatString());
 		Assert.Equal("1970-01-02 00:00", Game.FormatTime(86400000, "yyyy-MM-dd HH:mm"));
@@ -412,30 +667,71 @@ public class AccountJobsTests
 	}
 
 	[Fact]
-	public void AServerGmCommandIsSentAndRunsNothing()
+	public void GmCommandsChangeWhatTheServerKeepsAndRefuseWhatIsNotANumber()
 	{
+		const int OilPack = 20001;
+		const int Battleship = 1;
 		Client.LogIn();
 		Game game = Game.Instance;
 		long gold = game.ClientRoleInfo.gold;
-		bool goldUpdated = false;
-		long serverTime = 0;
-		Game.OnGoldUpdate onGold = () => goldUpdated = true;
-		Game.OnS2CGetServerTimes_bw onTime = t => serverTime = t;
-		game.GoldUpdate += onGold;
-		game.ServerTimes += onTime;
+		int packs = Game.ItemsMgr.ItemOwnCount(OilPack);
+		int ships = Game.BarrackMgr.GetShipNumById(Battleship);
+		ErrorSpy errors = ErrorSpy.Start();
 		try
 		{
-			GMCommon.Execute("addgold  1000");
-			// the session goes on: the next request is answered
-			GameSendMsg.GetServerTime_bw(DateTime.UtcNow.Ticks);
-			Client.Pump(() => serverTime != 0);
+			// the console's "!command" lines, as ChatWindow hands them to GMCommon
+			GMCommon.Execute("addgold 250");
+			Client.Pump(() => game.ClientRoleInfo.gold == gold + 250);
+			GMCommon.Execute("getitem " + OilPack + " 2");
+			Client.Pump(() => Game.ItemsMgr.ItemOwnCount(OilPack) == packs + 2);
+			GMCommon.Execute("addu " + Battleship + " 3");
+			Client.Pump(() => Game.BarrackMgr.GetShipNumById(Battleship) == ships + 3);
+			int wounded = Game.HospitalMgr.WoundNum;
+			long loyalty = game.ClientRoleInfo.loyalty;
+			GMCommon.Execute("addwound " + Battleship + " 2");
+			Client.Pump(() => Game.HospitalMgr.WoundNum == wounded + 2);
+			GMCommon.Execute("addloyalty 40");
+			Client.Pump(() => game.ClientRoleInfo.loyalty == loyalty + 40);
+
+			GMCommon.Execute("addgold lots");
+			Client.Pump(() => errors.Ids.Count > 0);
 		}
 		finally
 		{
-			game.GoldUpdate -= onGold;
-			game.ServerTimes -= onTime;
+			errors.Stop();
 		}
-		Assert.False(goldUpdated);
-		Assert.Equal(gold, game.ClientRoleInfo.gold);
+		Assert.Equal(1, Assert.Single(errors.Ids));
+		Assert.Equal(gold + 250, game.ClientRoleInfo.gold);
+	}
+}
+
+/// <summary>
+/// Stands between the socket and the client's dispatcher while a test runs, noting the ids of the
+/// refusals (S2C_ERROR_CODE) the server sends; every message still goes on to the dispatcher.
+/// </summary>
+public class ErrorSpy : IGameProcess_bw
+{
+	public System.Collections.Generic.List<int> Ids = new System.Collections.Generic.List<int>();
+	private readonly GameProcessMsg _dispatcher = new GameProcessMsg();
+
+	public static ErrorSpy Start()
+	{
+		ErrorSpy spy = new ErrorSpy();
+		Game.ClientNetWork.SetGameProcessMsgHandle(spy);
+		return spy;
+	}
+
+	public void Stop()
+	{
+		Game.ClientNetWork.SetGameProcessMsgHandle(_dispatcher);
+	}
+
+	public void GameMessageProcess(MessageStruct msg)
+	{
+		if (msg.action == S2C_ActionEnumEnum.S2C_ERROR_CODE)
+		{
+			Ids.Add(ProtoBuf.Serializer.Deserialize<S2CMessage>(new System.IO.MemoryStream(msg.data)).msg_id);
+		}
+		_dispatcher.GameMessageProcess(msg);
 	}
 }

@@ -1,5 +1,6 @@
 // Stand-in for the game server: its one in-memory world (accounts made on first login by device
-// code, a role per server with its city) and the answer to each request the client sends.
+// code or by user name and password, a role per server with its city) and the answer to each request
+// the client sends.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -13,6 +14,8 @@ namespace GameServerStandIn
 		public long UserId;
 		public string Name;
 		public string Token;
+		// the password of an account made by an account login (auth_type 2); other accounts have none
+		public string Password = "";
 		public int LastServerId;
 		public Dictionary<int, ServerRole> Roles = new Dictionary<int, ServerRole>();
 	}
@@ -34,7 +37,8 @@ namespace GameServerStandIn
 	public partial class ServerWorld
 	{
 		public const string Ip = "127.0.0.1";
-		public const int ServerId = 1;
+		// the first game server's id: SwitchServerList shows a server as "S" + (id - 1000)
+		public const int ServerId = 1001;
 
 		// building types of the new city (BuildingType), one building each, its id = its type
 		private static readonly int[] CityBuildings = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 22, 23, 24, 28, 29, 30, 31, 32, 33, 34, 35 };
@@ -220,9 +224,17 @@ namespace GameServerStandIn
 				account.UserId = ++_nextUserId;
 				account.Name = name;
 				account.LastServerId = ServerId;
+				account.Password = msg.auth_type == 2 ? msg.password : "";
 				_accounts.Add(name, account);
 				NewRole(account, ServerId);
 				GameServer.Log(c, "new account " + account.UserId + " for \"" + name + "\"");
+			}
+			else if (msg.auth_type == 2 && account.Password != msg.password)
+			{
+				S2CLogin refused = new S2CLogin();
+				refused.result = 1;
+				c.Send(S2C_ActionEnumEnum.S2C_LOGIN, refused, "wrong password for \"" + name + "\"");
+				return;
 			}
 			account.Token = "token-" + account.UserId + "-" + Guid.NewGuid().ToString("N").Substring(0, 8);
 			c.Account = account;
@@ -233,7 +245,9 @@ namespace GameServerStandIn
 			reply.token = account.Token;
 			reply.other_id = msg.other_id;
 			reply.auth_type = msg.auth_type;
-			reply.is_bind = 0;
+			int bind;
+			_binds.TryGetValue(account.UserId, out bind);
+			reply.is_bind = bind;
 			reply.last_server_id = account.LastServerId;
 			reply.account = account.Name;
 			reply.servers.AddRange(ServerList());
@@ -297,6 +311,7 @@ namespace GameServerStandIn
 			c.Account = role.Account;
 			c.Role = role;
 			_lastRole = role;
+			role.Language = msg.language;
 
 			// what the city reads, before the enter-game reply that takes the client to it
 			c.Send(S2C_ActionEnumEnum.S2C_MAIN_CITY_INFO, role.City, role.City.building_info.Count + " buildings");
@@ -437,6 +452,12 @@ namespace GameServerStandIn
 			// key -1 marks the loading steps (LoadingUI), not a guide
 			if (c.Role == null || msg.key == -1)
 			{
+				return;
+			}
+			// a step of the guide (its GuideDetail row; the client sends the last one for the whole guide done)
+			if (ServerTables.Int("GuideDetail", msg.value, "Guide") != msg.key)
+			{
+				Error(c, ErrorNotFound, "guide " + msg.key + " has no step " + msg.value);
 				return;
 			}
 			foreach (PBIntKeyValue step in c.Role.Guide.entry)
