@@ -21,6 +21,12 @@ namespace GameStart
 
 		public const string TipBox = "Prefabs/TipBox/TipBox";
 
+		public const string ErrorBox = "Prefabs/TipBox/ErrorBox";
+
+		public const string ErrorTipMild = "Prefabs/TipBox/ErrorTipMild";
+
+		public const string WorldSearchUI = "Prefabs/WorldUI/WorldSearchUI";
+
 		public const string DJHuode = "Cartoon/Daojuhuode/DJ_huode";
 
 		public const string ItemEffects = "Prefabs/Items/ItemEffects";
@@ -43,6 +49,9 @@ namespace GameStart
 			StandIn.RegisterPrefab(GetResourceNumEffect, BuildGetResourceNumEffect);
 			StandIn.RegisterPrefab(GetResNumItem, BuildGetResNumItem);
 			StandIn.RegisterPrefab(TipBox, BuildTipBox);
+			StandIn.RegisterPrefab(ErrorBox, BuildErrorBox);
+			StandIn.RegisterPrefab(ErrorTipMild, BuildErrorTipMild);
+			StandIn.RegisterPrefab(WorldSearchUI, BuildWorldSearchUI);
 			StandIn.RegisterPrefab(DJHuode, BuildDJHuode);
 			StandIn.RegisterPrefab(ItemEffects, BuildItemEffects);
 		}
@@ -227,6 +236,44 @@ namespace GameStart
 			Stopped(box.AddComponent<TweenTransform>());
 			tips._bgSprite = Build.Child<UITexture>(box, "Bg");
 			tips._text = Build.Child<UILabel>(box, "Label");
+			return Build.Serialized(root);
+		}
+
+		// The box of a refusal that waits for a tap (ErrorBox.InitErrorBox): ErrorBox on its panel, with the text, the
+		// panel behind it and the tween that opens and closes it.
+		private static GameObject BuildErrorBox()
+		{
+			return ErrorPopUp("ErrorBox");
+		}
+
+		// The same box in its mild form (ErrorBox.InitErrorBoxMild), that closes on its own.
+		private static GameObject BuildErrorTipMild()
+		{
+			return ErrorPopUp("ErrorTipMild");
+		}
+
+		private static GameObject ErrorPopUp(string name)
+		{
+			GameObject root = new GameObject(name);
+			root.layer = Build.UILayer;
+			root.AddComponent<UIPanel>();
+			ErrorBox box = root.AddComponent<ErrorBox>();
+			Stopped(root.AddComponent<TweenScale>());
+			box.ErrorLab = Build.Child<UILabel>(root, "ErrorLab");
+			box.BackPanel = Build.Child<UIPanel>(root, "BackPanel");
+			return Build.Serialized(root);
+		}
+
+		// The world search window (WorldUIMain.OnSearch): the two coordinates and the label of its button.
+		private static GameObject BuildWorldSearchUI()
+		{
+			GameObject root = new GameObject("WorldSearchUI");
+			root.layer = Build.UILayer;
+			root.AddComponent<UIPanel>();
+			WorldSearchUI search = root.AddComponent<WorldSearchUI>();
+			search.xInput = Input(root, "xInput");
+			search.yInput = Input(root, "yInput");
+			search.BtnLabel = Build.Child<UILabel>(root, "BtnLabel");
 			return Build.Serialized(root);
 		}
 

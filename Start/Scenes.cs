@@ -60,8 +60,8 @@ namespace GameStart
 			Build.Serialized(loading.gameObject);
 		}
 
-		// The city: the world roots of WorldInit, the city cameras of CityMainBackgroupMgr, and "UI Root/UICamera" with
-		// the main UI (WorldMainUIObj) and UIMainMgr.
+		// The city: the world roots of WorldInit with the map's followers, the city cameras of CityMainBackgroupMgr,
+		// CityMainManager, and "UI Root/UICamera" with the main UI (WorldMainUIObj), UIMainMgr and UIGuideMgr.
 		public static void BuildCity()
 		{
 			GameObject sceneRoot = new GameObject("Scene Root");
@@ -71,7 +71,13 @@ namespace GameStart
 			world.obj_f1 = Build.Child(world.gameObject, "obj_f1");
 			world.obj_f2 = Build.Child(world.gameObject, "obj_f2");
 			// the world map's logic, awake from the start (World.Instance), whether the world is shown or not
-			Build.Child<World>(world.gameObject, "World");
+			World map = Build.Child<World>(world.gameObject, "World");
+			// the far layer that follows the map's moves, and the sea tiles that follow the water camera
+			world.WorldUpdatePosByTarget = world.obj_f1.AddComponent<UpdateWorldPosByTarget>();
+			world.WorldUpdatePosByTarget._Target = map.transform;
+			world.WorldUpdateWaterControl = Build.Child<UpdateWaterControl>(world.gameObject, "Water");
+			world.WorldUpdateWaterControl.WaterCamera = Build.Child<Camera>(world.gameObject, "WaterCamera");
+			world.WorldUpdateWaterControl.WaterCamera.orthographic = true;
 			Build.Serialized(world.gameObject);
 
 			CityMainBackgroupMgr background = Build.Child<CityMainBackgroupMgr>(sceneRoot, "CityBackground");
@@ -83,9 +89,21 @@ namespace GameStart
 			background.CityWaterCamera.cullingMask = ~(1 << Build.UILayer);
 			Build.Serialized(background.gameObject);
 
+			// the city's buildings by land (CityMainManager.Instance), the in-view judge and the zoom of the city camera
+			CityMainManager city = Build.Child<CityMainManager>(sceneRoot, "CityMainManager");
+			city._JudgeIfInViewCtrl = Build.Child<JudgeIfInViewCtrl>(city.gameObject, "JudgeIfInViewCtrl");
+			city.ScaleCameraView = Build.Child<UIDragScaleCameraView>(city.gameObject, "ScaleCameraView");
+			city.ScaleCameraView.target = background.transform;
+			Build.Serialized(city.gameObject);
+
 			GameObject camera = Build.UIRoot();
 			Build.Place(camera, Prefabs.WorldMainUIObj);
 			Build.Serialized(Build.Child<UIMainMgr>(camera, "UIMainMgr").gameObject);
+			// the tutorial's manager (UIGuideMgr.Instance) with its two boxes, closed
+			UIGuideMgr guide = Build.Child<UIGuideMgr>(camera, "UIGuideMgr");
+			guide.Box = Build.Child(guide.gameObject, "Box");
+			guide.Box2 = Build.Child(guide.gameObject, "Box2");
+			Build.Serialized(guide.gameObject);
 			// the switcher between the city's and the world's panels (WorldUIMain.OnSceneChange)
 			Build.Child<WorldBattleManager>(sceneRoot, "WorldBattleManager");
 		}

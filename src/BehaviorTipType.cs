@@ -1,4 +1,4 @@
 public enum BehaviorTipType
 {
-	LimitLev
+	LimitLev = -128006
 }

@@ -1,6 +1,6 @@
 public enum CommonMessageEnum
 {
-	DebrisCantRepair,
-	ResOptCantResOpt,
-	SelfChoose
+	DebrisCantRepair = -128001,
+	ResOptCantResOpt = -128002,
+	SelfChoose = -128003
 }

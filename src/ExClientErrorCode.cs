@@ -1,4 +1,4 @@
 public static class ExClientErrorCode
 {
-	public const int GOLD_IS_NOT_ENOUGH = 0;
+	public const int GOLD_IS_NOT_ENOUGH = -10100;
 }

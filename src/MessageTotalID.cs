@@ -1,4 +1,4 @@
 public enum MessageTotalID
 {
-	OPEN_UI_MESSAGE_WORLD_TIP
+	OPEN_UI_MESSAGE_WORLD_TIP = 71
 }

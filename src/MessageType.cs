@@ -1,6 +1,6 @@
 public enum MessageType
 {
-	MsgVipStart,
-	MsgVipEnd,
-	NOT_ENOUGH_MONEY_1
+	MsgVipStart = 2101,
+	MsgVipEnd = 2102,
+	NOT_ENOUGH_MONEY_1 = -10100
 }

@@ -1,4 +1,4 @@
 public enum PopMessageType
 {
-	GoldShortage
+	GoldShortage = -10100
 }

@@ -1,5 +1,5 @@
 public enum TipStringInfo
 {
-	AllianceCannotEmpty,
-	AllianceCreateJoinSendRequestTip
+	AllianceCannotEmpty = -128004,
+	AllianceCreateJoinSendRequestTip = -128005
 }

@@ -1,0 +1,201 @@
+using System;
+using System.Collections.Generic;
+using net_pb;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// The city scene holds what the city's code reads (CityMainManager, UIGuideMgr, the world's followers), and every
+/// refusal, the server's or the client's own, reaches the box the player reads.
+/// </summary>
+public class CitySceneTests
+{
+	// BuildingType of a building the new city has at level 1, on the land of its number
+	const int Radar = 4;
+
+	static S2CBuildingInfo Land(int landId)
+	{
+		return Game.CityMgr.MainCityInfo.building_info.Find(b => b.id == landId);
+	}
+
+	/// <summary>The refusal box under the UI camera (ErrorBox.InitErrorBox), if one is open.</summary>
+	static ErrorBox Box()
+	{
+		ErrorBox[] boxes = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentsInChildren<ErrorBox>();
+		return boxes.Length > 0 ? boxes[0] : null;
+	}
+
+	/// <summary>The text of the Cue row of an id, as MessageTotalMgr shows it.</summary>
+	static string CueText(int id)
+	{
+		ExlRow row = ExlDataMgr.Cue.GetRowById(id);
+		Assert.NotNull(row);
+		return ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Cue.CueText).ToString());
+	}
+
+	/// <summary>Does what refuses, pumps until the box shows the text of the id, and closes the box as its tap does.</summary>
+	static void Refused(Action refuse, int id)
+	{
+		string text = CueText(id);
+		Assert.False(string.IsNullOrEmpty(text));
+		refuse();
+		Client.Pump(() => Box() != null && Box().gameObject.activeInHierarchy && Box().ErrorLab.text == text);
+		ErrorBox box = Box();
+		box.ClickOther();
+		Client.Pump(() => box == null || !box.gameObject.activeInHierarchy || Box() == null);
+	}
+
+	[Fact]
+	public void Job4_Job6_AGoldUpgradeAndTheFreeFinishOfABuildingQueueGoFromTheCity()
+	{
+		Client.LogIn();
+		Assert.NotNull(CityMainManager.Instance);
+		Game game = Game.Instance;
+
+		// the gold upgrade (opt_type QueueType.BUILD): the city view moves to the building, the next level at once
+		int level = Land(Radar).level;
+		long gold = game.ClientRoleInfo.gold;
+		C2SUpgrade upgrade = new C2SUpgrade();
+		upgrade.land_id = Radar;
+		upgrade.opt_type = (int)QueueType.BUILD;
+		Assert.True(GameSendMsg.SendC2SUpgrade(upgrade));
+		Client.Pump(() => Land(Radar).level == level + 1);
+		Client.Settle();
+		Assert.Equal(gold - 10 * (level + 1), game.ClientRoleInfo.gold);
+
+		// an upgrade in time, an item's speed-up of its queue, then its free finish
+		level = Land(Radar).level;
+		PBQueueTimeInfo queue = null;
+		QueueTimeType finished = QueueTimeType.QUEUE_NULL;
+		Game.OnS2CQueueTimeUpdate onQueue = q => { if (q.type == (int)QueueTimeType.QUEUE_BUILDING) queue = q; };
+		Game.OnQueueTimeFinish onFinish = t => { if (t == QueueTimeType.QUEUE_BUILDING) finished = t; };
+		game.QueueTimeUpdate += onQueue;
+		game.QueueTimeFinish += onFinish;
+		try
+		{
+			upgrade = new C2SUpgrade();
+			upgrade.land_id = Radar;
+			upgrade.opt_type = (int)E_UPGRADE_OPT_TYPE.E_UPGRADE_OPT_TYPE_UPGRADE;
+			GameSendMsg.SendC2SUpgrade(upgrade);
+			Client.Pump(() => queue != null);
+			int endTime = queue.endTime;
+			PBQueueTimeInfo started = queue;
+			queue = null;
+			Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(1, started.type, started.index, 1, "0", 1));
+			Client.Pump(() => queue != null);
+			Assert.Equal(endTime - 60, queue.endTime);
+
+			Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(2, queue.type, queue.index, 0, "0", 1));
+			Client.Pump(() => finished == QueueTimeType.QUEUE_BUILDING && Land(Radar).level == level + 1);
+		}
+		finally
+		{
+			game.QueueTimeUpdate -= onQueue;
+			game.QueueTimeFinish -= onFinish;
+		}
+		Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BUILDING));
+	}
+
+	[Fact]
+	public void Job53_Job57_EnteringTheWorldInTheTutorialAsksForThePiratesAroundTheCity()
+	{
+		Client.LogIn();
+		Assert.NotNull(UIGuideMgr.Instance);
+		Game.PirateMgr.PirateList = new List<PBPoint>();
+		// a tutorial step is showing (UIGuideMgr.settype, as FreshmanGuideMgr starts one)
+		UIGuideMgr.Instance.settype(true);
+		try
+		{
+			WorldUIMain.Instance.OnSceneChange();
+			Client.Pump(() => Game.PirateMgr.PirateList.Count > 0);
+			WorldUIMain.Instance.OnSceneChange();
+			Client.Settle();
+		}
+		finally
+		{
+			UIGuideMgr.Instance.settype(false);
+		}
+		Assert.False(WorldUIMain.Instance.isInWorld);
+		// the first ring asked for: bases 6 tiles from the city
+		PBPoint city = Game.Instance.ClientRoleInfo.point;
+		Assert.All(Game.PirateMgr.PirateList, p => Assert.Equal(6, Math.Max(Math.Abs(p.x - city.x), Math.Abs(p.y - city.y))));
+	}
+
+	[Fact]
+	public void Job48_ASearchJumpMovesTheMapToThePointAndClosesItsWindow()
+	{
+		Client.LogIn();
+		WorldUIMain.Instance.SendMessage("OnSearch");
+		WorldSearchUI search = WorldUIMain.Instance.GetComponentInChildren<WorldSearchUI>();
+		Assert.NotNull(search);
+		try
+		{
+			// the window's own refusals: not a number, out of the map
+			search.xInput.value = "x";
+			search.yInput.value = "1";
+			Refused(() => search.SendMessage("OnGoto"), -127015);
+			search.xInput.value = "0";
+			Refused(() => search.SendMessage("OnGoto"), -127016);
+			Assert.True(search.gameObject.activeSelf);
+
+			search.xInput.value = "300";
+			search.yInput.value = "400";
+			search.SendMessage("OnGoto");
+			Client.Settle();
+			Assert.False(search.gameObject.activeSelf);
+			Assert.True(WorldUIMain.Instance.isInWorld);
+			WorldUnit unit = World.TransformViewUnitToUnit(300, 400);
+			Assert.Equal(unit.x, World.Instance.GetCurrentUnitX());
+			Assert.Equal(unit.y, World.Instance.GetCurrentUnitY());
+		}
+		finally
+		{
+			if (WorldUIMain.Instance.isInWorld)
+			{
+				WorldUIMain.Instance.OnSceneChange();
+			}
+			Client.Settle();
+		}
+	}
+
+	[Fact]
+	public void Refusals_OfEachFeatureShowTheirCueText()
+	{
+		Client.LogIn();
+		// items: an item the player has none of
+		Refused(() => GameSendMsg.C2SItemUSe(999999), 4);
+		// alliance: no such alliance to join
+		Refused(() => GameSendMsg.C2SAllianceJoin(-1), 1);
+	}
+
+	[Fact]
+	public void EveryIdTheClientPushesHasItsCueRow()
+	{
+		Client.LogIn();
+		// the ids written in src (PushMessage(-127015...)), the enums that name ids, and the server's refusal ids
+		string src = System.IO.Path.Combine(StandInRoot(), "src");
+		List<int> ids = new List<int> { -10100, 1, 2, 3, 4, 5, 6, 7 };
+		foreach (string file in System.IO.Directory.GetFiles(src, "*.cs", System.IO.SearchOption.AllDirectories))
+		{
+			foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(System.IO.File.ReadAllText(file), @"PushMessage\((-?\d+)[,)]"))
+			{
+				ids.Add(int.Parse(m.Groups[1].Value));
+			}
+		}
+		foreach (Type e in new Type[] { typeof(MessageTotalMgr.TipMessageTotal), typeof(MessageTotalMgr.MessagePushType), typeof(Message.MsgID), typeof(PopMessageType), typeof(MessageType), typeof(MessageTotalID), typeof(CommonMessageEnum), typeof(TipStringInfo), typeof(BehaviorTipType) })
+		{
+			foreach (object v in Enum.GetValues(e))
+			{
+				ids.Add((int)v);
+			}
+		}
+		ids.Add(ExClientErrorCode.GOLD_IS_NOT_ENOUGH);
+		Assert.Contains(-127015, ids);
+		Assert.All(ids, id => Assert.True(ExlDataMgr.Cue.GetRowById(id) != null, "no Cue row " + id));
+	}
+
+	static string StandInRoot([System.Runtime.CompilerServices.CallerFilePath] string file = "")
+	{
+		return System.IO.Path.GetFullPath(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(file), ".."));
+	}
+}
