@@ -60,8 +60,9 @@ namespace GameStart
 			Build.Serialized(loading.gameObject);
 		}
 
-		// The city: the world roots of WorldInit with the map's followers, the city cameras of CityMainBackgroupMgr,
-		// CityMainManager, and "UI Root/UICamera" with the main UI (WorldMainUIObj), UIMainMgr and UIGuideMgr.
+		// The city: the world roots of WorldInit with the map's followers, the city cameras and drag area of
+		// CityMainBackgroupMgr, ScreenEffectCtrl, CityMainManager, and "UI Root/UICamera" with the main UI
+		// (WorldMainUIObj), UIMainMgr and UIGuideMgr.
 		public static void BuildCity()
 		{
 			GameObject sceneRoot = new GameObject("Scene Root");
@@ -87,7 +88,11 @@ namespace GameStart
 			background.CityWaterCamera = Build.Child<Camera>(sceneRoot, "CityWaterCamera");
 			background.CityWaterCamera.orthographic = true;
 			background.CityWaterCamera.cullingMask = ~(1 << Build.UILayer);
+			// the area the city is dragged over, whose height the tutorial sets (SetBoxHeight)
+			background.gameObject.AddComponent<BoxCollider>().size = new Vector3(600, 440, 0);
 			Build.Serialized(background.gameObject);
+			// the grey of the city and the UI that the tutorial switches (ScreenEffectCtrl.Instance)
+			Build.Child<ScreenEffectCtrl>(sceneRoot, "ScreenEffectCtrl");
 
 			// the city's buildings by land (CityMainManager.Instance), the in-view judge and the zoom of the city camera
 			CityMainManager city = Build.Child<CityMainManager>(sceneRoot, "CityMainManager");

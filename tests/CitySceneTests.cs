@@ -122,6 +122,29 @@ public class CitySceneTests
 	}
 
 	[Fact]
+	public void Job57_TheGuidesManagerTakesTheMapToTheResourceTheGuideFinds()
+	{
+		Client.LogIn();
+		S2CRoleCreateRss found = null;
+		Game.OnS2CGetARes handler = info => found = info;
+		Game.Instance.GetARes += handler;
+		try
+		{
+			GameSendMsg.FindResForGuide();
+			Client.Pump(() => found != null);
+		}
+		finally
+		{
+			Game.Instance.GetARes -= handler;
+		}
+		// UIGuideMgr.GetARes: the tile is put on the map, and the map is on it
+		WorldUnit unit = World.TransformLandToUnit(found.rss.point.x, found.rss.point.y);
+		Assert.Equal(unit.x, World.Instance.GetCurrentUnitX());
+		Assert.Equal(unit.y, World.Instance.GetCurrentUnitY());
+		Assert.False(UIGuideMgr.Instance.Box.activeSelf);
+	}
+
+	[Fact]
 	public void Job48_ASearchJumpMovesTheMapToThePointAndClosesItsWindow()
 	{
 		Client.LogIn();
