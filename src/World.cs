@@ -264,7 +264,13 @@ public class World : MonoBehaviour
             }
         }
 
-        if (gameObject.activeInHierarchy && (GetCurrentUnitX() != _DisplayCenterX || GetCurrentUnitY() != _DisplayCenterY))
+        if (WorldUIMain.Instance != null && !WorldUIMain.Instance.isInWorld)
+        {
+            // Out of the world (C2SQuitWorld) what was asked for goes stale: entering it again asks anew.
+            _RequestX = -10000;
+            _RequestY = -10000;
+        }
+        else if (gameObject.activeInHierarchy && (GetCurrentUnitX() != _DisplayCenterX || GetCurrentUnitY() != _DisplayCenterY))
         {
             DisplayWorld();
         }

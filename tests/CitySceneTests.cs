@@ -45,6 +45,27 @@ public class CitySceneTests
 		Client.Pump(() => box == null || !box.gameObject.activeInHierarchy || Box() == null);
 	}
 
+	/// <summary>
+	/// Runs what moves the world map or enters the world, then puts the map back where it was and leaves the world
+	/// as unvisited as it found it (WorldUIMain asks for the king only on the first entry), for the tests that follow.
+	/// </summary>
+	static void KeepingTheMap(Action move)
+	{
+		Vector3 pos = World.Instance.ColliderObj.transform.localPosition;
+		System.Reflection.FieldInfo kingAsked = typeof(WorldUIMain).GetField("SendForKingID", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+		object asked = kingAsked.GetValue(WorldUIMain.Instance);
+		try
+		{
+			move();
+		}
+		finally
+		{
+			World.Instance.GotoPixelPosition(-pos.x, -pos.y);
+			kingAsked.SetValue(WorldUIMain.Instance, asked);
+			Client.Settle();
+		}
+	}
+
 	[Fact]
 	public void Job4_Job6_AGoldUpgradeAndTheFreeFinishOfABuildingQueueGoFromTheCity()
 	{
@@ -106,10 +127,12 @@ public class CitySceneTests
 		UIGuideMgr.Instance.settype(true);
 		try
 		{
-			WorldUIMain.Instance.OnSceneChange();
-			Client.Pump(() => Game.PirateMgr.PirateList.Count > 0);
-			WorldUIMain.Instance.OnSceneChange();
-			Client.Settle();
+			KeepingTheMap(() =>
+			{
+				WorldUIMain.Instance.OnSceneChange();
+				Client.Pump(() => Game.PirateMgr.PirateList.Count > 0);
+				WorldUIMain.Instance.OnSceneChange();
+			});
 		}
 		finally
 		{
@@ -125,22 +148,25 @@ public class CitySceneTests
 	public void Job57_TheGuidesManagerTakesTheMapToTheResourceTheGuideFinds()
 	{
 		Client.LogIn();
-		S2CRoleCreateRss found = null;
-		Game.OnS2CGetARes handler = info => found = info;
-		Game.Instance.GetARes += handler;
-		try
+		KeepingTheMap(() =>
 		{
-			GameSendMsg.FindResForGuide();
-			Client.Pump(() => found != null);
-		}
-		finally
-		{
-			Game.Instance.GetARes -= handler;
-		}
-		// UIGuideMgr.GetARes: the tile is put on the map, and the map is on it
-		WorldUnit unit = World.TransformLandToUnit(found.rss.point.x, found.rss.point.y);
-		Assert.Equal(unit.x, World.Instance.GetCurrentUnitX());
-		Assert.Equal(unit.y, World.Instance.GetCurrentUnitY());
+			S2CRoleCreateRss found = null;
+			Game.OnS2CGetARes handler = info => found = info;
+			Game.Instance.GetARes += handler;
+			try
+			{
+				GameSendMsg.FindResForGuide();
+				Client.Pump(() => found != null);
+			}
+			finally
+			{
+				Game.Instance.GetARes -= handler;
+			}
+			// UIGuideMgr.GetARes: the tile is put on the map, and the map is on it
+			WorldUnit unit = World.TransformLandToUnit(found.rss.point.x, found.rss.point.y);
+			Assert.Equal(unit.x, World.Instance.GetCurrentUnitX());
+			Assert.Equal(unit.y, World.Instance.GetCurrentUnitY());
+		});
 		Assert.False(UIGuideMgr.Instance.Box.activeSelf);
 	}
 
@@ -151,35 +177,38 @@ public class CitySceneTests
 		WorldUIMain.Instance.SendMessage("OnSearch");
 		WorldSearchUI search = WorldUIMain.Instance.GetComponentInChildren<WorldSearchUI>();
 		Assert.NotNull(search);
-		try
+		KeepingTheMap(() =>
 		{
-			// the window's own refusals: not a number, out of the map
-			search.xInput.value = "x";
-			search.yInput.value = "1";
-			Refused(() => search.SendMessage("OnGoto"), -127015);
-			search.xInput.value = "0";
-			Refused(() => search.SendMessage("OnGoto"), -127016);
-			Assert.True(search.gameObject.activeSelf);
-
-			search.xInput.value = "300";
-			search.yInput.value = "400";
-			search.SendMessage("OnGoto");
-			Client.Settle();
-			Assert.False(search.gameObject.activeSelf);
-			Assert.True(WorldUIMain.Instance.isInWorld);
-			WorldUnit unit = World.TransformViewUnitToUnit(300, 400);
-			Assert.Equal(unit.x, World.Instance.GetCurrentUnitX());
-			Assert.Equal(unit.y, World.Instance.GetCurrentUnitY());
-		}
-		finally
-		{
-			if (WorldUIMain.Instance.isInWorld)
+			try
 			{
-				WorldUIMain.Instance.OnSceneChange();
+				// the window's own refusals: not a number, out of the map
+				search.xInput.value = "x";
+				search.yInput.value = "1";
+				Refused(() => search.SendMessage("OnGoto"), -127015);
+				search.xInput.value = "0";
+				Refused(() => search.SendMessage("OnGoto"), -127016);
+				Assert.True(search.gameObject.activeSelf);
+
+				search.xInput.value = "300";
+				search.yInput.value = "400";
+				search.SendMessage("OnGoto");
+				Client.Settle();
+				Assert.False(search.gameObject.activeSelf);
+				Assert.True(WorldUIMain.Instance.isInWorld);
+				WorldUnit unit = World.TransformViewUnitToUnit(300, 400);
+				Assert.Equal(unit.x, World.Instance.GetCurrentUnitX());
+				Assert.Equal(unit.y, World.Instance.GetCurrentUnitY());
 			}
-			Client.Settle();
-		}
+			finally
+			{
+				if (WorldUIMain.Instance.isInWorld)
+				{
+					WorldUIMain.Instance.OnSceneChange();
+				}
+			}
+		});
 	}
+
 
 	[Fact]
 	public void Refusals_OfEachFeatureShowTheirCueText()
