@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using net_pb;
 using UnityEngine;
+using GameServerStandIn;
 using Xunit;
 
 /// <summary>
@@ -210,10 +211,38 @@ public class CitySceneTests
 	}
 
 
+	/// <summary>Runs a request while the server holds the role with no gold (the client still shows what it had).</summary>
+	static void WithNoGoldOnTheServer(Action send)
+	{
+		System.Collections.IDictionary roles = (System.Collections.IDictionary)typeof(ServerWorld).GetField("_roles", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Client.Server.World);
+		ServerRole role = (ServerRole)roles[Game.Instance.ClientRoleInfo.role_id];
+		var gold = role.Info.gold;
+		role.Info.gold = 0;
+		try
+		{
+			send();
+		}
+		finally
+		{
+			role.Info.gold = gold;
+		}
+	}
+
 	[Fact]
 	public void Refusals_OfEachFeatureShowTheirCueText()
 	{
 		Client.LogIn();
+		// city: a gold upgrade without the gold, the building stays as it was
+		int level = Land(Radar).level;
+		C2SUpgrade upgrade = new C2SUpgrade();
+		upgrade.land_id = Radar;
+		upgrade.opt_type = (int)QueueType.BUILD;
+		WithNoGoldOnTheServer(() => Refused(() => GameSendMsg.SendC2SUpgrade(upgrade), -10100));
+		Assert.Equal(level, Land(Radar).level);
+		// carriers: a carrier bought without the gold
+		int carriers = Game.CVMgr.CVInfoList.Count;
+		WithNoGoldOnTheServer(() => Refused(() => GameSendMsg.C2SBuyCV(101), -10100));
+		Assert.Equal(carriers, Game.CVMgr.CVInfoList.Count);
 		// items: an item the player has none of
 		Refused(() => GameSendMsg.C2SItemUSe(999999), 4);
 		// alliance: no such alliance to join
