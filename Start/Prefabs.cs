@@ -140,7 +140,7 @@ namespace GameStart
 		}
 
 		// The city's main UI: WorldUIMain with the bars, panels, lights and anchors that its Awake, OnEnable, Start and
-		// OnSceneChange read, and the bottom bar (WorldBottomCity) with what its OnEnable refreshes.
+		// OnSceneChange read, and the bottom bar (WorldBottomCity) with what its OnEnable refreshes and its quest bar.
 		private static GameObject BuildWorldMainUIObj()
 		{
 			GameObject root = new GameObject("WorldMainUIObj");
@@ -183,6 +183,7 @@ namespace GameStart
 			bottom.QuestAcceptSpr = Build.Child(bottom.gameObject, "QuestAcceptSpr");
 			bottom.QuestCountLab = Build.Child<UILabel>(bottom.QuestAcceptSpr, "QuestCountLab");
 			bottom.AjustQuest = Build.Child(bottom.gameObject, "AjustQuest");
+			QuestBar(bottom.AjustQuest);
 			bottom.WorldPosition = Build.Child(bottom.gameObject, "WorldPosition");
 			bottom.WorldPositionLabX = Build.Child<UILabel>(bottom.WorldPosition, "WorldPositionLabX");
 			bottom.WorldPositionLabY = Build.Child<UILabel>(bottom.WorldPosition, "WorldPositionLabY");
@@ -191,6 +192,28 @@ namespace GameStart
 			bottom.DisPosition = Build.Child(bottom.gameObject, "DisPosition");
 			bottom.DisLabel = Build.Child<UILabel>(bottom.DisPosition, "DisLabel");
 			return Build.Serialized(root);
+		}
+
+		// The quest bar of the bottom bar (AjustQuest.Instance): the recommended quest's text and box, its finger, the
+		// marks and colours of a quest to collect, and the tweens that flip it.
+		private static void QuestBar(GameObject bar)
+		{
+			AjustQuest quest = bar.AddComponent<AjustQuest>();
+			quest.ScaleObj = Build.Child(bar, "ScaleObj");
+			quest.Ts = Stopped(quest.ScaleObj.AddComponent<TweenScale>());
+			quest.AllTs = Stopped(bar.AddComponent<TweenScale>());
+			quest.QuestLab = Build.Child<UILabel>(quest.ScaleObj, "QuestLab");
+			quest.QuestBox = bar.AddComponent<BoxCollider>();
+			quest.ThisFinger = Build.Child(bar, "ThisFinger");
+			quest.Effect = Build.Child(bar, "Effect");
+			quest.EffectScale = Build.Child(quest.Effect, "EffectScale");
+			quest.QuestEffect = Build.Hidden(bar, "QuestEffect");
+			quest.LiziEffect = Build.Hidden(bar, "LiziEffect");
+			quest.Collection = Build.Child(quest.ScaleObj, "Collection");
+			quest.ExclamationMark = Build.Child(quest.ScaleObj, "ExclamationMark");
+			quest.TanHaoBack = Build.Child<UISprite>(quest.ScaleObj, "TanHaoBack");
+			quest.Tao = Build.Child<UISprite>(quest.ScaleObj, "Tao");
+			quest.BackEffect = Build.Child<UISprite>(quest.ScaleObj, "BackEffect");
 		}
 
 		// The resource gain numbers of GetResourceNumEffect.Instance: the parents and fly points its code reads.
