@@ -250,6 +250,21 @@ public class CitySceneTests
 	}
 
 	[Fact]
+	public void Job58_TipsOfEachPriorityGoThroughMessageTotalMgr()
+	{
+		Client.LogIn();
+		// a notice-priority row reads the city's stronghold (CityMainManager) and shows nothing
+		Singleton<MessageTotalMgr>.Instance.PushMessage(160);
+		// a mild one names its quest from the quest's row, in the box that closes on its own
+		const int quest = 20010102;
+		string name = ExlDataMgr.GetTranslation((string)ExlDataMgr.EmpireQuest.GetRowById(quest).GetRowField(ExlField_EmpireQuest.EmpireQuestDescription));
+		string text = string.Format(CueText(-11021), name);
+		Singleton<MessageTotalMgr>.Instance.PushMessage(-11021, false, quest);
+		Client.Pump(() => Box() != null && Box().ErrorLab.text == text);
+		Client.Pump(() => Box() == null || !Box().gameObject.activeInHierarchy);
+	}
+
+	[Fact]
 	public void EveryIdTheClientPushesHasItsCueRow()
 	{
 		Client.LogIn();
