@@ -42,7 +42,12 @@ public class GameProcessMsg : IGameProcess_bw
 	public GameProcessMsg()
 	{
 		#region 系统, 登录
-		On<S2CMessage>(S2C_ActionEnumEnum.S2C_ERROR_CODE, m => Singleton<MessageTotalMgr>.Instance.PushMessage(m.msg_id, false, m.msg_params.ToArray()));
+		On<S2CMessage>(S2C_ActionEnumEnum.S2C_ERROR_CODE, m =>
+		{
+			// the request is answered: the busy cover its screen opened closes before the refusal shows
+			LittleLoading.Close();
+			Singleton<MessageTotalMgr>.Instance.PushMessage(m.msg_id, false, m.msg_params.ToArray());
+		});
 		On<PBLongKeyValue>(S2C_ActionEnumEnum.S2C_GET_SERVER_TIME_SERVER, m =>
 		{
 			Game.Instance.CInfo.ServerTime.GetServerTimeHandle(m);

@@ -245,8 +245,14 @@ public class CitySceneTests
 		Assert.Equal(carriers, Game.CVMgr.CVInfoList.Count);
 		// items: an item the player has none of
 		Refused(() => GameSendMsg.C2SItemUSe(999999), 4);
-		// alliance: no such alliance to join
-		Refused(() => GameSendMsg.C2SAllianceJoin(-1), 1);
+		// alliance: no such alliance to join, from the join screen that covers itself while it waits
+		Refused(() =>
+		{
+			LittleLoading.Open();
+			GameSendMsg.C2SAllianceJoin(-1);
+		}, 1);
+		LittleLoading cover = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<LittleLoading>(true);
+		Assert.False(cover.gameObject.activeSelf);
 	}
 
 	[Fact]
