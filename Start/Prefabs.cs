@@ -21,6 +21,12 @@ namespace GameStart
 
 		public const string TipBox = "Prefabs/TipBox/TipBox";
 
+		public const string ErrorBox = "Prefabs/TipBox/ErrorBox";
+
+		public const string ErrorTipMild = "Prefabs/TipBox/ErrorTipMild";
+
+		public const string WorldSearchUI = "Prefabs/WorldUI/WorldSearchUI";
+
 		public const string DJHuode = "Cartoon/Daojuhuode/DJ_huode";
 
 		public const string ItemEffects = "Prefabs/Items/ItemEffects";
@@ -43,6 +49,9 @@ namespace GameStart
 			StandIn.RegisterPrefab(GetResourceNumEffect, BuildGetResourceNumEffect);
 			StandIn.RegisterPrefab(GetResNumItem, BuildGetResNumItem);
 			StandIn.RegisterPrefab(TipBox, BuildTipBox);
+			StandIn.RegisterPrefab(ErrorBox, BuildErrorBox);
+			StandIn.RegisterPrefab(ErrorTipMild, BuildErrorTipMild);
+			StandIn.RegisterPrefab(WorldSearchUI, BuildWorldSearchUI);
 			StandIn.RegisterPrefab(DJHuode, BuildDJHuode);
 			StandIn.RegisterPrefab(ItemEffects, BuildItemEffects);
 		}
@@ -131,7 +140,7 @@ namespace GameStart
 		}
 
 		// The city's main UI: WorldUIMain with the bars, panels, lights and anchors that its Awake, OnEnable, Start and
-		// OnSceneChange read, and the bottom bar (WorldBottomCity) with what its OnEnable refreshes.
+		// OnSceneChange read, and the bottom bar (WorldBottomCity) with what its OnEnable refreshes and its quest bar.
 		private static GameObject BuildWorldMainUIObj()
 		{
 			GameObject root = new GameObject("WorldMainUIObj");
@@ -174,6 +183,7 @@ namespace GameStart
 			bottom.QuestAcceptSpr = Build.Child(bottom.gameObject, "QuestAcceptSpr");
 			bottom.QuestCountLab = Build.Child<UILabel>(bottom.QuestAcceptSpr, "QuestCountLab");
 			bottom.AjustQuest = Build.Child(bottom.gameObject, "AjustQuest");
+			QuestBar(bottom.AjustQuest);
 			bottom.WorldPosition = Build.Child(bottom.gameObject, "WorldPosition");
 			bottom.WorldPositionLabX = Build.Child<UILabel>(bottom.WorldPosition, "WorldPositionLabX");
 			bottom.WorldPositionLabY = Build.Child<UILabel>(bottom.WorldPosition, "WorldPositionLabY");
@@ -182,6 +192,28 @@ namespace GameStart
 			bottom.DisPosition = Build.Child(bottom.gameObject, "DisPosition");
 			bottom.DisLabel = Build.Child<UILabel>(bottom.DisPosition, "DisLabel");
 			return Build.Serialized(root);
+		}
+
+		// The quest bar of the bottom bar (AjustQuest.Instance): the recommended quest's text and box, its finger, the
+		// marks and colours of a quest to collect, and the tweens that flip it.
+		private static void QuestBar(GameObject bar)
+		{
+			AjustQuest quest = bar.AddComponent<AjustQuest>();
+			quest.ScaleObj = Build.Child(bar, "ScaleObj");
+			quest.Ts = Stopped(quest.ScaleObj.AddComponent<TweenScale>());
+			quest.AllTs = Stopped(bar.AddComponent<TweenScale>());
+			quest.QuestLab = Build.Child<UILabel>(quest.ScaleObj, "QuestLab");
+			quest.QuestBox = bar.AddComponent<BoxCollider>();
+			quest.ThisFinger = Build.Child(bar, "ThisFinger");
+			quest.Effect = Build.Child(bar, "Effect");
+			quest.EffectScale = Build.Child(quest.Effect, "EffectScale");
+			quest.QuestEffect = Build.Hidden(bar, "QuestEffect");
+			quest.LiziEffect = Build.Hidden(bar, "LiziEffect");
+			quest.Collection = Build.Child(quest.ScaleObj, "Collection");
+			quest.ExclamationMark = Build.Child(quest.ScaleObj, "ExclamationMark");
+			quest.TanHaoBack = Build.Child<UISprite>(quest.ScaleObj, "TanHaoBack");
+			quest.Tao = Build.Child<UISprite>(quest.ScaleObj, "Tao");
+			quest.BackEffect = Build.Child<UISprite>(quest.ScaleObj, "BackEffect");
 		}
 
 		// The resource gain numbers of GetResourceNumEffect.Instance: the parents and fly points its code reads.
@@ -227,6 +259,44 @@ namespace GameStart
 			Stopped(box.AddComponent<TweenTransform>());
 			tips._bgSprite = Build.Child<UITexture>(box, "Bg");
 			tips._text = Build.Child<UILabel>(box, "Label");
+			return Build.Serialized(root);
+		}
+
+		// The box of a refusal that waits for a tap (ErrorBox.InitErrorBox): ErrorBox on its panel, with the text, the
+		// panel behind it and the tween that opens and closes it.
+		private static GameObject BuildErrorBox()
+		{
+			return ErrorPopUp("ErrorBox");
+		}
+
+		// The same box in its mild form (ErrorBox.InitErrorBoxMild), that closes on its own.
+		private static GameObject BuildErrorTipMild()
+		{
+			return ErrorPopUp("ErrorTipMild");
+		}
+
+		private static GameObject ErrorPopUp(string name)
+		{
+			GameObject root = new GameObject(name);
+			root.layer = Build.UILayer;
+			root.AddComponent<UIPanel>();
+			ErrorBox box = root.AddComponent<ErrorBox>();
+			Stopped(root.AddComponent<TweenScale>());
+			box.ErrorLab = Build.Child<UILabel>(root, "ErrorLab");
+			box.BackPanel = Build.Child<UIPanel>(root, "BackPanel");
+			return Build.Serialized(root);
+		}
+
+		// The world search window (WorldUIMain.OnSearch): the two coordinates and the label of its button.
+		private static GameObject BuildWorldSearchUI()
+		{
+			GameObject root = new GameObject("WorldSearchUI");
+			root.layer = Build.UILayer;
+			root.AddComponent<UIPanel>();
+			WorldSearchUI search = root.AddComponent<WorldSearchUI>();
+			search.xInput = Input(root, "xInput");
+			search.yInput = Input(root, "yInput");
+			search.BtnLabel = Build.Child<UILabel>(root, "BtnLabel");
 			return Build.Serialized(root);
 		}
 

@@ -1,0 +1,303 @@
+using System;
+using System.Collections.Generic;
+using net_pb;
+using UnityEngine;
+using GameServerStandIn;
+using Xunit;
+
+/// <summary>
+/// The city scene holds what the city's code reads (CityMainManager, UIGuideMgr, the world's followers), and every
+/// refusal, the server's or the client's own, reaches the box the player reads.
+/// </summary>
+public class CitySceneTests
+{
+	// BuildingType of a building the new city has at level 1, on the land of its number
+	const int Radar = 4;
+
+	static S2CBuildingInfo Land(int landId)
+	{
+		return Game.CityMgr.MainCityInfo.building_info.Find(b => b.id == landId);
+	}
+
+	/// <summary>The refusal box under the UI camera (ErrorBox.InitErrorBox), if one is open.</summary>
+	static ErrorBox Box()
+	{
+		ErrorBox[] boxes = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentsInChildren<ErrorBox>();
+		return boxes.Length > 0 ? boxes[0] : null;
+	}
+
+	/// <summary>The text of the Cue row of an id, as MessageTotalMgr shows it.</summary>
+	static string CueText(int id)
+	{
+		ExlRow row = ExlDataMgr.Cue.GetRowById(id);
+		Assert.NotNull(row);
+		return ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Cue.CueText).ToString());
+	}
+
+	/// <summary>Does what refuses, pumps until the box shows the text of the id, and closes the box as its tap does.</summary>
+	static void Refused(Action refuse, int id)
+	{
+		string text = CueText(id);
+		Assert.False(string.IsNullOrEmpty(text));
+		refuse();
+		Client.Pump(() => Box() != null && Box().gameObject.activeInHierarchy && Box().ErrorLab.text == text);
+		ErrorBox box = Box();
+		box.ClickOther();
+		Client.Pump(() => box == null || !box.gameObject.activeInHierarchy || Box() == null);
+	}
+
+	/// <summary>
+	/// Runs what moves the world map or enters the world, then puts the map back where it was and leaves the world
+	/// as unvisited as it found it (WorldUIMain asks for the king only on the first entry), for the tests that follow.
+	/// </summary>
+	static void KeepingTheMap(Action move)
+	{
+		Vector3 pos = World.Instance.ColliderObj.transform.localPosition;
+		System.Reflection.FieldInfo kingAsked = typeof(WorldUIMain).GetField("SendForKingID", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+		object asked = kingAsked.GetValue(WorldUIMain.Instance);
+		try
+		{
+			move();
+		}
+		finally
+		{
+			World.Instance.GotoPixelPosition(-pos.x, -pos.y);
+			kingAsked.SetValue(WorldUIMain.Instance, asked);
+			Client.Settle();
+		}
+	}
+
+	[Fact]
+	public void Job4_Job6_AGoldUpgradeAndTheFreeFinishOfABuildingQueueGoFromTheCity()
+	{
+		Client.LogIn();
+		Assert.NotNull(CityMainManager.Instance);
+		Game game = Game.Instance;
+
+		// the gold upgrade (opt_type QueueType.BUILD): the city view moves to the building, the next level at once
+		int level = Land(Radar).level;
+		long gold = game.ClientRoleInfo.gold;
+		C2SUpgrade upgrade = new C2SUpgrade();
+		upgrade.land_id = Radar;
+		upgrade.opt_type = (int)QueueType.BUILD;
+		Assert.True(GameSendMsg.SendC2SUpgrade(upgrade));
+		Client.Pump(() => Land(Radar).level == level + 1);
+		Client.Settle();
+		Assert.Equal(gold - 10 * (level + 1), game.ClientRoleInfo.gold);
+
+		// an upgrade in time, an item's speed-up of its queue, then its free finish
+		level = Land(Radar).level;
+		PBQueueTimeInfo queue = null;
+		QueueTimeType finished = QueueTimeType.QUEUE_NULL;
+		Game.OnS2CQueueTimeUpdate onQueue = q => { if (q.type == (int)QueueTimeType.QUEUE_BUILDING) queue = q; };
+		Game.OnQueueTimeFinish onFinish = t => { if (t == QueueTimeType.QUEUE_BUILDING) finished = t; };
+		game.QueueTimeUpdate += onQueue;
+		game.QueueTimeFinish += onFinish;
+		try
+		{
+			upgrade = new C2SUpgrade();
+			upgrade.land_id = Radar;
+			upgrade.opt_type = (int)E_UPGRADE_OPT_TYPE.E_UPGRADE_OPT_TYPE_UPGRADE;
+			GameSendMsg.SendC2SUpgrade(upgrade);
+			Client.Pump(() => queue != null);
+			int endTime = queue.endTime;
+			PBQueueTimeInfo started = queue;
+			queue = null;
+			Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(1, started.type, started.index, 1, "0", 1));
+			Client.Pump(() => queue != null);
+			Assert.Equal(endTime - 60, queue.endTime);
+
+			Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(2, queue.type, queue.index, 0, "0", 1));
+			Client.Pump(() => finished == QueueTimeType.QUEUE_BUILDING && Land(Radar).level == level + 1);
+		}
+		finally
+		{
+			game.QueueTimeUpdate -= onQueue;
+			game.QueueTimeFinish -= onFinish;
+		}
+		Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BUILDING));
+	}
+
+	[Fact]
+	public void Job53_Job57_EnteringTheWorldInTheTutorialAsksForThePiratesAroundTheCity()
+	{
+		Client.LogIn();
+		Assert.NotNull(UIGuideMgr.Instance);
+		Game.PirateMgr.PirateList = new List<PBPoint>();
+		// a tutorial step is showing (UIGuideMgr.settype, as FreshmanGuideMgr starts one)
+		UIGuideMgr.Instance.settype(true);
+		try
+		{
+			KeepingTheMap(() =>
+			{
+				WorldUIMain.Instance.OnSceneChange();
+				Client.Pump(() => Game.PirateMgr.PirateList.Count > 0);
+				WorldUIMain.Instance.OnSceneChange();
+			});
+		}
+		finally
+		{
+			UIGuideMgr.Instance.settype(false);
+		}
+		Assert.False(WorldUIMain.Instance.isInWorld);
+		// the first ring asked for: bases 6 tiles from the city
+		PBPoint city = Game.Instance.ClientRoleInfo.point;
+		Assert.All(Game.PirateMgr.PirateList, p => Assert.Equal(6, Math.Max(Math.Abs(p.x - city.x), Math.Abs(p.y - city.y))));
+	}
+
+	[Fact]
+	public void Job57_TheGuidesManagerTakesTheMapToTheResourceTheGuideFinds()
+	{
+		Client.LogIn();
+		KeepingTheMap(() =>
+		{
+			S2CRoleCreateRss found = null;
+			Game.OnS2CGetARes handler = info => found = info;
+			Game.Instance.GetARes += handler;
+			try
+			{
+				GameSendMsg.FindResForGuide();
+				Client.Pump(() => found != null);
+			}
+			finally
+			{
+				Game.Instance.GetARes -= handler;
+			}
+			// UIGuideMgr.GetARes: the tile is put on the map, and the map is on it
+			WorldUnit unit = World.TransformLandToUnit(found.rss.point.x, found.rss.point.y);
+			Assert.Equal(unit.x, World.Instance.GetCurrentUnitX());
+			Assert.Equal(unit.y, World.Instance.GetCurrentUnitY());
+		});
+		Assert.False(UIGuideMgr.Instance.Box.activeSelf);
+	}
+
+	[Fact]
+	public void Job48_ASearchJumpMovesTheMapToThePointAndClosesItsWindow()
+	{
+		Client.LogIn();
+		WorldUIMain.Instance.SendMessage("OnSearch");
+		WorldSearchUI search = WorldUIMain.Instance.GetComponentInChildren<WorldSearchUI>();
+		Assert.NotNull(search);
+		KeepingTheMap(() =>
+		{
+			try
+			{
+				// the window's own refusals: not a number, out of the map
+				search.xInput.value = "x";
+				search.yInput.value = "1";
+				Refused(() => search.SendMessage("OnGoto"), -127015);
+				search.xInput.value = "0";
+				Refused(() => search.SendMessage("OnGoto"), -127016);
+				Assert.True(search.gameObject.activeSelf);
+
+				search.xInput.value = "300";
+				search.yInput.value = "400";
+				search.SendMessage("OnGoto");
+				Client.Settle();
+				Assert.False(search.gameObject.activeSelf);
+				Assert.True(WorldUIMain.Instance.isInWorld);
+				WorldUnit unit = World.TransformViewUnitToUnit(300, 400);
+				Assert.Equal(unit.x, World.Instance.GetCurrentUnitX());
+				Assert.Equal(unit.y, World.Instance.GetCurrentUnitY());
+			}
+			finally
+			{
+				if (WorldUIMain.Instance.isInWorld)
+				{
+					WorldUIMain.Instance.OnSceneChange();
+				}
+			}
+		});
+	}
+
+
+	/// <summary>Runs a request while the server holds the role with no gold (the client still shows what it had).</summary>
+	static void WithNoGoldOnTheServer(Action send)
+	{
+		System.Collections.IDictionary roles = (System.Collections.IDictionary)typeof(ServerWorld).GetField("_roles", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Client.Server.World);
+		ServerRole role = (ServerRole)roles[Game.Instance.ClientRoleInfo.role_id];
+		var gold = role.Info.gold;
+		role.Info.gold = 0;
+		try
+		{
+			send();
+		}
+		finally
+		{
+			role.Info.gold = gold;
+		}
+	}
+
+	[Fact]
+	public void Refusals_OfEachFeatureShowTheirCueText()
+	{
+		Client.LogIn();
+		// city: a gold upgrade without the gold, the building stays as it was
+		int level = Land(Radar).level;
+		C2SUpgrade upgrade = new C2SUpgrade();
+		upgrade.land_id = Radar;
+		upgrade.opt_type = (int)QueueType.BUILD;
+		WithNoGoldOnTheServer(() => Refused(() => GameSendMsg.SendC2SUpgrade(upgrade), -10100));
+		Assert.Equal(level, Land(Radar).level);
+		// carriers: a carrier bought without the gold
+		int carriers = Game.CVMgr.CVInfoList.Count;
+		WithNoGoldOnTheServer(() => Refused(() => GameSendMsg.C2SBuyCV(10001), -10100));
+		Assert.Equal(carriers, Game.CVMgr.CVInfoList.Count);
+		// items: an item the player has none of
+		Refused(() => GameSendMsg.C2SItemUSe(999999), 4);
+		// alliance: no such alliance to join, from the join screen that covers itself while it waits
+		Refused(() =>
+		{
+			LittleLoading.Open();
+			GameSendMsg.C2SAllianceJoin(-1);
+		}, 1);
+		LittleLoading cover = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<LittleLoading>(true);
+		Assert.False(cover.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void Job58_TipsOfEachPriorityGoThroughMessageTotalMgr()
+	{
+		Client.LogIn();
+		// a notice-priority row reads the city's stronghold (CityMainManager) and shows nothing
+		Singleton<MessageTotalMgr>.Instance.PushMessage(160);
+		// a mild one names its quest from the quest's row, in the box that closes on its own
+		const int quest = 20010102;
+		string name = ExlDataMgr.GetTranslation((string)ExlDataMgr.EmpireQuest.GetRowById(quest).GetRowField(ExlField_EmpireQuest.EmpireQuestDescription));
+		string text = string.Format(CueText(-11021), name);
+		Singleton<MessageTotalMgr>.Instance.PushMessage(-11021, false, quest);
+		Client.Pump(() => Box() != null && Box().ErrorLab.text == text);
+		Client.Pump(() => Box() == null || !Box().gameObject.activeInHierarchy);
+	}
+
+	[Fact]
+	public void EveryIdTheClientPushesHasItsCueRow()
+	{
+		Client.LogIn();
+		// the ids written in src (PushMessage(-127015...)), the enums that name ids, and the server's refusal ids
+		string src = System.IO.Path.Combine(StandInRoot(), "src");
+		List<int> ids = new List<int> { -10100, 1, 2, 3, 4, 5, 6, 7 };
+		foreach (string file in System.IO.Directory.GetFiles(src, "*.cs", System.IO.SearchOption.AllDirectories))
+		{
+			foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(System.IO.File.ReadAllText(file), @"PushMessage\((-?\d+)[,)]"))
+			{
+				ids.Add(int.Parse(m.Groups[1].Value));
+			}
+		}
+		foreach (Type e in new Type[] { typeof(MessageTotalMgr.TipMessageTotal), typeof(MessageTotalMgr.MessagePushType), typeof(Message.MsgID), typeof(PopMessageType), typeof(MessageType), typeof(MessageTotalID), typeof(CommonMessageEnum), typeof(TipStringInfo), typeof(BehaviorTipType) })
+		{
+			foreach (object v in Enum.GetValues(e))
+			{
+				ids.Add((int)v);
+			}
+		}
+		ids.Add(ExClientErrorCode.GOLD_IS_NOT_ENOUGH);
+		Assert.Contains(-127015, ids);
+		Assert.All(ids, id => Assert.True(ExlDataMgr.Cue.GetRowById(id) != null, "no Cue row " + id));
+	}
+
+	static string StandInRoot([System.Runtime.CompilerServices.CallerFilePath] string file = "")
+	{
+		return System.IO.Path.GetFullPath(System.IO.Path.Combine(System.IO.Path.GetDirectoryName(file), ".."));
+	}
+}
