@@ -1,5 +1,5 @@
 public enum BuildOperate
 {
-	Gold,
-	Item
+	Gold = 1,
+	Item = 0
 }

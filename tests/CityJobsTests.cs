@@ -59,12 +59,20 @@ public class CityJobsTests
 		}
 	}
 
+	/// <summary>ItemSingle's buy button: one of the item into the bag.</summary>
+	static void BuyItem(int itemId)
+	{
+		int owned = Game.ItemsMgr.ItemOwnCount(itemId);
+		GameSendMsg.C2SItemBuy(itemId);
+		Client.Pump(() => Game.ItemsMgr.ItemOwnCount(itemId) == owned + 1);
+	}
+
 	static void BuildForGold(int landId, int type)
 	{
 		C2SBuild build = new C2SBuild();
 		build.land_id = landId;
 		build.build_id = type;
-		build.opt_type = (int)GameCMD.EBuildFuncType.BUILD_FUNC_SPEED_GOLD;
+		build.opt_type = (int)BuildOperate.Gold;
 		GameSendMsg.SendC2SBuild(build);
 		Client.Pump(() => Land(landId) != null && Land(landId).level == 1 && Land(landId).type == type);
 	}
@@ -80,10 +88,11 @@ public class CityJobsTests
 		game.MainCityDataEvt += handler;
 		try
 		{
+			// BuildingRequirementUpUI.OnLeftButtonClick2: the gold build
 			C2SBuild build = new C2SBuild();
 			build.land_id = FreeLand;
 			build.build_id = OilRig;
-			build.opt_type = (int)GameCMD.EBuildFuncType.BUILD_FUNC_SPEED_GOLD;
+			build.opt_type = (int)BuildOperate.Gold;
 			GameSendMsg.SendC2SBuild(build);
 			Client.Pump(() => updated && Land(FreeLand) != null && Land(FreeLand).level == 1);
 		}
@@ -128,9 +137,10 @@ public class CityJobsTests
 		bool updated = false;
 		Game.OnS2CMainCityDel handler = () => updated = true;
 		Game.Instance.MainCityDataEvt += handler;
+		long gold = Game.Instance.ClientRoleInfo.gold;
 		try
 		{
-			// BuildingDeconstructUI: opt_type 0 demolishes for gold
+			// BuildingDeconstructUI: opt_type 0 demolishes for the demolition item's Cost in gold
 			C2SDestroy destroy = new C2SDestroy();
 			destroy.land_id = DemolishLand;
 			destroy.opt_type = 0;
@@ -143,6 +153,35 @@ public class CityJobsTests
 		}
 		Assert.Equal(0, Land(DemolishLand).level);
 		Assert.Equal(0, Land(DemolishLand).type);
+		Client.Settle();
+		Assert.Equal(gold - (int)ExlDataMgr.Item.GetField((int)ItemType.ELEMOVE, ExlField_Item.Cost), Game.Instance.ClientRoleInfo.gold);
+	}
+
+	[Fact]
+	public void Job4_DemolishingWithTheItemTakesTheItemAndIsRefusedWithoutIt()
+	{
+		Client.LogIn();
+		BuildForGold(DemolishLand, OilRig);
+		int item = (int)ItemType.ELEMOVE;
+		// BuildingDeconstructUI.OnBuildingDestroy: opt_type 1, with none of the item
+		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(item));
+		DemolishWithItem();
+		Client.Settle();
+		Assert.Equal(OilRig, Land(DemolishLand).type);
+
+		BuyItem(item);
+		DemolishWithItem();
+		Client.Pump(() => Land(DemolishLand).is_empty);
+		Client.Settle();
+		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(item));
+	}
+
+	static void DemolishWithItem()
+	{
+		C2SDestroy destroy = new C2SDestroy();
+		destroy.land_id = DemolishLand;
+		destroy.opt_type = 1;
+		GameSendMsg.SendC2SDestroy(destroy);
 	}
 
 	[Fact]
@@ -166,12 +205,11 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job5_TheTopBarShowsTheResourcesTheServerSendsAndWhatTheyWereBefore()
+	public void Job5_SpendingShowsInTheTopBar()
 	{
 		Client.LogIn();
 		Game game = Game.Instance;
 		long oil = game.ClientRoleInfo.oil;
-		long electric = game.ClientRoleInfo.electric;
 		int level = Land(Storehouse).level;
 		int updates = 0;
 		Game.ResourceUpdate handler = type => updates++;
@@ -191,18 +229,53 @@ public class CityJobsTests
 		}
 		try
 		{
-			// the stand-in's cost: 100 oil and 100 electricity a level
+			// the stand-in's cost: 100 oil and 100 electricity a level (the oil rigs may have made a little since)
 			long cost = 100 * (level + 1);
-			Assert.Equal(oil - cost, game.ClientRoleInfo.oil);
-			Assert.Equal(oil - cost, Game.LocalResMgr.GetLocalStone());
-			// the gain effect's base: each update keeps every amount from before it (oil came first)
-			Assert.Equal(electric, Game.LocalResMgr.OldElectricNum);
-			Assert.Equal(oil - cost, Game.LocalResMgr.OldOilNum);
+			Assert.InRange(game.ClientRoleInfo.oil, oil - cost, oil - cost + 20);
+			Assert.Equal(game.ClientRoleInfo.oil, Game.LocalResMgr.GetLocalStone());
 		}
 		finally
 		{
 			CancelQueue(queue);
 		}
+	}
+
+	[Fact]
+	public void Job5_TheOilRigsProduceAtTheirTablesRateAndTheTopBarKnowsWhatThereWasBefore()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		// what the rigs make an hour (OilRigUP HourlyIncome: column 16 as RoleAttrbuteList shows it), handed over every 2 s
+		int hourly = 0;
+		foreach (S2CBuildingInfo building in Game.CityMgr.MainCityInfo.building_info)
+		{
+			if (building.type == OilRig && building.level > 0)
+			{
+				hourly += int.Parse(ExlDataMgr.OilRigUP.GetRowById(building.level).GetRowField(16).ToString());
+			}
+		}
+		long before = -1;
+		long after = -1;
+		Game.ResourceUpdate handler = type =>
+		{
+			if (after < 0 && game.ClientRoleInfo.oil > Game.LocalResMgr.OldOilNum)
+			{
+				before = Game.LocalResMgr.OldOilNum;
+				after = game.ClientRoleInfo.oil;
+			}
+		};
+		game.OnResourceUpdate += handler;
+		try
+		{
+			// nothing asked: the oil comes on its own
+			Client.Pump(() => after >= 0);
+		}
+		finally
+		{
+			game.OnResourceUpdate -= handler;
+		}
+		Assert.Equal(hourly * 2 / 3600, after - before);
+		Assert.Equal(after, Game.LocalResMgr.GetLocalStone());
 	}
 
 	[Fact]
@@ -252,13 +325,13 @@ public class CityJobsTests
 		upgrade.opt_type = (int)E_UPGRADE_OPT_TYPE.E_UPGRADE_OPT_TYPE_UPGRADE;
 		PBQueueTimeInfo queue = StartQueue(() => GameSendMsg.SendC2SUpgrade(upgrade), (int)QueueTimeType.QUEUE_BUILDING);
 		CancelQueue(queue);
-		Client.Pump(() => game.ClientRoleInfo.oil == oil);
+		Client.Pump(() => game.ClientRoleInfo.oil >= oil);
 		Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BUILDING));
 		Assert.Equal(level, Land(Radar).level);
 	}
 
 	[Fact]
-	public void Job7_AskingTheAllianceForHelpPutsTheQueueOnTheHelpList()
+	public void Job7_AskingTheAllianceForHelpPutsTheQueueOnTheHelpListWhereAnAllyHelpsIt()
 	{
 		Client.LogIn();
 		JoinAnAlliance();
@@ -276,7 +349,8 @@ public class CityJobsTests
 			{
 				// CommQueueTime's help button: speed type 3
 				helped = StartQueue(() => GameSendMsg.C2SQueueTimeSpeedUp(3, queue.type, queue.index, 0, queue.args.values[0], 1), queue.type);
-				Client.Pump(() => listed != null);
+				// an ally helps: its help shows on the list, and the queue is a minute shorter
+				Client.Pump(() => listed != null && listed.cur_help == 1 && Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BUILDING).endTime == queue.endTime - 60);
 			}
 			finally
 			{
@@ -286,6 +360,12 @@ public class CityJobsTests
 			Assert.Equal(Game.Instance.ClientRoleInfo.role_id, listed.role_id);
 			Assert.Equal(queue.index, listed.queue_index);
 			Assert.Contains(listed, Game.AlliancesMgr.AllianceInfo.helps);
+
+			// AllianceTimeHelpList's help on one's own request is refused
+			GameSendMsg.AllianceHelpTime(listed.role_id, listed.queue_type, listed.queue_index, 0, 0);
+			Client.Settle();
+			Assert.Equal(1, listed.cur_help);
+			Assert.Equal(queue.endTime - 60, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BUILDING).endTime);
 		}
 		finally
 		{
@@ -321,14 +401,26 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job8_TeleportingMovesTheCityToTheChosenPoint()
+	public void Job8_TeleportingTakesTheRelocationItemAndMovesTheCityToAFreePoint()
 	{
 		Client.LogIn();
+		PBPoint home = Game.Instance.ClientRoleInfo.point;
+		int item = (int)EITEMID.SCROLLTELEPORT;
 		S2CTeleport moved = null;
 		Game.OnS2CTeleport handler = t => moved = t;
 		Game.Instance.S2CTeleportEvt += handler;
 		try
 		{
+			// without the item (WorldResUI's ItemSingle), off the sea, onto a city (its own): the city stays
+			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(item));
+			GameSendMsg.C2STeleport(150, 160);
+			BuyItem(item);
+			GameSendMsg.C2STeleport(-5, 99999);
+			GameSendMsg.C2STeleport(home.x, home.y);
+			Client.Settle();
+			Assert.Null(moved);
+			Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(item));
+
 			GameSendMsg.C2STeleport(150, 160);
 			Client.Pump(() => moved != null);
 		}
@@ -339,6 +431,8 @@ public class CityJobsTests
 		Assert.Equal(150, moved.rss.point.x);
 		Assert.Equal(160, Game.Instance.ClientRoleInfo.point.y);
 		Assert.Equal(150, Game.Instance.ClientRoleInfo.point.x);
+		Client.Settle();
+		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(item));
 	}
 
 	[Fact]
@@ -396,25 +490,72 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job10_ActivatingAWeaponUnlocksIt()
+	public void Job10_ActivatingAWeaponTakesItsPartsAndUnlocksIt()
 	{
 		Client.LogIn();
 		const int weapon = 4001;
+		const int otherWeapon = 4002;
+		// the parts WarShipWeaponDetail shows: Unlock's Necessary3ID, Necessary3_Lv
+		ExlRow row = ExlDataMgr.Unlock.GetRowById(weapon);
+		int part = int.Parse(row.GetRowField(ExlField_Unlock.Necessary3ID).ToString());
+		int parts = int.Parse(row.GetRowField(ExlField_Unlock.Necessary3_Lv).ToString());
+		int owned = Game.BarrackMgr.ItemOwnCount(part);
+		Assert.True(owned >= parts);
+		int unlocked = 0;
+		bool partsUpdated = false;
+		Game.OnS2CUnlockOk handler = id => unlocked = id;
+		Game.OnS2CWeaponDebris onParts = () => partsUpdated = true;
+		Game.Instance.UnlockOK += handler;
+		Game.Instance.OnS2CWeaponDebrisEvent += onParts;
+		try
+		{
+			// WarShipWeaponDetail.ClickActive, for a weapon with none of its parts: refused
+			GameSendMsg.C2SUnlockSkill(1, otherWeapon);
+			Client.Settle();
+			Assert.Equal(0, unlocked);
+
+			GameSendMsg.C2SUnlockSkill(1, weapon);
+			Client.Pump(() => unlocked != 0 && partsUpdated);
+		}
+		finally
+		{
+			Game.Instance.UnlockOK -= handler;
+			Game.Instance.OnS2CWeaponDebrisEvent -= onParts;
+		}
+		Assert.Equal(weapon, unlocked);
+		Assert.Contains(weapon, Game.WarshipAcademyMgr.UnlockShipWeaponList);
+		Assert.DoesNotContain(otherWeapon, Game.WarshipAcademyMgr.UnlockShipWeaponList);
+		Assert.Equal(owned - parts, Game.BarrackMgr.ItemOwnCount(part));
+	}
+
+	[Fact]
+	public void Job10_UnlockingAWarshipAtOnceCostsTheGoldTheScreenShows()
+	{
+		Client.LogIn();
+		// the cruiser of rank 2 (Unlock row 1005): enough oil and electricity, so only its time costs gold
+		const int unlock = 1005;
+		ExlRow row = ExlDataMgr.Unlock.GetRowById(unlock);
+		long gold = Game.Instance.ClientRoleInfo.gold;
+		long oil = Game.Instance.ClientRoleInfo.oil;
+		int price = ExlField_ItemInstantCost.GetCostGold(CostTypes.TIME, (int)row.GetRowField(ExlField_Unlock.OriginalTime));
+		Assert.True(price > 0);
 		int unlocked = 0;
 		Game.OnS2CUnlockOk handler = id => unlocked = id;
 		Game.Instance.UnlockOK += handler;
 		try
 		{
-			// WarShipWeaponDetail.ClickActive
-			GameSendMsg.C2SUnlockSkill(1, weapon);
+			// ShipFactoryWarShipLock.OnClickUnlockNowBtn2
+			GameSendMsg.C2SUnlockSkill(UnlockType.NOW, unlock);
 			Client.Pump(() => unlocked != 0);
 		}
 		finally
 		{
 			Game.Instance.UnlockOK -= handler;
 		}
-		Assert.Equal(weapon, unlocked);
-		Assert.Contains(weapon, Game.WarshipAcademyMgr.UnlockShipWeaponList);
+		Assert.Equal(unlock, unlocked);
+		Client.Settle();
+		Assert.Equal(gold - price, Game.Instance.ClientRoleInfo.gold);
+		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil - (int)row.GetRowField(ExlField_Unlock.NeedOil), oil - (int)row.GetRowField(ExlField_Unlock.NeedOil) + 20);
 	}
 
 	[Fact]
@@ -423,6 +564,15 @@ public class CityJobsTests
 		Client.LogIn();
 		const int skill = 302;
 		int level = Game.AcademyMgr.GetLevel(skill);
+		int time = 0;
+		foreach (ExlRow row in Rows(ExlDataMgr.Skill))
+		{
+			if ((int)row.GetRowField(ExlField_Skill.SkillID) == skill && (int)row.GetRowField(ExlField_Skill.Skill_Lv) == level + 1)
+			{
+				time = (int)row.GetRowField(ExlField_Skill.OriginalTime);
+			}
+		}
+		long gold = Game.Instance.ClientRoleInfo.gold;
 		int researched = 0;
 		Game.OnS2CAcademySkillUpdate handler = id => researched = id;
 		Game.Instance.AcademySkillUpdate += handler;
@@ -438,6 +588,38 @@ public class CityJobsTests
 		}
 		Assert.Equal(skill, researched);
 		Assert.Equal(level + 1, Game.AcademyMgr.GetLevel(skill));
+		// StrengthenOneSkill.SetNeedGold: the gold of the level's time (oil and electricity are enough)
+		Client.Settle();
+		Assert.Equal(gold - ExlField_ItemInstantCost.GetCostGold(CostTypes.TIME, time), Game.Instance.ClientRoleInfo.gold);
+	}
+
+	static List<ExlRow> Rows(ExlData data)
+	{
+		List<ExlRow> rows = new List<ExlRow>();
+		for (int i = 0; i < data.GetRowCount(); i++)
+		{
+			rows.Add(data.GetRowByIndex(i));
+		}
+		return rows;
+	}
+
+	[Fact]
+	public void Job11_ResearchingWhileTheResearchQueueIsBusyIsRefused()
+	{
+		Client.LogIn();
+		PBQueueTimeInfo queue = StartQueue(() => GameSendMsg.C2SSkillUp(0, 303), (int)QueueTimeType.QUEUE_SCIENCE);
+		try
+		{
+			// StrengthenOneSkill.ClickResearchBtn for another skill
+			GameSendMsg.C2SSkillUp(0, 301);
+			Client.Settle();
+			Assert.Same(queue, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_SCIENCE));
+			Assert.Equal("303", queue.args.values[0]);
+		}
+		finally
+		{
+			CancelQueue(queue);
+		}
 	}
 
 	[Fact]
@@ -511,6 +693,16 @@ public class CityJobsTests
 		Assert.Equal(4, formation.ship.Find(s => s.gridId == 1).num);
 		Assert.Equal(1, formation.ship.Find(s => s.gridId == 1).warShipId);
 
+		// more battleships than the barracks hold: refused, the formation stays
+		C2SFormationWarshipArrange tooMany = new C2SFormationWarshipArrange();
+		tooMany.gridId = 2;
+		tooMany.warshipId = 1;
+		tooMany.num = Game.BarrackMgr.GetShipNumById(1);
+		GameSendMsg.C2SForMationWarShip(formationId, new List<C2SFormationWarshipArrange> { tooMany });
+		Client.Settle();
+		formation = Game.DockMgr.WarShipFormation.Find(f => f.formationId == formationId);
+		Assert.NotEqual(tooMany.num, formation.ship.Find(s => s.gridId == 2).num);
+
 		int state = formation.state;
 		PBIntKeyValue changed = null;
 		Game.OnS2COneFormationState onState = s => changed = s;
@@ -525,6 +717,27 @@ public class CityJobsTests
 			Game.Instance.OneFormationState -= onState;
 		}
 		Assert.NotEqual(state, Game.DockMgr.WarShipFormation.Find(f => f.formationId == formationId).state);
+	}
+
+	[Fact]
+	public void Job13_ANewRoleIsInItsFirstPeaceTime()
+	{
+		Client.LogIn();
+		int peace = -1;
+		Game.OnS2CIsFristPeaceTime handler = value => peace = value;
+		Game.Instance.IsFristPeaceTime += handler;
+		try
+		{
+			GameSendMsg.C2SIsFristPeaceTime();
+			Client.Pump(() => peace >= 0);
+		}
+		finally
+		{
+			Game.Instance.IsFristPeaceTime -= handler;
+		}
+		// GameConfig row 79: Arg1 days of peace, and a dock below Arg2's level
+		Assert.True(Game.CityMgr.BuildLevel(BuildingType.Dock) < int.Parse(ExlField_GameConfig.GetArg2(79).ToString()));
+		Assert.Equal(1, peace);
 	}
 
 	[Fact]
@@ -547,6 +760,15 @@ public class CityJobsTests
 			Client.Pump(() => allOut && autoDefence);
 			Assert.Equal(allOutState == 1, Game.DockMgr.GetGoAllOut());
 			Assert.Equal(autoState == 1, Game.DockMgr.GetAutoDrfence());
+
+			// neither off (0) nor on (1): refused, the posture stays
+			allOut = false;
+			autoDefence = false;
+			GameSendMsg.C2SGoAllOutState(7);
+			GameSendMsg.C2SAutoDefenceState(7);
+			Client.Settle();
+			Assert.False(allOut || autoDefence);
+			Assert.Equal(allOutState == 1, Game.DockMgr.GetGoAllOut());
 		}
 		finally
 		{

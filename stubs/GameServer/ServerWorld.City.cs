@@ -1,8 +1,11 @@
 // Stand-in for the game server's city: building, upgrading and demolishing buildings, unlocking
-// plots, the timed queues (speed up, finish, cancel, ask the alliance for help, help allies) and
-// moving the city on the world map. Times and costs are the stand-in's own plain numbers.
+// plots, the timed queues (speed up, finish, cancel, ask the alliance for help, help allies),
+// what the resource buildings produce over time (their upgrade tables' HourlyIncome) and moving the
+// city on the world map. Building times and costs are the stand-in's own plain numbers; demolishing
+// and moving take the items the screens show (Item.tsv), or the demolition item's price in gold.
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using net_pb;
 
 namespace GameServerStandIn
@@ -10,6 +13,9 @@ namespace GameServerStandIn
 	public partial class ServerRole
 	{
 		public int QueueIndex;
+		// what the resource buildings have made and not yet handed over (oil, electricity, uranium)
+		public double[] Produced = new double[3];
+		public Timer Production;
 	}
 
 	public partial class ServerWorld
@@ -27,7 +33,10 @@ namespace GameServerStandIn
 		// an alliance help request takes this many helps, each AllianceHelpSeconds off the queue
 		private const int AllianceHelpMax = 5;
 		private const int AllianceHelpSeconds = 60;
-		// the client's own message for "not enough gold"
+		// the resource buildings (BuildingType: OilRig, PowerPlant, NuclearReactor) hand over what they
+		// make every ProductionSeconds
+		private static readonly int[] ResourceBuildings = { 11, 12, 10 };
+		private const int ProductionSeconds = 2;
 
 		partial void RegisterCity()
 		{
@@ -54,7 +63,7 @@ namespace GameServerStandIn
 			S2CBuildingInfo building = Building(c.Role, msg.land_id);
 			if (building != null && !building.is_empty && building.type != 0)
 			{
-				GameServer.Log(c, "land " + msg.land_id + " is taken: not built");
+				Error(c, ErrorNotAllowed, "land " + msg.land_id + " is taken: not built");
 				return;
 			}
 			if (building == null)
@@ -75,7 +84,7 @@ namespace GameServerStandIn
 			S2CBuildingInfo building = Building(c.Role, msg.land_id);
 			if (building == null || building.is_empty || FakeQueue(c.Role, QueueBuilding, msg.land_id) != null)
 			{
-				GameServer.Log(c, "no building on land " + msg.land_id + ", or one going up: not upgraded");
+				Error(c, ErrorNotAllowed, "no building on land " + msg.land_id + ", or one going up: not upgraded");
 				return;
 			}
 			LevelUp(c, building, msg.opt_type == 1);
@@ -98,7 +107,10 @@ namespace GameServerStandIn
 				c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " type " + building.type + " level " + level);
 				return;
 			}
-			PayRes(c, BuildResPerLevel * level);
+			if (!PayRes(c, BuildResPerLevel * level))
+			{
+				return;
+			}
 			int slot = 1;
 			foreach (PBQueueTimeInfo queue in c.Role.Queues)
 			{
@@ -113,14 +125,25 @@ namespace GameServerStandIn
 
 		private void Destroy(ServerConnection c, C2SDestroy msg)
 		{
-			// opt_type 0 for gold, 1 with a demolition item (the items' stand-in keeps the bag)
+			// opt_type 0 for the demolition item's price in gold (BuildingDeconstructUI shows its Cost),
+			// 1 with the item itself
 			S2CBuildingInfo building = Building(c.Role, msg.land_id);
 			if (building == null || building.is_empty)
 			{
-				GameServer.Log(c, "no building on land " + msg.land_id + ": nothing demolished");
+				Error(c, ErrorNotFound, "no building on land " + msg.land_id + ": nothing demolished");
 				return;
 			}
-			if (msg.opt_type == 0 && !PayGold(c, BuildGoldPerLevel * building.level))
+			int item = (int)ItemType.ELEMOVE;
+			if (msg.opt_type == 1)
+			{
+				if (ItemCount(c.Role, item) < 1)
+				{
+					Error(c, ErrorItem, "no demolition item " + item + ": land " + msg.land_id + " kept");
+					return;
+				}
+				AddItem(c, item, -1);
+			}
+			else if (!PayGold(c, ServerTables.Int("Item", item, "Cost")))
 			{
 				return;
 			}
@@ -161,13 +184,62 @@ namespace GameServerStandIn
 
 		#region resources
 
+		/// <summary>
+		/// A role that enters the game: its weapon parts (bag 8), and its resource buildings start
+		/// producing for it (ServerWorld.EnterGame calls it).
+		/// </summary>
+		partial void EnterGameCity(ServerConnection c);
+
+		partial void EnterGameCity(ServerConnection c)
+		{
+			foreach (KeyValuePair<int, int> part in c.Role.WeaponParts)
+			{
+				AddWeaponParts(c, part.Key, 0);
+			}
+			ServerRole role = c.Role;
+			if (role.Production != null)
+			{
+				role.Production.Dispose();
+			}
+			role.Production = new Timer(state => Produce(c, role), null, ProductionSeconds * 1000, ProductionSeconds * 1000);
+		}
+
+		/// <summary>
+		/// Each resource building makes its upgrade table's HourlyIncome at its level (the rates the
+		/// city screens show: RoleAttrbute, BuildingUpItemList); whole units go to the role.
+		/// </summary>
+		private void Produce(ServerConnection c, ServerRole role)
+		{
+			lock (_lock)
+			{
+				if (c.Closed || c.Role != role)
+				{
+					role.Production.Dispose();
+					return;
+				}
+				long[] made = new long[ResourceBuildings.Length];
+				for (int i = 0; i < ResourceBuildings.Length; i++)
+				{
+					string table = ServerTables.Row("Building", ResourceBuildings[i])["Upgrade"];
+					foreach (S2CBuildingInfo building in role.City.building_info)
+					{
+						if (building.type == ResourceBuildings[i] && building.level > 0)
+						{
+							role.Produced[i] += ServerTables.Int(table, building.level, "HourlyIncome") * ProductionSeconds / 3600.0;
+						}
+					}
+					made[i] = (long)role.Produced[i];
+					role.Produced[i] -= made[i];
+				}
+				AddRes(c, made[0], made[1], made[2], 0);
+			}
+		}
+
 		private bool PayGold(ServerConnection c, int gold)
 		{
 			if (c.Role.Info.gold < gold)
 			{
-				S2CMessage error = new S2CMessage();
-				error.msg_id = ErrorGold;
-				c.Send(S2C_ActionEnumEnum.S2C_ERROR_CODE, error, "not enough gold: " + c.Role.Info.gold + " of " + gold);
+				Error(c, ErrorGold, "not enough gold: " + c.Role.Info.gold + " of " + gold);
 				return false;
 			}
 			AddGold(c, -gold);
@@ -183,19 +255,58 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Takes (or gives back, when negative) as much oil as electricity; a role short of either
-		/// goes down to 0 (the client checks the cost before it asks).
+		/// Takes (or gives back, when negative) as much oil as electricity.
 		/// </summary>
-		private void PayRes(ServerConnection c, int amount)
+		private bool PayRes(ServerConnection c, int amount)
 		{
-			c.Role.Info.oil = Math.Max(0, c.Role.Info.oil - amount);
-			c.Role.Info.electric = Math.Max(0, c.Role.Info.electric - amount);
-			PBLongIntKeyValue oil = new PBLongIntKeyValue();
-			oil.key = c.Role.Info.oil;
-			c.Send(S2C_ActionEnumEnum.S2C_OIL_RESP, oil, "oil " + oil.key);
-			PBLongIntKeyValue electric = new PBLongIntKeyValue();
-			electric.key = c.Role.Info.electric;
-			c.Send(S2C_ActionEnumEnum.S2C_ELECTRIC_RESP, electric, "electric " + electric.key);
+			return TakeRes(c, amount, amount, 0);
+		}
+
+		/// <summary>
+		/// Takes (or gives back, when negative) oil, electricity and uranium; a role short of any is
+		/// refused and pays nothing.
+		/// </summary>
+		private bool TakeRes(ServerConnection c, int oil, int electric, int uranium)
+		{
+			PBRoleInfo info = c.Role.Info;
+			if (info.oil < oil || info.electric < electric || info.uranium < uranium)
+			{
+				Error(c, ErrorNotEnough, "not enough resources: " + info.oil + ", " + info.electric + ", " + info.uranium + " of " + oil + ", " + electric + ", " + uranium);
+				return false;
+			}
+			AddRes(c, -oil, -electric, -uranium, 0);
+			return true;
+		}
+
+		/// <summary>
+		/// Adds to each resource that changes and sends its update (value: the update type, 0 none).
+		/// </summary>
+		private void AddRes(ServerConnection c, long oil, long electric, long uranium, int type)
+		{
+			PBRoleInfo info = c.Role.Info;
+			info.oil += oil;
+			info.electric += electric;
+			info.uranium += uranium;
+			if (oil != 0)
+			{
+				SendRes(c, S2C_ActionEnumEnum.S2C_OIL_RESP, info.oil, type);
+			}
+			if (electric != 0)
+			{
+				SendRes(c, S2C_ActionEnumEnum.S2C_ELECTRIC_RESP, info.electric, type);
+			}
+			if (uranium != 0)
+			{
+				SendRes(c, S2C_ActionEnumEnum.S2C_URANIUM_RESP, info.uranium, type);
+			}
+		}
+
+		private static void SendRes(ServerConnection c, int action, long amount, int type)
+		{
+			PBLongIntKeyValue update = new PBLongIntKeyValue();
+			update.key = amount;
+			update.value = type;
+			c.Send(action, update, GameServer.S2CName(action) + " " + amount);
 		}
 
 		#endregion
@@ -244,7 +355,7 @@ namespace GameServerStandIn
 			PBQueueTimeInfo queue = FindQueue(c.Role, msg.queue_type, msg.queue_index);
 			if (queue == null)
 			{
-				GameServer.Log(c, "no queue " + msg.queue_type + "/" + msg.queue_index + ": not sped up");
+				Error(c, ErrorNotFound, "no queue " + msg.queue_type + "/" + msg.queue_index + ": not sped up");
 				return;
 			}
 			// speed_type 1 items, 2 finish (free window), 3 ask the alliance for help
@@ -356,6 +467,7 @@ namespace GameServerStandIn
 			PBQueueTimeInfo queue = FakeQueue(c.Role, msg.queue_type, msg.queue_index);
 			if (queue == null)
 			{
+				Error(c, ErrorNotFound, "no queue of type " + msg.queue_type + ": not sped up");
 				return;
 			}
 			msg.queue_index = queue.index;
@@ -394,7 +506,7 @@ namespace GameServerStandIn
 		{
 			if (c.Role.Alliance == null || queue.is_helped == 1)
 			{
-				GameServer.Log(c, "no alliance, or help asked already: " + QueueName(queue) + " not on the help list");
+				Error(c, ErrorNotAllowed, "no alliance, or help asked already: " + QueueName(queue) + " not on the help list");
 				return;
 			}
 			queue.is_helped = 1;
@@ -407,6 +519,12 @@ namespace GameServerStandIn
 			c.Role.Alliance.Info.helps.Add(help);
 			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_UPDATE, queue, QueueName(queue) + " help asked");
 			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_NEW_HELP_RESP, help, "help " + help.queue_type + "/" + help.queue_index + " on the list");
+			// a partner member of the alliance helps at once
+			ServerRole partner = c.Role.Alliance.Members.Find(m => m.Partner);
+			if (partner != null)
+			{
+				HelpAlly(partner, c.Role.Alliance, help);
+			}
 		}
 
 		/// <summary>
@@ -427,33 +545,31 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Helping an ally's queue, or (optType 1) all of them: each help takes AllianceHelpSeconds off
-		/// the ally's queue. The reply goes to the helper: role 0 for help-all, else the queue helped.
+		/// Helping an ally's queue, or (optType 1) all of them, never one's own: each help takes
+		/// AllianceHelpSeconds off the ally's queue. The reply goes to the helper: role 0 for
+		/// help-all, else the queue helped.
 		/// </summary>
 		private void AllianceHelpTime(ServerConnection c, C2SAllianceHelpTime msg)
 		{
 			if (c.Role.Alliance == null)
 			{
-				GameServer.Log(c, "no alliance: nobody to help");
+				Error(c, ErrorNotAllowed, "no alliance: nobody to help");
 				return;
 			}
+			int helped = 0;
 			foreach (PBAllianceHelpInfo help in c.Role.Alliance.Info.helps.ToArray())
 			{
-				bool all = msg.opt_type == 1 && help.role_id != c.Role.RoleId;
-				if (all || (help.role_id == msg.role_id && help.queue_type == msg.queue_type && help.queue_index == msg.index))
+				bool all = msg.opt_type == 1;
+				if (help.role_id != c.Role.RoleId && (all || (help.role_id == msg.role_id && help.queue_type == msg.queue_type && help.queue_index == msg.index)))
 				{
-					help.cur_help++;
-					ServerRole ally;
-					PBQueueTimeInfo queue = _roles.TryGetValue(help.role_id, out ally) ? FindQueue(ally, help.queue_type, help.queue_index) : null;
-					if (queue != null)
-					{
-						queue.endTime -= AllianceHelpSeconds;
-					}
-					if (help.cur_help >= help.help_max)
-					{
-						c.Role.Alliance.Info.helps.Remove(help);
-					}
+					HelpAlly(c.Role, c.Role.Alliance, help);
+					helped++;
 				}
+			}
+			if (helped == 0)
+			{
+				Error(c, ErrorNotFound, "no ally's help request of role " + msg.role_id + " queue " + msg.queue_type + "/" + msg.index);
+				return;
 			}
 			S2CAllianceHelpTime reply = new S2CAllianceHelpTime();
 			reply.role_id = msg.opt_type == 1 ? 0 : msg.role_id;
@@ -462,13 +578,67 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_HELP_TIME_RESP, reply, "helped role " + reply.role_id + " queue " + reply.queue_type + "/" + reply.index);
 		}
 
+		/// <summary>
+		/// One help: AllianceHelpSeconds off the ally's queue (its S2C_TIME_QUEUE_UPDATE), the help
+		/// count up on every other member's list, the request off the list when it has all its helps.
+		/// </summary>
+		private void HelpAlly(ServerRole helper, ServerAlliance alliance, PBAllianceHelpInfo help)
+		{
+			help.cur_help++;
+			ServerRole ally;
+			PBQueueTimeInfo queue = _roles.TryGetValue(help.role_id, out ally) ? FindQueue(ally, help.queue_type, help.queue_index) : null;
+			if (queue != null)
+			{
+				queue.endTime -= AllianceHelpSeconds;
+				SocialSend(ally, S2C_ActionEnumEnum.S2C_TIME_QUEUE_UPDATE, queue, QueueName(queue) + " helped by " + helper.RoleId);
+			}
+			S2CAllianceHelpTime notice = new S2CAllianceHelpTime();
+			notice.role_id = help.role_id;
+			notice.queue_type = help.queue_type;
+			notice.index = help.queue_index;
+			bool done = help.cur_help >= help.help_max;
+			if (done)
+			{
+				alliance.Info.helps.Remove(help);
+			}
+			foreach (ServerRole member in alliance.Members)
+			{
+				if (member != helper)
+				{
+					SocialSend(member, S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_HELP_NUM_ADD, notice, "help " + notice.queue_type + "/" + notice.index + " of role " + notice.role_id + ": " + help.cur_help);
+				}
+				if (done)
+				{
+					SocialSend(member, S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_DEL_TIME_QUEUE_RESP, notice, "help " + notice.queue_type + "/" + notice.index + " off the list");
+				}
+			}
+		}
+
 		#endregion
 
 		#region teleport
 
+		/// <summary>
+		/// A move to a point of the sea (land x 0..World.UnitWidth / 2, y 0..World.UnitHeight) where
+		/// nothing stands, for one relocation item (WorldResUI's ItemSingle, EITEMID.SCROLLTELEPORT).
+		/// </summary>
 		private void Teleport(ServerConnection c, C2STeleport msg)
 		{
-			MoveCity(c, msg.target.x, msg.target.y);
+			int x = msg.target.x;
+			int y = msg.target.y;
+			if (x < 0 || x > World.UnitWidth / 2 || y < 0 || y > World.UnitHeight || RssAt(x, y) != null)
+			{
+				Error(c, ErrorNotAllowed, "point " + x + "," + y + " off the sea or taken: the city stays");
+				return;
+			}
+			int item = (int)EITEMID.SCROLLTELEPORT;
+			if (ItemCount(c.Role, item) < 1)
+			{
+				Error(c, ErrorItem, "no relocation item " + item + ": the city stays");
+				return;
+			}
+			AddItem(c, item, -1);
+			MoveCity(c, x, y);
 		}
 
 		/// <summary>
@@ -479,7 +649,7 @@ namespace GameServerStandIn
 		{
 			if (c.Role.Alliance == null || c.Role.Alliance.Info.towerPoint == null)
 			{
-				GameServer.Log(c, "no alliance stronghold: the city stays");
+				Error(c, ErrorNotFound, "no alliance stronghold: the city stays");
 				return;
 			}
 			MoveCity(c, c.Role.Alliance.Info.towerPoint.x + 2, c.Role.Alliance.Info.towerPoint.y);

@@ -35,7 +35,9 @@ namespace GameServerStandIn
 			VipPoint,
 			VipTime,
 			Boost,
-			Chip
+			Chip,
+			// spent by the request that needs it (demolishing a building, moving the city)
+			Spent
 		}
 
 		private class CatalogueItem
@@ -59,7 +61,9 @@ namespace GameServerStandIn
 			{ 20101, new CatalogueItem(20, ItemEffect.VipPoint, 500) },
 			{ 20102, new CatalogueItem(30, ItemEffect.VipTime, 86400) },
 			{ 20201, new CatalogueItem(25, ItemEffect.Boost, 3600) },
-			{ 20301, new CatalogueItem(10, ItemEffect.Chip, 10) }
+			{ 20301, new CatalogueItem(10, ItemEffect.Chip, 10) },
+			{ 21901, new CatalogueItem(50, ItemEffect.Spent, 0) },
+			{ 21902, new CatalogueItem(100, ItemEffect.Spent, 0) }
 		};
 
 		// the item each reward below hands out

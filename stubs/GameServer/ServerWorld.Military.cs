@@ -1,6 +1,8 @@
 // Stand-in for the game server's military: building and upgrading warships, unlocking warship
 // types and weapons, academy research, repairing damaged ships, dismissing ships and damaged ships,
-// fleet formations and the city's defence posture. Times and costs are the stand-in's own plain numbers.
+// fleet formations and the city's defence posture. Unlocks and research take the resources, times,
+// weapon parts and gold of the Unlock and Skill tables that their screens show (gold at once as
+// InstantCost prices it); the shipyards and repairs keep the stand-in's own plain numbers.
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -14,6 +16,10 @@ namespace GameServerStandIn
 		public List<int> Unlocks = new List<int>();
 		public int GoAllOut;
 		public int AutoDefence;
+		// weapon parts (bag 8) by item id: a new role has the parts of its first weapon, as after a battle
+		public Dictionary<int, int> WeaponParts = new Dictionary<int, int> { { 4101, 10 } };
+		// a new role's first peace time (GameConfig row 79: Arg1 its days, Arg2 the dock level it ends at)
+		public long FirstPeaceEnd = DateTimeOffset.UtcNow.ToUnixTimeSeconds() + 86400L * ServerTables.Int("GameConfig", 79, "Arg1");
 	}
 
 	public partial class ServerWorld
@@ -25,8 +31,6 @@ namespace GameServerStandIn
 		private const int ShipSeconds = 10;
 		private const int ShipRes = 10;
 		private const int ShipGold = 1;
-		private const int UnlockSeconds = 300;
-		private const int ResearchSecondsPerLevel = 120;
 		private const int HealSeconds = 5;
 		private const int FormationGrids = 6;
 
@@ -65,6 +69,7 @@ namespace GameServerStandIn
 		{
 			if (msg.count <= 0)
 			{
+				Error(c, ErrorNotAllowed, "no ships to build: " + msg.count);
 				return;
 			}
 			if (msg.opt_type == 1)
@@ -75,7 +80,10 @@ namespace GameServerStandIn
 				}
 				return;
 			}
-			PayRes(c, ShipRes * msg.count);
+			if (!PayRes(c, ShipRes * msg.count))
+			{
+				return;
+			}
 			AddQueue(c, ShipyardQueue(msg.id), ShipSeconds * msg.count, "2", msg.id.ToString(), msg.count.ToString());
 		}
 
@@ -86,7 +94,7 @@ namespace GameServerStandIn
 		{
 			if (msg.num <= 0 || TroopCount(c.Role.Troops, msg.troopId) < msg.num)
 			{
-				GameServer.Log(c, "not " + msg.num + " ships " + msg.troopId + ": not upgraded");
+				Error(c, ErrorNotEnough, "not " + msg.num + " ships " + msg.troopId + ": not upgraded");
 				return;
 			}
 			if (msg.optType == 1)
@@ -97,7 +105,10 @@ namespace GameServerStandIn
 				}
 				return;
 			}
-			PayRes(c, ShipRes * msg.num);
+			if (!PayRes(c, ShipRes * msg.num))
+			{
+				return;
+			}
 			AddTroops(c.Role.Troops, msg.troopId, -msg.num);
 			SendTroops(c, msg.troopId);
 			AddQueue(c, ShipyardQueue(msg.troopId), ShipSeconds * msg.num, "3", msg.troopId.ToString(), msg.num.ToString());
@@ -111,7 +122,7 @@ namespace GameServerStandIn
 			int count = Math.Min(msg.count, TroopCount(c.Role.Troops, msg.id));
 			if (count <= 0)
 			{
-				GameServer.Log(c, "no ships " + msg.id + ": none dismissed");
+				Error(c, ErrorNotEnough, "no ships " + msg.id + ": none dismissed");
 				return;
 			}
 			AddTroops(c.Role.Troops, msg.id, -count);
@@ -126,7 +137,7 @@ namespace GameServerStandIn
 			int count = Math.Min(msg.count, TroopCount(c.Role.Wound, msg.id));
 			if (count <= 0)
 			{
-				GameServer.Log(c, "no damaged ships " + msg.id + ": none dismissed");
+				Error(c, ErrorNotEnough, "no damaged ships " + msg.id + ": none dismissed");
 				return;
 			}
 			AddTroops(c.Role.Wound, msg.id, -count);
@@ -243,22 +254,112 @@ namespace GameServerStandIn
 		#region academy
 
 		/// <summary>
+		/// The gold the screens show for what is bought at once (ExlField_ItemInstantCost.GetCostGold):
+		/// the InstantCost row of the cost type lists items by size, each worth its Arg1 for its Cost.
+		/// </summary>
+		private static int InstantGold(CostTypes type, long value)
+		{
+			Dictionary<string, string> row = ServerTables.Row("InstantCost", (int)type);
+			if (value <= 0 || row == null)
+			{
+				return 0;
+			}
+			string[] items = row["CostItem"].Split(',');
+			int last = int.Parse(items[items.Length - 1]);
+			int cost = 0;
+			while (value > 0 && ServerTables.Int("Item", last, "Arg1") > 0)
+			{
+				foreach (string item in items)
+				{
+					if (ServerTables.Int("Item", int.Parse(item), "Arg1") >= value)
+					{
+						return cost + ServerTables.Int("Item", int.Parse(item), "Cost");
+					}
+				}
+				cost += ServerTables.Int("Item", last, "Cost");
+				value -= ServerTables.Int("Item", last, "Arg1");
+			}
+			return cost;
+		}
+
+		/// <summary>
+		/// A row's NeedOil, NeedEnergy, NeedUranium (Unlock, Skill): taken, or refused when short.
+		/// </summary>
+		private bool PayRowRes(ServerConnection c, string table, int id)
+		{
+			return TakeRes(c, ServerTables.Int(table, id, "NeedOil"), ServerTables.Int(table, id, "NeedEnergy"), ServerTables.Int(table, id, "NeedUranium"));
+		}
+
+		/// <summary>
+		/// At once: the gold of the row's time and of the resources the role lacks
+		/// (ShipFactoryWarShipLock, StrengthenOneSkill), then what it has of them.
+		/// </summary>
+		private bool PayRowGold(ServerConnection c, string table, int id)
+		{
+			PBRoleInfo info = c.Role.Info;
+			int oil = ServerTables.Int(table, id, "NeedOil");
+			int electric = ServerTables.Int(table, id, "NeedEnergy");
+			int uranium = ServerTables.Int(table, id, "NeedUranium");
+			int gold = InstantGold(CostTypes.TIME, ServerTables.Int(table, id, "OriginalTime")) + InstantGold(CostTypes.STONE, oil - info.oil) + InstantGold(CostTypes.WOOD, electric - info.electric) + InstantGold(CostTypes.SILVER, uranium - info.uranium);
+			if (!PayGold(c, gold))
+			{
+				return false;
+			}
+			return TakeRes(c, (int)Math.Min(oil, info.oil), (int)Math.Min(electric, info.electric), (int)Math.Min(uranium, info.uranium));
+		}
+
+		/// <summary>
 		/// key UnlockType (0 a shipyard queue with args 1, unlock id; 1 at once), value the unlock
-		/// (ship type or weapon) id.
+		/// (ship type or weapon) id: its Unlock row's resources and time, and its weapon parts
+		/// (Necessary3ID, Necessary3_Lv; -1 none).
 		/// </summary>
 		private void ResearchUnlock(ServerConnection c, PBIntKeyValue msg)
 		{
-			if (c.Role.Unlocks.Contains(msg.value))
+			Dictionary<string, string> row = ServerTables.Row("Unlock", msg.value);
+			if (row == null || c.Role.Unlocks.Contains(msg.value))
 			{
-				GameServer.Log(c, "unlock " + msg.value + " is done already");
+				Error(c, ErrorNotAllowed, "unlock " + msg.value + " unknown or done already");
 				return;
+			}
+			int part;
+			int parts = ServerTables.Int("Unlock", msg.value, "Necessary3_Lv");
+			bool needsParts = int.TryParse(row["Necessary3ID"], out part) && part != -1 && part != 0;
+			int owned;
+			c.Role.WeaponParts.TryGetValue(part, out owned);
+			if (needsParts && owned < parts)
+			{
+				Error(c, ErrorItem, "weapon parts " + part + ": " + owned + " of " + parts);
+				return;
+			}
+			if (msg.key == 1 ? !PayRowGold(c, "Unlock", msg.value) : !PayRowRes(c, "Unlock", msg.value))
+			{
+				return;
+			}
+			if (needsParts)
+			{
+				AddWeaponParts(c, part, -parts);
 			}
 			if (msg.key == 1)
 			{
 				Unlock(c, msg.value);
 				return;
 			}
-			AddQueue(c, ShipyardQueues[0], UnlockSeconds, "1", msg.value.ToString());
+			AddQueue(c, ShipyardQueues[0], ServerTables.Int("Unlock", msg.value, "OriginalTime"), "1", msg.value.ToString());
+		}
+
+		/// <summary>
+		/// A weapon part's new count (bag 8: BarrackMgr.WeaponDebrisUpdate).
+		/// </summary>
+		private void AddWeaponParts(ServerConnection c, int part, int count)
+		{
+			int owned;
+			c.Role.WeaponParts.TryGetValue(part, out owned);
+			c.Role.WeaponParts[part] = owned + count;
+			S2CItemUpdate update = new S2CItemUpdate();
+			update.type = 8;
+			update.item_id = part;
+			update.num = owned + count;
+			c.Send(S2C_ActionEnumEnum.S2C_ITEM_UPDATE_RESP, update, "weapon part " + part + " now " + update.num);
 		}
 
 		private void Unlock(ServerConnection c, int id)
@@ -270,26 +371,45 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// key 0: the research queue (args: skill type, next level); 1: the next level at once.
+		/// key 0: the research queue (args: skill type, next level); 1: the next level at once. The
+		/// Skill row of the next level gives the resources and time.
 		/// </summary>
 		private void ResearchSkillUp(ServerConnection c, PBIntKeyValue msg)
 		{
 			int level = SkillLevel(c.Role, msg.value) + 1;
+			int id = 0;
+			foreach (KeyValuePair<int, Dictionary<string, string>> row in ServerTables.Rows("Skill"))
+			{
+				if (row.Value["SkillID"] == msg.value.ToString() && row.Value["Skill_Lv"] == level.ToString())
+				{
+					id = row.Key;
+				}
+			}
+			if (id == 0)
+			{
+				Error(c, ErrorNotAllowed, "skill " + msg.value + " has no level " + level);
+				return;
+			}
 			if (msg.key == 1)
 			{
-				SetSkill(c, msg.value, level);
+				if (PayRowGold(c, "Skill", id))
+				{
+					SetSkill(c, msg.value, level);
+				}
 				return;
 			}
 			foreach (PBQueueTimeInfo queue in c.Role.Queues)
 			{
 				if (queue.type == QueueResearch)
 				{
-					GameServer.Log(c, "research queue busy: skill " + msg.value + " not started");
+					Error(c, ErrorNotAllowed, "research queue busy: skill " + msg.value + " not started");
 					return;
 				}
 			}
-			PayRes(c, BuildResPerLevel * level);
-			AddQueue(c, QueueResearch, ResearchSecondsPerLevel * level, msg.value.ToString(), level.ToString());
+			if (PayRowRes(c, "Skill", id))
+			{
+				AddQueue(c, QueueResearch, ServerTables.Int("Skill", id, "OriginalTime"), msg.value.ToString(), level.ToString());
+			}
 		}
 
 		private static int SkillLevel(ServerRole role, int skill)
@@ -349,7 +469,7 @@ namespace GameServerStandIn
 			}
 			if (count == 0)
 			{
-				GameServer.Log(c, "no such damaged ships: nothing repaired");
+				Error(c, ErrorNotEnough, "no such damaged ships: nothing repaired");
 				return;
 			}
 			if (msg.type == 1 && !PayGold(c, ShipGold * count))
@@ -437,11 +557,31 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Only the grids sent change (DockFormationInfo sends the edited ones).
+		/// Only the grids sent change (DockFormationInfo sends the edited ones); the formation holds
+		/// no more ships of a kind than the barracks do.
 		/// </summary>
 		private void ArrangeWarships(ServerConnection c, C2SWarshipArrange msg)
 		{
 			S2CWarShipFormation formation = Formation(c.Role, msg.id);
+			Dictionary<int, int> ships = new Dictionary<int, int>();
+			foreach (S2CGridWarShip grid in formation.ship)
+			{
+				C2SFormationWarshipArrange arrange = msg.warshipId.Find(a => a.gridId == grid.gridId);
+				int id = arrange != null ? arrange.warshipId : grid.warShipId;
+				int num = arrange != null ? arrange.num : grid.num;
+				int count;
+				ships.TryGetValue(id, out count);
+				ships[id] = count + num;
+			}
+			foreach (C2SFormationWarshipArrange arrange in msg.warshipId)
+			{
+				int count;
+				if (arrange.num < 0 || (arrange.num > 0 && ships.TryGetValue(arrange.warshipId, out count) && count > TroopCount(c.Role.Troops, arrange.warshipId)))
+				{
+					Error(c, ErrorNotEnough, "formation " + msg.id + ": more ships " + arrange.warshipId + " than the barracks hold");
+					return;
+				}
+			}
 			foreach (C2SFormationWarshipArrange arrange in msg.warshipId)
 			{
 				S2CGridWarShip ship = Grid(formation, arrange.gridId);
@@ -503,21 +643,29 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A new role is in its first peace time (1).
+		/// 1 while the role is in its first peace time: before FirstPeaceEnd and with its dock below
+		/// GameConfig row 79's Arg2; 0 after.
 		/// </summary>
 		private void FirstPeaceTime(ServerConnection c)
 		{
+			S2CBuildingInfo dock = c.Role.City.building_info.Find(b => b.type == (int)BuildingType.Dock);
 			PBInt reply = new PBInt();
-			reply.value = 1;
-			c.Send(S2C_ActionEnumEnum.S2C_IS_FIRST_PEACE_TIME, reply, "first peace time");
+			reply.value = Now() < c.Role.FirstPeaceEnd && (dock == null || dock.level < ServerTables.Int("GameConfig", 79, "Arg2")) ? 1 : 0;
+			c.Send(S2C_ActionEnumEnum.S2C_IS_FIRST_PEACE_TIME, reply, "first peace time " + reply.value);
 		}
 
 		#endregion
 
 		#region dock: defence
 
+		// DockAlertLayOut's toggles send 0 (off) or 1 (on)
 		private void ChangeAllOut(ServerConnection c, PBInt msg)
 		{
+			if (msg.value != 0 && msg.value != 1)
+			{
+				Error(c, ErrorNotAllowed, "all out " + msg.value + ": neither off nor on");
+				return;
+			}
 			c.Role.GoAllOut = msg.value;
 			PBInt reply = new PBInt();
 			reply.value = msg.value;
@@ -526,6 +674,11 @@ namespace GameServerStandIn
 
 		private void ChangeAutoDefence(ServerConnection c, PBInt msg)
 		{
+			if (msg.value != 0 && msg.value != 1)
+			{
+				Error(c, ErrorNotAllowed, "auto defence " + msg.value + ": neither off nor on");
+				return;
+			}
 			c.Role.AutoDefence = msg.value;
 			PBInt reply = new PBInt();
 			reply.value = msg.value;

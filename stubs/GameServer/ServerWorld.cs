@@ -338,6 +338,7 @@ namespace GameServerStandIn
 			enter.new_guide = role.Guide;
 			c.Send(S2C_ActionEnumEnum.S2C_ENTER_GAME, enter, "role " + role.RoleId + " server " + role.ServerId);
 			EnterGameSocial(c);
+			EnterGameCity(c);
 		}
 
 		private void LoadEnd(ServerConnection c)
