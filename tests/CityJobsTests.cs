@@ -441,6 +441,7 @@ public class CityJobsTests
 		Client.LogIn();
 		const int battleship = 1;
 		int ships = Game.BarrackMgr.GetShipNumById(battleship);
+		long gold = Game.Instance.ClientRoleInfo.gold;
 		S2CTroopInfo delivered = null;
 		S2CTroopInfo updated = null;
 		Game.OnS2CDeliverShip onDeliver = s => delivered = s;
@@ -460,6 +461,32 @@ public class CityJobsTests
 		}
 		Assert.Equal(5, delivered.count);
 		Assert.Equal(ships + 5, Game.BarrackMgr.GetShipNumById(battleship));
+		// ShipFactoryWarShipUnLock's price: the gold of the Ship row's time for 5 (oil and electricity are enough)
+		int seconds = 5 * (int)ExlDataMgr.Ship.GetRowById(battleship).GetRowField(ExlField_Ship.MakeShipSpeed);
+		Client.Settle();
+		Assert.Equal(gold - ExlField_ItemInstantCost.GetCostGold(CostTypes.TIME, seconds), Game.Instance.ClientRoleInfo.gold);
+	}
+
+	[Fact]
+	public void Job9_BuildingWarshipsInTheShipyardTakesTheirResourcesAndRunsItsQueue()
+	{
+		Client.LogIn();
+		const int destroyer = 3;
+		ExlRow row = ExlDataMgr.Ship.GetRowById(destroyer);
+		long electric = Game.Instance.ClientRoleInfo.electric;
+		// SoldierOK's build: the last argument 0
+		PBQueueTimeInfo queue = StartQueue(() => GameSendMsg.C2STroopBuild(destroyer, 4, 0), (int)QueueTimeType.QUEUE_DDSHIP);
+		try
+		{
+			Assert.Equal(4 * (int)row.GetRowField(ExlField_Ship.MakeShipSpeed), queue.endTime - queue.beginTime);
+			Assert.Equal(destroyer.ToString(), queue.args.values[1]);
+			long cost = 4 * (int)row.GetRowField(ExlField_Ship.NeedEnergy);
+			Assert.InRange(Game.Instance.ClientRoleInfo.electric, electric - cost, electric - cost + 20);
+		}
+		finally
+		{
+			CancelQueue(queue);
+		}
 	}
 
 	[Fact]
@@ -487,6 +514,11 @@ public class CityJobsTests
 		Assert.Equal(nextCruiser, delivered.id);
 		Assert.Equal(ships - 3, Game.BarrackMgr.GetShipNumById(cruiser));
 		Assert.Equal(next + 3, Game.BarrackMgr.GetShipNumById(nextCruiser));
+
+		// more ships than the barracks hold: refused
+		GameSendMsg.C2SUpdateTroop(cruiser, ships, 1);
+		Client.Settle();
+		Assert.Equal(ships - 3, Game.BarrackMgr.GetShipNumById(cruiser));
 	}
 
 	[Fact]

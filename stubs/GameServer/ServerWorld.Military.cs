@@ -1,8 +1,8 @@
 // Stand-in for the game server's military: building and upgrading warships, unlocking warship
 // types and weapons, academy research, repairing damaged ships, dismissing ships and damaged ships,
-// fleet formations and the city's defence posture. Unlocks and research take the resources, times,
-// weapon parts and gold of the Unlock and Skill tables that their screens show (gold at once as
-// InstantCost prices it); the shipyards and repairs keep the stand-in's own plain numbers.
+// fleet formations and the city's defence posture. Building, upgrading and repairing ships, unlocks
+// and research take the resources, times, weapon parts and gold that their screens show (the Ship,
+// Unlock and Skill tables; gold at once as InstantCost prices it).
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -28,10 +28,6 @@ namespace GameServerStandIn
 		// 3, 6, 9… destroyers; each class has its shipyard queue (QueueTimeType 7, 11, 12)
 		private static readonly int[] ShipyardQueues = { 7, 11, 12 };
 		private const int ShipClasses = 3;
-		private const int ShipSeconds = 10;
-		private const int ShipRes = 10;
-		private const int ShipGold = 1;
-		private const int HealSeconds = 5;
 		private const int FormationGrids = 6;
 
 		partial void RegisterMilitary()
@@ -63,55 +59,62 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// opt_type 0: a shipyard queue (args: 2, ship id, count); 1: the ships at once for gold.
+		/// A ship's column of the Ship table, times count.
+		/// </summary>
+		private static int ShipCost(int shipId, string column, int count)
+		{
+			return ServerTables.Int("Ship", shipId, column) * count;
+		}
+
+		/// <summary>
+		/// opt_type 0: a shipyard queue (args: 2, ship id, count); 1: the ships at once for gold
+		/// (ShipFactoryWarShipUnLock: the Ship row's NeedOil, NeedEnergy, NeedUranium, MakeShipSpeed).
 		/// </summary>
 		private void TroopBuild(ServerConnection c, C2STroop msg)
 		{
-			if (msg.count <= 0)
+			if (msg.count <= 0 || ServerTables.Row("Ship", msg.id) == null)
 			{
-				Error(c, ErrorNotAllowed, "no ships to build: " + msg.count);
+				Error(c, ErrorNotAllowed, "no ships " + msg.id + " to build: " + msg.count);
+				return;
+			}
+			int seconds = ShipCost(msg.id, "MakeShipSpeed", msg.count);
+			if (!Pay(c, msg.opt_type == 1, seconds, ShipCost(msg.id, "NeedOil", msg.count), ShipCost(msg.id, "NeedEnergy", msg.count), ShipCost(msg.id, "NeedUranium", msg.count)))
+			{
 				return;
 			}
 			if (msg.opt_type == 1)
 			{
-				if (PayGold(c, ShipGold * msg.count))
-				{
-					DeliverShips(c, msg.id, msg.count);
-				}
+				DeliverShips(c, msg.id, msg.count);
 				return;
 			}
-			if (!PayRes(c, ShipRes * msg.count))
-			{
-				return;
-			}
-			AddQueue(c, ShipyardQueue(msg.id), ShipSeconds * msg.count, "2", msg.id.ToString(), msg.count.ToString());
+			AddQueue(c, ShipyardQueue(msg.id), seconds, "2", msg.id.ToString(), msg.count.ToString());
 		}
 
 		/// <summary>
-		/// Ships of one rank become the next rank of their class (args: 3, ship id, count).
+		/// Ships of one rank become the next rank of their class (args: 3, ship id, count), for the
+		/// difference of the two ranks' costs and times.
 		/// </summary>
 		private void TroopUpgrade(ServerConnection c, C2SUpgradeTroop msg)
 		{
-			if (msg.num <= 0 || TroopCount(c.Role.Troops, msg.troopId) < msg.num)
+			int next = msg.troopId + ShipClasses;
+			if (msg.num <= 0 || TroopCount(c.Role.Troops, msg.troopId) < msg.num || ServerTables.Row("Ship", next) == null)
 			{
-				Error(c, ErrorNotEnough, "not " + msg.num + " ships " + msg.troopId + ": not upgraded");
+				Error(c, ErrorNotEnough, "not " + msg.num + " ships " + msg.troopId + ", or no rank above: not upgraded");
+				return;
+			}
+			int seconds = ShipCost(next, "MakeShipSpeed", msg.num) - ShipCost(msg.troopId, "MakeShipSpeed", msg.num);
+			if (!Pay(c, msg.optType == 1, seconds, ShipCost(next, "NeedOil", msg.num) - ShipCost(msg.troopId, "NeedOil", msg.num), ShipCost(next, "NeedEnergy", msg.num) - ShipCost(msg.troopId, "NeedEnergy", msg.num), ShipCost(next, "NeedUranium", msg.num) - ShipCost(msg.troopId, "NeedUranium", msg.num)))
+			{
 				return;
 			}
 			if (msg.optType == 1)
 			{
-				if (PayGold(c, ShipGold * msg.num))
-				{
-					UpgradeShips(c, msg.troopId, msg.num);
-				}
-				return;
-			}
-			if (!PayRes(c, ShipRes * msg.num))
-			{
+				UpgradeShips(c, msg.troopId, msg.num);
 				return;
 			}
 			AddTroops(c.Role.Troops, msg.troopId, -msg.num);
 			SendTroops(c, msg.troopId);
-			AddQueue(c, ShipyardQueue(msg.troopId), ShipSeconds * msg.num, "3", msg.troopId.ToString(), msg.num.ToString());
+			AddQueue(c, ShipyardQueue(msg.troopId), seconds, "3", msg.troopId.ToString(), msg.num.ToString());
 		}
 
 		/// <summary>
@@ -283,29 +286,32 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A row's NeedOil, NeedEnergy, NeedUranium (Unlock, Skill): taken, or refused when short.
+		/// A price as the screens show it (oil, electricity, uranium, seconds). At once: the gold of
+		/// the time and of the resources the role lacks (ShipFactoryWarShipLock, StrengthenOneSkill,
+		/// ShipFactoryWarShipUnLock, DockUI), then what it has of them. Otherwise the resources,
+		/// refused when short.
 		/// </summary>
-		private bool PayRowRes(ServerConnection c, string table, int id)
+		private bool Pay(ServerConnection c, bool atOnce, int seconds, int oil, int electric, int uranium)
 		{
-			return TakeRes(c, ServerTables.Int(table, id, "NeedOil"), ServerTables.Int(table, id, "NeedEnergy"), ServerTables.Int(table, id, "NeedUranium"));
-		}
-
-		/// <summary>
-		/// At once: the gold of the row's time and of the resources the role lacks
-		/// (ShipFactoryWarShipLock, StrengthenOneSkill), then what it has of them.
-		/// </summary>
-		private bool PayRowGold(ServerConnection c, string table, int id)
-		{
+			if (!atOnce)
+			{
+				return TakeRes(c, oil, electric, uranium);
+			}
 			PBRoleInfo info = c.Role.Info;
-			int oil = ServerTables.Int(table, id, "NeedOil");
-			int electric = ServerTables.Int(table, id, "NeedEnergy");
-			int uranium = ServerTables.Int(table, id, "NeedUranium");
-			int gold = InstantGold(CostTypes.TIME, ServerTables.Int(table, id, "OriginalTime")) + InstantGold(CostTypes.STONE, oil - info.oil) + InstantGold(CostTypes.WOOD, electric - info.electric) + InstantGold(CostTypes.SILVER, uranium - info.uranium);
+			int gold = InstantGold(CostTypes.TIME, seconds) + InstantGold(CostTypes.STONE, oil - info.oil) + InstantGold(CostTypes.WOOD, electric - info.electric) + InstantGold(CostTypes.SILVER, uranium - info.uranium);
 			if (!PayGold(c, gold))
 			{
 				return false;
 			}
 			return TakeRes(c, (int)Math.Min(oil, info.oil), (int)Math.Min(electric, info.electric), (int)Math.Min(uranium, info.uranium));
+		}
+
+		/// <summary>
+		/// The price of an Unlock or Skill row: NeedOil, NeedEnergy, NeedUranium, OriginalTime.
+		/// </summary>
+		private bool PayRow(ServerConnection c, bool atOnce, string table, int id)
+		{
+			return Pay(c, atOnce, ServerTables.Int(table, id, "OriginalTime"), ServerTables.Int(table, id, "NeedOil"), ServerTables.Int(table, id, "NeedEnergy"), ServerTables.Int(table, id, "NeedUranium"));
 		}
 
 		/// <summary>
@@ -331,7 +337,7 @@ namespace GameServerStandIn
 				Error(c, ErrorItem, "weapon parts " + part + ": " + owned + " of " + parts);
 				return;
 			}
-			if (msg.key == 1 ? !PayRowGold(c, "Unlock", msg.value) : !PayRowRes(c, "Unlock", msg.value))
+			if (!PayRow(c, msg.key == 1, "Unlock", msg.value))
 			{
 				return;
 			}
@@ -392,7 +398,7 @@ namespace GameServerStandIn
 			}
 			if (msg.key == 1)
 			{
-				if (PayRowGold(c, "Skill", id))
+				if (PayRow(c, true, "Skill", id))
 				{
 					SetSkill(c, msg.value, level);
 				}
@@ -406,7 +412,7 @@ namespace GameServerStandIn
 					return;
 				}
 			}
-			if (PayRowRes(c, "Skill", id))
+			if (PayRow(c, false, "Skill", id))
 			{
 				AddQueue(c, QueueResearch, ServerTables.Int("Skill", id, "OriginalTime"), msg.value.ToString(), level.ToString());
 			}
@@ -450,13 +456,18 @@ namespace GameServerStandIn
 		#region dock: repair
 
 		/// <summary>
-		/// type HealType (0 the repair queue, args: ship id, count pairs; 1 at once for gold). The
-		/// damaged ships leave the list now (S2C_CURE) and join the barracks when repaired.
+		/// type HealType (0 the repair queue, args: ship id, count pairs; 1 at once for gold), for the
+		/// Ship rows' HealOil, HealEnergy, HealUranium and HealTime (DockUI). The damaged ships leave
+		/// the list now (S2C_CURE) and join the barracks when repaired.
 		/// </summary>
 		private void Cure(ServerConnection c, C2SCure msg)
 		{
 			List<string> args = new List<string>();
 			int count = 0;
+			int seconds = 0;
+			int oil = 0;
+			int electric = 0;
+			int uranium = 0;
 			foreach (C2SCureTroop ship in msg.wound)
 			{
 				int repaired = Math.Min(ship.count, TroopCount(c.Role.Wound, ship.id));
@@ -465,6 +476,10 @@ namespace GameServerStandIn
 					args.Add(ship.id.ToString());
 					args.Add(repaired.ToString());
 					count += repaired;
+					seconds += ShipCost(ship.id, "HealTime", repaired);
+					oil += ShipCost(ship.id, "HealOil", repaired);
+					electric += ShipCost(ship.id, "HealEnergy", repaired);
+					uranium += ShipCost(ship.id, "HealUranium", repaired);
 				}
 			}
 			if (count == 0)
@@ -472,7 +487,7 @@ namespace GameServerStandIn
 				Error(c, ErrorNotEnough, "no such damaged ships: nothing repaired");
 				return;
 			}
-			if (msg.type == 1 && !PayGold(c, ShipGold * count))
+			if (!Pay(c, msg.type == 1, seconds, oil, electric, uranium))
 			{
 				return;
 			}
@@ -491,7 +506,7 @@ namespace GameServerStandIn
 				}
 				return;
 			}
-			AddQueue(c, QueueHealing, HealSeconds * count, args.ToArray());
+			AddQueue(c, QueueHealing, seconds, args.ToArray());
 		}
 
 		/// <summary>
