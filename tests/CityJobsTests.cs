@@ -101,8 +101,31 @@ public class CityJobsTests
 			game.MainCityDataEvt -= handler;
 		}
 		Assert.Equal(OilRig, Land(FreeLand).type);
+		// BuildingUpItemList's price: the gold of level 1's time (the resources are there)
+		S2CBuildingInfo planned = new S2CBuildingInfo();
+		planned.type = OilRig;
 		Client.Settle();
-		Assert.Equal(gold - 10, game.ClientRoleInfo.gold);
+		Assert.Equal(gold - CityBuildNeedChecker.GetNeedQueueTimeGold(planned), game.ClientRoleInfo.gold);
+
+	}
+
+	[Fact]
+	public void Job4_BuildingIsRefusedUntilTheRequiredBuildingHasItsLevel()
+	{
+		Client.LogIn();
+		// WallUP's level 1 needs the base (NeedBuilding 1) at NeedBuildingLv 2; the new city's base is at 1
+		const int wall = 34;
+		const int land = 204;
+		Assert.True(Game.CityMgr.BuildLevel(BuildingType.CVBase) < 2);
+		long gold = Game.Instance.ClientRoleInfo.gold;
+		C2SBuild build = new C2SBuild();
+		build.land_id = land;
+		build.build_id = wall;
+		build.opt_type = (int)BuildOperate.Gold;
+		GameSendMsg.SendC2SBuild(build);
+		Client.Settle();
+		Assert.Null(Land(land));
+		Assert.Equal(gold, Game.Instance.ClientRoleInfo.gold);
 	}
 
 	[Fact]
@@ -229,8 +252,9 @@ public class CityJobsTests
 		}
 		try
 		{
-			// the stand-in's cost: 100 oil and 100 electricity a level (the oil rigs may have made a little since)
-			long cost = 100 * (level + 1);
+			// StorehouseUP's oil for the next level (NeedNum_2, as BuildingUpItemList shows it; the rigs may have made a little since)
+			ExlField_BuildingUpgradeCommon.Init("StorehouseUP");
+			long cost = (int)ExlDataMgr.StoreHouseUP.GetRowById(level + 1).GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_2);
 			Assert.InRange(game.ClientRoleInfo.oil, oil - cost, oil - cost + 20);
 			Assert.Equal(game.ClientRoleInfo.oil, Game.LocalResMgr.GetLocalStone());
 		}

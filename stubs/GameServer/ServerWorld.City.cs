@@ -1,8 +1,10 @@
 // Stand-in for the game server's city: building, upgrading and demolishing buildings, unlocking
 // plots, the timed queues (speed up, finish, cancel, ask the alliance for help, help allies),
 // what the resource buildings produce over time (their upgrade tables' HourlyIncome) and moving the
-// city on the world map. Building times and costs are the stand-in's own plain numbers; demolishing
-// and moving take the items the screens show (Item.tsv), or the demolition item's price in gold.
+// city on the world map. A level takes what the building's upgrade table shows for it (BuildingUpItemList:
+// the building required, the item, electricity, oil, uranium and time, or all of it in gold as
+// CityBuildNeedChecker prices it); demolishing and moving take the items the screens show (Item.tsv),
+// or the demolition item's price in gold.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -24,10 +26,6 @@ namespace GameServerStandIn
 		private const int QueueBuilding = 1;
 		private const int QueueResearch = 2;
 		private const int QueueHealing = 6;
-		// seconds a building level takes, and what it costs (oil and electricity, or gold at once)
-		private const int BuildSecondsPerLevel = 60;
-		private const int BuildResPerLevel = 100;
-		private const int BuildGoldPerLevel = 10;
 		// an item speed-up takes this many seconds off per item
 		private const int ItemSpeedUpSeconds = 60;
 		// an alliance help request takes this many helps, each AllianceHelpSeconds off the queue
@@ -66,7 +64,8 @@ namespace GameServerStandIn
 				Error(c, ErrorNotAllowed, "land " + msg.land_id + " is taken: not built");
 				return;
 			}
-			if (building == null)
+			bool added = building == null;
+			if (added)
 			{
 				building = new S2CBuildingInfo();
 				building.id = msg.land_id;
@@ -76,7 +75,15 @@ namespace GameServerStandIn
 			building.type = msg.build_id;
 			building.level = 0;
 			building.is_empty = false;
-			LevelUp(c, building, msg.opt_type == 1);
+			if (!LevelUp(c, building, msg.opt_type == 1))
+			{
+				building.type = 0;
+				building.is_empty = true;
+				if (added)
+				{
+					c.Role.City.building_info.Remove(building);
+				}
+			}
 		}
 
 		private void Upgrade(ServerConnection c, C2SUpgrade msg)
@@ -91,25 +98,70 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Gold: the next level at once. Otherwise: oil and electricity now, the level when the
-		/// building queue ends (args: land, building type, target level, building slot).
+		/// The building type's upgrade table (Building.Upgrade; the client finds it whatever its case).
 		/// </summary>
-		private void LevelUp(ServerConnection c, S2CBuildingInfo building, bool gold)
+		private static string UpgradeTable(int type)
+		{
+			Dictionary<string, string> row = ServerTables.Row("Building", type);
+			return row != null ? row["Upgrade"] : "";
+		}
+
+		/// <summary>
+		/// Gold: the next level at once, for the gold of the missing item, resources and time
+		/// (CityBuildNeedChecker). Otherwise: the item and resources now, the level when the building
+		/// queue ends (args: land, building type, target level, building slot). Either needs the
+		/// level's row and its required building (NeedBuilding at NeedBuildingLv; -1 none).
+		/// </summary>
+		private bool LevelUp(ServerConnection c, S2CBuildingInfo building, bool gold)
 		{
 			int level = building.level + 1;
+			string table = UpgradeTable(building.type);
+			if (ServerTables.Row(table, level) == null)
+			{
+				Error(c, ErrorNotAllowed, "building type " + building.type + " has no level " + level);
+				return false;
+			}
+			int needed = ServerTables.Int(table, level, "NeedBuilding");
+			if (needed != -1 && !c.Role.City.building_info.Exists(b => b.type == needed && b.level >= ServerTables.Int(table, level, "NeedBuildingLv")))
+			{
+				Error(c, ErrorNotAllowed, "building type " + needed + " below level " + ServerTables.Int(table, level, "NeedBuildingLv") + ": land " + building.id + " stays");
+				return false;
+			}
+			int item = ServerTables.Int(table, level, "NeedItem");
+			int items = item > 0 ? ServerTables.Int(table, level, "NeedItemNum") : 0;
+			int owned = Math.Min(items, ItemCount(c.Role, item));
+			int seconds = ServerTables.Int(table, level, "OriginalTime");
+			int electric = ServerTables.Int(table, level, "NeedNum_1");
+			int oil = ServerTables.Int(table, level, "NeedNum_2");
+			int uranium = ServerTables.Int(table, level, "NeedNum_3");
 			if (gold)
 			{
-				if (!PayGold(c, BuildGoldPerLevel * level))
+				PBRoleInfo info = c.Role.Info;
+				int price = (items - owned) * ServerTables.Int("Item", item, "Cost") + InstantGold(CostTypes.STONE, oil - info.oil) + InstantGold(CostTypes.WOOD, electric - info.electric) + InstantGold(CostTypes.SILVER, uranium - info.uranium) + QueueGold(c.Role, seconds);
+				if (!PayGold(c, price) || !TakeRes(c, (int)Math.Min(oil, info.oil), (int)Math.Min(electric, info.electric), (int)Math.Min(uranium, info.uranium)))
 				{
-					return;
+					return false;
+				}
+				if (owned > 0)
+				{
+					AddItem(c, item, -owned);
 				}
 				building.level = level;
 				c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " type " + building.type + " level " + level);
-				return;
+				return true;
 			}
-			if (!PayRes(c, BuildResPerLevel * level))
+			if (owned < items)
 			{
-				return;
+				Error(c, ErrorItem, "item " + item + ": " + owned + " of " + items);
+				return false;
+			}
+			if (!TakeRes(c, oil, electric, uranium))
+			{
+				return false;
+			}
+			if (items > 0)
+			{
+				AddItem(c, item, -items);
 			}
 			int slot = 1;
 			foreach (PBQueueTimeInfo queue in c.Role.Queues)
@@ -120,7 +172,20 @@ namespace GameServerStandIn
 				}
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " type " + building.type + " building");
-			AddQueue(c, QueueBuilding, BuildSecondsPerLevel * level, building.id.ToString(), building.type.ToString(), level.ToString(), slot.ToString());
+			AddQueue(c, QueueBuilding, seconds, building.id.ToString(), building.type.ToString(), level.ToString(), slot.ToString());
+			return true;
+		}
+
+		/// <summary>
+		/// The gold of a building's time at once (CityBuildNeedChecker.GetNeedQueueTimeGold): 1 within
+		/// the VIP free time (VIPLimit FreeTime of the role's VIP level while it lasts, else of level 0),
+		/// else 1 and the time beyond it.
+		/// </summary>
+		private static int QueueGold(ServerRole role, int seconds)
+		{
+			int vip = role.Info.vip_expire_time > Now() ? role.Info.vip_level : 0;
+			int free = ServerTables.Int("VIPLimit", vip, "FreeTime");
+			return seconds <= free ? 1 : InstantGold(CostTypes.TIME, seconds - free) + 1;
 		}
 
 		private void Destroy(ServerConnection c, C2SDestroy msg)
@@ -255,16 +320,7 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Takes (or gives back, when negative) as much oil as electricity.
-		/// </summary>
-		private bool PayRes(ServerConnection c, int amount)
-		{
-			return TakeRes(c, amount, amount, 0);
-		}
-
-		/// <summary>
-		/// Takes (or gives back, when negative) oil, electricity and uranium; a role short of any is
-		/// refused and pays nothing.
+		/// Takes oil, electricity and uranium; a role short of any is refused and pays nothing.
 		/// </summary>
 		private bool TakeRes(ServerConnection c, int oil, int electric, int uranium)
 		{
@@ -428,11 +484,12 @@ namespace GameServerStandIn
 				c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_DELETE, msg, "queue " + msg.type + "/" + msg.index + " unknown: gone");
 				return;
 			}
-			// a cancelled building queue gives its cost back; a building never finished frees its plot
+			// a cancelled building queue gives its resources back; a building never finished frees its plot
 			if (queue.type == QueueBuilding)
 			{
 				int level = int.Parse(queue.args.values[2]);
-				PayRes(c, -BuildResPerLevel * level);
+				string table = UpgradeTable(int.Parse(queue.args.values[1]));
+				AddRes(c, ServerTables.Int(table, level, "NeedNum_2"), ServerTables.Int(table, level, "NeedNum_1"), ServerTables.Int(table, level, "NeedNum_3"), 0);
 				S2CBuildingInfo building = Building(c.Role, int.Parse(queue.args.values[0]));
 				if (building != null && building.level == 0)
 				{
