@@ -18,6 +18,8 @@ public class CityJobsTests
 	const int FreeLand = 201;
 	const int DemolishLand = 202;
 	const int LockedLand = 203;
+	// a one-minute speed-up (Item.tsv, ItemType 23)
+	const int SpeedUpItem = 21911;
 
 	static S2CBuildingInfo Land(int landId)
 	{
@@ -309,13 +311,17 @@ public class CityJobsTests
 		const int skill = 301;
 		PBQueueTimeInfo queue = StartQueue(() => GameSendMsg.C2SSkillUp(0, skill), (int)QueueTimeType.QUEUE_SCIENCE);
 		int endTime = queue.endTime;
+		long gold = Game.Instance.ClientRoleInfo.gold;
 
-		// QueueTimeSpeedUp: a speed-up item (the stand-in takes 60 s off each)
-		PBQueueTimeInfo spedUp = StartQueue(() => GameSendMsg.C2SQueueTimeSpeedUp(1, queue.type, queue.index, 1, "0", 1), queue.type);
-		Assert.Equal(endTime - 60, spedUp.endTime);
-		Assert.Equal(endTime - 60, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_SCIENCE).endTime);
+		// QueueTimeSpeedUp: a speed-up item (ItemType 23) not in the bag, bought with it for its Cost
+		PBQueueTimeInfo spedUp = StartQueue(() => GameSendMsg.C2SQueueTimeSpeedUp(1, queue.type, queue.index, SpeedUpItem, "0", 1), queue.type);
+		int seconds = ExlField_Item.GetItemArg1(SpeedUpItem);
+		Assert.Equal(endTime - seconds, spedUp.endTime);
+		Assert.Equal(endTime - seconds, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_SCIENCE).endTime);
+		Client.Settle();
+		Assert.Equal(gold - ExlField_Item.GetItemCost(SpeedUpItem), Game.Instance.ClientRoleInfo.gold);
 
-		// the free finish (speed type 2)
+		// the free finish (speed type 2): the new city's research queue is one the client runs itself (ClientControlMgr)
 		QueueTimeType finished = QueueTimeType.QUEUE_NULL;
 		int researched = 0;
 		Game.OnQueueTimeFinish onFinish = t => { if (t == QueueTimeType.QUEUE_SCIENCE) finished = t; };
@@ -324,6 +330,7 @@ public class CityJobsTests
 		Game.Instance.AcademySkillUpdate += onSkill;
 		try
 		{
+			Assert.True(Game.ClientControlMgr.IsSelfControlByLv());
 			GameSendMsg.C2SQueueTimeSpeedUp(2, queue.type, queue.index, 0, "0", 1);
 			Client.Pump(() => finished != QueueTimeType.QUEUE_NULL && researched != 0);
 		}
@@ -506,6 +513,13 @@ public class CityJobsTests
 			Assert.Equal(destroyer.ToString(), queue.args.values[1]);
 			long cost = 4 * (int)row.GetRowField(ExlField_Ship.NeedEnergy);
 			Assert.InRange(Game.Instance.ClientRoleInfo.electric, electric - cost, electric - cost + 20);
+
+			// the free finish beyond the VIP free time (a shipyard queue is the server's), and an item that is no speed-up: refused
+			GameSendMsg.C2SQueueTimeSpeedUp((int)OperationalType.SU_FINISH, queue.type, queue.index, 0, "0", 1);
+			GameSendMsg.C2SQueueTimeSpeedUp(1, queue.type, queue.index, (int)EITEMID.SCROLLTELEPORT, "0", 1);
+			Client.Settle();
+			Assert.Same(queue, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_DDSHIP));
+			Assert.Equal(queue.beginTime + 4 * (int)row.GetRowField(ExlField_Ship.MakeShipSpeed), queue.endTime);
 		}
 		finally
 		{
@@ -713,7 +727,7 @@ public class CityJobsTests
 		Game.Instance.QueueTimeFinish += onFinish;
 		try
 		{
-			GameSendMsg.C2SQueueTimeSpeedUp(2, queue.type, queue.index, 0, "0", 1);
+			GameSendMsg.C2SQueueTimeSpeedUp(1, queue.type, queue.index, SpeedUpItem, "0", (queue.endTime - queue.beginTime) / ExlField_Item.GetItemArg1(SpeedUpItem) + 1);
 			Client.Pump(() => finished);
 		}
 		finally

@@ -26,8 +26,8 @@ namespace GameServerStandIn
 		private const int QueueBuilding = 1;
 		private const int QueueResearch = 2;
 		private const int QueueHealing = 6;
-		// an item speed-up takes this many seconds off per item
-		private const int ItemSpeedUpSeconds = 60;
+		// the speed-up items' ItemType (QueueTimeSpeedUp)
+		private const int SpeedUpItemType = 23;
 		// an alliance help request takes this many helps, each AllianceHelpSeconds off the queue
 		private const int AllianceHelpMax = 5;
 		private const int AllianceHelpSeconds = 60;
@@ -178,14 +178,33 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// The gold of a building's time at once (CityBuildNeedChecker.GetNeedQueueTimeGold): 1 within
-		/// the VIP free time (VIPLimit FreeTime of the role's VIP level while it lasts, else of level 0),
-		/// else 1 and the time beyond it.
+		/// the free time, else 1 and the time beyond it.
 		/// </summary>
 		private static int QueueGold(ServerRole role, int seconds)
 		{
-			int vip = role.Info.vip_expire_time > Now() ? role.Info.vip_level : 0;
-			int free = ServerTables.Int("VIPLimit", vip, "FreeTime");
+			int free = FreeTime(role);
 			return seconds <= free ? 1 : InstantGold(CostTypes.TIME, seconds - free) + 1;
+		}
+
+		/// <summary>
+		/// A queue the client runs itself while the base is below GameConfig row 104's Arg1
+		/// (ClientControlMgr: building 1, research 2, carriers 24, special ships 25): it finishes it
+		/// for free whenever it likes.
+		/// </summary>
+		private static bool SelfControlled(ServerRole role, int type)
+		{
+			S2CBuildingInfo bas = role.City.building_info.Find(b => b.type == (int)BuildingType.CVBase);
+			return (type == 1 || type == 2 || type == 24 || type == 25) && bas != null && bas.level < ServerTables.Int("GameConfig", 104, "Arg1");
+		}
+
+		/// <summary>
+		/// The seconds a queue may be finished for free (VIPMgr.GetVIPLimit: VIPLimit FreeTime of the
+		/// role's VIP level while it lasts, else of level 0).
+		/// </summary>
+		private static int FreeTime(ServerRole role)
+		{
+			int vip = role.Info.vip_expire_time > Now() ? role.Info.vip_level : 0;
+			return ServerTables.Int("VIPLimit", vip, "FreeTime");
 		}
 
 		private void Destroy(ServerConnection c, C2SDestroy msg)
@@ -422,10 +441,32 @@ namespace GameServerStandIn
 			}
 			if (msg.speed_type == 2)
 			{
+				if (queue.endTime - Now() > FreeTime(c.Role) && !SelfControlled(c.Role, queue.type))
+				{
+					Error(c, ErrorNotAllowed, QueueName(queue) + ": " + (queue.endTime - Now()) + " s left, beyond the free time");
+					return;
+				}
 				FinishQueue(c, queue);
 				return;
 			}
-			queue.endTime -= ItemSpeedUpSeconds * Math.Max(1, msg.item_num);
+			// a speed-up item (QueueTimeSpeedUp: Item rows of ItemType 23, each its Arg1 seconds); those
+			// not in the bag are bought with it for their Cost
+			int count = Math.Max(1, msg.item_num);
+			if (ServerTables.Int("Item", msg.item_id, "ItemType") != SpeedUpItemType)
+			{
+				Error(c, ErrorItem, "item " + msg.item_id + " speeds nothing up");
+				return;
+			}
+			int owned = Math.Min(count, ItemCount(c.Role, msg.item_id));
+			if (owned < count && !PayGold(c, (count - owned) * ServerTables.Int("Item", msg.item_id, "Cost")))
+			{
+				return;
+			}
+			if (owned > 0)
+			{
+				AddItem(c, msg.item_id, -owned);
+			}
+			queue.endTime -= ServerTables.Int("Item", msg.item_id, "Arg1") * count;
 			if (queue.endTime <= Now())
 			{
 				FinishQueue(c, queue);
