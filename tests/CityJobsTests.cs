@@ -720,14 +720,14 @@ public class CityJobsTests
 		Assert.Equal(count - 1, Game.HospitalMgr.GetCountByShipId(shipId));
 		Assert.True(Game.QueTimeMgr.CheckHealingQueue());
 
-		// the repaired ship joins the barracks when the queue ends
+		// the repaired ship joins the barracks when the queue ends, on its own at its time (Ship HealTime)
+		Assert.Equal((int)ExlDataMgr.Ship.GetRowById(shipId).GetRowField(ExlField_Ship.HealTime), queue.endTime - queue.beginTime);
 		int ships = Game.BarrackMgr.GetShipNumById(shipId);
 		bool finished = false;
-		Game.OnQueueTimeFinish onFinish = t => finished = true;
+		Game.OnQueueTimeFinish onFinish = t => finished |= t == QueueTimeType.QUEUE_HEALING;
 		Game.Instance.QueueTimeFinish += onFinish;
 		try
 		{
-			GameSendMsg.C2SQueueTimeSpeedUp(1, queue.type, queue.index, SpeedUpItem, "0", (queue.endTime - queue.beginTime) / ExlField_Item.GetItemArg1(SpeedUpItem) + 1);
 			Client.Pump(() => finished);
 		}
 		finally

@@ -18,6 +18,8 @@ namespace GameServerStandIn
 		// what the resource buildings have made and not yet handed over (oil, electricity, uranium)
 		public double[] Produced = new double[3];
 		public Timer Production;
+		// the timers that end the queues at their time
+		public Dictionary<PBQueueTimeInfo, Timer> QueueEnds = new Dictionary<PBQueueTimeInfo, Timer>();
 	}
 
 	public partial class ServerWorld
@@ -405,7 +407,40 @@ namespace GameServerStandIn
 			queue.args.values.AddRange(args);
 			c.Role.Queues.Add(queue);
 			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_INFO, queue, QueueName(queue) + " ends in " + seconds + " s");
+			EndAt(c, queue);
 			return queue;
+		}
+
+		/// <summary>
+		/// The queue ends on its own at its endTime (FinishQueue), if it is still there by then.
+		/// </summary>
+		private void EndAt(ServerConnection c, PBQueueTimeInfo queue)
+		{
+			ServerRole role = c.Role;
+			StopQueueEnd(role, queue);
+			long ms = Math.Max(0, (queue.endTime - Now()) * 1000L);
+			role.QueueEnds[queue] = new Timer(state => QueueEnded(c, role, queue), null, ms, Timeout.Infinite);
+		}
+
+		private void QueueEnded(ServerConnection c, ServerRole role, PBQueueTimeInfo queue)
+		{
+			lock (_lock)
+			{
+				if (role.Queues.Contains(queue) && queue.endTime <= Now())
+				{
+					FinishQueue(c, queue);
+				}
+			}
+		}
+
+		private static void StopQueueEnd(ServerRole role, PBQueueTimeInfo queue)
+		{
+			Timer timer;
+			if (role.QueueEnds.TryGetValue(queue, out timer))
+			{
+				timer.Dispose();
+				role.QueueEnds.Remove(queue);
+			}
 		}
 
 		private static PBQueueTimeInfo FindQueue(ServerRole role, int type, int index)
@@ -472,6 +507,7 @@ namespace GameServerStandIn
 				FinishQueue(c, queue);
 				return;
 			}
+			EndAt(c, queue);
 			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_UPDATE, queue, QueueName(queue) + " ends in " + (queue.endTime - Now()) + " s");
 		}
 
@@ -512,6 +548,7 @@ namespace GameServerStandIn
 				FinishMilitaryQueue(c, queue);
 			}
 			c.Role.Queues.Remove(queue);
+			StopQueueEnd(c.Role, queue);
 			EndAllianceHelp(c, queue);
 			queue.endTime = Now();
 			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_DELETE, queue, QueueName(queue) + " finished");
@@ -540,6 +577,7 @@ namespace GameServerStandIn
 				}
 			}
 			c.Role.Queues.Remove(queue);
+			StopQueueEnd(c.Role, queue);
 			EndAllianceHelp(c, queue);
 			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_DELETE, queue, QueueName(queue) + " cancelled");
 		}
@@ -689,6 +727,10 @@ namespace GameServerStandIn
 			{
 				queue.endTime -= AllianceHelpSeconds;
 				SocialSend(ally, S2C_ActionEnumEnum.S2C_TIME_QUEUE_UPDATE, queue, QueueName(queue) + " helped by " + helper.RoleId);
+				if (ally.SocialConnection != null && ally.SocialConnection.Role == ally)
+				{
+					EndAt(ally.SocialConnection, queue);
+				}
 			}
 			S2CAllianceHelpTime notice = new S2CAllianceHelpTime();
 			notice.role_id = help.role_id;
