@@ -1,10 +1,10 @@
 // Stand-in for the game server's city: building, upgrading and demolishing buildings, unlocking
-// plots, the timed queues (speed up, finish, cancel, ask the alliance for help, help allies),
-// what the resource buildings produce over time (their upgrade tables' HourlyIncome) and moving the
-// city on the world map. A level takes what the building's upgrade table shows for it (BuildingUpItemList:
-// the building required, the item, electricity, oil, uranium and time, or all of it in gold as
-// CityBuildNeedChecker prices it); demolishing and moving take the items the screens show (Item.tsv),
-// or the demolition item's price in gold.
+// plots, the timed queues (each ends on its own at its time; speed up with items, finish, cancel, ask
+// the alliance for help, which a partner member gives, help allies), what the resource buildings
+// produce over time (their upgrade tables' HourlyIncome) and moving the city on the world map. A level
+// takes what the building's upgrade table shows for it (BuildingUpItemList: the building required, the
+// item, electricity, oil, uranium and time, or all of it in gold as CityBuildNeedChecker prices it);
+// demolishing and moving take the items the screens show (Item.tsv), or the demolition item's price in gold.
 using System;
 using System.Collections.Generic;
 using System.Threading;
