@@ -112,7 +112,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job4_BuildingIsRefusedUntilTheRequiredBuildingHasItsLevel()
+	public void Job4_BuildingIsRefusedUntilTheRequiredBuildingHasItsLevelOrWhenTheCityHasAllItMay()
 	{
 		Client.LogIn();
 		// WallUP's level 1 needs the base (NeedBuilding 1) at NeedBuildingLv 2; the new city's base is at 1
@@ -124,6 +124,9 @@ public class CityJobsTests
 		build.land_id = land;
 		build.build_id = wall;
 		build.opt_type = (int)BuildOperate.Gold;
+		GameSendMsg.SendC2SBuild(build);
+		// a second radar: Building.BuildingNum is 1 (CityBuildingListUIMgr offers none)
+		build.build_id = Radar;
 		GameSendMsg.SendC2SBuild(build);
 		Client.Settle();
 		Assert.Null(Land(land));

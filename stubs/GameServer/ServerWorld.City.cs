@@ -66,6 +66,16 @@ namespace GameServerStandIn
 				Error(c, ErrorNotAllowed, "land " + msg.land_id + " is taken: not built");
 				return;
 			}
+			// CityBuildingListUIMgr offers what the plot's space type (cityspace, cityspacetype) takes,
+			// while the city has fewer than Building.BuildingNum of it
+			Dictionary<string, string> space = ServerTables.Row("cityspace", msg.land_id);
+			Dictionary<string, string> spaceType = space != null ? ServerTables.Row("cityspacetype", int.Parse(space["SpaceType"])) : null;
+			int count = c.Role.City.building_info.FindAll(b => b.type == msg.build_id && !b.is_empty).Count;
+			if ((space != null && (spaceType == null || Array.IndexOf(spaceType["CanBuildingID"].Split(','), msg.build_id.ToString()) < 0)) || count >= ServerTables.Int("Building", msg.build_id, "BuildingNum"))
+			{
+				Error(c, ErrorNotAllowed, "building type " + msg.build_id + " not for land " + msg.land_id + ", or " + count + " of it already");
+				return;
+			}
 			bool added = building == null;
 			if (added)
 			{
