@@ -683,7 +683,7 @@ public class CityJobsTests
 		PBQueueTimeInfo queue = StartQueue(() => GameSendMsg.C2SSkillUp(0, 303), (int)QueueTimeType.QUEUE_SCIENCE);
 		try
 		{
-			// StrengthenOneSkill.ClickResearchBtn for another skill
+			// StrengthenOneSkill.ClickResearch for another skill
 			GameSendMsg.C2SSkillUp(0, 301);
 			Client.Settle();
 			Assert.Same(queue, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_SCIENCE));
