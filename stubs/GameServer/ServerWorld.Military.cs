@@ -578,20 +578,29 @@ namespace GameServerStandIn
 		private void ArrangeWarships(ServerConnection c, C2SWarshipArrange msg)
 		{
 			S2CWarShipFormation formation = Formation(c.Role, msg.id);
-			Dictionary<int, int> ships = new Dictionary<int, int>();
+			// the grids as they would be: ship id and count by grid
+			Dictionary<int, S2CGridWarShip> grids = new Dictionary<int, S2CGridWarShip>();
 			foreach (S2CGridWarShip grid in formation.ship)
 			{
-				C2SFormationWarshipArrange arrange = msg.warshipId.Find(a => a.gridId == grid.gridId);
-				int id = arrange != null ? arrange.warshipId : grid.warShipId;
-				int num = arrange != null ? arrange.num : grid.num;
-				int count;
-				ships.TryGetValue(id, out count);
-				ships[id] = count + num;
+				grids[grid.gridId] = grid;
 			}
 			foreach (C2SFormationWarshipArrange arrange in msg.warshipId)
 			{
+				S2CGridWarShip grid = new S2CGridWarShip();
+				grid.warShipId = arrange.warshipId;
+				grid.num = arrange.num;
+				grids[arrange.gridId] = grid;
+			}
+			Dictionary<int, int> ships = new Dictionary<int, int>();
+			foreach (S2CGridWarShip grid in grids.Values)
+			{
 				int count;
-				if (arrange.num < 0 || (arrange.num > 0 && ships.TryGetValue(arrange.warshipId, out count) && count > TroopCount(c.Role.Troops, arrange.warshipId)))
+				ships.TryGetValue(grid.warShipId, out count);
+				ships[grid.warShipId] = count + grid.num;
+			}
+			foreach (C2SFormationWarshipArrange arrange in msg.warshipId)
+			{
+				if (arrange.num < 0 || (arrange.num > 0 && ships[arrange.warshipId] > TroopCount(c.Role.Troops, arrange.warshipId)))
 				{
 					Error(c, ErrorNotEnough, "formation " + msg.id + ": more ships " + arrange.warshipId + " than the barracks hold");
 					return;
