@@ -1,8 +1,13 @@
 // Stand-in for the game server's city: building, upgrading and demolishing buildings, unlocking
-// plots, the timed queues (speed up, finish, cancel, ask the alliance for help, help allies) and
-// moving the city on the world map. Times and costs are the stand-in's own plain numbers.
+// plots, the timed queues (each ends on its own at its time; speed up with items, finish, cancel, ask
+// the alliance for help, which a partner member gives, help allies), what the resource buildings
+// produce over time (their upgrade tables' HourlyIncome) and moving the city on the world map. A level
+// takes what the building's upgrade table shows for it (BuildingUpItemList: the building required, the
+// item, electricity, oil, uranium and time, or all of it in gold as CityBuildNeedChecker prices it);
+// demolishing and moving take the items the screens show (Item.tsv), or the demolition item's price in gold.
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using net_pb;
 
 namespace GameServerStandIn
@@ -10,6 +15,11 @@ namespace GameServerStandIn
 	public partial class ServerRole
 	{
 		public int QueueIndex;
+		// what the resource buildings have made and not yet handed over (oil, electricity, uranium)
+		public double[] Produced = new double[3];
+		public Timer Production;
+		// the timers that end the queues at their time
+		public Dictionary<PBQueueTimeInfo, Timer> QueueEnds = new Dictionary<PBQueueTimeInfo, Timer>();
 	}
 
 	public partial class ServerWorld
@@ -18,16 +28,15 @@ namespace GameServerStandIn
 		private const int QueueBuilding = 1;
 		private const int QueueResearch = 2;
 		private const int QueueHealing = 6;
-		// seconds a building level takes, and what it costs (oil and electricity, or gold at once)
-		private const int BuildSecondsPerLevel = 60;
-		private const int BuildResPerLevel = 100;
-		private const int BuildGoldPerLevel = 10;
-		// an item speed-up takes this many seconds off per item
-		private const int ItemSpeedUpSeconds = 60;
+		// the speed-up items' ItemType (QueueTimeSpeedUp)
+		private const int SpeedUpItemType = 23;
 		// an alliance help request takes this many helps, each AllianceHelpSeconds off the queue
 		private const int AllianceHelpMax = 5;
 		private const int AllianceHelpSeconds = 60;
-		// the client's own message for "not enough gold"
+		// the resource buildings (BuildingType: OilRig, PowerPlant, NuclearReactor) hand over what they
+		// make every ProductionSeconds
+		private static readonly int[] ResourceBuildings = { 11, 12, 10 };
+		private const int ProductionSeconds = 2;
 
 		partial void RegisterCity()
 		{
@@ -54,10 +63,21 @@ namespace GameServerStandIn
 			S2CBuildingInfo building = Building(c.Role, msg.land_id);
 			if (building != null && !building.is_empty && building.type != 0)
 			{
-				GameServer.Log(c, "land " + msg.land_id + " is taken: not built");
+				Error(c, ErrorNotAllowed, "land " + msg.land_id + " is taken: not built");
 				return;
 			}
-			if (building == null)
+			// CityBuildingListUIMgr offers what the plot's space type (cityspace, cityspacetype) takes,
+			// while the city has fewer than Building.BuildingNum of it
+			Dictionary<string, string> space = ServerTables.Row("cityspace", msg.land_id);
+			Dictionary<string, string> spaceType = space != null ? ServerTables.Row("cityspacetype", int.Parse(space["SpaceType"])) : null;
+			int count = c.Role.City.building_info.FindAll(b => b.type == msg.build_id && !b.is_empty).Count;
+			if ((space != null && (spaceType == null || Array.IndexOf(spaceType["CanBuildingID"].Split(','), msg.build_id.ToString()) < 0)) || count >= ServerTables.Int("Building", msg.build_id, "BuildingNum"))
+			{
+				Error(c, ErrorNotAllowed, "building type " + msg.build_id + " not for land " + msg.land_id + ", or " + count + " of it already");
+				return;
+			}
+			bool added = building == null;
+			if (added)
 			{
 				building = new S2CBuildingInfo();
 				building.id = msg.land_id;
@@ -67,7 +87,15 @@ namespace GameServerStandIn
 			building.type = msg.build_id;
 			building.level = 0;
 			building.is_empty = false;
-			LevelUp(c, building, msg.opt_type == 1);
+			if (!LevelUp(c, building, msg.opt_type == 1))
+			{
+				building.type = 0;
+				building.is_empty = true;
+				if (added)
+				{
+					c.Role.City.building_info.Remove(building);
+				}
+			}
 		}
 
 		private void Upgrade(ServerConnection c, C2SUpgrade msg)
@@ -75,31 +103,79 @@ namespace GameServerStandIn
 			S2CBuildingInfo building = Building(c.Role, msg.land_id);
 			if (building == null || building.is_empty || FakeQueue(c.Role, QueueBuilding, msg.land_id) != null)
 			{
-				GameServer.Log(c, "no building on land " + msg.land_id + ", or one going up: not upgraded");
+				Error(c, ErrorNotAllowed, "no building on land " + msg.land_id + ", or one going up: not upgraded");
 				return;
 			}
 			LevelUp(c, building, msg.opt_type == 1);
 		}
 
 		/// <summary>
-		/// Gold: the next level at once. Otherwise: oil and electricity now, the level when the
-		/// building queue ends (args: land, building type, target level, building slot).
+		/// The building type's upgrade table (Building.Upgrade; the client finds it whatever its case).
 		/// </summary>
-		private void LevelUp(ServerConnection c, S2CBuildingInfo building, bool gold)
+		private static string UpgradeTable(int type)
+		{
+			Dictionary<string, string> row = ServerTables.Row("Building", type);
+			return row != null ? row["Upgrade"] : "";
+		}
+
+		/// <summary>
+		/// Gold: the next level at once, for the gold of the missing item, resources and time
+		/// (CityBuildNeedChecker). Otherwise: the item and resources now, the level when the building
+		/// queue ends (args: land, building type, target level, building slot). Either needs the
+		/// level's row and its required building (NeedBuilding at NeedBuildingLv; -1 none).
+		/// </summary>
+		private bool LevelUp(ServerConnection c, S2CBuildingInfo building, bool gold)
 		{
 			int level = building.level + 1;
+			string table = UpgradeTable(building.type);
+			if (ServerTables.Row(table, level) == null)
+			{
+				Error(c, ErrorNotAllowed, "building type " + building.type + " has no level " + level);
+				return false;
+			}
+			int needed = ServerTables.Int(table, level, "NeedBuilding");
+			if (needed != -1 && !c.Role.City.building_info.Exists(b => b.type == needed && b.level >= ServerTables.Int(table, level, "NeedBuildingLv")))
+			{
+				Error(c, ErrorNotAllowed, "building type " + needed + " below level " + ServerTables.Int(table, level, "NeedBuildingLv") + ": land " + building.id + " stays");
+				return false;
+			}
+			int item = ServerTables.Int(table, level, "NeedItem");
+			int items = item > 0 ? ServerTables.Int(table, level, "NeedItemNum") : 0;
+			int owned = Math.Min(items, ItemCount(c.Role, item));
+			int seconds = ServerTables.Int(table, level, "OriginalTime");
+			int electric = ServerTables.Int(table, level, "NeedNum_1");
+			int oil = ServerTables.Int(table, level, "NeedNum_2");
+			int uranium = ServerTables.Int(table, level, "NeedNum_3");
 			if (gold)
 			{
-				if (!PayGold(c, BuildGoldPerLevel * level))
+				PBRoleInfo info = c.Role.Info;
+				int price = (items - owned) * ServerTables.Int("Item", item, "Cost") + InstantGold(CostTypes.STONE, oil - info.oil) + InstantGold(CostTypes.WOOD, electric - info.electric) + InstantGold(CostTypes.SILVER, uranium - info.uranium) + QueueGold(c.Role, seconds);
+				if (!PayGold(c, price) || !TakeRes(c, (int)Math.Min(oil, info.oil), (int)Math.Min(electric, info.electric), (int)Math.Min(uranium, info.uranium)))
 				{
-					return;
+					return false;
+				}
+				if (owned > 0)
+				{
+					AddItem(c, item, -owned);
 				}
 				building.level = level;
 				c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " type " + building.type + " level " + level);
 				BuildingLevelled(c, building);
-				return;
+				return true;
 			}
-			PayRes(c, BuildResPerLevel * level);
+			if (owned < items)
+			{
+				Error(c, ErrorItem, "item " + item + ": " + owned + " of " + items);
+				return false;
+			}
+			if (!TakeRes(c, oil, electric, uranium))
+			{
+				return false;
+			}
+			if (items > 0)
+			{
+				AddItem(c, item, -items);
+			}
 			int slot = 1;
 			foreach (PBQueueTimeInfo queue in c.Role.Queues)
 			{
@@ -109,19 +185,62 @@ namespace GameServerStandIn
 				}
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " type " + building.type + " building");
-			AddQueue(c, QueueBuilding, BuildSecondsPerLevel * level, building.id.ToString(), building.type.ToString(), level.ToString(), slot.ToString());
+			AddQueue(c, QueueBuilding, seconds, building.id.ToString(), building.type.ToString(), level.ToString(), slot.ToString());
+			return true;
+		}
+
+		/// <summary>
+		/// The gold of a building's time at once (CityBuildNeedChecker.GetNeedQueueTimeGold): 1 within
+		/// the free time, else 1 and the time beyond it.
+		/// </summary>
+		private static int QueueGold(ServerRole role, int seconds)
+		{
+			int free = FreeTime(role);
+			return seconds <= free ? 1 : InstantGold(CostTypes.TIME, seconds - free) + 1;
+		}
+
+		/// <summary>
+		/// A queue the client runs itself while the base is below GameConfig row 104's Arg1
+		/// (ClientControlMgr: building 1, research 2, carriers 24, special ships 25): it finishes it
+		/// for free whenever it likes.
+		/// </summary>
+		private static bool SelfControlled(ServerRole role, int type)
+		{
+			S2CBuildingInfo bas = role.City.building_info.Find(b => b.type == (int)BuildingType.CVBase);
+			return (type == 1 || type == 2 || type == 24 || type == 25) && bas != null && bas.level < ServerTables.Int("GameConfig", 104, "Arg1");
+		}
+
+		/// <summary>
+		/// The seconds a queue may be finished for free (VIPMgr.GetVIPLimit: VIPLimit FreeTime of the
+		/// role's VIP level while it lasts, else of level 0).
+		/// </summary>
+		private static int FreeTime(ServerRole role)
+		{
+			int vip = role.Info.vip_expire_time > Now() ? role.Info.vip_level : 0;
+			return ServerTables.Int("VIPLimit", vip, "FreeTime");
 		}
 
 		private void Destroy(ServerConnection c, C2SDestroy msg)
 		{
-			// opt_type 0 for gold, 1 with a demolition item (the items' stand-in keeps the bag)
+			// opt_type 0 for the demolition item's price in gold (BuildingDeconstructUI shows its Cost),
+			// 1 with the item itself
 			S2CBuildingInfo building = Building(c.Role, msg.land_id);
 			if (building == null || building.is_empty)
 			{
-				GameServer.Log(c, "no building on land " + msg.land_id + ": nothing demolished");
+				Error(c, ErrorNotFound, "no building on land " + msg.land_id + ": nothing demolished");
 				return;
 			}
-			if (msg.opt_type == 0 && !PayGold(c, BuildGoldPerLevel * building.level))
+			int item = (int)ItemType.ELEMOVE;
+			if (msg.opt_type == 1)
+			{
+				if (ItemCount(c.Role, item) < 1)
+				{
+					Error(c, ErrorItem, "no demolition item " + item + ": land " + msg.land_id + " kept");
+					return;
+				}
+				AddItem(c, item, -1);
+			}
+			else if (!PayGold(c, ServerTables.Int("Item", item, "Cost")))
 			{
 				return;
 			}
@@ -162,13 +281,62 @@ namespace GameServerStandIn
 
 		#region resources
 
+		/// <summary>
+		/// A role that enters the game: its weapon parts (bag 8), and its resource buildings start
+		/// producing for it (ServerWorld.EnterGame calls it).
+		/// </summary>
+		partial void EnterGameCity(ServerConnection c);
+
+		partial void EnterGameCity(ServerConnection c)
+		{
+			foreach (KeyValuePair<int, int> part in c.Role.WeaponParts)
+			{
+				AddWeaponParts(c, part.Key, 0);
+			}
+			ServerRole role = c.Role;
+			if (role.Production != null)
+			{
+				role.Production.Dispose();
+			}
+			role.Production = new Timer(state => Produce(c, role), null, ProductionSeconds * 1000, ProductionSeconds * 1000);
+		}
+
+		/// <summary>
+		/// Each resource building makes its upgrade table's HourlyIncome at its level (the rates the
+		/// city screens show: RoleAttrbute, BuildingUpItemList); whole units go to the role.
+		/// </summary>
+		private void Produce(ServerConnection c, ServerRole role)
+		{
+			lock (_lock)
+			{
+				if (c.Closed || c.Role != role)
+				{
+					role.Production.Dispose();
+					return;
+				}
+				long[] made = new long[ResourceBuildings.Length];
+				for (int i = 0; i < ResourceBuildings.Length; i++)
+				{
+					string table = ServerTables.Row("Building", ResourceBuildings[i])["Upgrade"];
+					foreach (S2CBuildingInfo building in role.City.building_info)
+					{
+						if (building.type == ResourceBuildings[i] && building.level > 0)
+						{
+							role.Produced[i] += ServerTables.Int(table, building.level, "HourlyIncome") * ProductionSeconds / 3600.0;
+						}
+					}
+					made[i] = (long)role.Produced[i];
+					role.Produced[i] -= made[i];
+				}
+				AddRes(c, made[0], made[1], made[2], 0);
+			}
+		}
+
 		private bool PayGold(ServerConnection c, int gold)
 		{
 			if (c.Role.Info.gold < gold)
 			{
-				S2CMessage error = new S2CMessage();
-				error.msg_id = ErrorGold;
-				c.Send(S2C_ActionEnumEnum.S2C_ERROR_CODE, error, "not enough gold: " + c.Role.Info.gold + " of " + gold);
+				Error(c, ErrorGold, "not enough gold: " + c.Role.Info.gold + " of " + gold);
 				return false;
 			}
 			AddGold(c, -gold);
@@ -184,19 +352,49 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Takes (or gives back, when negative) as much oil as electricity; a role short of either
-		/// goes down to 0 (the client checks the cost before it asks).
+		/// Takes oil, electricity and uranium; a role short of any is refused and pays nothing.
 		/// </summary>
-		private void PayRes(ServerConnection c, int amount)
+		private bool TakeRes(ServerConnection c, int oil, int electric, int uranium)
 		{
-			c.Role.Info.oil = Math.Max(0, c.Role.Info.oil - amount);
-			c.Role.Info.electric = Math.Max(0, c.Role.Info.electric - amount);
-			PBLongIntKeyValue oil = new PBLongIntKeyValue();
-			oil.key = c.Role.Info.oil;
-			c.Send(S2C_ActionEnumEnum.S2C_OIL_RESP, oil, "oil " + oil.key);
-			PBLongIntKeyValue electric = new PBLongIntKeyValue();
-			electric.key = c.Role.Info.electric;
-			c.Send(S2C_ActionEnumEnum.S2C_ELECTRIC_RESP, electric, "electric " + electric.key);
+			PBRoleInfo info = c.Role.Info;
+			if (info.oil < oil || info.electric < electric || info.uranium < uranium)
+			{
+				Error(c, ErrorNotEnough, "not enough resources: " + info.oil + ", " + info.electric + ", " + info.uranium + " of " + oil + ", " + electric + ", " + uranium);
+				return false;
+			}
+			AddRes(c, -oil, -electric, -uranium, 0);
+			return true;
+		}
+
+		/// <summary>
+		/// Adds to each resource that changes and sends its update (value: the update type, 0 none).
+		/// </summary>
+		private void AddRes(ServerConnection c, long oil, long electric, long uranium, int type)
+		{
+			PBRoleInfo info = c.Role.Info;
+			info.oil += oil;
+			info.electric += electric;
+			info.uranium += uranium;
+			if (oil != 0)
+			{
+				SendRes(c, S2C_ActionEnumEnum.S2C_OIL_RESP, info.oil, type);
+			}
+			if (electric != 0)
+			{
+				SendRes(c, S2C_ActionEnumEnum.S2C_ELECTRIC_RESP, info.electric, type);
+			}
+			if (uranium != 0)
+			{
+				SendRes(c, S2C_ActionEnumEnum.S2C_URANIUM_RESP, info.uranium, type);
+			}
+		}
+
+		private static void SendRes(ServerConnection c, int action, long amount, int type)
+		{
+			PBLongIntKeyValue update = new PBLongIntKeyValue();
+			update.key = amount;
+			update.value = type;
+			c.Send(action, update, GameServer.S2CName(action) + " " + amount);
 		}
 
 		#endregion
@@ -220,7 +418,40 @@ namespace GameServerStandIn
 			queue.args.values.AddRange(args);
 			c.Role.Queues.Add(queue);
 			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_INFO, queue, QueueName(queue) + " ends in " + seconds + " s");
+			EndAt(c, queue);
 			return queue;
+		}
+
+		/// <summary>
+		/// The queue ends on its own at its endTime (FinishQueue), if it is still there by then.
+		/// </summary>
+		private void EndAt(ServerConnection c, PBQueueTimeInfo queue)
+		{
+			ServerRole role = c.Role;
+			StopQueueEnd(role, queue);
+			long ms = Math.Max(0, (queue.endTime - Now()) * 1000L);
+			role.QueueEnds[queue] = new Timer(state => QueueEnded(c, role, queue), null, ms, Timeout.Infinite);
+		}
+
+		private void QueueEnded(ServerConnection c, ServerRole role, PBQueueTimeInfo queue)
+		{
+			lock (_lock)
+			{
+				if (role.Queues.Contains(queue) && queue.endTime <= Now())
+				{
+					FinishQueue(c, queue);
+				}
+			}
+		}
+
+		private static void StopQueueEnd(ServerRole role, PBQueueTimeInfo queue)
+		{
+			Timer timer;
+			if (role.QueueEnds.TryGetValue(queue, out timer))
+			{
+				timer.Dispose();
+				role.QueueEnds.Remove(queue);
+			}
 		}
 
 		private static PBQueueTimeInfo FindQueue(ServerRole role, int type, int index)
@@ -245,7 +476,7 @@ namespace GameServerStandIn
 			PBQueueTimeInfo queue = FindQueue(c.Role, msg.queue_type, msg.queue_index);
 			if (queue == null)
 			{
-				GameServer.Log(c, "no queue " + msg.queue_type + "/" + msg.queue_index + ": not sped up");
+				Error(c, ErrorNotFound, "no queue " + msg.queue_type + "/" + msg.queue_index + ": not sped up");
 				return;
 			}
 			// speed_type 1 items, 2 finish (free window), 3 ask the alliance for help
@@ -256,15 +487,38 @@ namespace GameServerStandIn
 			}
 			if (msg.speed_type == 2)
 			{
+				if (queue.endTime - Now() > FreeTime(c.Role) && !SelfControlled(c.Role, queue.type))
+				{
+					Error(c, ErrorNotAllowed, QueueName(queue) + ": " + (queue.endTime - Now()) + " s left, beyond the free time");
+					return;
+				}
 				FinishQueue(c, queue);
 				return;
 			}
-			queue.endTime -= ItemSpeedUpSeconds * Math.Max(1, msg.item_num);
+			// a speed-up item (QueueTimeSpeedUp: Item rows of ItemType 23, each its Arg1 seconds); those
+			// not in the bag are bought with it for their Cost
+			int count = Math.Max(1, msg.item_num);
+			if (ServerTables.Int("Item", msg.item_id, "ItemType") != SpeedUpItemType)
+			{
+				Error(c, ErrorItem, "item " + msg.item_id + " speeds nothing up");
+				return;
+			}
+			int owned = Math.Min(count, ItemCount(c.Role, msg.item_id));
+			if (owned < count && !PayGold(c, (count - owned) * ServerTables.Int("Item", msg.item_id, "Cost")))
+			{
+				return;
+			}
+			if (owned > 0)
+			{
+				AddItem(c, msg.item_id, -owned);
+			}
+			queue.endTime -= ServerTables.Int("Item", msg.item_id, "Arg1") * count;
 			if (queue.endTime <= Now())
 			{
 				FinishQueue(c, queue);
 				return;
 			}
+			EndAt(c, queue);
 			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_UPDATE, queue, QueueName(queue) + " ends in " + (queue.endTime - Now()) + " s");
 		}
 
@@ -310,6 +564,7 @@ namespace GameServerStandIn
 				FinishMilitaryQueue(c, queue);
 			}
 			c.Role.Queues.Remove(queue);
+			StopQueueEnd(c.Role, queue);
 			EndAllianceHelp(c, queue);
 			queue.endTime = Now();
 			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_DELETE, queue, QueueName(queue) + " finished");
@@ -323,11 +578,12 @@ namespace GameServerStandIn
 				c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_DELETE, msg, "queue " + msg.type + "/" + msg.index + " unknown: gone");
 				return;
 			}
-			// a cancelled building queue gives its cost back; a building never finished frees its plot
+			// a cancelled building queue gives its resources back; a building never finished frees its plot
 			if (queue.type == QueueBuilding)
 			{
 				int level = int.Parse(queue.args.values[2]);
-				PayRes(c, -BuildResPerLevel * level);
+				string table = UpgradeTable(int.Parse(queue.args.values[1]));
+				AddRes(c, ServerTables.Int(table, level, "NeedNum_2"), ServerTables.Int(table, level, "NeedNum_1"), ServerTables.Int(table, level, "NeedNum_3"), 0);
 				S2CBuildingInfo building = Building(c.Role, int.Parse(queue.args.values[0]));
 				if (building != null && building.level == 0)
 				{
@@ -337,6 +593,7 @@ namespace GameServerStandIn
 				}
 			}
 			c.Role.Queues.Remove(queue);
+			StopQueueEnd(c.Role, queue);
 			EndAllianceHelp(c, queue);
 			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_DELETE, queue, QueueName(queue) + " cancelled");
 		}
@@ -362,6 +619,7 @@ namespace GameServerStandIn
 			PBQueueTimeInfo queue = FakeQueue(c.Role, msg.queue_type, msg.queue_index);
 			if (queue == null)
 			{
+				Error(c, ErrorNotFound, "no queue of type " + msg.queue_type + ": not sped up");
 				return;
 			}
 			msg.queue_index = queue.index;
@@ -400,7 +658,7 @@ namespace GameServerStandIn
 		{
 			if (c.Role.Alliance == null || queue.is_helped == 1)
 			{
-				GameServer.Log(c, "no alliance, or help asked already: " + QueueName(queue) + " not on the help list");
+				Error(c, ErrorNotAllowed, "no alliance, or help asked already: " + QueueName(queue) + " not on the help list");
 				return;
 			}
 			queue.is_helped = 1;
@@ -413,6 +671,12 @@ namespace GameServerStandIn
 			c.Role.Alliance.Info.helps.Add(help);
 			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_UPDATE, queue, QueueName(queue) + " help asked");
 			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_NEW_HELP_RESP, help, "help " + help.queue_type + "/" + help.queue_index + " on the list");
+			// a partner member of the alliance helps at once
+			ServerRole partner = c.Role.Alliance.Members.Find(m => m.Partner);
+			if (partner != null)
+			{
+				HelpAlly(partner, c.Role.Alliance, help);
+			}
 		}
 
 		/// <summary>
@@ -433,33 +697,31 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Helping an ally's queue, or (optType 1) all of them: each help takes AllianceHelpSeconds off
-		/// the ally's queue. The reply goes to the helper: role 0 for help-all, else the queue helped.
+		/// Helping an ally's queue, or (optType 1) all of them, never one's own: each help takes
+		/// AllianceHelpSeconds off the ally's queue. The reply goes to the helper: role 0 for
+		/// help-all, else the queue helped.
 		/// </summary>
 		private void AllianceHelpTime(ServerConnection c, C2SAllianceHelpTime msg)
 		{
 			if (c.Role.Alliance == null)
 			{
-				GameServer.Log(c, "no alliance: nobody to help");
+				Error(c, ErrorNotAllowed, "no alliance: nobody to help");
 				return;
 			}
+			int helped = 0;
 			foreach (PBAllianceHelpInfo help in c.Role.Alliance.Info.helps.ToArray())
 			{
-				bool all = msg.opt_type == 1 && help.role_id != c.Role.RoleId;
-				if (all || (help.role_id == msg.role_id && help.queue_type == msg.queue_type && help.queue_index == msg.index))
+				bool all = msg.opt_type == 1;
+				if (help.role_id != c.Role.RoleId && (all || (help.role_id == msg.role_id && help.queue_type == msg.queue_type && help.queue_index == msg.index)))
 				{
-					help.cur_help++;
-					ServerRole ally;
-					PBQueueTimeInfo queue = _roles.TryGetValue(help.role_id, out ally) ? FindQueue(ally, help.queue_type, help.queue_index) : null;
-					if (queue != null)
-					{
-						queue.endTime -= AllianceHelpSeconds;
-					}
-					if (help.cur_help >= help.help_max)
-					{
-						c.Role.Alliance.Info.helps.Remove(help);
-					}
+					HelpAlly(c.Role, c.Role.Alliance, help);
+					helped++;
 				}
+			}
+			if (helped == 0)
+			{
+				Error(c, ErrorNotFound, "no ally's help request of role " + msg.role_id + " queue " + msg.queue_type + "/" + msg.index);
+				return;
 			}
 			S2CAllianceHelpTime reply = new S2CAllianceHelpTime();
 			reply.role_id = msg.opt_type == 1 ? 0 : msg.role_id;
@@ -468,13 +730,71 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_HELP_TIME_RESP, reply, "helped role " + reply.role_id + " queue " + reply.queue_type + "/" + reply.index);
 		}
 
+		/// <summary>
+		/// One help: AllianceHelpSeconds off the ally's queue (its S2C_TIME_QUEUE_UPDATE), the help
+		/// count up on every other member's list, the request off the list when it has all its helps.
+		/// </summary>
+		private void HelpAlly(ServerRole helper, ServerAlliance alliance, PBAllianceHelpInfo help)
+		{
+			help.cur_help++;
+			ServerRole ally;
+			PBQueueTimeInfo queue = _roles.TryGetValue(help.role_id, out ally) ? FindQueue(ally, help.queue_type, help.queue_index) : null;
+			if (queue != null)
+			{
+				queue.endTime -= AllianceHelpSeconds;
+				SocialSend(ally, S2C_ActionEnumEnum.S2C_TIME_QUEUE_UPDATE, queue, QueueName(queue) + " helped by " + helper.RoleId);
+				if (ally.SocialConnection != null && ally.SocialConnection.Role == ally)
+				{
+					EndAt(ally.SocialConnection, queue);
+				}
+			}
+			S2CAllianceHelpTime notice = new S2CAllianceHelpTime();
+			notice.role_id = help.role_id;
+			notice.queue_type = help.queue_type;
+			notice.index = help.queue_index;
+			bool done = help.cur_help >= help.help_max;
+			if (done)
+			{
+				alliance.Info.helps.Remove(help);
+			}
+			foreach (ServerRole member in alliance.Members)
+			{
+				if (member != helper)
+				{
+					SocialSend(member, S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_HELP_NUM_ADD, notice, "help " + notice.queue_type + "/" + notice.index + " of role " + notice.role_id + ": " + help.cur_help);
+				}
+				if (done)
+				{
+					SocialSend(member, S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_DEL_TIME_QUEUE_RESP, notice, "help " + notice.queue_type + "/" + notice.index + " off the list");
+				}
+			}
+		}
+
 		#endregion
 
 		#region teleport
 
+		/// <summary>
+		/// A move to a point of the sea (land x 0..World.UnitWidth / 2, y 0..World.UnitHeight) where
+		/// nothing stands, for one relocation item (WorldResUI's ItemSingle, EITEMID.SCROLLTELEPORT).
+		/// </summary>
 		private void Teleport(ServerConnection c, C2STeleport msg)
 		{
-			MoveCity(c, msg.target.x, msg.target.y);
+			int x = msg.target.x;
+			int y = msg.target.y;
+			if (x < 0 || x > World.UnitWidth / 2 || y < 0 || y > World.UnitHeight || RssAt(x, y) != null)
+			{
+				Error(c, ErrorNotAllowed, "point " + x + "," + y + " off the sea or taken: the city stays");
+				return;
+			}
+			int item = (int)EITEMID.SCROLLTELEPORT;
+			if (ItemCount(c.Role, item) < 1)
+			{
+				Error(c, ErrorItem, "no relocation item " + item + ": the city stays");
+				return;
+			}
+			AddItem(c, item, -1);
+			MoveCity(c, x, y);
 		}
 
 		/// <summary>
@@ -485,7 +805,7 @@ namespace GameServerStandIn
 		{
 			if (c.Role.Alliance == null || c.Role.Alliance.Info.towerPoint == null)
 			{
-				GameServer.Log(c, "no alliance stronghold: the city stays");
+				Error(c, ErrorNotFound, "no alliance stronghold: the city stays");
 				return;
 			}
 			MoveCity(c, c.Role.Alliance.Info.towerPoint.x + 2, c.Role.Alliance.Info.towerPoint.y);

@@ -43,7 +43,9 @@ namespace GameServerStandIn
 			VipTime,
 			Boost,
 			Chip,
-			Chest
+			Chest,
+			// spent by the request that needs it (demolishing a building, moving the city)
+			Spent
 		}
 
 		// item id -> effect (the rows of Assets/Resources/Data/Item.tsv with these ids; the amount is Arg1)
@@ -54,7 +56,9 @@ namespace GameServerStandIn
 			{ 20102, ItemEffect.VipTime },
 			{ 20201, ItemEffect.Boost },
 			{ 20301, ItemEffect.Chip },
-			{ 20401, ItemEffect.Chest }
+			{ 20401, ItemEffect.Chest },
+			{ 21901, ItemEffect.Spent },
+			{ 21902, ItemEffect.Spent }
 		};
 
 		// the item the online gift, the gift codes and the daily missions hand out
