@@ -12,7 +12,13 @@ using Xunit;
 public class CitySceneTests
 {
 	// BuildingType of a building the new city has at level 1, on the land of its number
-	const int Radar = 4;
+	// BuildingType: buildings of the new city at level 1 that no other test raises (level 2 is the highest the
+	// new city's base lets them reach)
+	const int WarshipAcademy = 5;
+	const int ResearchAcademy = 6;
+	const int Gym = 13;
+	// a speed-up item of a minute (ItemType 23), bought with its use when not in the bag
+	const int SpeedUpItem = 21911;
 
 	static S2CBuildingInfo Land(int landId)
 	{
@@ -75,18 +81,21 @@ public class CitySceneTests
 		Game game = Game.Instance;
 
 		// the gold upgrade (opt_type QueueType.BUILD): the city view moves to the building, the next level at once
-		int level = Land(Radar).level;
+		int level = Land(WarshipAcademy).level;
 		long gold = game.ClientRoleInfo.gold;
+		// BuildingUpItemList's price, read from the building's own upgrade table
+		ExlField_BuildingUpgradeCommon.Init((string)ExlDataMgr.Building.GetRowById(WarshipAcademy).GetRowField(ExlField_Building.Upgrade));
+		long price = CityBuildNeedChecker.GetNeedQueueTimeGold(Land(WarshipAcademy));
 		C2SUpgrade upgrade = new C2SUpgrade();
-		upgrade.land_id = Radar;
+		upgrade.land_id = WarshipAcademy;
 		upgrade.opt_type = (int)QueueType.BUILD;
 		Assert.True(GameSendMsg.SendC2SUpgrade(upgrade));
-		Client.Pump(() => Land(Radar).level == level + 1);
+		Client.Pump(() => Land(WarshipAcademy).level == level + 1);
 		Client.Settle();
-		Assert.Equal(gold - 10 * (level + 1), game.ClientRoleInfo.gold);
+		Assert.Equal(gold - price, game.ClientRoleInfo.gold);
 
 		// an upgrade in time, an item's speed-up of its queue, then its free finish
-		level = Land(Radar).level;
+		level = Land(ResearchAcademy).level;
 		PBQueueTimeInfo queue = null;
 		QueueTimeType finished = QueueTimeType.QUEUE_NULL;
 		Game.OnS2CQueueTimeUpdate onQueue = q => { if (q.type == (int)QueueTimeType.QUEUE_BUILDING) queue = q; };
@@ -96,19 +105,19 @@ public class CitySceneTests
 		try
 		{
 			upgrade = new C2SUpgrade();
-			upgrade.land_id = Radar;
+			upgrade.land_id = ResearchAcademy;
 			upgrade.opt_type = (int)E_UPGRADE_OPT_TYPE.E_UPGRADE_OPT_TYPE_UPGRADE;
 			GameSendMsg.SendC2SUpgrade(upgrade);
 			Client.Pump(() => queue != null);
 			int endTime = queue.endTime;
 			PBQueueTimeInfo started = queue;
 			queue = null;
-			Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(1, started.type, started.index, 1, "0", 1));
+			Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(1, started.type, started.index, SpeedUpItem, "0", 1));
 			Client.Pump(() => queue != null);
-			Assert.Equal(endTime - 60, queue.endTime);
+			Assert.Equal(endTime - ExlField_Item.GetItemArg1(SpeedUpItem), queue.endTime);
 
 			Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(2, queue.type, queue.index, 0, "0", 1));
-			Client.Pump(() => finished == QueueTimeType.QUEUE_BUILDING && Land(Radar).level == level + 1);
+			Client.Pump(() => finished == QueueTimeType.QUEUE_BUILDING && Land(ResearchAcademy).level == level + 1);
 		}
 		finally
 		{
@@ -233,12 +242,12 @@ public class CitySceneTests
 	{
 		Client.LogIn();
 		// city: a gold upgrade without the gold, the building stays as it was
-		int level = Land(Radar).level;
+		int level = Land(Gym).level;
 		C2SUpgrade upgrade = new C2SUpgrade();
-		upgrade.land_id = Radar;
+		upgrade.land_id = Gym;
 		upgrade.opt_type = (int)QueueType.BUILD;
 		WithNoGoldOnTheServer(() => Refused(() => GameSendMsg.SendC2SUpgrade(upgrade), -10100));
-		Assert.Equal(level, Land(Radar).level);
+		Assert.Equal(level, Land(Gym).level);
 		// carriers: a carrier bought without the gold
 		int carriers = Game.CVMgr.CVInfoList.Count;
 		WithNoGoldOnTheServer(() => Refused(() => GameSendMsg.C2SBuyCV(10001), -10100));
