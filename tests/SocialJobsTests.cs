@@ -321,4 +321,38 @@ public class SocialJobsTests
 		Assert.Equal(own, Game.Instance.ClientRoleInfo.title);
 		Assert.Contains(titles.titles, t => t.title == 2 && t.roleId == partner.role_id);
 	}
+
+	[Fact]
+	public void Job33_AFleetThatBeatsAPirateIsReportedWithItsFightForTheReplay()
+	{
+		Client.LogIn();
+		PBPoint city = Game.Instance.ClientRoleInfo.point;
+		S2CMaillInfo report = null;
+		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.fightMail != null ? m : report;
+		Game.Instance.MailNewEvent += onMail;
+		PBMarchInfo march;
+		try
+		{
+			// the fleet of formation 5 against the pirate of PirateData 1 (10 ships)
+			march = WorldJobsTests.SendFleet(WorldMarchEnum.PVEAttack, 5, city.x + 3, city.y - 3, 1);
+			Client.Pump(() => report != null);
+		}
+		finally
+		{
+			Game.Instance.MailNewEvent -= onMail;
+		}
+		Assert.Equal(1, report.accessory.fightMail.defenser.leader.pirateId);
+		// MailInfoWar.ClickPlayBattleBtn
+		Game.S2CFightResult = null;
+		GameSendMsg.C2SShowFight(report.accessory.fightMail.fightId);
+		Client.Pump(() => Game.S2CFightResult != null);
+		Assert.True(Game.S2CFightResult.result.result);
+		Assert.Equal(march.troop.Count, Game.S2CFightResult.attaker.member.Count);
+		Assert.Equal(10, Game.S2CFightResult.defender.member[0].num);
+		Client.Pump(() => Application.loadedLevelName == "BattleScene");
+		Singleton<LoadingMgr>.Instance.NextScene = GamePlayerConfig.CitySceneName;
+		Application.LoadLevel("Loading");
+		Client.Pump(() => Application.loadedLevelName == GamePlayerConfig.CitySceneName);
+		WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+	}
 }

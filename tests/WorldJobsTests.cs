@@ -15,13 +15,69 @@ public class WorldJobsTests
 	}
 
 	/// <summary>
-	/// Sends a fleet of the first formation to a tile near the city, as DockFormationInfo does, and
-	/// returns the march the server reported.
+	/// Fills a formation with the barracks' ships, as DockFormationInfo's auto button does.
 	/// </summary>
+	public static void FillFormation(int formationId)
+	{
+		S2CWarShipFormation filled = null;
+		Game.OnS2COneFormation onFormation = f => filled = f.formationId == formationId ? f : filled;
+		Game.Instance.OneFormation += onFormation;
+		try
+		{
+			GameSendMsg.C2SAutoAddFormation(formationId);
+			Client.Pump(() => filled != null);
+		}
+		finally
+		{
+			Game.Instance.OneFormation -= onFormation;
+		}
+	}
+
+	/// <summary>
+	/// Sends the fleet of a formation to a land point, as DockFormationInfo does, and returns the
+	/// march the server reported.
+	/// </summary>
+	public static PBMarchInfo SendFleet(WorldMarchEnum type, int formationId, int landX, int landY, int pirateId = 0)
+	{
+		FillFormation(formationId);
+		WorldUnit target = World.TransformLandToUnit(landX, landY);
+		return March(() => GameSendMsg.C2SMarch(type, target.x, target.y, -1, -1, formationId, pirateId));
+	}
+
 	private static PBMarchInfo SendFleet(WorldMarchEnum type)
 	{
-		WorldUnit target = World.TransformLandToUnit(MyCity.x + 2, MyCity.y + 4);
-		return March(() => GameSendMsg.C2SMarch(type, target.x, target.y, -1, -1, 1));
+		return SendFleet(type, 1, MyCity.x + 2, MyCity.y + 4);
+	}
+
+	/// <summary>
+	/// Steps the game until the march reported is in this state (100: home).
+	/// </summary>
+	public static PBMarchInfo Until(int marchId, int state)
+	{
+		PBMarchInfo changed = null;
+		Game.OnS2CPlayerMarchChange onChange = m => changed = m.marchId == marchId && m.state == state ? m : changed;
+		Game.Instance.S2CPlayerMarchChangeEvt += onChange;
+		try
+		{
+			Client.Pump(() => changed != null);
+		}
+		finally
+		{
+			Game.Instance.S2CPlayerMarchChangeEvt -= onChange;
+		}
+		return changed;
+	}
+
+	/// <summary>
+	/// Earns the rewards of landmark 1 (MinWonder: a tracking item 150 and two speed-ups 151) with the
+	/// fleet of formation 7, which then comes home.
+	/// </summary>
+	private static void EarnLandmarkRewards()
+	{
+		PBMarchInfo march = SendFleet(WorldMarchEnum.LittleWonder, 7, 250, 1000);
+		Until(march.marchId, 8);
+		GameSendMsg.C2SMarchGoHome(march.marchId);
+		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 	}
 
 	private static PBMarchInfo March(System.Action send)
@@ -92,6 +148,43 @@ public class WorldJobsTests
 		Assert.True(listed.targetTime > 0);
 		// and the map draws it
 		Assert.Same(listed, World.Instance.GetCachedMarchByID(march.marchId));
+		GameSendMsg.C2SMarchGoHome(march.marchId);
+		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+	}
+
+	[Fact]
+	public void Job49_AFleetGathersAResourceTileAndBringsItsLoadHome()
+	{
+		Client.LogIn();
+		// the oil field south of the city (RssData row 2: 4000 oil)
+		long oil = Game.Instance.ClientRoleInfo.oil;
+		S2CMaillInfo report = null;
+		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.gath != null ? m : report;
+		Game.Instance.MailNewEvent += onMail;
+		try
+		{
+			PBMarchInfo march = SendFleet(WorldMarchEnum.OccupyRes, 2, MyCity.x, MyCity.y - 4);
+			Assert.NotEmpty(march.troop);
+			PBMarchInfo gathering = Until(march.marchId, 4);
+			Assert.Equal(gathering, Game.MyMarchListMgr.GetBattleMarchById(march.marchId));
+			// the formation is out: it is not sent again
+			PBMarchInfo other = null;
+			Game.OnS2CPlayerMarchChange onOther = m => other = m.marchId != march.marchId ? m : other;
+			Game.Instance.S2CPlayerMarchChangeEvt += onOther;
+			WorldUnit tile = World.TransformLandToUnit(MyCity.x, MyCity.y + 4);
+			GameSendMsg.C2SMarch(WorldMarchEnum.OccupyRes, tile.x, tile.y, -1, -1, 2);
+			Client.Settle();
+			Game.Instance.S2CPlayerMarchChangeEvt -= onOther;
+			Assert.Null(other);
+			Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+		}
+		finally
+		{
+			Game.Instance.MailNewEvent -= onMail;
+		}
+		Assert.Equal(oil + 4000, Game.Instance.ClientRoleInfo.oil);
+		Assert.Equal(4000, report.accessory.gath.rewards.reward[0].arg1);
+		Assert.Equal(MyCity.y - 4, report.accessory.gath.point.y);
 	}
 
 	[Fact]
@@ -105,13 +198,16 @@ public class WorldJobsTests
 		int cost = int.Parse(ExlField_GameConfig.GetArg1(67)) + int.Parse(ExlField_GameConfig.GetArg2(67)) * 1;
 		Assert.Equal(before - cost, Game.Instance.ClientRoleInfo.uranium);
 		Assert.Equal((int)WorldMarchEnum.Scout, Game.MyMarchListMgr.GetBattleMarchById(march.marchId).marchType);
+		// the map tile reads its type as the screens compare it (WorldArmSendFormationUI: 7 to 10 resources)
+		Assert.Equal((int)RssType.CITY, (int)PBResType.RES_CITY);
+		Assert.InRange((int)PBResType.RES_ELECTRIC, (int)RssType.RES, (int)RssType.GOLD);
 	}
 
 	[Fact]
 	public void Job50_AMarchCalledHomeTurnsBackAndEndsAtHome()
 	{
 		Client.LogIn();
-		int marchId = SendFleet(WorldMarchEnum.AttackLand).marchId;
+		int marchId = SendFleet(WorldMarchEnum.AttackLand, 3, MyCity.x + 2, MyCity.y + 4).marchId;
 		PBMarchInfo changed = null;
 		int returning = 0;
 		Game.OnS2CPlayerMarchChange onChange = m => changed = m.marchId == marchId ? m : changed;
@@ -132,6 +228,42 @@ public class WorldJobsTests
 		Assert.Equal(6, returning);
 		Assert.Equal((int)MarchState.MILITARY_STATE_RETREAT_FINISH, changed.state);
 		Assert.Null(Game.MyMarchListMgr.GetBattleMarchById(marchId));
+	}
+
+	[Fact]
+	public void Job50_AMarchIsSpedUpWithASpeedUpItemAndNotRecalledWithoutTheRecallItem()
+	{
+		Client.LogIn();
+		EarnLandmarkRewards();
+		int speedUps = Game.ItemsMgr.ItemOwnCount(151);
+		// a long way, to the open sea by the landmarks
+		PBMarchInfo march = SendFleet(WorldMarchEnum.AttackLand, 4, 240, 990);
+		float way = march.targetTime;
+		PBMarchInfo changed = null;
+		Game.OnS2CPlayerMarchChange onChange = m => changed = m.marchId == march.marchId ? m : changed;
+		Game.Instance.S2CPlayerMarchChangeEvt += onChange;
+		try
+		{
+			// ItemSingle.InitItemSingleByRecall: no recall item is owned
+			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(ItemID.ITEM_RECALL_ID));
+			GameSendMsg.C2SRecall(march.marchId, MyCity.x, MyCity.y, 0f, 0f);
+			// an item that is not of the speed-up box (ItemBox 7)
+			GameSendMsg.C2SMarchSpeedUp(march.marchId, 150);
+			Client.Settle();
+			Assert.Null(changed);
+			// the speed-up the box offers cuts the time left by its Arg1 (50 %)
+			GameSendMsg.C2SMarchSpeedUp(march.marchId, 151);
+			Client.Pump(() => changed != null);
+		}
+		finally
+		{
+			Game.Instance.S2CPlayerMarchChangeEvt -= onChange;
+		}
+		Assert.Equal(1, changed.state);
+		Assert.True(changed.targetTime < way * 0.75f);
+		Assert.Equal(speedUps - 1, Game.ItemsMgr.ItemOwnCount(151));
+		GameSendMsg.C2SMarchGoHome(march.marchId);
+		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 	}
 
 	[Fact]
@@ -181,6 +313,9 @@ public class WorldJobsTests
 		Game.OnUpdateWatchTowerInfoListDel onWatch = w => watched = w;
 		Game.Instance.OnAddTrackingPositonEvt += onFound;
 		Game.Instance.OnUpdateWatchTowerInfoListEvt += onWatch;
+		// a tracking item, earned at a landmark
+		EarnLandmarkRewards();
+		int owned = Game.ItemsMgr.ItemOwnCount(150);
 		try
 		{
 			// WorldLandCityUIInfo asks who is at the city's tile; WorldUIMain offers the tracking item for it
@@ -201,6 +336,7 @@ public class WorldJobsTests
 			Game.Instance.OnAddTrackingPositonEvt -= onFound;
 			Game.Instance.OnUpdateWatchTowerInfoListEvt -= onWatch;
 		}
+		Assert.Equal(owned - 1, Game.ItemsMgr.ItemOwnCount(150));
 		S2CWatchInfo track = Game.MyMarchListMgr.GetWatchTowerInfoByIdAndType(watched.id, (int)WatchInfoType.WATCH_NPC_TRACK_INFO);
 		Assert.NotNull(track);
 		Assert.Equal(found.track_role_id, track.track.trackRoleId);
@@ -224,6 +360,10 @@ public class WorldJobsTests
 		{
 			Game.Instance.WantedPirateUpdateEve -= onUpdate;
 		}
+		Assert.Equal(26, Game.PirateMgr.GetPirateIdByKey(2));
+		// a pirate with no PirateData row is not wanted
+		GameSendMsg.C2SPirateWantedUpdate(2, 999);
+		Client.Settle();
 		Assert.Equal(26, Game.PirateMgr.GetPirateIdByKey(2));
 	}
 
@@ -261,5 +401,38 @@ public class WorldJobsTests
 		Assert.Equal(string.Empty, wonder.king);
 		Assert.Equal((int)ProWarStage.NOT_WAR, Game.MiracleMgr.MiracleTitle.waring_state);
 		Assert.Empty(Game.MiracleMgr.GuardList);
+	}
+
+	[Fact]
+	public void Job54_AFleetAtALandmarkHoldsItAndShowsInThatLandmarksWarOnly()
+	{
+		Client.LogIn();
+		// MinWonder 1 stands at (250, 1000)
+		PBMarchInfo march = SendFleet(WorldMarchEnum.LittleWonder, 6, 250, 1000);
+		Until(march.marchId, 8);
+		bool marches = false;
+		Game.OnS2CMiracleWarMarch onMarches = m => marches = true;
+		Game.Instance.OnS2CMiracleWarMarchEvt += onMarches;
+		try
+		{
+			GameSendMsg.C2S_OPEN_WONDER_WAR(1);
+			Client.Pump(() => marches);
+			Assert.Single(Game.MiracleMgr.GuardList);
+			marches = false;
+			GameSendMsg.C2S_OPEN_WONDER_WAR(3);
+			Client.Pump(() => marches);
+			Assert.Empty(Game.MiracleMgr.GuardList);
+			// no landmark 2
+			marches = false;
+			GameSendMsg.C2S_OPEN_WONDER_WAR(2);
+			Client.Settle();
+			Assert.False(marches);
+		}
+		finally
+		{
+			Game.Instance.OnS2CMiracleWarMarchEvt -= onMarches;
+		}
+		GameSendMsg.C2SMarchGoHome(march.marchId);
+		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 	}
 }

@@ -192,16 +192,19 @@ namespace net_pb {
         RALLY_MARCH = 7,
     }
 
+    /// <summary>
+    /// The rallies' march types, numbered as WorldMarchEnum (6 city, 8 pirate, 9 wonder, 15 landmark).
+    /// </summary>
     [ProtoContract(Name=@"PBMarchType")]
     public enum PBMarchType {
         [ProtoEnum(Name=@"marchCityRally")]
-        marchCityRally = 1,
+        marchCityRally = 6,
         [ProtoEnum(Name=@"marchPVERally")]
-        marchPVERally = 2,
+        marchPVERally = 8,
         [ProtoEnum(Name=@"marchMonsterAttack")]
-        marchMonsterAttack = 3,
+        marchMonsterAttack = 15,
         [ProtoEnum(Name=@"marchQijiRally")]
-        marchQijiRally = 4,
+        marchQijiRally = 9,
     }
 
     [ProtoContract(Name=@"PBQueueType")]
@@ -216,22 +219,26 @@ namespace net_pb {
         SpecialSoldierQueue = 25,
     }
 
+    /// <summary>
+    /// PBRss.type as the screens compare it (WorldArmSendFormationUI, QueueTimeMarchInfo): 5 city,
+    /// 6 alliance building, 7 to 10 resources, 101 little wonder.
+    /// </summary>
     [ProtoContract(Name=@"PBResType")]
     public enum PBResType {
         [ProtoEnum(Name=@"RES_CITY")]
-        RES_CITY = 1,
+        RES_CITY = 5,
         [ProtoEnum(Name=@"RES_STATIONED")]
         RES_STATIONED = 2,
         [ProtoEnum(Name=@"RES_JUNCTION")]
         RES_JUNCTION = 3,
         [ProtoEnum(Name=@"RES_ELECTRIC")]
-        RES_ELECTRIC = 4,
+        RES_ELECTRIC = 7,
         [ProtoEnum(Name=@"RES_URANIUM")]
-        RES_URANIUM = 5,
+        RES_URANIUM = 10,
         [ProtoEnum(Name=@"RES_ALLIANCE_BUILDING")]
         RES_ALLIANCE_BUILDING = 6,
         [ProtoEnum(Name=@"RES_LITTLE_WONDER")]
-        RES_LITTLE_WONDER = 7,
+        RES_LITTLE_WONDER = 101,
     }
 
     [ProtoContract(Name=@"PBRssState")]

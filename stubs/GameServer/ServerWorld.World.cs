@@ -1,5 +1,7 @@
-// Stand-in for the game server's world map: the cities of its roles and the great wonder on the
-// sea, the roles' marches, bookmarks, tracking, pirates and the wonder war.
+// Stand-in for the game server's world map: the cities of its roles, the resource tiles around them
+// (RssData), the great wonder and the landmarks (MinWonder) on the sea; the roles' marches, which
+// arrive at their time and do what their type does (gather, occupy, fight, scout, station, deliver),
+// report by mail and come home; bookmarks, tracking, pirates and the wonders' wars.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -12,48 +14,85 @@ namespace GameServerStandIn
 		public Dictionary<int, PBMarchInfo> Marches = new Dictionary<int, PBMarchInfo>();
 		// when each march set out on its present leg (curTime counts from it)
 		public Dictionary<int, DateTime> MarchStart = new Dictionary<int, DateTime>();
-		// the timers that bring the returning marches home
-		public Dictionary<int, Timer> MarchHome = new Dictionary<int, Timer>();
+		// the timer of each march's next step: its arrival, the end of its gathering or rally wait, its home-coming
+		public Dictionary<int, Timer> MarchTimers = new Dictionary<int, Timer>();
+		// what each march carries home (resource id → amount)
+		public Dictionary<int, Dictionary<int, long>> MarchLoads = new Dictionary<int, Dictionary<int, long>>();
 		public List<S2CBookMarkInfo> BookMarks = new List<S2CBookMarkInfo>();
 		public int NextBookMarkId = 1;
 		public List<S2CWatchInfo> Tracks = new List<S2CWatchInfo>();
+		// the pirate bases this role beat, and when each is back (unix seconds)
+		public Dictionary<long, int> PirateCds = new Dictionary<long, int>();
+		// the wonder war points the role earned (C2S_WONDER_SEE_SCORE)
+		public int WonderScore;
+	}
+
+	/// <summary>
+	/// A wonder's war: the marches that hold it and the battles fought there.
+	/// </summary>
+	public class ServerWonder
+	{
+		public int Id;
+		public PBRss Rss;
+		public List<PBMarchInfo> Guards = new List<PBMarchInfo>();
+		public List<PBAttackVideo> Videos = new List<PBAttackVideo>();
 	}
 
 	public partial class ServerWorld
 	{
-		// the client's march states (WorldMarchMgr.WorldMarchExecute): 1 marching, 2 scouting, 6 returning
+		// the client's march states (WorldMarchMgr.WorldMarchExecute): 1 marching, 2 scouting, 4 gathering,
+		// 5 stationed on land, 6 returning, 8 stationed with an ally or at a wonder, 11 a rally on its way
 		private const int MarchMarching = 1;
 		private const int MarchScouting = 2;
+		private const int MarchGathering = (int)MarchState.MILITARY_STATE_CAMP;
+		private const int MarchStationed = 5;
 		private const int MarchReturning = 6;
+		private const int MarchGarrison = (int)MarchState.MILITARY_STATE_GARRISON;
+		private const int MarchRallyMarch = (int)MarchState.MILITARY_STATE_RALLY_MARCH;
 		// home: the client drops the march from its list (MyMarchListMgr.UpdateMyBattleMarchInfo)
 		private const int MarchHomeState = (int)MarchState.MILITARY_STATE_RETREAT_FINISH;
 		// 7 idle: a rally waiting for its time (WorldMarchItemUI offers to cancel it)
-		private const int MarchWaiting = 7;
+		private const int MarchWaiting = (int)MarchState.MILITARY_STATE_RALLY_WAIT;
 		// WorldMarchEnum.CityRally, PVERally, QijiRally: a march that starts a rally
-		private static readonly int[] RallyTypes = { 6, 8, 9 };
-		// WorldMarchEnum.Scout
-		private const int MarchTypeScout = 11;
+		private static readonly int[] RallyTypes = { (int)WorldMarchEnum.CityRally, (int)WorldMarchEnum.PVERally, (int)WorldMarchEnum.QijiRally };
 		// a scout's uranium: base + per level of what it scouts (GameConfig row 67 Arg1, Arg2: WorldScoutUI)
-		private const int ScoutUranium = 100;
-		private const int ScoutUraniumPerLevel = 10;
+		private const int ScoutConfig = 67;
 		// seconds a march takes per land unit of distance, and at least
-		private const float MarchSecondsPerUnit = 2f;
-		private const float MarchMinSeconds = 10f;
+		private const float MarchSecondsPerUnit = 0.005f;
+		private const float MarchMinSeconds = 2f;
 		// the great wonder: unit cell (513, 1025) of the client (World.QijiPositionUnit) as a land point;
 		// PBRss type 4 is what the client reads as the wonder (WorldUIMain.InitWonder, MiracleMgr.UpDateMiracle)
 		private const int WonderX = 256;
 		private const int WonderY = 1025;
-		private const int WonderType = 4;
+		private const int WonderType = (int)RssType.QIJI;
+		private const int LandmarkType = (int)PBResType.RES_LITTLE_WONDER;
 		private const int CityType = (int)PBResType.RES_CITY;
+		private const int CampType = (int)PBResType.RES_STATIONED;
+		// the resource tiles around each city: the RssData rows in turn at these land offsets
+		private static readonly int[,] TileOffsets = { { 0, 4 }, { 0, -4 }, { 0, 8 }, { 0, -8 } };
+		// the resource (PBNeedResource.resource_id, MarketplaceHelp) a tile type yields: 7 oil, 8 electric, 9 uranium, 10 gold
+		private static readonly int[] TileResources = { 4, 3, 2, 1 };
 		// the items the actions spend: a recall (ItemSingle.InitItemSingleByRecall, ItemID.ITEM_RECALL_ID) and a
-		// track (WorldUIMain.OnAddTrackingPositon); a speed-up spends the item the player chose
-		private const int RecallItem = 108;
+		// track (WorldUIMain.OnAddTrackingPositon); a speed-up spends the item the player chose from the
+		// speed-up box (ItemBox 7, ItemID.ITEM_SPEED_ID), which cuts Arg1 percent of the time left
+		private const int RecallItem = ItemID.ITEM_RECALL_ID;
 		private const int TrackItem = 150;
+		private const int SpeedUpBox = ItemID.ITEM_SPEED_ID;
 		// how long a track lasts
 		private const double TrackSeconds = 24 * 3600;
+		// the great wonder's id in the war requests (0) and in the client's MiracleMgr.MiracleTypeId
+		private const int GreatWonder = 0;
+		// how long a beaten pirate base stays beaten
+		private const int PirateCdSeconds = 60;
 
 		private int _nextMarchId = 1;
 		private long _nextTrackId = 1;
+		// resource tiles gathered from: point key → what is left
+		private readonly Dictionary<long, long> _tileLeft = new Dictionary<long, long>();
+		// resource tiles occupied: point key → the march gathering there
+		private readonly Dictionary<long, PBMarchInfo> _tileMarch = new Dictionary<long, PBMarchInfo>();
+		private Dictionary<int, ServerWonder> _wonders;
+
 
 		partial void RegisterWorld()
 		{
@@ -129,10 +168,11 @@ namespace GameServerStandIn
 
 		private void GetKingId(ServerConnection c, PBInt msg)
 		{
-			// nobody holds the wonder: no king
+			// the king is the role whose march holds the great wonder
 			PBLong reply = new PBLong();
-			reply.value = 0;
-			c.Send(S2C_ActionEnumEnum.S2C_KING_ID, reply, "no king");
+			ServerWonder wonder = Wonder(GreatWonder);
+			reply.value = wonder.Guards.Count > 0 ? wonder.Guards[0].roleId : 0;
+			c.Send(S2C_ActionEnumEnum.S2C_KING_ID, reply, "king " + reply.value);
 		}
 
 		private void OutWorld(ServerConnection c)
@@ -141,7 +181,8 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// What stands on the sea: every role's city and the great wonder.
+		/// What stands on the sea: every role's city, its resource tiles and its camps, the great
+		/// wonder and the landmarks.
 		/// </summary>
 		private List<PBRss> WorldRsses()
 		{
@@ -150,7 +191,21 @@ namespace GameServerStandIn
 			{
 				rsses.Add(CityRss(role));
 			}
-			rsses.Add(WonderRss());
+			foreach (ServerRole role in _roles.Values)
+			{
+				rsses.AddRange(Tiles(role, rsses));
+				foreach (PBMarchInfo march in role.Marches.Values)
+				{
+					if (march.state == MarchStationed)
+					{
+						rsses.Add(CampRss(role, march));
+					}
+				}
+			}
+			foreach (ServerWonder wonder in Wonders().Values)
+			{
+				rsses.Add(WonderRss(wonder));
+			}
 			return rsses;
 		}
 
@@ -164,6 +219,48 @@ namespace GameServerStandIn
 				}
 			}
 			return null;
+		}
+
+		private static long Key(int x, int y)
+		{
+			return (long)x * 100000 + y;
+		}
+
+		/// <summary>
+		/// The resource tiles of a role's city: the RssData rows in turn at the TileOffsets, where no
+		/// city stands; a march gathering there shows as its holder.
+		/// </summary>
+		private List<PBRss> Tiles(ServerRole role, List<PBRss> taken)
+		{
+			List<PBRss> tiles = new List<PBRss>();
+			List<int> rows = new List<int>(ServerTables.Rows("RssData").Keys);
+			rows.Sort();
+			for (int i = 0; i < rows.Count && i < TileOffsets.GetLength(0); i++)
+			{
+				int x = role.Info.point.x + TileOffsets[i, 0];
+				int y = role.Info.point.y + TileOffsets[i, 1];
+				if (taken.Exists(r => r.point.x == x && r.point.y == y))
+				{
+					continue;
+				}
+				PBRss rss = new PBRss();
+				rss.point = Point(x, y);
+				rss.type = ServerTables.Int("RssData", rows[i], "WorldBuildingType");
+				rss.level = ServerTables.Int("RssData", rows[i], "WorldBuilding_Lv");
+				long left;
+				rss.leftCount = _tileLeft.TryGetValue(Key(x, y), out left) ? left : ServerTables.Int("RssData", rows[i], "RssNum");
+				PBMarchInfo holder;
+				if (_tileMarch.TryGetValue(Key(x, y), out holder))
+				{
+					ServerRole owner = _roles[holder.roleId];
+					rss.state = (int)PBRssState.STATE_OCCUPY;
+					rss.roleId = owner.RoleId;
+					rss.userId = owner.Account.UserId;
+					rss.roleName = owner.Info.city_name;
+				}
+				tiles.Add(rss);
+			}
+			return tiles;
 		}
 
 		private static PBRss CityRss(ServerRole role)
@@ -186,12 +283,82 @@ namespace GameServerStandIn
 			return rss;
 		}
 
-		private static PBRss WonderRss()
+		private static PBRss CampRss(ServerRole role, PBMarchInfo march)
 		{
-			PBRss rss = new PBRss();
-			rss.point = Point(WonderX, WonderY);
-			rss.type = WonderType;
+			PBRss rss = CityRss(role);
+			rss.point = Point(march.target.x, march.target.y);
+			rss.type = CampType;
 			rss.level = 1;
+			return rss;
+		}
+
+		/// <summary>
+		/// The great wonder (id 0) and the landmarks (MinWonder rows, at their coordinates as land points).
+		/// </summary>
+		private Dictionary<int, ServerWonder> Wonders()
+		{
+			if (_wonders == null)
+			{
+				_wonders = new Dictionary<int, ServerWonder>();
+				ServerWonder great = new ServerWonder();
+				great.Rss = new PBRss();
+				great.Rss.point = Point(WonderX, WonderY);
+				great.Rss.type = WonderType;
+				great.Rss.level = 1;
+				_wonders.Add(GreatWonder, great);
+				foreach (KeyValuePair<int, Dictionary<string, string>> row in ServerTables.Rows("MinWonder"))
+				{
+					ServerWonder landmark = new ServerWonder();
+					landmark.Id = row.Key;
+					landmark.Rss = new PBRss();
+					landmark.Rss.point = Point(int.Parse(row.Value["Coordinate_X"]), int.Parse(row.Value["Coordinate_Y"]));
+					landmark.Rss.type = LandmarkType;
+					landmark.Rss.level = 1;
+					landmark.Rss.wonderId = row.Key;
+					_wonders.Add(row.Key, landmark);
+				}
+			}
+			return _wonders;
+		}
+
+		private ServerWonder Wonder(int id)
+		{
+			ServerWonder wonder;
+			Wonders().TryGetValue(id, out wonder);
+			return wonder;
+		}
+
+		private ServerWonder WonderAt(PBPoint point)
+		{
+			foreach (ServerWonder wonder in Wonders().Values)
+			{
+				if (wonder.Rss.point.x == point.x && wonder.Rss.point.y == point.y)
+				{
+					return wonder;
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The wonder with its holder: the alliance (or role) of the first march that garrisons it.
+		/// </summary>
+		private PBRss WonderRss(ServerWonder wonder)
+		{
+			PBRss rss = ProtoBuf.Serializer.DeepClone(wonder.Rss);
+			if (wonder.Guards.Count > 0)
+			{
+				ServerRole holder = _roles[wonder.Guards[0].roleId];
+				rss.roleId = holder.RoleId;
+				rss.userId = holder.Account.UserId;
+				rss.roleName = holder.Info.city_name;
+				if (holder.Alliance != null)
+				{
+					rss.allianceId = holder.Alliance.Info.id;
+					rss.allianceName = holder.Alliance.Info.name;
+					rss.allianceTag = holder.Alliance.Info.tag;
+				}
+			}
 			return rss;
 		}
 
@@ -222,19 +389,53 @@ namespace GameServerStandIn
 		private void March(ServerConnection c, C2SMarch msg)
 		{
 			ServerRole role = c.Role;
-			if (msg.marchType == MarchTypeScout)
+			S2CWarShipFormation formation = null;
+			if (msg.formationId > 0)
+			{
+				// a fleet of the dock: a formation of the role's with ships in it, not out already
+				formation = role.Formations.Find(f => f.formationId == msg.formationId);
+				if (formation == null || !formation.ship.Exists(s => s.num > 0))
+				{
+					Error(c, ErrorNotFound, "no ships in formation " + msg.formationId + ": not sent");
+					return;
+				}
+				foreach (PBMarchInfo out_ in role.Marches.Values)
+				{
+					if (out_.formationId == msg.formationId)
+					{
+						Error(c, ErrorNotAllowed, "formation " + msg.formationId + " is out with march " + out_.marchId + ": not sent");
+						return;
+					}
+				}
+			}
+			if (msg.marchType == (int)WorldMarchEnum.Scout)
 			{
 				PBRss scouted = RssAt(msg.target.x, msg.target.y);
-				int cost = ScoutUranium + ScoutUraniumPerLevel * (scouted != null ? scouted.level : 0);
+				int cost = ServerTables.Int("GameConfig", ScoutConfig, "Arg1") + ServerTables.Int("GameConfig", ScoutConfig, "Arg2") * (scouted != null ? scouted.level : 0);
 				if (role.Info.uranium < cost)
 				{
-					GameServer.Log(c, "not enough uranium to scout: " + role.Info.uranium + " of " + cost + ": not sent");
+					Error(c, ErrorNotEnough, "not enough uranium to scout: " + role.Info.uranium + " of " + cost + ": not sent");
 					return;
 				}
 				role.Info.uranium -= cost;
 				PBLongIntKeyValue uranium = new PBLongIntKeyValue();
 				uranium.key = role.Info.uranium;
 				c.Send(S2C_ActionEnumEnum.S2C_URANIUM_RESP, uranium, "uranium " + uranium.key + " after scouting for " + cost);
+			}
+			// the resources it carries (a help to an ally, a store in the stronghold) leave the city now
+			foreach (PBNeedResource res in msg.res)
+			{
+				if (Resource(role, res.resource_id) < res.value)
+				{
+					Error(c, ErrorNotEnough, "not enough of resource " + res.resource_id + " to carry " + res.value + ": not sent");
+					return;
+				}
+			}
+			Dictionary<int, long> load = new Dictionary<int, long>();
+			foreach (PBNeedResource res in msg.res)
+			{
+				AddResource(role, res.resource_id, -res.value);
+				load[res.resource_id] = res.value;
 			}
 			PBMarchInfo march = new PBMarchInfo();
 			march.marchId = _nextMarchId++;
@@ -246,10 +447,37 @@ namespace GameServerStandIn
 			march.formationId = msg.formationId;
 			march.pirateId = msg.pirateId;
 			march.rallyId = msg.rallyId;
+			// its ships: the formation's, the ones chosen (ship: arg2 id, arg3 count), or the repair's troop
+			if (formation != null)
+			{
+				foreach (S2CGridWarShip ship in formation.ship)
+				{
+					if (ship.num > 0)
+					{
+						march.troop.Add(Troop(ship.warShipId, ship.num));
+					}
+				}
+			}
+			foreach (PBArg3 ship in msg.ship)
+			{
+				if (msg.troop.Count == 0)
+				{
+					march.troop.Add(Troop(ship.arg2, ship.arg3));
+				}
+			}
 			march.troop.AddRange(msg.troop);
 			march.targetUserId = msg.targetUserId;
 			march.targetRoleId = msg.targetRoleId;
 			ServerRole target = RoleAt(msg.target.x, msg.target.y);
+			if (target == null && msg.targetRoleId > 0)
+			{
+				// a help sent to an ally goes to its city
+				_roles.TryGetValue(msg.targetRoleId, out target);
+				if (target != null)
+				{
+					march.target = Point(target.Info.point.x, target.Info.point.y);
+				}
+			}
 			if (target != null)
 			{
 				march.targetRoleId = target.RoleId;
@@ -258,22 +486,24 @@ namespace GameServerStandIn
 			}
 			march.speed = 1f;
 			march.curTime = 0f;
+			march.createTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			role.Marches[march.marchId] = march;
+			role.MarchLoads[march.marchId] = load;
+			role.MarchStart[march.marchId] = DateTime.UtcNow;
 			if (Array.IndexOf(RallyTypes, msg.marchType) >= 0)
 			{
-				// a new rally, named after its first march, waits its rally time
+				// a new rally, named after its first march, waits its rally time and then sets out
 				march.rallyId = march.marchId;
 				march.state = MarchWaiting;
 				march.targetTime = Math.Max(1f, msg.rallyTime);
+				NextStep(c, march, march.targetTime, () => RallyOut(c, role, march));
 			}
 			else
 			{
-				march.state = msg.marchType == MarchTypeScout ? MarchScouting : MarchMarching;
-				float distance = (float)Math.Sqrt(Math.Pow(msg.target.x - role.Info.point.x, 2) + Math.Pow(msg.target.y - role.Info.point.y, 2));
-				march.targetTime = Math.Max(MarchMinSeconds, distance * MarchSecondsPerUnit);
+				march.state = msg.marchType == (int)WorldMarchEnum.Scout ? MarchScouting : MarchMarching;
+				march.targetTime = WayTime(march.origin, march.target);
+				NextStep(c, march, march.targetTime, () => Arrive(c, role, march));
 			}
-			march.createTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
-			role.Marches[march.marchId] = march;
-			role.MarchStart[march.marchId] = DateTime.UtcNow;
 			AllianceMarch(c, msg, march);
 			SendMarch(c, march);
 		}
@@ -282,6 +512,182 @@ namespace GameServerStandIn
 		/// The alliance's part of a march (ServerWorld.Alliance.cs): reinforcements, rallies, stores.
 		/// </summary>
 		partial void AllianceMarch(ServerConnection c, C2SMarch msg, PBMarchInfo march);
+
+		private static PBIntKeyValue Troop(int shipId, int count)
+		{
+			PBIntKeyValue troop = new PBIntKeyValue();
+			troop.key = shipId;
+			troop.value = count;
+			return troop;
+		}
+
+		private static float WayTime(PBPoint from, PBPoint to)
+		{
+			float distance = (float)Math.Sqrt(Math.Pow(to.x - from.x, 2) + Math.Pow(to.y - from.y, 2));
+			return Math.Max(MarchMinSeconds, distance * MarchSecondsPerUnit);
+		}
+
+		/// <summary>
+		/// The rally's time is up: it sets out for its target with the fleets that joined it.
+		/// </summary>
+		private void RallyOut(ServerConnection c, ServerRole role, PBMarchInfo march)
+		{
+			march.state = MarchRallyMarch;
+			march.curTime = 0f;
+			march.targetTime = WayTime(march.origin, march.target);
+			role.MarchStart[march.marchId] = DateTime.UtcNow;
+			NextStep(c, march, march.targetTime, () => Arrive(c, role, march));
+			SendMarch(c, march);
+		}
+
+		/// <summary>
+		/// The march is at its target and does what its type does; those that stay (gathering, camps,
+		/// garrisons) stay until called home or done, the others turn home at once.
+		/// </summary>
+		private void Arrive(ServerConnection c, ServerRole role, PBMarchInfo march)
+		{
+			march.curTime = march.targetTime;
+			ServerWonder wonder = WonderAt(march.target);
+			ServerRole target = RoleAt(march.target.x, march.target.y);
+			switch ((WorldMarchEnum)march.marchType)
+			{
+				case WorldMarchEnum.Scout:
+					ScoutReport(c, role, march, target, wonder);
+					break;
+				case WorldMarchEnum.OccupyRes:
+				case WorldMarchEnum.AttackRes:
+					if (Gather(c, role, march))
+					{
+						return;
+					}
+					break;
+				case WorldMarchEnum.OccupyLand:
+					if (RssAt(march.target.x, march.target.y) == null)
+					{
+						Stay(c, march, MarchStationed);
+						return;
+					}
+					break;
+				case WorldMarchEnum.PVEAttack:
+				case WorldMarchEnum.PVERally:
+					PirateBattle(c, role, march);
+					break;
+				case WorldMarchEnum.Reinforce:
+				case WorldMarchEnum.CityRallyJoin:
+				case WorldMarchEnum.PVERallyJoin:
+					if (target != null && target != role)
+					{
+						// it stays with the ally, or waits with the rally it joined
+						Stay(c, march, march.marchType == (int)WorldMarchEnum.Reinforce ? MarchGarrison : MarchWaiting);
+						ArriveAtAlly(c, march, target);
+						return;
+					}
+					break;
+				case WorldMarchEnum.ResourceHelp:
+					if (target != null)
+					{
+						Deliver(role, march, target);
+					}
+					break;
+				case WorldMarchEnum.CVPResOptTo:
+					// its resources stay in the stronghold's store (ServerWorld.Alliance.cs)
+					role.MarchLoads[march.marchId].Clear();
+					break;
+				default:
+					if (wonder != null)
+					{
+						WonderBattle(c, role, march, wonder);
+						if (wonder.Guards.Contains(march))
+						{
+							return;
+						}
+					}
+					else if (target != null && target != role)
+					{
+						CityBattle(c, role, march, target);
+					}
+					break;
+			}
+			// a rally's joined fleets come home with it
+			if (Array.IndexOf(RallyTypes, march.marchType) >= 0)
+			{
+				foreach (PBMarchInfo joined in new List<PBMarchInfo>(role.Marches.Values))
+				{
+					if (joined != march && joined.rallyId == march.rallyId)
+					{
+						Return(c, joined, WayTime(joined.origin, joined.target));
+					}
+				}
+			}
+			Return(c, march, WayTime(march.origin, march.target));
+		}
+
+		/// <summary>
+		/// Arrivals at an ally's city (ServerWorld.Alliance.cs may take them on).
+		/// </summary>
+		partial void ArriveAtAlly(ServerConnection c, PBMarchInfo march, ServerRole ally);
+
+		private void Stay(ServerConnection c, PBMarchInfo march, int state)
+		{
+			march.state = state;
+			SendMarch(c, march);
+		}
+
+		/// <summary>
+		/// Gathering a resource tile nobody else holds: all that is left, at the GatherSpeed of its
+		/// RssData row (a second); then the march goes home with it and a new deposit fills the tile.
+		/// </summary>
+		private bool Gather(ServerConnection c, ServerRole role, PBMarchInfo march)
+		{
+			PBRss tile = RssAt(march.target.x, march.target.y);
+			if (tile == null || tile.type < (int)RssType.RES || tile.type > (int)RssType.GOLD || tile.state == (int)PBRssState.STATE_OCCUPY)
+			{
+				return false;
+			}
+			long key = Key(tile.point.x, tile.point.y);
+			int row = TileRow(tile);
+			long amount = (long)tile.leftCount;
+			float seconds = Math.Max(1f, amount / (float)ServerTables.Int("RssData", row, "GatherSpeed"));
+			_tileMarch[key] = march;
+			march.state = MarchGathering;
+			march.curTime = 0f;
+			march.targetTime = seconds;
+			role.MarchStart[march.marchId] = DateTime.UtcNow;
+			NextStep(c, march, seconds, () =>
+			{
+				_tileMarch.Remove(key);
+				_tileLeft.Remove(key);
+				role.MarchLoads[march.marchId][TileResources[tile.type - (int)RssType.RES]] = amount;
+				GatherReport(c, role, march, tile, amount);
+				Return(c, march, WayTime(march.origin, march.target));
+			});
+			SendMarch(c, march);
+			return true;
+		}
+
+		private static int TileRow(PBRss tile)
+		{
+			foreach (KeyValuePair<int, Dictionary<string, string>> row in ServerTables.Rows("RssData"))
+			{
+				if (row.Value["WorldBuildingType"] == tile.type.ToString() && row.Value["WorldBuilding_Lv"] == tile.level.ToString())
+				{
+					return row.Key;
+				}
+			}
+			return 0;
+		}
+
+		/// <summary>
+		/// A help's resources go to the ally.
+		/// </summary>
+		private void Deliver(ServerRole role, PBMarchInfo march, ServerRole ally)
+		{
+			foreach (KeyValuePair<int, long> res in role.MarchLoads[march.marchId])
+			{
+				AddResource(ally, res.Key, res.Value);
+			}
+			role.MarchLoads[march.marchId].Clear();
+		}
 
 		private void RallyCancel(ServerConnection c, PBInt msg)
 		{
@@ -304,7 +710,7 @@ namespace GameServerStandIn
 			List<PBMarchInfo> rally = RallyMarches(c, msg.value);
 			if (rally.Count == 0)
 			{
-				GameServer.Log(c, "no rally " + msg.value + ": not answered");
+				Error(c, ErrorNotFound, "no rally " + msg.value);
 				return;
 			}
 			// the rally's march with the troops of all who joined it
@@ -346,64 +752,148 @@ namespace GameServerStandIn
 		private void MarchGoHome(ServerConnection c, PBInt msg)
 		{
 			PBMarchInfo march = OwnMarch(c, msg.value);
-			if (march != null)
+			if (march == null)
 			{
-				// back the way it came, as long as it has been out
-				Return(c, march, Elapsed(c.Role, march));
+				return;
 			}
+			if (march.state == MarchReturning)
+			{
+				Error(c, ErrorNotAllowed, "march " + march.marchId + " is on its way home already");
+				return;
+			}
+			if (march.state == MarchGathering)
+			{
+				// what it gathered so far comes home with it
+				long key = Key(march.target.x, march.target.y);
+				PBRss tile = RssAt(march.target.x, march.target.y);
+				float part = Elapsed(c.Role, march) / march.targetTime;
+				long amount = (long)(tile.leftCount * part);
+				_tileMarch.Remove(key);
+				_tileLeft[key] = (long)tile.leftCount - amount;
+				c.Role.MarchLoads[march.marchId][TileResources[tile.type - (int)RssType.RES]] = amount;
+			}
+			Unguard(march);
+			// back from where it stands: the way it came
+			float seconds = march.state == MarchMarching || march.state == MarchScouting ? Elapsed(c.Role, march) : WayTime(march.origin, march.target);
+			Return(c, march, seconds);
 		}
 
 		private void MarchRecall(ServerConnection c, C2SMarchRecall msg)
 		{
 			PBMarchInfo march = OwnMarch(c, msg.marchId);
-			if (march != null)
+			if (march == null)
 			{
-				// it turns where it is now
-				march.pixelX = msg.pixelX;
-				march.pixelY = msg.pixelY;
-				march.target = Point(msg.curX, msg.curY);
-				SpendItem(c, RecallItem);
-				Return(c, march, Elapsed(c.Role, march));
+				return;
 			}
+			if (march.state != MarchMarching && march.state != MarchScouting)
+			{
+				Error(c, ErrorNotAllowed, "march " + march.marchId + " is not on its way out: no recall");
+				return;
+			}
+			if (!SpendItem(c, RecallItem))
+			{
+				return;
+			}
+			// it turns where it is now
+			march.pixelX = msg.pixelX;
+			march.pixelY = msg.pixelY;
+			march.target = Point(msg.curX, msg.curY);
+			Return(c, march, Elapsed(c.Role, march));
 		}
 
 		private void MarchSpeedUp(ServerConnection c, PBIntKeyValue msg)
 		{
-			// key = item id, value = march id: the rest of the way takes half the time
+			// key = item id, value = march id: the rest of the way takes Arg1 percent less time
 			PBMarchInfo march = OwnMarch(c, msg.value);
-			if (march != null)
+			if (march == null)
 			{
-				SpendItem(c, msg.key);
-				march.curTime = Elapsed(c.Role, march);
-				march.targetTime = march.curTime + (march.targetTime - march.curTime) / 2f;
-				SendMarch(c, march);
-				if (march.state == MarchReturning)
-				{
-					HomeAfter(c, march, march.targetTime - march.curTime);
-				}
+				return;
 			}
+			if (march.state != MarchMarching && march.state != MarchScouting && march.state != MarchReturning && march.state != MarchRallyMarch)
+			{
+				Error(c, ErrorNotAllowed, "march " + march.marchId + " in state " + march.state + " is not moving");
+				return;
+			}
+			if (!SpeedUpItems().Contains(msg.key))
+			{
+				Error(c, ErrorItem, "item " + msg.key + " does not speed up marches");
+				return;
+			}
+			if (!SpendItem(c, msg.key))
+			{
+				return;
+			}
+			int percent = ServerTables.Int("Item", msg.key, "Arg1");
+			march.curTime = Elapsed(c.Role, march);
+			float left = (march.targetTime - march.curTime) * (100 - percent) / 100f;
+			march.targetTime = march.curTime + left;
+			// the leg's start moves so that the time passed stays the same
+			c.Role.MarchStart[march.marchId] = DateTime.UtcNow.AddSeconds(-march.curTime);
+			Action next = march.state == MarchReturning ? (Action)(() => Home(c, c.Role, march)) : () => Arrive(c, c.Role, march);
+			NextStep(c, march, left, next);
+			SendMarch(c, march);
 		}
 
 		/// <summary>
-		/// The item the action uses, one of the role's own when it has one (ServerWorld.Items.cs keeps them).
+		/// The items of the speed-up box the screens offer (ItemBox 7: item ids, or item types when BoxRule is 1).
 		/// </summary>
-		private void SpendItem(ServerConnection c, int itemId)
+		private static List<int> SpeedUpItems()
 		{
-			if (ItemCount(c.Role, itemId) > 0)
+			List<int> items = new List<int>();
+			Dictionary<string, string> box = ServerTables.Row("ItemBox", SpeedUpBox);
+			if (box == null)
 			{
-				AddItem(c, itemId, -1);
+				return items;
 			}
+			foreach (string value in box["TypeOrID"].Split(','))
+			{
+				int id = int.Parse(value);
+				if (box["BoxRule"] == "0")
+				{
+					items.Add(id);
+					continue;
+				}
+				foreach (KeyValuePair<int, Dictionary<string, string>> item in ServerTables.Rows("Item"))
+				{
+					if (item.Value["ItemType"] == value)
+					{
+						items.Add(item.Key);
+					}
+				}
+			}
+			return items;
+		}
+
+		/// <summary>
+		/// One of the role's items for the action (ServerWorld.Items.cs keeps them): refused when it has none.
+		/// </summary>
+		private bool SpendItem(ServerConnection c, int itemId)
+		{
+			if (ItemCount(c.Role, itemId) <= 0)
+			{
+				Error(c, ErrorItem, "no item " + itemId);
+				return false;
+			}
+			AddItem(c, itemId, -1);
+			return true;
 		}
 
 		private void SetMarchIcon(ServerConnection c, PBStringKeyValue msg)
 		{
 			int marchId;
 			PBMarchInfo march = int.TryParse(msg.key, out marchId) ? OwnMarch(c, marchId) : null;
-			if (march != null)
+			if (march == null)
 			{
-				march.icon = msg.value;
-				SendMarch(c, march);
+				return;
 			}
+			int icon;
+			if (!int.TryParse(msg.value, out icon) || ServerTables.Row("MarchIcon", icon) == null)
+			{
+				Error(c, ErrorNotFound, "no march icon " + msg.value);
+				return;
+			}
+			march.icon = msg.value;
+			SendMarch(c, march);
 		}
 
 		private void ReloadMarches(ServerConnection c)
@@ -422,7 +912,7 @@ namespace GameServerStandIn
 			PBMarchInfo march;
 			if (!c.Role.Marches.TryGetValue(marchId, out march))
 			{
-				GameServer.Log(c, "no march " + marchId + " of this role: not answered");
+				Error(c, ErrorNotFound, "no march " + marchId + " of this role");
 				return null;
 			}
 			return march;
@@ -430,43 +920,63 @@ namespace GameServerStandIn
 
 		private void Return(ServerConnection c, PBMarchInfo march, float seconds)
 		{
+			ServerRole role = _roles[march.roleId];
 			march.state = MarchReturning;
 			march.curTime = 0f;
 			march.targetTime = Math.Max(1f, seconds);
-			c.Role.MarchStart[march.marchId] = DateTime.UtcNow;
+			role.MarchStart[march.marchId] = DateTime.UtcNow;
 			SendMarch(c, march);
-			HomeAfter(c, march, march.targetTime);
+			NextStep(c, march, march.targetTime, () => Home(c, role, march));
 		}
 
 		/// <summary>
-		/// When the way back is done the march is home: the role no longer has it, and the client is told.
+		/// Runs the march's next step after so many seconds, in place of the one it had.
 		/// </summary>
-		private void HomeAfter(ServerConnection c, PBMarchInfo march, float seconds)
+		private void NextStep(ServerConnection c, PBMarchInfo march, float seconds, Action step)
 		{
-			ServerRole role = c.Role;
+			ServerRole role = _roles[march.roleId];
 			Timer timer;
-			if (role.MarchHome.TryGetValue(march.marchId, out timer))
+			if (role.MarchTimers.TryGetValue(march.marchId, out timer))
 			{
 				timer.Dispose();
 			}
-			role.MarchHome[march.marchId] = new Timer(state => Home(c, role, march), null, (int)(seconds * 1000), Timeout.Infinite);
+			timer = null;
+			timer = new Timer(state =>
+			{
+				lock (_lock)
+				{
+					Timer current;
+					if (role.MarchTimers.TryGetValue(march.marchId, out current) && current == timer && role.Marches.ContainsKey(march.marchId))
+					{
+						step();
+					}
+				}
+			}, null, Timeout.Infinite, Timeout.Infinite);
+			role.MarchTimers[march.marchId] = timer;
+			timer.Change(Math.Max(0, (int)(seconds * 1000)), Timeout.Infinite);
 		}
 
+		/// <summary>
+		/// When the way back is done the march is home with what it carries: the role no longer has
+		/// it, and the client is told.
+		/// </summary>
 		private void Home(ServerConnection c, ServerRole role, PBMarchInfo march)
 		{
-			lock (_lock)
+			if (!role.Marches.Remove(march.marchId))
 			{
-				if (!role.Marches.Remove(march.marchId))
-				{
-					return;
-				}
-				role.MarchStart.Remove(march.marchId);
-				role.MarchHome[march.marchId].Dispose();
-				role.MarchHome.Remove(march.marchId);
-				march.state = MarchHomeState;
-				march.curTime = march.targetTime;
-				SendMarch(c, march);
+				return;
 			}
+			role.MarchStart.Remove(march.marchId);
+			role.MarchTimers[march.marchId].Dispose();
+			role.MarchTimers.Remove(march.marchId);
+			foreach (KeyValuePair<int, long> res in role.MarchLoads[march.marchId])
+			{
+				AddResource(role, res.Key, res.Value);
+			}
+			role.MarchLoads.Remove(march.marchId);
+			march.state = MarchHomeState;
+			march.curTime = march.targetTime;
+			SendMarch(c, march);
 		}
 
 		private static float Elapsed(ServerRole role, PBMarchInfo march)
@@ -477,7 +987,228 @@ namespace GameServerStandIn
 
 		private void SendMarch(ServerConnection c, PBMarchInfo march)
 		{
-			c.Send(S2C_ActionEnumEnum.S2C_PLAYER_MARCHE_CHANGE, march, "march " + march.marchId + " type " + march.marchType + " state " + march.state + " " + march.curTime + "/" + march.targetTime + " s");
+			ServerRole role = _roles[march.roleId];
+			if (c.Role == role)
+			{
+				c.Send(S2C_ActionEnumEnum.S2C_PLAYER_MARCHE_CHANGE, march, "march " + march.marchId + " type " + march.marchType + " to " + march.target.x + "," + march.target.y + " state " + march.state + " " + march.curTime + "/" + march.targetTime + " s");
+			}
+		}
+
+		#endregion
+
+		#region resources
+
+		/// <summary>
+		/// A role's resource by its PBNeedResource id: 1 gold, 2 uranium, 3 electric, 4 oil.
+		/// </summary>
+		private static long Resource(ServerRole role, int resourceId)
+		{
+			switch (resourceId)
+			{
+				case 1:
+					return role.Info.gold;
+				case 2:
+					return role.Info.uranium;
+				case 3:
+					return role.Info.electric;
+				default:
+					return role.Info.oil;
+			}
+		}
+
+		/// <summary>
+		/// Adds (or takes, when negative) a resource and tells the role when it is on line.
+		/// </summary>
+		private void AddResource(ServerRole role, int resourceId, long amount)
+		{
+			PBLongIntKeyValue update = new PBLongIntKeyValue();
+			switch (resourceId)
+			{
+				case 1:
+					role.Info.gold += amount;
+					PBLong gold = new PBLong();
+					gold.value = role.Info.gold;
+					SocialSend(role, S2C_ActionEnumEnum.S2C_GOLD_RESP, gold, "gold " + gold.value);
+					return;
+				case 2:
+					role.Info.uranium += amount;
+					update.key = role.Info.uranium;
+					SocialSend(role, S2C_ActionEnumEnum.S2C_URANIUM_RESP, update, "uranium " + update.key);
+					return;
+				case 3:
+					role.Info.electric += amount;
+					update.key = role.Info.electric;
+					SocialSend(role, S2C_ActionEnumEnum.S2C_ELECTRIC_RESP, update, "electric " + update.key);
+					return;
+				default:
+					role.Info.oil += amount;
+					update.key = role.Info.oil;
+					SocialSend(role, S2C_ActionEnumEnum.S2C_OIL_RESP, update, "oil " + update.key);
+					return;
+			}
+		}
+
+		#endregion
+
+		#region battles and reports
+
+		/// <summary>
+		/// A fight between the march's ships and the defence: the side with more ships wins. It is
+		/// recorded for its replay (job 33) and each side with a role gets its report mail with the
+		/// fight's id.
+		/// </summary>
+		private int Battle(ServerConnection c, ServerRole role, PBMarchInfo march, ServerRole defender, int pirateId, List<PBIntKeyValue> defence, PBPoint at, out bool won)
+		{
+			S2CFightResult fight = new S2CFightResult();
+			fight.attaker = new S2CFightTeam();
+			fight.attaker.roleId.Add(role.RoleId);
+			fight.attaker.level = role.Info.level;
+			fight.defender = new S2CFightTeam();
+			fight.defender.prieId = pirateId;
+			if (defender != null)
+			{
+				fight.defender.roleId.Add(defender.RoleId);
+				fight.defender.level = defender.Info.level;
+			}
+			int attack = Members(fight.attaker, march.troop);
+			int defend = Members(fight.defender, defence);
+			won = attack > defend;
+			fight.result = new PBFightResult();
+			fight.result.result = won;
+			int fightId = RecordFight(fight);
+
+			S2CFightMail report = new S2CFightMail();
+			report.attacker = new S2CTeam();
+			report.attacker.leader = Fighter(role, march.origin, 0, march.troop);
+			report.defenser = new S2CTeam();
+			report.defenser.leader = Fighter(defender, at, pirateId, defence);
+			report.fightId = fightId;
+			report.attackOrdefen = 1;
+			ReportMail(c, role, report, null, null);
+			if (defender != null && defender != role)
+			{
+				S2CFightMail theirs = ProtoBuf.Serializer.DeepClone(report);
+				theirs.attackOrdefen = 2;
+				ReportMail(null, defender, theirs, null, null);
+			}
+			return fightId;
+		}
+
+		private static int Members(S2CFightTeam team, List<PBIntKeyValue> troops)
+		{
+			int ships = 0;
+			foreach (PBIntKeyValue troop in troops)
+			{
+				S2CFightMember member = new S2CFightMember();
+				member.troopId = troop.key;
+				member.num = troop.value;
+				member.pos = team.member.Count + 1;
+				member.level = 1;
+				team.member.Add(member);
+				ships += troop.value;
+			}
+			return ships;
+		}
+
+		private static S2CFightFighter Fighter(ServerRole role, PBPoint at, int pirateId, List<PBIntKeyValue> troops)
+		{
+			S2CFightFighter fighter = new S2CFightFighter();
+			fighter.point = Point(at.x, at.y);
+			fighter.pirateId = pirateId;
+			fighter.boosts = new PBIntMap();
+			fighter.total.AddRange(troops);
+			if (role != null)
+			{
+				fighter.roleId = role.RoleId;
+				fighter.name = role.Info.city_name;
+				fighter.level = role.Info.level;
+				fighter.allanceTag = role.Alliance != null ? role.Alliance.Info.tag : string.Empty;
+			}
+			return fighter;
+		}
+
+		/// <summary>
+		/// A report (battle, scout or gathering) as a new mail of the role's report groups.
+		/// </summary>
+		private void ReportMail(ServerConnection c, ServerRole role, S2CFightMail fight, S2CWatchMail watch, S2CResourceGath gath)
+		{
+			S2CMaillInfo mail = new S2CMaillInfo();
+			mail.id = _nextMailId++;
+			mail.group = gath != null ? (int)MailGroupType.GATH_GROUP : (int)MailGroupType.MARCH_GROUP;
+			mail.time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			mail.from = role.Info.city_name;
+			mail.fromer_id = role.RoleId;
+			mail.accessory = new S2CAccessory();
+			mail.accessory.fightMail = fight;
+			mail.accessory.watchMail = watch;
+			mail.accessory.gath = gath;
+			role.MailBox.Insert(0, mail);
+			SocialSend(role, S2C_ActionEnumEnum.S2C_MAIL_NEW_INFO, mail, "report mail " + mail.id + (fight != null ? " of fight " + fight.fightId : ""));
+		}
+
+		/// <summary>
+		/// A scout's report: who holds the point, its level and the ships that guard it.
+		/// </summary>
+		private void ScoutReport(ServerConnection c, ServerRole role, PBMarchInfo march, ServerRole target, ServerWonder wonder)
+		{
+			S2CWatchMail watch = new S2CWatchMail();
+			watch.point = Point(march.target.x, march.target.y);
+			watch.watch_level = 1;
+			watch.is_wonder = wonder != null;
+			PBRss rss = RssAt(march.target.x, march.target.y);
+			if (rss != null)
+			{
+				watch.name = rss.roleName;
+				watch.aliance_tag = rss.allianceTag;
+			}
+			if (target != null)
+			{
+				foreach (PBIntKeyValue troop in Defence(target))
+				{
+					S2CGridWarShip ship = new S2CGridWarShip();
+					ship.gridId = watch.ship.Count + 1;
+					ship.warShipId = troop.key;
+					ship.num = troop.value;
+					watch.ship.Add(ship);
+				}
+			}
+			ReportMail(c, role, null, watch, null);
+		}
+
+		private void GatherReport(ServerConnection c, ServerRole role, PBMarchInfo march, PBRss tile, long amount)
+		{
+			S2CResourceGath gath = new S2CResourceGath();
+			gath.level = tile.level;
+			gath.rssType = tile.type.ToString();
+			gath.point = Point(tile.point.x, tile.point.y);
+			gath.rewards = new PBRewardList();
+			PBReward reward = new PBReward();
+			reward.type = TileResources[tile.type - (int)RssType.RES];
+			reward.arg1 = (int)amount;
+			gath.rewards.reward.Add(reward);
+			ReportMail(c, role, null, null, gath);
+		}
+
+		/// <summary>
+		/// What guards a city: the ships in its barracks.
+		/// </summary>
+		private static List<PBIntKeyValue> Defence(ServerRole role)
+		{
+			List<PBIntKeyValue> ships = new List<PBIntKeyValue>();
+			foreach (S2CTroopInfo troop in role.Troops.troops)
+			{
+				if (troop.count > 0)
+				{
+					ships.Add(Troop(troop.id, troop.count));
+				}
+			}
+			return ships;
+		}
+
+		private void CityBattle(ServerConnection c, ServerRole role, PBMarchInfo march, ServerRole target)
+		{
+			bool won;
+			Battle(c, role, march, target, 0, Defence(target), march.target, out won);
 		}
 
 		#endregion
@@ -580,7 +1311,10 @@ namespace GameServerStandIn
 
 		private void Track(ServerConnection c, C2STrack msg)
 		{
-			SpendItem(c, TrackItem);
+			if (!SpendItem(c, TrackItem))
+			{
+				return;
+			}
 			S2CWatchInfo watch = c.Role.Tracks.Find(w => w.track.trackRoleId == msg.track_role_id);
 			if (watch == null)
 			{
@@ -636,7 +1370,12 @@ namespace GameServerStandIn
 
 		private void PirateWantedUpdate(ServerConnection c, PBIntKeyValue msg)
 		{
-			// key = the fleet's slot, value = the wanted pirate id
+			// key = the fleet's slot, value = the wanted pirate id (a PirateData row)
+			if (ServerTables.Row("PirateData", msg.value) == null)
+			{
+				Error(c, ErrorNotFound, "no pirate " + msg.value);
+				return;
+			}
 			c.Send(S2C_ActionEnumEnum.S2C_PIRATE_WANTED_UPDATE, msg, "slot " + msg.key + " wants pirate " + msg.value);
 		}
 
@@ -650,22 +1389,55 @@ namespace GameServerStandIn
 			reply.startTime = msg.startTime;
 			reply.level = msg.level;
 			reply.num = msg.num;
-			float distance = (float)Math.Sqrt(Math.Pow(msg.targe.x - msg.origin.x, 2) + Math.Pow(msg.targe.y - msg.origin.y, 2));
-			reply.endTime = msg.startTime + (int)Math.Max(MarchMinSeconds, distance * MarchSecondsPerUnit);
+			reply.endTime = msg.startTime + (int)WayTime(msg.origin, msg.targe);
 			c.Send(S2C_ActionEnumEnum.S2C_PIRATE_ATTACK, reply, "pirate raid type " + reply.type + " from " + msg.origin.x + "," + msg.origin.y);
+		}
+
+		/// <summary>
+		/// A fleet at a pirate base fights the pirate of its PirateData row (CV_Command ships of the
+		/// class of Cell5, as PirateMgr reads it); a beaten base is on cooldown for PirateCdSeconds.
+		/// </summary>
+		private void PirateBattle(ServerConnection c, ServerRole role, PBMarchInfo march)
+		{
+			Dictionary<string, string> pirate = ServerTables.Row("PirateData", march.pirateId);
+			if (pirate == null)
+			{
+				return;
+			}
+			List<PBIntKeyValue> defence = new List<PBIntKeyValue>();
+			defence.Add(Troop(int.Parse(pirate["Cell5"]), int.Parse(pirate["CV_Command"])));
+			bool won;
+			Battle(c, role, march, null, march.pirateId, defence, march.target, out won);
+			if (won)
+			{
+				int end = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + PirateCdSeconds;
+				role.PirateCds[Key(march.target.x, march.target.y)] = end;
+				S2CPirateCD cd = new S2CPirateCD();
+				cd.point = Point(march.target.x, march.target.y);
+				cd.time = end;
+				SocialSend(role, S2C_ActionEnumEnum.S2C_GET_PIRATE_CD, cd, "pirate base at " + cd.point.x + "," + cd.point.y + " beaten until " + end);
+			}
 		}
 
 		private void PirateCd(ServerConnection c, PBPoint msg)
 		{
-			// no base is on cooldown here: -1 clears it
+			// when the base is back, or -1 when it is not beaten
 			S2CPirateCD reply = new S2CPirateCD();
 			reply.point = msg;
-			reply.time = -1;
-			c.Send(S2C_ActionEnumEnum.S2C_GET_PIRATE_CD, reply, "no cooldown at " + msg.x + "," + msg.y);
+			int end;
+			reply.time = c.Role.PirateCds.TryGetValue(Key(msg.x, msg.y), out end) && end > DateTimeOffset.UtcNow.ToUnixTimeSeconds() ? end : -1;
+			c.Send(S2C_ActionEnumEnum.S2C_GET_PIRATE_CD, reply, "cooldown at " + msg.x + "," + msg.y + ": " + reply.time);
 		}
 
 		private void PirateFinishCd(ServerConnection c, PBPoint msg)
 		{
+			int end;
+			if (c.Role.PirateCds.TryGetValue(Key(msg.x, msg.y), out end) && end > DateTimeOffset.UtcNow.ToUnixTimeSeconds())
+			{
+				Error(c, ErrorNotAllowed, "the base at " + msg.x + "," + msg.y + " is back only at " + end);
+				return;
+			}
+			c.Role.PirateCds.Remove(Key(msg.x, msg.y));
 			c.Send(S2C_ActionEnumEnum.S2C_PIRATE_FINISH_CD, msg, "cooldown over at " + msg.x + "," + msg.y);
 		}
 
@@ -683,42 +1455,75 @@ namespace GameServerStandIn
 
 		private void ShowWonder(ServerConnection c)
 		{
-			// nobody holds it
+			ServerWonder wonder = Wonder(GreatWonder);
 			S2CWonderInfo reply = new S2CWonderInfo();
-			reply.wonder = WonderRss();
-			c.Send(S2C_ActionEnumEnum.S2C_SHOW_WONDER, reply, "wonder at " + WonderX + "," + WonderY);
+			reply.wonder = WonderRss(wonder);
+			reply.king = reply.wonder.roleName;
+			reply.kingAllianceName = reply.wonder.allianceName;
+			reply.kingAllianceTag = reply.wonder.allianceTag;
+			c.Send(S2C_ActionEnumEnum.S2C_SHOW_WONDER, reply, "wonder at " + WonderX + "," + WonderY + " held by \"" + reply.king + "\"");
 		}
 
 		private void GetWonderMarches(ServerConnection c)
 		{
 			S2CMarches reply = new S2CMarches();
-			reply.marches.AddRange(WonderMarches(c.Role));
+			ServerWonder wonder = Wonder(GreatWonder);
+			reply.marches.AddRange(WonderAttackers(wonder));
+			reply.marches.AddRange(wonder.Guards);
 			c.Send(S2C_ActionEnumEnum.S2C_WONDER_MARCHES, reply, reply.marches.Count + " marches at the wonder");
 		}
 
-		private static List<PBMarchInfo> WonderMarches(ServerRole role)
+		/// <summary>
+		/// The fleets of every role on their way to fight at the wonder (scouts do not fight).
+		/// </summary>
+		private List<PBMarchInfo> WonderAttackers(ServerWonder wonder)
 		{
 			List<PBMarchInfo> marches = new List<PBMarchInfo>();
-			foreach (PBMarchInfo march in role.Marches.Values)
+			foreach (ServerRole role in _roles.Values)
 			{
-				if (march.target.x == WonderX && march.target.y == WonderY && march.state != MarchReturning)
+				foreach (PBMarchInfo march in role.Marches.Values)
 				{
-					marches.Add(march);
+					if (march.target.x == wonder.Rss.point.x && march.target.y == wonder.Rss.point.y && march.marchType != (int)WorldMarchEnum.Scout
+						&& (march.state == MarchMarching || march.state == MarchRallyMarch || march.state == MarchWaiting))
+					{
+						marches.Add(march);
+					}
 				}
 			}
 			return marches;
 		}
 
+		/// <summary>
+		/// The war requests come empty for the great wonder and with the landmark's id otherwise.
+		/// </summary>
+		private ServerWonder AskedWonder(ServerConnection c, PBInt msg)
+		{
+			ServerWonder wonder = Wonder(msg.value);
+			if (wonder == null)
+			{
+				Error(c, ErrorNotFound, "no landmark " + msg.value);
+			}
+			return wonder;
+		}
+
 		private void OpenWonderWar(ServerConnection c, PBInt msg)
 		{
-			// the war view: the role's fleets on their way are the attackers, nobody defends, no war on
+			ServerWonder wonder = AskedWonder(c, msg);
+			if (wonder == null)
+			{
+				return;
+			}
+			// the war view: the fleets on their way attack, the ones that hold it defend
 			S2CWonderWarMarch marches = new S2CWonderWarMarch();
-			marches.attack_marches.AddRange(WonderMarches(c.Role));
-			c.Send(S2C_ActionEnumEnum.S2C_WONDER_WAR_MARCH, marches, marches.attack_marches.Count + " attackers");
+			marches.attack_marches.AddRange(WonderAttackers(wonder));
+			marches.defend_marches.AddRange(wonder.Guards);
+			c.Send(S2C_ActionEnumEnum.S2C_WONDER_WAR_MARCH, marches, marches.attack_marches.Count + " attackers, " + marches.defend_marches.Count + " defenders at wonder " + wonder.Id);
 			S2CWonderWar war = new S2CWonderWar();
-			war.waring_state = (int)ProWarStage.NOT_WAR;
+			war.waring_state = marches.attack_marches.Count > 0 ? (int)ProWarStage.WAR : (int)ProWarStage.NOT_WAR;
+			war.attacker_march = marches.attack_marches.Count;
+			war.defender_march = marches.defend_marches.Count;
 			war.server_timer = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
-			c.Send(S2C_ActionEnumEnum.S2C_WONDER_WAR, war, "no war");
+			c.Send(S2C_ActionEnumEnum.S2C_WONDER_WAR, war, "war state " + war.waring_state + " at wonder " + wonder.Id);
 		}
 
 		private void CloseWonderWar(ServerConnection c, PBInt msg)
@@ -728,15 +1533,102 @@ namespace GameServerStandIn
 
 		private void GetWonderWarVideos(ServerConnection c, PBInt msg)
 		{
-			// no battle has been fought there
-			c.Send(S2C_ActionEnumEnum.S2C_GET_WONDER_WAR_VIDEOS, new List<PBAttackVideo>(), "no videos");
+			ServerWonder wonder = AskedWonder(c, msg);
+			if (wonder != null)
+			{
+				c.Send(S2C_ActionEnumEnum.S2C_GET_WONDER_WAR_VIDEOS, wonder.Videos, wonder.Videos.Count + " battles at wonder " + wonder.Id);
+			}
 		}
 
 		private void WonderSeeScore(ServerConnection c)
 		{
-			// key = the BermudaAward row of the reward tier, value = the points (MiracleReward): none earned
+			// key = the BermudaAward row of the role's tier (the first whose PowerRange holds its power, MemberPower), value = its points
 			PBIntKeyValue reply = new PBIntKeyValue();
-			c.Send(S2C_ActionEnumEnum.S2C_WONDER_SEE_SCORE, reply, "no score");
+			List<int> rows = new List<int>(ServerTables.Rows("BermudaAward").Keys);
+			rows.Sort();
+			long power = MemberPower(c.Role);
+			foreach (int row in rows)
+			{
+				string[] range = ServerTables.Row("BermudaAward", row)["PowerRange"].Split(',');
+				if (power >= long.Parse(range[0]) && (range[1] == "-1" || power <= long.Parse(range[1])))
+				{
+					reply.key = row;
+					break;
+				}
+			}
+			reply.value = c.Role.WonderScore;
+			c.Send(S2C_ActionEnumEnum.S2C_WONDER_SEE_SCORE, reply, "tier " + reply.key + ", " + reply.value + " points");
+		}
+
+		/// <summary>
+		/// A fleet at a wonder: where another's fleets hold it, they fight (the battle is the wonder's
+		/// video, the ships beaten the attacker's points); a winner, or a fleet at an empty wonder,
+		/// holds it, and a landmark's holder gets its rewards.
+		/// </summary>
+		private void WonderBattle(ServerConnection c, ServerRole role, PBMarchInfo march, ServerWonder wonder)
+		{
+			List<PBMarchInfo> enemies = wonder.Guards.FindAll(g => g.roleId != role.RoleId && (role.Alliance == null || _roles[g.roleId].Alliance != role.Alliance));
+			if (enemies.Count > 0)
+			{
+				ServerRole holder = _roles[enemies[0].roleId];
+				List<PBIntKeyValue> defence = new List<PBIntKeyValue>();
+				foreach (PBMarchInfo guard in enemies)
+				{
+					defence.AddRange(guard.troop);
+				}
+				bool won;
+				int fightId = Battle(c, role, march, holder, 0, defence, march.target, out won);
+				PBAttackVideo video = new PBAttackVideo();
+				video.fightId = fightId;
+				video.attacker = role.Info.city_name;
+				video.defender = holder.Info.city_name;
+				video.attackAllianceId = role.Alliance != null ? role.Alliance.Info.id : 0;
+				video.defendAllianceId = holder.Alliance != null ? holder.Alliance.Info.id : 0;
+				wonder.Videos.Add(video);
+				if (!won)
+				{
+					return;
+				}
+				foreach (PBMarchInfo guard in enemies)
+				{
+					foreach (PBIntKeyValue ships in guard.troop)
+					{
+						role.WonderScore += ships.value;
+					}
+					Unguard(guard);
+					Return(c, guard, WayTime(guard.origin, guard.target));
+				}
+			}
+			wonder.Guards.Add(march);
+			Stay(c, march, MarchGarrison);
+			if (wonder.Id != GreatWonder && c.Role == role)
+			{
+				// a landmark taken gives its rewards (MinWonder: item ids and counts, '|' lists)
+				Dictionary<string, string> row = ServerTables.Row("MinWonder", wonder.Id);
+				LandmarkReward(c, row["SpecialReward_ID"], row["SpecialReward_Num"]);
+				LandmarkReward(c, row["Reward_ID"], row["Reward_Num"]);
+			}
+		}
+
+		private void LandmarkReward(ServerConnection c, string ids, string nums)
+		{
+			string[] items = ids.Split('|');
+			string[] counts = nums.Split('|');
+			for (int i = 0; i < items.Length; i++)
+			{
+				AddItem(c, int.Parse(items[i]), int.Parse(counts[i]));
+			}
+		}
+
+		/// <summary>
+		/// A march leaving a wonder it held.
+		/// </summary>
+		private void Unguard(PBMarchInfo march)
+		{
+			foreach (ServerWonder wonder in Wonders().Values)
+			{
+				wonder.Guards.Remove(march);
+			}
 		}
 
 		#endregion
