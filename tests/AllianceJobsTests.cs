@@ -605,4 +605,83 @@ public class AllianceJobsTests
 			Game.Instance.AllianceDisMiss -= onDismiss;
 		}
 	}
+
+	[Fact]
+	public void Job45To47_MarchesToAMemberCarryTheirResourcesAndShips()
+	{
+		PBPlayerInfo member = NewAllianceWithMember();
+		long oil = Game.Instance.ClientRoleInfo.oil;
+		// MarketplaceHelp: a ResourceHelp march of 500 oil to the member; the oil leaves now and stays with him
+		PBNeedResource help = new PBNeedResource();
+		help.resource_id = (int)ResourceType.OIL;
+		help.value = 500;
+		PBMarchInfo helping = WorldMarch(() => GameSendMsg.C2SMarch(WorldMarchEnum.ResourceHelp, 0, 1, member.role_id, member.user_id, 0, 0, null, 0, -1, new List<PBNeedResource> { help }));
+		Assert.Equal(oil - 500, Game.Instance.ClientRoleInfo.oil);
+		// more than the city holds is not sent
+		help.value = oil * 10;
+		Assert.Null(WorldMarch(() => GameSendMsg.C2SMarch(WorldMarchEnum.ResourceHelp, 0, 1, member.role_id, member.user_id, 0, 0, null, 0, -1, new List<PBNeedResource> { help })));
+
+		// RallyDefendInfo: the ships chosen join the member's rally (war hall) and reinforce his city (embassy)
+		PBMarchInfo rally = null;
+		Game.OnHallWarAllianceMarches onMarches = m => rally = m.rally_marches.Find(r => r.roleId == member.role_id);
+		Game.Instance.HallWarAllianceMarches += onMarches;
+		try
+		{
+			GameSendMsg.HallOfWarAllianceMarches();
+			Client.Pump(() => rally != null);
+		}
+		finally
+		{
+			Game.Instance.HallWarAllianceMarches -= onMarches;
+		}
+		PBArg3 ships = new PBArg3();
+		ships.arg2 = 1;
+		ships.arg3 = 5;
+		WorldUnit rallyPoint = World.TransformLandToUnit(rally.origin.x, rally.origin.y);
+		PBMarchInfo joined = WorldMarch(() => GameSendMsg.C2SMarch(WorldMarchEnum.PVERallyJoin, rallyPoint.x, rallyPoint.y, rally.roleId, -1, 0, rally.pirateId, new List<PBArg3> { ships }, 0, rally.rallyId));
+		PBMarchInfo troops = null;
+		Game.OnS2CGetRallyTroops onTroops = m => troops = m;
+		Game.Instance.onS2CGetRallyTroops += onTroops;
+		try
+		{
+			// WorldMarchItemUI.OnTroops
+			GameSendMsg.SendGetRallyTroops(rally.rallyId);
+			Client.Pump(() => troops != null);
+		}
+		finally
+		{
+			Game.Instance.onS2CGetRallyTroops -= onTroops;
+		}
+		Assert.Contains(troops.troop, t => t.key == 1 && t.value == 5);
+		ships.arg3 = 4;
+		PBMarchInfo reinforcing = WorldMarch(() => GameSendMsg.C2SMarch(WorldMarchEnum.Reinforce, 0, 1, member.role_id, member.user_id, 0, 0, new List<PBArg3> { ships }));
+		PBMarchInfo stationed = WorldJobsTests.Until(reinforcing.marchId, 8);
+		Assert.Equal(4, stationed.troop.Find(t => t.key == 1).value);
+
+		WorldJobsTests.Until(helping.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+		Assert.Equal(oil - 500, Game.Instance.ClientRoleInfo.oil);
+		foreach (PBMarchInfo march in new[] { joined, reinforcing })
+		{
+			GameSendMsg.C2SMarchGoHome(march.marchId);
+			WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+		}
+	}
+
+	/// <summary>The march the server reports for a request, or null when it sends none.</summary>
+	private static PBMarchInfo WorldMarch(System.Action send)
+	{
+		PBMarchInfo sent = null;
+		Game.OnS2CPlayerMarchChange onChange = m => sent = m;
+		Game.Instance.S2CPlayerMarchChangeEvt += onChange;
+		try
+		{
+			send();
+			Client.Settle();
+		}
+		finally
+		{
+			Game.Instance.S2CPlayerMarchChangeEvt -= onChange;
+		}
+		return sent;
+	}
 }

@@ -104,8 +104,13 @@ public class WorldJobsTests
 		WorldUnit tile = World.TransformLandToUnit(MyCity.x, MyCity.y);
 		bool kingAsked = false;
 		PBRss city = null;
+		PBRss oil = null;
 		Game.OnS2CWorldKingID onKing = id => kingAsked = true;
-		Game.OnS2CWorldLandResDataDel onData = r => city = r.rsses.Find(rss => rss.roleId == Game.Instance.ClientRoleInfo.role_id) ?? city;
+		Game.OnS2CWorldLandResDataDel onData = r =>
+		{
+			city = r.rsses.Find(rss => rss.roleId == Game.Instance.ClientRoleInfo.role_id && rss.type == (int)PBResType.RES_CITY) ?? city;
+			oil = r.rsses.Find(rss => rss.point.x == MyCity.x && rss.point.y == MyCity.y - 4) ?? oil;
+		};
 		Game.Instance.S2CWorldKingIDEvt += onKing;
 		Game.Instance.S2CWorldLandResDataEvt += onData;
 		try
@@ -114,7 +119,7 @@ public class WorldJobsTests
 			WorldUIMain.Instance.OnSceneChange();
 			Assert.True(WorldUIMain.Instance.isInWorld);
 			WorldUIMain.Instance.BottomUI.ClickDistance();
-			Client.Pump(() => kingAsked && city != null);
+			Client.Pump(() => kingAsked && city != null && oil != null);
 			Assert.Equal(tile.x, World.Instance.GetCurrentUnitX());
 			Assert.Equal(tile.y, World.Instance.GetCurrentUnitY());
 			// and back to the city (the server is told)
@@ -132,6 +137,9 @@ public class WorldJobsTests
 		Assert.Equal(Game.Instance.ClientRoleInfo.city_name, city.roleName);
 		// the map has put the city on its tile
 		Assert.Equal(city.roleId, World.Instance.GetWorldLandData(tile.x, tile.y).res.roleId);
+		// and the oil field of RssData row 2 south of it, a resource tile to gather (WorldResInfo.ShowRes)
+		Assert.Equal((int)RssType.RES, oil.type);
+		Assert.Equal(4000f, oil.leftCount);
 	}
 
 	[Fact]
@@ -304,6 +312,31 @@ public class WorldJobsTests
 	}
 
 	[Fact]
+	public void Job51_ASharedTileAndResourceShowInTheKingdomChatWithTheirNames()
+	{
+		Client.LogIn();
+		PBChatMessage shared = null;
+		Game.OnS2CChatUpdate onChat = m => shared = m.display_content.Count > 0 && m.display_content[0] == 32 ? m : shared;
+		Game.Instance.ChatUpdate += onChat;
+		try
+		{
+			// WorldResInfo.ShareLand: open sea (WorldLand 11) and the oil field (WorldBuilding type 7)
+			GameSendMsg.C2SShareLand(ExlField_LocExchange.SHARE_LAND, "11", 0, MyCity.x + 1, MyCity.y + 1);
+			Client.Pump(() => shared != null);
+			Assert.Contains("Open Sea", Chating.getContent(shared));
+			Assert.Contains("X:" + (MyCity.x + 1) + " Y:" + (MyCity.y + 1), Chating.getContent(shared));
+			shared = null;
+			GameSendMsg.C2SShareLand(ExlField_LocExchange.SHARE_RES, "7", 1, MyCity.x, MyCity.y - 4);
+			Client.Pump(() => shared != null);
+			Assert.Contains("Oil Field", Chating.getContent(shared));
+		}
+		finally
+		{
+			Game.Instance.ChatUpdate -= onChat;
+		}
+	}
+
+	[Fact]
 	public void Job52_ACityFoundAtItsTileIsTrackedOnTheWatchList()
 	{
 		Client.LogIn();
@@ -361,6 +394,10 @@ public class WorldJobsTests
 			Game.Instance.WantedPirateUpdateEve -= onUpdate;
 		}
 		Assert.Equal(26, Game.PirateMgr.GetPirateIdByKey(2));
+		// a base whose cooldown is over comes back (PirateMgr.OnePirateCDEnd draws a new pirate from PirateRnd)
+		WorldUnit basePoint = World.TransformLandToUnit(MyCity.x + 5, MyCity.y + 5);
+		GameSendMsg.C2SPirateTimeEnd(MyCity.x + 5, MyCity.y + 5);
+		Client.Pump(() => Game.PirateMgr.GetADictionary("Pirate" + basePoint.x + basePoint.y) != null);
 		// a pirate with no PirateData row is not wanted
 		GameSendMsg.C2SPirateWantedUpdate(2, 999);
 		Client.Settle();

@@ -974,6 +974,15 @@ namespace GameServerStandIn
 				AddResource(role, res.Key, res.Value);
 			}
 			role.MarchLoads.Remove(march.marchId);
+			// it no longer stands in an ally's embassy or the war hall
+			foreach (ServerRole ally in _roles.Values)
+			{
+				ally.Reinforces.Remove(march);
+			}
+			if (role.Alliance != null)
+			{
+				role.Alliance.Rallies.Remove(march);
+			}
 			march.state = MarchHomeState;
 			march.curTime = march.targetTime;
 			SendMarch(c, march);
