@@ -458,7 +458,7 @@ public class WorldJobsTests
 			marches = false;
 			GameSendMsg.C2S_OPEN_WONDER_WAR(3);
 			Client.Pump(() => marches);
-			Assert.Empty(Game.MiracleMgr.GuardList);
+			Assert.DoesNotContain(Game.MiracleMgr.GuardList, g => g.MriacleMarch.marchId == march.marchId);
 			// no landmark 2
 			marches = false;
 			GameSendMsg.C2S_OPEN_WONDER_WAR(2);
@@ -469,6 +469,51 @@ public class WorldJobsTests
 		{
 			Game.Instance.OnS2CMiracleWarMarchEvt -= onMarches;
 		}
+		GameSendMsg.C2SMarchGoHome(march.marchId);
+		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+	}
+
+	[Fact]
+	public void Job54_ALandmarkHeldByAnotherIsWonInABattleThatGivesAVideoAndPoints()
+	{
+		Client.LogIn();
+		// the Partner's 10 battleships hold landmark 3 (MinWonder: 262, 1050)
+		int points = 0;
+		Game.OnS2CWONDER_SEE_SCORE onScore = s => points = s.value;
+		Game.Instance.S2CWONDER_SEE_SCORE_Event += onScore;
+		PBMarchInfo march = SendFleet(WorldMarchEnum.LittleWonder, 8, 262, 1050);
+		try
+		{
+			// MiracleActioningUI: the fleet on its way attacks, the Partner's guard defends
+			bool marches = false;
+			Game.OnS2CMiracleWarMarch onMarches = m => marches = true;
+			Game.Instance.OnS2CMiracleWarMarchEvt += onMarches;
+			GameSendMsg.C2S_OPEN_WONDER_WAR(3);
+			Client.Pump(() => marches);
+			Game.Instance.OnS2CMiracleWarMarchEvt -= onMarches;
+			Assert.Contains(Game.MiracleMgr.ActionList, a => a.MriacleMarch.marchId == march.marchId);
+			Assert.NotEmpty(Game.MiracleMgr.GuardList);
+			Until(march.marchId, 8);
+			// MiracleHistoryUI: the battle is the landmark's video; MiracleReward: the ships beaten are points
+			Game.MiracleMgr.AttackVideoList = null;
+			GameSendMsg.C2S_GET_WONDER_WAR_VIDEOS(3);
+			Client.Pump(() => Game.MiracleMgr.AttackVideoList != null);
+			GameSendMsg.C2S_WONDER_SEE_SCORE();
+			Client.Pump(() => points > 0);
+		}
+		finally
+		{
+			Game.Instance.S2CWONDER_SEE_SCORE_Event -= onScore;
+		}
+		PBAttackVideo video = Assert.Single(Game.MiracleMgr.AttackVideoList);
+		Assert.Equal(Game.Instance.ClientRoleInfo.city_name, video.attacker);
+		Assert.Equal(GameServerStandIn.ServerWorld.PartnerName, video.defender);
+		Assert.Equal(10, points);
+		// landmark 1 has seen no battle
+		Game.MiracleMgr.AttackVideoList = null;
+		GameSendMsg.C2S_GET_WONDER_WAR_VIDEOS(1);
+		Client.Pump(() => Game.MiracleMgr.AttackVideoList != null);
+		Assert.Empty(Game.MiracleMgr.AttackVideoList);
 		GameSendMsg.C2SMarchGoHome(march.marchId);
 		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 	}

@@ -317,8 +317,49 @@ namespace GameServerStandIn
 					landmark.Rss.wonderId = row.Key;
 					_wonders.Add(row.Key, landmark);
 				}
+				PartnerHoldsLandmark();
 			}
 			return _wonders;
+		}
+
+		/// <summary>
+		/// Another role of the world (the Partner) holds the last landmark with a guard of 10 battleships,
+		/// for a fleet to fight for it.
+		/// </summary>
+		private void PartnerHoldsLandmark()
+		{
+			ServerRole partner = null;
+			foreach (ServerRole role in _roles.Values)
+			{
+				if (role.Info.city_name == PartnerName)
+				{
+					partner = role;
+				}
+			}
+			ServerWonder last = null;
+			foreach (ServerWonder wonder in _wonders.Values)
+			{
+				if (last == null || wonder.Id > last.Id)
+				{
+					last = wonder;
+				}
+			}
+			if (partner == null || last.Id == GreatWonder)
+			{
+				return;
+			}
+			PBMarchInfo guard = new PBMarchInfo();
+			guard.marchId = _nextMarchId++;
+			guard.marchType = (int)WorldMarchEnum.LittleWonder;
+			guard.roleId = partner.RoleId;
+			guard.origin = Point(partner.Info.point.x, partner.Info.point.y);
+			guard.target = Point(last.Rss.point.x, last.Rss.point.y);
+			guard.state = MarchGarrison;
+			guard.troop.Add(Troop(1, 10));
+			partner.Marches[guard.marchId] = guard;
+			partner.MarchStart[guard.marchId] = DateTime.UtcNow;
+			partner.MarchLoads[guard.marchId] = new Dictionary<int, long>();
+			last.Guards.Add(guard);
 		}
 
 		private ServerWonder Wonder(int id)
