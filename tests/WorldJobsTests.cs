@@ -200,12 +200,26 @@ public class WorldJobsTests
 	{
 		Client.LogIn();
 		long before = Game.Instance.ClientRoleInfo.uranium;
+		S2CMaillInfo report = null;
+		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.watchMail != null ? m : report;
 		// as WorldScoutUI.OnScout sends it
 		PBMarchInfo march = March(() => GameSendMsg.C2SMarch(WorldMarchEnum.Scout, World.QijiPositionUnit.x, World.QijiPositionUnit.y, 0, -1, 0, 0, null, 0, -1, null));
+		Game.Instance.MailNewEvent += onMail;
+		try
+		{
+			// at the wonder it reports and turns home
+			Client.Pump(() => report != null);
+		}
+		finally
+		{
+			Game.Instance.MailNewEvent -= onMail;
+		}
+		Assert.True(report.accessory.watchMail.is_wonder);
 		// WorldScoutUI's cost: GameConfig 67 Arg1 + Arg2 x level, and the wonder is level 1
 		int cost = int.Parse(ExlField_GameConfig.GetArg1(67)) + int.Parse(ExlField_GameConfig.GetArg2(67)) * 1;
 		Assert.Equal(before - cost, Game.Instance.ClientRoleInfo.uranium);
 		Assert.Equal((int)WorldMarchEnum.Scout, Game.MyMarchListMgr.GetBattleMarchById(march.marchId).marchType);
+		Assert.Equal(6, Game.MyMarchListMgr.GetBattleMarchById(march.marchId).state);
 		// the map tile reads its type as the screens compare it (WorldArmSendFormationUI: 7 to 10 resources)
 		Assert.Equal((int)RssType.CITY, (int)PBResType.RES_CITY);
 		Assert.InRange((int)PBResType.RES_ELECTRIC, (int)RssType.RES, (int)RssType.GOLD);
@@ -272,6 +286,45 @@ public class WorldJobsTests
 		Assert.Equal(speedUps - 1, Game.ItemsMgr.ItemOwnCount(151));
 		GameSendMsg.C2SMarchGoHome(march.marchId);
 		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+	}
+
+	[Fact]
+	public void Job50_ARallyWaitingItsTimeShowsItsTroopsTakesAnIconAndIsCancelled()
+	{
+		Client.LogIn();
+		FillFormation(9);
+		WorldUnit target = World.TransformLandToUnit(MyCity.x + 1, MyCity.y + 1);
+		// WorldArmSendFormationUI: a city rally with a minute to gather
+		PBMarchInfo rally = March(() => GameSendMsg.C2SMarch(WorldMarchEnum.CityRally, target.x, target.y, -1, -1, 9, 0, null, 60));
+		// WorldMarchItemUI reads a waiting rally (7) of PBMarchType.marchCityRally: troops from the server, cancel button
+		Assert.Equal((int)PBMarchType.marchCityRally, rally.marchType);
+		Assert.Equal(7, rally.state);
+		PBMarchInfo troops = null;
+		Game.OnS2CGetRallyTroops onTroops = m => troops = m;
+		PBMarchInfo changed = null;
+		Game.OnS2CPlayerMarchChange onChange = m => changed = m.marchId == rally.marchId ? m : changed;
+		Game.Instance.onS2CGetRallyTroops += onTroops;
+		Game.Instance.S2CPlayerMarchChangeEvt += onChange;
+		try
+		{
+			GameSendMsg.SendGetRallyTroops(rally.rallyId);
+			Client.Pump(() => troops != null);
+			// WorldMyMarchSelectItem: a special icon of MarchIcon; one with no row is refused
+			GameSendMsg.C2SSETMARCHICON(rally.marchId.ToString(), "99");
+			Client.Settle();
+			Assert.Null(changed);
+			GameSendMsg.C2SSETMARCHICON(rally.marchId.ToString(), "2");
+			Client.Pump(() => changed != null);
+		}
+		finally
+		{
+			Game.Instance.onS2CGetRallyTroops -= onTroops;
+			Game.Instance.S2CPlayerMarchChangeEvt -= onChange;
+		}
+		Assert.Equal(rally.troop.Count, troops.troop.Count);
+		Assert.Equal("2", Game.MyMarchListMgr.GetBattleMarchById(rally.marchId).icon);
+		GameSendMsg.C2SRallyCancel(rally.rallyId);
+		Until(rally.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 	}
 
 	[Fact]
