@@ -365,7 +365,7 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job51_ASharedTileAndResourceShowInTheKingdomChatWithTheirNames()
+	public void Job51_SharedPointsShowInTheKingdomChatWithTheirNames()
 	{
 		Client.LogIn();
 		PBChatMessage shared = null;
@@ -382,6 +382,15 @@ public class WorldJobsTests
 			GameSendMsg.C2SShareLand(ExlField_LocExchange.SHARE_RES, "7", 1, MyCity.x, MyCity.y - 4);
 			Client.Pump(() => shared != null);
 			Assert.Contains("Oil Field", Chating.getContent(shared));
+			// a city by its name, and a pirate base as PirateUI.ShareBtn sends it (kind 1)
+			shared = null;
+			GameSendMsg.C2SShareLand(0, Game.Instance.ClientRoleInfo.city_name, 1, MyCity.x, MyCity.y);
+			Client.Pump(() => shared != null);
+			Assert.StartsWith(Game.Instance.ClientRoleInfo.city_name + " is at", Chating.getContent(shared));
+			shared = null;
+			GameSendMsg.C2SShareLand(1, ExlDataMgr.GetText(3966), 1, MyCity.x + 5, MyCity.y + 5);
+			Client.Pump(() => shared != null);
+			Assert.StartsWith("Pirate Base is at", Chating.getContent(shared));
 		}
 		finally
 		{

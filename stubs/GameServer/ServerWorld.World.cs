@@ -1311,7 +1311,8 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// A shared point goes to the kingdom channel as an announcement of template 32, whose first
-		/// parameter is "kind|value|level" (Chating.getContent: 1 alliance building, 2 resource, 3 land)
+		/// parameter is "kind|value|level" for a kind the chat names (Chating.getContent: 1 pirate,
+		/// 2 resource, 3 land, 4 alliance building) and the value alone otherwise (a city, the wonder),
 		/// and the others the coordinates.
 		/// </summary>
 		private void SharePoint(ServerConnection c, C2SSharePoint msg)
@@ -1325,7 +1326,7 @@ namespace GameServerStandIn
 			reply.time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 			reply.display_type = 1;
 			reply.display_content.Add(32);
-			reply.display_param.Add((msg.type + 1) + "|" + msg.value + "|" + msg.level);
+			reply.display_param.Add(msg.type == 0 ? msg.value : msg.type + "|" + msg.value + "|" + msg.level);
 			reply.display_param.Add(msg.point.x.ToString());
 			reply.display_param.Add(msg.point.y.ToString());
 			c.Send(S2C_ActionEnumEnum.S2C_CHAT_RESP, reply, "shared " + msg.point.x + "," + msg.point.y);
