@@ -667,11 +667,11 @@ public class AllianceJobsTests
 		}
 	}
 
-	/// <summary>The march the server reports for a request, or null when it sends none.</summary>
+	/// <summary>The new march the server reports for a request, or null when it sends none.</summary>
 	private static PBMarchInfo WorldMarch(System.Action send)
 	{
 		PBMarchInfo sent = null;
-		Game.OnS2CPlayerMarchChange onChange = m => sent = m;
+		Game.OnS2CPlayerMarchChange onChange = m => sent = m.state == 1 && m.curTime == 0f ? m : sent;
 		Game.Instance.S2CPlayerMarchChangeEvt += onChange;
 		try
 		{

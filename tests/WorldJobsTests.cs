@@ -177,10 +177,12 @@ public class WorldJobsTests
 			Assert.Equal(gathering, Game.MyMarchListMgr.GetBattleMarchById(march.marchId));
 			// the formation is out: it is not sent again
 			PBMarchInfo other = null;
-			Game.OnS2CPlayerMarchChange onOther = m => other = m.marchId != march.marchId ? m : other;
+			Game.OnS2CPlayerMarchChange onOther = m => other = m.marchId != march.marchId && (m.formationId == 2 || m.formationId == 99) ? m : other;
 			Game.Instance.S2CPlayerMarchChangeEvt += onOther;
 			WorldUnit tile = World.TransformLandToUnit(MyCity.x, MyCity.y + 4);
 			GameSendMsg.C2SMarch(WorldMarchEnum.OccupyRes, tile.x, tile.y, -1, -1, 2);
+			// nor is a formation never filled
+			GameSendMsg.C2SMarch(WorldMarchEnum.OccupyRes, tile.x, tile.y, -1, -1, 99);
 			Client.Settle();
 			Game.Instance.S2CPlayerMarchChangeEvt -= onOther;
 			Assert.Null(other);
@@ -483,6 +485,8 @@ public class WorldJobsTests
 		{
 			GameSendMsg.C2SShowWonderInfo();
 			Client.Pump(() => wonder != null);
+			// a scout on its way does not attack
+			March(() => GameSendMsg.C2SMarch(WorldMarchEnum.Scout, World.QijiPositionUnit.x, World.QijiPositionUnit.y, 0, -1, 0, 0, null, 0, -1, null));
 			GameSendMsg.C2S_OPEN_WONDER_WAR(0);
 			Client.Pump(() => marches && war != null);
 		}
@@ -500,6 +504,7 @@ public class WorldJobsTests
 		Assert.Equal(string.Empty, wonder.king);
 		Assert.Equal((int)ProWarStage.NOT_WAR, Game.MiracleMgr.MiracleTitle.waring_state);
 		Assert.Empty(Game.MiracleMgr.GuardList);
+		Assert.Empty(Game.MiracleMgr.ActionList);
 	}
 
 	[Fact]

@@ -733,17 +733,37 @@ namespace GameServerStandIn
 		private void RallyCancel(ServerConnection c, PBInt msg)
 		{
 			// the rally's own fleets turn home and the rally is gone from the war hall
-			foreach (PBMarchInfo march in new List<PBMarchInfo>(c.Role.Marches.Values))
+			List<PBMarchInfo> rally = new List<PBMarchInfo>(c.Role.Marches.Values).FindAll(m => m.rallyId == msg.value && m.state != MarchReturning);
+			if (rally.Count == 0)
 			{
-				if (march.rallyId == msg.value)
-				{
-					Return(c, march, Elapsed(c.Role, march));
-				}
+				Error(c, ErrorNotFound, "no rally " + msg.value + " of this role");
+				return;
+			}
+			foreach (PBMarchInfo march in rally)
+			{
+				Return(c, march, WayBack(c.Role, march));
 			}
 			if (c.Role.Alliance != null)
 			{
 				c.Role.Alliance.Rallies.RemoveAll(r => r.rallyId == msg.value);
 			}
+		}
+
+		/// <summary>
+		/// How long a march takes home from where it is: back as far as it went, at once from a rally
+		/// still gathering in the city, the whole way from its target.
+		/// </summary>
+		private static float WayBack(ServerRole role, PBMarchInfo march)
+		{
+			if (march.state == MarchMarching || march.state == MarchScouting || march.state == MarchRallyMarch)
+			{
+				return Elapsed(role, march);
+			}
+			if (march.state == MarchWaiting && march.rallyId == march.marchId)
+			{
+				return 0f;
+			}
+			return WayTime(march.origin, march.target);
 		}
 
 		private void GetRallyTroops(ServerConnection c, PBInt msg)
@@ -814,9 +834,7 @@ namespace GameServerStandIn
 				c.Role.MarchLoads[march.marchId][TileResources[tile.type - (int)RssType.RES]] = amount;
 			}
 			Unguard(march);
-			// back from where it stands: the way it came
-			float seconds = march.state == MarchMarching || march.state == MarchScouting ? Elapsed(c.Role, march) : WayTime(march.origin, march.target);
-			Return(c, march, seconds);
+			Return(c, march, WayBack(c.Role, march));
 		}
 
 		private void MarchRecall(ServerConnection c, C2SMarchRecall msg)
