@@ -584,4 +584,28 @@ public class WorldJobsTests
 		GameSendMsg.C2SMarchGoHome(march.marchId);
 		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 	}
+
+	[Fact]
+	public void Job53_APirateRaidStrikesTheCityAtItsTimeAndTheCityThatHoldsGetsItsDrops()
+	{
+		Client.LogIn();
+		long oil = Game.Instance.ClientRoleInfo.oil;
+		S2CMaillInfo report = null;
+		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.fightMail != null && m.accessory.fightMail.attackOrdefen == 2 ? m : report;
+		Game.Instance.MailNewEvent += onMail;
+		try
+		{
+			// PirateMgr: a level 1 base of the first faction (PirateData 1: 10 battleships) sets out
+			GameSendMsg.C2SPointAndType(MyCity.x + 3, MyCity.y + 3, MyCity.x, MyCity.y, (int)(Game.GetServerTimeSeconds() / 1000), 1, 0, 1);
+			Client.Pump(() => report != null);
+		}
+		finally
+		{
+			Game.Instance.MailNewEvent -= onMail;
+		}
+		Assert.Equal(1, report.accessory.fightMail.attacker.leader.pirateId);
+		Assert.Equal(Game.Instance.ClientRoleInfo.role_id, report.accessory.fightMail.defenser.leader.roleId);
+		// the city's 60 ships held: PirateData 1 drops 1000 oil
+		Client.Pump(() => Game.Instance.ClientRoleInfo.oil == oil + 1000);
+	}
 }

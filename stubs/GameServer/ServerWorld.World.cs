@@ -1450,7 +1450,8 @@ namespace GameServerStandIn
 
 		private void PirateAttack(ServerConnection c, C2SPirate msg)
 		{
-			// the base the client found sets out for the city: the raid as the client reported it
+			// the base the client found sets out for the city: the raid as the client reported it, which
+			// strikes at its end time
 			S2CPirate reply = new S2CPirate();
 			reply.type = msg.type;
 			reply.origin = msg.origin;
@@ -1460,6 +1461,69 @@ namespace GameServerStandIn
 			reply.num = msg.num;
 			reply.endTime = msg.startTime + (int)WayTime(msg.origin, msg.targe);
 			c.Send(S2C_ActionEnumEnum.S2C_PIRATE_ATTACK, reply, "pirate raid type " + reply.type + " from " + msg.origin.x + "," + msg.origin.y);
+			ServerRole role = c.Role;
+			int seconds = Math.Max(1, reply.endTime - (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+			Timer timer = null;
+			timer = new Timer(state =>
+			{
+				lock (_lock)
+				{
+					timer.Dispose();
+					Raid(c, role, reply);
+				}
+			}, null, Timeout.Infinite, Timeout.Infinite);
+			timer.Change(seconds * 1000, Timeout.Infinite);
+		}
+
+		/// <summary>
+		/// A pirate raid at the city at its end time: the pirate of PirateData row level + num x 21
+		/// (as the client numbers pirates) against the city's ships; a city that holds gets the
+		/// pirate's drops (DropResN, ResNumN) and the report mail tells of the fight.
+		/// </summary>
+		private void Raid(ServerConnection c, ServerRole role, S2CPirate raid)
+		{
+			int pirateId = raid.level + raid.num * 21;
+			Dictionary<string, string> pirate = ServerTables.Row("PirateData", pirateId);
+			if (pirate == null)
+			{
+				return;
+			}
+			List<PBIntKeyValue> raiders = new List<PBIntKeyValue>();
+			raiders.Add(Troop(int.Parse(pirate["Cell5"]), int.Parse(pirate["CV_Command"])));
+			List<PBIntKeyValue> defence = Defence(role);
+			S2CFightResult fight = new S2CFightResult();
+			fight.attaker = new S2CFightTeam();
+			fight.attaker.prieId = pirateId;
+			fight.defender = new S2CFightTeam();
+			fight.defender.roleId.Add(role.RoleId);
+			bool held = Members(fight.defender, defence) >= Members(fight.attaker, raiders);
+			fight.result = new PBFightResult();
+			fight.result.result = !held;
+			S2CFightMail report = new S2CFightMail();
+			report.attacker = new S2CTeam();
+			report.attacker.leader = Fighter(null, raid.origin, pirateId, raiders);
+			report.defenser = new S2CTeam();
+			report.defenser.leader = Fighter(role, raid.targe, 0, defence);
+			report.fightId = RecordFight(fight);
+			report.attackOrdefen = 2;
+			ReportMail(c, role, report, null, null);
+			if (!held)
+			{
+				return;
+			}
+			PBRewardList rewards = new PBRewardList();
+			for (int i = 1; i <= 3; i++)
+			{
+				PBReward reward = new PBReward();
+				reward.type = int.Parse(pirate["DropRes" + i]);
+				reward.arg1 = int.Parse(pirate["ResNum" + i]);
+				if (reward.type > 0 && reward.arg1 > 0)
+				{
+					AddResource(role, reward.type, reward.arg1);
+					rewards.reward.Add(reward);
+				}
+			}
+			SocialSend(role, S2C_ActionEnumEnum.S2C_PIRATE_CITY_REWARDS, rewards, rewards.reward.Count + " drops of the pirate beaten at the city");
 		}
 
 		/// <summary>
