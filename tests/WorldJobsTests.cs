@@ -462,9 +462,16 @@ public class WorldJobsTests
 		WorldUnit basePoint = World.TransformLandToUnit(MyCity.x + 5, MyCity.y + 5);
 		GameSendMsg.C2SPirateTimeEnd(MyCity.x + 5, MyCity.y + 5);
 		Client.Pump(() => Game.PirateMgr.GetADictionary("Pirate" + basePoint.x + basePoint.y) != null);
-		// a pirate with no PirateData row is not wanted
+		// a pirate with no PirateData row is not wanted, nor attacked
 		GameSendMsg.C2SPirateWantedUpdate(2, 999);
+		FillFormation(10);
+		PBMarchInfo sent = null;
+		Game.OnS2CPlayerMarchChange onSent = m => sent = m.formationId == 10 ? m : sent;
+		Game.Instance.S2CPlayerMarchChangeEvt += onSent;
+		GameSendMsg.C2SMarch(WorldMarchEnum.PVEAttack, basePoint.x, basePoint.y, -1, -1, 10, 999);
 		Client.Settle();
+		Game.Instance.S2CPlayerMarchChangeEvt -= onSent;
+		Assert.Null(sent);
 		Assert.Equal(26, Game.PirateMgr.GetPirateIdByKey(2));
 	}
 

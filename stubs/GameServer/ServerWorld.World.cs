@@ -440,14 +440,19 @@ namespace GameServerStandIn
 					Error(c, ErrorNotFound, "no ships in formation " + msg.formationId + ": not sent");
 					return;
 				}
-				foreach (PBMarchInfo out_ in role.Marches.Values)
+				foreach (PBMarchInfo other in role.Marches.Values)
 				{
-					if (out_.formationId == msg.formationId)
+					if (other.formationId == msg.formationId)
 					{
-						Error(c, ErrorNotAllowed, "formation " + msg.formationId + " is out with march " + out_.marchId + ": not sent");
+						Error(c, ErrorNotAllowed, "formation " + msg.formationId + " is out with march " + other.marchId + ": not sent");
 						return;
 					}
 				}
+			}
+			if ((msg.marchType == (int)WorldMarchEnum.PVEAttack || msg.marchType == (int)WorldMarchEnum.PVERally) && ServerTables.Row("PirateData", msg.pirateId) == null)
+			{
+				Error(c, ErrorNotFound, "no pirate " + msg.pirateId + ": not sent");
+				return;
 			}
 			if (msg.marchType == (int)WorldMarchEnum.Scout)
 			{
