@@ -198,6 +198,55 @@ public class WorldJobsTests
 	}
 
 	[Fact]
+	public void Job49_AFleetThatBeatsAnothersCampSendsItHome()
+	{
+		Client.LogIn();
+		// the map shows the Partner's camp (10 battleships) by its city
+		PBRss camp = FindPartnersCamp();
+		Assert.NotNull(camp);
+		S2CMaillInfo report = null;
+		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.fightMail != null && m.accessory.fightMail.defenser.leader.roleId == camp.roleId ? m : report;
+		Game.Instance.MailNewEvent += onMail;
+		PBMarchInfo march;
+		try
+		{
+			march = SendFleet(WorldMarchEnum.AttackLand, 11, camp.point.x, camp.point.y);
+			Client.Pump(() => report != null);
+		}
+		finally
+		{
+			Game.Instance.MailNewEvent -= onMail;
+		}
+		Assert.Equal(1, report.accessory.fightMail.attackOrdefen);
+		Assert.Equal(Game.Instance.ClientRoleInfo.role_id, report.accessory.fightMail.attacker.leader.roleId);
+		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+		// beaten, the camp has gone home
+		Assert.Null(FindPartnersCamp());
+	}
+
+	private static PBRss FindPartnersCamp()
+	{
+		return FindAround().rsses.Find(r => r.type == (int)PBResType.RES_STATIONED && r.roleName == GameServerStandIn.ServerWorld.PartnerName);
+	}
+
+	private static S2CRsses FindAround()
+	{
+		S2CRsses around = null;
+		Game.OnS2CWorldLandResDataDel onData = r => around = r;
+		Game.Instance.S2CWorldLandResDataEvt += onData;
+		try
+		{
+			GameSendMsg.GetWorldBuildLandData(MyCity.x, MyCity.y, 500, 500, Game.Instance.ClientRoleInfo.serverId);
+			Client.Pump(() => around != null);
+		}
+		finally
+		{
+			Game.Instance.S2CWorldLandResDataEvt -= onData;
+		}
+		return around;
+	}
+
+	[Fact]
 	public void Job49_ScoutingTheWonderCostsUranium()
 	{
 		Client.LogIn();

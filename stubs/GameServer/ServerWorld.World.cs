@@ -186,6 +186,7 @@ namespace GameServerStandIn
 		/// </summary>
 		private List<PBRss> WorldRsses()
 		{
+			Dictionary<int, ServerWonder> wonders = Wonders();
 			List<PBRss> rsses = new List<PBRss>();
 			foreach (ServerRole role in _roles.Values)
 			{
@@ -202,7 +203,7 @@ namespace GameServerStandIn
 					}
 				}
 			}
-			foreach (ServerWonder wonder in Wonders().Values)
+			foreach (ServerWonder wonder in wonders.Values)
 			{
 				rsses.Add(WonderRss(wonder));
 			}
@@ -293,7 +294,8 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// The great wonder (id 0) and the landmarks (MinWonder rows, at their coordinates as land points).
+		/// The great wonder (id 0) and the landmarks (MinWonder rows, at their coordinates as land points);
+		/// made on first use, when the Partner also takes its landmark and its camp.
 		/// </summary>
 		private Dictionary<int, ServerWonder> Wonders()
 		{
@@ -318,6 +320,7 @@ namespace GameServerStandIn
 					_wonders.Add(row.Key, landmark);
 				}
 				PartnerHoldsLandmark();
+				PartnerCamps();
 			}
 			return _wonders;
 		}
@@ -360,6 +363,33 @@ namespace GameServerStandIn
 			partner.MarchStart[guard.marchId] = DateTime.UtcNow;
 			partner.MarchLoads[guard.marchId] = new Dictionary<int, long>();
 			last.Guards.Add(guard);
+		}
+
+		/// <summary>
+		/// The Partner's fleet of 10 battleships camps on the land two units north of its city, for a
+		/// fleet to attack.
+		/// </summary>
+		private void PartnerCamps()
+		{
+			foreach (ServerRole partner in _roles.Values)
+			{
+				if (partner.Info.city_name != PartnerName)
+				{
+					continue;
+				}
+				PBMarchInfo camp = new PBMarchInfo();
+				camp.marchId = _nextMarchId++;
+				camp.marchType = (int)WorldMarchEnum.OccupyLand;
+				camp.roleId = partner.RoleId;
+				camp.origin = Point(partner.Info.point.x, partner.Info.point.y);
+				camp.target = Point(partner.Info.point.x, partner.Info.point.y + 2);
+				camp.state = MarchStationed;
+				camp.targetTime = WayTime(camp.origin, camp.target);
+				camp.troop.Add(Troop(1, 10));
+				partner.Marches[camp.marchId] = camp;
+				partner.MarchStart[camp.marchId] = DateTime.UtcNow;
+				partner.MarchLoads[camp.marchId] = new Dictionary<int, long>();
+			}
 		}
 
 		private ServerWonder Wonder(int id)
@@ -600,8 +630,15 @@ namespace GameServerStandIn
 				case WorldMarchEnum.Scout:
 					ScoutReport(c, role, march, target, wonder);
 					break;
-				case WorldMarchEnum.OccupyRes:
 				case WorldMarchEnum.AttackRes:
+				case WorldMarchEnum.AttackLand:
+					// another's fleet gathering or camped there is fought; a winner gathers what it came for
+					if (HolderBattle(c, role, march) && march.marchType == (int)WorldMarchEnum.AttackRes && Gather(c, role, march))
+					{
+						return;
+					}
+					break;
+				case WorldMarchEnum.OccupyRes:
 					if (Gather(c, role, march))
 					{
 						return;
@@ -827,19 +864,71 @@ namespace GameServerStandIn
 				Error(c, ErrorNotAllowed, "march " + march.marchId + " is on its way home already");
 				return;
 			}
-			if (march.state == MarchGathering)
-			{
-				// what it gathered so far comes home with it
-				long key = Key(march.target.x, march.target.y);
-				PBRss tile = RssAt(march.target.x, march.target.y);
-				float part = Elapsed(c.Role, march) / march.targetTime;
-				long amount = (long)(tile.leftCount * part);
-				_tileMarch.Remove(key);
-				_tileLeft[key] = (long)tile.leftCount - amount;
-				c.Role.MarchLoads[march.marchId][TileResources[tile.type - (int)RssType.RES]] = amount;
-			}
+			LeaveTile(c.Role, march);
 			Unguard(march);
 			Return(c, march, WayBack(c.Role, march));
+		}
+
+		/// <summary>
+		/// A march gathering leaves its tile with what it gathered so far.
+		/// </summary>
+		private void LeaveTile(ServerRole role, PBMarchInfo march)
+		{
+			if (march.state != MarchGathering)
+			{
+				return;
+			}
+			long key = Key(march.target.x, march.target.y);
+			PBRss tile = RssAt(march.target.x, march.target.y);
+			float part = Elapsed(role, march) / march.targetTime;
+			long amount = (long)(tile.leftCount * part);
+			_tileMarch.Remove(key);
+			_tileLeft[key] = (long)tile.leftCount - amount;
+			role.MarchLoads[march.marchId][TileResources[tile.type - (int)RssType.RES]] = amount;
+		}
+
+		/// <summary>
+		/// Another role's fleet that holds the march's target (gathering there or camped), if any.
+		/// </summary>
+		private PBMarchInfo Holder(ServerRole role, PBPoint point)
+		{
+			foreach (ServerRole other in _roles.Values)
+			{
+				if (other == role)
+				{
+					continue;
+				}
+				foreach (PBMarchInfo march in other.Marches.Values)
+				{
+					if ((march.state == MarchGathering || march.state == MarchStationed) && march.target.x == point.x && march.target.y == point.y)
+					{
+						return march;
+					}
+				}
+			}
+			return null;
+		}
+
+		/// <summary>
+		/// The march fights the fleet that holds its target: a beaten holder goes home. True when the
+		/// target is free after it.
+		/// </summary>
+		private bool HolderBattle(ServerConnection c, ServerRole role, PBMarchInfo march)
+		{
+			PBMarchInfo holder = Holder(role, march.target);
+			if (holder == null)
+			{
+				return true;
+			}
+			ServerRole owner = _roles[holder.roleId];
+			bool won;
+			Battle(c, role, march, owner, 0, holder.troop, march.target, out won);
+			if (won)
+			{
+				LeaveTile(owner, holder);
+				Return(c, holder, WayBack(owner, holder));
+			}
+			return won;
 		}
 
 		private void MarchRecall(ServerConnection c, C2SMarchRecall msg)
@@ -1012,12 +1101,27 @@ namespace GameServerStandIn
 					Timer current;
 					if (role.MarchTimers.TryGetValue(march.marchId, out current) && current == timer && role.Marches.ContainsKey(march.marchId))
 					{
-						step();
+						Run(c, "march " + march.marchId, step);
 					}
 				}
 			}, null, Timeout.Infinite, Timeout.Infinite);
 			role.MarchTimers[march.marchId] = timer;
 			timer.Change(Math.Max(0, (int)(seconds * 1000)), Timeout.Infinite);
+		}
+
+		/// <summary>
+		/// A timed step; a fault in it is logged rather than let loose on the timer's thread.
+		/// </summary>
+		private static void Run(ServerConnection c, string what, Action step)
+		{
+			try
+			{
+				step();
+			}
+			catch (Exception e)
+			{
+				GameServer.Log(c, what + " failed: " + e);
+			}
 		}
 
 		/// <summary>
@@ -1474,7 +1578,7 @@ namespace GameServerStandIn
 				lock (_lock)
 				{
 					timer.Dispose();
-					Raid(c, role, reply);
+					Run(c, "pirate raid", () => Raid(c, role, reply));
 				}
 			}, null, Timeout.Infinite, Timeout.Infinite);
 			timer.Change(seconds * 1000, Timeout.Infinite);
