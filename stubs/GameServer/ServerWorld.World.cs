@@ -58,8 +58,8 @@ namespace GameServerStandIn
 		// a scout's uranium: base + per level of what it scouts (GameConfig row 67 Arg1, Arg2: WorldScoutUI)
 		private const int ScoutConfig = 67;
 		// seconds a march takes per land unit of distance, and at least
-		private const float MarchSecondsPerUnit = 0.005f;
-		private const float MarchMinSeconds = 2f;
+		private const float MarchSecondsPerUnit = 0.002f;
+		private const float MarchMinSeconds = 1f;
 		// the great wonder: unit cell (513, 1025) of the client (World.QijiPositionUnit) as a land point;
 		// PBRss type 4 is what the client reads as the wonder (WorldUIMain.InitWonder, MiracleMgr.UpDateMiracle)
 		private const int WonderX = 256;
