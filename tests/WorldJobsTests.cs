@@ -483,6 +483,20 @@ public class WorldJobsTests
 			Game.Instance.OnUpdateWatchTowerInfoListEvt -= onWatch;
 		}
 		Assert.Equal(owned - 1, Game.ItemsMgr.ItemOwnCount(150));
+		// with the tracking items all used, a track is refused
+		while (Game.ItemsMgr.ItemOwnCount(150) > 0)
+		{
+			int left = Game.ItemsMgr.ItemOwnCount(150);
+			GameSendMsg.C2SAddTracking(found.track_role_id, found.point, found.name, found.countryId, found.allianceName, found.allianceTag);
+			Client.Pump(() => Game.ItemsMgr.ItemOwnCount(150) < left);
+		}
+		S2CWatchInfo refused = null;
+		Game.OnUpdateWatchTowerInfoListDel onRefused = w => refused = w;
+		Game.Instance.OnUpdateWatchTowerInfoListEvt += onRefused;
+		GameSendMsg.C2SAddTracking(found.track_role_id, found.point, found.name, found.countryId, found.allianceName, found.allianceTag);
+		Client.Settle();
+		Game.Instance.OnUpdateWatchTowerInfoListEvt -= onRefused;
+		Assert.Null(refused);
 		S2CWatchInfo track = Game.MyMarchListMgr.GetWatchTowerInfoByIdAndType(watched.id, (int)WatchInfoType.WATCH_NPC_TRACK_INFO);
 		Assert.NotNull(track);
 		Assert.Equal(found.track_role_id, track.track.trackRoleId);
