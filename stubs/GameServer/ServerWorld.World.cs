@@ -80,7 +80,7 @@ namespace GameServerStandIn
 		private const int SpeedUpBox = ItemID.ITEM_SPEED_ID;
 		// how long a track lasts
 		private const double TrackSeconds = 24 * 3600;
-		// the great wonder's id in the war requests (0) and in the client's MiracleMgr.MiracleTypeId
+		// the great wonder's id in the war requests (they come empty for it)
 		private const int GreatWonder = 0;
 		// how long a beaten pirate base stays beaten
 		private const int PirateCdSeconds = 60;
@@ -92,7 +92,6 @@ namespace GameServerStandIn
 		// resource tiles occupied: point key → the march gathering there
 		private readonly Dictionary<long, PBMarchInfo> _tileMarch = new Dictionary<long, PBMarchInfo>();
 		private Dictionary<int, ServerWonder> _wonders;
-
 
 		partial void RegisterWorld()
 		{
