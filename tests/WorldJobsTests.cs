@@ -15,13 +15,69 @@ public class WorldJobsTests
 	}
 
 	/// <summary>
-	/// Sends a fleet of the first formation to a tile near the city, as DockFormationInfo does, and
-	/// returns the march the server reported.
+	/// Fills a formation with the barracks' ships, as DockFormationInfo's auto button does.
 	/// </summary>
+	public static void FillFormation(int formationId)
+	{
+		S2CWarShipFormation filled = null;
+		Game.OnS2COneFormation onFormation = f => filled = f.formationId == formationId ? f : filled;
+		Game.Instance.OneFormation += onFormation;
+		try
+		{
+			GameSendMsg.C2SAutoAddFormation(formationId);
+			Client.Pump(() => filled != null);
+		}
+		finally
+		{
+			Game.Instance.OneFormation -= onFormation;
+		}
+	}
+
+	/// <summary>
+	/// Sends the fleet of a formation to a land point, as DockFormationInfo does, and returns the
+	/// march the server reported.
+	/// </summary>
+	public static PBMarchInfo SendFleet(WorldMarchEnum type, int formationId, int landX, int landY, int pirateId = 0)
+	{
+		FillFormation(formationId);
+		WorldUnit target = World.TransformLandToUnit(landX, landY);
+		return March(() => GameSendMsg.C2SMarch(type, target.x, target.y, -1, -1, formationId, pirateId));
+	}
+
 	private static PBMarchInfo SendFleet(WorldMarchEnum type)
 	{
-		WorldUnit target = World.TransformLandToUnit(MyCity.x + 2, MyCity.y + 4);
-		return March(() => GameSendMsg.C2SMarch(type, target.x, target.y, -1, -1, 1));
+		return SendFleet(type, 1, MyCity.x + 2, MyCity.y + 4);
+	}
+
+	/// <summary>
+	/// Steps the game until the march reported is in this state (100: home).
+	/// </summary>
+	public static PBMarchInfo Until(int marchId, int state)
+	{
+		PBMarchInfo changed = null;
+		Game.OnS2CPlayerMarchChange onChange = m => changed = m.marchId == marchId && m.state == state ? m : changed;
+		Game.Instance.S2CPlayerMarchChangeEvt += onChange;
+		try
+		{
+			Client.Pump(() => changed != null);
+		}
+		finally
+		{
+			Game.Instance.S2CPlayerMarchChangeEvt -= onChange;
+		}
+		return changed;
+	}
+
+	/// <summary>
+	/// Earns the rewards of landmark 1 (MinWonder: a tracking item 150 and two speed-ups 151) with the
+	/// fleet of formation 7, which then comes home.
+	/// </summary>
+	private static void EarnLandmarkRewards()
+	{
+		PBMarchInfo march = SendFleet(WorldMarchEnum.LittleWonder, 7, 250, 1000);
+		Until(march.marchId, 8);
+		GameSendMsg.C2SMarchGoHome(march.marchId);
+		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 	}
 
 	private static PBMarchInfo March(System.Action send)
@@ -48,8 +104,13 @@ public class WorldJobsTests
 		WorldUnit tile = World.TransformLandToUnit(MyCity.x, MyCity.y);
 		bool kingAsked = false;
 		PBRss city = null;
+		PBRss oil = null;
 		Game.OnS2CWorldKingID onKing = id => kingAsked = true;
-		Game.OnS2CWorldLandResDataDel onData = r => city = r.rsses.Find(rss => rss.roleId == Game.Instance.ClientRoleInfo.role_id) ?? city;
+		Game.OnS2CWorldLandResDataDel onData = r =>
+		{
+			city = r.rsses.Find(rss => rss.roleId == Game.Instance.ClientRoleInfo.role_id && rss.type == (int)PBResType.RES_CITY) ?? city;
+			oil = r.rsses.Find(rss => rss.point.x == MyCity.x && rss.point.y == MyCity.y - 4) ?? oil;
+		};
 		Game.Instance.S2CWorldKingIDEvt += onKing;
 		Game.Instance.S2CWorldLandResDataEvt += onData;
 		try
@@ -58,7 +119,7 @@ public class WorldJobsTests
 			WorldUIMain.Instance.OnSceneChange();
 			Assert.True(WorldUIMain.Instance.isInWorld);
 			WorldUIMain.Instance.BottomUI.ClickDistance();
-			Client.Pump(() => kingAsked && city != null);
+			Client.Pump(() => kingAsked && city != null && oil != null);
 			Assert.Equal(tile.x, World.Instance.GetCurrentUnitX());
 			Assert.Equal(tile.y, World.Instance.GetCurrentUnitY());
 			// and back to the city (the server is told)
@@ -76,6 +137,9 @@ public class WorldJobsTests
 		Assert.Equal(Game.Instance.ClientRoleInfo.city_name, city.roleName);
 		// the map has put the city on its tile
 		Assert.Equal(city.roleId, World.Instance.GetWorldLandData(tile.x, tile.y).res.roleId);
+		// and the oil field of RssData row 2 south of it, a resource tile to gather (WorldResInfo.ShowRes)
+		Assert.Equal((int)RssType.RES, oil.type);
+		Assert.Equal(4000f, oil.leftCount);
 	}
 
 	[Fact]
@@ -92,6 +156,94 @@ public class WorldJobsTests
 		Assert.True(listed.targetTime > 0);
 		// and the map draws it
 		Assert.Same(listed, World.Instance.GetCachedMarchByID(march.marchId));
+		GameSendMsg.C2SMarchGoHome(march.marchId);
+		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+	}
+
+	[Fact]
+	public void Job49_AFleetGathersAResourceTileAndBringsItsLoadHome()
+	{
+		Client.LogIn();
+		// the oil field south of the city (RssData row 2: 4000 oil)
+		long oil = Game.Instance.ClientRoleInfo.oil;
+		S2CMaillInfo report = null;
+		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.gath != null ? m : report;
+		Game.Instance.MailNewEvent += onMail;
+		try
+		{
+			PBMarchInfo march = SendFleet(WorldMarchEnum.OccupyRes, 2, MyCity.x, MyCity.y - 4);
+			Assert.NotEmpty(march.troop);
+			PBMarchInfo gathering = Until(march.marchId, 4);
+			Assert.Equal(gathering, Game.MyMarchListMgr.GetBattleMarchById(march.marchId));
+			// the formation is out: it is not sent again
+			PBMarchInfo other = null;
+			Game.OnS2CPlayerMarchChange onOther = m => other = m.marchId != march.marchId && (m.formationId == 2 || m.formationId == 99) ? m : other;
+			Game.Instance.S2CPlayerMarchChangeEvt += onOther;
+			WorldUnit tile = World.TransformLandToUnit(MyCity.x, MyCity.y + 4);
+			GameSendMsg.C2SMarch(WorldMarchEnum.OccupyRes, tile.x, tile.y, -1, -1, 2);
+			// nor is a formation never filled
+			GameSendMsg.C2SMarch(WorldMarchEnum.OccupyRes, tile.x, tile.y, -1, -1, 99);
+			Client.Settle();
+			Game.Instance.S2CPlayerMarchChangeEvt -= onOther;
+			Assert.Null(other);
+			Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+		}
+		finally
+		{
+			Game.Instance.MailNewEvent -= onMail;
+		}
+		Assert.Equal(oil + 4000, Game.Instance.ClientRoleInfo.oil);
+		Assert.Equal(4000, report.accessory.gath.rewards.reward[0].arg1);
+		Assert.Equal(MyCity.y - 4, report.accessory.gath.point.y);
+	}
+
+	[Fact]
+	public void Job49_AFleetThatBeatsAnothersCampSendsItHome()
+	{
+		Client.LogIn();
+		// the map shows the Partner's camp (10 battleships) by its city
+		PBRss camp = FindPartnersCamp();
+		Assert.NotNull(camp);
+		S2CMaillInfo report = null;
+		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.fightMail != null && m.accessory.fightMail.defenser.leader.roleId == camp.roleId ? m : report;
+		Game.Instance.MailNewEvent += onMail;
+		PBMarchInfo march;
+		try
+		{
+			march = SendFleet(WorldMarchEnum.AttackLand, 11, camp.point.x, camp.point.y);
+			Client.Pump(() => report != null);
+		}
+		finally
+		{
+			Game.Instance.MailNewEvent -= onMail;
+		}
+		Assert.Equal(1, report.accessory.fightMail.attackOrdefen);
+		Assert.Equal(Game.Instance.ClientRoleInfo.role_id, report.accessory.fightMail.attacker.leader.roleId);
+		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+		// beaten, the camp has gone home
+		Assert.Null(FindPartnersCamp());
+	}
+
+	private static PBRss FindPartnersCamp()
+	{
+		return FindAround().rsses.Find(r => r.type == (int)PBResType.RES_STATIONED && r.roleName == GameServerStandIn.ServerWorld.PartnerName);
+	}
+
+	private static S2CRsses FindAround()
+	{
+		S2CRsses around = null;
+		Game.OnS2CWorldLandResDataDel onData = r => around = r;
+		Game.Instance.S2CWorldLandResDataEvt += onData;
+		try
+		{
+			GameSendMsg.GetWorldBuildLandData(MyCity.x, MyCity.y, 500, 500, Game.Instance.ClientRoleInfo.serverId);
+			Client.Pump(() => around != null);
+		}
+		finally
+		{
+			Game.Instance.S2CWorldLandResDataEvt -= onData;
+		}
+		return around;
 	}
 
 	[Fact]
@@ -99,19 +251,36 @@ public class WorldJobsTests
 	{
 		Client.LogIn();
 		long before = Game.Instance.ClientRoleInfo.uranium;
+		S2CMaillInfo report = null;
+		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.watchMail != null ? m : report;
 		// as WorldScoutUI.OnScout sends it
 		PBMarchInfo march = March(() => GameSendMsg.C2SMarch(WorldMarchEnum.Scout, World.QijiPositionUnit.x, World.QijiPositionUnit.y, 0, -1, 0, 0, null, 0, -1, null));
+		Game.Instance.MailNewEvent += onMail;
+		try
+		{
+			// at the wonder it reports and turns home
+			Client.Pump(() => report != null);
+		}
+		finally
+		{
+			Game.Instance.MailNewEvent -= onMail;
+		}
+		Assert.True(report.accessory.watchMail.is_wonder);
 		// WorldScoutUI's cost: GameConfig 67 Arg1 + Arg2 x level, and the wonder is level 1
 		int cost = int.Parse(ExlField_GameConfig.GetArg1(67)) + int.Parse(ExlField_GameConfig.GetArg2(67)) * 1;
 		Assert.Equal(before - cost, Game.Instance.ClientRoleInfo.uranium);
 		Assert.Equal((int)WorldMarchEnum.Scout, Game.MyMarchListMgr.GetBattleMarchById(march.marchId).marchType);
+		Assert.Equal(6, Game.MyMarchListMgr.GetBattleMarchById(march.marchId).state);
+		// the map tile reads its type as the screens compare it (WorldArmSendFormationUI: 7 to 10 resources)
+		Assert.Equal((int)RssType.CITY, (int)PBResType.RES_CITY);
+		Assert.InRange((int)PBResType.RES_ELECTRIC, (int)RssType.RES, (int)RssType.GOLD);
 	}
 
 	[Fact]
 	public void Job50_AMarchCalledHomeTurnsBackAndEndsAtHome()
 	{
 		Client.LogIn();
-		int marchId = SendFleet(WorldMarchEnum.AttackLand).marchId;
+		int marchId = SendFleet(WorldMarchEnum.AttackLand, 3, MyCity.x + 2, MyCity.y + 4).marchId;
 		PBMarchInfo changed = null;
 		int returning = 0;
 		Game.OnS2CPlayerMarchChange onChange = m => changed = m.marchId == marchId ? m : changed;
@@ -132,6 +301,81 @@ public class WorldJobsTests
 		Assert.Equal(6, returning);
 		Assert.Equal((int)MarchState.MILITARY_STATE_RETREAT_FINISH, changed.state);
 		Assert.Null(Game.MyMarchListMgr.GetBattleMarchById(marchId));
+	}
+
+	[Fact]
+	public void Job50_AMarchIsSpedUpWithASpeedUpItemAndNotRecalledWithoutTheRecallItem()
+	{
+		Client.LogIn();
+		EarnLandmarkRewards();
+		int speedUps = Game.ItemsMgr.ItemOwnCount(151);
+		// a long way, to the open sea by the landmarks
+		PBMarchInfo march = SendFleet(WorldMarchEnum.AttackLand, 4, 240, 990);
+		float way = march.targetTime;
+		PBMarchInfo changed = null;
+		Game.OnS2CPlayerMarchChange onChange = m => changed = m.marchId == march.marchId ? m : changed;
+		Game.Instance.S2CPlayerMarchChangeEvt += onChange;
+		try
+		{
+			// ItemSingle.InitItemSingleByRecall: no recall item is owned
+			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(ItemID.ITEM_RECALL_ID));
+			GameSendMsg.C2SRecall(march.marchId, MyCity.x, MyCity.y, 0f, 0f);
+			// an item that is not of the speed-up box (ItemBox 7)
+			GameSendMsg.C2SMarchSpeedUp(march.marchId, 150);
+			Client.Settle();
+			Assert.Null(changed);
+			// the speed-up the box offers cuts the time left by its Arg1 (50 %)
+			GameSendMsg.C2SMarchSpeedUp(march.marchId, 151);
+			Client.Pump(() => changed != null);
+		}
+		finally
+		{
+			Game.Instance.S2CPlayerMarchChangeEvt -= onChange;
+		}
+		Assert.Equal(1, changed.state);
+		Assert.True(changed.targetTime < way * 0.75f);
+		Assert.Equal(speedUps - 1, Game.ItemsMgr.ItemOwnCount(151));
+		GameSendMsg.C2SMarchGoHome(march.marchId);
+		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+	}
+
+	[Fact]
+	public void Job50_ARallyWaitingItsTimeShowsItsTroopsTakesAnIconAndIsCancelled()
+	{
+		Client.LogIn();
+		FillFormation(9);
+		WorldUnit target = World.TransformLandToUnit(MyCity.x + 1, MyCity.y + 1);
+		// WorldArmSendFormationUI: a city rally with a minute to gather
+		PBMarchInfo rally = March(() => GameSendMsg.C2SMarch(WorldMarchEnum.CityRally, target.x, target.y, -1, -1, 9, 0, null, 60));
+		// WorldMarchItemUI reads a waiting rally (7) of PBMarchType.marchCityRally: troops from the server, cancel button
+		Assert.Equal((int)PBMarchType.marchCityRally, rally.marchType);
+		Assert.Equal(7, rally.state);
+		PBMarchInfo troops = null;
+		Game.OnS2CGetRallyTroops onTroops = m => troops = m;
+		PBMarchInfo changed = null;
+		Game.OnS2CPlayerMarchChange onChange = m => changed = m.marchId == rally.marchId ? m : changed;
+		Game.Instance.onS2CGetRallyTroops += onTroops;
+		Game.Instance.S2CPlayerMarchChangeEvt += onChange;
+		try
+		{
+			GameSendMsg.SendGetRallyTroops(rally.rallyId);
+			Client.Pump(() => troops != null);
+			// WorldMyMarchSelectItem: a special icon of MarchIcon; one with no row is refused
+			GameSendMsg.C2SSETMARCHICON(rally.marchId.ToString(), "99");
+			Client.Settle();
+			Assert.Null(changed);
+			GameSendMsg.C2SSETMARCHICON(rally.marchId.ToString(), "2");
+			Client.Pump(() => changed != null);
+		}
+		finally
+		{
+			Game.Instance.onS2CGetRallyTroops -= onTroops;
+			Game.Instance.S2CPlayerMarchChangeEvt -= onChange;
+		}
+		Assert.Equal(rally.troop.Count, troops.troop.Count);
+		Assert.Equal("2", Game.MyMarchListMgr.GetBattleMarchById(rally.marchId).icon);
+		GameSendMsg.C2SRallyCancel(rally.rallyId);
+		Until(rally.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 	}
 
 	[Fact]
@@ -172,6 +416,40 @@ public class WorldJobsTests
 	}
 
 	[Fact]
+	public void Job51_SharedPointsShowInTheKingdomChatWithTheirNames()
+	{
+		Client.LogIn();
+		PBChatMessage shared = null;
+		Game.OnS2CChatUpdate onChat = m => shared = m.display_content.Count > 0 && m.display_content[0] == 32 ? m : shared;
+		Game.Instance.ChatUpdate += onChat;
+		try
+		{
+			// WorldResInfo.ShareLand: open sea (WorldLand 11) and the oil field (WorldBuilding type 7)
+			GameSendMsg.C2SShareLand(ExlField_LocExchange.SHARE_LAND, "11", 0, MyCity.x + 1, MyCity.y + 1);
+			Client.Pump(() => shared != null);
+			Assert.Contains("Open Sea", Chating.getContent(shared));
+			Assert.Contains("X:" + (MyCity.x + 1) + " Y:" + (MyCity.y + 1), Chating.getContent(shared));
+			shared = null;
+			GameSendMsg.C2SShareLand(ExlField_LocExchange.SHARE_RES, "7", 1, MyCity.x, MyCity.y - 4);
+			Client.Pump(() => shared != null);
+			Assert.Contains("Oil Field", Chating.getContent(shared));
+			// a city by its name, and a pirate base as PirateUI.ShareBtn sends it (kind 1)
+			shared = null;
+			GameSendMsg.C2SShareLand(0, Game.Instance.ClientRoleInfo.city_name, 1, MyCity.x, MyCity.y);
+			Client.Pump(() => shared != null);
+			Assert.StartsWith(Game.Instance.ClientRoleInfo.city_name + " at X:", Chating.getContent(shared));
+			shared = null;
+			GameSendMsg.C2SShareLand(1, ExlDataMgr.GetText(3966), 1, MyCity.x + 5, MyCity.y + 5);
+			Client.Pump(() => shared != null);
+			Assert.StartsWith("Pirate Base at X:", Chating.getContent(shared));
+		}
+		finally
+		{
+			Game.Instance.ChatUpdate -= onChat;
+		}
+	}
+
+	[Fact]
 	public void Job52_ACityFoundAtItsTileIsTrackedOnTheWatchList()
 	{
 		Client.LogIn();
@@ -181,6 +459,9 @@ public class WorldJobsTests
 		Game.OnUpdateWatchTowerInfoListDel onWatch = w => watched = w;
 		Game.Instance.OnAddTrackingPositonEvt += onFound;
 		Game.Instance.OnUpdateWatchTowerInfoListEvt += onWatch;
+		// a tracking item, earned at a landmark
+		EarnLandmarkRewards();
+		int owned = Game.ItemsMgr.ItemOwnCount(150);
 		try
 		{
 			// WorldLandCityUIInfo asks who is at the city's tile; WorldUIMain offers the tracking item for it
@@ -201,6 +482,21 @@ public class WorldJobsTests
 			Game.Instance.OnAddTrackingPositonEvt -= onFound;
 			Game.Instance.OnUpdateWatchTowerInfoListEvt -= onWatch;
 		}
+		Assert.Equal(owned - 1, Game.ItemsMgr.ItemOwnCount(150));
+		// with the tracking items all used, a track is refused
+		while (Game.ItemsMgr.ItemOwnCount(150) > 0)
+		{
+			int left = Game.ItemsMgr.ItemOwnCount(150);
+			GameSendMsg.C2SAddTracking(found.track_role_id, found.point, found.name, found.countryId, found.allianceName, found.allianceTag);
+			Client.Pump(() => Game.ItemsMgr.ItemOwnCount(150) < left);
+		}
+		S2CWatchInfo refused = null;
+		Game.OnUpdateWatchTowerInfoListDel onRefused = w => refused = w;
+		Game.Instance.OnUpdateWatchTowerInfoListEvt += onRefused;
+		GameSendMsg.C2SAddTracking(found.track_role_id, found.point, found.name, found.countryId, found.allianceName, found.allianceTag);
+		Client.Settle();
+		Game.Instance.OnUpdateWatchTowerInfoListEvt -= onRefused;
+		Assert.Null(refused);
 		S2CWatchInfo track = Game.MyMarchListMgr.GetWatchTowerInfoByIdAndType(watched.id, (int)WatchInfoType.WATCH_NPC_TRACK_INFO);
 		Assert.NotNull(track);
 		Assert.Equal(found.track_role_id, track.track.trackRoleId);
@@ -225,6 +521,21 @@ public class WorldJobsTests
 			Game.Instance.WantedPirateUpdateEve -= onUpdate;
 		}
 		Assert.Equal(26, Game.PirateMgr.GetPirateIdByKey(2));
+		// a base whose cooldown is over comes back (PirateMgr.OnePirateCDEnd draws a new pirate from PirateRnd)
+		WorldUnit basePoint = World.TransformLandToUnit(MyCity.x + 5, MyCity.y + 5);
+		GameSendMsg.C2SPirateTimeEnd(MyCity.x + 5, MyCity.y + 5);
+		Client.Pump(() => Game.PirateMgr.GetADictionary("Pirate" + basePoint.x + basePoint.y) != null);
+		// a pirate with no PirateData row is not wanted, nor attacked
+		GameSendMsg.C2SPirateWantedUpdate(2, 999);
+		FillFormation(10);
+		PBMarchInfo sent = null;
+		Game.OnS2CPlayerMarchChange onSent = m => sent = m.formationId == 10 ? m : sent;
+		Game.Instance.S2CPlayerMarchChangeEvt += onSent;
+		GameSendMsg.C2SMarch(WorldMarchEnum.PVEAttack, basePoint.x, basePoint.y, -1, -1, 10, 999);
+		Client.Settle();
+		Game.Instance.S2CPlayerMarchChangeEvt -= onSent;
+		Assert.Null(sent);
+		Assert.Equal(26, Game.PirateMgr.GetPirateIdByKey(2));
 	}
 
 	[Fact]
@@ -244,6 +555,8 @@ public class WorldJobsTests
 		{
 			GameSendMsg.C2SShowWonderInfo();
 			Client.Pump(() => wonder != null);
+			// a scout on its way does not attack
+			March(() => GameSendMsg.C2SMarch(WorldMarchEnum.Scout, World.QijiPositionUnit.x, World.QijiPositionUnit.y, 0, -1, 0, 0, null, 0, -1, null));
 			GameSendMsg.C2S_OPEN_WONDER_WAR(0);
 			Client.Pump(() => marches && war != null);
 		}
@@ -261,5 +574,108 @@ public class WorldJobsTests
 		Assert.Equal(string.Empty, wonder.king);
 		Assert.Equal((int)ProWarStage.NOT_WAR, Game.MiracleMgr.MiracleTitle.waring_state);
 		Assert.Empty(Game.MiracleMgr.GuardList);
+		Assert.Empty(Game.MiracleMgr.ActionList);
+	}
+
+	[Fact]
+	public void Job54_AFleetAtALandmarkHoldsItAndShowsInThatLandmarksWarOnly()
+	{
+		Client.LogIn();
+		// MinWonder 1 stands at (250, 1000)
+		PBMarchInfo march = SendFleet(WorldMarchEnum.LittleWonder, 6, 250, 1000);
+		Until(march.marchId, 8);
+		bool marches = false;
+		Game.OnS2CMiracleWarMarch onMarches = m => marches = true;
+		Game.Instance.OnS2CMiracleWarMarchEvt += onMarches;
+		try
+		{
+			GameSendMsg.C2S_OPEN_WONDER_WAR(1);
+			Client.Pump(() => marches);
+			Assert.Single(Game.MiracleMgr.GuardList);
+			marches = false;
+			GameSendMsg.C2S_OPEN_WONDER_WAR(3);
+			Client.Pump(() => marches);
+			Assert.DoesNotContain(Game.MiracleMgr.GuardList, g => g.MriacleMarch.marchId == march.marchId);
+			// no landmark 2
+			marches = false;
+			GameSendMsg.C2S_OPEN_WONDER_WAR(2);
+			Client.Settle();
+			Assert.False(marches);
+		}
+		finally
+		{
+			Game.Instance.OnS2CMiracleWarMarchEvt -= onMarches;
+		}
+		GameSendMsg.C2SMarchGoHome(march.marchId);
+		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+	}
+
+	[Fact]
+	public void Job54_ALandmarkHeldByAnotherIsWonInABattleThatGivesAVideoAndPoints()
+	{
+		Client.LogIn();
+		// the Partner's 10 battleships hold landmark 3 (MinWonder: 262, 1050)
+		int points = 0;
+		Game.OnS2CWONDER_SEE_SCORE onScore = s => points = s.value;
+		Game.Instance.S2CWONDER_SEE_SCORE_Event += onScore;
+		PBMarchInfo march = SendFleet(WorldMarchEnum.LittleWonder, 8, 262, 1050);
+		try
+		{
+			// MiracleActioningUI: the fleet on its way attacks, the Partner's guard defends
+			bool marches = false;
+			Game.OnS2CMiracleWarMarch onMarches = m => marches = true;
+			Game.Instance.OnS2CMiracleWarMarchEvt += onMarches;
+			GameSendMsg.C2S_OPEN_WONDER_WAR(3);
+			Client.Pump(() => marches);
+			Game.Instance.OnS2CMiracleWarMarchEvt -= onMarches;
+			Assert.Contains(Game.MiracleMgr.ActionList, a => a.MriacleMarch.marchId == march.marchId);
+			Assert.NotEmpty(Game.MiracleMgr.GuardList);
+			Until(march.marchId, 8);
+			// MiracleHistoryUI: the battle is the landmark's video; MiracleReward: the ships beaten are points
+			Game.MiracleMgr.AttackVideoList = null;
+			GameSendMsg.C2S_GET_WONDER_WAR_VIDEOS(3);
+			Client.Pump(() => Game.MiracleMgr.AttackVideoList != null);
+			GameSendMsg.C2S_WONDER_SEE_SCORE();
+			Client.Pump(() => points > 0);
+		}
+		finally
+		{
+			Game.Instance.S2CWONDER_SEE_SCORE_Event -= onScore;
+		}
+		PBAttackVideo video = Assert.Single(Game.MiracleMgr.AttackVideoList);
+		Assert.Equal(Game.Instance.ClientRoleInfo.city_name, video.attacker);
+		Assert.Equal(GameServerStandIn.ServerWorld.PartnerName, video.defender);
+		Assert.Equal(10, points);
+		// landmark 1 has seen no battle
+		Game.MiracleMgr.AttackVideoList = null;
+		GameSendMsg.C2S_GET_WONDER_WAR_VIDEOS(1);
+		Client.Pump(() => Game.MiracleMgr.AttackVideoList != null);
+		Assert.Empty(Game.MiracleMgr.AttackVideoList);
+		GameSendMsg.C2SMarchGoHome(march.marchId);
+		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+	}
+
+	[Fact]
+	public void Job53_APirateRaidStrikesTheCityAtItsTimeAndTheCityThatHoldsGetsItsDrops()
+	{
+		Client.LogIn();
+		long oil = Game.Instance.ClientRoleInfo.oil;
+		S2CMaillInfo report = null;
+		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.fightMail != null && m.accessory.fightMail.attackOrdefen == 2 ? m : report;
+		Game.Instance.MailNewEvent += onMail;
+		try
+		{
+			// PirateMgr: a level 1 base of the first faction (PirateData 1: 10 battleships) sets out
+			GameSendMsg.C2SPointAndType(MyCity.x + 3, MyCity.y + 3, MyCity.x, MyCity.y, (int)(Game.GetServerTimeSeconds() / 1000), 1, 0, 1);
+			Client.Pump(() => report != null);
+		}
+		finally
+		{
+			Game.Instance.MailNewEvent -= onMail;
+		}
+		Assert.Equal(1, report.accessory.fightMail.attacker.leader.pirateId);
+		Assert.Equal(Game.Instance.ClientRoleInfo.role_id, report.accessory.fightMail.defenser.leader.roleId);
+		// the city's 60 ships held: PirateData 1 drops 1000 oil
+		Client.Pump(() => Game.Instance.ClientRoleInfo.oil == oil + 1000);
 	}
 }

@@ -934,7 +934,7 @@ namespace GameServerStandIn
 		/// <summary>
 		/// The alliance's part of a march: a new rally (6 city, 8 pirate, 9 wonder) or a fleet
 		/// joining one (12, 21) goes on the war hall's list, a reinforcement (7) of a member stations
-		/// in its city at once, and resources to the stronghold (27) are taken from the role (MayStore, TakeMarchRes) and kept
+		/// in its city at once, and resources to the stronghold (27), taken from the role with the march (MayStore first), are kept
 		/// in a store of the role's until its march is called home (AllianceMarchHome).
 		/// </summary>
 		partial void AllianceMarch(ServerConnection c, C2SMarch msg, PBMarchInfo march)
@@ -966,11 +966,6 @@ namespace GameServerStandIn
 					}
 					break;
 				case 27:
-					if (!MayStore(c, msg.res))
-					{
-						break;
-					}
-					TakeMarchRes(c, msg.res);
 					PBTowerStore store = new PBTowerStore();
 					store.roleId = c.Role.RoleId;
 					store.roleName = c.Role.Info.city_name;
@@ -1003,6 +998,8 @@ namespace GameServerStandIn
 				return;
 			}
 			alliance.Stores.Remove(store);
+			// what the march still carries is the store's
+			c.Role.MarchLoads[march.marchId].Clear();
 			List<PBNeedResource> back = new List<PBNeedResource>();
 			foreach (PBReward reward in store.res)
 			{
