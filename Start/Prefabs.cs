@@ -37,6 +37,8 @@ namespace GameStart
 
 		public const string ItemSingle = "Prefabs/Items/ItemSingle";
 
+		public const string GuideFreshman = "Prefabs/FreshmanGuide/GuideFreshman";
+
 		public static void Register()
 		{
 			StandIn.RegisterPrefab(WorldMarchAni, BuildWorldMarchAni);
@@ -54,6 +56,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(WorldSearchUI, BuildWorldSearchUI);
 			StandIn.RegisterPrefab(DJHuode, BuildDJHuode);
 			StandIn.RegisterPrefab(ItemEffects, BuildItemEffects);
+			StandIn.RegisterPrefab(GuideFreshman, BuildGuideFreshman);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -284,6 +287,28 @@ namespace GameStart
 			Stopped(root.AddComponent<TweenScale>());
 			box.ErrorLab = Build.Child<UILabel>(root, "ErrorLab");
 			box.BackPanel = Build.Child<UIPanel>(root, "BackPanel");
+			return Build.Serialized(root);
+		}
+
+		// The tutorial adviser's panel (UIGuideMgr.ShowGuideMM): FreshmanGuide with its portrait, title, paged text and
+		// the tweens and marks it shows and hides.
+		private static GameObject BuildGuideFreshman()
+		{
+			GameObject root = new GameObject("GuideFreshman");
+			root.layer = Build.UILayer;
+			FreshmanGuide adviser = root.AddComponent<FreshmanGuide>();
+			adviser.TA = root.AddComponent<TweenAlpha>();
+			adviser.TS = root.AddComponent<TweenScale>();
+			adviser.photo = Build.Child<UITexture>(root, "photo");
+			adviser.title = Build.Child<UILabel>(root, "title");
+			adviser.Des = Build.Child<UILabel>(root, "Des");
+			adviser.Des.gameObject.AddComponent<TypewriterEffect>();
+			adviser.Bg = Build.Child<UISprite>(root, "Bg");
+			adviser.SpriteAll = Build.Child(root, "SpriteAll");
+			adviser.AnimationCtrl = Build.Child<UIAnimationCtrl>(root, "AnimationCtrl");
+			adviser.MoreText = Build.Child(root, "MoreText");
+			adviser.Marker = Build.Child<UISprite>(root, "Marker");
+			adviser.Heidi = Build.Child(root, "Heidi");
 			return Build.Serialized(root);
 		}
 

@@ -517,41 +517,21 @@ public class AccountJobsTests
 	[Fact]
 	public void TheTutorialShowsItsStepsInTheCityAndSavesThemOnTheServer()
 	{
-		// Guide.tsv's guide 6: on entering the city, the adviser's two steps (GuideDetail 601, 602)
+		// Guide.tsv's guide 6: on entering the city, the adviser's two steps (GuideDetail 601, 602), shown by the
+		// city's guide layer in its adviser panel until the player clicks through them
 		const int Welcome = 6;
 		Client.LogIn();
 		Assert.True(Game.FreshmanGuideMgr.EnteredGameScene);
+		Client.Pump(() => UIGuideMgr.Instance.GuideMM != null && UIGuideMgr.Instance.GuideMM.activeSelf);
+		GameObject panel = UIGuideMgr.Instance.GuideMM;
+		FreshmanGuide adviser = panel.GetComponent<FreshmanGuide>();
 		Assert.False(Game.FreshmanGuideMgr.ifHappendByID(Welcome));
-		// the city UI's guide layer: its blocking boxes and the adviser's portrait panel
-		GameObject layer = new GameObject("UIGuideMgr");
-		layer.SetActive(false);
-		UIGuideMgr guide = layer.AddComponent<UIGuideMgr>();
-		guide.Box = new GameObject("Box");
-		guide.Box2 = new GameObject("Box2");
-		GameObject panel = new GameObject("GuideFreshman");
-		panel.SetActive(false);
-		FreshmanGuide adviser = panel.AddComponent<FreshmanGuide>();
-		adviser.TA = panel.AddComponent<TweenAlpha>();
-		adviser.TS = panel.AddComponent<TweenScale>();
-		adviser.photo = new GameObject("photo").AddComponent<UITexture>();
-		adviser.title = new GameObject("title").AddComponent<UILabel>();
-		adviser.Des = new GameObject("Des").AddComponent<UILabel>();
-		adviser.Des.gameObject.AddComponent<TypewriterEffect>();
-		adviser.Bg = new GameObject("Bg").AddComponent<UISprite>();
-		adviser.SpriteAll = new GameObject("SpriteAll");
-		adviser.AnimationCtrl = new GameObject("AnimationCtrl").AddComponent<UIAnimationCtrl>();
-		adviser.MoreText = new GameObject("MoreText");
-		adviser.Marker = new GameObject("Marker").AddComponent<UISprite>();
-		adviser.Heidi = new GameObject("Heidi");
-		guide.GuideMM = panel;
+		Assert.Equal("Welcome aboard, Commander.", adviser.Des.text);
+		Assert.Equal("Adviser", adviser.title.text);
+		Assert.True(UIGuideMgr.gettype());
 		ErrorSpy errors = ErrorSpy.Start();
 		try
 		{
-			// the layer comes up with the city: entering it starts the guide
-			layer.SetActive(true);
-			Client.Pump(() => panel.activeSelf && adviser.Des.text == "Welcome aboard, Commander.");
-			Assert.Equal("Adviser", adviser.title.text);
-			Assert.True(UIGuideMgr.gettype());
 			// a click shows the next page, the next the next step
 			adviser.ClickDown();
 			Assert.Equal("This harbour is yours to build.", adviser.Des.text);
@@ -570,9 +550,6 @@ public class AccountJobsTests
 		finally
 		{
 			errors.Stop();
-			UnityEngine.Object.DestroyImmediate(layer);
-			UnityEngine.Object.DestroyImmediate(panel);
-			UIGuideMgr.Instance = null;
 		}
 		Assert.Equal(7, Assert.Single(errors.Ids));
 	}

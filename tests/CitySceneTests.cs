@@ -133,7 +133,8 @@ public class CitySceneTests
 		Client.LogIn();
 		Assert.NotNull(UIGuideMgr.Instance);
 		Game.PirateMgr.PirateList = new List<PBPoint>();
-		// a tutorial step is showing (UIGuideMgr.settype, as FreshmanGuideMgr starts one)
+		// a tutorial step is showing (UIGuideMgr.settype, as FreshmanGuideMgr starts one), as the adviser's welcome may be
+		bool showing = UIGuideMgr.gettype();
 		UIGuideMgr.Instance.settype(true);
 		try
 		{
@@ -146,7 +147,7 @@ public class CitySceneTests
 		}
 		finally
 		{
-			UIGuideMgr.Instance.settype(false);
+			UIGuideMgr.Instance.settype(showing);
 		}
 		Assert.False(WorldUIMain.Instance.isInWorld);
 		// the first ring asked for: bases 6 tiles from the city
