@@ -192,7 +192,8 @@ public class WorldJobsTests
 		{
 			Game.Instance.MailNewEvent -= onMail;
 		}
-		Assert.Equal(oil + 4000, Game.Instance.ClientRoleInfo.oil);
+		// the load, and what the oil rigs have made meanwhile
+		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil + 4000, oil + 4000 + 20);
 		Assert.Equal(4000, report.accessory.gath.rewards.reward[0].arg1);
 		Assert.Equal(MyCity.y - 4, report.accessory.gath.point.y);
 	}
@@ -266,9 +267,9 @@ public class WorldJobsTests
 			Game.Instance.MailNewEvent -= onMail;
 		}
 		Assert.True(report.accessory.watchMail.is_wonder);
-		// WorldScoutUI's cost: GameConfig 67 Arg1 + Arg2 x level, and the wonder is level 1
+		// WorldScoutUI's cost: GameConfig 67 Arg1 + Arg2 x level, and the wonder is level 1; the reactor may have made a little since
 		int cost = int.Parse(ExlField_GameConfig.GetArg1(67)) + int.Parse(ExlField_GameConfig.GetArg2(67)) * 1;
-		Assert.Equal(before - cost, Game.Instance.ClientRoleInfo.uranium);
+		Assert.InRange(Game.Instance.ClientRoleInfo.uranium, before - cost, before - cost + 20);
 		Assert.Equal((int)WorldMarchEnum.Scout, Game.MyMarchListMgr.GetBattleMarchById(march.marchId).marchType);
 		Assert.Equal(6, Game.MyMarchListMgr.GetBattleMarchById(march.marchId).state);
 		// the map tile reads its type as the screens compare it (WorldArmSendFormationUI: 7 to 10 resources)
@@ -675,7 +676,8 @@ public class WorldJobsTests
 		}
 		Assert.Equal(1, report.accessory.fightMail.attacker.leader.pirateId);
 		Assert.Equal(Game.Instance.ClientRoleInfo.role_id, report.accessory.fightMail.defenser.leader.roleId);
-		// the city's 60 ships held: PirateData 1 drops 1000 oil
-		Client.Pump(() => Game.Instance.ClientRoleInfo.oil == oil + 1000);
+		// the city's 60 ships held: PirateData 1 drops 1000 oil (and the oil rigs make a little meanwhile)
+		Client.Pump(() => Game.Instance.ClientRoleInfo.oil >= oil + 1000);
+		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil + 1000, oil + 1000 + 20);
 	}
 }
