@@ -388,10 +388,11 @@ public class AllianceJobsTests
 	public void Job44_ResourcesSentToTheNewStrongholdAreTakenAndStoredForThePlayer()
 	{
 		PBPoint tile = NewAllianceWithStronghold();
+		// (the oil rigs make a little meanwhile: the amounts below are as sent, plus that)
 		long oil = Game.Instance.ClientRoleInfo.oil;
 		// more oil than the player has is refused and takes nothing
-		Assert.Equal(ErrorNotEnough, RefusalOf(() => SendToStronghold(tile, oil + 1)));
-		Assert.Equal(oil, Game.Instance.ClientRoleInfo.oil);
+		Assert.Equal(ErrorNotEnough, RefusalOf(() => SendToStronghold(tile, oil + 1000)));
+		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil, oil + 20);
 
 		// AllianceTowerResOpt's send button: a CVPResOptTo march of 1000 oil to the stronghold
 		PBTowerStore stored = null;
@@ -408,10 +409,10 @@ public class AllianceJobsTests
 		}
 		Assert.Equal(MyRoleId, Game.AlliancesMgr.SelfTowerResOptInfo.roleId);
 		Assert.Equal(1000, Game.AlliancesMgr.SelfTowerResOptInfo.res[0].arg1);
-		Assert.Equal(oil - 1000, Game.Instance.ClientRoleInfo.oil);
+		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil - 1000, oil - 1000 + 20);
 		// one store a player: a second is refused
 		Assert.Equal(ErrorNotAllowed, RefusalOf(() => SendToStronghold(tile, 500)));
-		Assert.Equal(oil - 1000, Game.Instance.ClientRoleInfo.oil);
+		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil - 1000, oil - 1000 + 20);
 
 		// AllianceTowerUI's withdraw calls the store's march home: the store goes, the oil comes back
 		int removed = 0;
@@ -429,7 +430,7 @@ public class AllianceJobsTests
 		}
 		Assert.Equal(stored.marchId, removed);
 		Assert.Equal(0, Game.AlliancesMgr.SelfTowerResOptInfo.marchId);
-		Assert.Equal(oil, Game.Instance.ClientRoleInfo.oil);
+		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil, oil + 20);
 	}
 
 	[Fact]
@@ -847,12 +848,12 @@ public class AllianceJobsTests
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
 		long oil = Game.Instance.ClientRoleInfo.oil;
-		// MarketplaceHelp: a ResourceHelp march of 500 oil to the member; the oil leaves now and stays with him
+		// MarketplaceHelp: a ResourceHelp march of 500 oil to the member; the oil leaves now and stays with him (the rigs make a little meanwhile)
 		PBNeedResource help = new PBNeedResource();
 		help.resource_id = (int)ResourceType.OIL;
 		help.value = 500;
 		PBMarchInfo helping = WorldMarch(() => GameSendMsg.C2SMarch(WorldMarchEnum.ResourceHelp, 0, 1, member.role_id, member.user_id, 0, 0, null, 0, -1, new List<PBNeedResource> { help }));
-		Assert.Equal(oil - 500, Game.Instance.ClientRoleInfo.oil);
+		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil - 500, oil - 500 + 20);
 		// more than the city holds is not sent
 		help.value = oil * 10;
 		Assert.Null(WorldMarch(() => GameSendMsg.C2SMarch(WorldMarchEnum.ResourceHelp, 0, 1, member.role_id, member.user_id, 0, 0, null, 0, -1, new List<PBNeedResource> { help })));
@@ -895,7 +896,7 @@ public class AllianceJobsTests
 		Assert.Equal(4, stationed.troop.Find(t => t.key == 1).value);
 
 		WorldJobsTests.Until(helping.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
-		Assert.Equal(oil - 500, Game.Instance.ClientRoleInfo.oil);
+		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil - 500, oil - 500 + 20);
 		foreach (PBMarchInfo march in new[] { joined, reinforcing })
 		{
 			GameSendMsg.C2SMarchGoHome(march.marchId);
