@@ -484,20 +484,22 @@ public class WorldJobsTests
 			Game.Instance.OnUpdateWatchTowerInfoListEvt -= onWatch;
 		}
 		Assert.Equal(owned - 1, Game.ItemsMgr.ItemOwnCount(150));
-		// with the tracking items all used, a track is refused
+		// with the tracking items all used (each use answered with its track), a track is refused
+		S2CWatchInfo answer = null;
+		Game.OnUpdateWatchTowerInfoListDel onAnswer = w => answer = w;
+		Game.Instance.OnUpdateWatchTowerInfoListEvt += onAnswer;
 		while (Game.ItemsMgr.ItemOwnCount(150) > 0)
 		{
 			int left = Game.ItemsMgr.ItemOwnCount(150);
+			answer = null;
 			GameSendMsg.C2SAddTracking(found.track_role_id, found.point, found.name, found.countryId, found.allianceName, found.allianceTag);
-			Client.Pump(() => Game.ItemsMgr.ItemOwnCount(150) < left);
+			Client.Pump(() => Game.ItemsMgr.ItemOwnCount(150) < left && answer != null);
 		}
-		S2CWatchInfo refused = null;
-		Game.OnUpdateWatchTowerInfoListDel onRefused = w => refused = w;
-		Game.Instance.OnUpdateWatchTowerInfoListEvt += onRefused;
+		answer = null;
 		GameSendMsg.C2SAddTracking(found.track_role_id, found.point, found.name, found.countryId, found.allianceName, found.allianceTag);
 		Client.Settle();
-		Game.Instance.OnUpdateWatchTowerInfoListEvt -= onRefused;
-		Assert.Null(refused);
+		Game.Instance.OnUpdateWatchTowerInfoListEvt -= onAnswer;
+		Assert.Null(answer);
 		S2CWatchInfo track = Game.MyMarchListMgr.GetWatchTowerInfoByIdAndType(watched.id, (int)WatchInfoType.WATCH_NPC_TRACK_INFO);
 		Assert.NotNull(track);
 		Assert.Equal(found.track_role_id, track.track.trackRoleId);
@@ -660,9 +662,17 @@ public class WorldJobsTests
 	public void Job53_APirateRaidStrikesTheCityAtItsTimeAndTheCityThatHoldsGetsItsDrops()
 	{
 		Client.LogIn();
-		long oil = Game.Instance.ClientRoleInfo.oil;
+		// the oil when the report comes, before the drops (the oil rigs make more while the raid is on its way)
+		long oil = 0;
 		S2CMaillInfo report = null;
-		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.fightMail != null && m.accessory.fightMail.attackOrdefen == 2 ? m : report;
+		Game.OnMailNew onMail = m =>
+		{
+			if (report == null && m.accessory != null && m.accessory.fightMail != null && m.accessory.fightMail.attackOrdefen == 2)
+			{
+				report = m;
+				oil = Game.Instance.ClientRoleInfo.oil;
+			}
+		};
 		Game.Instance.MailNewEvent += onMail;
 		try
 		{
@@ -676,7 +686,7 @@ public class WorldJobsTests
 		}
 		Assert.Equal(1, report.accessory.fightMail.attacker.leader.pirateId);
 		Assert.Equal(Game.Instance.ClientRoleInfo.role_id, report.accessory.fightMail.defenser.leader.roleId);
-		// the city's 60 ships held: PirateData 1 drops 1000 oil (and the oil rigs make a little meanwhile)
+		// the city's 60 ships held: PirateData 1 drops 1000 oil
 		Client.Pump(() => Game.Instance.ClientRoleInfo.oil >= oil + 1000);
 		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil + 1000, oil + 1000 + 20);
 	}

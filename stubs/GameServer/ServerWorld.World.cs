@@ -1574,6 +1574,11 @@ namespace GameServerStandIn
 			reply.num = msg.num;
 			reply.endTime = msg.startTime + (int)WayTime(msg.origin, msg.targe);
 			c.Send(S2C_ActionEnumEnum.S2C_PIRATE_ATTACK, reply, "pirate raid type " + reply.type + " from " + msg.origin.x + "," + msg.origin.y);
+			if (msg.type != 1)
+			{
+				// the raid's later steps as WorldPveScript reports them (2 striking, 3 going back, 4 over): it strikes once
+				return;
+			}
 			ServerRole role = c.Role;
 			int seconds = Math.Max(1, reply.endTime - (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
 			Timer timer = null;
