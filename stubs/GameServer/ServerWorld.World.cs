@@ -1564,15 +1564,15 @@ namespace GameServerStandIn
 		private void PirateAttack(ServerConnection c, C2SPirate msg)
 		{
 			// the base the client found sets out for the city: the raid as the client reported it, which
-			// strikes at its end time
+			// strikes at its end time (it sets out by the server's clock at the latest: the client's may run ahead)
 			S2CPirate reply = new S2CPirate();
 			reply.type = msg.type;
 			reply.origin = msg.origin;
 			reply.targe = msg.targe;
-			reply.startTime = msg.startTime;
+			reply.startTime = Math.Min(msg.startTime, (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
 			reply.level = msg.level;
 			reply.num = msg.num;
-			reply.endTime = msg.startTime + (int)WayTime(msg.origin, msg.targe);
+			reply.endTime = reply.startTime + (int)WayTime(msg.origin, msg.targe);
 			c.Send(S2C_ActionEnumEnum.S2C_PIRATE_ATTACK, reply, "pirate raid type " + reply.type + " from " + msg.origin.x + "," + msg.origin.y);
 			if (msg.type != 1)
 			{
