@@ -192,7 +192,8 @@ public class WorldJobsTests
 		{
 			Game.Instance.MailNewEvent -= onMail;
 		}
-		Assert.Equal(oil + 4000, Game.Instance.ClientRoleInfo.oil);
+		// the load, and what the oil rigs have made meanwhile
+		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil + 4000, oil + 4000 + 20);
 		Assert.Equal(4000, report.accessory.gath.rewards.reward[0].arg1);
 		Assert.Equal(MyCity.y - 4, report.accessory.gath.point.y);
 	}
@@ -266,9 +267,9 @@ public class WorldJobsTests
 			Game.Instance.MailNewEvent -= onMail;
 		}
 		Assert.True(report.accessory.watchMail.is_wonder);
-		// WorldScoutUI's cost: GameConfig 67 Arg1 + Arg2 x level, and the wonder is level 1
+		// WorldScoutUI's cost: GameConfig 67 Arg1 + Arg2 x level, and the wonder is level 1; the reactor may have made a little since
 		int cost = int.Parse(ExlField_GameConfig.GetArg1(67)) + int.Parse(ExlField_GameConfig.GetArg2(67)) * 1;
-		Assert.Equal(before - cost, Game.Instance.ClientRoleInfo.uranium);
+		Assert.InRange(Game.Instance.ClientRoleInfo.uranium, before - cost, before - cost + 20);
 		Assert.Equal((int)WorldMarchEnum.Scout, Game.MyMarchListMgr.GetBattleMarchById(march.marchId).marchType);
 		Assert.Equal(6, Game.MyMarchListMgr.GetBattleMarchById(march.marchId).state);
 		// the map tile reads its type as the screens compare it (WorldArmSendFormationUI: 7 to 10 resources)
@@ -483,20 +484,22 @@ public class WorldJobsTests
 			Game.Instance.OnUpdateWatchTowerInfoListEvt -= onWatch;
 		}
 		Assert.Equal(owned - 1, Game.ItemsMgr.ItemOwnCount(150));
-		// with the tracking items all used, a track is refused
+		// with the tracking items all used (each use answered with its track), a track is refused
+		S2CWatchInfo answer = null;
+		Game.OnUpdateWatchTowerInfoListDel onAnswer = w => answer = w;
+		Game.Instance.OnUpdateWatchTowerInfoListEvt += onAnswer;
 		while (Game.ItemsMgr.ItemOwnCount(150) > 0)
 		{
 			int left = Game.ItemsMgr.ItemOwnCount(150);
+			answer = null;
 			GameSendMsg.C2SAddTracking(found.track_role_id, found.point, found.name, found.countryId, found.allianceName, found.allianceTag);
-			Client.Pump(() => Game.ItemsMgr.ItemOwnCount(150) < left);
+			Client.Pump(() => Game.ItemsMgr.ItemOwnCount(150) < left && answer != null);
 		}
-		S2CWatchInfo refused = null;
-		Game.OnUpdateWatchTowerInfoListDel onRefused = w => refused = w;
-		Game.Instance.OnUpdateWatchTowerInfoListEvt += onRefused;
+		answer = null;
 		GameSendMsg.C2SAddTracking(found.track_role_id, found.point, found.name, found.countryId, found.allianceName, found.allianceTag);
 		Client.Settle();
-		Game.Instance.OnUpdateWatchTowerInfoListEvt -= onRefused;
-		Assert.Null(refused);
+		Game.Instance.OnUpdateWatchTowerInfoListEvt -= onAnswer;
+		Assert.Null(answer);
 		S2CWatchInfo track = Game.MyMarchListMgr.GetWatchTowerInfoByIdAndType(watched.id, (int)WatchInfoType.WATCH_NPC_TRACK_INFO);
 		Assert.NotNull(track);
 		Assert.Equal(found.track_role_id, track.track.trackRoleId);
@@ -659,9 +662,17 @@ public class WorldJobsTests
 	public void Job53_APirateRaidStrikesTheCityAtItsTimeAndTheCityThatHoldsGetsItsDrops()
 	{
 		Client.LogIn();
-		long oil = Game.Instance.ClientRoleInfo.oil;
+		// the oil when the report comes, before the drops (the oil rigs make more while the raid is on its way)
+		long oil = 0;
 		S2CMaillInfo report = null;
-		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.fightMail != null && m.accessory.fightMail.attackOrdefen == 2 ? m : report;
+		Game.OnMailNew onMail = m =>
+		{
+			if (report == null && m.accessory != null && m.accessory.fightMail != null && m.accessory.fightMail.attackOrdefen == 2)
+			{
+				report = m;
+				oil = Game.Instance.ClientRoleInfo.oil;
+			}
+		};
 		Game.Instance.MailNewEvent += onMail;
 		try
 		{
@@ -676,6 +687,7 @@ public class WorldJobsTests
 		Assert.Equal(1, report.accessory.fightMail.attacker.leader.pirateId);
 		Assert.Equal(Game.Instance.ClientRoleInfo.role_id, report.accessory.fightMail.defenser.leader.roleId);
 		// the city's 60 ships held: PirateData 1 drops 1000 oil
-		Client.Pump(() => Game.Instance.ClientRoleInfo.oil == oil + 1000);
+		Client.Pump(() => Game.Instance.ClientRoleInfo.oil >= oil + 1000);
+		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil + 1000, oil + 1000 + 20);
 	}
 }
