@@ -667,7 +667,7 @@ public class WorldJobsTests
 		S2CMaillInfo report = null;
 		Game.OnMailNew onMail = m =>
 		{
-			if (report == null && m.accessory != null && m.accessory.fightMail != null && m.accessory.fightMail.attackOrdefen == 2)
+			if (report == null && m.accessory != null && m.accessory.fightMail != null && m.accessory.fightMail.attackOrdefen == 0)
 			{
 				report = m;
 				oil = Game.Instance.ClientRoleInfo.oil;

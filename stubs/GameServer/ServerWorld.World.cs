@@ -1256,23 +1256,17 @@ namespace GameServerStandIn
 			won = attack > defend;
 			fight.result = new PBFightResult();
 			fight.result.result = won;
-			int fightId = RecordFight(fight);
 
 			S2CFightMail report = new S2CFightMail();
 			report.attacker = new S2CTeam();
 			report.attacker.leader = Fighter(role, march.origin, 0, march.troop);
 			report.defenser = new S2CTeam();
 			report.defenser.leader = Fighter(defender, at, pirateId, defence);
-			report.fightId = fightId;
-			report.attackOrdefen = 1;
-			ReportMail(c, role, report, null, null);
 			if (defender != null && defender != role)
 			{
-				S2CFightMail theirs = ProtoBuf.Serializer.DeepClone(report);
-				theirs.attackOrdefen = 2;
-				ReportMail(null, defender, theirs, null, null);
+				SendFightReport(defender.RoleId, fight, ProtoBuf.Serializer.DeepClone(report));
 			}
-			return fightId;
+			return SendFightReport(role.RoleId, fight, report).accessory.fightMail.fightId;
 		}
 
 		private static int Members(S2CFightTeam team, List<PBIntKeyValue> troops)
@@ -1309,9 +1303,9 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A report (battle, scout or gathering) as a new mail of the role's report groups.
+		/// A scout or gathering report as a new mail of the role's report groups (a battle's: SendFightReport).
 		/// </summary>
-		private void ReportMail(ServerConnection c, ServerRole role, S2CFightMail fight, S2CWatchMail watch, S2CResourceGath gath)
+		private void ReportMail(ServerConnection c, ServerRole role, S2CWatchMail watch, S2CResourceGath gath)
 		{
 			S2CMaillInfo mail = new S2CMaillInfo();
 			mail.id = _nextMailId++;
@@ -1320,11 +1314,10 @@ namespace GameServerStandIn
 			mail.from = role.Info.city_name;
 			mail.fromer_id = role.RoleId;
 			mail.accessory = new S2CAccessory();
-			mail.accessory.fightMail = fight;
 			mail.accessory.watchMail = watch;
 			mail.accessory.gath = gath;
 			role.MailBox.Insert(0, mail);
-			SocialSend(role, S2C_ActionEnumEnum.S2C_MAIL_NEW_INFO, mail, "report mail " + mail.id + (fight != null ? " of fight " + fight.fightId : ""));
+			SocialSend(role, S2C_ActionEnumEnum.S2C_MAIL_NEW_INFO, mail, "report mail " + mail.id);
 		}
 
 		/// <summary>
@@ -1353,7 +1346,7 @@ namespace GameServerStandIn
 					watch.ship.Add(ship);
 				}
 			}
-			ReportMail(c, role, null, watch, null);
+			ReportMail(c, role, watch, null);
 		}
 
 		private void GatherReport(ServerConnection c, ServerRole role, PBMarchInfo march, PBRss tile, long amount)
@@ -1367,7 +1360,7 @@ namespace GameServerStandIn
 			reward.type = TileResources[tile.type - (int)RssType.RES];
 			reward.arg1 = (int)amount;
 			gath.rewards.reward.Add(reward);
-			ReportMail(c, role, null, null, gath);
+			ReportMail(c, role, null, gath);
 		}
 
 		/// <summary>
@@ -1622,9 +1615,7 @@ namespace GameServerStandIn
 			report.attacker.leader = Fighter(null, raid.origin, pirateId, raiders);
 			report.defenser = new S2CTeam();
 			report.defenser.leader = Fighter(role, raid.targe, 0, defence);
-			report.fightId = RecordFight(fight);
-			report.attackOrdefen = 2;
-			ReportMail(c, role, report, null, null);
+			SendFightReport(role.RoleId, fight, report);
 			if (!held)
 			{
 				return;
