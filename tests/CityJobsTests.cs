@@ -508,13 +508,15 @@ public class CityJobsTests
 		const int destroyer = 3;
 		ExlRow row = ExlDataMgr.Ship.GetRowById(destroyer);
 		long electric = Game.Instance.ClientRoleInfo.electric;
+		// enough ships that the queue outlasts the VIP free time (a test may have left VIP on)
+		int count = 4 + Game.VIPMgr.GetVIPLimit(VIPEnum.FREE_TIME) / (int)row.GetRowField(ExlField_Ship.MakeShipSpeed);
 		// SoldierOK's build: the last argument 0
-		PBQueueTimeInfo queue = StartQueue(() => GameSendMsg.C2STroopBuild(destroyer, 4, 0), (int)QueueTimeType.QUEUE_DDSHIP);
+		PBQueueTimeInfo queue = StartQueue(() => GameSendMsg.C2STroopBuild(destroyer, count, 0), (int)QueueTimeType.QUEUE_DDSHIP);
 		try
 		{
-			Assert.Equal(4 * (int)row.GetRowField(ExlField_Ship.MakeShipSpeed), queue.endTime - queue.beginTime);
+			Assert.Equal(count * (int)row.GetRowField(ExlField_Ship.MakeShipSpeed), queue.endTime - queue.beginTime);
 			Assert.Equal(destroyer.ToString(), queue.args.values[1]);
-			long cost = 4 * (int)row.GetRowField(ExlField_Ship.NeedEnergy);
+			long cost = count * (int)row.GetRowField(ExlField_Ship.NeedEnergy);
 			Assert.InRange(Game.Instance.ClientRoleInfo.electric, electric - cost, electric - cost + 20);
 
 			// the free finish beyond the VIP free time (a shipyard queue is the server's), and an item that is no speed-up: refused
@@ -522,7 +524,7 @@ public class CityJobsTests
 			GameSendMsg.C2SQueueTimeSpeedUp(1, queue.type, queue.index, (int)EITEMID.SCROLLTELEPORT, "0", 1);
 			Client.Settle();
 			Assert.Same(queue, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_DDSHIP));
-			Assert.Equal(queue.beginTime + 4 * (int)row.GetRowField(ExlField_Ship.MakeShipSpeed), queue.endTime);
+			Assert.Equal(queue.beginTime + count * (int)row.GetRowField(ExlField_Ship.MakeShipSpeed), queue.endTime);
 		}
 		finally
 		{
