@@ -752,6 +752,10 @@ public class CityJobsTests
 		Game.Instance.OneFormation += handler;
 		try
 		{
+			// DockFormationInfo.ClickAutoAdd's cut: the formation starts empty whatever other tests put in it
+			GameSendMsg.C2SAutoCutFormation(formationId);
+			Client.Pump(() => arranged != null);
+			arranged = null;
 			// DockFormationInfo.ChangeShipInPrepareFormation: the edited grids
 			C2SFormationWarshipArrange grid = new C2SFormationWarshipArrange();
 			grid.gridId = 1;
@@ -776,7 +780,7 @@ public class CityJobsTests
 		GameSendMsg.C2SForMationWarShip(formationId, new List<C2SFormationWarshipArrange> { tooMany });
 		Client.Settle();
 		formation = Game.DockMgr.WarShipFormation.Find(f => f.formationId == formationId);
-		Assert.NotEqual(tooMany.num, formation.ship.Find(s => s.gridId == 2).num);
+		Assert.Equal(0, formation.ship.Find(s => s.gridId == 2).num);
 
 		int state = formation.state;
 		PBIntKeyValue changed = null;
