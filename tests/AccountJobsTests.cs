@@ -552,6 +552,33 @@ public class AccountJobsTests
 			errors.Stop();
 		}
 		Assert.Equal(7, Assert.Single(errors.Ids));
+
+		// a guide's resource (FindResForGuide; its answer ends the guide showing, so it comes after the welcome):
+		// UIGuideMgr.GetARes puts the tile on the map, and the map on it
+		CitySceneTests.KeepingTheMap(() =>
+		{
+			S2CRoleCreateRss found = null;
+			Game.OnS2CGetARes handler = info => found = info;
+			Game.Instance.GetARes += handler;
+			try
+			{
+				GameSendMsg.FindResForGuide();
+				Client.Pump(() => found != null);
+			}
+			finally
+			{
+				Game.Instance.GetARes -= handler;
+			}
+			// a tile next to the city
+			PBPoint city = Game.Instance.ClientRoleInfo.point;
+			Assert.True(found.isSuccess);
+			Assert.Equal(city.x + 2, found.rss.point.x);
+			Assert.Equal(city.y, found.rss.point.y);
+			WorldUnit unit = World.TransformLandToUnit(found.rss.point.x, found.rss.point.y);
+			Assert.Equal(unit.x, World.Instance.GetCurrentUnitX());
+			Assert.Equal(unit.y, World.Instance.GetCurrentUnitY());
+		});
+		Assert.False(UIGuideMgr.Instance.Box.activeSelf);
 	}
 
 	[Fact]
@@ -597,28 +624,6 @@ public class AccountJobsTests
 		{
 			UnityEngine.Object.DestroyImmediate(pane);
 		}
-	}
-
-	[Fact]
-	public void TheGuideFindsAResourceTileNextToTheCity()
-	{
-		Client.LogIn();
-		S2CRoleCreateRss found = null;
-		Game.OnS2CGetARes handler = info => found = info;
-		Game.Instance.GetARes += handler;
-		try
-		{
-			GameSendMsg.FindResForGuide();
-			Client.Pump(() => found != null);
-		}
-		finally
-		{
-			Game.Instance.GetARes -= handler;
-		}
-		PBPoint city = Game.Instance.ClientRoleInfo.point;
-		Assert.True(found.isSuccess);
-		Assert.Equal(city.x + 2, found.rss.point.x);
-		Assert.Equal(city.y, found.rss.point.y);
 	}
 
 	[Fact]

@@ -56,7 +56,7 @@ public class CitySceneTests
 	/// Runs what moves the world map or enters the world, then puts the map back where it was and leaves the world
 	/// as unvisited as it found it (WorldUIMain asks for the king only on the first entry), for the tests that follow.
 	/// </summary>
-	static void KeepingTheMap(Action move)
+	internal static void KeepingTheMap(Action move)
 	{
 		Vector3 pos = World.Instance.ColliderObj.transform.localPosition;
 		System.Reflection.FieldInfo kingAsked = typeof(WorldUIMain).GetField("SendForKingID", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
@@ -153,32 +153,6 @@ public class CitySceneTests
 		// the first ring asked for: bases 6 tiles from the city
 		PBPoint city = Game.Instance.ClientRoleInfo.point;
 		Assert.All(Game.PirateMgr.PirateList, p => Assert.Equal(6, Math.Max(Math.Abs(p.x - city.x), Math.Abs(p.y - city.y))));
-	}
-
-	[Fact]
-	public void Job57_TheGuidesManagerTakesTheMapToTheResourceTheGuideFinds()
-	{
-		Client.LogIn();
-		KeepingTheMap(() =>
-		{
-			S2CRoleCreateRss found = null;
-			Game.OnS2CGetARes handler = info => found = info;
-			Game.Instance.GetARes += handler;
-			try
-			{
-				GameSendMsg.FindResForGuide();
-				Client.Pump(() => found != null);
-			}
-			finally
-			{
-				Game.Instance.GetARes -= handler;
-			}
-			// UIGuideMgr.GetARes: the tile is put on the map, and the map is on it
-			WorldUnit unit = World.TransformLandToUnit(found.rss.point.x, found.rss.point.y);
-			Assert.Equal(unit.x, World.Instance.GetCurrentUnitX());
-			Assert.Equal(unit.y, World.Instance.GetCurrentUnitY());
-		});
-		Assert.False(UIGuideMgr.Instance.Box.activeSelf);
 	}
 
 	[Fact]
