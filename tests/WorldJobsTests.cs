@@ -259,8 +259,8 @@ public class WorldJobsTests
 		Game.Instance.MailNewEvent += onMail;
 		try
 		{
-			// at the wonder it reports and turns home
-			Client.Pump(() => report != null);
+			// at the wonder it reports and turns home (6)
+			Client.Pump(() => report != null && Game.MyMarchListMgr.GetBattleMarchById(march.marchId).state == 6);
 		}
 		finally
 		{
@@ -271,7 +271,6 @@ public class WorldJobsTests
 		int cost = int.Parse(ExlField_GameConfig.GetArg1(67)) + int.Parse(ExlField_GameConfig.GetArg2(67)) * 1;
 		Assert.InRange(Game.Instance.ClientRoleInfo.uranium, before - cost, before - cost + 20);
 		Assert.Equal((int)WorldMarchEnum.Scout, Game.MyMarchListMgr.GetBattleMarchById(march.marchId).marchType);
-		Assert.Equal(6, Game.MyMarchListMgr.GetBattleMarchById(march.marchId).state);
 		// the map tile reads its type as the screens compare it (WorldArmSendFormationUI: 7 to 10 resources)
 		Assert.Equal((int)RssType.CITY, (int)PBResType.RES_CITY);
 		Assert.InRange((int)PBResType.RES_ELECTRIC, (int)RssType.RES, (int)RssType.GOLD);
