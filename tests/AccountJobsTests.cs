@@ -206,7 +206,7 @@ public class AccountJobsTests
 	[Fact]
 	public void APayIdThePayTablesDoNotHoldIsRefused()
 	{
-		Assert.Equal(7, ItemsJobsTests.Refusal(() => GameSendMsg.SendC2SPayCheck(999)));
+		Assert.Equal(9007, ItemsJobsTests.Refusal(() => GameSendMsg.SendC2SPayCheck(999)));
 	}
 
 	[Fact]
@@ -223,7 +223,7 @@ public class AccountJobsTests
 		try
 		{
 			// a deal that is not today's is refused, and today's is told again (Sale.tsv)
-			Assert.Equal(1, ItemsJobsTests.Refusal(() => GameSendMsg.SendC2SPromotionBuy(-1)));
+			Assert.Equal(9001, ItemsJobsTests.Refusal(() => GameSendMsg.SendC2SPromotionBuy(-1)));
 			Client.Pump(() => deal != -1);
 			int today = deal;
 			Assert.NotNull(ExlDataMgr.SalePromotion.GetRowById(today));
@@ -234,7 +234,7 @@ public class AccountJobsTests
 			if (currency >= 100)
 			{
 				// sold for money: through the store only, where it ends unpaid
-				Assert.Equal(1, ItemsJobsTests.Refusal(() => GameSendMsg.SendC2SPromotionBuy(today)));
+				Assert.Equal(9001, ItemsJobsTests.Refusal(() => GameSendMsg.SendC2SPromotionBuy(today)));
 				Assert.Equal(gold, game.ClientRoleInfo.gold);
 				return;
 			}
@@ -247,7 +247,7 @@ public class AccountJobsTests
 			int price = ExlField_PaySPromotion.GetSPAmount(today);
 			Assert.Equal(currency == 1 ? gold - price : gold, game.ClientRoleInfo.gold);
 			Assert.Equal(currency == 4 ? oil - price : oil, game.ClientRoleInfo.oil);
-			Assert.Equal(1, ItemsJobsTests.Refusal(() => GameSendMsg.SendC2SPromotionBuy(today)));
+			Assert.Equal(9001, ItemsJobsTests.Refusal(() => GameSendMsg.SendC2SPromotionBuy(today)));
 		}
 		finally
 		{
@@ -408,7 +408,7 @@ public class AccountJobsTests
 			errors.Stop();
 			UnityEngine.Object.DestroyImmediate(panel);
 		}
-		Assert.Equal(1, Assert.Single(errors.Ids));
+		Assert.Equal(9001, Assert.Single(errors.Ids));
 		Assert.Equal(2, game.RoleData[201]);
 	}
 
@@ -511,7 +511,7 @@ public class AccountJobsTests
 			Game.CheckVersionMgr.LanguageDir = dir;
 			GameSendMsg.C2S_UPDATE_LANGUAGE(ExlDataMgr.Language.GetRowById(1).GetRowField(ExlField_Language.SystemName).ToString());
 		}
-		Assert.Equal(7, Assert.Single(errors.Ids));
+		Assert.Equal(9007, Assert.Single(errors.Ids));
 	}
 
 	[Fact]
@@ -551,7 +551,7 @@ public class AccountJobsTests
 		{
 			errors.Stop();
 		}
-		Assert.Equal(7, Assert.Single(errors.Ids));
+		Assert.Equal(9007, Assert.Single(errors.Ids));
 
 		// a guide's resource (FindResForGuide; its answer ends the guide showing, so it comes after the welcome):
 		// UIGuideMgr.GetARes puts the tile on the map, and the map on it
@@ -682,7 +682,7 @@ public class AccountJobsTests
 		{
 			errors.Stop();
 		}
-		Assert.Equal(1, Assert.Single(errors.Ids));
+		Assert.Equal(9001, Assert.Single(errors.Ids));
 		Assert.Equal(gold + 250, game.ClientRoleInfo.gold);
 	}
 }

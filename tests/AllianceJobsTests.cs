@@ -11,9 +11,9 @@ using Xunit;
 public class AllianceJobsTests
 {
 	// the stand-in's refusal ids (their Cue rows: Assets/Resources/Data/Cue.tsv)
-	private const int ErrorNotAllowed = 1;
-	private const int ErrorNameTaken = 2;
-	private const int ErrorNotEnough = 3;
+	private const int ErrorNotAllowed = 9001;
+	private const int ErrorNameTaken = 9002;
+	private const int ErrorNotEnough = 9003;
 
 	private static int _created;
 

@@ -196,7 +196,7 @@ public class CarriersJobsTests
 			Assert.Equal(-1, carrier.needTime);
 			Assert.Equal(3, carrier.battlePlane.Count);
 		}
-		Assert.Equal(Cue(5), Refusal(() => GameSendMsg.C2SGetCV(Carrier)));
+		Assert.Equal(Cue(9005), Refusal(() => GameSendMsg.C2SGetCV(Carrier)));
 	}
 
 	// job 15: bought for the row's GoldPrice (CVResearchList's GoldCost); a real-money carrier is not sold for gold
@@ -207,7 +207,7 @@ public class CarriersJobsTests
 		long gold = Game.Instance.ClientRoleInfo.gold;
 		BuyCarrier();
 		Assert.Equal(gold - ExlField_CVData.GetReceiveCVPriceGold(Carrier), Game.Instance.ClientRoleInfo.gold);
-		Assert.Equal(Cue(1), Refusal(() => GameSendMsg.C2SBuyCV(PaidCarrier)));
+		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SBuyCV(PaidCarrier)));
 	}
 
 	// job 15: the row's PieceNum blueprint pieces (bag 7) for the carrier
@@ -223,7 +223,7 @@ public class CarriersJobsTests
 		NewCarrier(() => GameSendMsg.C2SExchangeCV(Carrier), Carrier);
 		Client.Pump(() => Game.CVMgr.CVPieceList[piece] == pieces - need);
 		// no pieces of the next carrier
-		Assert.Equal(Cue(3), Refusal(() => GameSendMsg.C2SExchangeCV(NextCarrier)));
+		Assert.Equal(Cue(9003), Refusal(() => GameSendMsg.C2SExchangeCV(NextCarrier)));
 	}
 
 	// job 15: a skill point raises a skill whose link is met; the reset item gives the points back
@@ -235,7 +235,7 @@ public class CarriersJobsTests
 		int points = carrier.skillPoint;
 		Assert.True(points >= 1);
 		// 102 links to 101 at level 1
-		Assert.Equal(Cue(1), Refusal(() => GameSendMsg.C2SCVSkillUP(carrier.produceId, 102)));
+		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SCVSkillUP(carrier.produceId, 102)));
 		GameSendMsg.C2SCVSkillUP(carrier.produceId, 101);
 		Client.Pump(() => Game.CVMgr.GetSkillLv(carrier.produceId, 101) == 1);
 		Client.Pump(() => carrier.skillPoint == points - 1);
@@ -264,7 +264,7 @@ public class CarriersJobsTests
 	{
 		Client.LogIn();
 		S2CAirCraftCarrier carrier = BuyCarrier();
-		Assert.Equal(Cue(1), Refusal(() => GameSendMsg.C2SCureByMoney(carrier.produceId)));
+		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SCureByMoney(carrier.produceId)));
 		long gold = Game.Instance.ClientRoleInfo.gold;
 		int removed = 0;
 		Game.OnS2CCVAddDelete addDelete = id => removed = id;
@@ -313,7 +313,7 @@ public class CarriersJobsTests
 		Assert.Equal(materials - 3, Materials());
 		Assert.True(Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime < 0);
 		S2CAirCraftCarrier other = BuyCarrier();
-		Assert.Equal(Cue(1), Refusal(() => GameSendMsg.C2SUpGradeCV(other.produceId)));
+		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SUpGradeCV(other.produceId)));
 
 		// CVResearchList.OnClickPayBuyBtn
 		string cargo = null;
@@ -354,7 +354,7 @@ public class CarriersJobsTests
 		Assert.Equal(Chip, QueueTimeUI.ChipIdOfQueueTimeMakePlane());
 		Client.Pump(() => Game.Instance.ClientRoleInfo.uranium == uranium - (int)ExlDataMgr.AirPlaneMake.GetRowById(Chip).GetRowField(ExlField_AirPlaneMake.NeedUranium));
 		Assert.DoesNotContain(Game.AirPlaneMgr.AirChipList, chip => chip.item_id == Chip && chip.num > 0);
-		Assert.Equal(Cue(1), Refusal(() => GameSendMsg.C2SSendComBinAirItem(Chip, 1)));
+		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SSendComBinAirItem(Chip, 1)));
 
 		int got = 0;
 		Game.OnS2CGetPlane onGet = () => got++;
@@ -373,7 +373,7 @@ public class CarriersJobsTests
 		Assert.Equal(0, Game.Instance.ClientRoleInfo.planeInfo.opt);
 		Assert.Contains(Game.AirPlaneMgr.AirPlaneList, item => item.item_id == made);
 		// AirPlaneUI.ClickGetPlane with nothing left to collect
-		Assert.Equal(Cue(5), Refusal(() => GameSendMsg.C2SGetPlane()));
+		Assert.Equal(Cue(9005), Refusal(() => GameSendMsg.C2SGetPlane()));
 	}
 
 	// job 18: a level for the PlaneLevel row's materials and uranium; the plane exp item and no other
@@ -397,7 +397,7 @@ public class CarriersJobsTests
 			Assert.Equal(uranium - (int)ExlDataMgr.PlaneLevel.GetRowById(1).GetRowField(ExlField_PlaneLevel.NeedUranium), Game.Instance.ClientRoleInfo.uranium);
 
 			// an oil pack is no exp item
-			Assert.Equal(Cue(4), Refusal(() => GameSendMsg.C2SExpItemUSe(plane.item_id, 20001)));
+			Assert.Equal(Cue(9004), Refusal(() => GameSendMsg.C2SExpItemUSe(plane.item_id, 20001)));
 			changed = null;
 			GameSendMsg.C2SExpItemUSe(plane.item_id, 40001);
 			Client.Pump(() => changed != null);
@@ -422,7 +422,7 @@ public class CarriersJobsTests
 		int next = (int)ExlDataMgr.AirPlane.GetRowById(Plane).GetRowField(ExlField_AirPlane.NextID);
 		Client.Pump(() => Game.AirPlaneMgr.AirPlaneList.First(item => item.item_id == plane.item_id).plane.plane_id == next);
 		// the next plane has no next grade
-		Assert.Equal(Cue(1), Refusal(() => GameSendMsg.C2SPlaneQualityUp(plane.item_id)));
+		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SPlaneQualityUp(plane.item_id)));
 	}
 
 	// job 18: a plane put on a carrier's grid leaves the hangar
@@ -493,7 +493,7 @@ public class CarriersJobsTests
 		}
 		Assert.Equal(2, advanced.equip_info.quality);
 		Assert.Contains(Game.EquipmentMgr.EquipmentList, item => item.item_id == gear.item_id);
-		Assert.Equal(Cue(7), Refusal(() => GameSendMsg.SendC2S_EQUIP_CONBINE(999, 1)));
+		Assert.Equal(Cue(9007), Refusal(() => GameSendMsg.SendC2S_EQUIP_CONBINE(999, 1)));
 	}
 
 	/// <summary>
@@ -582,7 +582,7 @@ public class CarriersJobsTests
 		}
 		Assert.Empty(Game.EquipmentMgr.EquipmentFind(gear.item_id).equip_info.gems);
 		Assert.Equal(owned, gems());
-		Assert.Equal(Cue(4), Refusal(() => GameSendMsg.C2SSendGemEmbed(gear.item_id, 50199, 1)));
+		Assert.Equal(Cue(9004), Refusal(() => GameSendMsg.C2SSendGemEmbed(gear.item_id, 50199, 1)));
 	}
 
 	// job 20: decomposed worn gear leaves its grid and the list and gives its recipe's materials back

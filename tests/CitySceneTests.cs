@@ -124,7 +124,8 @@ public class CitySceneTests
 			game.QueueTimeUpdate -= onQueue;
 			game.QueueTimeFinish -= onFinish;
 		}
-		Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BUILDING));
+		// its queue is gone (another test's building queue may still run)
+		Assert.DoesNotContain(Game.QueTimeMgr.QueueTimeList, q => q.type == (int)QueueTimeType.QUEUE_BUILDING && q.args.values[0] == ResearchAcademy.ToString());
 	}
 
 	[Fact]
@@ -228,13 +229,13 @@ public class CitySceneTests
 		WithNoGoldOnTheServer(() => Refused(() => GameSendMsg.C2SBuyCV(10001), -10100));
 		Assert.Equal(carriers, Game.CVMgr.CVInfoList.Count);
 		// items: an item the player has none of
-		Refused(() => GameSendMsg.C2SItemUSe(999999), 4);
+		Refused(() => GameSendMsg.C2SItemUSe(999999), 9004);
 		// alliance: no such alliance to join, from the join screen that covers itself while it waits
 		Refused(() =>
 		{
 			LittleLoading.Open();
 			GameSendMsg.C2SAllianceJoin(-1);
-		}, 1);
+		}, 9001);
 		LittleLoading cover = NGUITools.FindCameraForLayer(LayerMask.NameToLayer("MyUI")).GetComponentInChildren<LittleLoading>(true);
 		Assert.False(cover.gameObject.activeSelf);
 	}
@@ -260,7 +261,7 @@ public class CitySceneTests
 		Client.LogIn();
 		// the ids written in src (PushMessage(-127015...)), the enums that name ids, and the server's refusal ids
 		string src = System.IO.Path.Combine(StandInRoot(), "src");
-		List<int> ids = new List<int> { -10100, 1, 2, 3, 4, 5, 6, 7 };
+		List<int> ids = new List<int> { -10100, 9001, 9002, 9003, 9004, 9005, 9006, 9007 };
 		foreach (string file in System.IO.Directory.GetFiles(src, "*.cs", System.IO.SearchOption.AllDirectories))
 		{
 			foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(System.IO.File.ReadAllText(file), @"PushMessage\((-?\d+)[,)]"))

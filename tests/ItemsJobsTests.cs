@@ -168,8 +168,8 @@ public class ItemsJobsTests
 		Assert.True(Game.LoginRewardMgr.UnlockRewardBtn);
 		Assert.Equal(owned + got.arg2, Game.ItemsMgr.ItemOwnCount((int)got.arg1));
 		// a day claimed is not claimed again, nor the next one before its time (LoginReward's CollectionTime)
-		Assert.Equal(5, Refusal(() => GameSendMsg.C2SGetLoginReward(id)));
-		Assert.Equal(5, Refusal(() => GameSendMsg.C2SGetLoginReward(id + 1)));
+		Assert.Equal(9005, Refusal(() => GameSendMsg.C2SGetLoginReward(id)));
+		Assert.Equal(9005, Refusal(() => GameSendMsg.C2SGetLoginReward(id + 1)));
 	}
 
 	[Fact]
@@ -186,8 +186,8 @@ public class ItemsJobsTests
 			Client.Pump(() => got != null);
 			Assert.NotEmpty(got);
 			got = null;
-			Assert.Equal(6, Refusal(() => GameSendMsg.C2S_USE_SERIAL("STANDIN", 1)));
-			Assert.Equal(6, Refusal(() => GameSendMsg.C2S_USE_SERIAL("NOSUCHCODE", 1)));
+			Assert.Equal(9006, Refusal(() => GameSendMsg.C2S_USE_SERIAL("STANDIN", 1)));
+			Assert.Equal(9006, Refusal(() => GameSendMsg.C2S_USE_SERIAL("NOSUCHCODE", 1)));
 		}
 		finally
 		{
@@ -241,7 +241,7 @@ public class ItemsJobsTests
 			const int coins = 20301;
 			int cost = int.Parse(ExlField_GameConfig.GetArg1((int)GameConfigType.LotteryCost).ToString());
 			Assert.True(game.ClientRoleInfo.chip < cost);
-			Assert.Equal(3, Refusal(() => GameSendMsg.C2SWish(1, 0.5f)));
+			Assert.Equal(9003, Refusal(() => GameSendMsg.C2SWish(1, 0.5f)));
 			GameSendMsg.C2SItemBuyAndUse(coins, 0);
 			Client.Pump(() => game.ClientRoleInfo.chip >= cost);
 			long chip = game.ClientRoleInfo.chip;
@@ -266,8 +266,8 @@ public class ItemsJobsTests
 		Client.LogIn();
 		Client.Pump(() => Game.QuestMgr.EmpireQuestFinished.Exists(q => q.id == reportIn));
 		Collect(reportIn);
-		Assert.Equal(5, Refusal(() => GameSendMsg.C2SDeliverMission(1, reportIn)));
-		Assert.Equal(5, Refusal(() => GameSendMsg.C2SDeliverMission(1, shipyard)));
+		Assert.Equal(9005, Refusal(() => GameSendMsg.C2SDeliverMission(1, reportIn)));
+		Assert.Equal(9005, Refusal(() => GameSendMsg.C2SDeliverMission(1, shipyard)));
 
 		// the shipyard raised for gold (SendC2SUpgrade's request, without its camera move to the land)
 		C2SUpgrade upgrade = new C2SUpgrade();
@@ -276,7 +276,7 @@ public class ItemsJobsTests
 		Game.ClientNetWork.SendNetMessage<C2SUpgrade>(C2S_ActionEnumEnum.C2S_UPGRADE, upgrade);
 		Client.Pump(() => Game.QuestMgr.EmpireQuestFinished.Exists(q => q.id == shipyard));
 		Collect(shipyard);
-		Assert.Equal(5, Refusal(() => GameSendMsg.C2SDeliverMission(1, reactor)));
+		Assert.Equal(9005, Refusal(() => GameSendMsg.C2SDeliverMission(1, reactor)));
 		Assert.DoesNotContain(Game.QuestMgr.EmpireQuestFinished, q => q.id == reactor);
 	}
 
@@ -365,7 +365,7 @@ public class ItemsJobsTests
 			Assert.Equal(3, changed.state);
 			Assert.DoesNotContain(Game.QuestMgr.dailyMissionList, m => m.id == mission.id);
 			S2CDailyMissionInfo vipMission = Game.QuestMgr.VIPMissionList.Find(m => m.state == 0);
-			Assert.Equal(5, Refusal(() => GameSendMsg.C2SDeliverMission(vipMission.type, vipMission.id)));
+			Assert.Equal(9005, Refusal(() => GameSendMsg.C2SDeliverMission(vipMission.type, vipMission.id)));
 		}
 		finally
 		{
@@ -411,8 +411,8 @@ public class ItemsJobsTests
 		Assert.Contains(Game.ActiveDailyMgr.BoxList, b => b.key == 1 && b.value == 1);
 		// the last chest wants more points than two missions give (PointsCorrespondingReward 3), and
 		// the first is not opened twice
-		Assert.Equal(5, Refusal(() => GameSendMsg.C2SActiveDailyBox(3)));
-		Assert.Equal(5, Refusal(() => GameSendMsg.C2SActiveDailyBox(1)));
+		Assert.Equal(9005, Refusal(() => GameSendMsg.C2SActiveDailyBox(3)));
+		Assert.Equal(9005, Refusal(() => GameSendMsg.C2SActiveDailyBox(1)));
 		// the chest's oil pack shows in the reward pop-up under the city's centre anchor
 		ItemMores popup = UnityEngine.GameObject.Find("UI Root/UICamera/WorldMainUIObj/AnchorCenterCity").GetComponentInChildren<ItemMores>();
 		Assert.Contains(popup.GetComponentsInChildren<ItemEffects>(), e => e.ItemReward.arg1 == 20001);
@@ -459,8 +459,8 @@ public class ItemsJobsTests
 		Assert.Contains(got.ranking, r => r.role_id == game.ClientRoleInfo.role_id && r.value == points);
 
 		// no event of the alliance (Object 3) runs, and no event 99 exists
-		Assert.Equal(7, Refusal(() => GameSendMsg.C2SEventInfo(3)));
-		Assert.Equal(7, Refusal(() => GameSendMsg.C2SEventRank(99)));
+		Assert.Equal(9007, Refusal(() => GameSendMsg.C2SEventInfo(3)));
+		Assert.Equal(9007, Refusal(() => GameSendMsg.C2SEventRank(99)));
 	}
 
 	/// <summary>As ActivityItem.ClickItem: the event's points, then its reward targets (EventData's row).</summary>
@@ -545,7 +545,7 @@ public class ItemsJobsTests
 		// 2000 points or more: VIPLimit's level 2 at least
 		Assert.True(game.ClientRoleInfo.vip_level >= 2);
 		// points not owned cannot be used
-		Assert.Equal(4, Refusal(() => GameSendMsg.C2SItemUSe(VipPoints, 1000)));
+		Assert.Equal(9004, Refusal(() => GameSendMsg.C2SItemUSe(VipPoints, 1000)));
 	}
 
 	/// <summary>The highest row of VIPLimit whose NeedPt the points reach (VIPUI reads the rows so).</summary>
@@ -569,8 +569,8 @@ public class ItemsJobsTests
 		// the steel plate of Item.tsv is not sold (IFSell 0)
 		const int NotSold = 30101;
 		long gold = 0;
-		Assert.Equal(4, Refusal(() => { gold = Game.Instance.ClientRoleInfo.gold; GameSendMsg.C2SItemBuy(NotSold); }));
-		Assert.Equal(4, Refusal(() => GameSendMsg.C2SItemBuyAndUse(NotSold, 0)));
+		Assert.Equal(9004, Refusal(() => { gold = Game.Instance.ClientRoleInfo.gold; GameSendMsg.C2SItemBuy(NotSold); }));
+		Assert.Equal(9004, Refusal(() => GameSendMsg.C2SItemBuyAndUse(NotSold, 0)));
 		Assert.Equal(gold, Game.Instance.ClientRoleInfo.gold);
 	}
 }

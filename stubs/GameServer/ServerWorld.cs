@@ -58,15 +58,15 @@ namespace GameServerStandIn
 		// the role that last got this server's address or entered the game
 		private ServerRole _lastRole;
 		private const int SilenceMs = 1000;
-		// S2C_ERROR_CODE ids of the refusals (MessageTotalMgr), each with its row in Assets/Resources/Data/Cue.tsv;
-		// -10100 is the client's own "not enough gold"
-		private const int ErrorNotAllowed = 1;
-		private const int ErrorNameTaken = 2;
-		private const int ErrorNotEnough = 3;
-		private const int ErrorItem = 4;
-		private const int ErrorClaim = 5;
-		private const int ErrorSerial = 6;
-		private const int ErrorNotFound = 7;
+		// S2C_ERROR_CODE ids of the refusals (MessageTotalMgr), each with its row in Assets/Resources/Data/Cue.tsv, apart
+		// from the client's own ids (MessagePushType 0-2, ...); -10100 is the client's own "not enough gold"
+		private const int ErrorNotAllowed = 9001;
+		private const int ErrorNameTaken = 9002;
+		private const int ErrorNotEnough = 9003;
+		private const int ErrorItem = 9004;
+		private const int ErrorClaim = 9005;
+		private const int ErrorSerial = 9006;
+		private const int ErrorNotFound = 9007;
 		private const int ErrorGold = -10100;
 
 		public ServerWorld(GameServer server)
