@@ -44,7 +44,7 @@ namespace GameServerStandIn
 			Boost,
 			Chip,
 			Chest,
-			// spent by the request that needs it (demolishing a building, moving the city)
+			// spent by the request that needs it (demolishing a building, moving the city, recalling, tracking, a march's speed-up)
 			Spent
 		}
 
@@ -58,7 +58,10 @@ namespace GameServerStandIn
 			{ 20301, ItemEffect.Chip },
 			{ 20401, ItemEffect.Chest },
 			{ 21901, ItemEffect.Spent },
-			{ 21902, ItemEffect.Spent }
+			{ 21902, ItemEffect.Spent },
+			{ 108, ItemEffect.Spent },
+			{ 150, ItemEffect.Spent },
+			{ 151, ItemEffect.Spent }
 		};
 
 		// the item the online gift, the gift codes and the daily missions hand out

@@ -1843,6 +1843,11 @@ namespace GameServerStandIn
 			}
 			wonder.Guards.Add(march);
 			Stay(c, march, MarchGarrison);
+			if (wonder.Id == GreatWonder && wonder.Guards[0] == march)
+			{
+				// the great wonder's new holder is the king (GetKingId)
+				CrownKing(role.RoleId);
+			}
 			if (wonder.Id != GreatWonder && c.Role == role)
 			{
 				// a landmark taken gives its rewards (MinWonder: item ids and counts, '|' lists)
