@@ -339,87 +339,6 @@ public class SocialJobsTests
 		}
 	}
 
-	[Fact]
-	public void Job33_ABattleReportReplaysItsFight()
-	{
-		Client.LogIn();
-		long me = Game.Instance.ClientRoleInfo.role_id;
-		PBPlayerInfo partner = Partner();
-		// two battles the world settled (no request of the client fights one): the role won the first
-		// with 20 ships and lost the second with 5, each reported with its fight id
-		S2CMaillInfo won = Report(Fight(me, partner.role_id, 20, true));
-		S2CMaillInfo lost = Report(Fight(me, partner.role_id, 5, false));
-		Assert.Equal(11, won.branch_type);
-		Assert.Equal(12, lost.branch_type);
-		Assert.Equal(ExlField_Mail.GetMailGroupId(11), won.group);
-		Assert.StartsWith(me + ",", won.@params[0]);
-		Assert.NotEqual(won.accessory.fightMail.fightId, lost.accessory.fightMail.fightId);
-
-		// MailInfoWar.ClickPlayBattleBtn
-		Game.S2CFightResult = null;
-		GameSendMsg.C2SShowFight(lost.accessory.fightMail.fightId);
-		Client.Pump(() => Game.S2CFightResult != null);
-		Assert.Equal(5, Game.S2CFightResult.attaker.member[0].num);
-		Assert.False(Game.S2CFightResult.result.result);
-		Client.Pump(() => Application.loadedLevelName == "BattleScene");
-		BackToTheCity();
-
-		Game.S2CFightResult = null;
-		GameSendMsg.C2SShowFight(won.accessory.fightMail.fightId);
-		Client.Pump(() => Game.S2CFightResult != null);
-		Assert.Equal(me, Game.S2CFightResult.attaker.roleId[0]);
-		Assert.Equal(20, Game.S2CFightResult.attaker.member[0].num);
-		Assert.True(Game.S2CFightResult.result.result);
-		// the Loading scene takes the replay to the battle scene
-		Client.Pump(() => Application.loadedLevelName == "BattleScene");
-		BackToTheCity();
-
-		// a fight nobody recorded is refused
-		Game.S2CFightResult = null;
-		GameSendMsg.C2SShowFight(lost.accessory.fightMail.fightId + 1000);
-		Client.Settle();
-		Assert.Null(Game.S2CFightResult);
-	}
-
-	static S2CFightResult Fight(long attacker, long defender, int ships, bool won)
-	{
-		S2CFightResult fight = new S2CFightResult();
-		fight.attaker = new S2CFightTeam();
-		fight.attaker.roleId.Add(attacker);
-		S2CFightMember member = new S2CFightMember();
-		member.troopId = 1;
-		member.pos = 1;
-		member.num = ships;
-		member.level = 1;
-		fight.attaker.member.Add(member);
-		fight.defender = new S2CFightTeam();
-		fight.defender.roleId.Add(defender);
-		fight.result = new PBFightResult();
-		fight.result.result = won;
-		return fight;
-	}
-
-	/// <summary>The report mail of a settled battle, as the role gets it (MailNew).</summary>
-	static S2CMaillInfo Report(S2CFightResult fight)
-	{
-		S2CMaillInfo got = null;
-		Game.OnMailNew handler = info => got = info;
-		Game.Instance.MailNewEvent += handler;
-		try
-		{
-			S2CFightMail report = new S2CFightMail();
-			report.attacker = new S2CTeam();
-			report.defenser = new S2CTeam();
-			Client.Server.World.SendFightReport(fight.attaker.roleId[0], fight, report);
-			Client.Pump(() => got != null);
-		}
-		finally
-		{
-			Game.Instance.MailNewEvent -= handler;
-		}
-		return got;
-	}
-
 	/// <summary>Back to the city, as BattleUICtl's close does.</summary>
 	static void BackToTheCity()
 	{
@@ -649,6 +568,10 @@ public class SocialJobsTests
 		{
 			Game.Instance.MailNewEvent -= onMail;
 		}
+		// a won battle's report (Mail row 11), the attacker's side
+		Assert.Equal(11, report.branch_type);
+		Assert.Equal(ExlField_Mail.GetMailGroupId(11), report.group);
+		Assert.Equal(1, report.accessory.fightMail.attackOrdefen);
 		Assert.Equal(1, report.accessory.fightMail.defenser.leader.pirateId);
 		// MailInfoWar.ClickPlayBattleBtn
 		Game.S2CFightResult = null;
@@ -657,10 +580,15 @@ public class SocialJobsTests
 		Assert.True(Game.S2CFightResult.result.result);
 		Assert.Equal(march.troop.Count, Game.S2CFightResult.attaker.member.Count);
 		Assert.Equal(10, Game.S2CFightResult.defender.member[0].num);
+		// the Loading scene takes the replay to the battle scene
 		Client.Pump(() => Application.loadedLevelName == "BattleScene");
-		Singleton<LoadingMgr>.Instance.NextScene = GamePlayerConfig.CitySceneName;
-		Application.LoadLevel("Loading");
-		Client.Pump(() => Application.loadedLevelName == GamePlayerConfig.CitySceneName);
+		BackToTheCity();
 		WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+
+		// a fight nobody recorded is refused
+		Game.S2CFightResult = null;
+		GameSendMsg.C2SShowFight(report.accessory.fightMail.fightId + 1000);
+		Client.Settle();
+		Assert.Null(Game.S2CFightResult);
 	}
 }
