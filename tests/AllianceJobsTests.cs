@@ -53,9 +53,9 @@ public class AllianceJobsTests
 	{
 		BeLeader();
 		PBAlliance open = FindInList("OPN");
-		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.C2SAllianceJoin(open.id)));
+		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.C2SAllianceJoin(open.id)));
 		LeaveAnyAlliance();
-		Assert.Equal(ErrorNameTaken, RefusalOf(() => GameSendMsg.C2SCreatAlliance(open.name, "DUP", "1")));
+		Assert.Equal(ErrorNameTaken, ItemsJobsTests.Refusal(() => GameSendMsg.C2SCreatAlliance(open.name, "DUP", "1")));
 		Assert.False(Game.AlliancesMgr.AllianceState);
 	}
 
@@ -123,7 +123,7 @@ public class AllianceJobsTests
 	public void Job39_DemotingAMemberBelowTheLowestRankIsRefused()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
-		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.C2SAllianceOperate(5, member.role_id, string.Empty, string.Empty, null, string.Empty, null)));
+		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.C2SAllianceOperate(5, member.role_id, string.Empty, string.Empty, null, string.Empty, null)));
 		Assert.Equal(1, Game.AlliancesMgr.GetRankByRoleID(member.role_id));
 	}
 
@@ -176,7 +176,7 @@ public class AllianceJobsTests
 		Assert.Equal(applicant.role_id, reply.be_opt_role_id);
 		Assert.True(Game.AlliancesMgr.isInMyAlliance(applicant.role_id));
 		// its application is gone: accepting it again is refused
-		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.C2SAllianceOperate(3, applicant.role_id, "1", string.Empty, null, applicant.role_name, null)));
+		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.C2SAllianceOperate(3, applicant.role_id, "1", string.Empty, null, applicant.role_name, null)));
 	}
 
 	[Fact]
@@ -246,7 +246,7 @@ public class AllianceJobsTests
 		}
 		Assert.Equal(color, Game.AlliancesMgr.AllianceInfo.color);
 		Assert.Equal(gold - price, Game.Instance.ClientRoleInfo.gold);
-		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.C2SAllianceOperate((int)OptType.ALLIANCE_OPT_MODIFY_COLOR, 0, "99", string.Empty, null, string.Empty, null)));
+		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.C2SAllianceOperate((int)OptType.ALLIANCE_OPT_MODIFY_COLOR, 0, "99", string.Empty, null, string.Empty, null)));
 		Assert.Equal(color, Game.AlliancesMgr.AllianceInfo.color);
 	}
 
@@ -307,7 +307,7 @@ public class AllianceJobsTests
 		Assert.Equal("1", reply.extend);
 		Assert.Equal(gift.index, reply.be_opt_role_id);
 		Assert.True(Game.AlliancesMgr.AllianceInfo.gift_exp > expBefore);
-		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.C2SAllianceOperate(120, gift.index, "1", "", null, gift.type.ToString())));
+		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.C2SAllianceOperate(120, gift.index, "1", "", null, gift.type.ToString())));
 	}
 
 	[Fact]
@@ -328,7 +328,7 @@ public class AllianceJobsTests
 		}
 		Assert.Equal("Fair winds", posted.message);
 		Assert.Equal(Game.Instance.ClientRoleInfo.city_name, posted.save_role_name);
-		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.AlliancePostComment("" + Game.AlliancesMgr.AllianceInfo.id, string.Empty)));
+		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.AlliancePostComment("" + Game.AlliancesMgr.AllianceInfo.id, string.Empty)));
 	}
 
 	[Fact]
@@ -391,7 +391,7 @@ public class AllianceJobsTests
 		// (the oil rigs make a little meanwhile: the amounts below are as sent, plus that)
 		long oil = Game.Instance.ClientRoleInfo.oil;
 		// more oil than the player has is refused and takes nothing
-		Assert.Equal(ErrorNotEnough, RefusalOf(() => SendToStronghold(tile, oil + 1000)));
+		Assert.Equal(ErrorNotEnough, ItemsJobsTests.Refusal(() => SendToStronghold(tile, oil + 1000)));
 		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil, oil + 20);
 
 		// AllianceTowerResOpt's send button: a CVPResOptTo march of 1000 oil to the stronghold
@@ -411,7 +411,7 @@ public class AllianceJobsTests
 		Assert.Equal(1000, Game.AlliancesMgr.SelfTowerResOptInfo.res[0].arg1);
 		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil - 1000, oil - 1000 + 20);
 		// one store a player: a second is refused
-		Assert.Equal(ErrorNotAllowed, RefusalOf(() => SendToStronghold(tile, 500)));
+		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => SendToStronghold(tile, 500)));
 		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil - 1000, oil - 1000 + 20);
 
 		// AllianceTowerUI's withdraw calls the store's march home: the store goes, the oil comes back
@@ -469,7 +469,7 @@ public class AllianceJobsTests
 		Assert.Equal(0, city.roleId);
 		// an ally is not expelled
 		long ally = Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id != MyRoleId).role_id;
-		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.KickOutFromAllianceTower(ally)));
+		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.KickOutFromAllianceTower(ally)));
 	}
 
 	/// <summary>A new alliance of the player's with a member, and its stronghold placed three tiles from the city.</summary>
@@ -560,7 +560,7 @@ public class AllianceJobsTests
 		}
 		Assert.True(time > 0);
 		PBAlliance closed = FindInList("CLS");
-		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.C2SMarketHelpTime(0, closed.role_id)));
+		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.C2SMarketHelpTime(0, closed.role_id)));
 	}
 
 	[Fact]
@@ -596,7 +596,7 @@ public class AllianceJobsTests
 			Game.Instance.S2CMaxRallyCountEvt -= onMax;
 		}
 		Assert.Equal(rally.rallyId, rallyId);
-		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.HallOfWallPlayerMaxRally(rally.rallyId + 1000)));
+		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.HallOfWallPlayerMaxRally(rally.rallyId + 1000)));
 
 		// RallyDefendInfo's join: a PVERallyJoin march with the chosen ships to the rally's origin
 		EnsureWorld();
@@ -649,7 +649,7 @@ public class AllianceJobsTests
 			Game.Instance.EmbassySendOneSuccess -= onHome;
 		}
 		Assert.Equal(reinforce.marchId, sentHome);
-		Assert.Equal(ErrorNotAllowed, RefusalOf(() => GameSendMsg.EmbassySendOneHome(reinforce.marchId)));
+		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.EmbassySendOneHome(reinforce.marchId)));
 
 		// WorldSupportArmyUI's send: a Reinforce march with the chosen ships to the ally's city,
 		// which the ally's room (WorldResInfo's ship help) then counts
@@ -671,40 +671,6 @@ public class AllianceJobsTests
 		}
 		Assert.Equal(member.role_id, room.roldId);
 		Assert.Single(room.curNum.entry);
-	}
-
-	/// <summary>
-	/// The id of the S2C_ERROR_CODE that answers what send asks, noted on its way to the dispatcher.
-	/// </summary>
-	private static int RefusalOf(System.Func<bool> send)
-	{
-		ErrorWatch watch = new ErrorWatch();
-		Game.ClientNetWork.SetGameProcessMsgHandle(watch);
-		try
-		{
-			send();
-			Client.Pump(() => watch.Id != 0);
-		}
-		finally
-		{
-			Game.ClientNetWork.SetGameProcessMsgHandle(new GameProcessMsg());
-		}
-		return watch.Id;
-	}
-
-	private class ErrorWatch : IGameProcess_bw
-	{
-		private readonly GameProcessMsg _dispatcher = new GameProcessMsg();
-		public int Id;
-
-		public void GameMessageProcess(MessageStruct msg)
-		{
-			if (msg.action == S2C_ActionEnumEnum.S2C_ERROR_CODE)
-			{
-				Id = ProtoBuf.Serializer.Deserialize<S2CMessage>(new System.IO.MemoryStream(msg.data)).msg_id;
-			}
-			_dispatcher.GameMessageProcess(msg);
-		}
 	}
 
 	/// <summary>The list's alliance with this tag (AllianceJoinUI's recommended list).</summary>

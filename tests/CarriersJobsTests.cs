@@ -78,28 +78,6 @@ public class CarriersJobsTests
 	/// </summary>
 	static string Refusal(System.Action send)
 	{
-		System.Func<GameObject> build = () =>
-		{
-			GameObject box = new GameObject("ErrorTipMild");
-			box.AddComponent<UIPanel>();
-			box.AddComponent<TweenScale>();
-			ErrorBox error = box.AddComponent<ErrorBox>();
-			error.ErrorLab = new GameObject("ErrorLab").AddComponent<UILabel>();
-			error.ErrorLab.transform.parent = box.transform;
-			error.BackPanel = new GameObject("BackPanel").AddComponent<UIPanel>();
-			error.BackPanel.transform.parent = box.transform;
-			return box;
-		};
-		StandIn.RegisterPrefab("Prefabs/TipBox/ErrorBox", build);
-		StandIn.RegisterPrefab("Prefabs/TipBox/ErrorTipMild", build);
-		// a box made before these prefabs were registered is a blank placeholder: gone, the next is built
-		foreach (GameObject blank in Object.FindObjectsOfType<GameObject>())
-		{
-			if ((blank.name.StartsWith("ErrorBox") || blank.name.StartsWith("ErrorTipMild")) && blank.GetComponent<ErrorBox>() == null)
-			{
-				Object.DestroyImmediate(blank);
-			}
-		}
 		foreach (ErrorBox shown in Object.FindObjectsOfType<ErrorBox>())
 		{
 			shown.ErrorLab.text = null;
