@@ -455,7 +455,7 @@ public class AccountJobsTests
 	}
 
 	[Fact]
-	public void ALanguageChoiceIsSavedSentToTheServerAndItsTextPackAskedFor()
+	public void ALanguageChoiceIsSavedSentToTheServerAndItsTextPackShown()
 	{
 		Client.LogIn();
 		Game game = Game.Instance;
@@ -465,13 +465,21 @@ public class AccountJobsTests
 		string dir = Game.CheckVersionMgr.LanguageDir;
 		GameObject item = new GameObject("SetItemValue_Language");
 		SetItemValue_Language language = item.AddComponent<SetItemValue_Language>();
+		// a label of a screen that shows Texts row 1555 and follows the language
+		GameObject text = new GameObject("AutoText");
+		text.SetActive(false);
+		UILabel label = text.AddComponent<UILabel>();
+		text.AddComponent<AutoText>().index = 1555;
+		text.SetActive(true);
+		Assert.Equal("Commander", label.text);
 		ErrorSpy errors = ErrorSpy.Start();
 		try
 		{
 			language.desc = item.AddComponent<UILabel>();
 			language.image = item.AddComponent<UITexture>();
-			// the language screen's entries, as LanguageUI makes them from the table's rows; a click chooses one
-			foreach (int id in new[] { 2, 3 })
+			// the language screen's entries, as LanguageUI makes them from the table's rows; a click chooses one,
+			// and the Update_GD loader fetches its text pack from the download address the server gave
+			foreach ((int id, string commander, string headquarters) in new[] { (3, "Kommandant", "Hauptquartier"), (1, "Commander", "Headquarters") })
 			{
 				ExlRow row = ExlDataMgr.Language.GetRowById(id);
 				language.Init(row);
@@ -480,10 +488,11 @@ public class AccountJobsTests
 				string chosen = row.GetRowField(ExlField_Language.SystemName).ToString();
 				Assert.Equal(chosen, PlayerPrefs.GetString("SystemLanguage"));
 				Assert.Equal(chosen, game.languageStr);
-				// the text pack the Update_GD loader asks for (no download address here: it says so and stops)
 				Assert.Equal(chosen.ToLower(), Game.CheckVersionMgr.LanguageDir);
 				Assert.NotNull(Loadddd.Instance);
-				UnityEngine.Object.DestroyImmediate(Loadddd.Instance.gameObject);
+				Client.Pump(() => Loadddd.Instance == null);
+				Assert.Equal(commander, label.text);
+				Assert.Equal(headquarters + " 3", ExlDataMgr.GetTranslation("{2} 3"));
 				// the settings menu's language entry (More row 16) then shows the chosen language's flag
 				GameObject entry = new GameObject("FunctionItem");
 				entry.SetActive(false);
@@ -492,7 +501,6 @@ public class AccountJobsTests
 				more.image = entry.AddComponent<UITexture>();
 				more.NumAll = new GameObject("NumAll");
 				more.Init(ExlDataMgr.More.GetRowById(16));
-				Assert.Equal("Language", more.desc.text);
 				Assert.Equal(row.GetRowField(ExlField_Language.IconRes).ToString().Split('/')[2], more.image.mainTexture.name);
 				UnityEngine.Object.DestroyImmediate(entry);
 			}
@@ -506,6 +514,7 @@ public class AccountJobsTests
 		{
 			errors.Stop();
 			UnityEngine.Object.DestroyImmediate(item);
+			UnityEngine.Object.DestroyImmediate(text);
 			PlayerPrefs.SetString("SystemLanguage", saved);
 			game.languageStr = current;
 			Game.CheckVersionMgr.LanguageDir = dir;

@@ -74,14 +74,15 @@ namespace GameServerStandIn
 			return rows;
 		}
 
-		private static string Find(string relative)
+		/// <summary>The file or folder at this path under the working folder or a folder above it, or null.</summary>
+		public static string Find(string relative)
 		{
 			foreach (string start in new string[] { Directory.GetCurrentDirectory(), AppContext.BaseDirectory })
 			{
 				for (DirectoryInfo dir = new DirectoryInfo(start); dir != null; dir = dir.Parent)
 				{
 					string path = Path.Combine(dir.FullName, relative);
-					if (File.Exists(path))
+					if (File.Exists(path) || Directory.Exists(path))
 					{
 						return path;
 					}

@@ -202,7 +202,37 @@ namespace GameServerStandIn
 
 		private void CheckVersion(ServerConnection c, PBString msg)
 		{
+			SendCdnVersion(c);
 			c.SendEmpty(S2C_ActionEnumEnum.S2C_CHECK_VERSION, null);
+		}
+
+		/// <summary>
+		/// Sent with the version check and with each login (a login after logging out follows no version check).
+		/// The CDN stand-in is the folder stubs/Cdn read from disk: its address, the version of the resources it holds
+		/// (this build's, as its GamePlayer config names it), and a language pack folder for each row of the Language
+		/// table (the packs built by tools/TableImporter).
+		/// </summary>
+		private void SendCdnVersion(ServerConnection c)
+		{
+			S2CCDNVersion cdn = new S2CCDNVersion();
+			string config = ServerTables.Find(Path.Combine("Assets", "Resources", "ClientConfig", "GamePlayer.txt"));
+			foreach (string line in config == null ? new string[0] : File.ReadAllLines(config))
+			{
+				if (line.StartsWith("ClientVersion="))
+				{
+					cdn.mustVersion = cdn.canVersion = line.Substring("ClientVersion=".Length).Trim();
+				}
+			}
+			string folder = ServerTables.Find(Path.Combine("stubs", "Cdn"));
+			cdn.windowsDir = cdn.androidDir = cdn.iosDir = folder == null ? "" : new Uri(Path.GetFullPath(folder) + "/").AbsoluteUri;
+			foreach (Dictionary<string, string> row in ServerTables.Rows("Language").Values)
+			{
+				S2CCDNLanguage language = new S2CCDNLanguage();
+				language.language = row["SystemName"];
+				language.dir = row["SystemName"].ToLower();
+				cdn.languages.Add(language);
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_CND_VERSION, cdn, "version " + cdn.canVersion + " at " + cdn.windowsDir);
 		}
 
 		private void Login(ServerConnection c, C2SLogin msg)
@@ -258,6 +288,7 @@ namespace GameServerStandIn
 				kv.value = role.RoleId;
 				reply.roles.Add(kv);
 			}
+			SendCdnVersion(c);
 			c.Send(S2C_ActionEnumEnum.S2C_LOGIN, reply, "user " + reply.user_id + " roles " + reply.roles.Count);
 		}
 

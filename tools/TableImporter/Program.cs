@@ -2,12 +2,15 @@
 // (row 1: column names as the table's ExlField_* class names them; row 2: the type of each column (int, long, float,
 // double, bool, string); then one line per row, column 0 the row's int id), builds the project's ExlData from it, has
 // ExlDataAsset.SetExlDataBytes serialize it, and writes <Table>.asset beside the source in the Unity YAML subset that
-// the Unity stand-in's Resources.Load reads ("  m_Script: ExlDataAsset", "  _bytes: <lowercase hex>").
+// the Unity stand-in's Resources.Load reads ("  m_Script: ExlDataAsset", "  _bytes: <lowercase hex>"); then the language
+// packs of the CDN stand-in (WritePacks).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.IO.Compression;
 using System.Reflection;
+using System.Security.Cryptography;
 using System.Text;
 
 public static class TableImporter
@@ -29,7 +32,56 @@ public static class TableImporter
 			WriteAsset(Path.Combine(dataDir, table + ".asset"), table, exl);
 			Console.WriteLine(table + ": " + exl.RowList.Length + " rows, " + exl.FieldNameList.Count + " columns");
 		}
+		WritePacks(dataDir);
 		return 0;
+	}
+
+	// The CDN stand-in stubs/Cdn: a text pack for each language of the Language table, in the folder that the language
+	// screen asks for (its SystemName in lowercase). textdata.ab holds Data/Texts and Data/Translation, built from the
+	// folder's own <Table>.tsv or, where it has none, from the game's own table; textdataMD5.ab names textdata.ab's MD5
+	// in the "file$md5" line that Loadddd reads. Both are bundles as the Unity stand-in reads them (zip archives).
+	private static void WritePacks(string dataDir)
+	{
+		string cdn = Path.GetFullPath(Path.Combine(dataDir, "..", "..", "..", "stubs", "Cdn"));
+		ExlData languages = ReadTable(Path.Combine(dataDir, "Language.tsv"));
+		foreach (ExlRow language in languages.RowList)
+		{
+			string dir = Path.Combine(cdn, language.FieldList[languages.FieldNameList["SystemName"]].ToString().ToLower());
+			Directory.CreateDirectory(dir);
+			List<KeyValuePair<string, byte[]>> tables = new List<KeyValuePair<string, byte[]>>();
+			foreach (string table in new[] { "Texts", "Translation" })
+			{
+				string source = Path.Combine(dir, table + ".tsv");
+				if (!File.Exists(source))
+				{
+					source = Path.Combine(dataDir, table + ".tsv");
+				}
+				tables.Add(new KeyValuePair<string, byte[]>("Data/" + table + ".asset", Encoding.UTF8.GetBytes(AssetText(table, ReadTable(source)))));
+			}
+			byte[] pack = Zip(tables);
+			File.WriteAllBytes(Path.Combine(dir, "textdata.ab"), pack);
+			string md5 = Convert.ToHexString(MD5.HashData(pack)).ToLowerInvariant();
+			File.WriteAllBytes(Path.Combine(dir, "textdataMD5.ab"), Zip(new List<KeyValuePair<string, byte[]>> { new KeyValuePair<string, byte[]>("textdataMD5.txt", Encoding.UTF8.GetBytes("textdata.ab$" + md5 + "\n")) }));
+			Console.WriteLine("language pack " + Path.GetFileName(dir) + ": " + md5);
+		}
+	}
+
+	private static byte[] Zip(List<KeyValuePair<string, byte[]>> entries)
+	{
+		MemoryStream stream = new MemoryStream();
+		using (ZipArchive zip = new ZipArchive(stream, ZipArchiveMode.Create, true))
+		{
+			foreach (KeyValuePair<string, byte[]> file in entries)
+			{
+				ZipArchiveEntry entry = zip.CreateEntry(file.Key);
+				entry.LastWriteTime = new DateTimeOffset(1980, 1, 1, 0, 0, 0, TimeSpan.Zero);
+				using (Stream s = entry.Open())
+				{
+					s.Write(file.Value, 0, file.Value.Length);
+				}
+			}
+		}
+		return stream.ToArray();
 	}
 
 	// Assets/Resources/Data in the working folder or the nearest folder above it.
@@ -131,6 +183,11 @@ public static class TableImporter
 
 	private static void WriteAsset(string file, string table, ExlData exl)
 	{
+		File.WriteAllText(file, AssetText(table, exl));
+	}
+
+	private static string AssetText(string table, ExlData exl)
+	{
 		ExlDataAsset asset = new ExlDataAsset();
 		asset.SetExlDataBytes(exl);
 		byte[] bytes = (byte[])typeof(ExlDataAsset).GetField("_bytes", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(asset);
@@ -142,6 +199,6 @@ public static class TableImporter
 		text.Append("  m_Name: ").Append(table).Append('\n');
 		text.Append("  m_Script: ExlDataAsset\n");
 		text.Append("  _bytes: ").Append(Convert.ToHexString(bytes).ToLowerInvariant()).Append('\n');
-		File.WriteAllText(file, text.ToString());
+		return text.ToString();
 	}
 }
