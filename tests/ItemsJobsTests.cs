@@ -303,24 +303,37 @@ public class ItemsJobsTests
 	}
 
 	[Fact]
-	public void ADailyMissionStartedFinishesAndIsCollectedFromItsList()
+	public void ADailyMissionRunsForItsTimeEndsOnItsOwnAndIsCollectedFromItsList()
 	{
 		Client.LogIn();
 		Game game = Game.Instance;
 		bool listed = false;
 		S2CDailyMissionInfo changed = null;
+		bool ended = false;
 		Game.OnS2CDailyMission list = info => listed = true;
 		Game.OnS2CDailyMissionResp resp = info => changed = info;
+		Game.OnQueueTimeFinish finish = t => ended |= t == QueueTimeType.QUEUE_QUESTDAILY;
 		game.DailyMissionEvt += list;
 		game.DailyMissionRespEvt += resp;
+		game.QueueTimeFinish += finish;
 		try
 		{
 			GameSendMsg.C2SDailyMissionRefresh(0, 0);
 			Client.Pump(() => listed);
 			S2CDailyMissionInfo mission = Game.QuestMgr.dailyMissionList.Find(m => m.state == 0);
+			System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
 			GameSendMsg.C2SDoDailyMission(mission.id, mission.type);
 			Client.Pump(() => changed != null);
-			Assert.Equal(2, Game.QuestMgr.dailyMissionList.Find(m => m.id == mission.id).state);
+			// it runs for its quality's time (QuestType), counted down in the daily quest queue that
+			// QuestItemMgr finds by the mission's id; not done, it is not collected
+			Assert.Equal(1, Game.QuestMgr.dailyMissionList.Find(m => m.id == mission.id).state);
+			Assert.Equal((int)ExlDataMgr.QuestType.GetField(mission.quality, "Time"), changed.time);
+			PBQueueTimeInfo queue = Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_QUESTDAILY);
+			Assert.Equal(mission.id.ToString(), queue.args.values[0]);
+			Assert.Equal(changed.time, queue.endTime - queue.beginTime);
+			Assert.Equal(9005, Refusal(() => GameSendMsg.C2SDeliverMission(mission.type, mission.id)));
+			Client.Pump(() => ended && Game.QuestMgr.dailyMissionList.Find(m => m.id == mission.id).state == 2);
+			Assert.True(watch.Elapsed.TotalSeconds >= changed.time - 1);
 			changed = null;
 			GameSendMsg.C2SDeliverMission(mission.type, mission.id);
 			Client.Pump(() => changed != null);
@@ -330,6 +343,7 @@ public class ItemsJobsTests
 		{
 			game.DailyMissionEvt -= list;
 			game.DailyMissionRespEvt -= resp;
+			game.QueueTimeFinish -= finish;
 		}
 	}
 
@@ -394,7 +408,7 @@ public class ItemsJobsTests
 			Client.Pump(() => listed);
 			S2CDailyMissionInfo mission = Game.QuestMgr.VIPMissionList.Find(m => m.state == 0);
 			GameSendMsg.C2SDoDailyMission(mission.id, mission.type);
-			Client.Pump(() => changed != null);
+			Client.Pump(() => changed != null && changed.state == 2);
 			changed = null;
 			GameSendMsg.C2SDeliverMission(mission.type, mission.id);
 			Client.Pump(() => changed != null);

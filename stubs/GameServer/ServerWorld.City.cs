@@ -559,6 +559,10 @@ namespace GameServerStandIn
 			{
 				FinishForgingQueue(c, queue);
 			}
+			else if (IsMissionQueue(queue.type))
+			{
+				MissionDone(c, queue);
+			}
 			else
 			{
 				FinishMilitaryQueue(c, queue);

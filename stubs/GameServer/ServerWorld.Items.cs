@@ -1,9 +1,10 @@
 // Stand-in for the game server: items and boosts, the free rewards (daily login, online gift, gift
-// codes), the wishing well, empire and daily quests with the daily-activity chests, timed events
-// and VIP. Prices, amounts, requirements and rewards come from the client's tables (Item, Chest,
-// LoginReward, WishingWell, GameConfig, EmpireQuest, LevelupReward, PointsCorrespondingReward,
-// BehaviorAndScore, Event, EventData, PtData, VIPLimit); what each item does, from the small
-// catalogue below.
+// codes), the wishing well, empire and daily quests with the daily-activity chests (a started daily
+// mission runs for its quality's Time in QuestType, in a time queue that ends it on its own), timed
+// events and VIP. Prices, amounts, requirements, times and rewards come from the client's tables
+// (Item, Chest, LoginReward, WishingWell, GameConfig, EmpireQuest, QuestType, LevelupReward,
+// PointsCorrespondingReward, BehaviorAndScore, Event, EventData, PtData, VIPLimit); what each item
+// does, from the small catalogue below.
 using System;
 using System.Collections.Generic;
 using net_pb;
@@ -71,6 +72,9 @@ namespace GameServerStandIn
 		private const int LotteryCost = 64;
 		private const int LotteryTenCost = 65;
 		private const int EmpireMission = 1;
+		// mission type -> the time queue a running mission counts down in (QuestItemMgr: 2 daily
+		// QUEUE_QUESTDAILY, 4 alliance QUEUE_ALLIANCE, 3 VIP QUEUE_VIP)
+		private static readonly Dictionary<int, int> MissionQueues = new Dictionary<int, int> { { 2, 13 }, { 4, 14 }, { 3, 15 } };
 		// EmpireQuestType of a quest that asks a building (Arg1: its type) at a level (Arg2)
 		private const int QuestBuild = 1002;
 		// gift codes the stand-in accepts
@@ -601,14 +605,14 @@ namespace GameServerStandIn
 				QuestsDone(c);
 				return;
 			}
-			// a mission not done is completed at once by an active VIP whose level's row of VIPLimit.tsv
+			// a mission not started is completed at once by an active VIP whose level's row of VIPLimit.tsv
 			// lets daily (type 2) or alliance (4) missions go without their time (QuestItemMgr's
-			// auto-complete), then collected
+			// auto-complete, not offered while it runs), then collected
 			S2CDailyMissionInfo mission = DailyMission(c.Role, msg.missionId);
 			PBRoleInfo role = c.Role.Info;
 			string noTime = mission == null ? null : mission.type == 2 ? "DailyQuestNoTime" : mission.type == 4 ? "AllianceQuestNoTime" : null;
 			bool autoComplete = noTime != null && role.vip_expire_time > NowSeconds() && ServerTables.Int("VIPLimit", role.vip_level, noTime) > 0;
-			if (mission == null || (mission.state != 2 && !autoComplete))
+			if (mission == null || (mission.state != 2 && (!autoComplete || mission.state != 0)))
 			{
 				Error(c, ErrorClaim, "mission " + msg.missionId + " not done");
 				return;
@@ -705,9 +709,27 @@ namespace GameServerStandIn
 					return;
 				}
 			}
-			// the stand-in's missions take no time: started, they are finished
-			mission.state = 2;
-			c.Send(S2C_ActionEnumEnum.S2C_DAILY_MISSION_RESP, mission, "mission " + mission.id + " done");
+			// it runs for its time in the time queue of its type (args: the mission, its QuestArg row,
+			// as QuestItemMgr and CommQueueTime read them), whose end finishes it (MissionDone)
+			mission.state = 1;
+			AddQueue(c, MissionQueues[mission.type], mission.time, mission.id.ToString(), mission.nameId.ToString());
+			c.Send(S2C_ActionEnumEnum.S2C_DAILY_MISSION_RESP, mission, "mission " + mission.id + " started for " + mission.time + " s");
+		}
+
+		private static bool IsMissionQueue(int type)
+		{
+			return MissionQueues.ContainsValue(type);
+		}
+
+		/// <summary>The end of a running mission's queue: the mission is done, ready to be collected.</summary>
+		private void MissionDone(ServerConnection c, PBQueueTimeInfo queue)
+		{
+			S2CDailyMissionInfo mission = DailyMission(c.Role, int.Parse(queue.args.values[0]));
+			if (mission != null && mission.state == 1)
+			{
+				mission.state = 2;
+				c.Send(S2C_ActionEnumEnum.S2C_DAILY_MISSION_RESP, mission, "mission " + mission.id + " done");
+			}
 		}
 
 		/// <summary>opt_type 0: the whole list (at reset), 1: a new list of one mission type</summary>
@@ -760,7 +782,7 @@ namespace GameServerStandIn
 			mission.state = 0;
 			mission.quality = 1;
 			mission.nameId = index;
-			mission.time = 600;
+			mission.time = ServerTables.Int("QuestType", mission.quality, "Time");
 			mission.rewards.Add(Reward(RewardItem, index));
 			return mission;
 		}
