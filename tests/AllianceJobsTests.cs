@@ -414,23 +414,64 @@ public class AllianceJobsTests
 		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => SendToStronghold(tile, 500)));
 		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil - 1000, oil - 1000 + 20);
 
-		// AllianceTowerUI's withdraw calls the store's march home: the store goes, the oil comes back
-		int removed = 0;
-		Game.OnAllianceTowerOptInfoRemove onRemove = id => removed = id;
-		Game.Instance.AllianceTowerResOptRemoveEvent += onRemove;
+		// AllianceTowerUI's withdraw calls the store's march home before its time: the store goes, the
+		// march brings the oil back
+		Assert.Equal(stored.marchId, StoreEnds(() => GameSendMsg.C2SMarchGoHome(stored.marchId)));
+		Assert.Equal(0, Game.AlliancesMgr.SelfTowerResOptInfo.marchId);
+		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil, oil + 20);
+	}
+
+	[Fact]
+	public void Job44_AStoreEndsOnItsOwnAtItsEndTimeAndItsMarchBringsItsResourcesHome()
+	{
+		PBPoint tile = NewAllianceWithStronghold();
+		long oil = Game.Instance.ClientRoleInfo.oil;
+		PBTowerStore stored = null;
+		Game.OnAllianceTowerOptInfo onStore = st => stored = st;
+		Game.Instance.AllianceTowerResOptEvent += onStore;
+		System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
 		try
 		{
-			GameSendMsg.C2SMarchGoHome(stored.marchId);
-			Client.Pump(() => removed != 0);
+			SendToStronghold(tile, 100);
+			Client.Pump(() => stored != null);
+		}
+		finally
+		{
+			Game.Instance.AllianceTowerResOptEvent -= onStore;
+		}
+		// kept for its load's time as AllianceTowerResOpt shows it (GameConfig 97: the load over Arg2),
+		// running (BuildInit) as AllianceTowerUI counts it down
+		Assert.Equal(100 / int.Parse(ExlField_GameConfig.GetArg2(97)), stored.endTime - stored.beginTime);
+		Assert.Equal((int)BuildResOptionType.BuildInit, Game.AlliancesMgr.SelfTowerResOptInfo.state);
+		Assert.Equal(stored.marchId, StoreEnds(() => { }));
+		Assert.True(watch.Elapsed.TotalSeconds >= stored.endTime - stored.beginTime - 1);
+		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil, oil + 20);
+	}
+
+	/// <summary>
+	/// Pumps until the player's store has ended (after what send sends) and its march, a retreat
+	/// (TowerResOptRetreat), is home; the store's march id.
+	/// </summary>
+	private static int StoreEnds(System.Action send)
+	{
+		int removed = 0;
+		bool home = false;
+		Game.OnAllianceTowerOptInfoRemove onRemove = id => removed = id;
+		Game.OnS2CPlayerMarchChange onMarch = m => home |= m.marchType == (int)WorldMarchType.TowerResOptRetreat && m.state == (int)MarchState.MILITARY_STATE_RETREAT_FINISH;
+		Game.Instance.AllianceTowerResOptRemoveEvent += onRemove;
+		Game.Instance.S2CPlayerMarchChangeEvt += onMarch;
+		try
+		{
+			send();
+			Client.Pump(() => removed != 0 && home);
 			Client.Settle();
 		}
 		finally
 		{
 			Game.Instance.AllianceTowerResOptRemoveEvent -= onRemove;
+			Game.Instance.S2CPlayerMarchChangeEvt -= onMarch;
 		}
-		Assert.Equal(stored.marchId, removed);
-		Assert.Equal(0, Game.AlliancesMgr.SelfTowerResOptInfo.marchId);
-		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil, oil + 20);
+		return removed;
 	}
 
 	[Fact]

@@ -1,11 +1,13 @@
 // Stand-in for the game server's alliance part: alliances, members and ranks, applications,
 // invitations and block lists, gifts and store, comment board and event log, the stronghold's
-// stores, the marketplace, the war hall's rallies and the embassy's reinforcements. Two alliances
+// stores (each kept for its load's time, GameConfig row 97, then carried home by its march), the
+// marketplace, the war hall's rallies and the embassy's reinforcements. Two alliances
 // led by partner roles (never connected) are there from the start: one open to all, one that takes
 // applications; a new alliance gets an application from a new partner role, and a new stronghold an idle
 // city of no alliance in its range to expel.
 using System;
 using System.Collections.Generic;
+using System.Threading;
 using net_pb;
 
 namespace GameServerStandIn
@@ -64,7 +66,7 @@ namespace GameServerStandIn
 		// alliance event ids of the log (the text is the client's)
 		private const int EventJoin = 1;
 		private const int EventLeave = 2;
-		// a rally of the war hall and a stronghold store last an hour
+		// a rally of the war hall lasts an hour
 		private const int ActivitySeconds = 3600;
 		// an opened gift holds this item (ServerWorld.Items' catalogue); the store sells any item for
 		// StorePrice loyalty, and helping an ally's stronghold store earns HelpLoyalty
@@ -76,6 +78,8 @@ namespace GameServerStandIn
 		private long _nextAllianceId = 1000;
 		private int _nextAllianceMarchId = 900000;
 		private int _nextPartner = 1;
+		// the timers that end the stores at their end times
+		private readonly List<Timer> _storeEnds = new List<Timer>();
 
 		partial void RegisterAlliance()
 		{
@@ -970,8 +974,9 @@ namespace GameServerStandIn
 					store.roleId = c.Role.RoleId;
 					store.roleName = c.Role.Info.city_name;
 					store.marchId = march.marchId;
+					store.state = (int)BuildResOptionType.BuildInit;
 					store.beginTime = AllianceNow();
-					store.endTime = AllianceNow() + ActivitySeconds;
+					store.endTime = AllianceNow() + StoreSeconds(StoreLoad(msg.res));
 					foreach (PBNeedResource res in msg.res)
 					{
 						PBReward reward = new PBReward();
@@ -980,38 +985,97 @@ namespace GameServerStandIn
 						store.res.Add(reward);
 					}
 					alliance.Stores.Add(store);
-					c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_TOWER_STORE, store, "store " + store.marchId + " of " + store.res.Count + " resources");
+					StoreEndsAt(c, alliance, store);
+					c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_TOWER_STORE, store, "store " + store.marchId + " of " + store.res.Count + " resources until " + store.endTime);
 					break;
 			}
 		}
 
 		/// <summary>
 		/// A march called home (ServerWorld.World's MarchGoHome): the role's store at the stronghold
-		/// (AllianceTowerUI's withdraw) is gone and its resources are the role's again.
+		/// (AllianceTowerUI's withdraw) ends before its time.
 		/// </summary>
 		private void AllianceMarchHome(ServerConnection c, PBMarchInfo march)
 		{
 			ServerAlliance alliance = c.Role.Alliance;
 			PBTowerStore store = alliance != null ? alliance.Stores.Find(s => s.marchId == march.marchId && s.roleId == c.Role.RoleId) : null;
-			if (store == null)
+			if (store != null)
 			{
-				return;
+				EndStore(alliance, store);
 			}
+		}
+
+		/// <summary>
+		/// The store ends on its own at its endTime, if it is still there by then: its march, if any,
+		/// comes home with its resources.
+		/// </summary>
+		private void StoreEndsAt(ServerConnection c, ServerAlliance alliance, PBTowerStore store)
+		{
+			Timer timer = null;
+			timer = new Timer(state =>
+			{
+				lock (_lock)
+				{
+					_storeEnds.Remove(timer);
+					timer.Dispose();
+					if (alliance.Stores.Contains(store))
+					{
+						PBMarchInfo march = EndStore(alliance, store);
+						if (march != null)
+						{
+							Run(c, "store " + store.marchId, () => Return(c, march, WayBack(_roles[march.roleId], march)));
+						}
+					}
+				}
+			}, null, Timeout.Infinite, Timeout.Infinite);
+			_storeEnds.Add(timer);
+			timer.Change(Math.Max(0, (store.endTime - AllianceNow()) * 1000), Timeout.Infinite);
+		}
+
+		/// <summary>
+		/// A store's end: it leaves the stronghold (the members are told), and its march, a retreat now
+		/// (AllianceTowerUI's TowerResOptRetreat), carries its resources; that march, if the owner has one.
+		/// </summary>
+		private PBMarchInfo EndStore(ServerAlliance alliance, PBTowerStore store)
+		{
 			alliance.Stores.Remove(store);
-			// what the march still carries is the store's
-			c.Role.MarchLoads[march.marchId].Clear();
-			List<PBNeedResource> back = new List<PBNeedResource>();
-			foreach (PBReward reward in store.res)
-			{
-				PBNeedResource res = new PBNeedResource();
-				res.resource_id = reward.type;
-				res.value = -reward.arg1;
-				back.Add(res);
-			}
-			TakeMarchRes(c, back);
 			PBInt removed = new PBInt();
 			removed.value = store.marchId;
-			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_REMOVE_TOWER_STORE, removed, "store " + store.marchId + " withdrawn");
+			foreach (ServerRole member in alliance.Members)
+			{
+				SocialSend(member, S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_REMOVE_TOWER_STORE, removed, "store " + store.marchId + " ended");
+			}
+			ServerRole owner = AllianceRoleById(store.roleId);
+			PBMarchInfo march;
+			if (owner == null || !owner.Marches.TryGetValue(store.marchId, out march))
+			{
+				return null;
+			}
+			Dictionary<int, long> load = owner.MarchLoads[march.marchId];
+			load.Clear();
+			foreach (PBReward reward in store.res)
+			{
+				load[reward.type] = reward.arg1;
+			}
+			march.marchType = (int)WorldMarchType.TowerResOptRetreat;
+			return march;
+		}
+
+		/// <summary>A store's load as AllianceTowerResOpt counts it: a uranium counts as its Rate 1000.</summary>
+		private static long StoreLoad(List<PBNeedResource> res)
+		{
+			long load = 0;
+			foreach (PBNeedResource r in res)
+			{
+				load += r.resource_id == (int)ResourceType.UARNIUM ? r.value * 1000L : r.value;
+			}
+			return load;
+		}
+
+		/// <summary>How long a store of this load is kept: the load over the rate of GameConfig row 97 (Arg2), as AllianceTowerResOpt shows it.</summary>
+		private static int StoreSeconds(long load)
+		{
+			return (int)(load / ServerTables.Int("GameConfig", 97, "Arg2"));
 		}
 
 		/// <summary>
@@ -1022,11 +1086,7 @@ namespace GameServerStandIn
 		private bool MayStore(ServerConnection c, List<PBNeedResource> res)
 		{
 			ServerAlliance alliance = c.Role.Alliance;
-			long load = 0;
-			foreach (PBNeedResource r in res)
-			{
-				load += r.resource_id == (int)ResourceType.UARNIUM ? r.value * 1000L : r.value;
-			}
+			long load = StoreLoad(res);
 			if (alliance.Info.towerPoint == null || alliance.Stores.Exists(s => s.roleId == c.Role.RoleId) || load <= 0 || load > ServerTables.Int("GameConfig", 97, "Arg1"))
 			{
 				AllianceRefuse(c, ErrorNotAllowed, "no stronghold, a store already there or a load of " + load);
@@ -1051,36 +1111,6 @@ namespace GameServerStandIn
 				}
 			}
 			return true;
-		}
-
-		/// <summary>
-		/// Takes the resources a march carries (ids 4 oil, 3 electricity, 2 uranium) from the role,
-		/// with the update of each (HasMarchRes first); negative amounts give them back.
-		/// </summary>
-		private void TakeMarchRes(ServerConnection c, List<PBNeedResource> res)
-		{
-			foreach (PBNeedResource r in res)
-			{
-				PBLongIntKeyValue update = new PBLongIntKeyValue();
-				if (r.resource_id == (int)ResourceType.OIL)
-				{
-					c.Role.Info.oil -= r.value;
-					update.key = c.Role.Info.oil;
-					c.Send(S2C_ActionEnumEnum.S2C_OIL_RESP, update, "oil " + update.key);
-				}
-				else if (r.resource_id == (int)ResourceType.COAL)
-				{
-					c.Role.Info.electric -= r.value;
-					update.key = c.Role.Info.electric;
-					c.Send(S2C_ActionEnumEnum.S2C_ELECTRIC_RESP, update, "electric " + update.key);
-				}
-				else if (r.resource_id == (int)ResourceType.UARNIUM)
-				{
-					c.Role.Info.uranium -= r.value;
-					update.key = c.Role.Info.uranium;
-					c.Send(S2C_ActionEnumEnum.S2C_URANIUM_RESP, update, "uranium " + update.key);
-				}
-			}
 		}
 
 		#endregion
@@ -1414,14 +1444,16 @@ namespace GameServerStandIn
 					store.roleId = partner.RoleId;
 					store.roleName = partner.Info.city_name;
 					store.marchId = ++_nextAllianceMarchId;
-					store.beginTime = AllianceNow();
-					store.endTime = AllianceNow() + ActivitySeconds;
+					store.state = (int)BuildResOptionType.BuildInit;
 					// 10000 oil (ResourceType.OIL)
 					PBReward oil = new PBReward();
 					oil.type = 4;
 					oil.arg1 = 10000;
 					store.res.Add(oil);
+					store.beginTime = AllianceNow();
+					store.endTime = AllianceNow() + StoreSeconds(oil.arg1);
 					alliance.Stores.Add(store);
+					StoreEndsAt(null, alliance, store);
 				}
 				foreach (ServerRole member in alliance.Members)
 				{

@@ -676,8 +676,14 @@ namespace GameServerStandIn
 					}
 					break;
 				case WorldMarchEnum.CVPResOptTo:
-					// its resources stay in the stronghold's store (ServerWorld.Alliance.cs)
-					role.MarchLoads[march.marchId].Clear();
+					// its resources stay in the stronghold's store (ServerWorld.Alliance.cs), and it with them
+					// until the store ends
+					if (role.Alliance != null && role.Alliance.Stores.Exists(s => s.marchId == march.marchId))
+					{
+						role.MarchLoads[march.marchId].Clear();
+						Stay(c, march, MarchStationed);
+						return;
+					}
 					break;
 				default:
 					if (wonder != null)
