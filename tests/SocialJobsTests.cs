@@ -11,6 +11,9 @@ using Xunit;
 /// </summary>
 public class SocialJobsTests
 {
+	// the fleet that takes the great wonder (the world tests send formations 1-11)
+	const int KingsFormation = 12;
+
 	/// <summary>The server's second role, found as ChatInvites finds a player (GetPlayerListInfo).</summary>
 	static PBPlayerInfo Partner()
 	{
@@ -512,6 +515,7 @@ public class SocialJobsTests
 		S2CTitles titles = null;
 		Game.OnSetTitleSuccess set = id => granted = id;
 		Game.OnGetTitleInfo get = info => titles = info;
+		PBMarchInfo march = null;
 		Game.Instance.SetTitleSuccess += set;
 		Game.Instance.GetTitleInfo += get;
 		try
@@ -521,10 +525,14 @@ public class SocialJobsTests
 			Client.Settle();
 			Assert.Equal(-1, granted);
 
-			// the role that takes the wonder is crowned and told its title
-			Client.Server.World.CrownKing(Game.Instance.ClientRoleInfo.role_id);
+			// the role whose fleet takes the great wonder is crowned and told its title: DockFormationInfo
+			// on the wonder's tile (InitSendArmy: a QIJI tile, the wonder's rally of no rally time) and OnMarchGo
+			WorldJobsTests.FillFormation(KingsFormation);
+			GameSendMsg.C2SMarch(WorldMarchEnum.QijiRally, World.QijiPositionUnit.x, World.QijiPositionUnit.y, 0, 0, KingsFormation, 0, null, 0);
 			Client.Pump(() => granted == (int)ProWorldTitle.KING);
 			Assert.Equal((int)ProWorldTitle.KING, Game.Instance.ClientRoleInfo.title);
+			march = Game.MyMarchListMgr.GetBattleMarchByMarchType((int)WorldMarchEnum.QijiRally);
+			Assert.Equal((int)MarchState.MILITARY_STATE_GARRISON, march.state);
 
 			// MiracleNameUI / RoleTitlePanelList: the king grants a title of the table
 			granted = -1;
@@ -541,6 +549,12 @@ public class SocialJobsTests
 		{
 			Game.Instance.SetTitleSuccess -= set;
 			Game.Instance.GetTitleInfo -= get;
+			// the fleet leaves the wonder empty again
+			if (march != null)
+			{
+				GameSendMsg.C2SMarchGoHome(march.marchId);
+				WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+			}
 		}
 		Assert.Equal((int)ProWorldTitle.KING, Game.Instance.ClientRoleInfo.title);
 		Assert.Contains(titles.titles, t => t.title == 101 && t.roleId == partner.role_id);

@@ -1676,12 +1676,9 @@ namespace GameServerStandIn
 		/// it, and with it the right to grant the others. The wonder war (ServerWorld.World.cs) calls
 		/// this when the wonder changes hands.
 		/// </summary>
-		public void CrownKing(long roleId)
+		private void CrownKing(long roleId)
 		{
-			lock (_lock)
-			{
-				GiveTitle(SocialRole(roleId), (int)ProWorldTitle.KING);
-			}
+			GiveTitle(SocialRole(roleId), (int)ProWorldTitle.KING);
 		}
 
 		/// <summary>
