@@ -446,6 +446,21 @@ public class AllianceJobsTests
 		Assert.Equal(stored.marchId, StoreEnds(() => { }));
 		Assert.True(watch.Elapsed.TotalSeconds >= stored.endTime - stored.beginTime - 1);
 		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil, oil + 20);
+
+		// a store of 1000 oil ends with the alliance the player disbands: its march brings the oil home too
+		stored = null;
+		Game.Instance.AllianceTowerResOptEvent += onStore;
+		try
+		{
+			SendToStronghold(tile, 1000);
+			Client.Pump(() => stored != null);
+		}
+		finally
+		{
+			Game.Instance.AllianceTowerResOptEvent -= onStore;
+		}
+		Assert.Equal(stored.marchId, StoreEnds(LeaveAnyAlliance));
+		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil, oil + 40);
 	}
 
 	/// <summary>

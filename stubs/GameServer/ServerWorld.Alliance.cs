@@ -1386,12 +1386,20 @@ namespace GameServerStandIn
 
 		private void RemoveMember(ServerAlliance alliance, ServerRole role, int eventId)
 		{
+			// its store ends, and the march that kept it comes home with the resources
+			foreach (PBTowerStore store in alliance.Stores.FindAll(s => s.roleId == role.RoleId))
+			{
+				PBMarchInfo march = EndStore(alliance, store);
+				if (march != null && role.SocialConnection != null)
+				{
+					Return(role.SocialConnection, march, WayBack(role, march));
+				}
+			}
 			alliance.Members.Remove(role);
 			alliance.Info.members.RemoveAll(m => m.role_id == role.RoleId);
 			alliance.Info.members_num = alliance.Members.Count;
 			alliance.Info.power -= MemberPower(role);
 			alliance.Rallies.RemoveAll(m => m.roleId == role.RoleId);
-			alliance.Stores.RemoveAll(s => s.roleId == role.RoleId);
 			foreach (ServerRole member in alliance.Members)
 			{
 				member.Reinforces.RemoveAll(m => m.roleId == role.RoleId);
