@@ -676,12 +676,12 @@ namespace GameServerStandIn
 					}
 					break;
 				case WorldMarchEnum.CVPResOptTo:
-					// its resources stay in the stronghold's store (ServerWorld.Alliance.cs), and it with them
-					// until the store ends
+					// its resources stay in the stronghold's store (ServerWorld.Alliance.cs), and it garrisons
+					// there with them until the store ends
 					if (role.Alliance != null && role.Alliance.Stores.Exists(s => s.marchId == march.marchId))
 					{
 						role.MarchLoads[march.marchId].Clear();
-						Stay(c, march, MarchStationed);
+						Stay(c, march, MarchGarrison);
 						return;
 					}
 					break;
