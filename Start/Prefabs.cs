@@ -39,6 +39,12 @@ namespace GameStart
 
 		public const string GuideFreshman = "Prefabs/FreshmanGuide/GuideFreshman";
 
+		public const string CityOutPlane = "Prefabs/CityPrefab/CityOutPlane";
+
+		public const string ResourceMgr = "Prefabs/ResourceMgr/ResourceMgr";
+
+		public const string QueueTimeCity = "Prefabs/QueueTimePrefab/QueueTimeCity";
+
 		public static void Register()
 		{
 			StandIn.RegisterPrefab(WorldMarchAni, BuildWorldMarchAni);
@@ -57,6 +63,9 @@ namespace GameStart
 			StandIn.RegisterPrefab(DJHuode, BuildDJHuode);
 			StandIn.RegisterPrefab(ItemEffects, BuildItemEffects);
 			StandIn.RegisterPrefab(GuideFreshman, BuildGuideFreshman);
+			StandIn.RegisterPrefab(CityOutPlane, BuildCityOutPlane);
+			StandIn.RegisterPrefab(ResourceMgr, BuildResourceMgr);
+			StandIn.RegisterPrefab(QueueTimeCity, BuildQueueTimeCity);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -414,6 +423,49 @@ namespace GameStart
 			item.ItemBtn = Build.Child<UIButton>(root, "ItemBtn");
 			item.ItemBtnBgSpr = Build.Child<UISprite>(root, "ItemBtnBgSpr");
 			return root;
+		}
+
+		// A ship or carrier of the fleet outside the city (CityOutSortMgr): CityOutControl and the collider its carriers
+		// are clicked by.
+		private static GameObject BuildCityOutPlane()
+		{
+			GameObject root = new GameObject("CityOutPlane");
+			root.AddComponent<BoxCollider>();
+			root.AddComponent<CityOutControl>();
+			return Build.Serialized(root);
+		}
+
+		// The holder of a city model's art (ResourceAddMgr.AddRes).
+		private static GameObject BuildResourceMgr()
+		{
+			GameObject root = new GameObject("ResourceMgr");
+			root.AddComponent<ResourceMgr>();
+			return Build.Serialized(root);
+		}
+
+		// One row of a city queue panel (CityTimeInfoControl): QueueTimeCity with the countdown of a running queue
+		// (CommQueueTime: name, time, bar and its button) and the idle slot's hint and button (CityFreeTime), both
+		// saved hidden until the row shows one.
+		private static GameObject BuildQueueTimeCity()
+		{
+			GameObject root = new GameObject("QueueTimeCity");
+			root.layer = Build.UILayer;
+			QueueTimeCity row = root.AddComponent<QueueTimeCity>();
+			row.commQueue = Build.Hidden(root, "commQueue").AddComponent<CommQueueTime>();
+			row.commQueue.queueSlider = Build.Child<UISlider>(row.commQueue.gameObject, "queueSlider");
+			row.commQueue.labName = Build.Child<UILabel>(row.commQueue.gameObject, "labName");
+			row.commQueue.timeLab = Build.Child<UILabel>(row.commQueue.gameObject, "timeLab");
+			row.commQueue.sliderForeg = Build.Child<UISprite>(row.commQueue.gameObject, "sliderForeg");
+			row.commQueue.sliderBack = Build.Child<UISprite>(row.commQueue.gameObject, "sliderBack");
+			row.commQueue.sliderThumb = Build.Child<UISprite>(row.commQueue.gameObject, "sliderThumb");
+			row.commQueue.timeListBtn = Build.Child<UIButton>(row.commQueue.gameObject, "timeListBtn");
+			row.commQueue.timeListBtnLab = Build.Child<UILabel>(row.commQueue.timeListBtn.gameObject, "timeListBtnLab");
+			row.commQueue.timeListBtnSpr = Build.Child<UISprite>(row.commQueue.timeListBtn.gameObject, "timeListBtnSpr");
+			row.cityFree = Build.Hidden(root, "cityFree").AddComponent<CityFreeTime>();
+			row.cityFree._BuildingText = Build.Child<UILabel>(row.cityFree.gameObject, "_BuildingText");
+			row.cityFree.BtnSpeed = Build.Child<UIButton>(row.cityFree.gameObject, "BtnSpeed");
+			row.cityFree._BtnLab = Build.Child<UILabel>(row.cityFree.BtnSpeed.gameObject, "_BtnLab");
+			return Build.Serialized(root);
 		}
 
 		// The text-pack loader a language choice instantiates (SetItemValue_Language): its Loadddd.

@@ -61,8 +61,8 @@ namespace GameStart
 		}
 
 		// The city: the world roots of WorldInit with the map's followers, the city cameras and drag area of
-		// CityMainBackgroupMgr, ScreenEffectCtrl, CityMainManager, and "UI Root/UICamera" with the main UI
-		// (WorldMainUIObj), UIMainMgr and UIGuideMgr.
+		// CityMainBackgroupMgr, ScreenEffectCtrl, CityMainManager, the fleet outside the city (CityOutSortMgr), and
+		// "UI Root/UICamera" with the main UI (WorldMainUIObj) and its time queues (QueueTimeUI), UIMainMgr and UIGuideMgr.
 		public static void BuildCity()
 		{
 			GameObject sceneRoot = new GameObject("Scene Root");
@@ -100,9 +100,17 @@ namespace GameStart
 			city.ScaleCameraView = Build.Child<UIDragScaleCameraView>(city.gameObject, "ScaleCameraView");
 			city.ScaleCameraView.target = background.transform;
 			Build.Serialized(city.gameObject);
+			// the fleet outside the city (CityOutSortMgr.Instance): the parents its ships and carriers are laid out under
+			CityOutSortMgr fleet = Build.Child<CityOutSortMgr>(sceneRoot, "CityOut");
+			fleet.BBShipParent = Build.Child(fleet.gameObject, "BBShipParent");
+			fleet.CCShipParent = Build.Child(fleet.gameObject, "CCShipParent");
+			fleet.DDShipParent = Build.Child(fleet.gameObject, "DDShipParent");
+			fleet.CVParent = Build.Child(fleet.gameObject, "CVParent");
+			Build.Serialized(fleet.gameObject);
 
 			GameObject camera = Build.UIRoot();
-			Build.Place(camera, Prefabs.WorldMainUIObj);
+			WorldUIMain main = Build.Place(camera, Prefabs.WorldMainUIObj).GetComponent<WorldUIMain>();
+			QueueTime(main.TopRightTimeQueueObj);
 			Build.Serialized(Build.Child<UIMainMgr>(camera, "UIMainMgr").gameObject);
 			// the tutorial's manager (UIGuideMgr.Instance) with its two boxes, closed
 			UIGuideMgr guide = Build.Child<UIGuideMgr>(camera, "UIGuideMgr");
@@ -111,6 +119,69 @@ namespace GameStart
 			Build.Serialized(guide.gameObject);
 			// the switcher between the city's and the world's panels (WorldUIMain.OnSceneChange)
 			Build.Child<WorldBattleManager>(sceneRoot, "WorldBattleManager");
+		}
+
+		// The city's time queues (QueueTimeUI.Instance) in the main UI's queue corner: the five queue buttons of CityTimeBt
+		// (building, research, equipment, task, march) with their bars, the sliding panel of each with the rows of
+		// CityTimeInfoControl, the tween that folds the buttons, and the detail panel, closed.
+		private static void QueueTime(GameObject parent)
+		{
+			QueueTimeUI queue = Build.Child<QueueTimeUI>(parent, "QueueTimeUI");
+			queue.Panel = Build.Child<UIPanel>(queue.gameObject, "Panel");
+			queue.Panel.gameObject.SetActive(false);
+
+			CityTimeBt buttons = Build.Child<CityTimeBt>(queue.gameObject, "CityTimeBT");
+			queue.CityTimeBT = buttons;
+			buttons.cityTimeBtn = new CityTimeBtn[5];
+			for (int i = 0; i < 5; i++)
+			{
+				// at rest where CityTimeBt.ResetBtPostion puts it (x 20, 80 apart), where a tap pops it out
+				CityTimeBtn button = Build.Child<CityTimeBtn>(buttons.gameObject, "Btn" + (i + 1));
+				button.transform.localPosition = new Vector3(20, -35 - 80 * i, 0);
+				button.gameObject.AddComponent<BoxCollider>();
+				button._Text = Build.Child<UILabel>(button.gameObject, "_Text");
+				button._LineSpr = Build.Child<UISlider>(button.gameObject, "_LineSpr");
+				button._UpPic = Build.Child<UISprite>(button.gameObject, "_UpPic");
+				button.FinishBgSp = Build.Child<UISprite>(button.gameObject, "FinishBgSp");
+				button.NormIcon = Build.Child<UISprite>(button.gameObject, "NormIcon");
+				button.ClickBtBg = Build.Child<UISprite>(button.gameObject, "ClickBtBg");
+				button.FinshLa = Build.Child<UILabel>(button.gameObject, "FinshLa");
+				buttons.cityTimeBtn[i] = button;
+			}
+
+			// the rows of the building, making, research and task queues, each in its panel; the fifth panel is the march's
+			CityTimeInfoControl rows = Build.Child<CityTimeInfoControl>(buttons.gameObject, "CityTimeInfoControl");
+			buttons.cityTimeInfoControl = rows;
+			rows.cityTimePan = new CityTimePan[5];
+			rows._Obj = new GameObject[4];
+			for (int i = 0; i < 5; i++)
+			{
+				CityTimePan pan = Build.Child<CityTimePan>(rows.gameObject, "CityTimePan" + (i + 1));
+				pan.gameObject.AddComponent<TweenPosition>().enabled = false;
+				rows.cityTimePan[i] = pan;
+				if (i < 4)
+				{
+					rows._Obj[i] = Build.Child<UITable>(pan.gameObject, "_Obj" + i).gameObject;
+				}
+			}
+			rows.cityTimePan[1]._Line4 = Build.Child<UISprite>(rows.cityTimePan[1].gameObject, "_Line4");
+
+			QueueTimeTween fold = Build.Child<QueueTimeTween>(queue.gameObject, "QueueTimeTween");
+			queue.queueTimeTween = fold;
+			fold.OpenCloseBtn = Build.Child(fold.gameObject, "OpenCloseBtn");
+			fold.StateSprZuo = Build.Child<UISprite>(fold.OpenCloseBtn, "StateSprZuo");
+			fold.StateSprYou = Build.Child<UISprite>(fold.OpenCloseBtn, "StateSprYou");
+			fold.BuildingPanel = rows.cityTimePan[0].gameObject;
+			fold.MakeShipPanel = rows.cityTimePan[1].gameObject;
+			fold.SciencePanel = rows.cityTimePan[2].gameObject;
+			fold.QuestsPanel = rows.cityTimePan[3].gameObject;
+			fold.MarchPanel = rows.cityTimePan[4].gameObject;
+			fold.RadioBtn = new GameObject[5];
+			for (int i = 0; i < 5; i++)
+			{
+				fold.RadioBtn[i] = buttons.cityTimeBtn[i].gameObject;
+			}
+			Build.Serialized(queue.gameObject);
 		}
 	}
 }

@@ -21,34 +21,9 @@ public class CarriersJobsTests
 	// EquipmentMake 501
 	const int Recipe = 501;
 
-	/// <summary>
-	/// The city scene's harbour: CVMgr lays out a new carrier there (CityOutSortMgr.InitCV) with the
-	/// city prefabs of a carrier model and its resource holder.
-	/// </summary>
-	static GameObject Harbor()
-	{
-		StandIn.RegisterPrefab("Prefabs/CityPrefab/CityOutPlane", () =>
-		{
-			GameObject plane = new GameObject("CityOutPlane");
-			plane.AddComponent<BoxCollider>();
-			plane.AddComponent<CityOutControl>();
-			return plane;
-		});
-		StandIn.RegisterPrefab("Prefabs/ResourceMgr/ResourceMgr", () =>
-		{
-			GameObject res = new GameObject("ResourceMgr");
-			res.AddComponent<ResourceMgr>();
-			return res;
-		});
-		GameObject harbor = new GameObject("CityOut");
-		harbor.AddComponent<CityOutSortMgr>().CVParent = harbor;
-		return harbor;
-	}
-
 	/// <summary>Sends a claim, purchase or exchange as CVResearchList does and returns the new carrier.</summary>
 	static S2CAirCraftCarrier NewCarrier(System.Action send, int infoId)
 	{
-		GameObject harbor = Harbor();
 		int count = Game.CVMgr.CVInfoList.Count;
 		int got = 0;
 		Game.OnS2CGetCV getCV = id => got = id;
@@ -62,7 +37,6 @@ public class CarriersJobsTests
 		finally
 		{
 			Game.Instance.S2CGetCVEvent -= getCV;
-			Object.DestroyImmediate(harbor);
 		}
 		return Game.CVMgr.CVInfoList.OrderBy(cv => cv.produceId).Last(cv => cv.infoId == infoId);
 	}

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using net_pb;
 using UnityEngine;
 using GameServerStandIn;
@@ -111,6 +112,7 @@ public class CitySceneTests
 			Client.Pump(() => queue != null);
 			int endTime = queue.endTime;
 			PBQueueTimeInfo started = queue;
+			QueueShowsInThePanel(started);
 			queue = null;
 			Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(1, started.type, started.index, SpeedUpItem, "0", 1));
 			Client.Pump(() => queue != null);
@@ -126,6 +128,74 @@ public class CitySceneTests
 		}
 		// its queue is gone (another test's building queue may still run)
 		Assert.DoesNotContain(Game.QueTimeMgr.QueueTimeList, q => q.type == (int)QueueTimeType.QUEUE_BUILDING && q.args.values[0] == ResearchAcademy.ToString());
+	}
+
+	/// <summary>
+	/// The building queue button of the city's time queues (CityTimeBt tag 1), tapped by a role without VIP (whose
+	/// free time would finish the queue instead): its panel slides in with the queue's row, its name and time left, and
+	/// the button counts the building queues running.
+	/// </summary>
+	static void QueueShowsInThePanel(PBQueueTimeInfo started)
+	{
+		QueueTimeUI ui = QueueTimeUI.Instance;
+		Assert.NotNull(ui);
+		PBRoleInfo role = Game.Instance.ClientRoleInfo;
+		long vip = role.vip_expire_time;
+		role.vip_expire_time = 0;
+		try
+		{
+			ui.CityTimeBT.ClickBtn("1");
+			Client.Pump(() => ui.isClick1);
+			Assert.True(ui.CityTimeBT.cityTimeInfoControl.cityTimePan[0].gameObject.activeSelf);
+			QueueTimeCity row = null;
+			foreach (QueueTimeCity slot in ui.CityTimeBT.cityTimeInfoControl._Obj[0].GetComponentsInChildren<QueueTimeCity>())
+			{
+				if (slot.TypeInfo.ToString() == started.args.values[3])
+				{
+					row = slot;
+				}
+			}
+			Assert.True(row.commQueue.gameObject.activeSelf);
+			Client.Pump(() => row.commQueue.timeLab.text != "");
+			int left = started.endTime - (int)(Game.GetServerTimeSeconds() / 1000);
+			Assert.Contains(row.commQueue.timeLab.text, new[] { left.ToSmartTimeFormatString(), (left + 1).ToSmartTimeFormatString() });
+			Assert.Equal(ExlField_SlotsType.GetSlotsShowType(started.type), row.commQueue.labName.text);
+			int running = Game.QueTimeMgr.QueueTimeList.FindAll(q => q.type == (int)QueueTimeType.QUEUE_BUILDING).Count;
+			Assert.Equal(running + "/2", ui.CityTimeBT.cityTimeBtn[0]._Text.text);
+			Assert.True(ui.CityTimeBT.cityTimeBtn[0].IsShow);
+			// a second tap folds it
+			ui.CityTimeBT.ClickBtn("1");
+			Assert.False(ui.isClick1);
+		}
+		finally
+		{
+			role.vip_expire_time = vip;
+		}
+	}
+
+	[Fact]
+	public void CityOutSortMgr_StartsAndLaysOutTheCitysBattleshipsStrongestFirst()
+	{
+		Client.LogIn();
+		CityOutSortMgr fleet = CityOutSortMgr.Instance;
+		Assert.NotNull(fleet);
+		// each class's 48 places laid out (GetNumRatio read the troop centre's level, 1 ship a place at level 1)
+		Assert.Equal(48, fleet.BBShipParent.transform.childCount);
+		Assert.Equal(48, fleet.CCShipParent.transform.childCount);
+		Assert.Equal(48, fleet.DDShipParent.transform.childCount);
+		// the battleships at home (the new city's 20 of ship 1), by rank from the strongest
+		List<int> ranks = new List<int>();
+		foreach (CityOutControl place in fleet.BBShipParent.GetComponentsInChildren<CityOutControl>(true))
+		{
+			if (place.ResID != 0)
+			{
+				ExlRow ship = ExlDataMgr.Ship.GetRowById(place.ResID);
+				Assert.Equal((int)ELIST_ShipType.BAT, (int)ship.GetRowField(ExlField_Ship.ShipType));
+				ranks.Add((int)ship.GetRowField(ExlField_Ship.ShipRank));
+			}
+		}
+		Assert.NotEmpty(ranks);
+		Assert.Equal(ranks.OrderByDescending(r => r), ranks);
 	}
 
 	[Fact]
