@@ -62,7 +62,8 @@ namespace GameStart
 
 		// The city: the world roots of WorldInit with the map's followers, the city cameras and drag area of
 		// CityMainBackgroupMgr, ScreenEffectCtrl, CityMainManager, the fleet outside the city (CityOutSortMgr), and
-		// "UI Root/UICamera" with the main UI (WorldMainUIObj) and its time queues (QueueTimeUI), UIMainMgr and UIGuideMgr.
+		// "UI Root/UICamera" with the main UI (WorldMainUIObj) with its time queues (QueueTimeUI) and login reward button (LoginRewardBtn),
+		// UIMainMgr and UIGuideMgr.
 		public static void BuildCity()
 		{
 			GameObject sceneRoot = new GameObject("Scene Root");
@@ -111,6 +112,7 @@ namespace GameStart
 			GameObject camera = Build.UIRoot();
 			WorldUIMain main = Build.Place(camera, Prefabs.WorldMainUIObj).GetComponent<WorldUIMain>();
 			QueueTime(main.TopRightTimeQueueObj);
+			LoginReward(main.TopCityUI);
 			Build.Serialized(Build.Child<UIMainMgr>(camera, "UIMainMgr").gameObject);
 			// the tutorial's manager (UIGuideMgr.Instance) with its two boxes, closed
 			UIGuideMgr guide = Build.Child<UIGuideMgr>(camera, "UIGuideMgr");
@@ -119,6 +121,25 @@ namespace GameStart
 			Build.Serialized(guide.gameObject);
 			// the switcher between the city's and the world's panels (WorldUIMain.OnSceneChange)
 			Build.Child<WorldBattleManager>(sceneRoot, "WorldBattleManager");
+		}
+
+		// The daily login reward's button of the city's top UI (LoginRewardBtn.Instance): its collider, the next reward's
+		// icon, marks and countdown, the effect of a reward to claim, the pulse of a plane and the weak guide's finger.
+		private static void LoginReward(GameObject parent)
+		{
+			GameObject root = Build.Hidden(parent, "LoginRewardBtn");
+			root.AddComponent<BoxCollider>();
+			LoginRewardBtn button = root.AddComponent<LoginRewardBtn>();
+			button.Ts = root.AddComponent<TweenScale>();
+			button.Effectobj = Build.Child(root, "Effectobj");
+			button.Timecountdown = Build.Child<UILabel>(root, "Timecountdown");
+			button.AirIcon = Build.Child<UITexture>(root, "AirIcon");
+			button.GoldEffect = Build.Child(root, "GoldEffect");
+			button.GoldEffectBg = Build.Child(root, "GoldEffectBg");
+			button.SevenDay = Build.Child(root, "SevenDay");
+			button.WeakGuideFinger = Build.Hidden(root, "WeakGuideFinger");
+			Build.Serialized(root);
+			root.SetActive(true);
 		}
 
 		// The city's time queues (QueueTimeUI.Instance) in the main UI's queue corner: the five queue buttons of CityTimeBt

@@ -452,7 +452,7 @@ public class CarriersJobsTests
 	/// A screen component on an inactive object, each of its unset public widget and object fields
 	/// given a child of its own (the prefab's parts).
 	/// </summary>
-	static T Screen<T>() where T : MonoBehaviour
+	internal static T Screen<T>() where T : MonoBehaviour
 	{
 		GameObject root = new GameObject(typeof(T).Name);
 		root.SetActive(false);

@@ -183,19 +183,109 @@ public class CitySceneTests
 		Assert.Equal(48, fleet.BBShipParent.transform.childCount);
 		Assert.Equal(48, fleet.CCShipParent.transform.childCount);
 		Assert.Equal(48, fleet.DDShipParent.transform.childCount);
-		// the battleships at home (the new city's 20 of ship 1), by rank from the strongest
-		List<int> ranks = new List<int>();
+		// laid out again as the shipyard does when ships are built: the battleships at home, by rank from the strongest
+		fleet.InitShip((int)ELIST_ShipType.BAT);
+		List<int> shown = new List<int>();
 		foreach (CityOutControl place in fleet.BBShipParent.GetComponentsInChildren<CityOutControl>(true))
 		{
 			if (place.ResID != 0)
 			{
-				ExlRow ship = ExlDataMgr.Ship.GetRowById(place.ResID);
-				Assert.Equal((int)ELIST_ShipType.BAT, (int)ship.GetRowField(ExlField_Ship.ShipType));
-				ranks.Add((int)ship.GetRowField(ExlField_Ship.ShipRank));
+				shown.Add(place.ResID);
 			}
 		}
-		Assert.NotEmpty(ranks);
-		Assert.Equal(ranks.OrderByDescending(r => r), ranks);
+		List<int> home = new List<int>();
+		for (int rank = (int)ELIST_ShipRank.E; rank >= (int)ELIST_ShipRank.A; rank--)
+		{
+			int id = ExlField_Ship.GetIdByTypeRank((int)ELIST_ShipType.BAT, rank);
+			S2CTroopInfo reserve = Game.BarrackMgr.BarrackInfo.FindLast(t => t.id == id);
+			int count = (reserve != null ? reserve.count : 0) + Game.DockMgr.GetAllPrepare(id) + Game.DockMgr.GetAllWarShipFormationByID(id, false);
+			count -= Game.MyMarchListMgr.GetMarchShipNumById(id) + Game.HospitalMgr.WoundTroopInfo.FindAll(t => t.id == id).Sum(t => t.count);
+			home.AddRange(Enumerable.Repeat(id, Math.Max(0, count)));
+		}
+		Assert.Equal(home.Take(48), shown);
+	}
+
+	/// <summary>Runs a step while the server and the client hold the role as not yet having claimed a login reward.</summary>
+	static void AsANewPlayersLoginRewards(Action step)
+	{
+		System.Collections.IDictionary roles = (System.Collections.IDictionary)typeof(ServerWorld).GetField("_roles", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Client.Server.World);
+		ServerRole role = (ServerRole)roles[Game.Instance.ClientRoleInfo.role_id];
+		int claimed = role.LoginRewardId;
+		int begin = role.LoginRewardBegin;
+		S2CContinueRewardInfo info = new S2CContinueRewardInfo();
+		info.isUnlock = true;
+		role.LoginRewardId = 0;
+		role.LoginRewardBegin = 0;
+		Game.LoginRewardMgr.InitRewardTime(info);
+		try
+		{
+			step();
+		}
+		finally
+		{
+			role.LoginRewardId = claimed;
+			role.LoginRewardBegin = begin;
+			info.receiveId = claimed;
+			info.beginTime = begin;
+			Game.LoginRewardMgr.InitRewardTime(info);
+		}
+	}
+
+	[Fact]
+	public void Job22_TheLoginRewardButtonShowsTheDayToClaimAndItsWindowsClaimIsAnswered()
+	{
+		Client.LogIn();
+		StandIn.RegisterPrefab("Prefabs/LoginReward/LoginRewardUI", () => { GameObject ui = CarriersJobsTests.Screen<LoginRewardUI>().gameObject; ui.SetActive(true); return ui; });
+		StandIn.RegisterPrefab("Prefabs/LoginReward/LoginRewardItem", () =>
+		{
+			LoginRewardItem item = CarriersJobsTests.Screen<LoginRewardItem>();
+			item.ItemNumSpr = new UISprite[4];
+			for (int i = 0; i < 4; i++)
+			{
+				item.ItemNumSpr[i] = new GameObject("ItemNumSpr" + i).AddComponent<UISprite>();
+				item.ItemNumSpr[i].transform.parent = item.transform;
+			}
+			item.gameObject.SetActive(true);
+			return item.gameObject;
+		});
+		AsANewPlayersLoginRewards(() =>
+		{
+			// the button shows the first day's reward (an item: the days' sign) with the effect of a reward to claim
+			LoginRewardBtn button = LoginRewardBtn.Instance;
+			Assert.NotNull(button);
+			Assert.True(button.gameObject.activeInHierarchy);
+			Assert.True(button.Effectobj.activeSelf);
+			Assert.True(button.SevenDay.activeSelf);
+
+			// its tap opens the window with a row a day, the first to claim; the row's tap claims it
+			button.ClickLoginReward();
+			Client.Settle();
+			LoginRewardUI window = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<LoginRewardUI>();
+			LoginRewardItem[] days = window.table.GetComponentsInChildren<LoginRewardItem>();
+			Assert.Equal(ExlDataMgr.LoginReward.GetRowCount(), days.Length);
+			Assert.True(days[0].CanGetRewardSprs.activeSelf);
+			Assert.True(days[1].NoGetRewardSprs.activeSelf);
+			PBReward got = null;
+			Game.OnGetLoginRewardRespDelagate onGot = reward => got = reward;
+			Game.Instance.GetLoginRewardResp += onGot;
+			try
+			{
+				days[0].SendMessage("OnClick");
+				Client.Pump(() => got != null);
+			}
+			finally
+			{
+				Game.Instance.GetLoginRewardResp -= onGot;
+			}
+			Assert.Equal(1, Game.LoginRewardMgr.LastRewardDay);
+			Assert.Equal((int)ExlDataMgr.LoginReward.GetRowById(1).GetRowField(ExlField_LoginReward.ItemId), got.arg1);
+			// the day claimed, the button counts down to the next one
+			Assert.True(days[0].GotRewardSprs.activeSelf);
+			Assert.False(button.Effectobj.activeSelf);
+			Assert.True(button.Timecountdown.gameObject.activeSelf);
+			window.Close();
+			Client.Settle();
+		});
 	}
 
 	[Fact]
