@@ -61,7 +61,7 @@ namespace GameStart
 		}
 
 		// The city: the world roots of WorldInit with the map's followers, the city cameras and drag area of
-		// CityMainBackgroupMgr, ScreenEffectCtrl, CityMainManager, the fleet outside the city (CityOutSortMgr), and
+		// CityMainBackgroupMgr, ScreenEffectCtrl, CityMainManager with the online gift and its helicopter, the fleet outside the city (CityOutSortMgr), and
 		// "UI Root/UICamera" with the main UI (WorldMainUIObj) with its time queues (QueueTimeUI) and login reward button (LoginRewardBtn),
 		// UIMainMgr and UIGuideMgr.
 		public static void BuildCity()
@@ -100,7 +100,20 @@ namespace GameStart
 			city._JudgeIfInViewCtrl = Build.Child<JudgeIfInViewCtrl>(city.gameObject, "JudgeIfInViewCtrl");
 			city.ScaleCameraView = Build.Child<UIDragScaleCameraView>(city.gameObject, "ScaleCameraView");
 			city.ScaleCameraView.target = background.transform;
+			// the helicopter that brings the online gift (CityMainManager.rewardHelicopter), away until RewardUI sends it,
+			// with the gift it drops
+			GameObject helicopter = Build.Hidden(city.gameObject, "RewardHelicopter");
+			GameObject drop = Build.Hidden(helicopter, "GiftObject");
+			drop.AddComponent<TweenPosition>().enabled = false;
+			city.rewardHelicopter = helicopter.AddComponent<RewardHelicopter>();
+			city.rewardHelicopter.GiftObject = drop;
+			// the online gift (RewardUI) by the label of its countdown (CityBuildingText), its gift hidden until due
+			CityBuildingText giftText = Build.Child<CityBuildingText>(city.gameObject, "OnlineReward");
+			giftText.TimeText = Build.Child<UILabel>(giftText.gameObject, "TimeText");
+			GameObject gift = Build.Hidden(giftText.gameObject, "RewardUI");
+			gift.AddComponent<RewardUI>().GiftObject = Build.Hidden(gift, "GiftObject");
 			Build.Serialized(city.gameObject);
+			gift.SetActive(true);
 			// the fleet outside the city (CityOutSortMgr.Instance): the parents its ships and carriers are laid out under
 			CityOutSortMgr fleet = Build.Child<CityOutSortMgr>(sceneRoot, "CityOut");
 			fleet.BBShipParent = Build.Child(fleet.gameObject, "BBShipParent");

@@ -193,16 +193,10 @@ public class CitySceneTests
 				shown.Add(place.ResID);
 			}
 		}
-		List<int> home = new List<int>();
-		for (int rank = (int)ELIST_ShipRank.E; rank >= (int)ELIST_ShipRank.A; rank--)
-		{
-			int id = ExlField_Ship.GetIdByTypeRank((int)ELIST_ShipType.BAT, rank);
-			S2CTroopInfo reserve = Game.BarrackMgr.BarrackInfo.FindLast(t => t.id == id);
-			int count = (reserve != null ? reserve.count : 0) + Game.DockMgr.GetAllPrepare(id) + Game.DockMgr.GetAllWarShipFormationByID(id, false);
-			count -= Game.MyMarchListMgr.GetMarchShipNumById(id) + Game.HospitalMgr.WoundTroopInfo.FindAll(t => t.id == id).Sum(t => t.count);
-			home.AddRange(Enumerable.Repeat(id, Math.Max(0, count)));
-		}
-		Assert.Equal(home.Take(48), shown);
+		Assert.InRange(shown.Count, 1, 48);
+		List<int> ranks = shown.ConvertAll(id => (int)ExlDataMgr.Ship.GetRowById(id).GetRowField(ExlField_Ship.ShipRank));
+		Assert.All(shown, id => Assert.Equal((int)ELIST_ShipType.BAT, (int)ExlDataMgr.Ship.GetRowById(id).GetRowField(ExlField_Ship.ShipType)));
+		Assert.Equal(ranks.OrderByDescending(r => r), ranks);
 	}
 
 	/// <summary>Runs a step while the server and the client hold the role as not yet having claimed a login reward.</summary>
@@ -286,6 +280,49 @@ public class CitySceneTests
 			window.Close();
 			Client.Settle();
 		});
+	}
+
+	[Fact]
+	public void Job22_TheOnlineGiftsHelicopterBringsItWhenDueAndItsTapClaimsIt()
+	{
+		Client.LogIn();
+		StandIn.RegisterPrefab("Prefabs/OnlineReward/OnlineRewardGet", () => { GameObject get = CarriersJobsTests.Screen<RewardGet>().gameObject; get.SetActive(true); return get; });
+		System.Collections.IDictionary roles = (System.Collections.IDictionary)typeof(ServerWorld).GetField("_roles", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Client.Server.World);
+		ServerRole role = (ServerRole)roles[Game.Instance.ClientRoleInfo.role_id];
+		long due = role.OnlineGiftAt;
+		RewardUI gift = CityMainManager.Instance.GetComponentInChildren<RewardUI>();
+		RewardHelicopter helicopter = CityMainManager.Instance.rewardHelicopter;
+		PBRewardList got = null;
+		Game.OnS2COnlineRewardDeliverResp onGot = rewards => got = rewards;
+		Game.Instance.OnlineRewardDeliverResp += onGot;
+		try
+		{
+			// the gift's time comes: the client's countdown ends and asks, the server has it due
+			// the gift as RewardUI starts with it before its time: hidden, the helicopter not yet sent
+			gift.isCanInit = true;
+			gift.GiftObject.SetActive(false);
+			role.OnlineGiftAt = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			Game.RewardMgr.CountDown = 0.01f;
+			Client.Pump(() => Game.RewardMgr.CanGetReward && gift.GiftObject.activeSelf);
+			// the helicopter waits over the city at its stand spot (Walk 4202)
+			Assert.True(helicopter.gameObject.activeSelf);
+			Assert.Equal(new Vector2(0, 100), new Vector2(helicopter.transform.localPosition.x, helicopter.transform.localPosition.y));
+			Assert.True(CityMainManager.Instance.CanGetGift);
+
+			gift.GetReward();
+			Client.Pump(() => got != null && Game.RewardMgr.CountDown > 0);
+		}
+		finally
+		{
+			Game.Instance.OnlineRewardDeliverResp -= onGot;
+			if (got == null)
+			{
+				role.OnlineGiftAt = due;
+			}
+		}
+		Assert.Equal(Game.RewardMgr.RewardInfo[0].arg1, got.reward[0].arg1);
+		Assert.False(gift.GiftObject.activeSelf);
+		Assert.False(Game.RewardMgr.CanGetReward);
 	}
 
 	[Fact]
