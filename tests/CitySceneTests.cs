@@ -126,8 +126,9 @@ public class CitySceneTests
 			game.QueueTimeUpdate -= onQueue;
 			game.QueueTimeFinish -= onFinish;
 		}
-		// its queue is gone (another test's building queue may still run)
-		Assert.DoesNotContain(Game.QueTimeMgr.QueueTimeList, q => q.type == (int)QueueTimeType.QUEUE_BUILDING && q.args.values[0] == ResearchAcademy.ToString());
+		// its queue is gone once the server's delete is in (the client may have deleted its own copy first; another
+		// test's building queue may still run)
+		Client.Pump(() => !Game.QueTimeMgr.QueueTimeList.Exists(q => q.type == (int)QueueTimeType.QUEUE_BUILDING && q.args.values[0] == ResearchAcademy.ToString()));
 	}
 
 	/// <summary>
