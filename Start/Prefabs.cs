@@ -45,6 +45,14 @@ namespace GameStart
 
 		public const string QueueTimeCity = "Prefabs/QueueTimePrefab/QueueTimeCity";
 
+		public const string CityBuildingText = "Prefabs/CityPrefab/CityBuildingText";
+
+		public const string ComBuildingTimeList = "Prefabs/QueueTimePrefab/ComBuildingTimeList";
+
+		public const string CityBuildingPrefab = "Prefabs/CityPrefab/CityBuildingPrefab";
+
+		public const string CityOutCityPrefab = "Prefabs/CityPrefab/CityOutCityPrefab";
+
 		public static void Register()
 		{
 			StandIn.RegisterPrefab(WorldMarchAni, BuildWorldMarchAni);
@@ -66,6 +74,10 @@ namespace GameStart
 			StandIn.RegisterPrefab(CityOutPlane, BuildCityOutPlane);
 			StandIn.RegisterPrefab(ResourceMgr, BuildResourceMgr);
 			StandIn.RegisterPrefab(QueueTimeCity, BuildQueueTimeCity);
+			StandIn.RegisterPrefab(CityBuildingText, BuildCityBuildingText);
+			StandIn.RegisterPrefab(ComBuildingTimeList, BuildComBuildingTimeList);
+			StandIn.RegisterPrefab(CityBuildingPrefab, () => BuildingBody("CityBuildingPrefab"));
+			StandIn.RegisterPrefab(CityOutCityPrefab, () => BuildingBody("CityOutCityPrefab"));
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -465,6 +477,45 @@ namespace GameStart
 			row.cityFree._BuildingText = Build.Child<UILabel>(row.cityFree.gameObject, "_BuildingText");
 			row.cityFree.BtnSpeed = Build.Child<UIButton>(row.cityFree.gameObject, "BtnSpeed");
 			row.cityFree._BtnLab = Build.Child<UILabel>(row.cityFree.BtnSpeed.gameObject, "_BtnLab");
+			return Build.Serialized(root);
+		}
+
+		// The texts over a city building (CityBuildingMgr): level, name, time, the state button with its icon, the
+		// upgrade mark and the box.
+		private static GameObject BuildCityBuildingText()
+		{
+			GameObject root = new GameObject("CityBuildingText");
+			CityBuildingText text = root.AddComponent<CityBuildingText>();
+			text.LvText = Build.Child<UILabel>(root, "LvText");
+			text.NameText = Build.Child<UILabel>(root, "NameText");
+			text.TimeText = Build.Child<UILabel>(root, "TimeText");
+			text.BuildingStateBtn = Build.Hidden(root, "BuildingStateBtn");
+			text.BuildingStateBtn.AddComponent<BoxCollider>();
+			text.BuildingStateIcon = Build.Child<UISprite>(text.BuildingStateBtn, "BuildingStateIcon");
+			text.UpgradeObj = Build.Hidden(root, "UpgradeObj");
+			text.Box = Build.Hidden(root, "Box");
+			return Build.Serialized(root);
+		}
+
+		// The body of a city building, or of a building out of the city or an empty land (CityBuildingMgr): the collider
+		// it is tapped by and the message the tap sends to the building.
+		private static GameObject BuildingBody(string name)
+		{
+			GameObject root = new GameObject(name);
+			root.AddComponent<BoxCollider>();
+			root.AddComponent<UIButtonMessage>();
+			return Build.Serialized(root);
+		}
+
+		// The time bar over a building with a running queue (CityBuildingMgr): its bar, time and icons.
+		private static GameObject BuildComBuildingTimeList()
+		{
+			GameObject root = new GameObject("ComBuildingTimeList");
+			ComBuildingTimeList time = root.AddComponent<ComBuildingTimeList>();
+			time.queueSlider = Build.Child<UISlider>(root, "queueSlider");
+			time.timeLab = Build.Child<UILabel>(root, "timeLab");
+			time.ItemIcon = Build.Child<UISprite>(root, "ItemIcon");
+			time.TitleIcon = Build.Child<UISprite>(root, "TitleIcon");
 			return Build.Serialized(root);
 		}
 

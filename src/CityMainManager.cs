@@ -32,11 +32,6 @@ public class CityMainManager : MonoBehaviour
 		Instance = this;
 	}
 
-	void OnDestroy()
-	{
-		Instance = null;
-	}
-
 	void Start()
 	{
 		InitBuildings();

@@ -175,6 +175,23 @@ public class CitySceneTests
 	}
 
 	[Fact]
+	public void CityMainManager_HoldsTheBuildingOfEachLandAtItsPlace()
+	{
+		Client.LogIn();
+		foreach (S2CBuildingInfo info in Game.CityMgr.MainCityInfo.building_info)
+		{
+			CityBuildingMgr building;
+			Assert.True(CityMainManager.Instance.BuildingList.TryGetValue(info.id, out building));
+			Assert.Equal(info.type, building.Type);
+			ExlRow land = ExlDataMgr.CitySpace.GetRowById(info.id);
+			Assert.Equal((float)land.GetRowField(ExlField_CitySpace.CoordinateX), building.transform.localPosition.x);
+			Assert.Equal((float)land.GetRowField(ExlField_CitySpace.CoordinateY), building.transform.localPosition.y);
+		}
+		// the stronghold whose level the tips' rows are limited by (MessageTotalMgr)
+		Assert.Equal((int)BuildingType.Stronghold, CityMainManager.Instance.GetBuildingInfoByType(BuildingType.Stronghold).Type);
+	}
+
+	[Fact]
 	public void CityOutSortMgr_StartsAndLaysOutTheCitysBattleshipsStrongestFirst()
 	{
 		Client.LogIn();
