@@ -19,6 +19,10 @@ namespace GameStart
 
 		public const string GetResNumItem = "Prefabs/GetResourceEffect/GetResNumItem";
 
+		public const string GetResEffectControl = "Prefabs/GetResourceEffect/GetResEffectControl";
+
+		public const string GetResEffectItem = "Prefabs/GetResourceEffect/GetResEffectItem";
+
 		public const string TipBox = "Prefabs/TipBox/TipBox";
 
 		public const string ErrorBox = "Prefabs/TipBox/ErrorBox";
@@ -64,6 +68,8 @@ namespace GameStart
 			StandIn.RegisterPrefab(WorldMainUIObj, BuildWorldMainUIObj);
 			StandIn.RegisterPrefab(GetResourceNumEffect, BuildGetResourceNumEffect);
 			StandIn.RegisterPrefab(GetResNumItem, BuildGetResNumItem);
+			StandIn.RegisterPrefab(GetResEffectControl, BuildGetResEffectControl);
+			StandIn.RegisterPrefab(GetResEffectItem, BuildGetResEffectItem);
 			StandIn.RegisterPrefab(TipBox, BuildTipBox);
 			StandIn.RegisterPrefab(ErrorBox, BuildErrorBox);
 			StandIn.RegisterPrefab(ErrorTipMild, BuildErrorTipMild);
@@ -268,6 +274,31 @@ namespace GameStart
 			item.GoldDouboCount = Build.Child<UILabel>(item.GoldDouboObj, "GoldDouboCount");
 			item.TA = Stopped(root.AddComponent<TweenAlpha>());
 			item.TP = Stopped(root.AddComponent<TweenPosition>());
+			return Build.Serialized(root);
+		}
+
+		// One resource gain's flight of GetResourceNumEffect: GetResEffectControl with the anchors of the uranium, oil and
+		// electricity it flies to.
+		private static GameObject BuildGetResEffectControl()
+		{
+			GameObject root = new GameObject("GetResEffectControl");
+			GetResEffectControl control = root.AddComponent<GetResEffectControl>();
+			control.UraniumEffectAnchor = Build.Child(root, "UraniumEffectAnchor");
+			control.OilEffectAnchor = Build.Child(root, "OilEffectAnchor");
+			control.ElectEffectAnchor = Build.Child(root, "ElectEffectAnchor");
+			return Build.Serialized(root);
+		}
+
+		// One flying piece of a resource gain: GetResEffectItem with its move and scale tweens and its sprite animation.
+		private static GameObject BuildGetResEffectItem()
+		{
+			GameObject root = new GameObject("GetResEffectItem");
+			GetResEffectItem item = root.AddComponent<GetResEffectItem>();
+			item.TP = Stopped(root.AddComponent<TweenPosition>());
+			item.TS = Stopped(root.AddComponent<TweenScale>());
+			GameObject sprite = Build.Child(root, "spriteAnim");
+			sprite.AddComponent<UISprite>();
+			item.spriteAnim = sprite.AddComponent<UISpriteAnimation>();
 			return Build.Serialized(root);
 		}
 

@@ -61,9 +61,9 @@ namespace GameStart
 		}
 
 		// The city: the world roots of WorldInit with the map's followers, the city cameras and drag area of
-		// CityMainBackgroupMgr, ScreenEffectCtrl, CityMainManager with the online gift and its helicopter, the fleet outside the city (CityOutSortMgr), and
-		// "UI Root/UICamera" with the main UI (WorldMainUIObj) with its time queues (QueueTimeUI) and login reward button (LoginRewardBtn),
-		// UIMainMgr and UIGuideMgr.
+		// CityMainBackgroupMgr, ScreenEffectCtrl, CityMainManager with the buildings of the lands, the online gift and its
+		// helicopter, the fleet outside the city (CityOutSortMgr), and "UI Root/UICamera" with the main UI (WorldMainUIObj) with its time queues (QueueTimeUI), login reward button
+		// (LoginRewardBtn) and top bar (WorldTopCity), UIMainMgr and UIGuideMgr.
 		public static void BuildCity()
 		{
 			GameObject sceneRoot = new GameObject("Scene Root");
@@ -132,6 +132,7 @@ namespace GameStart
 			WorldUIMain main = Build.Place(camera, Prefabs.WorldMainUIObj).GetComponent<WorldUIMain>();
 			QueueTime(main.TopRightTimeQueueObj);
 			LoginReward(main.TopCityUI);
+			TopCity(main.TopCityUI);
 			Build.Serialized(Build.Child<UIMainMgr>(camera, "UIMainMgr").gameObject);
 			// the tutorial's manager (UIGuideMgr.Instance) with its two boxes, closed
 			UIGuideMgr guide = Build.Child<UIGuideMgr>(camera, "UIGuideMgr");
@@ -140,6 +141,37 @@ namespace GameStart
 			Build.Serialized(guide.gameObject);
 			// the switcher between the city's and the world's panels (WorldUIMain.OnSceneChange)
 			Build.Child<WorldBattleManager>(sceneRoot, "WorldBattleManager");
+		}
+
+		// The city's top bar (WorldTopCity.Instance): the commander's head, level, VIP and power with its change, and each
+		// resource's amount, change and the object its effects play under.
+		private static void TopCity(GameObject parent)
+		{
+			WorldTopCity top = Build.Child<WorldTopCity>(parent, "WorldTopCity");
+			top.MyHeadImg = Build.Child<UITexture>(top.gameObject, "MyHeadImg");
+			top.HeroLevel = Build.Child<UILabel>(top.gameObject, "HeroLevel");
+			top.HeroSkillEffect = Build.Hidden(top.gameObject, "HeroSkillEffect");
+			top.VipLevel = Build.Child<UISprite>(top.gameObject, "VipLevel");
+			top.VipTitle = Build.Child<UISprite>(top.gameObject, "VipTitle");
+			top.VipBg1 = Build.Child<UISprite>(top.gameObject, "VipBg1");
+			top.VipBg2 = Build.Child<UISprite>(top.gameObject, "VipBg2");
+			top.VIPEffect = Build.Hidden(top.gameObject, "VIPEffect");
+			top.PowerLab = Build.Child<UILabel>(top.gameObject, "PowerLab");
+			top.PowerUpdateLab = Build.Child<UILabel>(top.gameObject, "PowerUpdateLab");
+			top.PowerUpdateStateSpr = Build.Child<UISprite>(top.PowerUpdateLab.gameObject, "PowerUpdateStateSpr");
+			top.OilObj = Build.Child(top.gameObject, "OilObj");
+			top.MyOil = Build.Child<UILabel>(top.OilObj, "MyOil");
+			top.OilUpdateLab = Build.Child<UILabel>(top.OilObj, "OilUpdateLab");
+			top.OilUpdateStateSpr = Build.Child<UISprite>(top.OilObj, "OilUpdateStateSpr");
+			top.ElectricObj = Build.Child(top.gameObject, "ElectricObj");
+			top.MyElectric = Build.Child<UILabel>(top.ElectricObj, "MyElectric");
+			top.ElectricUpdateLab = Build.Child<UILabel>(top.ElectricObj, "ElectricUpdateLab");
+			top.ElectricUpdateStateSpr = Build.Child<UISprite>(top.ElectricObj, "ElectricUpdateStateSpr");
+			top.UraniumObj = Build.Child(top.gameObject, "UraniumObj");
+			top.MyUranium = Build.Child<UILabel>(top.UraniumObj, "MyUranium");
+			top.UraniumUpdateLab = Build.Child<UILabel>(top.UraniumObj, "UraniumUpdateLab");
+			top.UraniumUpdateStateSpr = Build.Child<UISprite>(top.UraniumObj, "UraniumUpdateStateSpr");
+			Build.Serialized(top.gameObject);
 		}
 
 		// The daily login reward's button of the city's top UI (LoginRewardBtn.Instance): its collider, the next reward's

@@ -192,6 +192,22 @@ public class CitySceneTests
 	}
 
 	[Fact]
+	public void Job5_TheCitysTopBarShowsTheResourcesTheServerSends()
+	{
+		Client.LogIn();
+		WorldTopCity top = WorldTopCity.Instance;
+		Assert.NotNull(top);
+		long oil = Game.LocalResMgr.GetLocalStone();
+		// the rigs' oil the server sends as it comes in (S2C_OIL_RESP)
+		Client.Pump(() => Game.LocalResMgr.GetLocalStone() != oil);
+		// the bar redraws the amounts each second
+		Client.Pump(() => top.MyOil.text == GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalStone())
+			&& top.MyElectric.text == GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalWood())
+			&& top.MyUranium.text == GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalSilver()));
+		Assert.Equal(Game.Instance.ClientRoleInfo.level.ToString(), top.HeroLevel.text);
+	}
+
+	[Fact]
 	public void CityOutSortMgr_StartsAndLaysOutTheCitysBattleshipsStrongestFirst()
 	{
 		Client.LogIn();
