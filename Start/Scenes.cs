@@ -62,8 +62,9 @@ namespace GameStart
 
 		// The city: the world roots of WorldInit with the map's followers, the city cameras and drag area of
 		// CityMainBackgroupMgr, ScreenEffectCtrl, CityMainManager with the buildings of the lands, the online gift and its
-		// helicopter, the fleet outside the city (CityOutSortMgr), and "UI Root/UICamera" with the main UI (WorldMainUIObj) with its time queues (QueueTimeUI), login reward button
-		// (LoginRewardBtn) and top bar (WorldTopCity), UIMainMgr and UIGuideMgr.
+		// helicopter, the fleet outside the city (CityOutSortMgr), and "UI Root/UICamera" with the main UI (WorldMainUIObj)
+		// with its time queues (QueueTimeUI), login reward button (LoginRewardBtn) and top bar (WorldTopCity), UIMainMgr
+		// and UIGuideMgr.
 		public static void BuildCity()
 		{
 			GameObject sceneRoot = new GameObject("Scene Root");
@@ -178,6 +179,7 @@ namespace GameStart
 		// icon, marks and countdown, the effect of a reward to claim, the pulse of a plane and the weak guide's finger.
 		private static void LoginReward(GameObject parent)
 		{
+			// held hidden until its references are set, which its Awake reads
 			GameObject root = Build.Hidden(parent, "LoginRewardBtn");
 			root.AddComponent<BoxCollider>();
 			LoginRewardBtn button = root.AddComponent<LoginRewardBtn>();
