@@ -19,6 +19,10 @@ namespace GameStart
 
 		public const string GetResNumItem = "Prefabs/GetResourceEffect/GetResNumItem";
 
+		public const string GetResEffectControl = "Prefabs/GetResourceEffect/GetResEffectControl";
+
+		public const string GetResEffectItem = "Prefabs/GetResourceEffect/GetResEffectItem";
+
 		public const string TipBox = "Prefabs/TipBox/TipBox";
 
 		public const string ErrorBox = "Prefabs/TipBox/ErrorBox";
@@ -39,6 +43,20 @@ namespace GameStart
 
 		public const string GuideFreshman = "Prefabs/FreshmanGuide/GuideFreshman";
 
+		public const string CityOutPlane = "Prefabs/CityPrefab/CityOutPlane";
+
+		public const string ResourceMgr = "Prefabs/ResourceMgr/ResourceMgr";
+
+		public const string QueueTimeCity = "Prefabs/QueueTimePrefab/QueueTimeCity";
+
+		public const string CityBuildingText = "Prefabs/CityPrefab/CityBuildingText";
+
+		public const string ComBuildingTimeList = "Prefabs/QueueTimePrefab/ComBuildingTimeList";
+
+		public const string CityBuildingPrefab = "Prefabs/CityPrefab/CityBuildingPrefab";
+
+		public const string CityOutCityPrefab = "Prefabs/CityPrefab/CityOutCityPrefab";
+
 		public static void Register()
 		{
 			StandIn.RegisterPrefab(WorldMarchAni, BuildWorldMarchAni);
@@ -50,6 +68,8 @@ namespace GameStart
 			StandIn.RegisterPrefab(WorldMainUIObj, BuildWorldMainUIObj);
 			StandIn.RegisterPrefab(GetResourceNumEffect, BuildGetResourceNumEffect);
 			StandIn.RegisterPrefab(GetResNumItem, BuildGetResNumItem);
+			StandIn.RegisterPrefab(GetResEffectControl, BuildGetResEffectControl);
+			StandIn.RegisterPrefab(GetResEffectItem, BuildGetResEffectItem);
 			StandIn.RegisterPrefab(TipBox, BuildTipBox);
 			StandIn.RegisterPrefab(ErrorBox, BuildErrorBox);
 			StandIn.RegisterPrefab(ErrorTipMild, BuildErrorTipMild);
@@ -57,6 +77,13 @@ namespace GameStart
 			StandIn.RegisterPrefab(DJHuode, BuildDJHuode);
 			StandIn.RegisterPrefab(ItemEffects, BuildItemEffects);
 			StandIn.RegisterPrefab(GuideFreshman, BuildGuideFreshman);
+			StandIn.RegisterPrefab(CityOutPlane, BuildCityOutPlane);
+			StandIn.RegisterPrefab(ResourceMgr, BuildResourceMgr);
+			StandIn.RegisterPrefab(QueueTimeCity, BuildQueueTimeCity);
+			StandIn.RegisterPrefab(CityBuildingText, BuildCityBuildingText);
+			StandIn.RegisterPrefab(ComBuildingTimeList, BuildComBuildingTimeList);
+			StandIn.RegisterPrefab(CityBuildingPrefab, () => BuildingBody("CityBuildingPrefab"));
+			StandIn.RegisterPrefab(CityOutCityPrefab, () => BuildingBody("CityOutCityPrefab"));
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -250,6 +277,31 @@ namespace GameStart
 			return Build.Serialized(root);
 		}
 
+		// One resource gain's flight of GetResourceNumEffect: GetResEffectControl with the anchors of the uranium, oil and
+		// electricity it flies to.
+		private static GameObject BuildGetResEffectControl()
+		{
+			GameObject root = new GameObject("GetResEffectControl");
+			GetResEffectControl control = root.AddComponent<GetResEffectControl>();
+			control.UraniumEffectAnchor = Build.Child(root, "UraniumEffectAnchor");
+			control.OilEffectAnchor = Build.Child(root, "OilEffectAnchor");
+			control.ElectEffectAnchor = Build.Child(root, "ElectEffectAnchor");
+			return Build.Serialized(root);
+		}
+
+		// One flying piece of a resource gain: GetResEffectItem with its move and scale tweens and its sprite animation.
+		private static GameObject BuildGetResEffectItem()
+		{
+			GameObject root = new GameObject("GetResEffectItem");
+			GetResEffectItem item = root.AddComponent<GetResEffectItem>();
+			item.TP = Stopped(root.AddComponent<TweenPosition>());
+			item.TS = Stopped(root.AddComponent<TweenScale>());
+			GameObject sprite = Build.Child(root, "spriteAnim");
+			sprite.AddComponent<UISprite>();
+			item.spriteAnim = sprite.AddComponent<UISpriteAnimation>();
+			return Build.Serialized(root);
+		}
+
 		// The prompt of UIMainMgr.OnTipBox_bw: a panel with TipsMgr (its text and background), the box tween that
 		// MakeBoxPretty switches and the UIFade that shows it.
 		private static GameObject BuildTipBox()
@@ -414,6 +466,88 @@ namespace GameStart
 			item.ItemBtn = Build.Child<UIButton>(root, "ItemBtn");
 			item.ItemBtnBgSpr = Build.Child<UISprite>(root, "ItemBtnBgSpr");
 			return root;
+		}
+
+		// A ship or carrier of the fleet outside the city (CityOutSortMgr): CityOutControl and the collider its carriers
+		// are clicked by.
+		private static GameObject BuildCityOutPlane()
+		{
+			GameObject root = new GameObject("CityOutPlane");
+			root.AddComponent<BoxCollider>();
+			root.AddComponent<CityOutControl>();
+			return Build.Serialized(root);
+		}
+
+		// The holder of a city model's art (ResourceAddMgr.AddRes).
+		private static GameObject BuildResourceMgr()
+		{
+			GameObject root = new GameObject("ResourceMgr");
+			root.AddComponent<ResourceMgr>();
+			return Build.Serialized(root);
+		}
+
+		// One row of a city queue panel (CityTimeInfoControl): QueueTimeCity with the countdown of a running queue
+		// (CommQueueTime: name, time, bar and its button) and the idle slot's hint and button (CityFreeTime), both
+		// saved hidden until the row shows one.
+		private static GameObject BuildQueueTimeCity()
+		{
+			GameObject root = new GameObject("QueueTimeCity");
+			root.layer = Build.UILayer;
+			QueueTimeCity row = root.AddComponent<QueueTimeCity>();
+			row.commQueue = Build.Hidden(root, "commQueue").AddComponent<CommQueueTime>();
+			row.commQueue.queueSlider = Build.Child<UISlider>(row.commQueue.gameObject, "queueSlider");
+			row.commQueue.labName = Build.Child<UILabel>(row.commQueue.gameObject, "labName");
+			row.commQueue.timeLab = Build.Child<UILabel>(row.commQueue.gameObject, "timeLab");
+			row.commQueue.sliderForeg = Build.Child<UISprite>(row.commQueue.gameObject, "sliderForeg");
+			row.commQueue.sliderBack = Build.Child<UISprite>(row.commQueue.gameObject, "sliderBack");
+			row.commQueue.sliderThumb = Build.Child<UISprite>(row.commQueue.gameObject, "sliderThumb");
+			row.commQueue.timeListBtn = Build.Child<UIButton>(row.commQueue.gameObject, "timeListBtn");
+			row.commQueue.timeListBtnLab = Build.Child<UILabel>(row.commQueue.timeListBtn.gameObject, "timeListBtnLab");
+			row.commQueue.timeListBtnSpr = Build.Child<UISprite>(row.commQueue.timeListBtn.gameObject, "timeListBtnSpr");
+			row.cityFree = Build.Hidden(root, "cityFree").AddComponent<CityFreeTime>();
+			row.cityFree._BuildingText = Build.Child<UILabel>(row.cityFree.gameObject, "_BuildingText");
+			row.cityFree.BtnSpeed = Build.Child<UIButton>(row.cityFree.gameObject, "BtnSpeed");
+			row.cityFree._BtnLab = Build.Child<UILabel>(row.cityFree.BtnSpeed.gameObject, "_BtnLab");
+			return Build.Serialized(root);
+		}
+
+		// The texts over a city building (CityBuildingMgr): level, name, time, the state button with its icon, the
+		// upgrade mark and the box.
+		private static GameObject BuildCityBuildingText()
+		{
+			GameObject root = new GameObject("CityBuildingText");
+			CityBuildingText text = root.AddComponent<CityBuildingText>();
+			text.LvText = Build.Child<UILabel>(root, "LvText");
+			text.NameText = Build.Child<UILabel>(root, "NameText");
+			text.TimeText = Build.Child<UILabel>(root, "TimeText");
+			text.BuildingStateBtn = Build.Hidden(root, "BuildingStateBtn");
+			text.BuildingStateBtn.AddComponent<BoxCollider>();
+			text.BuildingStateIcon = Build.Child<UISprite>(text.BuildingStateBtn, "BuildingStateIcon");
+			text.UpgradeObj = Build.Hidden(root, "UpgradeObj");
+			text.Box = Build.Hidden(root, "Box");
+			return Build.Serialized(root);
+		}
+
+		// The body of a city building, or of a building out of the city or an empty land (CityBuildingMgr): the collider
+		// it is tapped by and the message the tap sends to the building.
+		private static GameObject BuildingBody(string name)
+		{
+			GameObject root = new GameObject(name);
+			root.AddComponent<BoxCollider>();
+			root.AddComponent<UIButtonMessage>();
+			return Build.Serialized(root);
+		}
+
+		// The time bar over a building with a running queue (CityBuildingMgr): its bar, time and icons.
+		private static GameObject BuildComBuildingTimeList()
+		{
+			GameObject root = new GameObject("ComBuildingTimeList");
+			ComBuildingTimeList time = root.AddComponent<ComBuildingTimeList>();
+			time.queueSlider = Build.Child<UISlider>(root, "queueSlider");
+			time.timeLab = Build.Child<UILabel>(root, "timeLab");
+			time.ItemIcon = Build.Child<UISprite>(root, "ItemIcon");
+			time.TitleIcon = Build.Child<UISprite>(root, "TitleIcon");
+			return Build.Serialized(root);
 		}
 
 		// The text-pack loader a language choice instantiates (SetItemValue_Language): its Loadddd.

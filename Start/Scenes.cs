@@ -61,8 +61,10 @@ namespace GameStart
 		}
 
 		// The city: the world roots of WorldInit with the map's followers, the city cameras and drag area of
-		// CityMainBackgroupMgr, ScreenEffectCtrl, CityMainManager, and "UI Root/UICamera" with the main UI
-		// (WorldMainUIObj), UIMainMgr and UIGuideMgr.
+		// CityMainBackgroupMgr, ScreenEffectCtrl, CityMainManager with the buildings of the lands, the online gift and its
+		// helicopter, the fleet outside the city (CityOutSortMgr), and "UI Root/UICamera" with the main UI (WorldMainUIObj)
+		// with its time queues (QueueTimeUI), login reward button (LoginRewardBtn) and top bar (WorldTopCity), UIMainMgr
+		// and UIGuideMgr.
 		public static void BuildCity()
 		{
 			GameObject sceneRoot = new GameObject("Scene Root");
@@ -99,10 +101,39 @@ namespace GameStart
 			city._JudgeIfInViewCtrl = Build.Child<JudgeIfInViewCtrl>(city.gameObject, "JudgeIfInViewCtrl");
 			city.ScaleCameraView = Build.Child<UIDragScaleCameraView>(city.gameObject, "ScaleCameraView");
 			city.ScaleCameraView.target = background.transform;
+			// a building on each land of the city (CitySpace), that CityMainManager starts with the land's info
+			for (int i = 0; i < ExlDataMgr.CitySpace.GetRowCount(); i++)
+			{
+				int land = (int)ExlDataMgr.CitySpace.GetRowByIndex(i).GetRowField(ExlField_CitySpace.ID);
+				Build.Child<CityBuildingMgr>(city.gameObject, "Land" + land).ID = land;
+			}
+			// the helicopter that brings the online gift (CityMainManager.rewardHelicopter), away until RewardUI sends it,
+			// with the gift it drops
+			GameObject helicopter = Build.Hidden(city.gameObject, "RewardHelicopter");
+			GameObject drop = Build.Hidden(helicopter, "GiftObject");
+			drop.AddComponent<TweenPosition>().enabled = false;
+			city.rewardHelicopter = helicopter.AddComponent<RewardHelicopter>();
+			city.rewardHelicopter.GiftObject = drop;
+			// the online gift (RewardUI) by the label of its countdown (CityBuildingText), its gift hidden until due
+			CityBuildingText giftText = Build.Child<CityBuildingText>(city.gameObject, "OnlineReward");
+			giftText.TimeText = Build.Child<UILabel>(giftText.gameObject, "TimeText");
+			GameObject gift = Build.Hidden(giftText.gameObject, "RewardUI");
+			gift.AddComponent<RewardUI>().GiftObject = Build.Hidden(gift, "GiftObject");
 			Build.Serialized(city.gameObject);
+			gift.SetActive(true);
+			// the fleet outside the city (CityOutSortMgr.Instance): the parents its ships and carriers are laid out under
+			CityOutSortMgr fleet = Build.Child<CityOutSortMgr>(sceneRoot, "CityOut");
+			fleet.BBShipParent = Build.Child(fleet.gameObject, "BBShipParent");
+			fleet.CCShipParent = Build.Child(fleet.gameObject, "CCShipParent");
+			fleet.DDShipParent = Build.Child(fleet.gameObject, "DDShipParent");
+			fleet.CVParent = Build.Child(fleet.gameObject, "CVParent");
+			Build.Serialized(fleet.gameObject);
 
 			GameObject camera = Build.UIRoot();
-			Build.Place(camera, Prefabs.WorldMainUIObj);
+			WorldUIMain main = Build.Place(camera, Prefabs.WorldMainUIObj).GetComponent<WorldUIMain>();
+			QueueTime(main.TopRightTimeQueueObj);
+			LoginReward(main.TopCityUI);
+			TopCity(main.TopCityUI);
 			Build.Serialized(Build.Child<UIMainMgr>(camera, "UIMainMgr").gameObject);
 			// the tutorial's manager (UIGuideMgr.Instance) with its two boxes, closed
 			UIGuideMgr guide = Build.Child<UIGuideMgr>(camera, "UIGuideMgr");
@@ -111,6 +142,120 @@ namespace GameStart
 			Build.Serialized(guide.gameObject);
 			// the switcher between the city's and the world's panels (WorldUIMain.OnSceneChange)
 			Build.Child<WorldBattleManager>(sceneRoot, "WorldBattleManager");
+		}
+
+		// The city's top bar (WorldTopCity.Instance): the commander's head, level, VIP and power with its change, and each
+		// resource's amount, change and the object its effects play under.
+		private static void TopCity(GameObject parent)
+		{
+			WorldTopCity top = Build.Child<WorldTopCity>(parent, "WorldTopCity");
+			top.MyHeadImg = Build.Child<UITexture>(top.gameObject, "MyHeadImg");
+			top.HeroLevel = Build.Child<UILabel>(top.gameObject, "HeroLevel");
+			top.HeroSkillEffect = Build.Hidden(top.gameObject, "HeroSkillEffect");
+			top.VipLevel = Build.Child<UISprite>(top.gameObject, "VipLevel");
+			top.VipTitle = Build.Child<UISprite>(top.gameObject, "VipTitle");
+			top.VipBg1 = Build.Child<UISprite>(top.gameObject, "VipBg1");
+			top.VipBg2 = Build.Child<UISprite>(top.gameObject, "VipBg2");
+			top.VIPEffect = Build.Hidden(top.gameObject, "VIPEffect");
+			top.PowerLab = Build.Child<UILabel>(top.gameObject, "PowerLab");
+			top.PowerUpdateLab = Build.Child<UILabel>(top.gameObject, "PowerUpdateLab");
+			top.PowerUpdateStateSpr = Build.Child<UISprite>(top.PowerUpdateLab.gameObject, "PowerUpdateStateSpr");
+			top.OilObj = Build.Child(top.gameObject, "OilObj");
+			top.MyOil = Build.Child<UILabel>(top.OilObj, "MyOil");
+			top.OilUpdateLab = Build.Child<UILabel>(top.OilObj, "OilUpdateLab");
+			top.OilUpdateStateSpr = Build.Child<UISprite>(top.OilObj, "OilUpdateStateSpr");
+			top.ElectricObj = Build.Child(top.gameObject, "ElectricObj");
+			top.MyElectric = Build.Child<UILabel>(top.ElectricObj, "MyElectric");
+			top.ElectricUpdateLab = Build.Child<UILabel>(top.ElectricObj, "ElectricUpdateLab");
+			top.ElectricUpdateStateSpr = Build.Child<UISprite>(top.ElectricObj, "ElectricUpdateStateSpr");
+			top.UraniumObj = Build.Child(top.gameObject, "UraniumObj");
+			top.MyUranium = Build.Child<UILabel>(top.UraniumObj, "MyUranium");
+			top.UraniumUpdateLab = Build.Child<UILabel>(top.UraniumObj, "UraniumUpdateLab");
+			top.UraniumUpdateStateSpr = Build.Child<UISprite>(top.UraniumObj, "UraniumUpdateStateSpr");
+			Build.Serialized(top.gameObject);
+		}
+
+		// The daily login reward's button of the city's top UI (LoginRewardBtn.Instance): its collider, the next reward's
+		// icon, marks and countdown, the effect of a reward to claim, the pulse of a plane and the weak guide's finger.
+		private static void LoginReward(GameObject parent)
+		{
+			// held hidden until its references are set, which its Awake reads
+			GameObject root = Build.Hidden(parent, "LoginRewardBtn");
+			root.AddComponent<BoxCollider>();
+			LoginRewardBtn button = root.AddComponent<LoginRewardBtn>();
+			button.Ts = root.AddComponent<TweenScale>();
+			button.Effectobj = Build.Child(root, "Effectobj");
+			button.Timecountdown = Build.Child<UILabel>(root, "Timecountdown");
+			button.AirIcon = Build.Child<UITexture>(root, "AirIcon");
+			button.GoldEffect = Build.Child(root, "GoldEffect");
+			button.GoldEffectBg = Build.Child(root, "GoldEffectBg");
+			button.SevenDay = Build.Child(root, "SevenDay");
+			button.WeakGuideFinger = Build.Hidden(root, "WeakGuideFinger");
+			Build.Serialized(root);
+			root.SetActive(true);
+		}
+
+		// The city's time queues (QueueTimeUI.Instance) in the main UI's queue corner: the five queue buttons of CityTimeBt
+		// (building, research, equipment, task, march) with their bars, the sliding panel of each with the rows of
+		// CityTimeInfoControl, the tween that folds the buttons, and the detail panel, closed.
+		private static void QueueTime(GameObject parent)
+		{
+			QueueTimeUI queue = Build.Child<QueueTimeUI>(parent, "QueueTimeUI");
+			queue.Panel = Build.Child<UIPanel>(queue.gameObject, "Panel");
+			queue.Panel.gameObject.SetActive(false);
+
+			CityTimeBt buttons = Build.Child<CityTimeBt>(queue.gameObject, "CityTimeBT");
+			queue.CityTimeBT = buttons;
+			buttons.cityTimeBtn = new CityTimeBtn[5];
+			for (int i = 0; i < 5; i++)
+			{
+				// at rest where CityTimeBt.ResetBtPostion puts it (x 20, 80 apart), where a tap pops it out
+				CityTimeBtn button = Build.Child<CityTimeBtn>(buttons.gameObject, "Btn" + (i + 1));
+				button.transform.localPosition = new Vector3(20, -35 - 80 * i, 0);
+				button.gameObject.AddComponent<BoxCollider>();
+				button._Text = Build.Child<UILabel>(button.gameObject, "_Text");
+				button._LineSpr = Build.Child<UISlider>(button.gameObject, "_LineSpr");
+				button._UpPic = Build.Child<UISprite>(button.gameObject, "_UpPic");
+				button.FinishBgSp = Build.Child<UISprite>(button.gameObject, "FinishBgSp");
+				button.NormIcon = Build.Child<UISprite>(button.gameObject, "NormIcon");
+				button.ClickBtBg = Build.Child<UISprite>(button.gameObject, "ClickBtBg");
+				button.FinshLa = Build.Child<UILabel>(button.gameObject, "FinshLa");
+				buttons.cityTimeBtn[i] = button;
+			}
+
+			// the rows of the building, making, research and task queues, each in its panel; the fifth panel is the march's
+			CityTimeInfoControl rows = Build.Child<CityTimeInfoControl>(buttons.gameObject, "CityTimeInfoControl");
+			buttons.cityTimeInfoControl = rows;
+			rows.cityTimePan = new CityTimePan[5];
+			rows._Obj = new GameObject[4];
+			for (int i = 0; i < 5; i++)
+			{
+				CityTimePan pan = Build.Child<CityTimePan>(rows.gameObject, "CityTimePan" + (i + 1));
+				pan.gameObject.AddComponent<TweenPosition>().enabled = false;
+				rows.cityTimePan[i] = pan;
+				if (i < 4)
+				{
+					rows._Obj[i] = Build.Child<UITable>(pan.gameObject, "_Obj" + i).gameObject;
+				}
+			}
+			rows.cityTimePan[1]._Line4 = Build.Child<UISprite>(rows.cityTimePan[1].gameObject, "_Line4");
+
+			QueueTimeTween fold = Build.Child<QueueTimeTween>(queue.gameObject, "QueueTimeTween");
+			queue.queueTimeTween = fold;
+			fold.OpenCloseBtn = Build.Child(fold.gameObject, "OpenCloseBtn");
+			fold.StateSprZuo = Build.Child<UISprite>(fold.OpenCloseBtn, "StateSprZuo");
+			fold.StateSprYou = Build.Child<UISprite>(fold.OpenCloseBtn, "StateSprYou");
+			fold.BuildingPanel = rows.cityTimePan[0].gameObject;
+			fold.MakeShipPanel = rows.cityTimePan[1].gameObject;
+			fold.SciencePanel = rows.cityTimePan[2].gameObject;
+			fold.QuestsPanel = rows.cityTimePan[3].gameObject;
+			fold.MarchPanel = rows.cityTimePan[4].gameObject;
+			fold.RadioBtn = new GameObject[5];
+			for (int i = 0; i < 5; i++)
+			{
+				fold.RadioBtn[i] = buttons.cityTimeBtn[i].gameObject;
+			}
+			Build.Serialized(queue.gameObject);
 		}
 	}
 }

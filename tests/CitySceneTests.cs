@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using net_pb;
 using UnityEngine;
 using GameServerStandIn;
@@ -111,6 +112,7 @@ public class CitySceneTests
 			Client.Pump(() => queue != null);
 			int endTime = queue.endTime;
 			PBQueueTimeInfo started = queue;
+			QueueShowsInThePanel(started);
 			queue = null;
 			Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(1, started.type, started.index, SpeedUpItem, "0", 1));
 			Client.Pump(() => queue != null);
@@ -124,8 +126,237 @@ public class CitySceneTests
 			game.QueueTimeUpdate -= onQueue;
 			game.QueueTimeFinish -= onFinish;
 		}
-		// its queue is gone (another test's building queue may still run)
-		Assert.DoesNotContain(Game.QueTimeMgr.QueueTimeList, q => q.type == (int)QueueTimeType.QUEUE_BUILDING && q.args.values[0] == ResearchAcademy.ToString());
+		// its queue is gone once the server's delete is in (the client may have deleted its own copy first; another
+		// test's building queue may still run)
+		Client.Pump(() => !Game.QueTimeMgr.QueueTimeList.Exists(q => q.type == (int)QueueTimeType.QUEUE_BUILDING && q.args.values[0] == ResearchAcademy.ToString()));
+	}
+
+	/// <summary>
+	/// The building queue button of the city's time queues (CityTimeBt tag 1), tapped by a role without VIP (whose
+	/// free time would finish the queue instead): its panel slides in with the queue's row, its name and time left, and
+	/// the button counts the building queues running.
+	/// </summary>
+	static void QueueShowsInThePanel(PBQueueTimeInfo started)
+	{
+		QueueTimeUI ui = QueueTimeUI.Instance;
+		Assert.NotNull(ui);
+		PBRoleInfo role = Game.Instance.ClientRoleInfo;
+		long vip = role.vip_expire_time;
+		role.vip_expire_time = 0;
+		try
+		{
+			ui.CityTimeBT.ClickBtn("1");
+			Client.Pump(() => ui.isClick1);
+			Assert.True(ui.CityTimeBT.cityTimeInfoControl.cityTimePan[0].gameObject.activeSelf);
+			QueueTimeCity row = null;
+			foreach (QueueTimeCity slot in ui.CityTimeBT.cityTimeInfoControl._Obj[0].GetComponentsInChildren<QueueTimeCity>())
+			{
+				if (slot.TypeInfo.ToString() == started.args.values[3])
+				{
+					row = slot;
+				}
+			}
+			Assert.True(row.commQueue.gameObject.activeSelf);
+			Client.Pump(() => row.commQueue.timeLab.text != "");
+			int left = started.endTime - (int)(Game.GetServerTimeSeconds() / 1000);
+			Assert.Contains(row.commQueue.timeLab.text, new[] { left.ToSmartTimeFormatString(), (left + 1).ToSmartTimeFormatString() });
+			Assert.Equal(ExlField_SlotsType.GetSlotsShowType(started.type), row.commQueue.labName.text);
+			int running = Game.QueTimeMgr.QueueTimeList.FindAll(q => q.type == (int)QueueTimeType.QUEUE_BUILDING).Count;
+			Assert.Equal(running + "/2", ui.CityTimeBT.cityTimeBtn[0]._Text.text);
+			Assert.True(ui.CityTimeBT.cityTimeBtn[0].IsShow);
+			// a second tap folds it
+			ui.CityTimeBT.ClickBtn("1");
+			Assert.False(ui.isClick1);
+		}
+		finally
+		{
+			role.vip_expire_time = vip;
+		}
+	}
+
+	[Fact]
+	public void CityMainManager_HoldsTheBuildingOfEachLandAtItsPlace()
+	{
+		Client.LogIn();
+		foreach (S2CBuildingInfo info in Game.CityMgr.MainCityInfo.building_info)
+		{
+			CityBuildingMgr building;
+			Assert.True(CityMainManager.Instance.BuildingList.TryGetValue(info.id, out building));
+			Assert.Equal(info.type, building.Type);
+			ExlRow land = ExlDataMgr.CitySpace.GetRowById(info.id);
+			Assert.Equal((float)land.GetRowField(ExlField_CitySpace.CoordinateX), building.transform.localPosition.x);
+			Assert.Equal((float)land.GetRowField(ExlField_CitySpace.CoordinateY), building.transform.localPosition.y);
+		}
+		// the stronghold whose level the tips' rows are limited by (MessageTotalMgr)
+		Assert.Equal((int)BuildingType.Stronghold, CityMainManager.Instance.GetBuildingInfoByType(BuildingType.Stronghold).Type);
+	}
+
+	[Fact]
+	public void Job5_TheCitysTopBarShowsTheResourcesTheServerSends()
+	{
+		Client.LogIn();
+		WorldTopCity top = WorldTopCity.Instance;
+		Assert.NotNull(top);
+		long oil = Game.LocalResMgr.GetLocalStone();
+		// the rigs' oil the server sends as it comes in (S2C_OIL_RESP)
+		Client.Pump(() => Game.LocalResMgr.GetLocalStone() != oil);
+		// the bar redraws the amounts each second
+		Client.Pump(() => top.MyOil.text == GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalStone())
+			&& top.MyElectric.text == GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalWood())
+			&& top.MyUranium.text == GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalSilver()));
+		Assert.Equal(Game.Instance.ClientRoleInfo.level.ToString(), top.HeroLevel.text);
+	}
+
+	[Fact]
+	public void CityOutSortMgr_StartsAndLaysOutTheCitysBattleshipsStrongestFirst()
+	{
+		Client.LogIn();
+		CityOutSortMgr fleet = CityOutSortMgr.Instance;
+		Assert.NotNull(fleet);
+		// each class's 48 places laid out (GetNumRatio read the troop centre's level, 1 ship a place at level 1)
+		Assert.Equal(48, fleet.BBShipParent.transform.childCount);
+		Assert.Equal(48, fleet.CCShipParent.transform.childCount);
+		Assert.Equal(48, fleet.DDShipParent.transform.childCount);
+		// laid out again as the shipyard does when ships are built: the battleships at home, by rank from the strongest
+		fleet.InitShip((int)ELIST_ShipType.BAT);
+		List<int> shown = new List<int>();
+		foreach (CityOutControl place in fleet.BBShipParent.GetComponentsInChildren<CityOutControl>(true))
+		{
+			if (place.ResID != 0)
+			{
+				shown.Add(place.ResID);
+			}
+		}
+		Assert.InRange(shown.Count, 1, 48);
+		List<int> ranks = shown.ConvertAll(id => (int)ExlDataMgr.Ship.GetRowById(id).GetRowField(ExlField_Ship.ShipRank));
+		Assert.All(shown, id => Assert.Equal((int)ELIST_ShipType.BAT, (int)ExlDataMgr.Ship.GetRowById(id).GetRowField(ExlField_Ship.ShipType)));
+		Assert.Equal(ranks.OrderByDescending(r => r), ranks);
+	}
+
+	/// <summary>Runs a step while the server and the client hold the role as not yet having claimed a login reward.</summary>
+	static void AsANewPlayersLoginRewards(Action step)
+	{
+		System.Collections.IDictionary roles = (System.Collections.IDictionary)typeof(ServerWorld).GetField("_roles", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Client.Server.World);
+		ServerRole role = (ServerRole)roles[Game.Instance.ClientRoleInfo.role_id];
+		int claimed = role.LoginRewardId;
+		int begin = role.LoginRewardBegin;
+		S2CContinueRewardInfo info = new S2CContinueRewardInfo();
+		info.isUnlock = true;
+		role.LoginRewardId = 0;
+		role.LoginRewardBegin = 0;
+		Game.LoginRewardMgr.InitRewardTime(info);
+		try
+		{
+			step();
+		}
+		finally
+		{
+			role.LoginRewardId = claimed;
+			role.LoginRewardBegin = begin;
+			info.receiveId = claimed;
+			info.beginTime = begin;
+			Game.LoginRewardMgr.InitRewardTime(info);
+		}
+	}
+
+	[Fact]
+	public void Job22_TheLoginRewardButtonShowsTheDayToClaimAndItsWindowsClaimIsAnswered()
+	{
+		Client.LogIn();
+		StandIn.RegisterPrefab("Prefabs/LoginReward/LoginRewardUI", () => { GameObject ui = CarriersJobsTests.Screen<LoginRewardUI>().gameObject; ui.SetActive(true); return ui; });
+		StandIn.RegisterPrefab("Prefabs/LoginReward/LoginRewardItem", () =>
+		{
+			LoginRewardItem item = CarriersJobsTests.Screen<LoginRewardItem>();
+			item.ItemNumSpr = new UISprite[4];
+			for (int i = 0; i < 4; i++)
+			{
+				item.ItemNumSpr[i] = new GameObject("ItemNumSpr" + i).AddComponent<UISprite>();
+				item.ItemNumSpr[i].transform.parent = item.transform;
+			}
+			item.gameObject.SetActive(true);
+			return item.gameObject;
+		});
+		AsANewPlayersLoginRewards(() =>
+		{
+			// the button shows the first day's reward (an item: the days' sign) with the effect of a reward to claim
+			LoginRewardBtn button = LoginRewardBtn.Instance;
+			Assert.NotNull(button);
+			Assert.True(button.gameObject.activeInHierarchy);
+			Assert.True(button.Effectobj.activeSelf);
+			Assert.True(button.SevenDay.activeSelf);
+
+			// its tap opens the window with a row a day, the first to claim; the row's tap claims it
+			button.ClickLoginReward();
+			Client.Settle();
+			LoginRewardUI window = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<LoginRewardUI>();
+			LoginRewardItem[] days = window.table.GetComponentsInChildren<LoginRewardItem>();
+			Assert.Equal(ExlDataMgr.LoginReward.GetRowCount(), days.Length);
+			Assert.True(days[0].CanGetRewardSprs.activeSelf);
+			Assert.True(days[1].NoGetRewardSprs.activeSelf);
+			PBReward got = null;
+			Game.OnGetLoginRewardRespDelagate onGot = reward => got = reward;
+			Game.Instance.GetLoginRewardResp += onGot;
+			try
+			{
+				days[0].SendMessage("OnClick");
+				Client.Pump(() => got != null);
+			}
+			finally
+			{
+				Game.Instance.GetLoginRewardResp -= onGot;
+			}
+			Assert.Equal(1, Game.LoginRewardMgr.LastRewardDay);
+			Assert.Equal((int)ExlDataMgr.LoginReward.GetRowById(1).GetRowField(ExlField_LoginReward.ItemId), got.arg1);
+			// the day claimed, the button counts down to the next one
+			Assert.True(days[0].GotRewardSprs.activeSelf);
+			Assert.False(button.Effectobj.activeSelf);
+			Assert.True(button.Timecountdown.gameObject.activeSelf);
+			window.Close();
+			Client.Settle();
+		});
+	}
+
+	[Fact]
+	public void Job22_TheOnlineGiftsHelicopterBringsItWhenDueAndItsTapClaimsIt()
+	{
+		Client.LogIn();
+		StandIn.RegisterPrefab("Prefabs/OnlineReward/OnlineRewardGet", () => { GameObject get = CarriersJobsTests.Screen<RewardGet>().gameObject; get.SetActive(true); return get; });
+		System.Collections.IDictionary roles = (System.Collections.IDictionary)typeof(ServerWorld).GetField("_roles", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Client.Server.World);
+		ServerRole role = (ServerRole)roles[Game.Instance.ClientRoleInfo.role_id];
+		long due = role.OnlineGiftAt;
+		RewardUI gift = CityMainManager.Instance.GetComponentInChildren<RewardUI>();
+		RewardHelicopter helicopter = CityMainManager.Instance.rewardHelicopter;
+		PBRewardList got = null;
+		Game.OnS2COnlineRewardDeliverResp onGot = rewards => got = rewards;
+		Game.Instance.OnlineRewardDeliverResp += onGot;
+		try
+		{
+			// the gift's time comes: the client's countdown ends and asks, the server has it due
+			// the gift as RewardUI starts with it before its time: hidden, the helicopter not yet sent
+			gift.isCanInit = true;
+			gift.GiftObject.SetActive(false);
+			role.OnlineGiftAt = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			Game.RewardMgr.CountDown = 0.01f;
+			Client.Pump(() => Game.RewardMgr.CanGetReward && gift.GiftObject.activeSelf);
+			// the helicopter waits over the city at its stand spot (Walk 4202)
+			Assert.True(helicopter.gameObject.activeSelf);
+			Assert.Equal(new Vector2(0, 100), new Vector2(helicopter.transform.localPosition.x, helicopter.transform.localPosition.y));
+			Assert.True(CityMainManager.Instance.CanGetGift);
+
+			gift.GetReward();
+			Client.Pump(() => got != null && Game.RewardMgr.CountDown > 0);
+		}
+		finally
+		{
+			Game.Instance.OnlineRewardDeliverResp -= onGot;
+			if (got == null)
+			{
+				role.OnlineGiftAt = due;
+			}
+		}
+		Assert.Equal(Game.RewardMgr.RewardInfo[0].arg1, got.reward[0].arg1);
+		Assert.False(gift.GiftObject.activeSelf);
+		Assert.False(Game.RewardMgr.CanGetReward);
 	}
 
 	[Fact]
