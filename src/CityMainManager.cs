@@ -37,6 +37,39 @@ public class CityMainManager : MonoBehaviour
 		InitBuildings();
 	}
 
+	void OnEnable()
+	{
+		Singleton<Game>.Instance.MainCityDataEvt += InitChangedBuildings;
+	}
+
+	void OnDisable()
+	{
+		Singleton<Game>.Instance.MainCityDataEvt -= InitChangedBuildings;
+	}
+
+	/// <summary>
+	/// 服务器的建筑信息, 按地块id
+	/// </summary>
+	S2CBuildingInfo GetLandInfo(int id)
+	{
+		return Game.CityMgr.MainCityInfo == null ? null : Game.CityMgr.MainCityInfo.building_info.Find(b => b.id == id);
+	}
+
+	/// <summary>
+	/// 新的建筑信息到了(建造, 升级, 解锁): 信息变了的建筑重新初始化
+	/// </summary>
+	void InitChangedBuildings()
+	{
+		foreach (CityBuildingMgr building in BuildingList.Values)
+		{
+			S2CBuildingInfo info = GetLandInfo(building.ID);
+			if (info != null && info != building.BuildingInfo)
+			{
+				building.Init(info);
+			}
+		}
+	}
+
 	/// <summary>
 	/// 主城里的每个建筑按id取服务器的建筑信息初始化
 	/// </summary>
@@ -54,13 +87,10 @@ public class CityMainManager : MonoBehaviour
 			}
 			BuildingList.Add(building.ID, building);
 			FunctionBuildList.Add(building);
-			if (Game.CityMgr.MainCityInfo != null)
+			S2CBuildingInfo info = GetLandInfo(building.ID);
+			if (info != null)
 			{
-				S2CBuildingInfo info = Game.CityMgr.GetBuildingInfoById(building.ID);
-				if (info != null)
-				{
-					building.Init(info);
-				}
+				building.Init(info);
 			}
 		}
 	}

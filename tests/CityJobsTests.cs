@@ -130,7 +130,7 @@ public class CityJobsTests
 		build.build_id = Radar;
 		GameSendMsg.SendC2SBuild(build);
 		Client.Settle();
-		Assert.Null(Land(land));
+		Assert.True(Land(land).is_empty);
 		Assert.Equal(gold, Game.Instance.ClientRoleInfo.gold);
 	}
 
@@ -222,8 +222,9 @@ public class CityJobsTests
 		Game.Instance.MainCityDataEvt += handler;
 		try
 		{
+			Assert.Equal(0, Land(LockedLand).unlock);
 			GameSendMsg.C2SUnlockLand(LockedLand);
-			Client.Pump(() => updated && Land(LockedLand) != null);
+			Client.Pump(() => updated && Land(LockedLand).unlock == 1);
 		}
 		finally
 		{

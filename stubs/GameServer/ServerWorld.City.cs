@@ -61,9 +61,9 @@ namespace GameServerStandIn
 		private void Build(ServerConnection c, C2SBuild msg)
 		{
 			S2CBuildingInfo building = Building(c.Role, msg.land_id);
-			if (building != null && !building.is_empty && building.type != 0)
+			if (building != null && (building.unlock == 0 || !building.is_empty && building.type != 0))
 			{
-				Error(c, ErrorNotAllowed, "land " + msg.land_id + " is taken: not built");
+				Error(c, ErrorNotAllowed, "land " + msg.land_id + " is locked or taken: not built");
 				return;
 			}
 			// CityBuildingListUIMgr offers what the plot's space type (cityspace, cityspacetype) takes,
@@ -71,7 +71,7 @@ namespace GameServerStandIn
 			Dictionary<string, string> space = ServerTables.Row("cityspace", msg.land_id);
 			Dictionary<string, string> spaceType = space != null ? ServerTables.Row("cityspacetype", int.Parse(space["SpaceType"])) : null;
 			int count = c.Role.City.building_info.FindAll(b => b.type == msg.build_id && !b.is_empty).Count;
-			if ((space != null && (spaceType == null || Array.IndexOf(spaceType["CanBuildingID"].Split(','), msg.build_id.ToString()) < 0)) || count >= ServerTables.Int("Building", msg.build_id, "BuildingNum"))
+			if (spaceType == null || Array.IndexOf(spaceType["CanBuildingID"].Split(','), msg.build_id.ToString()) < 0 || count >= ServerTables.Int("Building", msg.build_id, "BuildingNum"))
 			{
 				Error(c, ErrorNotAllowed, "building type " + msg.build_id + " not for land " + msg.land_id + ", or " + count + " of it already");
 				return;

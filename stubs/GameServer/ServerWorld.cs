@@ -559,6 +559,18 @@ namespace GameServerStandIn
 				building.state = 0;
 				role.City.building_info.Add(building);
 			}
+			// the other lands of the city (cityspace) are empty, locked where the land names a building it needs
+			foreach (KeyValuePair<int, Dictionary<string, string>> land in ServerTables.Rows("cityspace"))
+			{
+				if (Array.IndexOf(CityBuildings, land.Key) < 0)
+				{
+					S2CBuildingInfo empty = new S2CBuildingInfo();
+					empty.id = land.Key;
+					empty.is_empty = true;
+					empty.unlock = ServerTables.Int("cityspace", land.Key, "NeedBuildingId") > 0 ? 0 : 1;
+					role.City.building_info.Add(empty);
+				}
+			}
 
 			HashSet<int> keys = new HashSet<int>();
 			foreach (string name in RoleDataKeys)
