@@ -103,6 +103,8 @@ public class CityJobsTests
 			game.MainCityDataEvt -= handler;
 		}
 		Assert.Equal(OilRig, Land(FreeLand).type);
+		// the city shows it on its land
+		Assert.Equal(OilRig, CityMainManager.Instance.BuildingList[FreeLand].Type);
 		// BuildingUpItemList's price, read from the building's own upgrade table: the gold of level 1's time (the resources are there)
 		ExlField_BuildingUpgradeCommon.Init((string)ExlDataMgr.Building.GetRowById(OilRig).GetRowField(ExlField_Building.Upgrade));
 		S2CBuildingInfo planned = new S2CBuildingInfo();
