@@ -17,7 +17,7 @@ public class WorldJobsTests
 	/// <summary>
 	/// Fills a formation with the barracks' ships, as DockFormationInfo's auto button does.
 	/// </summary>
-	public static void FillFormation(int formationId)
+	internal static void FillFormation(int formationId)
 	{
 		S2CWarShipFormation filled = null;
 		Game.OnS2COneFormation onFormation = f => filled = f.formationId == formationId ? f : filled;
