@@ -49,6 +49,8 @@ namespace GameStart
 
 		public const string QueueTimeCity = "Prefabs/QueueTimePrefab/QueueTimeCity";
 
+		public const string MarchQueueTimeList = "Prefabs/QueueTimePrefab/MarchQueueTimeList";
+
 		public const string CityBuildingText = "Prefabs/CityPrefab/CityBuildingText";
 
 		public const string ComBuildingTimeList = "Prefabs/QueueTimePrefab/ComBuildingTimeList";
@@ -80,6 +82,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(CityOutPlane, BuildCityOutPlane);
 			StandIn.RegisterPrefab(ResourceMgr, BuildResourceMgr);
 			StandIn.RegisterPrefab(QueueTimeCity, BuildQueueTimeCity);
+			StandIn.RegisterPrefab(MarchQueueTimeList, BuildMarchQueueTimeList);
 			StandIn.RegisterPrefab(CityBuildingText, BuildCityBuildingText);
 			StandIn.RegisterPrefab(ComBuildingTimeList, BuildComBuildingTimeList);
 			StandIn.RegisterPrefab(CityBuildingPrefab, () => BuildingBody("CityBuildingPrefab"));
@@ -509,6 +512,34 @@ namespace GameStart
 			row.cityFree.BtnSpeed = Build.Child<UIButton>(row.cityFree.gameObject, "BtnSpeed");
 			row.cityFree._BtnLab = Build.Child<UILabel>(row.cityFree.BtnSpeed.gameObject, "_BtnLab");
 			return Build.Serialized(root);
+		}
+
+		// One row of the march queue (QueueTimeCPanel): MarchQueueTimeList with its views of a march on its way, on its
+		// way home and staying (MarchQueueMore: state, time and its bar, target and its point, and the buttons the state
+		// shows), saved hidden until the row shows one.
+		private static GameObject BuildMarchQueueTimeList()
+		{
+			GameObject root = new GameObject("MarchQueueTimeList");
+			root.layer = Build.UILayer;
+			MarchQueueTimeList row = root.AddComponent<MarchQueueTimeList>();
+			row.marchQueueRunning = MarchQueueMore(root, "marchQueueRunning");
+			row.marchQueueReturn = MarchQueueMore(root, "marchQueueReturn");
+			row.marchQueueSupport = MarchQueueMore(root, "marchQueueSupport");
+			return Build.Serialized(root);
+		}
+
+		private static MarchQueueMore MarchQueueMore(GameObject parent, string name)
+		{
+			MarchQueueMore view = Build.Hidden(parent, name).AddComponent<MarchQueueMore>();
+			view.queueSlider = Build.Child<UISlider>(view.gameObject, "queueSlider");
+			view.labName = Build.Child<UILabel>(view.gameObject, "labName");
+			view.timeLab = Build.Child<UILabel>(view.gameObject, "timeLab");
+			view.TargetPoint = Build.Child<UILabel>(view.gameObject, "TargetPoint");
+			view.TargetLab = Build.Child<UILabel>(view.gameObject, "TargetLab");
+			view.BackBtn = Build.Child<UIButton>(view.gameObject, "BackBtn");
+			view.SpeedItemBtn = Build.Child<UIButton>(view.gameObject, "SpeedItemBtn");
+			view.ItemSpr = Build.Child<UIButton>(view.gameObject, "ItemSpr");
+			return view;
 		}
 
 		// The texts over a city building (CityBuildingMgr): level, name, time, the state button with its icon, the

@@ -63,8 +63,8 @@ namespace GameStart
 		// The city: the world roots of WorldInit with the map's followers, the city cameras and drag area of
 		// CityMainBackgroupMgr, ScreenEffectCtrl, CityMainManager with the buildings of the lands, the online gift and its
 		// helicopter, the fleet outside the city (CityOutSortMgr), and "UI Root/UICamera" with the main UI (WorldMainUIObj)
-		// with its time queues (QueueTimeUI), login reward button (LoginRewardBtn) and top bar (WorldTopCity), UIMainMgr
-		// and UIGuideMgr.
+		// with its time queues (QueueTimeUI) and march queue (QueueTimeBattleUI), login reward button (LoginRewardBtn) and
+		// top bar (WorldTopCity), UIMainMgr and UIGuideMgr.
 		public static void BuildCity()
 		{
 			GameObject sceneRoot = new GameObject("Scene Root");
@@ -255,7 +255,64 @@ namespace GameStart
 			{
 				fold.RadioBtn[i] = buttons.cityTimeBtn[i].gameObject;
 			}
+			QueueTimeBattle(queue);
 			Build.Serialized(queue.gameObject);
+		}
+
+		// The march queue (QueueTimeBattleUI.Instance) beside the city's: its six buttons (icon, count or formation text,
+		// bar, mark of the open one) in their scroll view at rest where ResetBtPostion puts them, the detail panel of
+		// each, closed, with the tables its formation rows and march rows (MarchQueueTimeList) go in, and the tween that
+		// slides the buttons out (QueueTimeBattleTween). Held hidden until its references are set, which its OnEnable reads.
+		private static void QueueTimeBattle(QueueTimeUI queue)
+		{
+			GameObject root = Build.Hidden(queue.gameObject, "QueueTimeBattleUI");
+			QueueTimeBattleUI battle = root.AddComponent<QueueTimeBattleUI>();
+			queue.queueTimeBattleUi = battle;
+			battle.MarchScrollView = Build.Child<UIPanel>(root, "MarchScrollView").gameObject.AddComponent<UIScrollView>();
+			battle.MarchScrollView.movement = UIScrollView.Movement.Vertical;
+			int[] rest = { -35, -115, -195, -275, -355, -415 };
+			battle.BattleButtonUIList = new QueueTimeBattleButtonUI[6];
+			for (int i = 0; i < 6; i++)
+			{
+				QueueTimeBattleButtonUI button = Build.Child<QueueTimeBattleButtonUI>(battle.MarchScrollView.gameObject, "BattleBtn" + (i + 1));
+				button.transform.localPosition = new Vector3(20, rest[i], 0);
+				button.gameObject.AddComponent<BoxCollider>();
+				button.BtUpdateSilder = Build.Child<UISlider>(button.gameObject, "BtUpdateSilder");
+				button.IsClickIcon = Build.Hidden(button.gameObject, "IsClickIcon");
+				button.SpriteIcon = Build.Child<UISprite>(button.gameObject, "SpriteIcon");
+				button._FormationText = Build.Child<UILabel>(button.gameObject, "_FormationText");
+				battle.BattleButtonUIList[i] = button;
+			}
+
+			QueueTimeCPanel panels = Build.Child<QueueTimeCPanel>(root, "QueueTimeCPanel");
+			battle.queueTimeCpanel = panels;
+			panels.battlePanel = new BattlePanelUI[6];
+			panels.GridArr = new GameObject[6];
+			panels.GridBttleArr = new GameObject[6];
+			for (int i = 0; i < 6; i++)
+			{
+				BattlePanelUI panel = Build.Hidden(panels.gameObject, "BattlePanel" + (i + 1)).AddComponent<BattlePanelUI>();
+				panel.gameObject.AddComponent<TweenPosition>().enabled = false;
+				panel.GridObj = Build.Child(panel.gameObject, "GridObj");
+				panel.BattleObj = Build.Hidden(panel.gameObject, "BattleObj");
+				panel.BackGame = Build.Hidden(panel.gameObject, "BackGame");
+				panels.GridArr[i] = Build.Child<UITable>(panel.GridObj, "Grid").gameObject;
+				panels.GridBttleArr[i] = Build.Child<UITable>(panel.BattleObj, "GridBattle").gameObject;
+				panels.battlePanel[i] = panel;
+			}
+
+			QueueTimeBattleTween slide = Build.Child<QueueTimeBattleTween>(root, "QueueTimeBattleTween");
+			queue.queueTimeBattle = slide;
+			slide.OpenCloseBtn = Build.Child(slide.gameObject, "OpenCloseBtn");
+			slide.StateSprZuo = Build.Child<UISprite>(slide.OpenCloseBtn, "StateSprZuo");
+			slide.StateSprYou = Build.Child<UISprite>(slide.OpenCloseBtn, "StateSprYou");
+			slide.RadioBtn = new GameObject[6];
+			for (int i = 0; i < 6; i++)
+			{
+				slide.RadioBtn[i] = battle.BattleButtonUIList[i].gameObject;
+			}
+			Build.Serialized(root);
+			root.SetActive(true);
 		}
 	}
 }

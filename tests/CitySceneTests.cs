@@ -207,6 +207,55 @@ public class CitySceneTests
 		Assert.Equal(Game.Instance.ClientRoleInfo.level.ToString(), top.HeroLevel.text);
 	}
 
+	/// <summary>The march queue's row of the march to this tile, if it shows one (MarchQueueMore's target point).</summary>
+	static MarchQueueMore MarchRow(QueueTimeBattleUI queue, WorldUnit tile)
+	{
+		WorldUnit view = World.TransformUnitToViewUnit(tile.x, tile.y);
+		foreach (MarchQueueMore row in queue.queueTimeCpanel.GridBttleArr[0].GetComponentsInChildren<MarchQueueMore>(true))
+		{
+			if (row.gameObject.activeSelf && row.transform.parent.gameObject.activeSelf && row.TargetPoint.text == "X:" + view.x + " Y:" + view.y)
+			{
+				return row;
+			}
+		}
+		return null;
+	}
+
+	[Fact]
+	public void Job49_AMarchShowsInTheMarchQueueWithItsTimeWhileItRunsAndLeavesItWhenHome()
+	{
+		Client.LogIn();
+		QueueTimeBattleUI queue = QueueTimeBattleUI.Instance;
+		Assert.Same(queue, QueueTimeUI.Instance.queueTimeBattleUi);
+		PBPoint city = Game.Instance.ClientRoleInfo.point;
+		WorldUnit tile = World.TransformLandToUnit(city.x + 2, city.y + 4);
+		PBMarchInfo march = null;
+		Game.OnS2CPlayerMarchChange onMarch = m => march = m.marchType == (int)WorldMarchEnum.Scout && m.target.x == city.x + 2 && m.target.y == city.y + 4 ? m : march;
+		Game.Instance.S2CPlayerMarchChangeEvt += onMarch;
+		try
+		{
+			// a scout, as WorldScoutUI.OnScout sends it: the queue's first button holds the marches out of a formation
+			GameSendMsg.C2SMarch(WorldMarchEnum.Scout, tile.x, tile.y, 0, -1, 0, 0, null, 0, -1, null);
+			Client.Pump(() => march != null);
+			QueueTimeBattleButtonUI button = queue.BattleButtonUIList[0];
+			Assert.True(button.gameObject.activeSelf);
+			MarchQueueMore row = MarchRow(queue, tile);
+			Assert.Equal(ExlDataMgr.GetText(1027), row.labName.text);
+			// its tap opens the button's panel, the row's time counting down
+			queue.OnClickButton("1");
+			Assert.True(queue.queueTimeCpanel.battlePanel[0].gameObject.activeSelf);
+			Client.Pump(() => march.curTime > 0 && row.timeLab.text == DateTimeExtend.ToSmartTimeFormatString((int)(march.targetTime - march.curTime)));
+			queue.OnClickButton("1");
+			Assert.False(queue.queueTimeCpanel.battlePanel[0].gameObject.activeSelf);
+			Client.Pump(() => march.state == (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+		}
+		finally
+		{
+			Game.Instance.S2CPlayerMarchChangeEvt -= onMarch;
+		}
+		Assert.True(!queue.BattleButtonUIList[0].gameObject.activeSelf || MarchRow(queue, tile) == null);
+	}
+
 	[Fact]
 	public void CityOutSortMgr_StartsAndLaysOutTheCitysBattleshipsStrongestFirst()
 	{
