@@ -63,8 +63,8 @@ namespace GameStart
 		// The city: the world roots of WorldInit with the map's followers, the city cameras and drag area of
 		// CityMainBackgroupMgr, ScreenEffectCtrl, CityMainManager with the buildings of the lands, the online gift and its
 		// helicopter, the fleet outside the city (CityOutSortMgr), and "UI Root/UICamera" with the main UI (WorldMainUIObj)
-		// with its time queues (QueueTimeUI) and march queue (QueueTimeBattleUI), login reward button (LoginRewardBtn) and
-		// top bar (WorldTopCity), UIMainMgr and UIGuideMgr.
+		// with its time queues (QueueTimeUI) and march queue (QueueTimeBattleUI), login reward button (LoginRewardBtn),
+		// the city's top bar (WorldTopCity) and the world's (WorldTop), UIMainMgr and UIGuideMgr.
 		public static void BuildCity()
 		{
 			GameObject sceneRoot = new GameObject("Scene Root");
@@ -134,6 +134,7 @@ namespace GameStart
 			QueueTime(main.TopRightTimeQueueObj);
 			LoginReward(main.TopCityUI);
 			TopCity(main.TopCityUI);
+			TopWorld(main.TopWorldUI);
 			Build.Serialized(Build.Child<UIMainMgr>(camera, "UIMainMgr").gameObject);
 			// the tutorial's manager (UIGuideMgr.Instance) with its two boxes, closed
 			UIGuideMgr guide = Build.Child<UIGuideMgr>(camera, "UIGuideMgr");
@@ -172,6 +173,24 @@ namespace GameStart
 			top.MyUranium = Build.Child<UILabel>(top.UraniumObj, "MyUranium");
 			top.UraniumUpdateLab = Build.Child<UILabel>(top.UraniumObj, "UraniumUpdateLab");
 			top.UraniumUpdateStateSpr = Build.Child<UISprite>(top.UraniumObj, "UraniumUpdateStateSpr");
+			Build.Serialized(top.gameObject);
+		}
+
+		// The world view's top bar (WorldTop.Instance, once it has started in the world view): each resource's amount and
+		// the object its effects play under, and the pirate search button (PirateFindBtn) with its finger and effect,
+		// hidden until it is unlocked.
+		private static void TopWorld(GameObject parent)
+		{
+			WorldTop top = Build.Child<WorldTop>(parent, "WorldTop");
+			top.OilObj = Build.Child(top.gameObject, "OilObj");
+			top.MyOil = Build.Child<UILabel>(top.OilObj, "MyOil");
+			top.ElectricObj = Build.Child(top.gameObject, "ElectricObj");
+			top.MyElectricity = Build.Child<UILabel>(top.ElectricObj, "MyElectricity");
+			top.UraniumObj = Build.Child(top.gameObject, "UraniumObj");
+			top.MyUrainum = Build.Child<UILabel>(top.UraniumObj, "MyUrainum");
+			top.FindPirateBtn = Build.Hidden(top.gameObject, "FindPirateBtn").AddComponent<PirateFindBtn>();
+			top.FindPirateBtn.Finger = Build.Hidden(top.FindPirateBtn.gameObject, "Finger");
+			top.FindPirateBtn.Effect = Build.Hidden(top.FindPirateBtn.gameObject, "Effect");
 			Build.Serialized(top.gameObject);
 		}
 

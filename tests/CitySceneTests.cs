@@ -257,6 +257,27 @@ public class CitySceneTests
 	}
 
 	[Fact]
+	public void Job5_TheWorldsTopBarShowsTheResourcesTheServerSends()
+	{
+		Client.LogIn();
+		KeepingTheMap(() =>
+		{
+			WorldUIMain.Instance.OnSceneChange();
+			Client.Pump(() => WorldTop.Instance != null && WorldTop.Instance.gameObject.activeInHierarchy);
+			WorldTop top = WorldTop.Instance;
+			long oil = Game.LocalResMgr.GetLocalStone();
+			// the rigs' oil the server sends as it comes in (S2C_OIL_RESP), that the bar redraws each second
+			Client.Pump(() => Game.LocalResMgr.GetLocalStone() != oil);
+			Client.Pump(() => top.MyOil.text == GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalStone())
+				&& top.MyElectricity.text == GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalWood())
+				&& top.MyUrainum.text == GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalSilver()));
+			WorldUIMain.Instance.OnSceneChange();
+		});
+		Assert.False(WorldUIMain.Instance.isInWorld);
+		Assert.False(WorldTop.Instance.gameObject.activeInHierarchy);
+	}
+
+	[Fact]
 	public void CityOutSortMgr_StartsAndLaysOutTheCitysBattleshipsStrongestFirst()
 	{
 		Client.LogIn();
