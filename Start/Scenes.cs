@@ -216,7 +216,7 @@ namespace GameStart
 
 		// The city's time queues (QueueTimeUI.Instance) in the main UI's queue corner: the five queue buttons of CityTimeBt
 		// (building, research, equipment, task, march) with their bars, the sliding panel of each with the rows of
-		// CityTimeInfoControl, the tween that folds the buttons, and the detail panel, closed.
+		// CityTimeInfoControl, the tween that folds the buttons, the detail panel, closed, and the march queue.
 		private static void QueueTime(GameObject parent)
 		{
 			QueueTimeUI queue = Build.Child<QueueTimeUI>(parent, "QueueTimeUI");
