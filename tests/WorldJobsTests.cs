@@ -146,7 +146,13 @@ public class WorldJobsTests
 	public void Job49_AFleetSentToATileIsListedAsMarchingThere()
 	{
 		Client.LogIn();
+		FillFormation(1);
+		int before = Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1).state;
 		PBMarchInfo march = SendFleet(WorldMarchEnum.OccupyLand);
+		// its formation is out, and so in the march queue's list
+		S2CWarShipFormation formation = Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1);
+		Assert.Equal(WarshipFormationState.WFS_OUTGOING, formation.state);
+		Assert.Contains(formation, QueueTimeBattleUI.outList);
 		PBMarchInfo listed = Game.MyMarchListMgr.GetBattleMarchById(march.marchId);
 		Assert.NotNull(listed);
 		Assert.Equal((int)WorldMarchEnum.OccupyLand, listed.marchType);
@@ -158,6 +164,8 @@ public class WorldJobsTests
 		Assert.Same(listed, World.Instance.GetCachedMarchByID(march.marchId));
 		GameSendMsg.C2SMarchGoHome(march.marchId);
 		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+		Assert.Equal(before, formation.state);
+		Assert.DoesNotContain(formation, QueueTimeBattleUI.outList);
 	}
 
 	[Fact]

@@ -18,6 +18,8 @@ namespace GameServerStandIn
 		public Dictionary<int, Timer> MarchTimers = new Dictionary<int, Timer>();
 		// what each march carries home (resource id → amount)
 		public Dictionary<int, Dictionary<int, long>> MarchLoads = new Dictionary<int, Dictionary<int, long>>();
+		// the state each formation that is out had before its fleet set out
+		public Dictionary<int, int> FormationStatesBefore = new Dictionary<int, int>();
 		public List<S2CBookMarkInfo> BookMarks = new List<S2CBookMarkInfo>();
 		public int NextBookMarkId = 1;
 		public List<S2CWatchInfo> Tracks = new List<S2CWatchInfo>();
@@ -55,6 +57,8 @@ namespace GameServerStandIn
 		private const int MarchWaiting = (int)MarchState.MILITARY_STATE_RALLY_WAIT;
 		// WorldMarchEnum.CityRally, PVERally, QijiRally: a march that starts a rally
 		private static readonly int[] RallyTypes = { (int)WorldMarchEnum.CityRally, (int)WorldMarchEnum.PVERally, (int)WorldMarchEnum.QijiRally };
+		// a formation out with one of these is rallying (WFS_RALLY, as QueueTimeBattleUI.GoRally pairs them), else out
+		private static readonly int[] RallyingTypes = { (int)WorldMarchEnum.CityRally, (int)WorldMarchEnum.Reinforce, (int)WorldMarchEnum.PVERally, (int)WorldMarchEnum.QijiRally, (int)WorldMarchEnum.PVERallyJoin };
 		// a scout's uranium: base + per level of what it scouts (GameConfig row 67 Arg1, Arg2: WorldScoutUI)
 		private const int ScoutConfig = 67;
 		// seconds a march takes per land unit of distance, and at least
@@ -584,7 +588,21 @@ namespace GameServerStandIn
 				NextStep(c, march, march.targetTime, () => Arrive(c, role, march));
 			}
 			AllianceMarch(c, msg, march);
+			if (formation != null)
+			{
+				role.FormationStatesBefore[formation.formationId] = formation.state;
+				SendFormationState(c, formation, Array.IndexOf(RallyingTypes, msg.marchType) >= 0 ? WarshipFormationState.WFS_RALLY : WarshipFormationState.WFS_OUTGOING);
+			}
 			SendMarch(c, march);
+		}
+
+		private static void SendFormationState(ServerConnection c, S2CWarShipFormation formation, int state)
+		{
+			formation.state = state;
+			PBIntKeyValue reply = new PBIntKeyValue();
+			reply.key = formation.formationId;
+			reply.value = state;
+			c.Send(S2C_ActionEnumEnum.S2C_FORMATION_UPDATE_STATE, reply, "formation " + reply.key + " state " + reply.value);
 		}
 
 		/// <summary>
@@ -1163,6 +1181,12 @@ namespace GameServerStandIn
 			}
 			march.state = MarchHomeState;
 			march.curTime = march.targetTime;
+			int before;
+			if (role.FormationStatesBefore.TryGetValue(march.formationId, out before))
+			{
+				role.FormationStatesBefore.Remove(march.formationId);
+				SendFormationState(c, role.Formations.Find(f => f.formationId == march.formationId), before);
+			}
 			SendMarch(c, march);
 		}
 
