@@ -319,6 +319,18 @@ namespace GameStart
 				panels.GridBttleArr[i] = Build.Child<UITable>(panel.BattleObj, "GridBattle").gameObject;
 				panels.battlePanel[i] = panel;
 			}
+			// CitySetPlanelRenderer.Instance stretches a tapped button's panel by what the window is taller than the 960
+			// layout (between its two window marks; here the window is that layout)
+			CitySetPlanelRenderer stretch = Build.Child<CitySetPlanelRenderer>(root, "CitySetPlanelRenderer");
+			stretch.WindowTopPos = Build.Child(stretch.gameObject, "WindowTopPos");
+			stretch.WindowTopPos.transform.localPosition = new Vector3(0, 480, 0);
+			stretch.WindowBottomPos = Build.Child(stretch.gameObject, "WindowBottomPos");
+			stretch.WindowBottomPos.transform.localPosition = new Vector3(0, -480, 0);
+			stretch.MarchPanelTwo = panels.battlePanel[1].gameObject.AddComponent<UIPanel>();
+			stretch.MarchPanelThree = panels.battlePanel[2].gameObject.AddComponent<UIPanel>();
+			stretch.MarchPanelFour = panels.battlePanel[3].gameObject.AddComponent<UIPanel>();
+			stretch.MarchPanelFive = panels.battlePanel[4].gameObject.AddComponent<UIPanel>();
+			stretch.MarchPanelSix = panels.battlePanel[5].gameObject.AddComponent<UIPanel>();
 
 			QueueTimeBattleTween slide = Build.Child<QueueTimeBattleTween>(root, "QueueTimeBattleTween");
 			queue.queueTimeBattle = slide;

@@ -247,6 +247,10 @@ public class CitySceneTests
 			Client.Pump(() => march.curTime > 0 && row.timeLab.text == DateTimeExtend.ToSmartTimeFormatString((int)(march.targetTime - march.curTime)));
 			queue.OnClickButton("1");
 			Assert.False(queue.queueTimeCpanel.battlePanel[0].gameObject.activeSelf);
+			// the other buttons' panels open through the clip stretch of the window (CitySetPlanelRenderer)
+			queue.OnClickButton("2");
+			Assert.True(queue.queueTimeCpanel.battlePanel[1].gameObject.activeSelf);
+			queue.OnClickButton("2");
 			Client.Pump(() => march.state == (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 		}
 		finally
