@@ -63,7 +63,8 @@ namespace GameStart
 		// The city: the world roots of WorldInit with the map's followers, the city cameras and drag area of
 		// CityMainBackgroupMgr, ScreenEffectCtrl, CityMainManager with the buildings of the lands, the online gift and its
 		// helicopter, the fleet outside the city (CityOutSortMgr), and "UI Root/UICamera" with the main UI (WorldMainUIObj)
-		// with its time queues (QueueTimeUI) and march queue (QueueTimeBattleUI), login reward button (LoginRewardBtn),
+		// with its time queues (QueueTimeUI) and march queue (QueueTimeBattleUI), login reward button (LoginRewardBtn), the
+		// timed offer's button (FullScreenReward),
 		// the city's top bar (WorldTopCity) and the world's (WorldTop), UIMainMgr and UIGuideMgr.
 		public static void BuildCity()
 		{
@@ -133,6 +134,7 @@ namespace GameStart
 			WorldUIMain main = Build.Place(camera, Prefabs.WorldMainUIObj).GetComponent<WorldUIMain>();
 			QueueTime(main.TopRightTimeQueueObj);
 			LoginReward(main.TopCityUI);
+			FullScreen(main.TopCityUI);
 			TopCity(main.TopCityUI);
 			TopWorld(main.TopWorldUI);
 			Build.Serialized(Build.Child<UIMainMgr>(camera, "UIMainMgr").gameObject);
@@ -210,6 +212,21 @@ namespace GameStart
 			button.GoldEffectBg = Build.Child(root, "GoldEffectBg");
 			button.SevenDay = Build.Child(root, "SevenDay");
 			button.WeakGuideFinger = Build.Hidden(root, "WeakGuideFinger");
+			Build.Serialized(root);
+			root.SetActive(true);
+		}
+
+		// The timed offer's button of the city's top UI (FullScreenReward._instance), in the table of the top UI's
+		// buttons: hidden until an offer is on, with its picture and countdown.
+		private static void FullScreen(GameObject parent)
+		{
+			// held hidden until its references are set, which its OnEnable reads
+			GameObject root = Build.Hidden(parent, "FullScreenReward");
+			FullScreenReward reward = root.AddComponent<FullScreenReward>();
+			reward.PayTable = root.AddComponent<UITable>();
+			reward.rewardBtn = Build.Hidden(root, "rewardBtn");
+			reward.btnImg = Build.Child<UITexture>(reward.rewardBtn, "btnImg");
+			reward.timeText = Build.Child<UILabel>(reward.rewardBtn, "timeText");
 			Build.Serialized(root);
 			root.SetActive(true);
 		}

@@ -294,11 +294,9 @@ public class AccountJobsTests
 		long gold = game.ClientRoleInfo.gold;
 		int fullScreen = -1;
 		string cargo = null;
-		// as FullScreenReward: the offers' arrival asks which one the full-screen window shows
-		Game.OnPayReward onOffers = () => GameSendMsg.C2SFullScreenGet();
+		// the city's timed offer button (FullScreenReward): the offers' arrival asks which one it shows
 		Game.OnFullScreen onFull = id => fullScreen = id;
 		Game.OnS2CThroughArg onCargo = a => cargo = a;
-		game.OnPayRewardEvt += onOffers;
 		game.FullScreenEvt += onFull;
 		game.S2CThroughArgEvent += onCargo;
 		try
@@ -307,6 +305,8 @@ public class AccountJobsTests
 			Client.Pump(() => fullScreen != -1);
 			Assert.Equal(2, Game.PayMsg.PayRewardList.Count);
 			Assert.Contains(Game.PayMsg.PayRewardList, r => r.id == fullScreen);
+			Assert.Equal(fullScreen, FullScreenReward._instance.payID);
+			Assert.True(FullScreenReward._instance.rewardBtn.activeSelf);
 			S2CPayReward card = Assert.Single(Game.PayMsg.PayMonthRewardList);
 			Assert.Equal(3, card.specialGoods);
 
@@ -319,7 +319,6 @@ public class AccountJobsTests
 		}
 		finally
 		{
-			game.OnPayRewardEvt -= onOffers;
 			game.FullScreenEvt -= onFull;
 			game.S2CThroughArgEvent -= onCargo;
 		}

@@ -3,6 +3,7 @@
 // offers and monthly card on sale, the deal of the day (sold for gold or resources), the push
 // switches, the language, the guide's resource tile and the GM console (the commands on what this
 // world keeps run, the others are logged).
+using System;
 using System.Collections.Generic;
 using net_pb;
 
@@ -120,6 +121,11 @@ namespace GameServerStandIn
 			reward.specialGoods = specialGoods;
 			reward.getgold = gold;
 			reward.rewardLimit = 1;
+			// on sale from a day ago for a week (read as the UTC wall clock, as Game.FormatTime gives it), with the
+			// first of the offer button's pictures (res 1-5)
+			reward.startingTime = DateTime.UtcNow.AddDays(-1).ToString("yyyy/MM/dd HH:mm:ss");
+			reward.rewardTs = DateTime.UtcNow.AddDays(7).ToString("yyyy/MM/dd HH:mm:ss");
+			reward.res = "1";
 			return reward;
 		}
 
