@@ -59,8 +59,11 @@ namespace GameStart
 
 		public const string CityOutCityPrefab = "Prefabs/CityPrefab/CityOutCityPrefab";
 
+		public const string CloudTween = "Prefabs/CommonPrefab/CloudTweenUI";
+
 		public static void Register()
 		{
+			StandIn.RegisterPrefab(CloudTween, BuildCloudTween);
 			StandIn.RegisterPrefab(WorldMarchAni, BuildWorldMarchAni);
 			StandIn.RegisterPrefab(LineAniPrefab, BuildLineAniPrefab);
 			StandIn.RegisterPrefab(ItemSingle, BuildItemSingle);
@@ -540,6 +543,21 @@ namespace GameStart
 			view.SpeedItemBtn = Build.Child<UIButton>(view.gameObject, "SpeedItemBtn");
 			view.ItemSpr = Build.Child<UIButton>(view.gameObject, "ItemSpr");
 			return view;
+		}
+
+		// The clouds of the switch between the city and the world (CloudTweenUI, WorldUIMain.MoveCloud): two that close over
+		// the screen and a third whose end changes the view, then two that open again, each done before the overlay's
+		// half-second hiding.
+		private static GameObject BuildCloudTween()
+		{
+			GameObject root = new GameObject("CloudTweenUI");
+			root.layer = Build.UILayer;
+			root.AddComponent<CloudTweenUI>();
+			foreach (string name in new[] { "CloudLeft", "CloudRight", "CloudCover", "CloudLeftOpen", "CloudRightOpen" })
+			{
+				Build.Child<TweenPosition>(root, name).duration = 0.2f;
+			}
+			return Build.Serialized(root);
 		}
 
 		// The texts over a city building (CityBuildingMgr): level, name, time, the state button with its icon, the

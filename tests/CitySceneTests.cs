@@ -282,6 +282,21 @@ public class CitySceneTests
 	}
 
 	[Fact]
+	public void Job48_TheWorldButtonSwitchesToTheWorldBehindTheCloudsAndBack()
+	{
+		Client.LogIn();
+		KeepingTheMap(() =>
+		{
+			WorldUIMain.Instance.MoveCloud();
+			Client.Pump(() => WorldUIMain.Instance.isInWorld && !CloudTweenUI.Instance.gameObject.activeSelf);
+			// the player's next tap, after the clouds' last timer
+			Client.Settle();
+			WorldUIMain.Instance.MoveCloud();
+			Client.Pump(() => !WorldUIMain.Instance.isInWorld && !CloudTweenUI.Instance.gameObject.activeSelf);
+		});
+	}
+
+	[Fact]
 	public void CityOutSortMgr_StartsAndLaysOutTheCitysBattleshipsStrongestFirst()
 	{
 		Client.LogIn();
