@@ -659,11 +659,7 @@ namespace GameServerStandIn
 		private void FormationState(ServerConnection c, PBInt msg)
 		{
 			S2CWarShipFormation formation = Formation(c.Role, msg.value);
-			formation.state = formation.state == 0 ? 1 : 0;
-			PBIntKeyValue reply = new PBIntKeyValue();
-			reply.key = formation.formationId;
-			reply.value = formation.state;
-			c.Send(S2C_ActionEnumEnum.S2C_FORMATION_UPDATE_STATE, reply, "formation " + reply.key + " state " + reply.value);
+			SendFormationState(c, formation, formation.state == 0 ? 1 : 0);
 		}
 
 		/// <summary>
