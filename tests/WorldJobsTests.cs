@@ -628,6 +628,19 @@ public class WorldJobsTests
 		int points = 0;
 		Game.OnS2CWONDER_SEE_SCORE onScore = s => points = s.value;
 		Game.Instance.S2CWONDER_SEE_SCORE_Event += onScore;
+		// the wonder's reward screen (WorldMiralceUI's reward button) with its five reward tiers and its row prefab
+		StandIn.RegisterPrefab("Prefabs/Activity/ActivityGetWayList", () => { GameObject row = CarriersJobsTests.Screen<ActivityGetWayList>().gameObject; row.SetActive(true); return row; });
+		MiracleReward reward = CarriersJobsTests.Screen<MiracleReward>();
+		reward.pointItemList = new System.Collections.Generic.List<MiracleReward.PoinItem>();
+		for (int i = 0; i < 5; i++)
+		{
+			MiracleReward.PoinItem tier = new MiracleReward.PoinItem();
+			foreach (System.Reflection.FieldInfo field in typeof(MiracleReward.PoinItem).GetFields())
+			{
+				field.SetValue(tier, new GameObject(field.Name).AddComponent(field.FieldType));
+			}
+			reward.pointItemList.Add(tier);
+		}
 		PBMarchInfo march = SendFleet(WorldMarchEnum.LittleWonder, 8, 262, 1050);
 		try
 		{
@@ -645,12 +658,22 @@ public class WorldJobsTests
 			Game.MiracleMgr.AttackVideoList = null;
 			GameSendMsg.C2S_GET_WONDER_WAR_VIDEOS(3);
 			Client.Pump(() => Game.MiracleMgr.AttackVideoList != null);
-			GameSendMsg.C2S_WONDER_SEE_SCORE();
+			reward.gameObject.SetActive(true);
+			reward.MiracleStrct = true;
+			reward.StartInit();
 			Client.Pump(() => points > 0);
+			Client.Settle();
+			// it lists the way to earn points (IntegralData) and the points: 10 ships beaten at 1 point each
+			ActivityGetWayList way = Assert.Single(reward.TablePointWay.GetComponentsInChildren<ActivityGetWayList>());
+			Assert.Equal("Beat an enemy ship at a wonder or landmark", way.TitleLabel.text);
+			Assert.Equal("1", way.CountLabel.text);
+			Assert.Equal("10", reward.labelPointNum.text);
+			Assert.Equal("100", reward.pointItemList[4].labelTargetPoint.text);
 		}
 		finally
 		{
 			Game.Instance.S2CWONDER_SEE_SCORE_Event -= onScore;
+			Object.DestroyImmediate(reward.gameObject);
 		}
 		PBAttackVideo video = Assert.Single(Game.MiracleMgr.AttackVideoList);
 		Assert.Equal(Game.Instance.ClientRoleInfo.city_name, video.attacker);

@@ -86,6 +86,8 @@ namespace GameServerStandIn
 		private const double TrackSeconds = 24 * 3600;
 		// the great wonder's id in the war requests (they come empty for it)
 		private const int GreatWonder = 0;
+		// the IntegralData row of the points for each enemy ship beaten at a wonder (MiracleReward lists it)
+		private const int WonderShipPoints = 1;
 		// how long a beaten pirate base stays beaten
 		private const int PirateCdSeconds = 60;
 
@@ -1865,7 +1867,7 @@ namespace GameServerStandIn
 				{
 					foreach (PBIntKeyValue ships in guard.troop)
 					{
-						role.WonderScore += ships.value;
+						role.WonderScore += ships.value * ServerTables.Int("IntegralData", WonderShipPoints, "GetPt");
 					}
 					Unguard(guard);
 					Return(c, guard, WayTime(guard.origin, guard.target));
