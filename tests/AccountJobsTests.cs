@@ -563,9 +563,9 @@ public class AccountJobsTests
 
 		// a guide's resource (FindResForGuide; its answer ends the guide showing, so it comes after the welcome):
 		// UIGuideMgr.GetARes puts the tile on the map, and the map on it
+		S2CRoleCreateRss found = null;
 		CitySceneTests.KeepingTheMap(() =>
 		{
-			S2CRoleCreateRss found = null;
 			Game.OnS2CGetARes handler = info => found = info;
 			Game.Instance.GetARes += handler;
 			try
@@ -587,6 +587,10 @@ public class AccountJobsTests
 			Assert.Equal(unit.y, World.Instance.GetCurrentUnitY());
 		});
 		Assert.False(UIGuideMgr.Instance.Box.activeSelf);
+		// the tile is the world's: the guide's march (UIGuideMgr.OccupyRes) gathers there, then comes home
+		PBMarchInfo march = WorldJobsTests.SendFleet(WorldMarchEnum.OccupyRes, 13, found.rss.point.x, found.rss.point.y);
+		WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_CAMP);
+		WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 	}
 
 	[Fact]

@@ -13,6 +13,8 @@ namespace GameServerStandIn
 	{
 		public string Language = "";
 		public int NextThroughCargo = 1;
+		// the guide's resource tile next to the city, once asked for (RoleCreateRss)
+		public PBPoint GuideTile;
 	}
 
 	public partial class ServerWorld
@@ -22,8 +24,8 @@ namespace GameServerStandIn
 		// the offers on sale: a limited-time offer and a monthly card
 		private const int LimitedOffer = 1;
 		private const int MonthCardOffer = 2;
-		// the resource the guide's first gathering finds next to the city (PBResType)
-		private const int GuideResType = (int)PBResType.RES_URANIUM;
+		// the RssData row of the tile the guide's first gathering finds next to the city
+		private const int GuideTileRow = 1;
 		// the GM commands (GMCommon's list) that change what this world keeps, with the numbers each needs
 		private static readonly Dictionary<string, int> GmCommands = new Dictionary<string, int>
 		{
@@ -277,17 +279,14 @@ namespace GameServerStandIn
 			{
 				return;
 			}
-			// a resource tile two land units east of the city
+			// a resource tile two land units east of the city, among the world's tiles from now on, unless
+			// something else stands there
+			c.Role.GuideTile = Point(c.Role.Info.point.x + 2, c.Role.Info.point.y);
 			S2CRoleCreateRss reply = new S2CRoleCreateRss();
-			reply.isSuccess = true;
-			reply.rss = new PBRss();
-			reply.rss.point = new PBPoint();
-			reply.rss.point.x = c.Role.Info.point.x + 2;
-			reply.rss.point.y = c.Role.Info.point.y;
-			reply.rss.type = GuideResType;
-			reply.rss.level = 1;
-			reply.rss.leftCount = 10000;
-			c.Send(S2C_ActionEnumEnum.S2C_ROLE_CREATE_RSS, reply, "resource at " + reply.rss.point.x + "," + reply.rss.point.y);
+			PBRss tile = RssAt(c.Role.GuideTile.x, c.Role.GuideTile.y);
+			reply.isSuccess = tile != null && tile.type == ServerTables.Int("RssData", GuideTileRow, "WorldBuildingType");
+			reply.rss = reply.isSuccess ? tile : null;
+			c.Send(S2C_ActionEnumEnum.S2C_ROLE_CREATE_RSS, reply, "resource at " + c.Role.GuideTile.x + "," + c.Role.GuideTile.y + (reply.isSuccess ? "" : ": taken"));
 		}
 
 		private void OpenStrategy(ServerConnection c)

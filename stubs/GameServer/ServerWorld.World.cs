@@ -233,28 +233,38 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// The resource tiles of a role's city: the RssData rows in turn at the TileOffsets, where no
-		/// city stands; a march gathering there shows as its holder.
+		/// The resource tiles of a role's city: the RssData rows in turn at the TileOffsets, and the
+		/// guide's tile (RoleCreateRss), where no city stands; a march gathering there shows as its holder.
 		/// </summary>
 		private List<PBRss> Tiles(ServerRole role, List<PBRss> taken)
 		{
 			List<PBRss> tiles = new List<PBRss>();
 			List<int> rows = new List<int>(ServerTables.Rows("RssData").Keys);
 			rows.Sort();
+			// x, y and RssData row of each tile
+			List<int[]> spots = new List<int[]>();
 			for (int i = 0; i < rows.Count && i < TileOffsets.GetLength(0); i++)
 			{
-				int x = role.Info.point.x + TileOffsets[i, 0];
-				int y = role.Info.point.y + TileOffsets[i, 1];
+				spots.Add(new int[] { role.Info.point.x + TileOffsets[i, 0], role.Info.point.y + TileOffsets[i, 1], rows[i] });
+			}
+			if (role.GuideTile != null)
+			{
+				spots.Add(new int[] { role.GuideTile.x, role.GuideTile.y, GuideTileRow });
+			}
+			foreach (int[] spot in spots)
+			{
+				int x = spot[0];
+				int y = spot[1];
 				if (taken.Exists(r => r.point.x == x && r.point.y == y))
 				{
 					continue;
 				}
 				PBRss rss = new PBRss();
 				rss.point = Point(x, y);
-				rss.type = ServerTables.Int("RssData", rows[i], "WorldBuildingType");
-				rss.level = ServerTables.Int("RssData", rows[i], "WorldBuilding_Lv");
+				rss.type = ServerTables.Int("RssData", spot[2], "WorldBuildingType");
+				rss.level = ServerTables.Int("RssData", spot[2], "WorldBuilding_Lv");
 				long left;
-				rss.leftCount = _tileLeft.TryGetValue(Key(x, y), out left) ? left : ServerTables.Int("RssData", rows[i], "RssNum");
+				rss.leftCount = _tileLeft.TryGetValue(Key(x, y), out left) ? left : ServerTables.Int("RssData", spot[2], "RssNum");
 				PBMarchInfo holder;
 				if (_tileMarch.TryGetValue(Key(x, y), out holder))
 				{
