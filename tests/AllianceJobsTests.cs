@@ -49,13 +49,15 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job38_JoiningWhileInAnAllianceOrCreatingATakenNameIsRefused()
+	public void Job38_JoiningWhileInAnAllianceOrCreatingATakenOrEmptyNameIsRefused()
 	{
 		BeLeader();
 		PBAlliance open = FindInList("OPN");
 		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.C2SAllianceJoin(open.id)));
 		LeaveAnyAlliance();
 		Assert.Equal(ErrorNameTaken, ItemsJobsTests.Refusal(() => GameSendMsg.C2SCreatAlliance(open.name, "DUP", "1")));
+		// no name is not a taken name: "Enter an alliance name or tag."
+		Assert.Equal(-120000, ItemsJobsTests.Refusal(() => GameSendMsg.C2SCreatAlliance("", "NON", "1")));
 		Assert.False(Game.AlliancesMgr.AllianceState);
 	}
 

@@ -581,7 +581,7 @@ public class CitySceneTests
 		Client.LogIn();
 		// the ids written in src (PushMessage(-127015...)), the enums that name ids, and the server's refusal ids
 		string src = System.IO.Path.Combine(StandInRoot(), "src");
-		List<int> ids = new List<int> { -10100, 9001, 9002, 9003, 9004, 9005, 9006, 9007 };
+		List<int> ids = new List<int> { -10100, 9001, 9002, 9003, 9004, 9005, 9006, 9007, 9008, 9009, 9010 };
 		foreach (string file in System.IO.Directory.GetFiles(src, "*.cs", System.IO.SearchOption.AllDirectories))
 		{
 			foreach (System.Text.RegularExpressions.Match m in System.Text.RegularExpressions.Regex.Matches(System.IO.File.ReadAllText(file), @"PushMessage\((-?\d+)[,)]"))

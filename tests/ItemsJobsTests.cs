@@ -187,7 +187,8 @@ public class ItemsJobsTests
 			Assert.NotEmpty(got);
 			got = null;
 			Assert.Equal(9006, Refusal(() => GameSendMsg.C2S_USE_SERIAL("STANDIN", 1)));
-			Assert.Equal(9006, Refusal(() => GameSendMsg.C2S_USE_SERIAL("NOSUCHCODE", 1)));
+			// a code that does not exist is not found, not used
+			Assert.Equal(9007, Refusal(() => GameSendMsg.C2S_USE_SERIAL("NOSUCHCODE", 1)));
 		}
 		finally
 		{
@@ -583,8 +584,9 @@ public class ItemsJobsTests
 		// the steel plate of Item.tsv is not sold (IFSell 0)
 		const int NotSold = 30101;
 		long gold = 0;
-		Assert.Equal(9004, Refusal(() => { gold = Game.Instance.ClientRoleInfo.gold; GameSendMsg.C2SItemBuy(NotSold); }));
-		Assert.Equal(9004, Refusal(() => GameSendMsg.C2SItemBuyAndUse(NotSold, 0)));
+		// "The shop doesn't sell that item."
+		Assert.Equal(9009, Refusal(() => { gold = Game.Instance.ClientRoleInfo.gold; GameSendMsg.C2SItemBuy(NotSold); }));
+		Assert.Equal(9009, Refusal(() => GameSendMsg.C2SItemBuyAndUse(NotSold, 0)));
 		Assert.Equal(gold, Game.Instance.ClientRoleInfo.gold);
 	}
 }

@@ -76,6 +76,9 @@ public class SocialJobsTests
 			S2CChatRoomInfo own = Game.ChatMgr.ChatRooms[updated.chatRoom_id];
 			Assert.Equal(name, own.name);
 			Assert.Equal("Ahoy", own.welcome);
+			// a room needs a name ("Enter a name."), and one not taken
+			Assert.Equal(9008, ItemsJobsTests.Refusal(() => GameSendMsg.C2SChatCreatRoom("", "Ahoy")));
+			Assert.Equal(9002, ItemsJobsTests.Refusal(() => GameSendMsg.C2SChatCreatRoom(name, "Ahoy")));
 
 			// ChatEditWelcome.ClickRename
 			updated = null;
@@ -435,9 +438,9 @@ public class SocialJobsTests
 		Game.Instance.StrongholdChangeName += change;
 		try
 		{
-			// another role's name is refused
-			GameSendMsg.C2SCheckName(ServerWorld.PartnerName);
-			Client.Settle();
+			// another role's name is refused as taken, no name as none ("Enter a name.")
+			Assert.Equal(9002, ItemsJobsTests.Refusal(() => GameSendMsg.C2SCheckName(ServerWorld.PartnerName)));
+			Assert.Equal(9008, ItemsJobsTests.Refusal(() => GameSendMsg.C2SCheckName("")));
 			Assert.False(checkedName);
 
 			GameSendMsg.C2SCheckName(name);

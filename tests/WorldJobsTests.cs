@@ -327,9 +327,9 @@ public class WorldJobsTests
 		{
 			// ItemSingle.InitItemSingleByRecall: no recall item is owned
 			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(ItemID.ITEM_RECALL_ID));
-			GameSendMsg.C2SRecall(march.marchId, MyCity.x, MyCity.y, 0f, 0f);
-			// an item that is not of the speed-up box (ItemBox 7)
-			GameSendMsg.C2SMarchSpeedUp(march.marchId, 150);
+			Assert.Equal(9004, ItemsJobsTests.Refusal(() => GameSendMsg.C2SRecall(march.marchId, MyCity.x, MyCity.y, 0f, 0f)));
+			// an item that is not of the speed-up box (ItemBox 7): "That item doesn't speed up marches."
+			Assert.Equal(9010, ItemsJobsTests.Refusal(() => GameSendMsg.C2SMarchSpeedUp(march.marchId, 150)));
 			Client.Settle();
 			Assert.Null(changed);
 			// the speed-up the box offers cuts the time left by its Arg1 (50 %)

@@ -170,9 +170,14 @@ namespace GameServerStandIn
 				AllianceRefuse(c, ErrorNotAllowed, "already in an alliance");
 				return;
 			}
-			if (string.IsNullOrEmpty(msg.name) || string.IsNullOrEmpty(msg.tag) || FindAllianceByName(msg.name) != null)
+			if (string.IsNullOrEmpty(msg.name) || string.IsNullOrEmpty(msg.tag))
 			{
-				AllianceRefuse(c, ErrorNameTaken, "name \"" + msg.name + "\" empty or taken");
+				AllianceRefuse(c, ErrorNoAllianceName, "name \"" + msg.name + "\" or tag \"" + msg.tag + "\" empty");
+				return;
+			}
+			if (FindAllianceByName(msg.name) != null)
+			{
+				AllianceRefuse(c, ErrorNameTaken, "name \"" + msg.name + "\" taken");
 				return;
 			}
 			ServerAlliance alliance = NewAlliance(c.Role, msg.name, msg.tag, msg.symbol);

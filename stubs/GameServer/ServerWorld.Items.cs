@@ -235,7 +235,7 @@ namespace GameServerStandIn
 			int cost = ServerTables.Int("Item", itemId, "Cost");
 			if (!Catalogue.ContainsKey(itemId) || ServerTables.Int("Item", itemId, "IFSell") != 1)
 			{
-				Error(c, ErrorItem, "item " + itemId + " not sold");
+				Error(c, ErrorNotSold, "item " + itemId + " not sold");
 				return false;
 			}
 			if (c.Role.Info.gold < cost)
@@ -451,9 +451,14 @@ namespace GameServerStandIn
 
 		private void UseSerial(ServerConnection c, C2SUseSerial msg)
 		{
-			if (Array.IndexOf(Serials, msg.serial) < 0 || c.Role.UsedSerials.Contains(msg.serial))
+			if (Array.IndexOf(Serials, msg.serial) < 0)
 			{
-				Error(c, ErrorSerial, "code \"" + msg.serial + "\" refused");
+				Error(c, ErrorNotFound, "code \"" + msg.serial + "\" unknown");
+				return;
+			}
+			if (c.Role.UsedSerials.Contains(msg.serial))
+			{
+				Error(c, ErrorSerial, "code \"" + msg.serial + "\" used");
 				return;
 			}
 			c.Role.UsedSerials.Add(msg.serial);

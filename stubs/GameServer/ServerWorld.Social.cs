@@ -634,9 +634,14 @@ namespace GameServerStandIn
 		private void ChatRoomCreate(ServerConnection c, PBStringKeyValue m)
 		{
 			ServerRole me = SocialMe(c);
-			if (string.IsNullOrEmpty(m.key) || ChatRoomNamed(m.key) != null)
+			if (string.IsNullOrEmpty(m.key))
 			{
-				Error(c, ErrorNameTaken, "room name \"" + m.key + "\" empty or taken");
+				Error(c, ErrorNoName, "room name empty");
+				return;
+			}
+			if (ChatRoomNamed(m.key) != null)
+			{
+				Error(c, ErrorNameTaken, "room name \"" + m.key + "\" taken");
 				return;
 			}
 			ServerChatRoom room = NewChatRoom(me, m.key, m.value);
@@ -1398,9 +1403,14 @@ namespace GameServerStandIn
 		private void RoleCheckName(ServerConnection c, PBString m)
 		{
 			ServerRole me = SocialMe(c);
-			if (m.value == "" || RoleNameTaken(me, m.value))
+			if (m.value == "")
 			{
-				Error(c, ErrorNameTaken, "name \"" + m.value + "\" empty or taken");
+				Error(c, ErrorNoName, "name empty");
+				return;
+			}
+			if (RoleNameTaken(me, m.value))
+			{
+				Error(c, ErrorNameTaken, "name \"" + m.value + "\" taken");
 				return;
 			}
 			c.SendEmpty(S2C_ActionEnumEnum.S2C_CHANGE_NAME_CHECK_RESP, "\"" + m.value + "\" is free");
@@ -1409,9 +1419,14 @@ namespace GameServerStandIn
 		private void RoleChangeName(ServerConnection c, PBString m)
 		{
 			ServerRole me = SocialMe(c);
-			if (m.value == "" || RoleNameTaken(me, m.value))
+			if (m.value == "")
 			{
-				Error(c, ErrorNameTaken, "name \"" + m.value + "\" empty or taken");
+				Error(c, ErrorNoName, "name empty");
+				return;
+			}
+			if (RoleNameTaken(me, m.value))
+			{
+				Error(c, ErrorNameTaken, "name \"" + m.value + "\" taken");
 				return;
 			}
 			me.Info.city_name = m.value;

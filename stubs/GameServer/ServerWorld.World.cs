@@ -1009,7 +1009,7 @@ namespace GameServerStandIn
 			}
 			if (!SpeedUpItems().Contains(msg.key))
 			{
-				Error(c, ErrorItem, "item " + msg.key + " does not speed up marches");
+				Error(c, ErrorNoSpeedUp, "item " + msg.key + " does not speed up marches");
 				return;
 			}
 			if (!SpendItem(c, msg.key))

@@ -59,7 +59,8 @@ namespace GameServerStandIn
 		private ServerRole _lastRole;
 		private const int SilenceMs = 1000;
 		// S2C_ERROR_CODE ids of the refusals (MessageTotalMgr), each with its row in Assets/Resources/Data/Cue.tsv, apart
-		// from the client's own ids (MessagePushType 0-2, ...); -10100 is the client's own "not enough gold"
+		// from the client's own ids (MessagePushType 0-2, ...); -10100 is the client's own "not enough gold", -120000
+		// its own "enter an alliance name or tag"
 		private const int ErrorNotAllowed = 9001;
 		private const int ErrorNameTaken = 9002;
 		private const int ErrorNotEnough = 9003;
@@ -67,7 +68,11 @@ namespace GameServerStandIn
 		private const int ErrorClaim = 9005;
 		private const int ErrorSerial = 9006;
 		private const int ErrorNotFound = 9007;
+		private const int ErrorNoName = 9008;
+		private const int ErrorNotSold = 9009;
+		private const int ErrorNoSpeedUp = 9010;
 		private const int ErrorGold = -10100;
+		private const int ErrorNoAllianceName = -120000;
 
 		public ServerWorld(GameServer server)
 		{
