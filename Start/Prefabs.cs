@@ -29,6 +29,10 @@ namespace GameStart
 
 		public const string ErrorTipMild = "Prefabs/TipBox/ErrorTipMild";
 
+		public const string MessageBox = "Prefabs/TipBox/MessageBox";
+
+		public const string Notice = "Prefabs/TipBox/Notice";
+
 		public const string WorldSearchUI = "Prefabs/WorldUI/WorldSearchUI";
 
 		public const string DJHuode = "Cartoon/Daojuhuode/DJ_huode";
@@ -78,6 +82,8 @@ namespace GameStart
 			StandIn.RegisterPrefab(TipBox, BuildTipBox);
 			StandIn.RegisterPrefab(ErrorBox, BuildErrorBox);
 			StandIn.RegisterPrefab(ErrorTipMild, BuildErrorTipMild);
+			StandIn.RegisterPrefab(MessageBox, BuildMessageBox);
+			StandIn.RegisterPrefab(Notice, BuildNotice);
 			StandIn.RegisterPrefab(WorldSearchUI, BuildWorldSearchUI);
 			StandIn.RegisterPrefab(DJHuode, BuildDJHuode);
 			StandIn.RegisterPrefab(ItemEffects, BuildItemEffects);
@@ -345,6 +351,58 @@ namespace GameStart
 			Stopped(root.AddComponent<TweenScale>());
 			box.ErrorLab = Build.Child<UILabel>(root, "ErrorLab");
 			box.BackPanel = Build.Child<UIPanel>(root, "BackPanel");
+			return Build.Serialized(root);
+		}
+
+		// The confirmation box of MessageCase: MessageBoxMgr with its back area (the press trigger, and the collider and
+		// message that a reconnect box sends OK by), the box it hides until Start, its text and its OK, Cancel and gold
+		// OK buttons (saved hidden), each sending its click to the box.
+		private static GameObject BuildMessageBox()
+		{
+			GameObject root = new GameObject("MessageBox");
+			root.layer = Build.UILayer;
+			MessageBoxMgr box = root.AddComponent<MessageBoxMgr>();
+			GameObject back = Build.Child(root, "Back");
+			box.BackEventT = back.AddComponent<UIEventTrigger>();
+			box.CollderBox = back.AddComponent<BoxCollider>();
+			box.CollderBtMes = back.AddComponent<UIButtonMessage>();
+			box.Box = Build.Child(root, "Box");
+			box.m_LabelMessage = Build.Child<UILabel>(box.Box, "LabelMessage");
+			box.m_OkBtn = BoxButton(box.Box, "OkBtn", "OnClickOK");
+			Build.Child<UILabel>(box.m_OkBtn.gameObject, "Label");
+			box.m_CancelBtn = BoxButton(box.Box, "CancelBtn", "OnClickCancel");
+			box.m_GoldOKBtn = BoxButton(box.Box, "GoldOKBtn", "OnClickOK");
+			box.m_GoldOKBtn.gameObject.SetActive(false);
+			box.GoldLabel = Build.Child<UILabel>(box.m_GoldOKBtn.gameObject, "GoldLabel");
+			return Build.Serialized(root);
+		}
+
+		// A button of the message box, whose click sends its function to the box.
+		private static UIButton BoxButton(GameObject parent, string name, string function)
+		{
+			UIButton button = Build.Child<UIButton>(parent, name);
+			UIButtonMessage message = button.gameObject.AddComponent<UIButtonMessage>();
+			message.target = parent.transform.parent.gameObject;
+			message.functionName = function;
+			return button;
+		}
+
+		// The scrolling notice banner of TipMessageMgr.ShowNotice: Notice with the tween that opens it (then begins the
+		// notice) and closes it, its text and the tween that moves the text across (then tells the banner).
+		private static GameObject BuildNotice()
+		{
+			GameObject root = new GameObject("Notice");
+			root.layer = Build.UILayer;
+			Notice notice = root.AddComponent<Notice>();
+			TweenScale open = root.AddComponent<TweenScale>();
+			open.from = new Vector3(0f, 1f, 1f);
+			open.duration = 0.2f;
+			open.callWhenFinished = "BeginNotice";
+			open.eventReceiver = root;
+			notice.Des = Build.Child<UILabel>(root, "Des");
+			notice.Tp = Stopped(notice.Des.gameObject.AddComponent<TweenPosition>());
+			notice.Tp.callWhenFinished = "TweenFinish";
+			notice.Tp.eventReceiver = root;
 			return Build.Serialized(root);
 		}
 
