@@ -54,6 +54,48 @@ public class AccountJobsTests
 		// the switch panel's rows: "S" + (id - 1000), the player's own server marked current
 		Assert.Equal(new[] { "S1", "S2" }, list.servers.ConvertAll(s => ServerRow(s, list).ServerIdLab.text));
 		Assert.True(ServerRow(list.servers.Find(s => s.server_id == me.serverId), list).curServerFlagSpr.gameObject.activeSelf);
+
+		// the other server's row asks in the box: Cancel stays, OK logs in again on it; then back the same way
+		long roleId = me.role_id;
+		int serverId = me.serverId;
+		try
+		{
+			PBServerInfo other = list.servers.Find(s => s.server_id != serverId);
+			SwitchServerList row = ServerRow(other, list);
+			row.SendMessage("OnClick");
+			LoginTests.MessageBox(string.Format(ExlDataMgr.GetText(2000167), other.server_name)).m_CancelBtn.SendMessage("OnClick");
+			Client.Pump(() => LoginTests.MessageBox() == null);
+			Client.Settle();
+			Assert.Equal(GamePlayerConfig.CitySceneName, Application.loadedLevelName);
+			Assert.Equal(roleId, Game.Instance.ClientRoleInfo.role_id);
+			SwitchTo(row, other);
+			Assert.NotEqual(roleId, Game.Instance.ClientRoleInfo.role_id);
+
+			list = null;
+			Game.Instance.OnS2CGetServerEvent += handler;
+			GameSendMsg.C2S_GETSERVERLIST();
+			Client.Pump(() => list != null);
+			Game.Instance.OnS2CGetServerEvent -= handler;
+			PBServerInfo home = list.servers.Find(s => s.server_id == serverId);
+			SwitchTo(ServerRow(home, list), home);
+		}
+		finally
+		{
+			// Game keeps the switch's mark for the process: the other tests' logins wait on the enter button as before
+			Game.Instance.IsOnClickSwtichServer = false;
+		}
+		Assert.Equal(roleId, Game.Instance.ClientRoleInfo.role_id);
+	}
+
+	/// <summary>A server row's tap, OK in its box, and the login again into the city on that server.</summary>
+	private static void SwitchTo(SwitchServerList row, PBServerInfo server)
+	{
+		row.SendMessage("OnClick");
+		LoginTests.MessageBox(string.Format(ExlDataMgr.GetText(2000167), server.server_name)).m_OkBtn.SendMessage("OnClick");
+		Client.Pump(() => Application.loadedLevelName == "Login");
+		Client.Pump(() => Application.loadedLevelName == GamePlayerConfig.CitySceneName && Game.Instance.EnterGameState);
+		Client.Settle();
+		Assert.Equal(server.server_id, Game.Instance.ClientRoleInfo.serverId);
 	}
 
 	private static SwitchServerList ServerRow(PBServerInfo server, S2CServerList list)
@@ -682,6 +724,10 @@ public class AccountJobsTests
 			Client.Pump(() => Game.HospitalMgr.WoundNum == wounded + 2);
 			GMCommon.Execute("addloyalty 40");
 			Client.Pump(() => game.ClientRoleInfo.loyalty == loyalty + 40);
+
+			// the broadcast notice runs in the client's banner
+			GMCommon.Execute("notice Restart 1 0.1");
+			Client.Pump(() => CitySceneTests.Banner() == "Restart");
 
 			GMCommon.Execute("addgold lots");
 			Client.Pump(() => errors.Ids.Count > 0);

@@ -573,6 +573,21 @@ public class CitySceneTests
 		Singleton<MessageTotalMgr>.Instance.PushMessage(-11021, false, quest);
 		Client.Pump(() => Box() != null && Box().ErrorLab.text == text);
 		Client.Pump(() => Box() == null || !Box().gameObject.activeInHierarchy);
+		// a notice scrolls its text across the banner, which closes when its pass ends
+		Singleton<TipMessageMgr>.Instance.ShowNotice("Maintenance at noon");
+		Client.Pump(() => Banner() == "Maintenance at noon");
+		Client.Pump(() => !Singleton<TipMessageMgr>.Instance.NoticeObj.activeSelf);
+	}
+
+	/// <summary>The text the notice banner (TipMessageMgr.ShowNotice) shows, if it is open.</summary>
+	internal static string Banner()
+	{
+		GameObject banner = Singleton<TipMessageMgr>.Instance.NoticeObj;
+		if (banner == null || !banner.activeInHierarchy || !banner.GetComponent<Notice>().Des.gameObject.activeInHierarchy)
+		{
+			return null;
+		}
+		return banner.GetComponent<Notice>().Des.text;
 	}
 
 	[Fact]
