@@ -8,7 +8,8 @@ public class LoginTests
 		Client.LogIn();
 		Game game = Game.Instance;
 		Assert.True(game.EnterGameServerState);
-		Assert.Equal(game.HavaRoleId[game.LastLoginServerId], game.ClientRoleInfo.role_id);
+		// the account's role on the server it entered (the login's last server, or the one a server switch chose)
+		Assert.Equal(game.HavaRoleId[game.ClientRoleInfo.serverId], game.ClientRoleInfo.role_id);
 		Assert.True(game.ClientRoleInfo.oil > 0);
 		Assert.NotEmpty(Game.CityMgr.MainCityInfo.building_info);
 		Assert.Equal(1, Game.CityMgr.BuildLevel(BuildingType.CVBase));
