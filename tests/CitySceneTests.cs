@@ -517,7 +517,7 @@ public class CitySceneTests
 
 
 	/// <summary>Runs a request while the server holds the role with no gold (the client still shows what it had).</summary>
-	static void WithNoGoldOnTheServer(Action send)
+	internal static void WithNoGoldOnTheServer(Action send)
 	{
 		System.Collections.IDictionary roles = (System.Collections.IDictionary)typeof(ServerWorld).GetField("_roles", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Client.Server.World);
 		ServerRole role = (ServerRole)roles[Game.Instance.ClientRoleInfo.role_id];

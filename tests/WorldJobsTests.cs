@@ -325,9 +325,9 @@ public class WorldJobsTests
 		Game.Instance.S2CPlayerMarchChangeEvt += onChange;
 		try
 		{
-			// ItemSingle.InitItemSingleByRecall: no recall item is owned
+			// ItemSingle.InitItemSingleByRecall: no recall item is owned, nor the gold of its Cost
 			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(ItemID.ITEM_RECALL_ID));
-			GameSendMsg.C2SRecall(march.marchId, MyCity.x, MyCity.y, 0f, 0f);
+			CitySceneTests.WithNoGoldOnTheServer(() => Assert.Equal(-10100, ItemsJobsTests.Refusal(() => GameSendMsg.C2SRecall(march.marchId, MyCity.x, MyCity.y, 0f, 0f))));
 			// an item that is not of the speed-up box (ItemBox 7)
 			GameSendMsg.C2SMarchSpeedUp(march.marchId, 150);
 			Client.Settle();
@@ -465,23 +465,47 @@ public class WorldJobsTests
 		S2CWatchInfo watched = null;
 		Game.OnAddTrackingPositonDel onFound = t => found = t;
 		Game.OnUpdateWatchTowerInfoListDel onWatch = w => watched = w;
+		// WorldLandCityUIInfo asks who is at the city's tile; WorldUIMain offers the tracking item for it in ItemSingle
+		System.Func<ItemSingle> offer = () =>
+		{
+			found = null;
+			GameSendMsg.C2SAddTrackingPosRoleId(TrackingType.City, MyCity.x, MyCity.y, 0);
+			Client.Pump(() => found != null);
+			return Object.FindObjectOfType<ItemSingle>();
+		};
 		Game.Instance.OnAddTrackingPositonEvt += onFound;
 		Game.Instance.OnUpdateWatchTowerInfoListEvt += onWatch;
 		// a tracking item, earned at a landmark
 		EarnLandmarkRewards();
 		int owned = Game.ItemsMgr.ItemOwnCount(150);
+		int cost = ExlField_Item.GetItemCost(150);
+		long gold;
 		try
 		{
-			// WorldLandCityUIInfo asks who is at the city's tile; WorldUIMain offers the tracking item for it
-			GameSendMsg.C2SAddTrackingPosRoleId(TrackingType.City, MyCity.x, MyCity.y, 0);
-			Client.Pump(() => found != null);
+			ItemSingle window = offer();
 			Assert.Equal(1, found.target);
 			Assert.Equal(Game.Instance.ClientRoleInfo.role_id, found.track_role_id);
-			ItemSingle window = Object.FindObjectOfType<ItemSingle>();
 			Assert.NotNull(window);
 			Assert.Contains(found.name, window.Title.text);
 
 			// the player uses the item: WorldUIMain.AddTracking sends the target found
+			window.SendMessage("ClickUseItem");
+			Client.Pump(() => watched != null);
+			Assert.Equal(owned - 1, Game.ItemsMgr.ItemOwnCount(150));
+			// with the tracking items all used (each use answered with its track), ItemSingle offers the item for its
+			// Cost, which the track takes in gold
+			while (Game.ItemsMgr.ItemOwnCount(150) > 0)
+			{
+				int left = Game.ItemsMgr.ItemOwnCount(150);
+				watched = null;
+				GameSendMsg.C2SAddTracking(found.track_role_id, found.point, found.name, found.countryId, found.allianceName, found.allianceTag);
+				Client.Pump(() => Game.ItemsMgr.ItemOwnCount(150) < left && watched != null);
+			}
+			window = offer();
+			Assert.True(window.Bg.activeSelf);
+			Assert.Equal(GameCoinUtil.ToQianFenHaoString(cost), window.CostNum.text);
+			gold = Game.Instance.ClientRoleInfo.gold;
+			watched = null;
 			window.SendMessage("ClickUseItem");
 			Client.Pump(() => watched != null);
 		}
@@ -490,23 +514,9 @@ public class WorldJobsTests
 			Game.Instance.OnAddTrackingPositonEvt -= onFound;
 			Game.Instance.OnUpdateWatchTowerInfoListEvt -= onWatch;
 		}
-		Assert.Equal(owned - 1, Game.ItemsMgr.ItemOwnCount(150));
-		// with the tracking items all used (each use answered with its track), a track is refused
-		S2CWatchInfo answer = null;
-		Game.OnUpdateWatchTowerInfoListDel onAnswer = w => answer = w;
-		Game.Instance.OnUpdateWatchTowerInfoListEvt += onAnswer;
-		while (Game.ItemsMgr.ItemOwnCount(150) > 0)
-		{
-			int left = Game.ItemsMgr.ItemOwnCount(150);
-			answer = null;
-			GameSendMsg.C2SAddTracking(found.track_role_id, found.point, found.name, found.countryId, found.allianceName, found.allianceTag);
-			Client.Pump(() => Game.ItemsMgr.ItemOwnCount(150) < left && answer != null);
-		}
-		answer = null;
-		GameSendMsg.C2SAddTracking(found.track_role_id, found.point, found.name, found.countryId, found.allianceName, found.allianceTag);
-		Client.Settle();
-		Game.Instance.OnUpdateWatchTowerInfoListEvt -= onAnswer;
-		Assert.Null(answer);
+		Assert.Equal(gold - cost, Game.Instance.ClientRoleInfo.gold);
+		// and refused without the gold
+		CitySceneTests.WithNoGoldOnTheServer(() => Assert.Equal(-10100, ItemsJobsTests.Refusal(() => GameSendMsg.C2SAddTracking(found.track_role_id, found.point, found.name, found.countryId, found.allianceName, found.allianceTag))));
 		S2CWatchInfo track = Game.MyMarchListMgr.GetWatchTowerInfoByIdAndType(watched.id, (int)WatchInfoType.WATCH_NPC_TRACK_INFO);
 		Assert.NotNull(track);
 		Assert.Equal(found.track_role_id, track.track.trackRoleId);

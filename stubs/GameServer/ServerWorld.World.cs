@@ -76,9 +76,10 @@ namespace GameServerStandIn
 		private static readonly int[,] TileOffsets = { { 0, 4 }, { 0, -4 }, { 0, 8 }, { 0, -8 } };
 		// the resource (PBNeedResource.resource_id, MarketplaceHelp) a tile type yields: 7 oil, 8 electric, 9 uranium, 10 gold
 		private static readonly int[] TileResources = { 4, 3, 2, 1 };
-		// the items the actions spend: a recall (ItemSingle.InitItemSingleByRecall, ItemID.ITEM_RECALL_ID) and a
-		// track (WorldUIMain.OnAddTrackingPositon); a speed-up spends the item the player chose from the
-		// speed-up box (ItemBox 7, ItemID.ITEM_SPEED_ID), which cuts Arg1 percent of the time left
+		// the items the actions spend (or their Cost in gold when the role has none): a recall
+		// (ItemSingle.InitItemSingleByRecall, ItemID.ITEM_RECALL_ID) and a track (WorldUIMain.OnAddTrackingPositon); a
+		// speed-up spends the item the player chose from the speed-up box (ItemBox 7, ItemID.ITEM_SPEED_ID), which cuts Arg1
+		// percent of the time left
 		private const int RecallItem = ItemID.ITEM_RECALL_ID;
 		private const int TrackItem = 150;
 		private const int SpeedUpBox = ItemID.ITEM_SPEED_ID;
@@ -1046,14 +1047,14 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// One of the role's items for the action (ServerWorld.Items.cs keeps them): refused when it has none.
+		/// One of the role's items for the action (ServerWorld.Items.cs keeps them), or, when it has none, the item's Cost
+		/// in gold that ItemSingle's buy mode shows: refused when the gold is short.
 		/// </summary>
 		private bool SpendItem(ServerConnection c, int itemId)
 		{
 			if (ItemCount(c.Role, itemId) <= 0)
 			{
-				Error(c, ErrorItem, "no item " + itemId);
-				return false;
+				return PayGold(c, ServerTables.Int("Item", itemId, "Cost"));
 			}
 			AddItem(c, itemId, -1);
 			return true;
