@@ -426,32 +426,64 @@ public class SocialJobsTests
 	{
 		Client.LogIn();
 		string name = "Renamed" + Game.Instance.ClientRoleInfo.role_id % 1000;
+		int cost = ExlField_Item.GetItemCost(19);
+		// the rename screen (StrongholdChangeName): its button checks the name, then offers the rename item (19) in
+		// ItemSingle, whose use sends the rename
+		GameObject root = new GameObject("StrongholdChangeName");
+		root.SetActive(false);
+		GameObject Part(string name)
+		{
+			GameObject part = new GameObject(name);
+			part.transform.parent = root.transform;
+			return part;
+		}
+		StrongholdChangeName screen = root.AddComponent<StrongholdChangeName>();
+		screen.InputUserName = Part("InputUserName").AddComponent<UIInput>();
+		screen.ClueOnLab = Part("ClueOnLab").AddComponent<UILabel>();
+		screen.BtnAll = Part("BtnAll").AddComponent<UIButton>();
+		screen.ChangeBtnLabel = Part("ChangeBtnLabel").AddComponent<UILabel>();
+		screen.CanUseFlagSpr = Part("CanUseFlagSpr");
+		screen.StrongholdUI = Part("StrongholdUI");
+		root.SetActive(true);
 		bool checkedName = false;
-		string renamed = null;
 		Game.OnStrongholdCheckName check = () => checkedName = true;
-		// StrongholdChangeName.ChangeNameSuccess keeps the new name
-		Game.OnS2CStrongholdChangeName change = n => { renamed = n; Game.Instance.ClientRoleInfo.city_name = n; };
 		Game.Instance.StrongholdCheckName += check;
-		Game.Instance.StrongholdChangeName += change;
+		System.Action<string> rename = newName =>
+		{
+			checkedName = false;
+			screen.InputUserName.value = newName;
+			screen.SendMessage("ClickChangeName");
+			Client.Pump(() => checkedName);
+			Object.FindObjectOfType<ItemSingle>().SendMessage("ClickUseItem");
+			Client.Pump(() => Game.Instance.ClientRoleInfo.city_name == newName);
+			Client.Settle();
+		};
 		try
 		{
 			// another role's name is refused
-			GameSendMsg.C2SCheckName(ServerWorld.PartnerName);
+			screen.InputUserName.value = ServerWorld.PartnerName;
+			screen.SendMessage("ClickChangeName");
 			Client.Settle();
 			Assert.False(checkedName);
 
-			GameSendMsg.C2SCheckName(name);
-			Client.Pump(() => checkedName);
-			GameSendMsg.C2SChangeName(name);
-			Client.Pump(() => renamed != null);
+			// with the item bought in the store, the item is used
+			int owned = Game.ItemsMgr.ItemOwnCount(19);
+			GameSendMsg.C2SItemBuy(19);
+			Client.Pump(() => Game.ItemsMgr.ItemOwnCount(19) == owned + 1);
+			rename(name);
+			Assert.Equal(owned, Game.ItemsMgr.ItemOwnCount(19));
+			// with none, ItemSingle's buy mode takes its Cost in gold, and without the gold the rename is refused
+			long gold = Game.Instance.ClientRoleInfo.gold;
+			rename(name + "B");
+			Assert.Equal(gold - cost, Game.Instance.ClientRoleInfo.gold);
+			CitySceneTests.WithNoGoldOnTheServer(() => Assert.Equal(-10100, ItemsJobsTests.Refusal(() => GameSendMsg.C2SChangeName(name + "C"))));
 		}
 		finally
 		{
 			Game.Instance.StrongholdCheckName -= check;
-			Game.Instance.StrongholdChangeName -= change;
+			Object.DestroyImmediate(root);
 		}
-		Assert.Equal(name, renamed);
-		Assert.Equal(name, Game.Instance.ClientRoleInfo.city_name);
+		Assert.Equal(name + "B", Game.Instance.ClientRoleInfo.city_name);
 	}
 
 	[Fact]

@@ -45,7 +45,8 @@ namespace GameServerStandIn
 			Boost,
 			Chip,
 			Chest,
-			// spent by the request that needs it (demolishing a building, moving the city, recalling, tracking, a march's speed-up)
+			// spent by the request that needs it (demolishing a building, moving the city, recalling, tracking, a march's speed-up,
+			// renaming)
 			Spent
 		}
 
@@ -62,7 +63,8 @@ namespace GameServerStandIn
 			{ 21902, ItemEffect.Spent },
 			{ 108, ItemEffect.Spent },
 			{ 150, ItemEffect.Spent },
-			{ 151, ItemEffect.Spent }
+			{ 151, ItemEffect.Spent },
+			{ 19, ItemEffect.Spent }
 		};
 
 		// the item the online gift, the gift codes and the daily missions hand out

@@ -47,6 +47,8 @@ namespace GameServerStandIn
 		public const string PartnerRoomName = "Harbour Talk";
 		private const int MailPageSize = 10;
 		private const int ChatRecordSize = 50;
+		// the rename item (StrongholdChangeName offers it through ItemSingle)
+		private const int RenameItem = 19;
 
 		private long _nextMailId = 1;
 		// title id, role id of its holder
@@ -1412,6 +1414,10 @@ namespace GameServerStandIn
 			if (m.value == "" || RoleNameTaken(me, m.value))
 			{
 				Error(c, ErrorNameTaken, "name \"" + m.value + "\" empty or taken");
+				return;
+			}
+			if (!SpendItem(c, RenameItem))
+			{
 				return;
 			}
 			me.Info.city_name = m.value;
