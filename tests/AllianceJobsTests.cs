@@ -356,22 +356,33 @@ public class AllianceJobsTests
 	public void Job42_TheStoreSellsAnItemForLoyalty()
 	{
 		HelpAStore(NewAllianceWithMember());
-		long loyalty = Game.Instance.ClientRoleInfo.loyalty;
-		int bought = 0;
-		Game.OnS2CAllianceStoreItemBuy onBuy = id => bought = id;
-		Game.Instance.AllianceStoreItemBuy += onBuy;
-		try
+		// the store's items (OldUI: IFAllianceSell 1, and 4 for rank 4 and up) for their CostAlliance at the leader's
+		// discount (ItemInfoItem.GetDiscount); an item it does not list is refused
+		UnityEngine.GameObject tile = new UnityEngine.GameObject("ItemInfoItem");
+		tile.SetActive(false);
+		float discount = (float)typeof(ItemInfoItem).GetMethod("GetDiscount", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tile.AddComponent<ItemInfoItem>(), null);
+		UnityEngine.Object.DestroyImmediate(tile);
+		Assert.True(discount < 1f);
+		foreach (int item in new[] { 20001, 20102 })
 		{
-			GameSendMsg.C2SAllianceBuyItem(20001);
-			Client.Pump(() => bought != 0);
+			long loyalty = Game.Instance.ClientRoleInfo.loyalty;
+			int bought = 0;
+			Game.OnS2CAllianceStoreItemBuy onBuy = id => bought = id;
+			Game.Instance.AllianceStoreItemBuy += onBuy;
+			try
+			{
+				GameSendMsg.C2SAllianceBuyItem(item);
+				Client.Pump(() => bought != 0);
+			}
+			finally
+			{
+				Game.Instance.AllianceStoreItemBuy -= onBuy;
+			}
+			Assert.Equal(item, bought);
+			Assert.Equal(loyalty - System.Convert.ToInt32((int)ExlDataMgr.Item.GetField(item, ExlField_Item.CostAlliance) * discount), Game.Instance.ClientRoleInfo.loyalty);
+			Assert.Contains(Game.ItemsMgr.ItemAllList, i => i.item_id == item);
 		}
-		finally
-		{
-			Game.Instance.AllianceStoreItemBuy -= onBuy;
-		}
-		Assert.Equal(20001, bought);
-		Assert.True(Game.Instance.ClientRoleInfo.loyalty < loyalty);
-		Assert.Contains(Game.ItemsMgr.ItemAllList, i => i.item_id == 20001);
+		Assert.Equal(9007, ItemsJobsTests.Refusal(() => GameSendMsg.C2SAllianceBuyItem(30101)));
 	}
 
 	[Fact]

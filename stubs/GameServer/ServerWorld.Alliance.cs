@@ -68,11 +68,11 @@ namespace GameServerStandIn
 		private const int EventLeave = 2;
 		// a rally of the war hall lasts an hour
 		private const int ActivitySeconds = 3600;
-		// an opened gift holds this item (ServerWorld.Items' catalogue); the store sells any item for
-		// StorePrice loyalty, and helping an ally's stronghold store earns HelpLoyalty
+		// an opened gift holds this item (ServerWorld.Items' catalogue), and helping an ally's stronghold store earns
+		// HelpLoyalty; the store's discounts by rank are GameConfig row 85's Arg3
 		private const int GiftItem = 20001;
-		private const int StorePrice = 100;
 		private const int HelpLoyalty = 100;
+		private const int StoreDiscounts = 85;
 
 		private readonly List<ServerAlliance> _alliances = new List<ServerAlliance>();
 		private long _nextAllianceId = 1000;
@@ -709,14 +709,27 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_BLOCKED_PLAYER_LIST_RESP, list, list.Count + " blocked players");
 		}
 
+		/// <summary>
+		/// What the store lists (OldUI: Item rows of IFAllianceSell 1, or 2 and up for that rank and above) for its
+		/// CostAlliance at the rank's discount, as ItemInfoItem shows it.
+		/// </summary>
 		private void AllianceBuyMall(ServerConnection c, PBInt msg)
 		{
-			if (c.Role.Alliance == null || c.Role.Info.loyalty < StorePrice)
+			int sell = ServerTables.Int("Item", msg.value, "IFAllianceSell");
+			if (c.Role.Alliance == null || sell < 1 || c.Role.Rank < sell)
 			{
-				AllianceRefuse(c, ErrorNotEnough, "loyalty " + c.Role.Info.loyalty + " < " + StorePrice);
+				AllianceRefuse(c, ErrorNotFound, "item " + msg.value + " not sold to rank " + c.Role.Rank);
 				return;
 			}
-			AddLoyalty(c, -StorePrice);
+			string[] discounts = ServerTables.Row("GameConfig", StoreDiscounts)["Arg3"].Split('|');
+			float discount = discounts.Length == 5 && c.Role.Rank >= 1 && c.Role.Rank <= 5 ? float.Parse(discounts[c.Role.Rank - 1]) : 1f;
+			int price = Convert.ToInt32(ServerTables.Int("Item", msg.value, "CostAlliance") * discount);
+			if (c.Role.Info.loyalty < price)
+			{
+				AllianceRefuse(c, ErrorLoyalty, "loyalty " + c.Role.Info.loyalty + " < " + price);
+				return;
+			}
+			AddLoyalty(c, -price);
 			AddItem(c, msg.value, 1);
 			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_BUY_MALL, msg, "bought item " + msg.value);
 		}

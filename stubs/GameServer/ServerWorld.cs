@@ -59,7 +59,8 @@ namespace GameServerStandIn
 		private ServerRole _lastRole;
 		private const int SilenceMs = 1000;
 		// S2C_ERROR_CODE ids of the refusals (MessageTotalMgr), each with its row in Assets/Resources/Data/Cue.tsv, apart
-		// from the client's own ids (MessagePushType 0-2, ...); -10100 is the client's own "not enough gold"
+		// from the client's own ids (MessagePushType 0-2, ...); -10100 and -10110 are the client's own "not enough gold" and
+		// "not enough loyalty"
 		private const int ErrorNotAllowed = 9001;
 		private const int ErrorNameTaken = 9002;
 		private const int ErrorNotEnough = 9003;
@@ -68,6 +69,7 @@ namespace GameServerStandIn
 		private const int ErrorSerial = 9006;
 		private const int ErrorNotFound = 9007;
 		private const int ErrorGold = -10100;
+		private const int ErrorLoyalty = -10110;
 
 		public ServerWorld(GameServer server)
 		{
