@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using net_pb;
 using UnityEngine;
@@ -14,8 +15,9 @@ public class CarriersJobsTests
 	const int Carrier = 10001;
 	const int NextCarrier = 10002;
 	const int PaidCarrier = 10003;
-	// PlaneMake 30001 makes PlaneData 20001, promoted into 20002; Material 30101 (the new role's bag 4)
+	// PlaneMake 30001 and 30002 make PlaneData 20001, promoted into 20002; Material 30101 (the new role's bag 4)
 	const int Chip = 30001;
+	const int OtherChip = 30002;
 	const int Plane = 20001;
 	const int Material = 30101;
 	// EquipmentMake 501
@@ -73,15 +75,15 @@ public class CarriersJobsTests
 		return item != null ? item.num : 0;
 	}
 
-	/// <summary>Makes a plane from a chip with gold, as AirChipMakeUI does, and returns it.</summary>
-	static PBItem MakePlane()
+	/// <summary>Makes a plane from a chip of the factory's shop with gold, as AirChipMakeUI does, and returns it.</summary>
+	static PBItem MakePlane(int chip = Chip)
 	{
 		PBItem made = null;
 		Game.OnAirItemAdd add = item => made = item;
 		Game.Instance.AirItemAdd += add;
 		try
 		{
-			GameSendMsg.C2SSendComBinAirItem(Chip, 1);
+			GameSendMsg.C2SSendComBinAirItem(chip, 1);
 			Client.Pump(() => made != null);
 			Client.Settle();
 		}
@@ -284,11 +286,18 @@ public class CarriersJobsTests
 		Assert.DoesNotContain(Game.CVMgr.CVInfoList, cv => cv.infoId == PaidCarrier);
 	}
 
-	// job 17: at once for the chip's gold, or on the plane queue for a chip and uranium, then collected
+	// job 17: each chip the factory's shop lists (AirPlaneUI.GetShopList) at once for its gold, not without it, or on the
+	// plane queue for a chip and uranium, then collected
 	[Fact]
 	public void APlaneIsMadeAtOnceForGoldOrOnThePlaneQueueAndThenCollected()
 	{
 		Client.LogIn();
+		GameObject factory = new GameObject("AirPlaneUI");
+		factory.SetActive(false);
+		System.Reflection.MethodInfo shopList = typeof(AirPlaneUI).GetMethod("GetShopList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+		List<PBItem> shop = (List<PBItem>)shopList.Invoke(factory.AddComponent<AirPlaneUI>(), new object[] { true, 0 });
+		Object.DestroyImmediate(factory);
+		Assert.Equal(new[] { Chip, OtherChip }, shop.Select(chip => chip.item_id));
 		long gold = Game.Instance.ClientRoleInfo.gold;
 		int materials = Materials();
 		PBItem plane = MakePlane();
@@ -296,6 +305,10 @@ public class CarriersJobsTests
 		Assert.Contains(Game.AirPlaneMgr.AirPlaneList, item => item.item_id == plane.item_id);
 		Assert.Equal(gold - ExlField_Item.GetItemCost(Chip), Game.Instance.ClientRoleInfo.gold);
 		Assert.Equal(materials - 3, Materials());
+		gold = Game.Instance.ClientRoleInfo.gold;
+		Assert.Equal(Plane, MakePlane(OtherChip).plane.plane_id);
+		Assert.Equal(gold - ExlField_Item.GetItemCost(OtherChip), Game.Instance.ClientRoleInfo.gold);
+		CitySceneTests.WithNoGoldOnTheServer(() => Assert.Equal(Cue(-10100), Refusal(() => GameSendMsg.C2SSendComBinAirItem(Chip, 1))));
 
 		// scrapping gives the chip back, which goes on the queue
 		GameSendMsg.C2SSendBreakAirItem(plane.item_id);
@@ -377,29 +390,34 @@ public class CarriersJobsTests
 		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SPlaneQualityUp(plane.item_id)));
 	}
 
-	// job 18: a plane put on a carrier's grid leaves the hangar
+	// job 18: planes put on a carrier's grids leave the hangar; one no longer there is refused
 	[Fact]
 	public void APlaneDeployedOnACarrierGridLeavesTheHangar()
 	{
 		Client.LogIn();
 		S2CAirCraftCarrier carrier = BuyCarrier();
-		PBItem plane = MakePlane();
-		int grid = carrier.battlePlane[0].gridId;
-		S2CAirCraftCarrier updated = null;
-		Game.OnS2CCVInfoUpdate update = info => updated = info;
-		Game.Instance.S2CCVInfoUpdateEvent += update;
-		try
+		PBItem[] planes = { MakePlane(), MakePlane(OtherChip) };
+		for (int i = 0; i < planes.Length; i++)
 		{
-			GameSendMsg.C2SArrangePlane(carrier.produceId, grid, plane.item_id);
-			Client.Pump(() => updated != null && updated.produceId == carrier.produceId);
+			PBItem plane = planes[i];
+			int grid = carrier.battlePlane[i].gridId;
+			S2CAirCraftCarrier updated = null;
+			Game.OnS2CCVInfoUpdate update = info => updated = info;
+			Game.Instance.S2CCVInfoUpdateEvent += update;
+			try
+			{
+				GameSendMsg.C2SArrangePlane(carrier.produceId, grid, plane.item_id);
+				Client.Pump(() => updated != null && updated.produceId == carrier.produceId);
+			}
+			finally
+			{
+				Game.Instance.S2CCVInfoUpdateEvent -= update;
+			}
+			Assert.Equal(plane.item_id, updated.battlePlane.First(g => g.gridId == grid).info.produce_id);
+			Assert.DoesNotContain(Game.AirPlaneMgr.AirPlaneList, item => item.item_id == plane.item_id);
+			Assert.Contains(AirPlaneMgr.GetPlaneOnAC(), item => item.plane.produce_id == plane.item_id);
 		}
-		finally
-		{
-			Game.Instance.S2CCVInfoUpdateEvent -= update;
-		}
-		Assert.Equal(plane.item_id, updated.battlePlane.First(g => g.gridId == grid).info.produce_id);
-		Assert.DoesNotContain(Game.AirPlaneMgr.AirPlaneList, item => item.item_id == plane.item_id);
-		Assert.Contains(AirPlaneMgr.GetPlaneOnAC(), item => item.plane.produce_id == plane.item_id);
+		Assert.Equal(Cue(9007), Refusal(() => GameSendMsg.C2SArrangePlane(carrier.produceId, carrier.battlePlane[1].gridId, planes[0].item_id)));
 	}
 
 	// job 19: forged at once or on the forging queue for the recipe's materials; advanced gear stays listed
