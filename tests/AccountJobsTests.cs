@@ -303,7 +303,16 @@ public class AccountJobsTests
 		{
 			GameSendMsg.C2SGetPayRewards();
 			Client.Pump(() => fullScreen != -1);
-			Assert.Equal(2, Game.PayMsg.PayRewardList.Count);
+			// each offer is its PayReward row: store id, price, old price factor (the screens show price times it) and gold
+			Assert.Equal(ExlDataMgr.PayReward.GetRowCount(), Game.PayMsg.PayRewardList.Count);
+			Assert.All(Game.PayMsg.PayRewardList, offer =>
+			{
+				ExlRow row = ExlDataMgr.PayReward.GetRowById(offer.id);
+				Assert.Equal(row.GetRowField(ExlField_PayReward.Goods_ID).ToString(), offer.goodsId);
+				Assert.Equal(row.GetRowField(ExlField_PayReward.Pay).ToString(), offer.pay);
+				Assert.Equal(row.GetRowField(ExlField_PayReward.Pay_Should).ToString(), offer.payShould);
+				Assert.Equal(row.GetRowField(ExlField_PayReward.Getgold).ToString(), offer.getgold.ToString());
+			});
 			Assert.Contains(Game.PayMsg.PayRewardList, r => r.id == fullScreen);
 			Assert.Equal(fullScreen, FullScreenReward._instance.payID);
 			Assert.True(FullScreenReward._instance.rewardBtn.activeSelf);

@@ -19,7 +19,7 @@ namespace GameServerStandIn
 	{
 		// S2CPayReward.specialGoods of a monthly card (PayMgr)
 		private const int MonthCard = 3;
-		// the offers on sale: a limited-time offer and a monthly card
+		// the offers on sale (their PayReward rows): a limited-time offer and a monthly card
 		private const int LimitedOffer = 1;
 		private const int MonthCardOffer = 2;
 		// the resource the guide's first gathering finds next to the city (PBResType)
@@ -105,27 +105,31 @@ namespace GameServerStandIn
 		private void ChargeInfo(ServerConnection c)
 		{
 			S2CPayRewards reply = new S2CPayRewards();
-			reply.payReward.Add(PayReward(LimitedOffer, "standin.offer", "4.99", 1, 500));
-			reply.payReward.Add(PayReward(MonthCardOffer, "standin.monthcard", "9.99", MonthCard, 300));
+			foreach (KeyValuePair<int, Dictionary<string, string>> row in ServerTables.Rows("PayReward"))
+			{
+				reply.payReward.Add(PayReward(row.Key, row.Value, row.Key == MonthCardOffer ? MonthCard : 1));
+			}
 			c.Send(S2C_ActionEnumEnum.S2C_CHARGE_PAY_REWARD, reply, reply.payReward.Count + " offers");
 		}
 
-		private static S2CPayReward PayReward(int id, string goodsId, string pay, int specialGoods, int gold)
+		/// <summary>An offer of its PayReward row: its store id, price, old price factor and gold.</summary>
+		private static S2CPayReward PayReward(int id, Dictionary<string, string> row, int specialGoods)
 		{
 			S2CPayReward reward = new S2CPayReward();
 			reward.id = id;
-			reward.payGroup = id;
-			reward.goodsId = goodsId;
-			reward.pay = pay;
-			reward.payShould = pay;
+			reward.payGroup = int.Parse(row["PayGroup"]);
+			reward.goodsId = row["Goods_ID"];
+			reward.heading = row["Heading"];
+			reward.pay = row["Pay"];
+			reward.payShould = row["Pay_Should"];
 			reward.specialGoods = specialGoods;
-			reward.getgold = gold;
+			reward.getgold = int.Parse(row["Getgold"]);
 			reward.rewardLimit = 1;
 			// on sale from a day ago for a week (read as the UTC wall clock, as Game.FormatTime gives it), with the
 			// first of the offer button's pictures (res 1-5)
 			reward.startingTime = DateTime.UtcNow.AddDays(-1).ToString("yyyy/MM/dd HH:mm:ss");
 			reward.rewardTs = DateTime.UtcNow.AddDays(7).ToString("yyyy/MM/dd HH:mm:ss");
-			reward.res = "1";
+			reward.res = row["Res"];
 			return reward;
 		}
 
