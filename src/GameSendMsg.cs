@@ -1645,6 +1645,7 @@ public class GameSendMsg
         {
             // A queue the player controls is updated locally in the same way, but unlike a
             // client-side queue it still goes to the server through the normal speed-up message.
+            // A help request (speed type 3) takes no time off: the server's answer updates it.
             PBQueueTimeInfo info = Game.ClientControlMgr.FindSelfQueueByIndex(queueIndex);
             if (info != null)
             {
@@ -1652,7 +1653,7 @@ public class GameSendMsg
                 {
                     Game.ClientControlMgr.DeleteQueue(info);
                 }
-                else
+                else if (speedType == 1)
                 {
                     Game.ClientControlMgr.UpdateQueue(info, ExlField_Item.GetItemTime(itemId)*itemCount);
                 }

@@ -399,8 +399,10 @@ public class CityJobsTests
 			Assert.Equal(queue.index, listed.queue_index);
 			Assert.Contains(listed, Game.AlliancesMgr.AllianceInfo.helps);
 
-			// AllianceTimeHelpList's help on one's own request is refused
+			// AllianceTimeHelpList's help on one's own request is refused, and so is asking again: the queue stays as
+			// the server holds it
 			GameSendMsg.AllianceHelpTime(listed.role_id, listed.queue_type, listed.queue_index, 0, 0);
+			GameSendMsg.C2SQueueTimeSpeedUp(3, queue.type, queue.index, 0, queue.args.values[0], 1);
 			Client.Settle();
 			Assert.Equal(1, listed.cur_help);
 			Assert.Equal(queue.endTime - 60, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BUILDING).endTime);
