@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using GameServerStandIn;
 using net_pb;
 using Xunit;
 
@@ -42,6 +43,13 @@ public class CityJobsTests
 			Game.Instance.QueueTimeUpdate -= handler;
 		}
 		return started;
+	}
+
+	/// <summary>The GameServer stand-in's own record of a role.</summary>
+	static ServerRole OnTheServer(long roleId)
+	{
+		System.Collections.IDictionary roles = (System.Collections.IDictionary)typeof(ServerWorld).GetField("_roles", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Client.Server.World);
+		return (ServerRole)roles[roleId];
 	}
 
 	/// <summary>Cancels a queue (CommQueueTime's cancel) and pumps until it has gone.</summary>
@@ -369,7 +377,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job7_AskingTheAllianceForHelpPutsTheQueueOnTheHelpListWhereAnAllyHelpsIt()
+	public void Job7_AskingForHelpPutsTheQueueOnTheHelpListWhereAnAllyHelpsItAndHelpingAnAllyShortensTheirs()
 	{
 		Client.LogIn();
 		JoinAnAlliance();
@@ -406,6 +414,19 @@ public class CityJobsTests
 			Client.Settle();
 			Assert.Equal(1, listed.cur_help);
 			Assert.Equal(queue.endTime - 60, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BUILDING).endTime);
+
+			// a partner member's building going up is on the list: the help on it counts there and in the day's help
+			// loyalty, and the ally's queue is a minute shorter
+			PBAllianceHelpInfo ally = Game.AlliancesMgr.AllianceInfo.helps.Find(h => h.role_id != listed.role_id);
+			PBQueueTimeInfo allysQueue = OnTheServer(ally.role_id).Queues.Find(q => q.type == ally.queue_type && q.index == ally.queue_index);
+			int allyEnd = allysQueue.endTime;
+			int helps = ally.cur_help;
+			long loyalty = Game.Instance.ClientRoleInfo.loyalty;
+			int today = Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty];
+			GameSendMsg.AllianceHelpTime(ally.role_id, ally.queue_type, ally.queue_index, ally.user_id, 0);
+			Client.Pump(() => ally.cur_help == helps + 1 && Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty] > today);
+			Assert.Equal(allyEnd - 60, allysQueue.endTime);
+			Assert.Equal(today + Game.Instance.ClientRoleInfo.loyalty - loyalty, Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty]);
 		}
 		finally
 		{

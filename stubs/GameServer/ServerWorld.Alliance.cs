@@ -1427,8 +1427,9 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// What the partner members do on their own: the first leads a rally (war hall) and keeps a
-		/// store at the stronghold, and each garrisons a fleet in every other member's city (embassy).
+		/// What the partner members do on their own: the first leads a rally (war hall), keeps a
+		/// store at the stronghold and a building going up on the help list (ServerWorld.City.cs), and
+		/// each garrisons a fleet in every other member's city (embassy).
 		/// </summary>
 		private void PartnerActivity(ServerAlliance alliance)
 		{
@@ -1462,6 +1463,10 @@ namespace GameServerStandIn
 					store.endTime = AllianceNow() + StoreSeconds(oil.arg1);
 					alliance.Stores.Add(store);
 					StoreEndsAt(null, alliance, store);
+				}
+				if (!alliance.Members.Exists(m => m.Partner && m.Queues.Exists(q => q.type == QueueBuilding)))
+				{
+					PartnerBuilds(alliance, partner);
 				}
 				foreach (ServerRole member in alliance.Members)
 				{

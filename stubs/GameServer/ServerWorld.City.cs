@@ -1,6 +1,7 @@
 // Stand-in for the game server's city: building, upgrading and demolishing buildings, unlocking
 // plots, the timed queues (each ends on its own at its time; speed up with items, finish, cancel, ask
-// the alliance for help, which a partner member gives, help allies), what the resource buildings
+// the alliance for help, which a partner member gives, help allies: a partner member keeps a building
+// going up on the help list, and helping earns loyalty up to a day's cap), what the resource buildings
 // produce over time (their upgrade tables' HourlyIncome) and moving the city on the world map. A level
 // takes what the building's upgrade table shows for it (BuildingUpItemList: the building required, the
 // item, electricity, oil, uranium and time, or all of it in gold as CityBuildNeedChecker prices it);
@@ -20,6 +21,9 @@ namespace GameServerStandIn
 		public Timer Production;
 		// the timers that end the queues at their time
 		public Dictionary<PBQueueTimeInfo, Timer> QueueEnds = new Dictionary<PBQueueTimeInfo, Timer>();
+		// the loyalty helping allies' queues has earned on the day HelpDay (days since 1970)
+		public int HelpLoyaltyToday;
+		public int HelpDay;
 	}
 
 	public partial class ServerWorld
@@ -666,12 +670,7 @@ namespace GameServerStandIn
 				return;
 			}
 			queue.is_helped = 1;
-			PBAllianceHelpInfo help = new PBAllianceHelpInfo();
-			help.queue_type = queue.type;
-			help.queue_index = queue.index;
-			help.role_id = c.Role.RoleId;
-			help.help_max = AllianceHelpMax;
-			help.create_time = Now();
+			PBAllianceHelpInfo help = HelpRequest(c.Role, queue);
 			c.Role.Alliance.Info.helps.Add(help);
 			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_UPDATE, queue, QueueName(queue) + " help asked");
 			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_NEW_HELP_RESP, help, "help " + help.queue_type + "/" + help.queue_index + " on the list");
@@ -680,6 +679,91 @@ namespace GameServerStandIn
 			if (partner != null)
 			{
 				HelpAlly(partner, c.Role.Alliance, help);
+			}
+		}
+
+		/// <summary>
+		/// A queue's request on the help list, as AllianceTimeHelp lists it (until its end_time) and
+		/// AllianceTimeHelpList describes it: a building's "land;type;level;slot", a research's "skill#level".
+		/// </summary>
+		private static PBAllianceHelpInfo HelpRequest(ServerRole role, PBQueueTimeInfo queue)
+		{
+			PBAllianceHelpInfo help = new PBAllianceHelpInfo();
+			help.queue_type = queue.type;
+			help.queue_index = queue.index;
+			help.role_id = role.RoleId;
+			help.user_id = role.Account.UserId;
+			help.help_max = AllianceHelpMax;
+			help.create_time = Now();
+			help.end_time = queue.endTime;
+			help.info = string.Join(queue.type == QueueBuilding ? ";" : "#", queue.args.values);
+			return help;
+		}
+
+		/// <summary>
+		/// A partner member keeps a building going up (the first of its buildings with a next level, for
+		/// the upgrade table's time) and asks its alliance for help on it; when it is up, the next.
+		/// </summary>
+		private void PartnerBuilds(ServerAlliance alliance, ServerRole partner)
+		{
+			S2CBuildingInfo building = partner.City.building_info.Find(b => !b.is_empty && ServerTables.Row(UpgradeTable(b.type), b.level + 1) != null);
+			if (building == null)
+			{
+				return;
+			}
+			PBQueueTimeInfo queue = new PBQueueTimeInfo();
+			queue.type = QueueBuilding;
+			queue.index = ++partner.QueueIndex;
+			queue.beginTime = Now();
+			queue.endTime = queue.beginTime + ServerTables.Int(UpgradeTable(building.type), building.level + 1, "OriginalTime");
+			queue.finalTime = queue.endTime;
+			queue.is_helped = 1;
+			queue.args = new PBStrings();
+			queue.args.values.AddRange(new string[] { building.id.ToString(), building.type.ToString(), (building.level + 1).ToString(), "1" });
+			partner.Queues.Add(queue);
+			PBAllianceHelpInfo help = HelpRequest(partner, queue);
+			alliance.Info.helps.Add(help);
+			foreach (ServerRole member in alliance.Members)
+			{
+				SocialSend(member, S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_NEW_HELP_RESP, help, "help " + help.queue_type + "/" + help.queue_index + " of role " + help.role_id + " on the list");
+			}
+			PartnerQueueEndsAt(alliance, partner, queue);
+		}
+
+		private void PartnerQueueEndsAt(ServerAlliance alliance, ServerRole partner, PBQueueTimeInfo queue)
+		{
+			StopQueueEnd(partner, queue);
+			long ms = Math.Max(0, (queue.endTime - Now()) * 1000L);
+			partner.QueueEnds[queue] = new Timer(state => PartnerQueueEnded(alliance, partner, queue), null, ms, Timeout.Infinite);
+		}
+
+		private void PartnerQueueEnded(ServerAlliance alliance, ServerRole partner, PBQueueTimeInfo queue)
+		{
+			lock (_lock)
+			{
+				if (!partner.Queues.Remove(queue))
+				{
+					return;
+				}
+				StopQueueEnd(partner, queue);
+				Building(partner, int.Parse(queue.args.values[0])).level = int.Parse(queue.args.values[2]);
+				PBAllianceHelpInfo help = alliance.Info.helps.Find(h => h.role_id == partner.RoleId && h.queue_type == queue.type && h.queue_index == queue.index);
+				if (help != null)
+				{
+					alliance.Info.helps.Remove(help);
+					S2CAllianceHelpTime notice = new S2CAllianceHelpTime();
+					notice.role_id = help.role_id;
+					notice.queue_type = help.queue_type;
+					notice.index = help.queue_index;
+					foreach (ServerRole member in alliance.Members)
+					{
+						SocialSend(member, S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_DEL_TIME_QUEUE_RESP, notice, "help " + notice.queue_type + "/" + notice.index + " off the list");
+					}
+				}
+				if (partner.Alliance == alliance)
+				{
+					PartnerBuilds(alliance, partner);
+				}
 			}
 		}
 
@@ -727,6 +811,7 @@ namespace GameServerStandIn
 				Error(c, ErrorNotFound, "no ally's help request of role " + msg.role_id + " queue " + msg.queue_type + "/" + msg.index);
 				return;
 			}
+			EarnHelpLoyalty(c, helped);
 			S2CAllianceHelpTime reply = new S2CAllianceHelpTime();
 			reply.role_id = msg.opt_type == 1 ? 0 : msg.role_id;
 			reply.queue_type = msg.queue_type;
@@ -746,10 +831,15 @@ namespace GameServerStandIn
 			if (queue != null)
 			{
 				queue.endTime -= AllianceHelpSeconds;
+				help.end_time = queue.endTime;
 				SocialSend(ally, S2C_ActionEnumEnum.S2C_TIME_QUEUE_UPDATE, queue, QueueName(queue) + " helped by " + helper.RoleId);
 				if (ally.SocialConnection != null && ally.SocialConnection.Role == ally)
 				{
 					EndAt(ally.SocialConnection, queue);
+				}
+				else if (ally.Partner)
+				{
+					PartnerQueueEndsAt(alliance, ally, queue);
 				}
 			}
 			S2CAllianceHelpTime notice = new S2CAllianceHelpTime();
@@ -772,6 +862,34 @@ namespace GameServerStandIn
 					SocialSend(member, S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_DEL_TIME_QUEUE_RESP, notice, "help " + notice.queue_type + "/" + notice.index + " off the list");
 				}
 			}
+		}
+
+		/// <summary>
+		/// Helping allies earns HelpLoyalty loyalty a help while the day's (the daily count
+		/// AllianceHelpLoyalty, which AllianceTimeHelp shows against GameConfig row 12's Arg3) is below that cap.
+		/// </summary>
+		private void EarnHelpLoyalty(ServerConnection c, int helps)
+		{
+			int loyalty = Math.Min(HelpLoyalty * helps, ServerTables.Int("GameConfig", 12, "Arg3") - HelpLoyaltyCount(c.Role).count);
+			if (loyalty > 0)
+			{
+				c.Role.HelpLoyaltyToday += loyalty;
+				AddLoyalty(c, loyalty);
+				c.Send(S2C_ActionEnumEnum.S2C_DAILY_COUNT_RESP, HelpLoyaltyCount(c.Role), "help loyalty today " + c.Role.HelpLoyaltyToday);
+			}
+		}
+
+		private static PBCount HelpLoyaltyCount(ServerRole role)
+		{
+			if (role.HelpDay != Now() / 86400)
+			{
+				role.HelpDay = Now() / 86400;
+				role.HelpLoyaltyToday = 0;
+			}
+			PBCount count = new PBCount();
+			count.id = (int)DayCountEnum.AllianceHelpLoyalty;
+			count.count = role.HelpLoyaltyToday;
+			return count;
 		}
 
 		#endregion
