@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using GameServerStandIn;
 using net_pb;
 using Xunit;
@@ -15,12 +16,15 @@ public class CityJobsTests
 	const int Radar = 4;
 	const int Storehouse = 7;
 	const int OilRig = 11;
+	const int Villa = 24;
+	const int Marketplace = 30;
 	// plots no building of the new city stands on
 	const int FreeLand = 201;
 	const int DemolishLand = 202;
 	const int LockedLand = 203;
-	// a one-minute speed-up (Item.tsv, ItemType 23)
+	// a one-minute and a one-hour speed-up (Item.tsv, ItemType 23)
 	const int SpeedUpItem = 21911;
+	const int HourSpeedUpItem = 21912;
 
 	static S2CBuildingInfo Land(int landId)
 	{
@@ -43,6 +47,18 @@ public class CityJobsTests
 			Game.Instance.QueueTimeUpdate -= handler;
 		}
 		return started;
+	}
+
+	/// <summary>CommonBuildingUpUIMgr's upgrade in time: pumps until its building queue has come.</summary>
+	static PBQueueTimeInfo UpgradeInTime(int landId)
+	{
+		C2SUpgrade upgrade = new C2SUpgrade();
+		upgrade.land_id = landId;
+		upgrade.opt_type = (int)E_UPGRADE_OPT_TYPE.E_UPGRADE_OPT_TYPE_UPGRADE;
+		GameSendMsg.SendC2SUpgrade(upgrade);
+		System.Predicate<PBQueueTimeInfo> ofLand = q => q.type == (int)QueueTimeType.QUEUE_BUILDING && q.args.values[0] == landId.ToString();
+		Client.Pump(() => Game.QueTimeMgr.QueueTimeList.Exists(ofLand));
+		return Game.QueTimeMgr.QueueTimeList.Find(ofLand);
 	}
 
 	/// <summary>The GameServer stand-in's own record of a role.</summary>
@@ -357,6 +373,21 @@ public class CityJobsTests
 		Assert.Equal(skill, researched);
 		Assert.Equal(1, Game.AcademyMgr.GetLevel(skill));
 		Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_SCIENCE));
+
+		// two building queues finished in turn, by the one-hour speed-up and by the free finish: the client's
+		// building queues are the server's, and a third upgrade goes up
+		int villa = Land(Villa).level;
+		int marketplace = Land(Marketplace).level;
+		PBQueueTimeInfo first = UpgradeInTime(Villa);
+		PBQueueTimeInfo second = UpgradeInTime(Marketplace);
+		GameSendMsg.C2SQueueTimeSpeedUp(1, first.type, first.index, HourSpeedUpItem, first.args.values[0], 1);
+		Client.Pump(() => Land(Villa).level == villa + 1);
+		GameSendMsg.C2SQueueTimeSpeedUp(2, second.type, second.index, 0, second.args.values[0], 1);
+		Client.Pump(() => Land(Marketplace).level == marketplace + 1);
+		Client.Settle();
+		System.Func<IEnumerable<PBQueueTimeInfo>, string> building = queues => string.Join(" ", queues.Where(q => q.type == (int)QueueTimeType.QUEUE_BUILDING).Select(q => q.index + ":" + q.args.values[0]).OrderBy(s => s));
+		Assert.Equal(building(OnTheServer(Game.Instance.ClientRoleInfo.role_id).Queues.ToArray()), building(Game.QueTimeMgr.QueueTimeList));
+		CancelQueue(UpgradeInTime(Radar));
 	}
 
 	[Fact]
