@@ -1,4 +1,6 @@
 using System.Collections.Generic;
+using System.Linq;
+using GameServerStandIn;
 using net_pb;
 using Xunit;
 
@@ -14,12 +16,15 @@ public class CityJobsTests
 	const int Radar = 4;
 	const int Storehouse = 7;
 	const int OilRig = 11;
+	const int Villa = 24;
+	const int Marketplace = 30;
 	// plots no building of the new city stands on
 	const int FreeLand = 201;
 	const int DemolishLand = 202;
 	const int LockedLand = 203;
-	// a one-minute speed-up (Item.tsv, ItemType 23)
+	// a one-minute and a one-hour speed-up (Item.tsv, ItemType 23)
 	const int SpeedUpItem = 21911;
+	const int HourSpeedUpItem = 21912;
 
 	static S2CBuildingInfo Land(int landId)
 	{
@@ -42,6 +47,25 @@ public class CityJobsTests
 			Game.Instance.QueueTimeUpdate -= handler;
 		}
 		return started;
+	}
+
+	/// <summary>CommonBuildingUpUIMgr's upgrade in time: pumps until its building queue has come.</summary>
+	static PBQueueTimeInfo UpgradeInTime(int landId)
+	{
+		C2SUpgrade upgrade = new C2SUpgrade();
+		upgrade.land_id = landId;
+		upgrade.opt_type = (int)E_UPGRADE_OPT_TYPE.E_UPGRADE_OPT_TYPE_UPGRADE;
+		GameSendMsg.SendC2SUpgrade(upgrade);
+		System.Predicate<PBQueueTimeInfo> ofLand = q => q.type == (int)QueueTimeType.QUEUE_BUILDING && q.args.values[0] == landId.ToString();
+		Client.Pump(() => Game.QueTimeMgr.QueueTimeList.Exists(ofLand));
+		return Game.QueTimeMgr.QueueTimeList.Find(ofLand);
+	}
+
+	/// <summary>The GameServer stand-in's own record of a role.</summary>
+	static ServerRole OnTheServer(long roleId)
+	{
+		System.Collections.IDictionary roles = (System.Collections.IDictionary)typeof(ServerWorld).GetField("_roles", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Client.Server.World);
+		return (ServerRole)roles[roleId];
 	}
 
 	/// <summary>Cancels a queue (CommQueueTime's cancel) and pumps until it has gone.</summary>
@@ -349,6 +373,21 @@ public class CityJobsTests
 		Assert.Equal(skill, researched);
 		Assert.Equal(1, Game.AcademyMgr.GetLevel(skill));
 		Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_SCIENCE));
+
+		// two building queues finished in turn, by the one-hour speed-up and by the free finish: the client's
+		// building queues are the server's, and a third upgrade goes up
+		int villa = Land(Villa).level;
+		int marketplace = Land(Marketplace).level;
+		PBQueueTimeInfo first = UpgradeInTime(Villa);
+		PBQueueTimeInfo second = UpgradeInTime(Marketplace);
+		GameSendMsg.C2SQueueTimeSpeedUp(1, first.type, first.index, HourSpeedUpItem, first.args.values[0], 1);
+		Client.Pump(() => Land(Villa).level == villa + 1);
+		GameSendMsg.C2SQueueTimeSpeedUp(2, second.type, second.index, 0, second.args.values[0], 1);
+		Client.Pump(() => Land(Marketplace).level == marketplace + 1);
+		Client.Settle();
+		System.Func<IEnumerable<PBQueueTimeInfo>, string> building = queues => string.Join(" ", queues.Where(q => q.type == (int)QueueTimeType.QUEUE_BUILDING).Select(q => q.index + ":" + q.args.values[0]).OrderBy(s => s));
+		Assert.Equal(building(OnTheServer(Game.Instance.ClientRoleInfo.role_id).Queues.ToArray()), building(Game.QueTimeMgr.QueueTimeList));
+		CancelQueue(UpgradeInTime(Radar));
 	}
 
 	[Fact]
@@ -369,7 +408,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job7_AskingTheAllianceForHelpPutsTheQueueOnTheHelpListWhereAnAllyHelpsIt()
+	public void Job7_AskingForHelpPutsTheQueueOnTheHelpListWhereAnAllyHelpsItAndHelpingAnAllyShortensTheirs()
 	{
 		Client.LogIn();
 		JoinAnAlliance();
@@ -399,11 +438,26 @@ public class CityJobsTests
 			Assert.Equal(queue.index, listed.queue_index);
 			Assert.Contains(listed, Game.AlliancesMgr.AllianceInfo.helps);
 
-			// AllianceTimeHelpList's help on one's own request is refused
+			// AllianceTimeHelpList's help on one's own request is refused, and so is asking again: the queue stays as
+			// the server holds it
 			GameSendMsg.AllianceHelpTime(listed.role_id, listed.queue_type, listed.queue_index, 0, 0);
+			GameSendMsg.C2SQueueTimeSpeedUp(3, queue.type, queue.index, 0, queue.args.values[0], 1);
 			Client.Settle();
 			Assert.Equal(1, listed.cur_help);
 			Assert.Equal(queue.endTime - 60, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BUILDING).endTime);
+
+			// a partner member's building going up is on the list: the help on it counts there and in the day's help
+			// loyalty, and the ally's queue is a minute shorter
+			PBAllianceHelpInfo ally = Game.AlliancesMgr.AllianceInfo.helps.Find(h => h.role_id != listed.role_id);
+			PBQueueTimeInfo allysQueue = OnTheServer(ally.role_id).Queues.Find(q => q.type == ally.queue_type && q.index == ally.queue_index);
+			int allyEnd = allysQueue.endTime;
+			int helps = ally.cur_help;
+			long loyalty = Game.Instance.ClientRoleInfo.loyalty;
+			int today = Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty];
+			GameSendMsg.AllianceHelpTime(ally.role_id, ally.queue_type, ally.queue_index, ally.user_id, 0);
+			Client.Pump(() => ally.cur_help == helps + 1 && Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty] > today);
+			Assert.Equal(allyEnd - 60, allysQueue.endTime);
+			Assert.Equal(today + Game.Instance.ClientRoleInfo.loyalty - loyalty, Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty]);
 		}
 		finally
 		{
