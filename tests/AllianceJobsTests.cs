@@ -208,6 +208,10 @@ public class AllianceJobsTests
 	{
 		BeLeader();
 		string name = "Renamed Fleet " + (++_created);
+		// AllianceChangeName offers AllianceLimit row 9's item in ItemSingle: none is owned, so its Cost in gold is taken
+		int item = int.Parse(ExlField_AllianceLimit.GetAllianceLimitArg1(9));
+		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(item));
+		long gold = Game.Instance.ClientRoleInfo.gold;
 		bool renamed = false;
 		Game.OnAllianceChangeNameSuccess onName = () => renamed = true;
 		Game.Instance.AllianceChangeNameSuccess += onName;
@@ -222,6 +226,8 @@ public class AllianceJobsTests
 		}
 		Assert.Equal(name, Game.AlliancesMgr.AllianceInfo.name);
 		Assert.Equal("RNM", Game.AlliancesMgr.AllianceInfo.tag);
+		Client.Settle();
+		Assert.Equal(gold - ExlField_Item.GetItemCost(item), Game.Instance.ClientRoleInfo.gold);
 	}
 
 	[Fact]

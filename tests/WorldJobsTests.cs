@@ -328,7 +328,7 @@ public class WorldJobsTests
 			// ItemSingle.InitItemSingleByRecall: no recall item is owned, nor the gold of its Cost
 			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(ItemID.ITEM_RECALL_ID));
 			CitySceneTests.WithNoGoldOnTheServer(() => Assert.Equal(-10100, ItemsJobsTests.Refusal(() => GameSendMsg.C2SRecall(march.marchId, MyCity.x, MyCity.y, 0f, 0f))));
-			// an item that is not of the speed-up box (ItemBox 7): "That item doesn't speed up marches."
+			// an item that is not of the speed-up box (ItemBox 7): "That item doesn't speed this up."
 			Assert.Equal(9010, ItemsJobsTests.Refusal(() => GameSendMsg.C2SMarchSpeedUp(march.marchId, 150)));
 			Client.Settle();
 			Assert.Null(changed);

@@ -367,9 +367,19 @@ namespace GameServerStandIn
 					c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_CHANGE_RECRUIT, recruit, "recruit " + recruit.value);
 					break;
 				case OptChangeName:
-					if (FindAllianceByName(msg.extend1) != null || string.IsNullOrEmpty(msg.extend1) || string.IsNullOrEmpty(msg.extend2))
+					if (string.IsNullOrEmpty(msg.extend1) || string.IsNullOrEmpty(msg.extend2))
 					{
-						AllianceRefuse(c, ErrorNameTaken, "name \"" + msg.extend1 + "\" empty or taken");
+						AllianceRefuse(c, ErrorNoAllianceName, "name \"" + msg.extend1 + "\" or tag \"" + msg.extend2 + "\" empty");
+						return;
+					}
+					if (FindAllianceByName(msg.extend1) != null)
+					{
+						AllianceRefuse(c, ErrorNameTaken, "name \"" + msg.extend1 + "\" taken");
+						return;
+					}
+					// the item of AllianceLimit row 9 (AllianceChangeName offers it in ItemSingle), or its Cost in gold
+					if (!SpendItem(c, ServerTables.Int("AllianceLimit", OptChangeName, "Arg1")))
+					{
 						return;
 					}
 					alliance.Info.name = msg.extend1;

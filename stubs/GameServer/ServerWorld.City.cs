@@ -504,7 +504,7 @@ namespace GameServerStandIn
 			int count = Math.Max(1, msg.item_num);
 			if (ServerTables.Int("Item", msg.item_id, "ItemType") != SpeedUpItemType)
 			{
-				Error(c, ErrorItem, "item " + msg.item_id + " speeds nothing up");
+				Error(c, ErrorNoSpeedUp, "item " + msg.item_id + " speeds nothing up");
 				return;
 			}
 			int owned = Math.Min(count, ItemCount(c.Role, msg.item_id));
