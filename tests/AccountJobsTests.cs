@@ -354,6 +354,8 @@ public class AccountJobsTests
 				Assert.Equal(row.GetRowField(ExlField_PayReward.Pay).ToString(), offer.pay);
 				Assert.Equal(row.GetRowField(ExlField_PayReward.Pay_Should).ToString(), offer.payShould);
 				Assert.Equal(row.GetRowField(ExlField_PayReward.Getgold).ToString(), offer.getgold.ToString());
+				Assert.Equal(row.GetRowField(ExlField_PayReward.Reward_status).ToString(), offer.rewardStatus);
+				Assert.Equal(row.GetRowField(ExlField_PayReward.Reward_text).ToString(), offer.rewardText);
 			});
 			Assert.Contains(Game.PayMsg.PayRewardList, r => r.id == fullScreen);
 			Assert.Equal(fullScreen, FullScreenReward._instance.payID);

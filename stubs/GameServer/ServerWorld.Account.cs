@@ -114,7 +114,7 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_CHARGE_PAY_REWARD, reply, reply.payReward.Count + " offers");
 		}
 
-		/// <summary>An offer of its PayReward row: its store id, price, old price factor and gold.</summary>
+		/// <summary>An offer of its PayReward row: its store id, price, old price factor, gold and texts.</summary>
 		private static S2CPayReward PayReward(int id, Dictionary<string, string> row, int specialGoods)
 		{
 			S2CPayReward reward = new S2CPayReward();
@@ -127,6 +127,9 @@ namespace GameServerStandIn
 			reward.specialGoods = specialGoods;
 			reward.getgold = int.Parse(row["Getgold"]);
 			reward.rewardLimit = 1;
+			// the sale and call-to-action texts the offer screens show (Texts ids, 0 for none)
+			reward.rewardStatus = row["Reward_status"];
+			reward.rewardText = row["Reward_text"];
 			// on sale from a day ago for a week (read as the UTC wall clock, as Game.FormatTime gives it), with the
 			// first of the offer button's pictures (res 1-5)
 			reward.startingTime = DateTime.UtcNow.AddDays(-1).ToString("yyyy/MM/dd HH:mm:ss");
