@@ -654,10 +654,17 @@ public class AllianceJobsTests
 		Assert.Equal(rally.rallyId, rallyId);
 		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.HallOfWallPlayerMaxRally(rally.rallyId + 1000)));
 
-		// RallyDefendInfo's join: a PVERallyJoin march with the chosen ships to the rally's origin
+		// RallyDefendInfo's join: a PVERallyJoin march with the chosen ships to the rally's origin; two
+		// joins take their ships from the city
 		EnsureWorld();
 		WorldUnit origin = World.TransformLandToUnit(rally.origin.x, rally.origin.y);
-		GameSendMsg.C2SMarch(WorldMarchEnum.PVERallyJoin, origin.x, origin.y, rally.roleId, -1, 0, rally.pirateId, Ships(5), 0, rally.rallyId);
+		System.Func<int, PBMarchInfo> join = count => WorldMarch(() => GameSendMsg.C2SMarch(WorldMarchEnum.PVERallyJoin, origin.x, origin.y, rally.roleId, -1, 0, rally.pirateId, Ships(count), 0, rally.rallyId));
+		int battleships = Game.BarrackMgr.GetShipNumById(1);
+		PBMarchInfo[] joins = { join(5), join(5) };
+		Assert.Equal(battleships - 10, Game.BarrackMgr.GetShipNumById(1));
+		// past the rally's room (rallyTroopCapacity less what joined) or past the ships in the city: refused
+		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => join(rally.rallyTroopCapacity - 10 + 1)));
+		Assert.Equal(ErrorNotEnough, ItemsJobsTests.Refusal(() => join(battleships - 10 + 1)));
 		List<PBMarchInfo> joined = null;
 		Game.OnEmbassyReinforcesSuccess onRally = list => joined = list;
 		Game.Instance.EmbassyReinforcesSuccess += onRally;
@@ -671,7 +678,10 @@ public class AllianceJobsTests
 		{
 			Game.Instance.EmbassyReinforcesSuccess -= onRally;
 		}
-		Assert.Contains(joined, m => m.roleId == MyRoleId && m.marchType == (int)WorldMarchEnum.PVERallyJoin);
+		Assert.Equal(2, joined.FindAll(m => m.roleId == MyRoleId && m.marchType == (int)WorldMarchEnum.PVERallyJoin).Count);
+		// called home, they bring their ships back
+		ComeHome(joins);
+		Assert.Equal(battleships, Game.BarrackMgr.GetShipNumById(1));
 	}
 
 	[Fact]
@@ -707,12 +717,15 @@ public class AllianceJobsTests
 		Assert.Equal(reinforce.marchId, sentHome);
 		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.EmbassySendOneHome(reinforce.marchId)));
 
-		// WorldSupportArmyUI's send: a Reinforce march with the chosen ships to the ally's city,
-		// which the ally's room (WorldResInfo's ship help) then counts
+		// WorldSupportArmyUI's send: a Reinforce march with the chosen ships to the ally's city, which
+		// the ally's room (WorldResInfo's ship help) then counts; two take their ships from the city
 		EnsureWorld();
 		PBAllianceMember ally = Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id == member.role_id);
 		WorldUnit city = World.TransformLandToUnit(ally.point.x, ally.point.y);
-		GameSendMsg.C2SMarch(WorldMarchEnum.Reinforce, city.x, city.y, member.role_id, member.user_id, 0, 0, Ships(5), 0, -1, null);
+		System.Func<int, PBMarchInfo> send = count => WorldMarch(() => GameSendMsg.C2SMarch(WorldMarchEnum.Reinforce, city.x, city.y, member.role_id, member.user_id, 0, 0, Ships(count), 0, -1, null));
+		int battleships = Game.BarrackMgr.GetShipNumById(1);
+		PBMarchInfo[] reinforcing = { send(4), send(4) };
+		Assert.Equal(battleships - 8, Game.BarrackMgr.GetShipNumById(1));
 		S2CPlayerMaxReinforces room = null;
 		Game.OnAllianceReinforceMax onRoom = r => room = r;
 		Game.Instance.AllianceReinforceMax += onRoom;
@@ -726,7 +739,23 @@ public class AllianceJobsTests
 			Game.Instance.AllianceReinforceMax -= onRoom;
 		}
 		Assert.Equal(member.role_id, room.roldId);
-		Assert.Single(room.curNum.entry);
+		Assert.Equal(2, room.curNum.entry.Count);
+		// past the room (maxNum less the 8 stationed) or past the ships in the city: refused
+		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => send(room.maxNum - 8 + 1)));
+		Assert.Equal(ErrorNotEnough, ItemsJobsTests.Refusal(() => send(battleships - 8 + 1)));
+		// called home, they bring their ships back
+		ComeHome(reinforcing);
+		Assert.Equal(battleships, Game.BarrackMgr.GetShipNumById(1));
+	}
+
+	/// <summary>Calls the marches home (MarchQueueMore's return) and waits until they are.</summary>
+	private static void ComeHome(params PBMarchInfo[] marches)
+	{
+		foreach (PBMarchInfo march in marches)
+		{
+			GameSendMsg.C2SMarchGoHome(march.marchId);
+			WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+		}
 	}
 
 	/// <summary>The list's alliance with this tag (AllianceJoinUI's recommended list).</summary>
@@ -919,11 +948,7 @@ public class AllianceJobsTests
 
 		WorldJobsTests.Until(helping.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil - 500, oil - 500 + 20);
-		foreach (PBMarchInfo march in new[] { joined, reinforcing })
-		{
-			GameSendMsg.C2SMarchGoHome(march.marchId);
-			WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
-		}
+		ComeHome(joined, reinforcing);
 	}
 
 	/// <summary>The new march the server reports for a request, or null when it sends none.</summary>

@@ -68,6 +68,8 @@ namespace GameServerStandIn
 		private const int EventLeave = 2;
 		// a rally of the war hall lasts an hour
 		private const int ActivitySeconds = 3600;
+		// the ships a member's city takes from its allies (its embassy's room)
+		private const int EmbassyRoom = 500;
 		// an opened gift holds this item (ServerWorld.Items' catalogue); the store sells any item for
 		// StorePrice loyalty, and helping an ally's stronghold store earns HelpLoyalty
 		private const int GiftItem = 20001;
@@ -992,6 +994,40 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
+		/// Whether a fleet of so many ships may join its rally (12, 21: the room the war hall shows,
+		/// rallyTroopCapacity, less the ships that joined it already) or reinforce a member's city (7:
+		/// the room its embassy shows); refused if not.
+		/// </summary>
+		private bool MayJoin(ServerConnection c, C2SMarch msg, int ships)
+		{
+			ServerAlliance alliance = c.Role.Alliance;
+			int room = int.MaxValue;
+			PBMarchInfo rally = alliance != null && (msg.marchType == 12 || msg.marchType == 21) ? alliance.Rallies.Find(r => r.marchId == msg.rallyId && r.rallyId == msg.rallyId) : null;
+			if (rally != null)
+			{
+				room = rally.rallyTroopCapacity;
+				foreach (PBMarchInfo joined in alliance.Rallies)
+				{
+					if (joined.rallyId == msg.rallyId && joined != rally)
+					{
+						room -= MarchTroopCount(joined);
+					}
+				}
+			}
+			ServerRole target = msg.marchType == 7 ? AllianceRoleById(msg.targetRoleId) : null;
+			if (alliance != null && target != null && target.Alliance == alliance)
+			{
+				room = EmbassyRoom - Stationed(target);
+			}
+			if (ships > room)
+			{
+				AllianceRefuse(c, ErrorNotAllowed, ships + " ships for a room of " + room + ": not sent");
+				return false;
+			}
+			return true;
+		}
+
+		/// <summary>
 		/// A march called home (ServerWorld.World's MarchGoHome): the role's store at the stronghold
 		/// (AllianceTowerUI's withdraw) ends before its time.
 		/// </summary>
@@ -1244,7 +1280,7 @@ namespace GameServerStandIn
 				num.value = MarchTroopCount(march);
 				reply.curNum.entry.Add(num);
 			}
-			reply.maxNum = 500;
+			reply.maxNum = EmbassyRoom;
 			reply.userId = role.Account.UserId;
 			reply.roldId = role.RoleId;
 			reply.maxDefend = 5;
@@ -1284,12 +1320,7 @@ namespace GameServerStandIn
 				ships.value = troop.count;
 				reply.prepare.Add(ships);
 			}
-			int stationed = 0;
-			foreach (PBMarchInfo march in role.Reinforces)
-			{
-				stationed += MarchTroopCount(march);
-			}
-			reply.reinforceCapacity = 500 - stationed;
+			reply.reinforceCapacity = EmbassyRoom - Stationed(role);
 			reply.defendPoint = role.Info.point;
 			c.Send(S2C_ActionEnumEnum.S2C_DEFEND_WARSHIP_INFOMATION, reply, "role " + role.RoleId + " " + reply.prepare.Count + " ship types, room " + reply.reinforceCapacity);
 		}
@@ -1500,6 +1531,17 @@ namespace GameServerStandIn
 			troop.value = 20;
 			march.troop.Add(troop);
 			return march;
+		}
+
+		/// <summary>The ships the allies have stationed in a member's city.</summary>
+		private static int Stationed(ServerRole role)
+		{
+			int stationed = 0;
+			foreach (PBMarchInfo march in role.Reinforces)
+			{
+				stationed += MarchTroopCount(march);
+			}
+			return stationed;
 		}
 
 		private static int MarchTroopCount(PBMarchInfo march)

@@ -210,13 +210,18 @@ namespace GameServerStandIn
 		/// </summary>
 		private void SendTroops(ServerConnection c, int id)
 		{
+			SendTroops(c.Role, id);
+		}
+
+		private static void SendTroops(ServerRole role, int id)
+		{
 			S2CTroop reply = new S2CTroop();
 			S2CTroopInfo troop = new S2CTroopInfo();
 			troop.id = id;
-			troop.count = TroopCount(c.Role.Troops, id);
+			troop.count = TroopCount(role.Troops, id);
 			reply.troops.Add(troop);
-			reply.troopsNum = c.Role.Troops.troopsNum;
-			c.Send(S2C_ActionEnumEnum.S2C_TROOP, reply, "ships " + id + ": " + troop.count);
+			reply.troopsNum = role.Troops.troopsNum;
+			SocialSend(role, S2C_ActionEnumEnum.S2C_TROOP, reply, "ships " + id + ": " + troop.count);
 		}
 
 		/// <summary>

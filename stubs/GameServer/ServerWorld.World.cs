@@ -329,8 +329,8 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Another role of the world (the Partner) holds the last landmark with a guard of 10 battleships,
-		/// for a fleet to fight for it.
+		/// Another role of the world (the Partner) holds the last landmark with a guard of 10 of its
+		/// battleships, for a fleet to fight for it.
 		/// </summary>
 		private void PartnerHoldsLandmark()
 		{
@@ -362,6 +362,7 @@ namespace GameServerStandIn
 			guard.target = Point(last.Rss.point.x, last.Rss.point.y);
 			guard.state = MarchGarrison;
 			guard.troop.Add(Troop(1, 10));
+			AddTroops(partner.Troops, 1, -10);
 			partner.Marches[guard.marchId] = guard;
 			partner.MarchStart[guard.marchId] = DateTime.UtcNow;
 			partner.MarchLoads[guard.marchId] = new Dictionary<int, long>();
@@ -369,8 +370,8 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// The Partner's fleet of 10 battleships camps on the land two units north of its city, for a
-		/// fleet to attack.
+		/// The Partner's fleet of 10 of its battleships camps on the land two units north of its city, for
+		/// a fleet to attack.
 		/// </summary>
 		private void PartnerCamps()
 		{
@@ -389,6 +390,7 @@ namespace GameServerStandIn
 				camp.state = MarchStationed;
 				camp.targetTime = WayTime(camp.origin, camp.target);
 				camp.troop.Add(Troop(1, 10));
+				AddTroops(partner.Troops, 1, -10);
 				partner.Marches[camp.marchId] = camp;
 				partner.MarchStart[camp.marchId] = DateTime.UtcNow;
 				partner.MarchLoads[camp.marchId] = new Dictionary<int, long>();
@@ -487,6 +489,45 @@ namespace GameServerStandIn
 				Error(c, ErrorNotFound, "no pirate " + msg.pirateId + ": not sent");
 				return;
 			}
+			// its ships: the formation's or the ones chosen (ship: arg2 id, arg3 count), within the room of
+			// the rally it joins or the city it reinforces and of the barracks; they leave the barracks now and
+			// what is left of them comes back when it is home
+			List<PBIntKeyValue> ships = new List<PBIntKeyValue>();
+			if (formation != null)
+			{
+				foreach (S2CGridWarShip ship in formation.ship)
+				{
+					if (ship.num > 0)
+					{
+						ships.Add(Troop(ship.warShipId, ship.num));
+					}
+				}
+			}
+			foreach (PBArg3 ship in msg.ship)
+			{
+				if (msg.troop.Count == 0)
+				{
+					ships.Add(Troop(ship.arg2, ship.arg3));
+				}
+			}
+			Dictionary<int, int> counts = ShipCounts(ships);
+			int sent = 0;
+			foreach (int count in counts.Values)
+			{
+				sent += count;
+			}
+			if (!MayJoin(c, msg, sent))
+			{
+				return;
+			}
+			foreach (KeyValuePair<int, int> count in counts)
+			{
+				if (count.Value < 0 || count.Value > TroopCount(role.Troops, count.Key))
+				{
+					Error(c, ErrorNotEnough, count.Value + " ships " + count.Key + " of " + TroopCount(role.Troops, count.Key) + " in the barracks: not sent");
+					return;
+				}
+			}
 			if (msg.marchType == (int)WorldMarchEnum.Scout)
 			{
 				PBRss scouted = RssAt(msg.target.x, msg.target.y);
@@ -520,6 +561,11 @@ namespace GameServerStandIn
 				AddResource(role, res.resource_id, -res.value);
 				load[res.resource_id] = res.value;
 			}
+			foreach (KeyValuePair<int, int> count in counts)
+			{
+				AddTroops(role.Troops, count.Key, -count.Value);
+				SendTroops(role, count.Key);
+			}
 			PBMarchInfo march = new PBMarchInfo();
 			march.marchId = _nextMarchId++;
 			march.marchType = msg.marchType;
@@ -530,24 +576,8 @@ namespace GameServerStandIn
 			march.formationId = msg.formationId;
 			march.pirateId = msg.pirateId;
 			march.rallyId = msg.rallyId;
-			// its ships: the formation's, the ones chosen (ship: arg2 id, arg3 count), or the repair's troop
-			if (formation != null)
-			{
-				foreach (S2CGridWarShip ship in formation.ship)
-				{
-					if (ship.num > 0)
-					{
-						march.troop.Add(Troop(ship.warShipId, ship.num));
-					}
-				}
-			}
-			foreach (PBArg3 ship in msg.ship)
-			{
-				if (msg.troop.Count == 0)
-				{
-					march.troop.Add(Troop(ship.arg2, ship.arg3));
-				}
-			}
+			// its ships, and the repair's troop (the damaged ships it takes to the stronghold)
+			march.troop.AddRange(ships);
 			march.troop.AddRange(msg.troop);
 			march.targetUserId = msg.targetUserId;
 			march.targetRoleId = msg.targetRoleId;
@@ -1170,6 +1200,15 @@ namespace GameServerStandIn
 				AddResource(role, res.Key, res.Value);
 			}
 			role.MarchLoads.Remove(march.marchId);
+			// what is left of its ships is back in the barracks (a repair's troop was never of them)
+			if (march.marchType != (int)WorldMarchEnum.AllianceTowerRepair)
+			{
+				foreach (KeyValuePair<int, int> ships in ShipCounts(march.troop))
+				{
+					AddTroops(role.Troops, ships.Key, ships.Value);
+					SendTroops(role, ships.Key);
+				}
+			}
 			// it no longer stands in an ally's embassy or the war hall
 			foreach (ServerRole ally in _roles.Values)
 			{
@@ -1185,9 +1224,56 @@ namespace GameServerStandIn
 			if (role.FormationStatesBefore.TryGetValue(march.formationId, out before))
 			{
 				role.FormationStatesBefore.Remove(march.formationId);
-				SendFormationState(c, role.Formations.Find(f => f.formationId == march.formationId), before);
+				S2CWarShipFormation formation = role.Formations.Find(f => f.formationId == march.formationId);
+				CutFormation(c, role, formation);
+				SendFormationState(c, formation, before);
 			}
 			SendMarch(c, march);
+		}
+
+		/// <summary>
+		/// A formation home from a fight holds no more ships of a kind than the barracks do (as
+		/// ArrangeWarships keeps it), its last grids cut first; the dock is told of the cut (mark 1).
+		/// </summary>
+		private void CutFormation(ServerConnection c, ServerRole role, S2CWarShipFormation formation)
+		{
+			bool cut = false;
+			for (int i = formation.ship.Count - 1; i >= 0; i--)
+			{
+				S2CGridWarShip grid = formation.ship[i];
+				int held = 0;
+				foreach (S2CGridWarShip other in formation.ship)
+				{
+					held += other.warShipId == grid.warShipId ? other.num : 0;
+				}
+				int over = Math.Min(grid.num, held - TroopCount(role.Troops, grid.warShipId));
+				if (over > 0)
+				{
+					grid.num -= over;
+					cut = true;
+				}
+			}
+			if (cut)
+			{
+				formation.mark = 1;
+				SendFormation(c, formation);
+				formation.mark = 0;
+			}
+		}
+
+		/// <summary>
+		/// Ships by id (a fleet may hold one kind in several grids).
+		/// </summary>
+		private static Dictionary<int, int> ShipCounts(List<PBIntKeyValue> ships)
+		{
+			Dictionary<int, int> counts = new Dictionary<int, int>();
+			foreach (PBIntKeyValue ship in ships)
+			{
+				int count;
+				counts.TryGetValue(ship.key, out count);
+				counts[ship.key] = count + ship.value;
+			}
+			return counts;
 		}
 
 		private static float Elapsed(ServerRole role, PBMarchInfo march)
