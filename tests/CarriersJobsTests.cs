@@ -210,13 +210,35 @@ public class CarriersJobsTests
 		Assert.Equal(resets - 1, Game.ItemsMgr.ItemOwnCount(14));
 	}
 
-	// job 15: dismantled for the row's CVSale; a carrier at full health is not repaired for gold
+	// job 15: dismantled for the row's CVSale; a carrier at full health is not repaired for gold, one
+	// damaged in a fight is
 	[Fact]
 	public void DismantlingACarrierPaysItsRowsSalePrice()
 	{
 		Client.LogIn();
 		S2CAirCraftCarrier carrier = BuyCarrier();
 		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SCureByMoney(carrier.produceId)));
+
+		// DockSelectAC puts it in a fleet (formation 15) that fights the pirate of PirateData 1: it takes the
+		// hits before the ships and gets the repair time CVMgr counts down (GameConfig 73: Arg1 health a second)
+		int max = ExlField_CVData.GetHpRealValue(Carrier, 1);
+		int perSecond = int.Parse(ExlField_GameConfig.GetArg1(73));
+		WorldJobsTests.FillFormation(15);
+		GameSendMsg.C2SForMationAircraftCarrier(15, carrier.produceId);
+		Client.Pump(() => Game.DockMgr.WarShipFormation.Find(f => f.formationId == 15).airCraft == carrier.produceId);
+		PBPoint city = Game.Instance.ClientRoleInfo.point;
+		PBMarchInfo march = WorldJobsTests.SendFleet(WorldMarchEnum.PVEAttack, 15, city.x + 3, city.y + 3, 1);
+		Client.Pump(() => carrier.needTime > 0);
+		Assert.InRange(carrier.currentHp, 1, max - 1);
+		Assert.Equal((max - carrier.currentHp + perSecond - 1) / perSecond, carrier.needTime);
+		// CVCureBox: at once for Arg2 gold a started minute of it
+		long paid = Game.Instance.ClientRoleInfo.gold;
+		GameSendMsg.C2SCureByMoney(carrier.produceId);
+		Client.Pump(() => carrier.needTime == -1 && Game.Instance.ClientRoleInfo.gold != paid);
+		Assert.Equal(max, carrier.currentHp);
+		Assert.Equal(paid - int.Parse(ExlField_GameConfig.GetArg2(73)), Game.Instance.ClientRoleInfo.gold);
+		WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+
 		long gold = Game.Instance.ClientRoleInfo.gold;
 		int removed = 0;
 		Game.OnS2CCVAddDelete addDelete = id => removed = id;

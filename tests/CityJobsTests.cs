@@ -705,6 +705,26 @@ public class CityJobsTests
 	public void Job12_RepairingDamagedShipsTakesThemOffTheDamagedListIntoTheRepairQueue()
 	{
 		Client.LogIn();
+		// a fleet of 4 destroyers (formation 13) sent against the Partner's city (its 40 ships and more) is
+		// sunk in the fight: half of them are damaged and on the dock's list, the rest lost, none come home
+		const int destroyer = 3;
+		PBRss partner = WorldJobsTests.FindAround().rsses.Find(r => r.type == (int)PBResType.RES_CITY && r.roleName == GameServerStandIn.ServerWorld.PartnerName);
+		int destroyers = Game.BarrackMgr.GetShipNumById(destroyer);
+		int wounded = Game.HospitalMgr.GetCountByShipId(destroyer);
+		C2SFormationWarshipArrange fleet = new C2SFormationWarshipArrange();
+		fleet.gridId = 1;
+		fleet.warshipId = destroyer;
+		fleet.num = 4;
+		GameSendMsg.C2SForMationWarShip(13, new List<C2SFormationWarshipArrange> { fleet });
+		Client.Pump(() => Game.DockMgr.WarShipFormation.Exists(f => f.formationId == 13));
+		WorldUnit city = World.TransformLandToUnit(partner.point.x, partner.point.y);
+		PBMarchInfo march = WorldJobsTests.March(() => GameSendMsg.C2SMarch(WorldMarchEnum.AttackCity, city.x, city.y, -1, -1, 13, 0));
+		Assert.Equal(destroyers - 4, Game.BarrackMgr.GetShipNumById(destroyer));
+		PBMarchInfo home = WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+		Assert.Equal(0, home.troop[0].value);
+		Assert.Equal(wounded + 2, Game.HospitalMgr.GetCountByShipId(destroyer));
+		Assert.Equal(destroyers - 4, Game.BarrackMgr.GetShipNumById(destroyer));
+
 		Assert.NotEmpty(Game.HospitalMgr.WoundTroopInfo);
 		S2CTroopInfo damaged = Game.HospitalMgr.WoundTroopInfo[0];
 		int shipId = damaged.id;

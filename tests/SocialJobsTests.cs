@@ -469,6 +469,15 @@ public class SocialJobsTests
 		Game.Instance.OnS2CRankingDetailEvt += slice;
 		try
 		{
+			// a fleet that beats a pirate (PirateData 1: 10 ships) counts a battle won and 10 ships destroyed
+			long won = Game.Instance.RoleData[(int)AttrIndex.Stat_NEW_KILL];
+			long destroyed = Game.Instance.RoleData[(int)AttrIndex.Stat_KILL_NUM];
+			PBPoint city = Game.Instance.ClientRoleInfo.point;
+			PBMarchInfo march = WorldJobsTests.SendFleet(WorldMarchEnum.PVEAttack, 14, city.x - 3, city.y + 3, 1);
+			WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+			Assert.Equal(won + 1, Game.Instance.RoleData[(int)AttrIndex.Stat_NEW_KILL]);
+			Assert.Equal(destroyed + 10, Game.Instance.RoleData[(int)AttrIndex.Stat_KILL_NUM]);
+
 			// RankingUI.Init
 			GameSendMsg.C2SSendRankings();
 			Client.Pump(() => players && alliances);
@@ -484,6 +493,10 @@ public class SocialJobsTests
 			Assert.Contains(ranking.ranker, r => r.role_name == ServerWorld.PartnerName);
 			Assert.Equal(Game.Instance.ClientRoleInfo.role_id, ranking.ranker[ranking.myRanking - 1].role_id);
 			Assert.Equal(ranking.ranker[0].role_id, Game.RankingMgr.userDict[10].role_id);
+			// the fighter that destroyed most ships leads them (the Partner destroys a few defending its city)
+			Assert.Equal(Game.Instance.ClientRoleInfo.role_id, Game.RankingMgr.userDict[10].role_id);
+			Assert.Equal(Game.Instance.RoleData[(int)AttrIndex.Stat_KILL_NUM], Game.RankingMgr.userDict[10].value);
+			Assert.True(ranking.ranker.Zip(ranking.ranker.Skip(1), (a, b) => a.value >= b.value).All(ordered => ordered));
 
 			// 2 = the alliances' ranking
 			detail = false;
@@ -591,13 +604,25 @@ public class SocialJobsTests
 		Game.S2CFightResult = null;
 		GameSendMsg.C2SShowFight(report.accessory.fightMail.fightId);
 		Client.Pump(() => Game.S2CFightResult != null);
-		Assert.True(Game.S2CFightResult.result.result);
-		Assert.Equal(march.troop.Count, Game.S2CFightResult.attaker.member.Count);
-		Assert.Equal(10, Game.S2CFightResult.defender.member[0].num);
+		S2CFightResult fight = Game.S2CFightResult;
+		Assert.True(fight.result.result);
+		Assert.Equal(march.troop.Count, fight.attaker.member.Count);
+		Assert.Equal(10, fight.defender.member[0].num);
+		// its rounds (BattleSceneCtl.GetNextFightRound), each group's ships firing their Attack at the other
+		// side's Health: the hits on members of the teams sink the pirate's 10 ships, the last in the last
+		// round, and as many of the fleet's as the report counts lost
+		List<S2CFightMemberChange> hits = fight.script.SelectMany(r => r.oneScript).SelectMany(o => o.defender).ToList();
+		Assert.All(hits, h => Assert.Contains((h.isAttacker ? fight.attaker : fight.defender).member, m => m.pos == h.pos));
+		Assert.Equal(10, -hits.Where(h => !h.isAttacker).Sum(h => h.attChange[0].numChange));
+		Assert.Contains(fight.script.Last().oneScript.SelectMany(o => o.defender), h => !h.isAttacker && h.attChange[0].numChange < 0);
+		int lost = report.accessory.fightMail.attacker.leader.lost.Sum(l => l.value);
+		Assert.Equal(lost, -hits.Where(h => h.isAttacker).Sum(h => h.attChange[0].numChange));
 		// the Loading scene takes the replay to the battle scene
 		Client.Pump(() => Application.loadedLevelName == "BattleScene");
 		BackToTheCity();
-		WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+		// the fleet comes home with what is left of it
+		PBMarchInfo home = WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+		Assert.Equal(march.troop.Sum(t => t.value) - lost, home.troop.Sum(t => t.value));
 
 		// a fight nobody recorded is refused
 		Game.S2CFightResult = null;

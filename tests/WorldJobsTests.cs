@@ -80,7 +80,7 @@ public class WorldJobsTests
 		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 	}
 
-	private static PBMarchInfo March(System.Action send)
+	internal static PBMarchInfo March(System.Action send)
 	{
 		PBMarchInfo sent = null;
 		Game.OnS2CPlayerMarchChange onChange = m => sent = m;
@@ -238,7 +238,7 @@ public class WorldJobsTests
 		return FindAround().rsses.Find(r => r.type == (int)PBResType.RES_STATIONED && r.roleName == GameServerStandIn.ServerWorld.PartnerName);
 	}
 
-	private static S2CRsses FindAround()
+	internal static S2CRsses FindAround()
 	{
 		S2CRsses around = null;
 		Game.OnS2CWorldLandResDataDel onData = r => around = r;

@@ -28,6 +28,8 @@ namespace GameServerStandIn
 		public Dictionary<int, int> CarrierClaims = new Dictionary<int, int>();
 		// the upgrade offer of a carrier (times in s since 1970; 0 when none is open)
 		public S2CQualityInfo CarrierOffer = new S2CQualityInfo { type = 1, num = 1 };
+		// when the repair of each carrier damaged in a fight ends (produce id -> s since 1970)
+		public Dictionary<int, long> CarrierRepairs = new Dictionary<int, long>();
 	}
 
 	public partial class ServerWorld
@@ -337,8 +339,8 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A damaged carrier is repaired at once for GameConfig 73's Arg2 gold a started minute of its
-		/// repair time (DockSelectAC.ClickAddExpBtn).
+		/// A damaged carrier is repaired at once for GameConfig 73's Arg2 gold a started minute of what
+		/// is left of its repair time (DockSelectAC.ClickAddExpBtn).
 		/// </summary>
 		private void CarrierCureByMoney(ServerConnection c, PBInt msg)
 		{
@@ -352,7 +354,9 @@ namespace GameServerStandIn
 				Error(c, ErrorNotAllowed, "carrier " + carrier.produceId + " is not damaged: not repaired");
 				return;
 			}
-			int minutes = Math.Max(1, (carrier.needTime + 59) / 60);
+			long end;
+			long left = c.Role.CarrierRepairs.TryGetValue(carrier.produceId, out end) ? Math.Max(0, end - NowSeconds()) : carrier.needTime;
+			int minutes = (int)Math.Max(1, (left + 59) / 60);
 			if (!PayCarrierGold(c, minutes * int.Parse(ServerTables.Row("GameConfig", 73)["Arg2"])))
 			{
 				return;
@@ -364,6 +368,25 @@ namespace GameServerStandIn
 		{
 			carrier.currentHp = CarrierMaxHp(carrier);
 			carrier.needTime = -1;
+			c.Role.CarrierRepairs.Remove(carrier.produceId);
+			c.Send(action, CarrierState(carrier), "carrier " + carrier.produceId + " repaired");
+		}
+
+		/// <summary>
+		/// A carrier's health after a fight (ServerWorld.World.cs): what it lost takes the repair time
+		/// CVMgr counts down, at GameConfig 73's Arg1 health a second.
+		/// </summary>
+		private static void CarrierHit(ServerRole role, S2CAirCraftCarrier carrier, int hp)
+		{
+			int perSecond = ServerTables.Int("GameConfig", 73, "Arg1");
+			carrier.currentHp = hp;
+			carrier.needTime = (CarrierMaxHp(carrier) - hp + perSecond - 1) / perSecond;
+			role.CarrierRepairs[carrier.produceId] = NowSeconds() + carrier.needTime;
+			SocialSend(role, S2C_ActionEnumEnum.S2C_AIRCRAFTCARRIER_HP_UPDATE, CarrierState(carrier), "carrier " + carrier.produceId + " health " + hp + ", repaired in " + carrier.needTime + " s");
+		}
+
+		private static S2CAirCraftCarrierState CarrierState(S2CAirCraftCarrier carrier)
+		{
 			S2CAirCraftCarrierState state = new S2CAirCraftCarrierState();
 			state.produceId = carrier.produceId;
 			state.state = carrier.state;
@@ -371,7 +394,7 @@ namespace GameServerStandIn
 			state.currentHp = carrier.currentHp;
 			state.exp = carrier.exp;
 			state.needTime = carrier.needTime;
-			c.Send(action, state, "carrier " + carrier.produceId + " repaired");
+			return state;
 		}
 
 		/// <summary>

@@ -744,7 +744,7 @@ namespace GameServerStandIn
 					}
 					else if (target != null && target != role)
 					{
-						CityBattle(c, role, march, target);
+						CityBattle(role, march, target);
 					}
 					break;
 			}
@@ -980,7 +980,7 @@ namespace GameServerStandIn
 			}
 			ServerRole owner = _roles[holder.roleId];
 			bool won;
-			Battle(c, role, march, owner, 0, holder.troop, march.target, out won);
+			Battle(FleetSide(role, march, march.origin), FleetSide(owner, holder, march.target), out won);
 			if (won)
 			{
 				LeaveTile(owner, holder);
@@ -1350,70 +1350,348 @@ namespace GameServerStandIn
 		#region battles and reports
 
 		/// <summary>
-		/// A fight between the march's ships and the defence: the side with more ships wins. It is
-		/// recorded for its replay (job 33) and each side with a role gets its report mail with the
-		/// fight's id.
+		/// One side of a fight: its role (none for a pirate) and where it stands, its ship groups (troop
+		/// entries whose counts the fight lowers to what is left: a march's own, or copies of a city's
+		/// barracks) and its fleet's carrier; the health of each in the fight, the ships it had and those
+		/// sunk by id, and its team in the fight's record.
 		/// </summary>
-		private int Battle(ServerConnection c, ServerRole role, PBMarchInfo march, ServerRole defender, int pirateId, List<PBIntKeyValue> defence, PBPoint at, out bool won)
+		private class BattleSide
+		{
+			public ServerRole Role;
+			public int PirateId;
+			public PBPoint At;
+			public List<PBIntKeyValue> Ships;
+			public bool City;
+			public S2CAirCraftCarrier Carrier;
+			public long[] Hp;
+			public long CarrierHp;
+			public Dictionary<int, int> Total;
+			public Dictionary<int, int> Sunk = new Dictionary<int, int>();
+			public S2CFightTeam Team = new S2CFightTeam();
+		}
+
+		// where the replay (BattleSceneCtl) places a side's carrier and its first ship group
+		private const int CarrierPos = 0;
+		private const int FirstGroupPos = 4;
+
+		private static BattleSide Side(ServerRole role, int pirateId, PBPoint at, List<PBIntKeyValue> ships)
+		{
+			BattleSide side = new BattleSide();
+			side.Role = role;
+			side.PirateId = pirateId;
+			side.At = at;
+			side.Ships = ships;
+			side.Team.prieId = pirateId;
+			if (role != null)
+			{
+				side.Team.roleId.Add(role.RoleId);
+				side.Team.level = role.Info.level;
+			}
+			return side;
+		}
+
+		/// <summary>
+		/// A fleet's side: its march's ships and its formation's carrier, if it has one.
+		/// </summary>
+		private static BattleSide FleetSide(ServerRole role, PBMarchInfo march, PBPoint at)
+		{
+			BattleSide side = Side(role, 0, at, march.troop);
+			S2CWarShipFormation formation = role.Formations.Find(f => f.formationId == march.formationId && f.airCraft > 0);
+			side.Carrier = formation != null ? role.Carriers.Find(cv => cv.produceId == formation.airCraft) : null;
+			return side;
+		}
+
+		/// <summary>
+		/// A city's side: the ships in its barracks.
+		/// </summary>
+		private static BattleSide CitySide(ServerRole role, PBPoint at)
+		{
+			BattleSide side = Side(role, 0, at, Defence(role));
+			side.City = true;
+			return side;
+		}
+
+		/// <summary>
+		/// A pirate's side: CV_Command ships of the class of Cell5, as PirateMgr reads its PirateData row.
+		/// </summary>
+		private static BattleSide PirateSide(int pirateId, Dictionary<string, string> pirate, PBPoint at)
+		{
+			List<PBIntKeyValue> ships = new List<PBIntKeyValue>();
+			ships.Add(Troop(int.Parse(pirate["Cell5"]), int.Parse(pirate["CV_Command"])));
+			return Side(null, pirateId, at, ships);
+		}
+
+		/// <summary>
+		/// A fight between two sides (Fight), recorded for its replay (job 33): each side with a role
+		/// bears its losses (FightLosses) and gets its report mail with the fight's id, which this
+		/// returns (the attacker's, or a pirate's target's).
+		/// </summary>
+		private int Battle(BattleSide attack, BattleSide defend, out bool won)
 		{
 			S2CFightResult fight = new S2CFightResult();
-			fight.attaker = new S2CFightTeam();
-			fight.attaker.roleId.Add(role.RoleId);
-			fight.attaker.level = role.Info.level;
-			fight.defender = new S2CFightTeam();
-			fight.defender.prieId = pirateId;
-			if (defender != null)
-			{
-				fight.defender.roleId.Add(defender.RoleId);
-				fight.defender.level = defender.Info.level;
-			}
-			int attack = Members(fight.attaker, march.troop);
-			int defend = Members(fight.defender, defence);
-			won = attack > defend;
+			fight.attaker = attack.Team;
+			fight.defender = defend.Team;
+			won = Fight(fight, attack, defend);
 			fight.result = new PBFightResult();
 			fight.result.result = won;
+			FightLosses(attack, defend, won);
+			FightLosses(defend, attack, !won);
 
 			S2CFightMail report = new S2CFightMail();
 			report.attacker = new S2CTeam();
-			report.attacker.leader = Fighter(role, march.origin, 0, march.troop);
+			report.attacker.leader = Fighter(attack);
 			report.defenser = new S2CTeam();
-			report.defenser.leader = Fighter(defender, at, pirateId, defence);
-			if (defender != null && defender != role)
+			report.defenser.leader = Fighter(defend);
+			int fightId = 0;
+			if (defend.Role != null && defend.Role != attack.Role)
 			{
-				SendFightReport(defender.RoleId, fight, ProtoBuf.Serializer.DeepClone(report));
+				fightId = SendFightReport(defend.Role.RoleId, fight, ProtoBuf.Serializer.DeepClone(report)).accessory.fightMail.fightId;
 			}
-			return SendFightReport(role.RoleId, fight, report).accessory.fightMail.fightId;
+			if (attack.Role != null)
+			{
+				fightId = SendFightReport(attack.Role.RoleId, fight, report).accessory.fightMail.fightId;
+			}
+			return fightId;
 		}
 
-		private static int Members(S2CFightTeam team, List<PBIntKeyValue> troops)
+		/// <summary>
+		/// The fight by one rule, round by round: each ship group of each side fires its ships' Attack
+		/// (their Ship row) for as many ships as it had when the round began; the hits go to the other
+		/// side's carrier while it has health, then to its groups in turn, each losing a ship for every
+		/// Health spent. It goes on while both sides have ships and hit; the attacker wins when it has
+		/// ships left and the defender none. The script holds the hits as the replay plays them
+		/// (BattleSceneCtl: the carrier at pos 0, the groups from pos 4; a hit of type 1 on attribute 10,
+		/// the ships it sank its numChange).
+		/// </summary>
+		private static bool Fight(S2CFightResult fight, BattleSide attack, BattleSide defend)
+		{
+			BattleSide[] sides = { attack, defend };
+			foreach (BattleSide side in sides)
+			{
+				side.Total = ShipCounts(side.Ships);
+				side.Hp = new long[side.Ships.Count];
+				if (side.Carrier != null)
+				{
+					side.CarrierHp = side.Carrier.currentHp;
+					side.Team.hp = CarrierMaxHp(side.Carrier);
+					side.Team.currentHp = side.CarrierHp;
+					side.Team.member.Add(Member(side.Carrier.infoId, CarrierPos, 0, side.Carrier.level));
+				}
+				for (int g = 0; g < side.Ships.Count; g++)
+				{
+					side.Hp[g] = (long)side.Ships[g].value * ServerTables.Int("Ship", side.Ships[g].key, "Health");
+					side.Team.member.Add(Member(side.Ships[g].key, FirstGroupPos + g, side.Ships[g].value, 1));
+				}
+			}
+			while (Afloat(attack) > 0 && Afloat(defend) > 0)
+			{
+				int[][] firing = { AfloatByGroup(attack), AfloatByGroup(defend) };
+				S2CFightScript round = new S2CFightScript();
+				round.round = fight.script.Count + 1;
+				for (int s = 0; s < sides.Length; s++)
+				{
+					for (int g = 0; g < firing[s].Length; g++)
+					{
+						S2COneFightScript one = new S2COneFightScript();
+						one.attaker = Change(s == 0, FirstGroupPos + g);
+						Hit(one, sides[1 - s], s == 1, (long)firing[s][g] * ServerTables.Int("Ship", sides[s].Ships[g].key, "Attack"));
+						if (one.defender.Count > 0)
+						{
+							round.oneScript.Add(one);
+						}
+					}
+				}
+				if (round.oneScript.Count == 0)
+				{
+					break;
+				}
+				fight.script.Add(round);
+			}
+			foreach (BattleSide side in sides)
+			{
+				int[] left = AfloatByGroup(side);
+				for (int g = 0; g < side.Ships.Count; g++)
+				{
+					int sunk;
+					side.Sunk.TryGetValue(side.Ships[g].key, out sunk);
+					side.Sunk[side.Ships[g].key] = sunk + side.Ships[g].value - left[g];
+					side.Ships[g].value = left[g];
+				}
+			}
+			return Afloat(attack) > 0 && Afloat(defend) == 0;
+		}
+
+		/// <summary>
+		/// One group's fire at a side: its carrier first, then its groups in turn.
+		/// </summary>
+		private static void Hit(S2COneFightScript one, BattleSide target, bool isAttacker, long damage)
+		{
+			if (target.CarrierHp > 0 && damage > 0)
+			{
+				long taken = Math.Min(damage, target.CarrierHp);
+				target.CarrierHp -= taken;
+				damage -= taken;
+				one.defender.Add(Hurt(isAttacker, CarrierPos, taken, 0));
+			}
+			for (int g = 0; g < target.Ships.Count && damage > 0; g++)
+			{
+				if (target.Hp[g] > 0)
+				{
+					int before = Afloat(target, g);
+					long taken = Math.Min(damage, target.Hp[g]);
+					target.Hp[g] -= taken;
+					damage -= taken;
+					one.defender.Add(Hurt(isAttacker, FirstGroupPos + g, taken, before - Afloat(target, g)));
+				}
+			}
+		}
+
+		/// <summary>
+		/// The ships of a side's group still afloat: one for each Health (or part of it) left.
+		/// </summary>
+		private static int Afloat(BattleSide side, int g)
+		{
+			long health = ServerTables.Int("Ship", side.Ships[g].key, "Health");
+			return side.Hp[g] > 0 ? (int)((side.Hp[g] + health - 1) / health) : 0;
+		}
+
+		private static int[] AfloatByGroup(BattleSide side)
+		{
+			int[] afloat = new int[side.Ships.Count];
+			for (int g = 0; g < afloat.Length; g++)
+			{
+				afloat[g] = Afloat(side, g);
+			}
+			return afloat;
+		}
+
+		private static int Afloat(BattleSide side)
 		{
 			int ships = 0;
-			foreach (PBIntKeyValue troop in troops)
+			foreach (int afloat in AfloatByGroup(side))
 			{
-				S2CFightMember member = new S2CFightMember();
-				member.troopId = troop.key;
-				member.num = troop.value;
-				member.pos = team.member.Count + 1;
-				member.level = 1;
-				team.member.Add(member);
-				ships += troop.value;
+				ships += afloat;
 			}
 			return ships;
 		}
 
-		private static S2CFightFighter Fighter(ServerRole role, PBPoint at, int pirateId, List<PBIntKeyValue> troops)
+		private static S2CFightMember Member(int troopId, int pos, int num, int level)
+		{
+			S2CFightMember member = new S2CFightMember();
+			member.troopId = troopId;
+			member.pos = pos;
+			member.num = num;
+			member.level = level;
+			return member;
+		}
+
+		private static S2CFightMemberChange Change(bool isAttacker, int pos)
+		{
+			S2CFightMemberChange change = new S2CFightMemberChange();
+			change.isAttacker = isAttacker;
+			change.pos = pos;
+			return change;
+		}
+
+		/// <summary>
+		/// A member hit: its health down by the damage (type 1 on attribute 10) and its ships by those sunk.
+		/// </summary>
+		private static S2CFightMemberChange Hurt(bool isAttacker, int pos, long damage, int sunk)
+		{
+			S2CFightMemberChange change = Change(isAttacker, pos);
+			S2CFightMemberAttribChange hit = new S2CFightMemberAttribChange();
+			hit.type = 1;
+			hit.attribId = 10;
+			hit.attribValue = (int)-damage;
+			hit.numChange = -sunk;
+			change.attChange.Add(hit);
+			return change;
+		}
+
+		/// <summary>
+		/// What a fight leaves a side with a role: of each kind of its ships sunk, half (rounded up) are
+		/// damaged and go to the dock's repair list and the rest are lost (a city's leave its barracks,
+		/// a fleet's are gone from its march already); its carrier keeps the health left and gets its
+		/// repair time (ServerWorld.Carriers' CarrierHit); and its role data that the Stats rows rank
+		/// (AttrIndex) counts the fight: won or lost, the ships and power it sank and the ships it lost.
+		/// </summary>
+		private void FightLosses(BattleSide side, BattleSide enemy, bool won)
+		{
+			ServerRole role = side.Role;
+			if (role == null)
+			{
+				return;
+			}
+			int sunk = 0;
+			foreach (KeyValuePair<int, int> ships in side.Sunk)
+			{
+				if (ships.Value > 0)
+				{
+					sunk += ships.Value;
+					AddTroops(role.Wound, ships.Key, (ships.Value + 1) / 2);
+					if (side.City)
+					{
+						AddTroops(role.Troops, ships.Key, -ships.Value);
+						SendTroops(role, ships.Key);
+					}
+				}
+			}
+			if (sunk > 0)
+			{
+				SocialSend(role, S2C_ActionEnumEnum.S2C_WOUND, role.Wound, role.Wound.troopsNum + " damaged ships");
+			}
+			if (side.Carrier != null && side.CarrierHp < side.Carrier.currentHp)
+			{
+				CarrierHit(role, side.Carrier, (int)side.CarrierHp);
+			}
+			long destroyed = 0;
+			long power = 0;
+			foreach (KeyValuePair<int, int> ships in enemy.Sunk)
+			{
+				destroyed += ships.Value;
+				power += (long)ships.Value * ServerTables.Int("Ship", ships.Key, "Power");
+			}
+			AddStat(role, won ? AttrIndex.Stat_NEW_KILL : AttrIndex.Stat_NEW_LOST, 1);
+			AddStat(role, AttrIndex.Stat_KILL_NUM, destroyed);
+			AddStat(role, AttrIndex.Stat_KILL_POWER, power);
+			AddStat(role, AttrIndex.Stat_DIE_NUM, sunk);
+		}
+
+		private static void AddStat(ServerRole role, AttrIndex stat, long amount)
+		{
+			PBRoleData data = role.Data.Find(d => d.type == (int)stat);
+			if (data != null && amount != 0)
+			{
+				data.data += amount;
+				SocialSend(role, S2C_ActionEnumEnum.S2C_KILL_CHANGE_RESP, data, "role data " + data.type + " = " + data.data);
+			}
+		}
+
+		/// <summary>
+		/// A side in its report: its ships by id at the start and those sunk, its carrier's health left.
+		/// </summary>
+		private static S2CFightFighter Fighter(BattleSide side)
 		{
 			S2CFightFighter fighter = new S2CFightFighter();
-			fighter.point = Point(at.x, at.y);
-			fighter.pirateId = pirateId;
+			fighter.point = Point(side.At.x, side.At.y);
+			fighter.pirateId = side.PirateId;
 			fighter.boosts = new PBIntMap();
-			fighter.total.AddRange(troops);
-			if (role != null)
+			foreach (KeyValuePair<int, int> ships in side.Total)
 			{
-				fighter.roleId = role.RoleId;
-				fighter.name = role.Info.city_name;
-				fighter.level = role.Info.level;
-				fighter.allanceTag = role.Alliance != null ? role.Alliance.Info.tag : string.Empty;
+				fighter.total.Add(Troop(ships.Key, ships.Value));
+				fighter.lost.Add(Troop(ships.Key, side.Sunk[ships.Key]));
+			}
+			if (side.Carrier != null)
+			{
+				fighter.airCraftId = side.Carrier.infoId;
+				fighter.currentHp = side.CarrierHp;
+			}
+			if (side.Role != null)
+			{
+				fighter.roleId = side.Role.RoleId;
+				fighter.name = side.Role.Info.city_name;
+				fighter.level = side.Role.Info.level;
+				fighter.allanceTag = side.Role.Alliance != null ? side.Role.Alliance.Info.tag : string.Empty;
 			}
 			return fighter;
 		}
@@ -1495,10 +1773,10 @@ namespace GameServerStandIn
 			return ships;
 		}
 
-		private void CityBattle(ServerConnection c, ServerRole role, PBMarchInfo march, ServerRole target)
+		private void CityBattle(ServerRole role, PBMarchInfo march, ServerRole target)
 		{
 			bool won;
-			Battle(c, role, march, target, 0, Defence(target), march.target, out won);
+			Battle(FleetSide(role, march, march.origin), CitySide(target, march.target), out won);
 		}
 
 		#endregion
@@ -1715,24 +1993,9 @@ namespace GameServerStandIn
 			{
 				return;
 			}
-			List<PBIntKeyValue> raiders = new List<PBIntKeyValue>();
-			raiders.Add(Troop(int.Parse(pirate["Cell5"]), int.Parse(pirate["CV_Command"])));
-			List<PBIntKeyValue> defence = Defence(role);
-			S2CFightResult fight = new S2CFightResult();
-			fight.attaker = new S2CFightTeam();
-			fight.attaker.prieId = pirateId;
-			fight.defender = new S2CFightTeam();
-			fight.defender.roleId.Add(role.RoleId);
-			bool held = Members(fight.defender, defence) >= Members(fight.attaker, raiders);
-			fight.result = new PBFightResult();
-			fight.result.result = !held;
-			S2CFightMail report = new S2CFightMail();
-			report.attacker = new S2CTeam();
-			report.attacker.leader = Fighter(null, raid.origin, pirateId, raiders);
-			report.defenser = new S2CTeam();
-			report.defenser.leader = Fighter(role, raid.targe, 0, defence);
-			SendFightReport(role.RoleId, fight, report);
-			if (!held)
+			bool won;
+			Battle(PirateSide(pirateId, pirate, raid.origin), CitySide(role, raid.targe), out won);
+			if (won)
 			{
 				return;
 			}
@@ -1752,8 +2015,8 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A fleet at a pirate base fights the pirate of its PirateData row (CV_Command ships of the
-		/// class of Cell5, as PirateMgr reads it); a beaten base is on cooldown for PirateCdSeconds.
+		/// A fleet at a pirate base fights the pirate of its PirateData row; a beaten base is on cooldown
+		/// for PirateCdSeconds.
 		/// </summary>
 		private void PirateBattle(ServerConnection c, ServerRole role, PBMarchInfo march)
 		{
@@ -1762,10 +2025,8 @@ namespace GameServerStandIn
 			{
 				return;
 			}
-			List<PBIntKeyValue> defence = new List<PBIntKeyValue>();
-			defence.Add(Troop(int.Parse(pirate["Cell5"]), int.Parse(pirate["CV_Command"])));
 			bool won;
-			Battle(c, role, march, null, march.pirateId, defence, march.target, out won);
+			Battle(FleetSide(role, march, march.origin), PirateSide(march.pirateId, pirate, march.target), out won);
 			if (won)
 			{
 				int end = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() + PirateCdSeconds;
@@ -1934,8 +2195,9 @@ namespace GameServerStandIn
 				{
 					defence.AddRange(guard.troop);
 				}
+				BattleSide guards = Side(holder, 0, march.target, defence);
 				bool won;
-				int fightId = Battle(c, role, march, holder, 0, defence, march.target, out won);
+				int fightId = Battle(FleetSide(role, march, march.origin), guards, out won);
 				PBAttackVideo video = new PBAttackVideo();
 				video.fightId = fightId;
 				video.attacker = role.Info.city_name;
@@ -1947,12 +2209,12 @@ namespace GameServerStandIn
 				{
 					return;
 				}
+				foreach (int ships in guards.Sunk.Values)
+				{
+					role.WonderScore += ships;
+				}
 				foreach (PBMarchInfo guard in enemies)
 				{
-					foreach (PBIntKeyValue ships in guard.troop)
-					{
-						role.WonderScore += ships.value;
-					}
 					Unguard(guard);
 					Return(c, guard, WayTime(guard.origin, guard.target));
 				}
