@@ -549,8 +549,9 @@ namespace GameServerStandIn
 			info.uranium = 20000;
 			info.loyalty = 0;
 			info.point = new PBPoint();
-			info.point.x = 100 + (int)(role.RoleId % 400);
-			info.point.y = 100 + (int)(role.RoleId / 400 % 400);
+			// four apart, so that the guide's tile (two east of a city) lies between two cities
+			info.point.x = 100 + (int)(role.RoleId % 100) * 4;
+			info.point.y = 100 + (int)(role.RoleId / 100 % 400);
 			// no plane being made (AirPlane.AirPlaneOpt.INAC_NOTHING)
 			info.planeInfo = new PBHavePlaneInfo();
 			role.Info = info;
