@@ -383,12 +383,15 @@ public class CityJobsTests
 		PBQueueTimeInfo second = UpgradeInTime(Marketplace);
 		GameSendMsg.C2SQueueTimeSpeedUp(1, first.type, first.index, HourSpeedUpItem, first.args.values[0], 1);
 		Client.Pump(() => Land(Villa).level == villa + 1);
+		// the third takes the building slot (args 3) that the first left
+		PBQueueTimeInfo third = UpgradeInTime(Radar);
+		Assert.Equal(first.args.values[3], third.args.values[3]);
 		GameSendMsg.C2SQueueTimeSpeedUp(2, second.type, second.index, 0, second.args.values[0], 1);
 		Client.Pump(() => Land(Marketplace).level == marketplace + 1);
 		Client.Settle();
 		System.Func<IEnumerable<PBQueueTimeInfo>, string> building = queues => string.Join(" ", queues.Where(q => q.type == (int)QueueTimeType.QUEUE_BUILDING).Select(q => q.index + ":" + q.args.values[0]).OrderBy(s => s));
 		Assert.Equal(building(OnTheServer(Game.Instance.ClientRoleInfo.role_id).Queues.ToArray()), building(Game.QueTimeMgr.QueueTimeList));
-		CancelQueue(UpgradeInTime(Radar));
+		CancelQueue(third);
 	}
 
 	[Fact]

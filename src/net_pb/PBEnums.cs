@@ -33,8 +33,9 @@ namespace net_pb {
 
     [ProtoContract(Name=@"E_DataKey")]
     public enum E_DataKey {
+        // role data keys past the battle stats (AttrIndex) and the other keys (RoleDataType, BooleanField, m_PlayerProperty)
         [ProtoEnum(Name=@"game_cure_cue_state")]
-        game_cure_cue_state = 1,
+        game_cure_cue_state = 220,
     }
 
     [ProtoContract(Name=@"EPBChatDisplayType")]
@@ -255,8 +256,9 @@ namespace net_pb {
 
     [ProtoContract(Name=@"RoleData")]
     public enum RoleData {
+        // a role data key, as E_DataKey's
         [ProtoEnum(Name=@"ITEM_TIME")]
-        ITEM_TIME = 1,
+        ITEM_TIME = 219,
     }
 
     [ProtoContract(Name=@"S2C_AirCraftCarrier_Fleet_State")]

@@ -180,13 +180,11 @@ namespace GameServerStandIn
 			{
 				AddItem(c, item, -items);
 			}
+			// the first building slot no running queue holds
 			int slot = 1;
-			foreach (PBQueueTimeInfo queue in c.Role.Queues)
+			while (c.Role.Queues.Exists(q => q.type == QueueBuilding && q.args.values[3] == slot.ToString()))
 			{
-				if (queue.type == QueueBuilding)
-				{
-					slot++;
-				}
+				slot++;
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " type " + building.type + " building");
 			AddQueue(c, QueueBuilding, seconds, building.id.ToString(), building.type.ToString(), level.ToString(), slot.ToString());
