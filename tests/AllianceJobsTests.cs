@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using net_pb;
 using Xunit;
 
@@ -684,43 +685,50 @@ public class AllianceJobsTests
 		// past the rally's room (rallyTroopCapacity less what joined) or past the ships in the city: refused
 		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => join(rally.rallyTroopCapacity - 10 + 1)));
 		Assert.Equal(ErrorNotEnough, ItemsJobsTests.Refusal(() => join(battleships - 10 + 1)));
-		List<PBMarchInfo> joined = null;
-		Game.OnEmbassyReinforcesSuccess onRally = list => joined = list;
-		Game.Instance.EmbassyReinforcesSuccess += onRally;
-		try
-		{
-			// WarMassUI's list of the rally's marches
-			GameSendMsg.HallOfWarRallyMarches(rally.rallyId);
-			Client.Pump(() => joined != null);
-		}
-		finally
-		{
-			Game.Instance.EmbassyReinforcesSuccess -= onRally;
-		}
+		// WarMassUI's list of the rally's marches
+		List<PBMarchInfo> joined = MarchList(() => GameSendMsg.HallOfWarRallyMarches(rally.rallyId));
 		Assert.Equal(2, joined.FindAll(m => m.roleId == MyRoleId && m.marchType == (int)WorldMarchEnum.PVERallyJoin).Count);
 		// called home, they bring their ships back
 		ComeHome(joins);
 		Assert.Equal(battleships, Game.BarrackMgr.GetShipNumById(1));
+
+		// DockFormationInfo's rally of one battleship (formation 16) against the pirate of PirateData 1, with a
+		// second to gather: the partner joins it within its room (the war hall's RallyCapacity), and when it
+		// has set out the fight's attacking side holds both fleets, the partner's as a helper that takes its
+		// share of the losses and comes home with what is left
+		GameSendMsg.C2SForMationWarShip(16, new List<C2SFormationWarshipArrange> { new C2SFormationWarshipArrange { gridId = 1, warshipId = 1, num = 1 } });
+		Client.Pump(() => Game.DockMgr.WarShipFormation.Exists(f => f.formationId == 16));
+		int partnerShips = ShipsAtHome(member.role_id);
+		WorldUnit pirate = World.TransformLandToUnit(Game.Instance.ClientRoleInfo.point.x - 3, Game.Instance.ClientRoleInfo.point.y - 3);
+		S2CFightMail report = FightReport(1, () =>
+		{
+			PBMarchInfo mine = WorldJobsTests.March(() => GameSendMsg.C2SMarch(WorldMarchEnum.PVERally, pirate.x, pirate.y, 0, 0, 16, 1, null, 1));
+			Assert.Contains(MarchList(() => GameSendMsg.HallOfWarRallyMarches(mine.rallyId)), m => m.roleId == member.role_id && m.marchType == (int)WorldMarchEnum.PVERallyJoin);
+		});
+		Assert.Equal(MyRoleId, report.attacker.leader.roleId);
+		Assert.Equal(1, report.attacker.leader.lost.Sum(l => l.value));
+		S2CFightHelper partner = Assert.Single(report.attacker.helper);
+		Assert.Equal(member.role_id, partner.roleId);
+		int lost = partner.lost.Sum(l => l.value);
+		Assert.InRange(lost, 1, partner.total.Sum(t => t.value) - 1);
+		Client.Pump(() => ShipsAtHome(member.role_id) == partnerShips - lost);
 	}
 
 	[Fact]
 	public void Job47_AnAllysReinforcementSentHomeLeavesTheEmbassy()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
-		List<PBMarchInfo> reinforces = null;
-		Game.OnEmbassyReinforcesSuccess onList = list => reinforces = list;
-		Game.Instance.EmbassyReinforcesSuccess += onList;
-		try
-		{
-			GameSendMsg.EmbassyPlayerReinforces(Game.Instance.ClientRoleInfo.point.x, Game.Instance.ClientRoleInfo.point.y);
-			Client.Pump(() => reinforces != null);
-		}
-		finally
-		{
-			Game.Instance.EmbassyReinforcesSuccess -= onList;
-		}
-		PBMarchInfo reinforce = Assert.Single(reinforces);
+		PBPoint home = Game.Instance.ClientRoleInfo.point;
+		PBMarchInfo reinforce = Assert.Single(MarchList(() => GameSendMsg.EmbassyPlayerReinforces(home.x, home.y)));
 		Assert.Equal(member.role_id, reinforce.roleId);
+		// a pirate raid on the city (PirateMgr's, as in job 53) meets the ally's fleet stationed there too: the
+		// report's defence holds it as a helper, what is left of it stays, and sent home it comes home with that
+		S2CFightHelper helper = Assert.Single(FightReport(0, () => GameSendMsg.C2SPointAndType(home.x + 3, home.y + 3, home.x, home.y, (int)(Game.GetServerTimeSeconds() / 1000), 1, 0, 1)).defenser.helper);
+		Assert.Equal(member.role_id, helper.roleId);
+		Assert.Equal(reinforce.troop.Sum(t => t.value), helper.total.Sum(t => t.value));
+		reinforce = Assert.Single(MarchList(() => GameSendMsg.EmbassyPlayerReinforces(home.x, home.y)));
+		Assert.Equal(helper.total.Sum(t => t.value) - helper.lost.Sum(l => l.value), reinforce.troop.Sum(t => t.value));
+		int allyShips = ShipsAtHome(member.role_id);
 		int sentHome = 0;
 		Game.OnEmbassySendOneSuccess onHome = id => sentHome = id;
 		Game.Instance.EmbassySendOneSuccess += onHome;
@@ -735,6 +743,7 @@ public class AllianceJobsTests
 		}
 		Assert.Equal(reinforce.marchId, sentHome);
 		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.EmbassySendOneHome(reinforce.marchId)));
+		Client.Pump(() => ShipsAtHome(member.role_id) == allyShips + reinforce.troop.Sum(t => t.value));
 
 		// WorldSupportArmyUI's send: a Reinforce march with the chosen ships to the ally's city, which
 		// the ally's room (WorldResInfo's ship help) then counts; two take their ships from the city
@@ -765,6 +774,60 @@ public class AllianceJobsTests
 		// called home, they bring their ships back
 		ComeHome(reinforcing);
 		Assert.Equal(battleships, Game.BarrackMgr.GetShipNumById(1));
+	}
+
+	/// <summary>The marches of a list the screen asks for (WarMassUI's of a rally, EmbassyUI's of the city).</summary>
+	private static List<PBMarchInfo> MarchList(System.Action send)
+	{
+		List<PBMarchInfo> marches = null;
+		Game.OnEmbassyReinforcesSuccess onList = list => marches = list;
+		Game.Instance.EmbassyReinforcesSuccess += onList;
+		try
+		{
+			send();
+			Client.Pump(() => marches != null);
+		}
+		finally
+		{
+			Game.Instance.EmbassyReinforcesSuccess -= onList;
+		}
+		return marches;
+	}
+
+	/// <summary>The ships at home in a member's city (WorldResInfo's ship help).</summary>
+	private static int ShipsAtHome(long roleId)
+	{
+		S2CDefendWarshipFormation defence = null;
+		Game.OnDefendWarshipFormation onDefence = d => defence = d;
+		Game.Instance.DefendWarshipFormation += onDefence;
+		try
+		{
+			GameSendMsg.AllianceReinforceDetail(roleId);
+			Client.Pump(() => defence != null);
+		}
+		finally
+		{
+			Game.Instance.DefendWarshipFormation -= onDefence;
+		}
+		return defence.prepare.Sum(p => p.value);
+	}
+
+	/// <summary>The report of the fight that what is sent brings on, to the player's side (1 attacking, 0 defending).</summary>
+	private static S2CFightMail FightReport(int side, System.Action send)
+	{
+		S2CFightMail report = null;
+		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.fightMail != null && m.accessory.fightMail.attackOrdefen == side ? m.accessory.fightMail : report;
+		Game.Instance.MailNewEvent += onMail;
+		try
+		{
+			send();
+			Client.Pump(() => report != null);
+		}
+		finally
+		{
+			Game.Instance.MailNewEvent -= onMail;
+		}
+		return report;
 	}
 
 	/// <summary>Calls the marches home (MarchQueueMore's return) and waits until they are.</summary>

@@ -966,8 +966,8 @@ namespace GameServerStandIn
 		#region marches (ServerWorld.World's March and MarchGoHome call these)
 
 		/// <summary>
-		/// The alliance's part of a march: a new rally (6 city, 8 pirate, 9 wonder) or a fleet
-		/// joining one (12, 21) goes on the war hall's list, a reinforcement (7) of a member stations
+		/// The alliance's part of a march: a new rally (6 city, 8 pirate, 9 wonder), which a partner member
+		/// joins, or a fleet joining one (12, 21) goes on the war hall's list, a reinforcement (7) of a member stations
 		/// in its city at once, and resources to the stronghold (27), taken from the role with the march (MayStore first), are kept
 		/// in a store of the role's until its march is called home (AllianceMarchHome).
 		/// </summary>
@@ -984,6 +984,16 @@ namespace GameServerStandIn
 				case 8:
 				case 9:
 					alliance.Rallies.Add(march);
+					// with a fleet within the rally's room, waiting with it at once (as RallyDefendInfo joins it)
+					ServerRole partner = alliance.Members.Find(m => m.Partner);
+					if (partner != null)
+					{
+						PBMarchInfo join = PartnerMarch(partner, march.marchType == 8 ? 21 : 12, march.origin, Math.Min(20, march.rallyTroopCapacity));
+						join.rallyId = march.rallyId;
+						join.pirateId = march.pirateId;
+						join.state = MarchWaiting;
+						alliance.Rallies.Add(join);
+					}
 					break;
 				case 12:
 				case 21:
@@ -1271,19 +1281,36 @@ namespace GameServerStandIn
 
 		private void SendReinforceHome(ServerConnection c, PBInt msg)
 		{
-			int removed = c.Role.Reinforces.RemoveAll(m => m.marchId == msg.value);
-			if (removed == 0)
+			List<PBMarchInfo> sent = c.Role.Reinforces.FindAll(m => m.marchId == msg.value);
+			if (sent.Count == 0)
 			{
 				AllianceRefuse(c, ErrorNotAllowed, "no reinforcement " + msg.value);
 				return;
 			}
+			SendHome(c.Role, sent);
 			c.Send(S2C_ActionEnumEnum.S2C_SEND_REINFORCE_HOME, msg, "march " + msg.value + " sent home");
 		}
 
 		private void SendAllReinforcesHome(ServerConnection c)
 		{
-			c.Role.Reinforces.Clear();
+			SendHome(c.Role, new List<PBMarchInfo>(c.Role.Reinforces));
 			c.SendEmpty(S2C_ActionEnumEnum.S2C_SEND_ALL_REINFORCES_HOME, "all sent home");
+		}
+
+		/// <summary>
+		/// Allies' fleets sent home from a city's embassy leave it and come home with what is left of them.
+		/// </summary>
+		private void SendHome(ServerRole city, List<PBMarchInfo> marches)
+		{
+			foreach (PBMarchInfo march in marches)
+			{
+				city.Reinforces.Remove(march);
+				ServerRole owner = _roles[march.roleId];
+				if (march.state != MarchReturning)
+				{
+					Return(owner.SocialConnection, march, WayBack(owner, march));
+				}
+			}
 		}
 
 		/// <summary>
@@ -1461,9 +1488,9 @@ namespace GameServerStandIn
 			alliance.Rallies.RemoveAll(m => m.roleId == role.RoleId);
 			foreach (ServerRole member in alliance.Members)
 			{
-				member.Reinforces.RemoveAll(m => m.roleId == role.RoleId);
+				SendHome(member, member.Reinforces.FindAll(m => m.roleId == role.RoleId));
 			}
-			role.Reinforces.Clear();
+			SendHome(role, new List<PBMarchInfo>(role.Reinforces));
 			role.Alliance = null;
 			role.Rank = 0;
 			alliance.Events.Add(AllianceEvent(eventId, role.Info.city_name));
@@ -1486,9 +1513,11 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// What the partner members do on their own: the first leads a rally (war hall), keeps a
-		/// store at the stronghold and a building going up on the help list (ServerWorld.City.cs), and
-		/// each garrisons a fleet in every other member's city (embassy).
+		/// What the partner members do on their own: the first leads a rally (war hall) against a pirate
+		/// base by its city (PirateData row 1, on the ring of range 1 of GetRangePirates), which sets out at
+		/// its time with the fleets that joined it (ServerWorld.World's RallyOut), keeps a store at the
+		/// stronghold and a building going up on the help list (ServerWorld.City.cs), and each garrisons a
+		/// fleet in every other member's city (embassy).
 		/// </summary>
 		private void PartnerActivity(ServerAlliance alliance)
 		{
@@ -1498,13 +1527,16 @@ namespace GameServerStandIn
 				{
 					continue;
 				}
-				if (alliance.Rallies.Count == 0)
+				if (!alliance.Rallies.Exists(r => r.rallyId == r.marchId && _roles[r.roleId].Partner))
 				{
-					PBMarchInfo rally = PartnerMarch(partner, 8, partner.Info.point);
+					PBMarchInfo rally = PartnerMarch(partner, 8, Point(partner.Info.point.x - 1, partner.Info.point.y - 1), 20);
 					rally.rallyId = rally.marchId;
+					rally.pirateId = 1;
+					rally.state = MarchWaiting;
 					rally.rallyTroopCapacity = 300;
 					rally.targetTime = AllianceNow() + ActivitySeconds;
 					alliance.Rallies.Add(rally);
+					NextStep(null, rally, ActivitySeconds, () => RallyOut(null, partner, rally));
 				}
 				if (alliance.Stores.Count == 0)
 				{
@@ -1533,7 +1565,7 @@ namespace GameServerStandIn
 					{
 						continue;
 					}
-					PBMarchInfo reinforce = PartnerMarch(partner, 7, member.Info.point);
+					PBMarchInfo reinforce = PartnerMarch(partner, 7, member.Info.point, 20);
 					reinforce.targetRoleId = member.RoleId;
 					reinforce.targetUserId = member.Account.UserId;
 					reinforce.targetRoleName = member.Info.city_name;
@@ -1544,9 +1576,10 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A march of a partner's 20 battleships (ship 1) from its city to target, of WorldMarchEnum type.
+		/// A march of a partner's fleet from its city to target, of WorldMarchEnum type: so many ships (or
+		/// fewer when it has fewer) of the kind its barracks hold most of, which leave them until it is home.
 		/// </summary>
-		private PBMarchInfo PartnerMarch(ServerRole from, int type, PBPoint target)
+		private PBMarchInfo PartnerMarch(ServerRole from, int type, PBPoint target, int ships)
 		{
 			PBMarchInfo march = new PBMarchInfo();
 			march.marchId = ++_nextAllianceMarchId;
@@ -1559,10 +1592,16 @@ namespace GameServerStandIn
 			march.avatar = from.Info.avatar;
 			march.originAllianceTag = from.Alliance.Info.tag;
 			march.curTime = AllianceNow();
-			PBIntKeyValue troop = new PBIntKeyValue();
-			troop.key = 1;
-			troop.value = 20;
-			march.troop.Add(troop);
+			S2CTroopInfo most = from.Troops.troops[0];
+			foreach (S2CTroopInfo troop in from.Troops.troops)
+			{
+				most = troop.count > most.count ? troop : most;
+			}
+			march.troop.Add(Troop(most.id, Math.Min(ships, most.count)));
+			AddTroops(from.Troops, most.id, -Math.Min(ships, most.count));
+			from.Marches[march.marchId] = march;
+			from.MarchStart[march.marchId] = DateTime.UtcNow;
+			from.MarchLoads[march.marchId] = new Dictionary<int, long>();
 			return march;
 		}
 

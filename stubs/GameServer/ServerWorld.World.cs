@@ -618,8 +618,10 @@ namespace GameServerStandIn
 			role.MarchStart[march.marchId] = DateTime.UtcNow;
 			if (Array.IndexOf(RallyTypes, msg.marchType) >= 0)
 			{
-				// a new rally, named after its first march, waits its rally time and then sets out
+				// a new rally, named after its first march, waits its rally time and then sets out; its room for
+				// the fleets that join it is the RallyCapacity of its war hall's level (HallOfWarUI shows it)
 				march.rallyId = march.marchId;
+				march.rallyTroopCapacity = ServerTables.Int("HallOfWarUP", role.City.building_info.Find(b => b.type == (int)BuildingType.HallofWar).level, "RallyCapacity");
 				march.state = MarchWaiting;
 				march.targetTime = Math.Max(1f, msg.rallyTime);
 				NextStep(c, march, march.targetTime, () => RallyOut(c, role, march));
@@ -750,10 +752,6 @@ namespace GameServerStandIn
 					if (wonder != null)
 					{
 						WonderBattle(c, role, march, wonder);
-						if (wonder.Guards.Contains(march))
-						{
-							return;
-						}
 					}
 					else if (target != null && target != role)
 					{
@@ -761,18 +759,35 @@ namespace GameServerStandIn
 					}
 					break;
 			}
-			// a rally's joined fleets come home with it
-			if (Array.IndexOf(RallyTypes, march.marchType) >= 0)
+			// a rally's joined fleets, of every role, come home with it (also when it holds a wonder)
+			foreach (PBMarchInfo joined in Joined(march))
 			{
-				foreach (PBMarchInfo joined in new List<PBMarchInfo>(role.Marches.Values))
+				Return(c, joined, WayBack(_roles[joined.roleId], joined));
+			}
+			if (wonder == null || !wonder.Guards.Contains(march))
+			{
+				Return(c, march, WayTime(march.origin, march.target));
+			}
+		}
+
+		/// <summary>
+		/// The fleets of every role that joined a rally and are not on their way home (none for a march
+		/// that leads no rally).
+		/// </summary>
+		private List<PBMarchInfo> Joined(PBMarchInfo rally)
+		{
+			List<PBMarchInfo> joined = new List<PBMarchInfo>();
+			foreach (ServerRole role in _roles.Values)
+			{
+				foreach (PBMarchInfo march in role.Marches.Values)
 				{
-					if (joined != march && joined.rallyId == march.rallyId)
+					if (march != rally && rally.rallyId == rally.marchId && march.rallyId == rally.rallyId && march.state != MarchReturning)
 					{
-						Return(c, joined, WayTime(joined.origin, joined.target));
+						joined.Add(march);
 					}
 				}
 			}
-			Return(c, march, WayTime(march.origin, march.target));
+			return joined;
 		}
 
 		/// <summary>
@@ -844,17 +859,19 @@ namespace GameServerStandIn
 
 		private void RallyCancel(ServerConnection c, PBInt msg)
 		{
-			// the rally's own fleets turn home and the rally is gone from the war hall
-			List<PBMarchInfo> rally = new List<PBMarchInfo>(c.Role.Marches.Values).FindAll(m => m.rallyId == msg.value && m.state != MarchReturning);
-			if (rally.Count == 0)
+			// the role's rally (or its fleet waiting with one) turns home with the fleets of every role that
+			// joined it, and the rally is gone from the war hall
+			PBMarchInfo rally;
+			if (!c.Role.Marches.TryGetValue(msg.value, out rally) || rally.rallyId <= 0 || rally.state == MarchReturning)
 			{
 				Error(c, ErrorNotFound, "no rally " + msg.value + " of this role");
 				return;
 			}
-			foreach (PBMarchInfo march in rally)
+			foreach (PBMarchInfo joined in Joined(rally))
 			{
-				Return(c, march, WayBack(c.Role, march));
+				Return(c, joined, WayBack(_roles[joined.roleId], joined));
 			}
+			Return(c, rally, WayBack(c.Role, rally));
 			if (c.Role.Alliance != null)
 			{
 				c.Role.Alliance.Rallies.RemoveAll(r => r.rallyId == msg.value);
@@ -1230,6 +1247,11 @@ namespace GameServerStandIn
 			if (role.Alliance != null)
 			{
 				role.Alliance.Rallies.Remove(march);
+				if (role.Partner && march.rallyId == march.marchId)
+				{
+					// a partner's rally home: it lists a new one (ServerWorld.Alliance.cs)
+					PartnerActivity(role.Alliance);
+				}
 			}
 			march.state = MarchHomeState;
 			march.curTime = march.targetTime;
@@ -1295,13 +1317,12 @@ namespace GameServerStandIn
 			return Math.Min(seconds, march.targetTime);
 		}
 
+		/// <summary>
+		/// The march's role is told of it when on line, whoever's request or timer moved it (a rally it joined).
+		/// </summary>
 		private void SendMarch(ServerConnection c, PBMarchInfo march)
 		{
-			ServerRole role = _roles[march.roleId];
-			if (c.Role == role)
-			{
-				c.Send(S2C_ActionEnumEnum.S2C_PLAYER_MARCHE_CHANGE, march, "march " + march.marchId + " type " + march.marchType + " to " + march.target.x + "," + march.target.y + " state " + march.state + " " + march.curTime + "/" + march.targetTime + " s");
-			}
+			SocialSend(_roles[march.roleId], S2C_ActionEnumEnum.S2C_PLAYER_MARCHE_CHANGE, march, "march " + march.marchId + " type " + march.marchType + " to " + march.target.x + "," + march.target.y + " state " + march.state + " " + march.curTime + "/" + march.targetTime + " s");
 		}
 
 		#endregion
@@ -1365,8 +1386,9 @@ namespace GameServerStandIn
 		/// <summary>
 		/// One side of a fight: its role (none for a pirate) and where it stands, its ship groups (troop
 		/// entries whose counts the fight lowers to what is left: a march's own, or copies of a city's
-		/// barracks) and its fleet's carrier; the health of each in the fight, the ships it had and those
-		/// sunk by id, and its team in the fight's record.
+		/// barracks), its fleet's carrier and its helpers (the allies' fleets that fight with it, a side of
+		/// each role); the groups that fight (its own, then its helpers'), the health of each in the fight,
+		/// the ships it had and those sunk by id, and its team in the fight's record.
 		/// </summary>
 		private class BattleSide
 		{
@@ -1376,6 +1398,8 @@ namespace GameServerStandIn
 			public List<PBIntKeyValue> Ships;
 			public bool City;
 			public S2CAirCraftCarrier Carrier;
+			public List<BattleSide> Helpers = new List<BattleSide>();
+			public List<PBIntKeyValue> Groups;
 			public long[] Hp;
 			public long CarrierHp;
 			public Dictionary<int, int> Total;
@@ -1404,24 +1428,55 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A fleet's side: its march's ships and its formation's carrier, if it has one.
+		/// A fleet's side: its march's ships and its formation's carrier, if it has one; a rally's helped by
+		/// the fleets waiting with it.
 		/// </summary>
-		private static BattleSide FleetSide(ServerRole role, PBMarchInfo march, PBPoint at)
+		private BattleSide FleetSide(ServerRole role, PBMarchInfo march, PBPoint at)
 		{
 			BattleSide side = Side(role, 0, at, march.troop);
 			S2CWarShipFormation formation = role.Formations.Find(f => f.formationId == march.formationId && f.airCraft > 0);
 			side.Carrier = formation != null ? role.Carriers.Find(cv => cv.produceId == formation.airCraft) : null;
+			foreach (PBMarchInfo joined in Joined(march))
+			{
+				if (joined.state == MarchWaiting)
+				{
+					Help(side, joined);
+				}
+			}
 			return side;
 		}
 
 		/// <summary>
-		/// A city's side: the ships in its barracks.
+		/// A city's side: the ships in its barracks, helped by the allies' fleets stationed there.
 		/// </summary>
-		private static BattleSide CitySide(ServerRole role, PBPoint at)
+		private BattleSide CitySide(ServerRole role, PBPoint at)
 		{
 			BattleSide side = Side(role, 0, at, Defence(role));
 			side.City = true;
+			foreach (PBMarchInfo reinforce in role.Reinforces)
+			{
+				if (reinforce.state != MarchMarching && reinforce.state != MarchReturning)
+				{
+					Help(side, reinforce);
+				}
+			}
 			return side;
+		}
+
+		/// <summary>
+		/// Another fleet fights with a side: its march's ships join those of its role's helper, and its role the side's team.
+		/// </summary>
+		private void Help(BattleSide side, PBMarchInfo march)
+		{
+			ServerRole role = _roles[march.roleId];
+			BattleSide helper = side.Helpers.Find(h => h.Role == role);
+			if (helper == null)
+			{
+				helper = Side(role, 0, side.At, new List<PBIntKeyValue>());
+				side.Helpers.Add(helper);
+				side.Team.roleId.Add(role.RoleId);
+			}
+			helper.Ships.AddRange(march.troop);
 		}
 
 		/// <summary>
@@ -1435,9 +1490,9 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A fight between two sides (Fight), recorded for its replay (job 33): each side with a role
-		/// bears its losses (FightLosses) and gets its report mail with the fight's id, which this
-		/// returns (the attacker's, or a pirate's target's).
+		/// A fight between two sides (Fight), recorded for its replay (job 33): each side with a role, and
+		/// each helper, bears its losses (FightLosses) and gets its report mail with the fight's id, which
+		/// this returns (the attacker's, or a pirate's target's).
 		/// </summary>
 		private int Battle(BattleSide attack, BattleSide defend, out bool won)
 		{
@@ -1451,10 +1506,17 @@ namespace GameServerStandIn
 			FightLosses(defend, attack, !won);
 
 			S2CFightMail report = new S2CFightMail();
-			report.attacker = new S2CTeam();
-			report.attacker.leader = Fighter(attack);
-			report.defenser = new S2CTeam();
-			report.defenser.leader = Fighter(defend);
+			report.attacker = Team(attack);
+			report.defenser = Team(defend);
+			List<BattleSide> helpers = new List<BattleSide>(attack.Helpers);
+			helpers.AddRange(defend.Helpers);
+			foreach (BattleSide helper in helpers)
+			{
+				if (helper.Role != attack.Role && helper.Role != defend.Role)
+				{
+					SendFightReport(helper.Role.RoleId, fight, ProtoBuf.Serializer.DeepClone(report));
+				}
+			}
 			int fightId = 0;
 			if (defend.Role != null && defend.Role != attack.Role)
 			{
@@ -1482,7 +1544,13 @@ namespace GameServerStandIn
 			foreach (BattleSide side in sides)
 			{
 				side.Total = ShipCounts(side.Ships);
-				side.Hp = new long[side.Ships.Count];
+				side.Groups = new List<PBIntKeyValue>(side.Ships);
+				foreach (BattleSide helper in side.Helpers)
+				{
+					helper.Total = ShipCounts(helper.Ships);
+					side.Groups.AddRange(helper.Ships);
+				}
+				side.Hp = new long[side.Groups.Count];
 				if (side.Carrier != null)
 				{
 					side.CarrierHp = side.Carrier.currentHp;
@@ -1490,10 +1558,10 @@ namespace GameServerStandIn
 					side.Team.currentHp = side.CarrierHp;
 					side.Team.member.Add(Member(side.Carrier.infoId, CarrierPos, 0, side.Carrier.level));
 				}
-				for (int g = 0; g < side.Ships.Count; g++)
+				for (int g = 0; g < side.Groups.Count; g++)
 				{
-					side.Hp[g] = (long)side.Ships[g].value * ServerTables.Int("Ship", side.Ships[g].key, "Health");
-					side.Team.member.Add(Member(side.Ships[g].key, FirstGroupPos + g, side.Ships[g].value, 1));
+					side.Hp[g] = (long)side.Groups[g].value * ServerTables.Int("Ship", side.Groups[g].key, "Health");
+					side.Team.member.Add(Member(side.Groups[g].key, FirstGroupPos + g, side.Groups[g].value, 1));
 				}
 			}
 			while (Afloat(attack) > 0 && Afloat(defend) > 0)
@@ -1507,7 +1575,7 @@ namespace GameServerStandIn
 					{
 						S2COneFightScript one = new S2COneFightScript();
 						one.attaker = Change(s == 0, FirstGroupPos + g);
-						Hit(one, sides[1 - s], s == 1, (long)firing[s][g] * ServerTables.Int("Ship", sides[s].Ships[g].key, "Attack"));
+						Hit(one, sides[1 - s], s == 1, (long)firing[s][g] * ServerTables.Int("Ship", sides[s].Groups[g].key, "Attack"));
 						if (one.defender.Count > 0)
 						{
 							round.oneScript.Add(one);
@@ -1523,15 +1591,26 @@ namespace GameServerStandIn
 			foreach (BattleSide side in sides)
 			{
 				int[] left = AfloatByGroup(side);
-				for (int g = 0; g < side.Ships.Count; g++)
+				for (int g = 0; g < side.Groups.Count; g++)
 				{
-					int sunk;
-					side.Sunk.TryGetValue(side.Ships[g].key, out sunk);
-					side.Sunk[side.Ships[g].key] = sunk + side.Ships[g].value - left[g];
-					side.Ships[g].value = left[g];
+					side.Groups[g].value = left[g];
 				}
+				CountSunk(side);
+				side.Helpers.ForEach(CountSunk);
 			}
 			return Afloat(attack) > 0 && Afloat(defend) == 0;
+		}
+
+		/// <summary>
+		/// The ships of a side's own (or a helper's) sunk by id: those it had less those afloat.
+		/// </summary>
+		private static void CountSunk(BattleSide side)
+		{
+			Dictionary<int, int> left = ShipCounts(side.Ships);
+			foreach (KeyValuePair<int, int> ships in side.Total)
+			{
+				side.Sunk[ships.Key] = ships.Value - left[ships.Key];
+			}
 		}
 
 		/// <summary>
@@ -1546,7 +1625,7 @@ namespace GameServerStandIn
 				damage -= taken;
 				one.defender.Add(Hurt(isAttacker, CarrierPos, taken, 0));
 			}
-			for (int g = 0; g < target.Ships.Count && damage > 0; g++)
+			for (int g = 0; g < target.Groups.Count && damage > 0; g++)
 			{
 				if (target.Hp[g] > 0)
 				{
@@ -1564,13 +1643,13 @@ namespace GameServerStandIn
 		/// </summary>
 		private static int Afloat(BattleSide side, int g)
 		{
-			long health = ServerTables.Int("Ship", side.Ships[g].key, "Health");
+			long health = ServerTables.Int("Ship", side.Groups[g].key, "Health");
 			return side.Hp[g] > 0 ? (int)((side.Hp[g] + health - 1) / health) : 0;
 		}
 
 		private static int[] AfloatByGroup(BattleSide side)
 		{
-			int[] afloat = new int[side.Ships.Count];
+			int[] afloat = new int[side.Groups.Count];
 			for (int g = 0; g < afloat.Length; g++)
 			{
 				afloat[g] = Afloat(side, g);
@@ -1622,14 +1701,18 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// What a fight leaves a side with a role: of each kind of its ships sunk, half (rounded up) are
-		/// damaged and go to the dock's repair list and the rest are lost (a city's leave its barracks,
-		/// a fleet's are gone from its march already); its carrier keeps the health left and gets its
-		/// repair time (ServerWorld.Carriers' CarrierHit); and its role data that the Stats rows rank
-		/// (AttrIndex) counts the fight: won or lost, the ships and power it sank and the ships it lost.
+		/// What a fight leaves a side with a role, and each of its helpers: of each kind of its ships sunk,
+		/// half (rounded up) are damaged and go to the dock's repair list and the rest are lost (a city's
+		/// leave its barracks, a fleet's are gone from its march already); its carrier keeps the health left
+		/// and gets its repair time (ServerWorld.Carriers' CarrierHit); and its role data that the Stats rows
+		/// rank (AttrIndex) counts the fight: won or lost, the ships and power it sank and the ships it lost.
 		/// </summary>
 		private void FightLosses(BattleSide side, BattleSide enemy, bool won)
 		{
+			foreach (BattleSide helper in side.Helpers)
+			{
+				FightLosses(helper, enemy, won);
+			}
 			ServerRole role = side.Role;
 			if (role == null)
 			{
@@ -1681,7 +1764,29 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A side in its report: its ships by id at the start and those sunk, its carrier's health left.
+		/// A side in its report: its leader and its helpers (MailInfoWar adds their losses), each with its ships
+		/// by id at the start and those sunk.
+		/// </summary>
+		private static S2CTeam Team(BattleSide side)
+		{
+			S2CTeam team = new S2CTeam();
+			team.leader = Fighter(side);
+			foreach (BattleSide ally in side.Helpers)
+			{
+				S2CFightHelper helper = new S2CFightHelper();
+				helper.roleId = ally.Role.RoleId;
+				foreach (KeyValuePair<int, int> ships in ally.Total)
+				{
+					helper.total.Add(Troop(ships.Key, ships.Value));
+					helper.lost.Add(Troop(ships.Key, ally.Sunk[ships.Key]));
+				}
+				team.helper.Add(helper);
+			}
+			return team;
+		}
+
+		/// <summary>
+		/// A side's leader in its report: its ships by id at the start and those sunk, its carrier's health left.
 		/// </summary>
 		private static S2CFightFighter Fighter(BattleSide side)
 		{
