@@ -376,7 +376,9 @@ namespace GameServerStandIn
 			carriers.airCraftCarrier.AddRange(role.Carriers);
 			c.Send(S2C_ActionEnumEnum.S2C_ROLE_AIRCRAFTCARRIER, carriers, carriers.airCraftCarrier.Count + " carriers");
 			c.Send(S2C_ActionEnumEnum.S2C_ROLE_EQUIP, role.EquipPanels, role.EquipPanels.equipPanel.Count + " loadouts");
-			c.Send(S2C_ActionEnumEnum.S2C_FORMATION_UNLOCK, new S2CRoleWarShipFormation(), "no formations");
+			S2CRoleWarShipFormation formations = new S2CRoleWarShipFormation();
+			formations.formation.AddRange(role.Formations);
+			c.Send(S2C_ActionEnumEnum.S2C_FORMATION_UNLOCK, formations, formations.formation.Count + " formations");
 			List<PBMarchInfo> marches = new List<PBMarchInfo>(role.Marches.Values);
 			c.Send(S2C_ActionEnumEnum.S2C_PLAYER_MARCHES, marches, marches.Count + " marches");
 			c.Send(S2C_ActionEnumEnum.S2C_BOOKMARK_INFOS, role.BookMarks, role.BookMarks.Count + " bookmarks");
