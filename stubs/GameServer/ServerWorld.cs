@@ -544,7 +544,7 @@ namespace GameServerStandIn
 			info.city_name = "Commander" + role.RoleId % 100000;
 			info.avatar = "1";
 			info.level = 1;
-			info.gold = 1000;
+			info.gold = 10000;
 			info.chip = 0;
 			info.oil = 50000;
 			info.electric = 50000;
