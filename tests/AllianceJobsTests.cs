@@ -703,7 +703,21 @@ public class AllianceJobsTests
 		S2CFightMail report = FightReport(1, () =>
 		{
 			PBMarchInfo mine = WorldJobsTests.March(() => GameSendMsg.C2SMarch(WorldMarchEnum.PVERally, pirate.x, pirate.y, 0, 0, 16, 1, null, 1));
-			Assert.Contains(MarchList(() => GameSendMsg.HallOfWarRallyMarches(mine.rallyId)), m => m.roleId == member.role_id && m.marchType == (int)WorldMarchEnum.PVERallyJoin);
+			PBMarchInfo partnersJoin = Assert.Single(MarchList(() => GameSendMsg.HallOfWarRallyMarches(mine.rallyId)), m => m.roleId == member.role_id && m.marchType == (int)WorldMarchEnum.PVERallyJoin);
+			// WorldMarchItemUI's troops of the rally: the leader's and the partner's
+			PBMarchInfo troops = null;
+			Game.OnS2CGetRallyTroops onTroops = t => troops = t;
+			Game.Instance.onS2CGetRallyTroops += onTroops;
+			try
+			{
+				GameSendMsg.SendGetRallyTroops(mine.rallyId);
+				Client.Pump(() => troops != null);
+			}
+			finally
+			{
+				Game.Instance.onS2CGetRallyTroops -= onTroops;
+			}
+			Assert.Equal(mine.troop.Sum(t => t.value) + partnersJoin.troop.Sum(t => t.value), troops.troop.Sum(t => t.value));
 		});
 		Assert.Equal(MyRoleId, report.attacker.leader.roleId);
 		Assert.Equal(1, report.attacker.leader.lost.Sum(l => l.value));

@@ -1,3 +1,4 @@
+using System.Linq;
 using net_pb;
 using UnityEngine;
 using Xunit;
@@ -380,7 +381,8 @@ public class WorldJobsTests
 			Game.Instance.onS2CGetRallyTroops -= onTroops;
 			Game.Instance.S2CPlayerMarchChangeEvt -= onChange;
 		}
-		Assert.Equal(rally.troop.Count, troops.troop.Count);
+		// the rally's own troops first (a partner of the player's alliance may have joined it)
+		Assert.Equal(rally.troop.Select(t => t.key + ":" + t.value), troops.troop.Take(rally.troop.Count).Select(t => t.key + ":" + t.value));
 		Assert.Equal("2", Game.MyMarchListMgr.GetBattleMarchById(rally.marchId).icon);
 		GameSendMsg.C2SRallyCancel(rally.rallyId);
 		Until(rally.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);

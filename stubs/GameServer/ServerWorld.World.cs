@@ -920,21 +920,26 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// The marches of a rally: the role's own, or else the war hall's of its alliance.
+		/// The marches of a rally: the war hall's of the role's alliance (its leader's first, then those of every
+		/// role that joined it), or else the role's own.
 		/// </summary>
 		private static List<PBMarchInfo> RallyMarches(ServerConnection c, int rallyId)
 		{
 			List<PBMarchInfo> marches = new List<PBMarchInfo>();
+			if (c.Role.Alliance != null)
+			{
+				marches.AddRange(c.Role.Alliance.Rallies.FindAll(r => r.rallyId == rallyId));
+			}
+			if (marches.Count > 0)
+			{
+				return marches;
+			}
 			foreach (PBMarchInfo march in c.Role.Marches.Values)
 			{
 				if (march.rallyId == rallyId)
 				{
 					marches.Add(march);
 				}
-			}
-			if (marches.Count == 0 && c.Role.Alliance != null)
-			{
-				marches.AddRange(c.Role.Alliance.Rallies.FindAll(r => r.rallyId == rallyId));
 			}
 			return marches;
 		}
