@@ -1405,30 +1405,34 @@ namespace GameServerStandIn
 		private void RoleCheckName(ServerConnection c, PBString m)
 		{
 			ServerRole me = SocialMe(c);
-			if (m.value == "")
+			if (NameRefused(c, me, m.value))
 			{
-				Error(c, ErrorNoName, "name empty");
-				return;
-			}
-			if (RoleNameTaken(me, m.value))
-			{
-				Error(c, ErrorNameTaken, "name \"" + m.value + "\" taken");
 				return;
 			}
 			c.SendEmpty(S2C_ActionEnumEnum.S2C_CHANGE_NAME_CHECK_RESP, "\"" + m.value + "\" is free");
 		}
 
+		/// <summary>An empty or taken name is refused.</summary>
+		private bool NameRefused(ServerConnection c, ServerRole me, string name)
+		{
+			if (name == "")
+			{
+				Error(c, ErrorNoName, "name empty");
+				return true;
+			}
+			if (RoleNameTaken(me, name))
+			{
+				Error(c, ErrorNameTaken, "name \"" + name + "\" taken");
+				return true;
+			}
+			return false;
+		}
+
 		private void RoleChangeName(ServerConnection c, PBString m)
 		{
 			ServerRole me = SocialMe(c);
-			if (m.value == "")
+			if (NameRefused(c, me, m.value))
 			{
-				Error(c, ErrorNoName, "name empty");
-				return;
-			}
-			if (RoleNameTaken(me, m.value))
-			{
-				Error(c, ErrorNameTaken, "name \"" + m.value + "\" taken");
 				return;
 			}
 			if (!SpendItem(c, RenameItem))
