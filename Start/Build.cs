@@ -4,6 +4,7 @@ using System;
 using System.Collections;
 using System.Reflection;
 using UnityEngine;
+using Object = UnityEngine.Object;
 
 namespace GameStart
 {
@@ -64,6 +65,60 @@ namespace GameStart
 				go.transform.SetParent(parent.transform, false);
 			}
 			return go;
+		}
+
+		// The plainest working form of a prefab with no builder of its own: an object named like the prefab, in the
+		// UI layer, holding the game's MonoBehaviour of the prefab's name, with a child named like each object field
+		// that it leaves null (a project component made so gets its own fields the same way), then Serialized.
+		// A prefab whose name is no class of the game stays blank (null).
+		public static GameObject Form(string path)
+		{
+			string name = path.Substring(path.LastIndexOf('/') + 1);
+			Type type = typeof(Global).Assembly.GetType(name);
+			if (type == null || !typeof(MonoBehaviour).IsAssignableFrom(type) || type.IsAbstract)
+			{
+				return null;
+			}
+			GameObject root = new GameObject(name);
+			root.layer = UILayer;
+			Fields(root.AddComponent(type), 2);
+			return Serialized(root);
+		}
+
+		// A child named like each serialized GameObject, Transform or component field that mb leaves null, holding
+		// that component; levels: how deep a project component made so is filled in turn.
+		private static void Fields(Component mb, int levels)
+		{
+			for (Type t = mb.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+			{
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					Type type = f.FieldType;
+					if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.GetValue(mb) != null
+						|| !typeof(Object).IsAssignableFrom(type) || (type != typeof(GameObject) && (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract || type == typeof(Component) || type == typeof(Behaviour) || type == typeof(MonoBehaviour))))
+					{
+						continue;
+					}
+					GameObject child = Child(mb.gameObject, f.Name);
+					if (type == typeof(GameObject))
+					{
+						f.SetValue(mb, child);
+					}
+					else if (type == typeof(Transform))
+					{
+						f.SetValue(mb, child.transform);
+					}
+					else
+					{
+						Component c = child.AddComponent(type);
+						f.SetValue(mb, c);
+						if (levels > 1 && type.Assembly == typeof(Global).Assembly)
+						{
+							Fields(c, levels - 1);
+						}
+					}
+				}
+			}
 		}
 
 		// Unity deserializes a scene or prefab with no null serialized string, array or list: each project

@@ -7,6 +7,8 @@
 //   first Update.
 // - RegisterPrefab(path, build): Resources.Load(path) gives the GameObject that build returns, built once and
 //   kept outside the scene (its components get no Awake/Update until it is instantiated).
+// - PrefabForm(path): called by Resources.Load for a prefab with no builder and no file, before it makes a blank
+//   placeholder; what it returns (if not null) is the prefab.
 // - ResourcesPath: the folder Resources.Load reads (default: the first Assets/Resources found walking up from
 //   the working directory, then from AppContext.BaseDirectory).
 // - Step(deltaTime): runs one frame: advances Time, runs pending Starts, Update, async operations, Invokes,
@@ -25,6 +27,8 @@ namespace UnityEngine
 		private static bool s_ResourcesPathSearched;
 
 		public static bool QuitRequested { get; set; }
+
+		public static Func<string, GameObject> PrefabForm { get; set; }
 
 		public static string ResourcesPath
 		{
@@ -85,6 +89,7 @@ namespace UnityEngine
 			}
 			Resources.s_Loaded.Clear();
 			Resources.s_PrefabBuilders.Clear();
+			PrefabForm = null;
 			QuitRequested = false;
 		}
 	}
