@@ -65,6 +65,16 @@ namespace GameStart
 
 		public const string CloudTween = "Prefabs/CommonPrefab/CloudTweenUI";
 
+		public const string AllianceWar = "Prefabs/Alliance/AllianceWar";
+
+		public const string WarMassUI = "Prefabs/DockArti/WarMassUI";
+
+		public const string RallyDefendInfo = "Prefabs/DockArti/RallyDefendInfo";
+
+		public const string WorldAllianceArmyUI = "Prefabs/WorldUI/WorldAllianceArmyUI";
+
+		public const string WorldSupportArmyUI = "Prefabs/WorldUI/WorldSupportArmyUI";
+
 		public static void Register()
 		{
 			StandIn.RegisterPrefab(CloudTween, BuildCloudTween);
@@ -96,6 +106,11 @@ namespace GameStart
 			StandIn.RegisterPrefab(ComBuildingTimeList, BuildComBuildingTimeList);
 			StandIn.RegisterPrefab(CityBuildingPrefab, () => BuildingBody("CityBuildingPrefab"));
 			StandIn.RegisterPrefab(CityOutCityPrefab, () => BuildingBody("CityOutCityPrefab"));
+			StandIn.RegisterPrefab(AllianceWar, BuildAllianceWar);
+			StandIn.RegisterPrefab(WarMassUI, BuildWarMassUI);
+			StandIn.RegisterPrefab(RallyDefendInfo, BuildRallyDefendInfo);
+			StandIn.RegisterPrefab(WorldAllianceArmyUI, BuildWorldAllianceArmyUI);
+			StandIn.RegisterPrefab(WorldSupportArmyUI, BuildWorldSupportArmyUI);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -655,6 +670,79 @@ namespace GameStart
 			time.ItemIcon = Build.Child<UISprite>(root, "ItemIcon");
 			time.TitleIcon = Build.Child<UISprite>(root, "TitleIcon");
 			return Build.Serialized(root);
+		}
+
+		// The war hall of the alliance screen (AllianceMainUI.ClickRally): HallOfWarUI in its plainest form, its title, and
+		// the table of its rallies' rows (WarItemList) in a scroll view.
+		private static GameObject BuildAllianceWar()
+		{
+			GameObject root = Build.Form("Prefabs/Alliance/HallOfWarUI");
+			root.name = "AllianceWar";
+			HallOfWarUI hall = root.GetComponent<HallOfWarUI>();
+			Build.Form("Prefabs/CommonPrefab/CommonUITitleSmall").transform.SetParent(root.transform, false);
+			hall.HallWarListParents.transform.SetParent(Build.Child<UIScrollView>(root, "ScrollView").transform, false);
+			hall.HallWarListParents.AddComponent<UITable>();
+			return root;
+		}
+
+		// A rally's window of the war hall (WarItemList's click): WarMassUI in its plainest form, the table of the fleets
+		// that joined it, and its join button, which opens the join screen (ClickReinforceBtn).
+		private static GameObject BuildWarMassUI()
+		{
+			GameObject root = Build.Form(WarMassUI);
+			WarMassUI mass = root.GetComponent<WarMassUI>();
+			mass.AllianceWarListParent.AddComponent<UITable>();
+			UIButtonMessage join = mass.ReinforceBtn.gameObject.AddComponent<UIButtonMessage>();
+			join.target = root;
+			join.functionName = "ClickReinforceBtn";
+			return root;
+		}
+
+		// The join screen of a rally (WarMassUI's join button): RallyDefendInfo in its plainest form with its six ship
+		// slots and its OK button's label.
+		private static GameObject BuildRallyDefendInfo()
+		{
+			GameObject root = Build.Form(RallyDefendInfo);
+			RallyDefendInfo join = root.GetComponent<RallyDefendInfo>();
+			join.Ships = ShipSlots(root);
+			Build.Child<UILabel>(join.OkBtn.gameObject, "Label");
+			return root;
+		}
+
+		// What defends an ally's city (WorldResInfo's ship help): WorldAllianceArmyUI in its plainest form with the table
+		// of its defence and reinforcements.
+		private static GameObject BuildWorldAllianceArmyUI()
+		{
+			GameObject root = Build.Form(WorldAllianceArmyUI);
+			root.GetComponent<WorldAllianceArmyUI>().AllianceWarListParent.AddComponent<UITable>();
+			return root;
+		}
+
+		// The reinforce screen (WorldAllianceArmyUI's reinforce button): WorldSupportArmyUI in its plainest form with its
+		// six ship slots and its OK button's label.
+		private static GameObject BuildWorldSupportArmyUI()
+		{
+			GameObject root = Build.Form(WorldSupportArmyUI);
+			WorldSupportArmyUI support = root.GetComponent<WorldSupportArmyUI>();
+			support.Ships = ShipSlots(root);
+			Build.Child<UILabel>(support.OkBtn.gameObject, "Label");
+			return root;
+		}
+
+		// The six ship slots of a fleet sent to a rally or an ally (grids 1 to 6, as the formations' grids), each with its
+		// icon, its back and its count.
+		private static WorldsupportShip[] ShipSlots(GameObject root)
+		{
+			WorldsupportShip[] slots = new WorldsupportShip[6];
+			for (int i = 0; i < slots.Length; i++)
+			{
+				slots[i] = Build.Child<WorldsupportShip>(root, "Ship" + (i + 1));
+				slots[i].GridID = i + 1;
+				slots[i].Icon = Build.Child<UITexture>(slots[i].gameObject, "Icon");
+				slots[i].IconBack = Build.Child<UISprite>(slots[i].gameObject, "IconBack");
+				slots[i].Num = Build.Child<UILabel>(slots[i].gameObject, "Num");
+			}
+			return slots;
 		}
 
 		// The text-pack loader a language choice instantiates (SetItemValue_Language): its Loadddd.

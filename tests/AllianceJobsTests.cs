@@ -674,23 +674,43 @@ public class AllianceJobsTests
 		Assert.Equal(rally.rallyId, rallyId);
 		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.HallOfWallPlayerMaxRally(rally.rallyId + 1000)));
 
-		// RallyDefendInfo's join: a PVERallyJoin march with the chosen ships to the rally's origin; two
-		// joins take their ships from the city
+		// WarMassUI's join button on the war hall's rally opens RallyDefendInfo with the rally, its troops and its marches
+		// (the list WarMassUI asks for): the slots take the rally's grids; counts chosen in two of them, its OK (and the
+		// pirate's confirmation) sends a PVERallyJoin march with those ships to the rally's origin
 		EnsureWorld();
+		Assert.Equal(3, rally.ship.Count);
+		List<PBMarchInfo> marchesOfRally = MarchList(() => GameSendMsg.HallOfWarRallyMarches(rally.rallyId));
+		RallyDefendInfo screen = (RallyDefendInfo)WorldUIMain.Instance.OpenUIWindowBase("Prefabs/DockArti/RallyDefendInfo", 0);
+		screen.Init(rally, null, rally.troop, 0, 0, marchesOfRally);
+		Assert.Equal(rally.ship.Select(g => g.value), screen.Ships.Take(3).Select(s => s.ShipId));
+		Assert.False(screen.OkBtn.isEnabled);
+		int[] ids = { screen.Ships[0].ShipId, screen.Ships[1].ShipId };
+		int[] ships = { Game.BarrackMgr.GetShipNumById(ids[0]), Game.BarrackMgr.GetShipNumById(ids[1]) };
+		screen.Ships[0].SetNum(3);
+		screen.Ships[1].SetNum(2);
+		Assert.True(screen.OkBtn.isEnabled);
+		PBMarchInfo joined = null;
+		CitySceneTests.KeepingTheMap(() =>
+		{
+			joined = WorldMarch(() =>
+			{
+				screen.ClickAddOK();
+				LoginTests.MessageBox(ExlDataMgr.GetText(2834) + rally.pirateId % 21 + ExlDataMgr.GetText(2835)).m_OkBtn.SendMessage("OnClick");
+			});
+			WorldUIMain.Instance.OnSceneChange();
+		});
+		Assert.Equal((int)WorldMarchEnum.PVERallyJoin, joined.marchType);
+		Assert.Equal(ships[0] - 3, Game.BarrackMgr.GetShipNumById(ids[0]));
+		Assert.Equal(ships[1] - 2, Game.BarrackMgr.GetShipNumById(ids[1]));
+		// past the rally's room (rallyTroopCapacity less what joined) or past the ships in the city: refused
 		WorldUnit origin = World.TransformLandToUnit(rally.origin.x, rally.origin.y);
 		System.Func<int, PBMarchInfo> join = count => WorldMarch(() => GameSendMsg.C2SMarch(WorldMarchEnum.PVERallyJoin, origin.x, origin.y, rally.roleId, -1, 0, rally.pirateId, Ships(count), 0, rally.rallyId));
-		int battleships = Game.BarrackMgr.GetShipNumById(1);
-		PBMarchInfo[] joins = { join(5), join(5) };
-		Assert.Equal(battleships - 10, Game.BarrackMgr.GetShipNumById(1));
-		// past the rally's room (rallyTroopCapacity less what joined) or past the ships in the city: refused
-		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => join(rally.rallyTroopCapacity - 10 + 1)));
-		Assert.Equal(ErrorNotEnough, ItemsJobsTests.Refusal(() => join(battleships - 10 + 1)));
-		// WarMassUI's list of the rally's marches
-		List<PBMarchInfo> joined = MarchList(() => GameSendMsg.HallOfWarRallyMarches(rally.rallyId));
-		Assert.Equal(2, joined.FindAll(m => m.roleId == MyRoleId && m.marchType == (int)WorldMarchEnum.PVERallyJoin).Count);
-		// called home, they bring their ships back
-		ComeHome(joins);
-		Assert.Equal(battleships, Game.BarrackMgr.GetShipNumById(1));
+		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => join(rally.rallyTroopCapacity - 5 + 1)));
+		Assert.Equal(ErrorNotEnough, ItemsJobsTests.Refusal(() => join(Game.BarrackMgr.GetShipNumById(1) + 1)));
+		// WarMassUI's list of the rally's marches; called home, the join brings its ships back
+		Assert.Single(MarchList(() => GameSendMsg.HallOfWarRallyMarches(rally.rallyId)), m => m.roleId == MyRoleId && m.marchType == (int)WorldMarchEnum.PVERallyJoin);
+		ComeHome(joined);
+		Assert.Equal(ships[0], Game.BarrackMgr.GetShipNumById(ids[0]));
 
 		// DockFormationInfo's rally of one battleship (formation 16) against the pirate of PirateData 1, with a
 		// second to gather: the partner joins it within its room (the war hall's RallyCapacity), and when it

@@ -1214,7 +1214,6 @@ namespace GameServerStandIn
 			if (c.Role.Alliance != null)
 			{
 				// the rallies (a rally's id is its first march's); rally_troops the ships of all their marches
-				// (troop, and ship where the client puts a fleet's ships)
 				foreach (PBMarchInfo march in c.Role.Alliance.Rallies)
 				{
 					if (march.rallyId == march.marchId)
@@ -1222,7 +1221,6 @@ namespace GameServerStandIn
 						reply.rally_marches.Add(march);
 					}
 					reply.rally_troops.AddRange(march.troop);
-					reply.rally_troops.AddRange(march.ship);
 				}
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_MARCHES, reply, reply.rally_marches.Count + " rallies");
@@ -1354,8 +1352,9 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// What defends a member's city (WorldResInfo's ship-help button): its ships at home and the
-		/// room left for reinforcements.
+		/// What defends a member's city (WorldResInfo's ship-help button): its grids (grid: ship id, as
+		/// WorldSupportArmyUI's slots take them), its ships at home by grid, its carrier and the room left
+		/// for reinforcements.
 		/// </summary>
 		private void MemberDefend(ServerConnection c, PBLong msg)
 		{
@@ -1368,13 +1367,19 @@ namespace GameServerStandIn
 			S2CDefendWarshipFormation reply = new S2CDefendWarshipFormation();
 			reply.roleId = role.RoleId;
 			reply.defendWarShipFormation = new S2CWarShipFormation();
+			int grid = 1;
 			foreach (S2CTroopInfo troop in role.Troops.troops)
 			{
+				S2CGridWarShip kind = new S2CGridWarShip();
+				kind.gridId = grid++;
+				kind.warShipId = troop.id;
+				reply.defendWarShipFormation.ship.Add(kind);
 				PBIntKeyValue ships = new PBIntKeyValue();
-				ships.key = troop.id;
+				ships.key = kind.gridId;
 				ships.value = troop.count;
 				reply.prepare.Add(ships);
 			}
+			reply.aircraftCarrier = role.Carriers.Count > 0 ? role.Carriers[0] : new S2CAirCraftCarrier();
 			reply.reinforceCapacity = EmbassyRoom - Stationed(role);
 			reply.defendPoint = role.Info.point;
 			c.Send(S2C_ActionEnumEnum.S2C_DEFEND_WARSHIP_INFOMATION, reply, "role " + role.RoleId + " " + reply.prepare.Count + " ship types, room " + reply.reinforceCapacity);
@@ -1393,6 +1398,12 @@ namespace GameServerStandIn
 			ServerRole role = NewRole(account, ServerId);
 			role.Partner = true;
 			role.Info.city_name = name;
+			// the carrier that guards its city (WorldAllianceArmyUI shows it): the first of CVData
+			foreach (int infoId in ServerTables.Rows("CVData").Keys)
+			{
+				NewCarrier(role, infoId);
+				break;
+			}
 			return role;
 		}
 
@@ -1597,6 +1608,16 @@ namespace GameServerStandIn
 			{
 				most = troop.count > most.count ? troop : most;
 			}
+			// its fleet's grids (grid: ship id, which RallyDefendInfo's slots take): the kinds it holds, the
+			// one it sends first
+			march.ship.Add(GridShip(1, most.id));
+			foreach (S2CTroopInfo troop in from.Troops.troops)
+			{
+				if (troop != most && troop.count > 0)
+				{
+					march.ship.Add(GridShip(march.ship.Count + 1, troop.id));
+				}
+			}
 			march.troop.Add(Troop(most.id, Math.Min(ships, most.count)));
 			AddTroops(from.Troops, most.id, -Math.Min(ships, most.count));
 			from.Marches[march.marchId] = march;
@@ -1622,10 +1643,6 @@ namespace GameServerStandIn
 			foreach (PBIntKeyValue troop in march.troop)
 			{
 				count += troop.value;
-			}
-			foreach (PBIntKeyValue ship in march.ship)
-			{
-				count += ship.value;
 			}
 			return count;
 		}

@@ -171,13 +171,27 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A new carrier at level 1 with the health its row gives that level, the skill points of
-		/// CVLevel 1 and empty grids; a carrier with a next carrier opens the upgrade offer.
+		/// A new carrier (NewCarrier) to the role; a carrier with a next carrier opens the upgrade offer.
 		/// </summary>
 		private void AddCarrier(ServerConnection c, int infoId)
 		{
+			S2CAirCraftCarrier carrier = NewCarrier(c.Role, infoId);
+			c.Send(S2C_ActionEnumEnum.S2C_ADD_AIRCRAFTCARRIER_RESP, carrier, "carrier " + carrier.produceId + " (" + infoId + ")");
+			if (c.Role.CarrierOffer.qualityTime == 0 && ServerTables.Int("CVData", infoId, "NextCVID") != 0)
+			{
+				c.Role.CarrierOffer.qualityTime = NowSeconds() + CarrierOfferSeconds;
+				c.Send(S2C_ActionEnumEnum.S2C_BUY_UP_TIME_UPDATE, c.Role.CarrierOffer, "upgrade offer open until " + c.Role.CarrierOffer.qualityTime);
+			}
+		}
+
+		/// <summary>
+		/// A carrier of the role's at level 1 with the health its row gives that level, the skill points of
+		/// CVLevel 1 and empty grids.
+		/// </summary>
+		private static S2CAirCraftCarrier NewCarrier(ServerRole role, int infoId)
+		{
 			S2CAirCraftCarrier carrier = new S2CAirCraftCarrier();
-			carrier.produceId = c.Role.NextProduceId++;
+			carrier.produceId = role.NextProduceId++;
 			carrier.infoId = infoId;
 			carrier.level = 1;
 			carrier.lastLoginLevel = 1;
@@ -191,13 +205,8 @@ namespace GameServerStandIn
 				grid.gridId = carrier.produceId * 10 + i;
 				carrier.battlePlane.Add(grid);
 			}
-			c.Role.Carriers.Add(carrier);
-			c.Send(S2C_ActionEnumEnum.S2C_ADD_AIRCRAFTCARRIER_RESP, carrier, "carrier " + carrier.produceId + " (" + infoId + ")");
-			if (c.Role.CarrierOffer.qualityTime == 0 && ServerTables.Int("CVData", infoId, "NextCVID") != 0)
-			{
-				c.Role.CarrierOffer.qualityTime = NowSeconds() + CarrierOfferSeconds;
-				c.Send(S2C_ActionEnumEnum.S2C_BUY_UP_TIME_UPDATE, c.Role.CarrierOffer, "upgrade offer open until " + c.Role.CarrierOffer.qualityTime);
-			}
+			role.Carriers.Add(carrier);
+			return carrier;
 		}
 
 		/// <summary>

@@ -592,6 +592,17 @@ namespace GameServerStandIn
 			// its ships, and the repair's troop (the damaged ships it takes to the stronghold)
 			march.troop.AddRange(ships);
 			march.troop.AddRange(msg.troop);
+			// a formation's grids (grid: ship id), which the join screen (RallyDefendInfo) fills
+			if (formation != null)
+			{
+				foreach (S2CGridWarShip grid in formation.ship)
+				{
+					if (grid.num > 0)
+					{
+						march.ship.Add(GridShip(grid.gridId, grid.warShipId));
+					}
+				}
+			}
 			march.targetUserId = msg.targetUserId;
 			march.targetRoleId = msg.targetRoleId;
 			ServerRole target = RoleAt(msg.target.x, msg.target.y);
@@ -661,6 +672,15 @@ namespace GameServerStandIn
 			troop.key = shipId;
 			troop.value = count;
 			return troop;
+		}
+
+		/// <summary>A grid of a march's fleet (PBMarchInfo.ship): key the grid, value its ship id.</summary>
+		private static PBIntKeyValue GridShip(int gridId, int shipId)
+		{
+			PBIntKeyValue grid = new PBIntKeyValue();
+			grid.key = gridId;
+			grid.value = shipId;
+			return grid;
 		}
 
 		private static float WayTime(PBPoint from, PBPoint to)
