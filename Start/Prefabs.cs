@@ -75,6 +75,8 @@ namespace GameStart
 
 		public const string WorldSupportArmyUI = "Prefabs/WorldUI/WorldSupportArmyUI";
 
+		public const string HallRallyItemList = "Prefabs/DockArti/HallRallyItemList";
+
 		public static void Register()
 		{
 			StandIn.RegisterPrefab(CloudTween, BuildCloudTween);
@@ -111,6 +113,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(RallyDefendInfo, BuildRallyDefendInfo);
 			StandIn.RegisterPrefab(WorldAllianceArmyUI, BuildWorldAllianceArmyUI);
 			StandIn.RegisterPrefab(WorldSupportArmyUI, BuildWorldSupportArmyUI);
+			StandIn.RegisterPrefab(HallRallyItemList, BuildHallRallyItemList);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -743,6 +746,48 @@ namespace GameStart
 				slots[i].Num = Build.Child<UILabel>(slots[i].gameObject, "Num");
 			}
 			return slots;
+		}
+
+		// A row of a defence or rally (WarMassUI, WorldAllianceArmyUI): HallRallyItemList in its plainest form with its six
+		// grids (their number, ship icon, back, name and count) and its carrier's three plane slots.
+		private static GameObject BuildHallRallyItemList()
+		{
+			GameObject root = Build.Form(HallRallyItemList);
+			HallRallyItemList row = root.GetComponent<HallRallyItemList>();
+			row.GridID = new UILabel[6];
+			row.GridNum = new UILabel[6];
+			row.GridIcon = new UITexture[6];
+			row.GridBG = new UISprite[6];
+			row.ShipsDes = new ShiporAirDes[6];
+			for (int i = 0; i < 6; i++)
+			{
+				GameObject grid = Build.Child(root, "Grid" + (i + 1));
+				row.GridID[i] = Build.Child<UILabel>(grid, "GridID");
+				row.GridID[i].text = (i + 1).ToString();
+				row.GridNum[i] = Build.Child<UILabel>(grid, "GridNum");
+				row.GridIcon[i] = Build.Child<UITexture>(grid, "GridIcon");
+				row.GridBG[i] = Build.Child<UISprite>(grid, "GridBG");
+				row.ShipsDes[i] = grid.AddComponent<ShiporAirDes>();
+			}
+			row.planeIcon = new UITexture[3];
+			row.planeDes = new ShiporAirDes[3];
+			row.NoplaneIcon = new GameObject[3];
+			row.planeNum = new UILabel[3];
+			row.QualityBg = new UISprite[3];
+			row.NumBg = new GameObject[3];
+			row.Quality = new UISprite[3];
+			for (int i = 0; i < 3; i++)
+			{
+				GameObject plane = Build.Child(row.BaseObj, "Plane" + (i + 1));
+				row.planeIcon[i] = Build.Child<UITexture>(plane, "planeIcon");
+				row.planeDes[i] = plane.AddComponent<ShiporAirDes>();
+				row.NoplaneIcon[i] = Build.Child(plane, "NoplaneIcon");
+				row.planeNum[i] = Build.Child<UILabel>(plane, "planeNum");
+				row.QualityBg[i] = Build.Child<UISprite>(plane, "QualityBg");
+				row.NumBg[i] = Build.Child(plane, "NumBg");
+				row.Quality[i] = Build.Child<UISprite>(plane, "Quality");
+			}
+			return Build.Serialized(root);
 		}
 
 		// The text-pack loader a language choice instantiates (SetItemValue_Language): its Loadddd.

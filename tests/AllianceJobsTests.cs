@@ -697,7 +697,10 @@ public class AllianceJobsTests
 				screen.ClickAddOK();
 				LoginTests.MessageBox(ExlDataMgr.GetText(2834) + rally.pirateId % 21 + ExlDataMgr.GetText(2835)).m_OkBtn.SendMessage("OnClick");
 			});
-			WorldUIMain.Instance.OnSceneChange();
+			if (WorldUIMain.Instance.isInWorld)
+			{
+				WorldUIMain.Instance.OnSceneChange();
+			}
 		});
 		Assert.Equal((int)WorldMarchEnum.PVERallyJoin, joined.marchType);
 		Assert.Equal(ships[0] - 3, Game.BarrackMgr.GetShipNumById(ids[0]));
@@ -779,35 +782,60 @@ public class AllianceJobsTests
 		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.EmbassySendOneHome(reinforce.marchId)));
 		Client.Pump(() => ShipsAtHome(member.role_id) == allyShips + reinforce.troop.Sum(t => t.value));
 
-		// WorldSupportArmyUI's send: a Reinforce march with the chosen ships to the ally's city, which
-		// the ally's room (WorldResInfo's ship help) then counts; two take their ships from the city
+		// WorldResInfo's ship help on the ally's city: its reply (the city's grids and carrier, then the fleets stationed
+		// there) opens WorldAllianceArmyUI (as S2CShipHelpSuccess does), which shows the defence with its carrier; its
+		// reinforce button opens WorldSupportArmyUI with the city's grids, whose OK, enabled once a count is chosen,
+		// sends a Reinforce march with those ships, which the ally's embassy then lists
 		EnsureWorld();
 		PBAllianceMember ally = Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id == member.role_id);
-		WorldUnit city = World.TransformLandToUnit(ally.point.x, ally.point.y);
-		System.Func<int, PBMarchInfo> send = count => WorldMarch(() => GameSendMsg.C2SMarch(WorldMarchEnum.Reinforce, city.x, city.y, member.role_id, member.user_id, 0, 0, Ships(count), 0, -1, null));
-		int battleships = Game.BarrackMgr.GetShipNumById(1);
-		PBMarchInfo[] reinforcing = { send(4), send(4) };
-		Assert.Equal(battleships - 8, Game.BarrackMgr.GetShipNumById(1));
-		S2CPlayerMaxReinforces room = null;
-		Game.OnAllianceReinforceMax onRoom = r => room = r;
-		Game.Instance.AllianceReinforceMax += onRoom;
+		S2CDefendWarshipFormation defence = null;
+		WorldAllianceArmyUI army = null;
+		Game.OnDefendWarshipFormation onDefence = d =>
+		{
+			defence = d;
+			army = (WorldAllianceArmyUI)WorldUIMain.Instance.OpenUIWindowBase("Prefabs/WorldUI/WorldAllianceArmyUI");
+			army.InitWorldAllianceArmy(ally.role_id, ally.user_id, "(" + Game.AlliancesMgr.AllianceInfo.tag + ")" + ally.role_name, d);
+		};
+		Game.Instance.DefendWarshipFormation += onDefence;
 		try
 		{
-			GameSendMsg.AllianceWonderReinforceMax(member.role_id, member.user_id);
-			Client.Pump(() => room != null);
+			GameSendMsg.AllianceReinforceDetail(ally.role_id);
+			Client.Pump(() => army != null && army.GetComponentInChildren<HallRallyItemList>() != null);
 		}
 		finally
 		{
-			Game.Instance.AllianceReinforceMax -= onRoom;
+			Game.Instance.DefendWarshipFormation -= onDefence;
 		}
-		Assert.Equal(member.role_id, room.roldId);
-		Assert.Equal(2, room.curNum.entry.Count);
-		// past the room (maxNum less the 8 stationed) or past the ships in the city: refused
-		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => send(room.maxNum - 8 + 1)));
-		Assert.Equal(ErrorNotEnough, ItemsJobsTests.Refusal(() => send(battleships - 8 + 1)));
-		// called home, they bring their ships back
-		ComeHome(reinforcing);
-		Assert.Equal(battleships, Game.BarrackMgr.GetShipNumById(1));
+		HallRallyItemList defender = army.GetComponentInChildren<HallRallyItemList>();
+		Assert.Equal(defence.defendWarShipFormation.ship.Sum(s => s.num), defender.AllShipsNum);
+		Assert.True(defence.aircraftCarrier.infoId > 0 && defender.ContainAC);
+		army.ClickReinForce();
+		WorldSupportArmyUI support = UnityEngine.Object.FindObjectOfType<WorldSupportArmyUI>();
+		Assert.Equal(defence.defendWarShipFormation.ship.Select(g => g.warShipId), support.Ships.Take(defence.defendWarShipFormation.ship.Count).Select(s => s.ShipId));
+		Assert.False(support.OkBtn.isEnabled);
+		int shipId = support.Ships[0].ShipId;
+		int ships = Game.BarrackMgr.GetShipNumById(shipId);
+		support.Ships[0].SetNum(4);
+		Assert.True(support.OkBtn.isEnabled);
+		PBMarchInfo sent = null;
+		CitySceneTests.KeepingTheMap(() =>
+		{
+			sent = WorldMarch(support.ClickAddOK);
+			if (WorldUIMain.Instance.isInWorld)
+			{
+				WorldUIMain.Instance.OnSceneChange();
+			}
+		});
+		Assert.Equal(ships - 4, Game.BarrackMgr.GetShipNumById(shipId));
+		Assert.Contains(MarchList(() => GameSendMsg.EmbassyPlayerReinforces(ally.point.x, ally.point.y)), m => m.marchId == sent.marchId);
+		// past the room (what was left less the 4 sent) or past the ships in the city: refused
+		WorldUnit city = World.TransformLandToUnit(ally.point.x, ally.point.y);
+		System.Func<int, PBMarchInfo> send = count => WorldMarch(() => GameSendMsg.C2SMarch(WorldMarchEnum.Reinforce, city.x, city.y, member.role_id, member.user_id, 0, 0, Ships(count), 0, -1, null));
+		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => send(defence.reinforceCapacity - 4 + 1)));
+		Assert.Equal(ErrorNotEnough, ItemsJobsTests.Refusal(() => send(Game.BarrackMgr.GetShipNumById(1) + 1)));
+		// called home, it brings its ships back
+		ComeHome(sent);
+		Assert.Equal(ships, Game.BarrackMgr.GetShipNumById(shipId));
 	}
 
 	/// <summary>The marches of a list the screen asks for (WarMassUI's of a rally, EmbassyUI's of the city).</summary>
@@ -843,7 +871,7 @@ public class AllianceJobsTests
 		{
 			Game.Instance.DefendWarshipFormation -= onDefence;
 		}
-		return defence.prepare.Sum(p => p.value);
+		return defence.defendWarShipFormation.ship.Sum(s => s.num);
 	}
 
 	/// <summary>The report of the fight that what is sent brings on, to the player's side (1 attacking, 0 defending).</summary>

@@ -1274,7 +1274,10 @@ namespace GameServerStandIn
 
 		private void PlayerReinforces(ServerConnection c, PBPoint msg)
 		{
-			c.Send(S2C_ActionEnumEnum.S2C_PLAYER_REINFORCES, c.Role.Reinforces, c.Role.Reinforces.Count + " reinforcements");
+			// the fleets stationed in the city at the point (EmbassyUI's own, WarMassUI's defended member's)
+			ServerRole role = RoleAt(msg.x, msg.y);
+			List<PBMarchInfo> reinforces = role != null ? role.Reinforces : new List<PBMarchInfo>();
+			c.Send(S2C_ActionEnumEnum.S2C_PLAYER_REINFORCES, reinforces, reinforces.Count + " reinforcements");
 		}
 
 		private void SendReinforceHome(ServerConnection c, PBInt msg)
@@ -1352,9 +1355,9 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// What defends a member's city (WorldResInfo's ship-help button): its grids (grid: ship id, as
-		/// WorldSupportArmyUI's slots take them), its ships at home by grid, its carrier and the room left
-		/// for reinforcements.
+		/// What defends a member's city (WorldResInfo's ship-help button): its ships at home by grid (ship id
+		/// and count, as WorldSupportArmyUI's slots take them), its carrier and the room left for
+		/// reinforcements; then the fleets stationed there (the WorldAllianceArmyUI it opens lists them).
 		/// </summary>
 		private void MemberDefend(ServerConnection c, PBLong msg)
 		{
@@ -1370,19 +1373,47 @@ namespace GameServerStandIn
 			int grid = 1;
 			foreach (S2CTroopInfo troop in role.Troops.troops)
 			{
-				S2CGridWarShip kind = new S2CGridWarShip();
-				kind.gridId = grid++;
-				kind.warShipId = troop.id;
-				reply.defendWarShipFormation.ship.Add(kind);
-				PBIntKeyValue ships = new PBIntKeyValue();
-				ships.key = kind.gridId;
-				ships.value = troop.count;
-				reply.prepare.Add(ships);
+				S2CGridWarShip ships = new S2CGridWarShip();
+				ships.gridId = grid++;
+				ships.warShipId = troop.id;
+				ships.num = troop.count;
+				reply.defendWarShipFormation.ship.Add(ships);
 			}
-			reply.aircraftCarrier = role.Carriers.Count > 0 ? role.Carriers[0] : new S2CAirCraftCarrier();
+			reply.aircraftCarrier = DefenceCarrier(role);
 			reply.reinforceCapacity = EmbassyRoom - Stationed(role);
 			reply.defendPoint = role.Info.point;
-			c.Send(S2C_ActionEnumEnum.S2C_DEFEND_WARSHIP_INFOMATION, reply, "role " + role.RoleId + " " + reply.prepare.Count + " ship types, room " + reply.reinforceCapacity);
+			c.Send(S2C_ActionEnumEnum.S2C_DEFEND_WARSHIP_INFOMATION, reply, "role " + role.RoleId + " " + reply.defendWarShipFormation.ship.Count + " ship types, room " + reply.reinforceCapacity);
+			c.Send(S2C_ActionEnumEnum.S2C_PLAYER_REINFORCES, role.Reinforces, role.Reinforces.Count + " reinforcements in the city of role " + role.RoleId);
+		}
+
+		/// <summary>
+		/// The carrier that guards a city (its first; none: a blank one) as its defence shows it: its planes
+		/// aboard by their slot (grid 1 on).
+		/// </summary>
+		private static S2CAirCraftCarrier DefenceCarrier(ServerRole role)
+		{
+			S2CAirCraftCarrier shown = new S2CAirCraftCarrier();
+			if (role.Carriers.Count == 0)
+			{
+				return shown;
+			}
+			S2CAirCraftCarrier carrier = role.Carriers[0];
+			shown.produceId = carrier.produceId;
+			shown.infoId = carrier.infoId;
+			shown.level = carrier.level;
+			shown.currentHp = carrier.currentHp;
+			shown.state = carrier.state;
+			for (int i = 0; i < carrier.battlePlane.Count; i++)
+			{
+				if (carrier.battlePlane[i].info != null)
+				{
+					PBIntPlaneInfo grid = new PBIntPlaneInfo();
+					grid.gridId = i + 1;
+					grid.info = carrier.battlePlane[i].info;
+					shown.battlePlane.Add(grid);
+				}
+			}
+			return shown;
 		}
 
 		#endregion
