@@ -81,6 +81,11 @@ namespace GameStart
 			}
 			GameObject root = new GameObject(name);
 			root.layer = UILayer;
+			// a screen (ComponentBase) is drawn in its own panel, which its PanelUI reads
+			if (typeof(ComponentBase).IsAssignableFrom(type))
+			{
+				root.AddComponent<UIPanel>();
+			}
 			Fields(root.AddComponent(type), 2);
 			return Serialized(root);
 		}

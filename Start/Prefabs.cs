@@ -65,6 +65,10 @@ namespace GameStart
 
 		public const string CloudTween = "Prefabs/CommonPrefab/CloudTweenUI";
 
+		public const string CommonUITitle = "Prefabs/CommonPrefab/CommonUITitle";
+
+		public const string ChatRoom = "Prefabs/Chat/ChatRoom";
+
 		public static void Register()
 		{
 			StandIn.RegisterPrefab(CloudTween, BuildCloudTween);
@@ -96,6 +100,8 @@ namespace GameStart
 			StandIn.RegisterPrefab(ComBuildingTimeList, BuildComBuildingTimeList);
 			StandIn.RegisterPrefab(CityBuildingPrefab, () => BuildingBody("CityBuildingPrefab"));
 			StandIn.RegisterPrefab(CityOutCityPrefab, () => BuildingBody("CityOutCityPrefab"));
+			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
+			StandIn.RegisterPrefab(ChatRoom, BuildChatRoom);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -208,8 +214,7 @@ namespace GameStart
 			ui.RedEffect.gameObject.SetActive(false);
 			ui.RedKuang = Build.Child<UITexture>(root, "RedKuang");
 			ui.RedKuang.gameObject.SetActive(false);
-			// the chat panel, closed: CloseAllUIPanel and the panels' buttons set its tips
-			ui.chatui = Build.Child<ChatUI>(Build.Hidden(root, "ChatPanel"), "ChatUI");
+			ui.chatui = ChatBar(Build.Child(root, "ChatPanel"));
 
 			ui.BottomCityPanel = Build.Child(root, "BottomCityPanel");
 			Stopped(ui.BottomCityPanel.AddComponent<TweenPosition>());
@@ -234,6 +239,35 @@ namespace GameStart
 			bottom.DisPosition = Build.Child(bottom.gameObject, "DisPosition");
 			bottom.DisLabel = Build.Child<UILabel>(bottom.DisPosition, "DisLabel");
 			return Build.Serialized(root);
+		}
+
+		// The main screen's chat bar, active (ChatUI: its Awake subscribes to the chat, its Start fills it): the world
+		// and alliance panels its centring moves between (in a scroll view, each marked with its channel) with their
+		// last two lines, the channels' flags, the button's label, and the unread and on-line counters with their icons.
+		private static ChatUI ChatBar(GameObject parent)
+		{
+			ChatUI chat = Build.Child<ChatUI>(parent, "ChatUI");
+			GameObject view = Build.Child<UIPanel>(chat.gameObject, "ScrollView").gameObject;
+			view.AddComponent<UIScrollView>().movement = UIScrollView.Movement.Horizontal;
+			chat.uiCenterOnChild = Build.Child<UICenterOnChild>(view, "Grid");
+			chat.KingdomPanel = Build.Child(chat.uiCenterOnChild.gameObject, "KingdomPanel");
+			chat.KingdomPanel.AddComponent<ChatMsgPanelType>().PanelType = 1;
+			chat.KingdomMessage1 = Build.Child<UILabel>(chat.KingdomPanel, "KingdomMessage1");
+			chat.KingdomMessage2 = Build.Child<UILabel>(chat.KingdomPanel, "KingdomMessage2");
+			chat.AlliancePanel = Build.Child(chat.uiCenterOnChild.gameObject, "AlliancePanel");
+			chat.AlliancePanel.AddComponent<ChatMsgPanelType>().PanelType = 2;
+			chat.AllianceMessage1 = Build.Child<UILabel>(chat.AlliancePanel, "AllianceMessage1");
+			chat.AllianceMessage2 = Build.Child<UILabel>(chat.AlliancePanel, "AllianceMessage2");
+			chat.KingdomFlag = Build.Child<UISprite>(chat.gameObject, "KingdomFlag");
+			chat.AllianceFlag = Build.Child<UISprite>(chat.gameObject, "AllianceFlag");
+			chat.BtnLabel = Build.Child<UILabel>(chat.gameObject, "BtnLabel");
+			chat.MessageNum = Build.Child<UILabel>(chat.gameObject, "MessageNum");
+			chat.Messageicon = Build.Child(chat.gameObject, "Messageicon");
+			chat.MessageAnimation = Build.Hidden(chat.gameObject, "MessageAnimation");
+			chat.OnLineNum = Build.Child<UILabel>(chat.gameObject, "OnLineNum");
+			chat.ContactIcon = Build.Child(chat.gameObject, "ContactIcon");
+			chat.ContactAnimation = Build.Hidden(chat.gameObject, "ContactAnimation");
+			return chat;
 		}
 
 		// The quest bar of the bottom bar (AjustQuest.Instance): the recommended quest's text and box, its finger, the
@@ -662,6 +696,27 @@ namespace GameStart
 		{
 			GameObject root = new GameObject("Update_GD");
 			root.AddComponent<Loadddd>();
+			return root;
+		}
+
+		// A screen's title bar (CommonUITitle): its plain form on the panel whose depth InitPowerUI sets.
+		private static GameObject BuildCommonUITitle()
+		{
+			GameObject root = Build.Form(CommonUITitle);
+			root.AddComponent<UIPanel>();
+			return root;
+		}
+
+		// The chat screen (ChatRoom): its plain form, with the row it clones for each line (ChatingItem, saved inactive)
+		// the plain form of a Chating.
+		private static GameObject BuildChatRoom()
+		{
+			GameObject root = Build.Form(ChatRoom);
+			ChatRoom chat = root.GetComponent<ChatRoom>();
+			Object.DestroyImmediate(chat.ChatingItem);
+			chat.ChatingItem = Build.Form("Prefabs/Chat/Chating");
+			chat.ChatingItem.transform.SetParent(root.transform, false);
+			chat.ChatingItem.SetActive(false);
 			return root;
 		}
 	}

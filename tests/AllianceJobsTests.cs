@@ -827,7 +827,7 @@ public class AllianceJobsTests
 	}
 
 	/// <summary>The report of the fight that what is sent brings on, to the player's side (1 attacking, 0 defending).</summary>
-	private static S2CFightMail FightReport(int side, System.Action send)
+	internal static S2CFightMail FightReport(int side, System.Action send)
 	{
 		S2CFightMail report = null;
 		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.fightMail != null && m.accessory.fightMail.attackOrdefen == side ? m.accessory.fightMail : report;
@@ -907,7 +907,7 @@ public class AllianceJobsTests
 	}
 
 	/// <summary>A new alliance of the player's, with its applicant taken in as a member.</summary>
-	private static PBPlayerInfo NewAllianceWithMember()
+	internal static PBPlayerInfo NewAllianceWithMember()
 	{
 		LeaveAnyAlliance();
 		CreateAlliance("Test Fleet " + (++_created));
@@ -928,7 +928,7 @@ public class AllianceJobsTests
 	}
 
 	/// <summary>Leader of an alliance: the present one, or else a new one.</summary>
-	private static void BeLeader()
+	internal static void BeLeader()
 	{
 		Client.LogIn();
 		if (Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.role_id == MyRoleId)

@@ -32,22 +32,36 @@ public class SocialJobsTests
 		return found.players.Single(p => p.role_name == ServerWorld.PartnerName);
 	}
 
-	[Fact]
-	public void Job30_KingdomChatSentReachesTheKingdomChannelUnderTheSendersName()
+	/// <summary>The main screen's chat bar opens the chat on a channel (its ClickWorld, ClickAlliance); the chat's send button sends the line.</summary>
+	static void SendFromTheChat(string channel, string line)
 	{
-		Client.LogIn();
 		PBChatMessage got = null;
 		Game.OnS2CChatUpdate handler = info => got = info;
 		Game.Instance.ChatUpdate += handler;
 		try
 		{
-			GameSendMsg.C2SChatSend((int)EPBChatType.PBType_Kingdom, "Fair winds to the kingdom");
+			ChatUI.Instance.SendMessage(channel);
+			ChatRoom chat = Object.FindObjectOfType<ChatRoom>();
+			chat.input.value = line;
+			chat.SendMessage("ClickSend");
 			Client.Pump(() => got != null);
 		}
 		finally
 		{
 			Game.Instance.ChatUpdate -= handler;
 		}
+	}
+
+	[Fact]
+	public void Job30_KingdomChatSentReachesTheKingdomChannelUnderTheSendersName()
+	{
+		AllianceJobsTests.BeLeader();
+		string name = Game.Instance.ClientRoleInfo.city_name;
+		// each line shows as its channel's last in the main screen's chat bar
+		SendFromTheChat("ClickWorld", "Fair winds to the kingdom");
+		Assert.EndsWith(name + ": Fair winds to the kingdom", ChatUI.Instance.KingdomMessage2.text);
+		SendFromTheChat("ClickAlliance", "All hands on deck");
+		Assert.EndsWith(name + ": All hands on deck", ChatUI.Instance.AllianceMessage2.text);
 		PBChatMessage last = Game.ChatMgr.KingdomChatList.Last();
 		Assert.Equal("Fair winds to the kingdom", last.content);
 		Assert.Equal(Game.Instance.ClientRoleInfo.role_id, last.role_id);
@@ -384,6 +398,14 @@ public class SocialJobsTests
 			Client.Pump(() => profile != null && hero != null);
 			Assert.Equal(ServerWorld.PartnerName, profile.name);
 			Assert.NotEmpty(profile.role_datas);
+			// power as Game.GetTotalPower sums it: the ship counts of the role data (211-215), those of the barracks
+			// by class, in the search, on the profile and in the own top bar
+			long ships = profile.role_datas.Where(d => d.type >= (int)RoleDataType.ROLE_DATA_CV_COUNT && d.type <= (int)RoleDataType.ROLE_DATA_DD_COUNT).Sum(d => d.data);
+			Assert.True(ships > 0);
+			Assert.Equal(ships, partner.power);
+			Assert.Equal(ships, profile.power);
+			Assert.Equal(Game.BarrackMgr.BarrackInfo.Sum(t => (long)t.count), Game.Instance.GetTotalPower());
+			Client.Pump(() => WorldTopCity.Instance.PowerLab.text == GameCoinUtil.ToQianFenHaoString(Game.Instance.GetTotalPower()));
 
 			// a role that is not there is refused
 			profile = null;
@@ -411,9 +433,11 @@ public class SocialJobsTests
 		bool ranked = false;
 		Game.OnS2CUserRankingDel handler = () => ranked = true;
 		Game.Instance.OnS2CUserRankingEvt += handler;
+		PowerUI screen;
 		try
 		{
-			GameSendMsg.C2SSendUserRanking(Game.Instance.ClientRoleInfo.role_id);
+			// PowerBtnUI.OnClick: the power screen asks for the role's places as it opens (C2SSendUserRanking)
+			screen = (PowerUI)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/PowerUp/PowerUI");
 			Client.Pump(() => ranked);
 		}
 		finally
@@ -422,6 +446,20 @@ public class SocialJobsTests
 		}
 		Assert.NotEmpty(Game.RankingMgr.userRanking);
 		Assert.All(Game.RankingMgr.userRanking, place => Assert.True(Game.Instance.RoleData.ContainsKey(place.Key) && place.Value >= 0));
+		// it shows the five powers (role data 35-39: buildings, research, ships, carriers, planes) and their places
+		UILabel[] powers = { screen.buildingPower, screen.technologyPower, screen.shipPower, screen.carrierPower, screen.planePower };
+		UILabel[] places = { screen.buildingPowerRanking, screen.technologyPowerRanking, screen.shipPowerRanking, screen.carrierPowerRanking, screen.planePowerRanking };
+		for (int i = 0; i < powers.Length; i++)
+		{
+			Assert.Equal(GameCoinUtil.ToQianFenHaoString(Game.Instance.RoleData[35 + i]), powers[i].text);
+			Assert.Equal((Game.RankingMgr.userRanking[35 + i] + 1).ToString(), places[i].text);
+		}
+		// the ships' power is the Power (Ship table) of those in the barracks
+		Assert.Equal(Game.BarrackMgr.BarrackInfo.Sum(t => t.count * long.Parse(ExlDataMgr.Ship.GetField(t.id, ExlField_Ship.Power).ToString())), Game.Instance.RoleData[37]);
+		Assert.True(Game.Instance.RoleData[35] > 0);
+		// its ship button guides to a shipyard, closing it
+		screen.clickShipBtn();
+		Client.Pump(() => !screen.gameObject.activeInHierarchy);
 	}
 
 	[Fact]
@@ -545,6 +583,21 @@ public class SocialJobsTests
 			GameSendMsg.C2SSendRankingDetail(2, 10);
 			Client.Settle();
 			Assert.False(detail);
+
+			// a pirate raid on the city meets an ally's fleet stationed there (as in job 47): each fleet counts what
+			// its own ships sank, so that the two add up to the pirate's ships sunk
+			PBPlayerInfo ally = AllianceJobsTests.NewAllianceWithMember();
+			System.Func<double> kills = () =>
+			{
+				detail = false;
+				GameSendMsg.C2SSendRankingDetail((int)RankingType.PLAYERTYPE, 10);
+				Client.Pump(() => detail);
+				return Game.RankingMgr.rankDetail.ranker.Where(r => r.role_id == ally.role_id || r.role_id == Game.Instance.ClientRoleInfo.role_id).Sum(r => r.value);
+			};
+			double before = kills();
+			S2CFightMail report = AllianceJobsTests.FightReport(0, () => GameSendMsg.C2SPointAndType(city.x + 3, city.y + 3, city.x, city.y, (int)(Game.GetServerTimeSeconds() / 1000), 1, 0, 1));
+			Assert.Equal(ally.role_id, Assert.Single(report.defenser.helper).roleId);
+			Assert.Equal(before + report.attacker.leader.lost.Sum(l => l.value), kills());
 		}
 		finally
 		{

@@ -206,7 +206,8 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// One ship id's new count in the barracks (S2C_TROOP: the client replaces its count).
+		/// One ship id's new count in the barracks (S2C_TROOP: the client replaces its count), and the ship counts of
+		/// the role data that changed with it (ShipCounts).
 		/// </summary>
 		private void SendTroops(ServerConnection c, int id)
 		{
@@ -222,6 +223,10 @@ namespace GameServerStandIn
 			reply.troops.Add(troop);
 			reply.troopsNum = role.Troops.troopsNum;
 			SocialSend(role, S2C_ActionEnumEnum.S2C_TROOP, reply, "ships " + id + ": " + troop.count);
+			foreach (PBRoleData data in ShipCounts(role))
+			{
+				SocialSend(role, S2C_ActionEnumEnum.S2C_KILL_CHANGE_RESP, data, "role data " + data.type + " = " + data.data);
+			}
 		}
 
 		/// <summary>

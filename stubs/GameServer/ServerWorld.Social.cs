@@ -49,6 +49,8 @@ namespace GameServerStandIn
 		private const int ChatRecordSize = 50;
 		// the rename item (StrongholdChangeName offers it through ItemSingle)
 		private const int RenameItem = 19;
+		// the first of the power screen's role data (PowerUI): building, research, ship, carrier and plane power
+		private const int PowerData = 35;
 
 		private long _nextMailId = 1;
 		// title id, role id of its holder
@@ -298,10 +300,11 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Power as the client sums it (Game.GetTotalPower): the ship counts of the role data.
+		/// Power as the client sums it (Game.GetTotalPower): the ship counts of the role data, kept equal to its ships.
 		/// </summary>
 		private static long SocialPower(ServerRole role)
 		{
+			ShipCounts(role);
 			long power = 0;
 			foreach (PBRoleData data in role.Data)
 			{
@@ -311,6 +314,92 @@ namespace GameServerStandIn
 				}
 			}
 			return power;
+		}
+
+		/// <summary>
+		/// Role data 211-215 (RoleDataType's ship counts): the ships in the role's barracks by their Ship row's
+		/// ShipType, 1 (battleships) as CA, 2 (cruisers) as CL, 3 (destroyers) as DD; no ship of the Ship table is of
+		/// the CV or SS class. Returns those that changed.
+		/// </summary>
+		private static List<PBRoleData> ShipCounts(ServerRole role)
+		{
+			long[] counts = new long[5];
+			foreach (S2CTroopInfo troop in role.Troops.troops)
+			{
+				int type = ServerTables.Int("Ship", troop.id, "ShipType");
+				if (type >= 1 && type <= 3)
+				{
+					counts[type + 1] += troop.count;
+				}
+			}
+			List<PBRoleData> changed = new List<PBRoleData>();
+			for (int i = 0; i < counts.Length; i++)
+			{
+				SetPower(role, (int)RoleDataType.ROLE_DATA_CV_COUNT + i, counts[i], changed);
+			}
+			return changed;
+		}
+
+		/// <summary>
+		/// The ship counts (ShipCounts) and the five powers of the power screen (PowerUI: role data 35-39), by the
+		/// tables' Power columns: of each building at its level (its upgrade table's row), each research at its level
+		/// (Skill), each ship in the barracks (Ship), each carrier at its level (CVLevel); the planes, in the hangar and
+		/// on the carriers, have no Power column and count one each. Returns those that changed.
+		/// </summary>
+		private static List<PBRoleData> RolePowers(ServerRole role)
+		{
+			List<PBRoleData> changed = ShipCounts(role);
+			long buildings = 0;
+			foreach (S2CBuildingInfo building in role.City.building_info)
+			{
+				if (!building.is_empty)
+				{
+					buildings += ServerTables.Int(UpgradeTable(building.type), building.level, "Power");
+				}
+			}
+			long research = 0;
+			foreach (Dictionary<string, string> row in ServerTables.Rows("Skill").Values)
+			{
+				if (row["Skill_Lv"] == SkillLevel(role, int.Parse(row["SkillID"])).ToString())
+				{
+					research += int.Parse(row["Power"]);
+				}
+			}
+			long ships = 0;
+			foreach (S2CTroopInfo troop in role.Troops.troops)
+			{
+				ships += (long)troop.count * ServerTables.Int("Ship", troop.id, "Power");
+			}
+			long carriers = 0;
+			long planes = role.Planes.Count;
+			foreach (S2CAirCraftCarrier carrier in role.Carriers)
+			{
+				carriers += ServerTables.Int("CVLevel", carrier.level, "Power");
+				planes += carrier.battlePlane.FindAll(grid => grid.info != null).Count;
+			}
+			long[] powers = { buildings, research, ships, carriers, planes };
+			for (int i = 0; i < powers.Length; i++)
+			{
+				SetPower(role, PowerData + i, powers[i], changed);
+			}
+			return changed;
+		}
+
+		private static void SetPower(ServerRole role, int type, long value, List<PBRoleData> changed)
+		{
+			PBRoleData data = role.Data.Find(d => d.type == type);
+			if (data == null)
+			{
+				data = new PBRoleData();
+				data.type = type;
+				data.data = -1;
+				role.Data.Add(data);
+			}
+			if (data.data != value)
+			{
+				data.data = value;
+				changed.Add(data);
+			}
 		}
 
 		private static long SocialData(ServerRole role, int type)
@@ -1650,6 +1739,14 @@ namespace GameServerStandIn
 			{
 				Error(c, ErrorNotFound, "unknown role " + roleId);
 				return;
+			}
+			// the powers of every role, for the places among them, and the asker's own before its places
+			foreach (ServerRole each in _roles.Values)
+			{
+				foreach (PBRoleData data in RolePowers(each))
+				{
+					SocialSend(each, S2C_ActionEnumEnum.S2C_KILL_CHANGE_RESP, data, "role data " + data.type + " = " + data.data);
+				}
 			}
 			List<PBIntKeyValue> reply = RankPlaces(role);
 			c.Send(S2C_ActionEnumEnum.S2C_USER_RANKING, reply, reply.Count + " statistics");

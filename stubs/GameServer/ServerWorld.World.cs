@@ -1409,6 +1409,9 @@ namespace GameServerStandIn
 			public long CarrierHp;
 			public Dictionary<int, int> Total;
 			public Dictionary<int, int> Sunk = new Dictionary<int, int>();
+			// the side (or helper) of each group, and the enemy's ships by id that its own groups sank
+			public List<BattleSide> Owners;
+			public Dictionary<int, int> Sank = new Dictionary<int, int>();
 			public S2CFightTeam Team = new S2CFightTeam();
 		}
 
@@ -1507,8 +1510,8 @@ namespace GameServerStandIn
 			won = Fight(fight, attack, defend);
 			fight.result = new PBFightResult();
 			fight.result.result = won;
-			FightLosses(attack, defend, won);
-			FightLosses(defend, attack, !won);
+			FightLosses(attack, won);
+			FightLosses(defend, !won);
 
 			S2CFightMail report = new S2CFightMail();
 			report.attacker = Team(attack);
@@ -1550,10 +1553,12 @@ namespace GameServerStandIn
 			{
 				side.Total = ShipCounts(side.Ships);
 				side.Groups = new List<PBIntKeyValue>(side.Ships);
+				side.Owners = side.Ships.ConvertAll(ships => side);
 				foreach (BattleSide helper in side.Helpers)
 				{
 					helper.Total = ShipCounts(helper.Ships);
 					side.Groups.AddRange(helper.Ships);
+					side.Owners.AddRange(helper.Ships.ConvertAll(ships => helper));
 				}
 				side.Hp = new long[side.Groups.Count];
 				if (side.Carrier != null)
@@ -1580,7 +1585,7 @@ namespace GameServerStandIn
 					{
 						S2COneFightScript one = new S2COneFightScript();
 						one.attaker = Change(s == 0, FirstGroupPos + g);
-						Hit(one, sides[1 - s], s == 1, (long)firing[s][g] * ServerTables.Int("Ship", sides[s].Groups[g].key, "Attack"));
+						Hit(one, sides[1 - s], s == 1, (long)firing[s][g] * ServerTables.Int("Ship", sides[s].Groups[g].key, "Attack"), sides[s].Owners[g]);
 						if (one.defender.Count > 0)
 						{
 							round.oneScript.Add(one);
@@ -1619,9 +1624,10 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// One group's fire at a side: its carrier first, then its groups in turn.
+		/// One group's fire at a side: its carrier first, then its groups in turn; the ships it sinks count for the
+		/// side (or helper) whose group fired.
 		/// </summary>
-		private static void Hit(S2COneFightScript one, BattleSide target, bool isAttacker, long damage)
+		private static void Hit(S2COneFightScript one, BattleSide target, bool isAttacker, long damage, BattleSide shooter)
 		{
 			if (target.CarrierHp > 0 && damage > 0)
 			{
@@ -1638,7 +1644,11 @@ namespace GameServerStandIn
 					long taken = Math.Min(damage, target.Hp[g]);
 					target.Hp[g] -= taken;
 					damage -= taken;
-					one.defender.Add(Hurt(isAttacker, FirstGroupPos + g, taken, before - Afloat(target, g)));
+					int sunk = before - Afloat(target, g);
+					int sank;
+					shooter.Sank.TryGetValue(target.Groups[g].key, out sank);
+					shooter.Sank[target.Groups[g].key] = sank + sunk;
+					one.defender.Add(Hurt(isAttacker, FirstGroupPos + g, taken, sunk));
 				}
 			}
 		}
@@ -1710,13 +1720,13 @@ namespace GameServerStandIn
 		/// half (rounded up) are damaged and go to the dock's repair list and the rest are lost (a city's
 		/// leave its barracks, a fleet's are gone from its march already); its carrier keeps the health left
 		/// and gets its repair time (ServerWorld.Carriers' CarrierHit); and its role data that the Stats rows
-		/// rank (AttrIndex) counts the fight: won or lost, the ships and power it sank and the ships it lost.
+		/// rank (AttrIndex) counts the fight: won or lost, the ships and power its own groups sank and the ships it lost.
 		/// </summary>
-		private void FightLosses(BattleSide side, BattleSide enemy, bool won)
+		private void FightLosses(BattleSide side, bool won)
 		{
 			foreach (BattleSide helper in side.Helpers)
 			{
-				FightLosses(helper, enemy, won);
+				FightLosses(helper, won);
 			}
 			ServerRole role = side.Role;
 			if (role == null)
@@ -1747,7 +1757,7 @@ namespace GameServerStandIn
 			}
 			long destroyed = 0;
 			long power = 0;
-			foreach (KeyValuePair<int, int> ships in enemy.Sunk)
+			foreach (KeyValuePair<int, int> ships in side.Sank)
 			{
 				destroyed += ships.Value;
 				power += (long)ships.Value * ServerTables.Int("Ship", ships.Key, "Power");

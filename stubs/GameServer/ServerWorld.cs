@@ -352,6 +352,7 @@ namespace GameServerStandIn
 
 			// what the city reads, before the enter-game reply that takes the client to it
 			c.Send(S2C_ActionEnumEnum.S2C_MAIN_CITY_INFO, role.City, role.City.building_info.Count + " buildings");
+			RolePowers(role);
 			c.Send(S2C_ActionEnumEnum.S2C_DATA_COUNT_RESP, role.Data, role.Data.Count + " role data");
 			// the bags by Game.BackPackStaple's types: 1 items, 2 equipment, 3 gems, 4 materials, 5 planes, 6 plane chips, 7 blueprint pieces
 			List<PBAllBags> bags = new List<PBAllBags>();
