@@ -577,6 +577,16 @@ public class CitySceneTests
 		Singleton<TipMessageMgr>.Instance.ShowNotice("Maintenance at noon");
 		Client.Pump(() => Banner() == "Maintenance at noon");
 		Client.Pump(() => !Singleton<TipMessageMgr>.Instance.NoticeObj.activeSelf);
+		// texts of several values (the Cue row names a Translation row holding {0}, {1}, {2}), pushed as the code
+		// pushes them: CityBuildingMgr's locked plot and locked building, DockMgr's formation, AllianceJoinUI's base level
+		foreach ((string shown, int id, object[] values) in new[] { ("Building 2 needs Building 1 at level 3.", -20012, new object[] { 2, 1, 3 }), ("Requires Building 10 at level 4.", -120035, new object[] { 10, 4 }), ("Ships have left formation 2.", 240, new object[] { -1, 2, 101 }), ("Your carrier base must reach level 5 first.", -128006, new object[] { 19, 5 }) })
+		{
+			Singleton<MessageTotalMgr>.Instance.PushMessage(id, false, values);
+			Client.Pump(() => Box() != null && Box().gameObject.activeInHierarchy && Box().ErrorLab.text == shown);
+			ErrorBox box = Box();
+			box.ClickOther();
+			Client.Pump(() => box == null || !box.gameObject.activeInHierarchy || Box() == null);
+		}
 	}
 
 	/// <summary>The text the notice banner (TipMessageMgr.ShowNotice) shows, if it is open.</summary>
