@@ -65,6 +65,10 @@ namespace GameStart
 
 		public const string CloudTween = "Prefabs/CommonPrefab/CloudTweenUI";
 
+		public const string PayUIS = "Prefabs/Pay/PayUIS";
+
+		public const string PayList = "Prefabs/Pay/payList";
+
 		public static void Register()
 		{
 			StandIn.RegisterPrefab(CloudTween, BuildCloudTween);
@@ -96,6 +100,8 @@ namespace GameStart
 			StandIn.RegisterPrefab(ComBuildingTimeList, BuildComBuildingTimeList);
 			StandIn.RegisterPrefab(CityBuildingPrefab, () => BuildingBody("CityBuildingPrefab"));
 			StandIn.RegisterPrefab(CityOutCityPrefab, () => BuildingBody("CityOutCityPrefab"));
+			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
+			StandIn.RegisterPrefab(PayList, BuildPayList);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -226,6 +232,8 @@ namespace GameStart
 			bottom.QuestCountLab = Build.Child<UILabel>(bottom.QuestAcceptSpr, "QuestCountLab");
 			bottom.AjustQuest = Build.Child(bottom.gameObject, "AjustQuest");
 			QuestBar(bottom.AjustQuest);
+			// the quest bar that the tutorial's step shows (UIGuideMgr, WorldUIMain.ShowQuestGameObject)
+			ui.QuestGameObject = bottom.AjustQuest;
 			bottom.WorldPosition = Build.Child(bottom.gameObject, "WorldPosition");
 			bottom.WorldPositionLabX = Build.Child<UILabel>(bottom.WorldPosition, "WorldPositionLabX");
 			bottom.WorldPositionLabY = Build.Child<UILabel>(bottom.WorldPosition, "WorldPositionLabY");
@@ -663,6 +671,54 @@ namespace GameStart
 			GameObject root = new GameObject("Update_GD");
 			root.AddComponent<Loadddd>();
 			return root;
+		}
+
+		// The shop (GoldUI.OnClick): PayUIS with its title, the promotion pages (PayAcvitityList: their table, dots and
+		// centring), and the list of gold packs, a table in a scroll view in the panel that PayUIS anchors.
+		private static GameObject BuildPayUIS()
+		{
+			GameObject root = new GameObject("PayUIS");
+			root.layer = Build.UILayer;
+			root.AddComponent<UIPanel>();
+			PayUIS pay = root.AddComponent<PayUIS>();
+			CommonUITitleSmall title = Build.Child<CommonUITitleSmall>(root, "CommonUITitleSmall");
+			title.TitleLab = Build.Child<UILabel>(title.gameObject, "TitleLab");
+			title.CloseBtn = Build.Child(title.gameObject, "CloseBtn");
+			pay.PayActicityPanpel = Build.Child(root, "PayActicityPanpel");
+			PayAcvitityList pages = pay.PayActicityPanpel.AddComponent<PayAcvitityList>();
+			pages._UIScrollView = pay.PayActicityPanpel.AddComponent<UIScrollView>();
+			pages.actPranet = Build.Child(pay.PayActicityPanpel, "actPranet");
+			pages.actPranet.AddComponent<UITable>();
+			pages.uiCenterOnChild = pages.actPranet.AddComponent<UICenterOnChild>();
+			pages.Activity_changeList = Build.Child(pay.PayActicityPanpel, "Activity_changeList");
+			pages.Activity_changeList.AddComponent<UIGrid>();
+			pay.PayListPrefabs = Build.Child(root, "PayListPrefabs");
+			pay.PayListPrefabs.AddComponent<UIPanel>();
+			GameObject view = Build.Child(pay.PayListPrefabs, "ScrollView");
+			view.AddComponent<UIScrollView>();
+			pay.ItemParents = Build.Child(view, "ItemParents");
+			pay.ItemParents.AddComponent<UITable>();
+			pay.textLabel = Build.Child<UILabel>(root, "textLabel");
+			pay.slider = Build.Child<UISlider>(root, "slider");
+			return Build.Serialized(root);
+		}
+
+		// One gold pack of the shop's list (PayUIS.CreatMyItemList): payInfo with the labels, icon, marks and button
+		// that its InitItemList fills, dragging the list's scroll view.
+		private static GameObject BuildPayList()
+		{
+			GameObject root = new GameObject("payList");
+			root.AddComponent<UIDragScrollView>();
+			payInfo pack = root.AddComponent<payInfo>();
+			pack.moneyCount_Label = Build.Child<UILabel>(root, "moneyCount_Label");
+			pack.payForMoney = Build.Child<UILabel>(root, "payForMoney");
+			pack.IconSpr = Build.Child<UITexture>(root, "IconSpr");
+			pack.moreMoney = Build.Child<UILabel>(root, "moreMoney");
+			pack.xiangou = Build.Child<UILabel>(root, "xiangou");
+			pack.remai = Build.Child(root, "remai");
+			pack.button = Build.Child<UIButton>(root, "button");
+			pack.topImg = Build.Child(root, "topImg");
+			return Build.Serialized(root);
 		}
 	}
 }

@@ -193,8 +193,6 @@ public class AccountJobsTests
 	[Fact]
 	public void BuyingAGoldPackEndsUnpaidAndCreditsNothing()
 	{
-		// the Pay table's gold pack (Assets/Resources/Data/Pay.tsv)
-		const int PayId = 1;
 		Client.LogIn();
 		Game game = Game.Instance;
 		long gold = game.ClientRoleInfo.gold;
@@ -207,28 +205,26 @@ public class AccountJobsTests
 		game.S2CPayCheckEvent += onCheck;
 		game.S2CThroughArgEvent += onCargo;
 		game.GoldUpdate += onGold;
-		// the shop's entry for the pack, drawn from its row
-		GameObject entry = new GameObject("payInfo");
-		entry.SetActive(false);
-		payInfo pack = entry.AddComponent<payInfo>();
 		try
 		{
-			pack.moneyCount_Label = new GameObject("moneyCount_Label").AddComponent<UILabel>();
-			pack.payForMoney = new GameObject("payForMoney").AddComponent<UILabel>();
-			pack.IconSpr = new GameObject("IconSpr").AddComponent<UITexture>();
-			pack.moreMoney = new GameObject("moreMoney").AddComponent<UILabel>();
-			pack.xiangou = new GameObject("xiangou").AddComponent<UILabel>();
-			pack.remai = new GameObject("remai");
-			pack.button = new GameObject("button").AddComponent<UIButton>();
-			pack.topImg = new GameObject("topImg");
-			entry.SetActive(true);
-			pack.InitItemList(PayId);
-			Assert.Equal("500 G", pack.moneyCount_Label.text);
-			Assert.Equal("4.99", pack.payForMoney.text);
-
-			// the check lets the purchase go on to the store, which ends it unpaid
-			pack.Btn_Pay();
-			Client.Pump(() => cargo != null);
+			// the shop as the gold bar's tap opens it (GoldUI.OnClick): an entry for each pack of the Pay table
+			PayUIS shop = (PayUIS)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Pay/PayUIS");
+			Client.Settle();
+			payInfo[] packs = shop.ItemParents.GetComponentsInChildren<payInfo>();
+			Assert.Equal(new[] { "500 G", "1,100 G" }, Array.ConvertAll(packs, p => p.moneyCount_Label.text));
+			Assert.Equal(new[] { "4.99", "9.99" }, Array.ConvertAll(packs, p => p.payForMoney.text));
+			// each pack's check lets the purchase go on to the store, which ends it unpaid
+			for (int i = 0; i < packs.Length; i++)
+			{
+				cargo = null;
+				packs[i].Btn_Pay();
+				Client.Pump(() => cargo != null);
+				Client.Settle();
+				Assert.Equal(i + 1, check.key);
+				Assert.Equal(0, check.value);
+				Assert.Equal("standin.gold" + (i + 1), SdkforWin.GoodsID);
+			}
+			WorldUIMain.Instance.CloseLastUIPanel();
 			Client.Settle();
 		}
 		finally
@@ -236,11 +232,7 @@ public class AccountJobsTests
 			game.S2CPayCheckEvent -= onCheck;
 			game.S2CThroughArgEvent -= onCargo;
 			game.GoldUpdate -= onGold;
-			UnityEngine.Object.DestroyImmediate(entry);
 		}
-		Assert.Equal(PayId, check.key);
-		Assert.Equal(0, check.value);
-		Assert.Equal("standin.gold1", SdkforWin.GoodsID);
 		Assert.False(goldUpdated);
 		Assert.Equal(gold, game.ClientRoleInfo.gold);
 	}

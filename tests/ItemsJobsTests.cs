@@ -53,23 +53,28 @@ public class ItemsJobsTests
 	{
 		Client.LogIn();
 		Game game = Game.Instance;
-		long gold = game.ClientRoleInfo.gold;
-		int owned = Game.ItemsMgr.ItemOwnCount(OilPack);
-		int bought = 0;
-		Game.OnItemBuySuccess handler = id => bought = id;
-		game.ItemBuySuccess += handler;
-		try
+		// the oil pack for 10 gold, the store's alliance rename card (ItemUI's tab of group 1) for 200, refused when short
+		CitySceneTests.WithNoGoldOnTheServer(() => Assert.Equal(-10100, Refusal(() => GameSendMsg.C2SItemBuy(20))));
+		foreach ((int item, int price) in new[] { (OilPack, 10), (20, 200) })
 		{
-			GameSendMsg.C2SItemBuy(OilPack);
-			Client.Pump(() => bought != 0);
+			long gold = game.ClientRoleInfo.gold;
+			int owned = Game.ItemsMgr.ItemOwnCount(item);
+			int bought = 0;
+			Game.OnItemBuySuccess handler = id => bought = id;
+			game.ItemBuySuccess += handler;
+			try
+			{
+				GameSendMsg.C2SItemBuy(item);
+				Client.Pump(() => bought != 0);
+			}
+			finally
+			{
+				game.ItemBuySuccess -= handler;
+			}
+			Assert.Equal(item, bought);
+			Assert.Equal(owned + 1, Game.ItemsMgr.ItemOwnCount(item));
+			Assert.Equal(gold - price, game.ClientRoleInfo.gold);
 		}
-		finally
-		{
-			game.ItemBuySuccess -= handler;
-		}
-		Assert.Equal(OilPack, bought);
-		Assert.Equal(owned + 1, Game.ItemsMgr.ItemOwnCount(OilPack));
-		Assert.Equal(gold - 10, game.ClientRoleInfo.gold);
 		// the bag's resources tab (ItemGroup 2 in Item.tsv)
 		Assert.Contains(Game.ItemsMgr.ResourcesItem, item => item.item_id == OilPack);
 	}
@@ -270,18 +275,23 @@ public class ItemsJobsTests
 		Assert.Equal(9005, Refusal(() => GameSendMsg.C2SDeliverMission(1, reportIn)));
 		Assert.Equal(9005, Refusal(() => GameSendMsg.C2SDeliverMission(1, shipyard)));
 
+		// the quest bar, as the tutorial's step shows it (UIGuideMgr)
+		WorldUIMain.Instance.ShowQuestGameObject();
+		AjustQuest bar = AjustQuest.Instance;
 		// the shipyard raised for gold (SendC2SUpgrade's request, without its camera move to the land)
 		C2SUpgrade upgrade = new C2SUpgrade();
 		upgrade.land_id = 8;
 		upgrade.opt_type = 1;
 		Game.ClientNetWork.SendNetMessage<C2SUpgrade>(C2S_ActionEnumEnum.C2S_UPGRADE, upgrade);
-		Client.Pump(() => Game.QuestMgr.EmpireQuestFinished.Exists(q => q.id == shipyard));
-		Collect(shipyard);
+		// the quest bar offers to collect it, and its tap collects it
+		string offered = ExlDataMgr.GetTranslation((string)ExlDataMgr.EmpireQuest.GetRowById(shipyard).GetRowField(ExlField_EmpireQuest.EmpireQuestDescription));
+		Client.Pump(() => bar.Collection.activeSelf && bar.QuestLab.text == offered);
+		Collect(shipyard, bar.ClickQuest);
 		Assert.Equal(9005, Refusal(() => GameSendMsg.C2SDeliverMission(1, reactor)));
 		Assert.DoesNotContain(Game.QuestMgr.EmpireQuestFinished, q => q.id == reactor);
 	}
 
-	static void Collect(int quest)
+	static void Collect(int quest, System.Action deliver = null)
 	{
 		Game game = Game.Instance;
 		int item = (int)ExlDataMgr.EmpireQuest.GetRowById(quest).GetRowField(ExlField_EmpireQuest.RewardItem);
@@ -291,7 +301,7 @@ public class ItemsJobsTests
 		game.MainMissionRespEvt += handler;
 		try
 		{
-			GameSendMsg.C2SDeliverMission(1, quest);
+			(deliver ?? (() => GameSendMsg.C2SDeliverMission(1, quest)))();
 			Client.Pump(() => got != null);
 		}
 		finally

@@ -64,7 +64,8 @@ namespace GameServerStandIn
 			{ 108, ItemEffect.Spent },
 			{ 150, ItemEffect.Spent },
 			{ 151, ItemEffect.Spent },
-			{ 19, ItemEffect.Spent }
+			{ 19, ItemEffect.Spent },
+			{ 20, ItemEffect.Spent }
 		};
 
 		// the item the online gift, the gift codes and the daily missions hand out
@@ -657,7 +658,8 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// A building has reached a new level (ServerWorld.City calls it): its LevelupReward.tsv row's
-		/// items (an item -1 is an empty slot), and the empire quests it may have done.
+		/// items (an item -1 is an empty slot), and the empire quests it may have done, each of those that
+		/// ask this level of its type also as a changed quest (the quest bar, AjustQuest, refreshes on that).
 		/// </summary>
 		private void BuildingLevelled(ServerConnection c, S2CBuildingInfo building)
 		{
@@ -676,6 +678,18 @@ namespace GameServerStandIn
 				}
 			}
 			QuestsDone(c);
+			foreach (int id in ServerTables.Rows("EmpireQuest").Keys)
+			{
+				if (ServerTables.Int("EmpireQuest", id, "EmpireQuestType") == QuestBuild && ServerTables.Int("EmpireQuest", id, "Arg1") == building.type
+					&& ServerTables.Int("EmpireQuest", id, "Arg2") == building.level && !c.Role.CollectedQuests.Contains(id))
+				{
+					S2CMissionInfo info = new S2CMissionInfo();
+					info.id = id;
+					info.group = ServerTables.Int("EmpireQuest", id, "EmpireQuestGroup");
+					info.state = 1;
+					c.Send(S2C_ActionEnumEnum.S2C_MAIN_MISSION_RESP, info, "empire quest " + id + " done");
+				}
+			}
 		}
 
 		/// <summary>
@@ -739,13 +753,20 @@ namespace GameServerStandIn
 			}
 		}
 
-		/// <summary>opt_type 0: the whole list (at reset), 1: a new list of one mission type</summary>
+		/// <summary>
+		/// opt_type 0: the whole list (at reset), 1: a new list of one mission type, for its refresh item
+		/// (DailyQuestListMgr: 15 daily, 16 alliance, 17 VIP) or that item's Cost in gold
+		/// </summary>
 		private void DailyMissionRefresh(ServerConnection c, C2SMissionRefresh msg)
 		{
 			if (msg.opt_type == 0)
 			{
 				S2CDailyMission all = DailyMissions(c.Role);
 				c.Send(S2C_ActionEnumEnum.S2C_DAILY_MISSION_INFO, all, all.info.Count + " missions");
+				return;
+			}
+			if (!SpendItem(c, msg.mission_type == 2 ? 15 : msg.mission_type == 4 ? 16 : 17))
+			{
 				return;
 			}
 			S2CRefreshMission reply = new S2CRefreshMission();
