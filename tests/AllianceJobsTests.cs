@@ -209,9 +209,9 @@ public class AllianceJobsTests
 	{
 		BeLeader();
 		string name = "Renamed Fleet " + (++_created);
-		// AllianceChangeName offers AllianceLimit row 9's item in ItemSingle: none is owned, so its Cost in gold is taken
+		// AllianceChangeName offers AllianceLimit row 9's item in ItemSingle: one owned is taken, or else its Cost in gold
 		int item = int.Parse(ExlField_AllianceLimit.GetAllianceLimitArg1(9));
-		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(item));
+		int owned = Game.ItemsMgr.ItemOwnCount(item);
 		long gold = Game.Instance.ClientRoleInfo.gold;
 		bool renamed = false;
 		Game.OnAllianceChangeNameSuccess onName = () => renamed = true;
@@ -228,7 +228,8 @@ public class AllianceJobsTests
 		Assert.Equal(name, Game.AlliancesMgr.AllianceInfo.name);
 		Assert.Equal("RNM", Game.AlliancesMgr.AllianceInfo.tag);
 		Client.Settle();
-		Assert.Equal(gold - ExlField_Item.GetItemCost(item), Game.Instance.ClientRoleInfo.gold);
+		Assert.Equal(owned > 0 ? gold : gold - ExlField_Item.GetItemCost(item), Game.Instance.ClientRoleInfo.gold);
+		Assert.Equal(System.Math.Max(owned - 1, 0), Game.ItemsMgr.ItemOwnCount(item));
 	}
 
 	[Fact]
