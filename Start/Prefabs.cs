@@ -96,6 +96,21 @@ namespace GameStart
 			StandIn.RegisterPrefab(ComBuildingTimeList, BuildComBuildingTimeList);
 			StandIn.RegisterPrefab(CityBuildingPrefab, () => BuildingBody("CityBuildingPrefab"));
 			StandIn.RegisterPrefab(CityOutCityPrefab, () => BuildingBody("CityOutCityPrefab"));
+			StandIn.RegisterPrefab("Prefabs/BufferUI/BufferUI", BuildBufferUI);
+			StandIn.RegisterPrefab("Prefabs/BufferUI/BufferUIItem", () => Row("BufferUIItem", "BufferItem"));
+			StandIn.RegisterPrefab("Prefabs/CommonWindowPrefab/CmWinMainUI", BuildCmWinMainUI);
+			StandIn.RegisterPrefab(CmWinMainUI.CmWinKeyOneCt, () => CmWinRow("CmWinKeyOneCt", 1));
+			StandIn.RegisterPrefab(CmWinMainUI.CmWinKeyTwoCt, () => CmWinRow("CmWinKeyTwoCt", 2));
+			StandIn.RegisterPrefab(CmWinMainUI.CmWinValOneCt, () => CmWinRow("CmWinValOneCt", 1));
+			StandIn.RegisterPrefab(CmWinMainUI.CmWinValTwoCt, () => CmWinRow("CmWinValTwoCt", 2));
+			StandIn.RegisterPrefab("Prefabs/Mail/MailLinkMan", BuildMailLinkMan);
+			StandIn.RegisterPrefab("Prefabs/PowerUp/PowerUpItemUI", () => Dragged(Build.Form("PowerUpItemUI"), true));
+			StandIn.RegisterPrefab("Prefabs/PushNotificationPrefab/PushNotificationPanel", BuildPushNotificationPanel);
+			StandIn.RegisterPrefab("Prefabs/PushNotificationPrefab/PushNotificationItem", () => Dragged(Build.Form("PushNotificationItem"), false));
+			StandIn.RegisterPrefab("Prefabs/RoleAttrbutePrefab/RoleAttrbute", BuildRoleAttrbute);
+			StandIn.RegisterPrefab("Prefabs/RoleAttrbutePrefab/RecourceList", BuildRecourceList);
+			StandIn.RegisterPrefab("Prefabs/RoleAttrbutePrefab/RecourceAttrbutrList", () => Row("RecourceAttrbutrList", "RoleAttrbuteList"));
+			StandIn.RegisterPrefab("Prefabs/SwitchServer/SwitchServerPanel", BuildSwitchServerPanel);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -662,6 +677,152 @@ namespace GameStart
 		{
 			GameObject root = new GameObject("Update_GD");
 			root.AddComponent<Loadddd>();
+			return root;
+		}
+
+		// A row prefab whose component is of another name (cls): the plain form of cls, named like the prefab.
+		private static GameObject Row(string name, string cls)
+		{
+			GameObject row = Build.Form(cls);
+			row.name = name;
+			return row;
+		}
+
+		// A row of a scroll view: dragging it drags the view; clickable: its click goes to the target its screen sets.
+		private static GameObject Dragged(GameObject row, bool clickable)
+		{
+			row.AddComponent<UIDragScrollView>();
+			if (clickable)
+			{
+				row.AddComponent<BoxCollider>();
+				row.AddComponent<UIButtonMessage>();
+			}
+			return row;
+		}
+
+		// The table under its scroll view, and the view under parent.
+		private static UITable Table(GameObject parent, GameObject table)
+		{
+			UIScrollView view = Build.Child<UIScrollView>(parent, table.name + "View");
+			table.transform.SetParent(view.transform, false);
+			return table.AddComponent<UITable>();
+		}
+
+		// The boosts window (BufferBtnState.OnClick): its table under the scroll view, whose first row is the pirate
+		// raid's (saved hidden) and after which Init clones a BufferUIItem row for each boost.
+		private static GameObject BuildBufferUI()
+		{
+			GameObject root = Build.Form("BufferUI");
+			BufferUI ui = root.GetComponent<BufferUI>();
+			ui.BufferUIRoot.transform.SetParent(ui.view.transform, false);
+			ui.BufferUIRoot.AddComponent<UITable>();
+			ui.PirateItem.transform.SetParent(ui.BufferUIRoot.transform, false);
+			ui.PirateItem.gameObject.SetActive(false);
+			ui.PirateItem.slider.AddComponent<UISlider>();
+			return root;
+		}
+
+		// The list window (WorldUIMain.ViewTroopInfo): its title and the table under the scroll view that each Set
+		// call adds a row to.
+		private static GameObject BuildCmWinMainUI()
+		{
+			GameObject root = Build.Form("CmWinMainUI");
+			Table(root, root.GetComponent<CmWinMainUI>().Grid);
+			return root;
+		}
+
+		// One row of CmWinMainUI: its labels, in order.
+		private static GameObject CmWinRow(string name, int labels)
+		{
+			GameObject row = new GameObject(name);
+			row.AddComponent<UIDragScrollView>();
+			for (int i = 0; i < labels; i++)
+			{
+				Build.Child<UILabel>(row, "Label" + i);
+			}
+			return row;
+		}
+
+		// The contacts under the mail's addressee (MailSend.AddresseeChangeName): three buttons, each with its label,
+		// whose click chooses that contact.
+		private static GameObject BuildMailLinkMan()
+		{
+			GameObject root = new GameObject("MailLinkMan");
+			root.layer = Build.UILayer;
+			MailLinkMan link = root.AddComponent<MailLinkMan>();
+			link.BgSpr = Build.Child<UISprite>(root, "BgSpr");
+			link.LinkBtnLab1 = LinkBtn(root, 1);
+			link.LinkBtnLab2 = LinkBtn(root, 2);
+			link.LinkBtnLab3 = LinkBtn(root, 3);
+			return Build.Serialized(root);
+		}
+
+		private static UILabel LinkBtn(GameObject root, int n)
+		{
+			GameObject button = Build.Child(root, "LinkBtn" + n);
+			button.AddComponent<BoxCollider>();
+			UIButtonMessage message = button.AddComponent<UIButtonMessage>();
+			message.target = root;
+			message.functionName = "ClickLinkManBtn" + n;
+			return Build.Child<UILabel>(button, "LinkBtnLab" + n);
+		}
+
+		// The push switches (SetItemValue, More row 12): the table under the scroll view that a PushNotificationItem
+		// is added to for each PushType row.
+		private static GameObject BuildPushNotificationPanel()
+		{
+			GameObject root = Build.Form("PushNotificationPanel");
+			PushNotificationPanel panel = root.GetComponent<PushNotificationPanel>();
+			Table(root, panel.PushItemParent.gameObject);
+			return root;
+		}
+
+		// The commander's profile (WorldTopCity, SetItemValue More row 1): the three tabs (radio buttons that send
+		// their click to the screen), each tab's panel (a scroll view) with its table of rows.
+		private static GameObject BuildRoleAttrbute()
+		{
+			GameObject root = Build.Form("RoleAttrbute");
+			RoleAttrbute role = root.GetComponent<RoleAttrbute>();
+			role.Buttons = new[] { Tab(role, "ClickStatistics"), Tab(role, "ClickBoostsBtn"), Tab(role, "ClickBase") };
+			Panel(role.AttributePanel, role.StatsParents);
+			Panel(role.BoostAttributePanel, role.BootsParents);
+			Panel(role.BaseAttributePanel, role.BaseStatsParents);
+			return Build.Serialized(root);
+		}
+
+		private static UIRadioButton Tab(RoleAttrbute role, string function)
+		{
+			UIRadioButton tab = Build.Child<UIRadioButton>(role.AllButtons, function);
+			tab.target = tab.gameObject.AddComponent<UISprite>();
+			Build.Child<UILabel>(tab.gameObject, "Label");
+			tab.gameObject.AddComponent<BoxCollider>();
+			tab.FunctionSendMessage = role.gameObject;
+			tab.FunctionName = function;
+			return tab;
+		}
+
+		private static void Panel(GameObject panel, GameObject table)
+		{
+			panel.AddComponent<UIScrollView>();
+			table.transform.SetParent(panel.transform, false);
+			table.AddComponent<UITable>();
+		}
+
+		// One resource of the profile's base tab: RoleRecourceList, with the table of its buildings' rows.
+		private static GameObject BuildRecourceList()
+		{
+			GameObject root = Row("RecourceList", "RoleRecourceList");
+			root.GetComponent<RoleRecourceList>().StatParents.AddComponent<UITable>();
+			return root;
+		}
+
+		// The server switch (SetItemValue, More row 19): its small title and the table of server rows under the
+		// scroll view.
+		private static GameObject BuildSwitchServerPanel()
+		{
+			GameObject root = Build.Form("SwitchServerPanel");
+			Build.Form("CommonUITitleSmall").transform.SetParent(root.transform, false);
+			Table(root, root.GetComponent<SwitchServerPanel>().ListParemt);
 			return root;
 		}
 	}
