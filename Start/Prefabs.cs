@@ -111,6 +111,7 @@ namespace GameStart
 			StandIn.RegisterPrefab("Prefabs/RoleAttrbutePrefab/RecourceList", BuildRecourceList);
 			StandIn.RegisterPrefab("Prefabs/RoleAttrbutePrefab/RecourceAttrbutrList", () => Row("RecourceAttrbutrList", "RoleAttrbuteList"));
 			StandIn.RegisterPrefab("Prefabs/SwitchServer/SwitchServerPanel", BuildSwitchServerPanel);
+			StandIn.RegisterPrefab("Prefabs/More/BattleVolumeControlPanel", () => Row("BattleVolumeControlPanel", "BattleVolumeControl"));
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using net_pb;
 using UnityEngine;
 using Xunit;
@@ -35,49 +36,43 @@ public class AccountJobsTests
 	public void TheServerListShowsTheServerThePlayersRoleIsOn()
 	{
 		Client.LogIn();
+		PBRoleInfo me = Game.Instance.ClientRoleInfo;
+		long roleId = me.role_id;
+		int serverId = me.serverId;
 		S2CServerList list = null;
 		Game.OnS2CGetServer handler = l => list = l;
 		Game.Instance.OnS2CGetServerEvent += handler;
+		SwitchServerPanel panel;
 		try
 		{
-			GameSendMsg.C2S_GETSERVERLIST();
-			Client.Pump(() => list != null);
+			panel = OpenServerList();
 		}
 		finally
 		{
 			Game.Instance.OnS2CGetServerEvent -= handler;
 		}
-		PBRoleInfo me = Game.Instance.ClientRoleInfo;
 		Assert.Contains(list.servers, s => s.server_id == me.serverId && s.state == 1);
 		Assert.Contains(list.roles, r => r.server_id == me.serverId && r.role_id == me.role_id);
 
-		// the switch panel's rows: "S" + (id - 1000), the player's own server marked current
-		Assert.Equal(new[] { "S1", "S2" }, list.servers.ConvertAll(s => ServerRow(s, list).ServerIdLab.text));
-		Assert.True(ServerRow(list.servers.Find(s => s.server_id == me.serverId), list).curServerFlagSpr.gameObject.activeSelf);
+		// the panel's rows: "S" + (id - 1000), the player's own server marked current and named at the top
+		PBServerInfo home = list.servers.Find(s => s.server_id == serverId);
+		PBServerInfo other = list.servers.Find(s => s.server_id != serverId);
+		Assert.Equal(new[] { "S1", "S2" }, Array.ConvertAll(panel.ListParemt.GetComponentsInChildren<SwitchServerList>(), r => r.ServerIdLab.text).OrderBy(t => t));
+		Assert.True(ServerRow(panel, home).curServerFlagSpr.gameObject.activeSelf);
+		Assert.Equal(home.server_name, panel.CurServerNameLab.text);
 
 		// the other server's row asks in the box: Cancel stays, OK logs in again on it; then back the same way
-		long roleId = me.role_id;
-		int serverId = me.serverId;
 		try
 		{
-			PBServerInfo other = list.servers.Find(s => s.server_id != serverId);
-			SwitchServerList row = ServerRow(other, list);
-			row.SendMessage("OnClick");
+			ServerRow(panel, other).SendMessage("OnClick");
 			LoginTests.MessageBox(string.Format(ExlDataMgr.GetText(2000167), other.server_name)).m_CancelBtn.SendMessage("OnClick");
 			Client.Pump(() => LoginTests.MessageBox() == null);
 			Client.Settle();
 			Assert.Equal(GamePlayerConfig.CitySceneName, Application.loadedLevelName);
 			Assert.Equal(roleId, Game.Instance.ClientRoleInfo.role_id);
-			SwitchTo(row, other);
+			SwitchTo(ServerRow(panel, other), other);
 			Assert.NotEqual(roleId, Game.Instance.ClientRoleInfo.role_id);
-
-			list = null;
-			Game.Instance.OnS2CGetServerEvent += handler;
-			GameSendMsg.C2S_GETSERVERLIST();
-			Client.Pump(() => list != null);
-			Game.Instance.OnS2CGetServerEvent -= handler;
-			PBServerInfo home = list.servers.Find(s => s.server_id == serverId);
-			SwitchTo(ServerRow(home, list), home);
+			SwitchTo(ServerRow(OpenServerList(), home), home);
 		}
 		finally
 		{
@@ -85,6 +80,19 @@ public class AccountJobsTests
 			Game.Instance.IsOnClickSwtichServer = false;
 		}
 		Assert.Equal(roleId, Game.Instance.ClientRoleInfo.role_id);
+	}
+
+	/// <summary>The settings' server entry (More row 19): the panel asks for the list and shows a row for each server.</summary>
+	private static SwitchServerPanel OpenServerList()
+	{
+		SwitchServerPanel panel = (SwitchServerPanel)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/SwitchServer/SwitchServerPanel", 0);
+		Client.Pump(() => panel.ListParemt.transform.childCount > 0);
+		return panel;
+	}
+
+	private static SwitchServerList ServerRow(SwitchServerPanel panel, PBServerInfo server)
+	{
+		return Array.Find(panel.ListParemt.GetComponentsInChildren<SwitchServerList>(), r => r.ServerNameLab.text == server.server_name);
 	}
 
 	/// <summary>A server row's tap, OK in its box, and the login again into the city on that server.</summary>
@@ -96,20 +104,6 @@ public class AccountJobsTests
 		Client.Pump(() => Application.loadedLevelName == GamePlayerConfig.CitySceneName && Game.Instance.EnterGameState);
 		Client.Settle();
 		Assert.Equal(server.server_id, Game.Instance.ClientRoleInfo.serverId);
-	}
-
-	private static SwitchServerList ServerRow(PBServerInfo server, S2CServerList list)
-	{
-		SwitchServerList row = new GameObject("SwitchServerList").AddComponent<SwitchServerList>();
-		row.ServerIdLab = new GameObject("ServerIdLab").AddComponent<UILabel>();
-		row.ServerNameLab = new GameObject("ServerNameLab").AddComponent<UILabel>();
-		row.curServerFlagSpr = new GameObject("curServerFlagSpr").AddComponent<UISprite>();
-		row.isNewServerFlag = new GameObject("isNewServerFlag");
-		row.isNewServerBg = new GameObject("isNewServerBg");
-		row.ServerStateSpr = new GameObject("ServerStateSpr").AddComponent<UISprite>();
-		row.ServerHaveRoleBg = new GameObject("ServerHaveRoleBg");
-		row.Init(server, list.roles);
-		return row;
 	}
 
 	[Fact]
@@ -388,16 +382,10 @@ public class AccountJobsTests
 		GameSendMsg.C2SPushNotification(BattleTip, 0, false);
 		Client.Pump(() => game.RoleData.ContainsKey(BattleTip) && game.RoleData[BattleTip] == 0);
 
-		// the window opens once its children are set
-		GameObject panel = new GameObject("BattleVolumeControl");
-		panel.SetActive(false);
-		BattleVolumeControl control = panel.AddComponent<BattleVolumeControl>();
+		// the settings' battle tip entry (More row 14) opens its window
+		BattleVolumeControl control = (BattleVolumeControl)WorldUIMain.Instance.OpenWindowsBase("Prefabs/More/BattleVolumeControlPanel", false);
 		try
 		{
-			control.StateLabal = new GameObject("StateLabal").AddComponent<UILabel>();
-			control.StateFlag = new GameObject("StateFlag");
-			control.StateBgSpr = new GameObject("StateBgSpr").AddComponent<UISprite>();
-			panel.SetActive(true);
 			Assert.Equal("LM-zhaomukaiguan_huidi", control.StateBgSpr.spriteName);
 			Assert.False(game.IsShowBattaleTip);
 
@@ -406,7 +394,7 @@ public class AccountJobsTests
 		}
 		finally
 		{
-			UnityEngine.Object.DestroyImmediate(panel);
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
 		Assert.Equal(2, game.RoleData[BattleTip]);
 		Assert.True(game.IsShowBattaleTip);
@@ -419,26 +407,18 @@ public class AccountJobsTests
 		Game game = Game.Instance;
 		ExlData types = ExlDataMgr.PushType;
 		Assert.Equal(7, types.GetRowCount());
-		PushNotificationItem construction = null;
-		GameObject panel = new GameObject("PushItemParent");
 		ErrorSpy errors = ErrorSpy.Start();
 		try
 		{
-			// as PushNotificationPanel: one item per row, titled from it
-			for (int i = 0; i < types.GetRowCount(); i++)
+			// the settings' push entry (More row 12): one item per row, titled from it (each opening adds a set)
+			PushNotificationPanel panel = (PushNotificationPanel)WorldUIMain.Instance.OpenWindowsBase("Prefabs/PushNotificationPrefab/PushNotificationPanel", false);
+			PushNotificationItem[] items = panel.PushItemParent.GetComponentsInChildren<PushNotificationItem>()[^types.GetRowCount()..];
+			for (int i = 0; i < items.Length; i++)
 			{
-				GameObject entry = new GameObject("PushNotificationItem" + i);
-				entry.transform.parent = panel.transform;
-				PushNotificationItem item = entry.AddComponent<PushNotificationItem>();
-				item.TitleLabel = new GameObject("TitleLabel").AddComponent<UILabel>();
-				item.DescriptionLabel = new GameObject("DescriptionLabel").AddComponent<UILabel>();
-				item.StateFlag = new GameObject("StateFlag");
-				item.StateBgSpr = new GameObject("StateBgSpr").AddComponent<UISprite>();
-				item.InitPushData(types.GetRowByIndex(i));
-				Assert.Equal(types.GetRowByIndex(i).GetRowField(ExlField_PushType.GroupName).ToString(), item.TitleLabel.text);
-				Assert.Equal("LM-zhaomukaiguan_lvdi", item.StateBgSpr.spriteName);
-				construction = construction ?? item;
+				Assert.Equal(types.GetRowByIndex(i).GetRowField(ExlField_PushType.GroupName).ToString(), items[i].TitleLabel.text);
+				Assert.Equal("LM-zhaomukaiguan_lvdi", items[i].StateBgSpr.spriteName);
 			}
+			PushNotificationItem construction = items[0];
 			Assert.Equal("Construction", construction.TitleLabel.text);
 
 			// off, then on again: each click is saved and redrawn from the role data the server sends back
@@ -458,7 +438,7 @@ public class AccountJobsTests
 		finally
 		{
 			errors.Stop();
-			UnityEngine.Object.DestroyImmediate(panel);
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
 		Assert.Equal(9001, Assert.Single(errors.Ids));
 		Assert.Equal(2, game.RoleData[201]);
@@ -468,21 +448,11 @@ public class AccountJobsTests
 	public void TheMusicSwitchSilencesTheBackgroundMusicAndIsKept()
 	{
 		Client.LogIn();
-		if (BackSoundMgr.Instance == null)
-		{
-			new GameObject("BackSoundMgr").AddComponent<BackSoundMgr>();
-		}
 		BackSoundMgr sound = BackSoundMgr.Instance;
-		GameObject panel = new GameObject("MusicVolumeControlPanel");
-		panel.SetActive(false);
-		MusicVolumeControlPanel control = panel.AddComponent<MusicVolumeControlPanel>();
+		// the settings' music entry (More row 13) opens its window
+		MusicVolumeControlPanel control = (MusicVolumeControlPanel)WorldUIMain.Instance.OpenWindowsBase("Prefabs/MusicVolumeControl/MusicVolumeControlPanel", false);
 		try
 		{
-			control.BgStateFlag = new GameObject("BgStateFlag");
-			control.BgStateBgSpr = new GameObject("BgStateBgSpr").AddComponent<UISprite>();
-			control.MusicStateFlag = new GameObject("MusicStateFlag");
-			control.MusicStateBgSpr = new GameObject("MusicStateBgSpr").AddComponent<UISprite>();
-			panel.SetActive(true);
 			int before = sound.BgState;
 			control.OnClickChangeBg();
 			if (before == 0)
@@ -502,7 +472,7 @@ public class AccountJobsTests
 		}
 		finally
 		{
-			UnityEngine.Object.DestroyImmediate(panel);
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
 	}
 
