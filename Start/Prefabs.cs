@@ -111,7 +111,11 @@ namespace GameStart
 			StandIn.RegisterPrefab("Prefabs/RoleAttrbutePrefab/RecourceList", BuildRecourceList);
 			StandIn.RegisterPrefab("Prefabs/RoleAttrbutePrefab/RecourceAttrbutrList", () => Row("RecourceAttrbutrList", "RoleAttrbuteList"));
 			StandIn.RegisterPrefab("Prefabs/SwitchServer/SwitchServerPanel", BuildSwitchServerPanel);
-			StandIn.RegisterPrefab("Prefabs/More/BattleVolumeControlPanel", () => Row("BattleVolumeControlPanel", "BattleVolumeControl"));
+			StandIn.RegisterPrefab("Prefabs/More/BattleVolumeControlPanel", () => OnPanel(Row("BattleVolumeControlPanel", "BattleVolumeControl")));
+			StandIn.RegisterPrefab("Prefabs/More/MorePanel", BuildMorePanel);
+			StandIn.RegisterPrefab("Prefabs/More/FunctionItem", () => Row("FunctionItem", "SetItemValue"));
+			StandIn.RegisterPrefab("Prefabs/Language/Language", () => OnPanel(Row("Language", "LanguageUI")));
+			StandIn.RegisterPrefab("Prefabs/Language/LanguageFunctionItem", () => Row("LanguageFunctionItem", "SetItemValue_Language"));
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -689,6 +693,13 @@ namespace GameStart
 			return row;
 		}
 
+		// A screen's root is its panel (ComponentBase.PanelUI, read when it opens over another panel).
+		private static GameObject OnPanel(GameObject root)
+		{
+			root.AddComponent<UIPanel>();
+			return root;
+		}
+
 		// A row of a scroll view: dragging it drags the view; clickable: its click goes to the target its screen sets.
 		private static GameObject Dragged(GameObject row, bool clickable)
 		{
@@ -713,7 +724,7 @@ namespace GameStart
 		// raid's (saved hidden) and after which Init clones a BufferUIItem row for each boost.
 		private static GameObject BuildBufferUI()
 		{
-			GameObject root = Build.Form("BufferUI");
+			GameObject root = OnPanel(Build.Form("BufferUI"));
 			BufferUI ui = root.GetComponent<BufferUI>();
 			ui.BufferUIRoot.transform.SetParent(ui.view.transform, false);
 			ui.BufferUIRoot.AddComponent<UITable>();
@@ -727,7 +738,7 @@ namespace GameStart
 		// call adds a row to.
 		private static GameObject BuildCmWinMainUI()
 		{
-			GameObject root = Build.Form("CmWinMainUI");
+			GameObject root = OnPanel(Build.Form("CmWinMainUI"));
 			Table(root, root.GetComponent<CmWinMainUI>().Grid);
 			return root;
 		}
@@ -772,7 +783,7 @@ namespace GameStart
 		// is added to for each PushType row.
 		private static GameObject BuildPushNotificationPanel()
 		{
-			GameObject root = Build.Form("PushNotificationPanel");
+			GameObject root = OnPanel(Build.Form("PushNotificationPanel"));
 			PushNotificationPanel panel = root.GetComponent<PushNotificationPanel>();
 			Table(root, panel.PushItemParent.gameObject);
 			return root;
@@ -782,7 +793,7 @@ namespace GameStart
 		// their click to the screen), each tab's panel (a scroll view) with its table of rows.
 		private static GameObject BuildRoleAttrbute()
 		{
-			GameObject root = Build.Form("RoleAttrbute");
+			GameObject root = OnPanel(Build.Form("RoleAttrbute"));
 			RoleAttrbute role = root.GetComponent<RoleAttrbute>();
 			role.Buttons = new[] { Tab(role, "ClickStatistics"), Tab(role, "ClickBoostsBtn"), Tab(role, "ClickBase") };
 			Panel(role.AttributePanel, role.StatsParents);
@@ -821,9 +832,20 @@ namespace GameStart
 		// scroll view.
 		private static GameObject BuildSwitchServerPanel()
 		{
-			GameObject root = Build.Form("SwitchServerPanel");
+			GameObject root = OnPanel(Build.Form("SwitchServerPanel"));
 			Build.Form("CommonUITitleSmall").transform.SetParent(root.transform, false);
 			Table(root, root.GetComponent<SwitchServerPanel>().ListParemt);
+			return root;
+		}
+
+		// The settings menu (the bottom bar's More tab, TabBarController): its small title and the table of rows of
+		// FunctionItem entries under its scroll view.
+		private static GameObject BuildMorePanel()
+		{
+			GameObject root = OnPanel(Row("MorePanel", "MoreUI"));
+			Build.Form("CommonUITitleSmall").transform.SetParent(root.transform, false);
+			MoreUI more = root.GetComponent<MoreUI>();
+			more.table.transform.SetParent(more.PanelScrollView.transform, false);
 			return root;
 		}
 	}

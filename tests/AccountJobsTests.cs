@@ -485,8 +485,6 @@ public class AccountJobsTests
 		string saved = PlayerPrefs.GetString("SystemLanguage");
 		string current = game.languageStr;
 		string dir = Game.CheckVersionMgr.LanguageDir;
-		GameObject item = new GameObject("SetItemValue_Language");
-		SetItemValue_Language language = item.AddComponent<SetItemValue_Language>();
 		// a label of a screen that shows Texts row 1555 and follows the language
 		GameObject text = new GameObject("AutoText");
 		text.SetActive(false);
@@ -497,16 +495,17 @@ public class AccountJobsTests
 		ErrorSpy errors = ErrorSpy.Start();
 		try
 		{
-			language.desc = item.AddComponent<UILabel>();
-			language.image = item.AddComponent<UITexture>();
-			// the language screen's entries, as LanguageUI makes them from the table's rows; a click chooses one,
-			// and the Update_GD loader fetches its text pack from the download address the server gave
+			// the settings menu's language entry (More row 16) opens the language screen, an entry for each of the table's
+			// rows; a click chooses one, and the Update_GD loader fetches its text pack from the download address the
+			// server gave; the menu's entry then shows the chosen language's flag
 			foreach ((int id, string commander, string headquarters) in new[] { (3, "Kommandant", "Hauptquartier"), (1, "Commander", "Headquarters") })
 			{
 				ExlRow row = ExlDataMgr.Language.GetRowById(id);
-				language.Init(row);
-				Assert.Equal(row.GetRowField(ExlField_Language.LanguageName).ToString(), language.desc.text);
-				item.SendMessage("OnClick");
+				MoreEntry(16).SendMessage("OnClick");
+				Client.Settle();
+				SetItemValue_Language[] entries = UnityEngine.Object.FindObjectOfType<LanguageUI>().table.GetComponentsInChildren<SetItemValue_Language>();
+				Assert.Equal(3, entries.Length);
+				Array.Find(entries, e => e.desc.text == row.GetRowField(ExlField_Language.LanguageName).ToString()).SendMessage("OnClick");
 				string chosen = row.GetRowField(ExlField_Language.SystemName).ToString();
 				Assert.Equal(chosen, PlayerPrefs.GetString("SystemLanguage"));
 				Assert.Equal(chosen, game.languageStr);
@@ -515,16 +514,7 @@ public class AccountJobsTests
 				Client.Pump(() => Loadddd.Instance == null);
 				Assert.Equal(commander, label.text);
 				Assert.Equal(headquarters + " 3", ExlDataMgr.GetTranslation("{2} 3"));
-				// the settings menu's language entry (More row 16) then shows the chosen language's flag
-				GameObject entry = new GameObject("FunctionItem");
-				entry.SetActive(false);
-				SetItemValue more = entry.AddComponent<SetItemValue>();
-				more.desc = entry.AddComponent<UILabel>();
-				more.image = entry.AddComponent<UITexture>();
-				more.NumAll = new GameObject("NumAll");
-				more.Init(ExlDataMgr.More.GetRowById(16));
-				Assert.Equal(row.GetRowField(ExlField_Language.IconRes).ToString().Split('/')[2], more.image.mainTexture.name);
-				UnityEngine.Object.DestroyImmediate(entry);
+				Assert.Equal(row.GetRowField(ExlField_Language.IconRes).ToString().Split('/')[2], MoreEntry(16).image.mainTexture.name);
 			}
 			Client.Settle();
 
@@ -535,7 +525,7 @@ public class AccountJobsTests
 		finally
 		{
 			errors.Stop();
-			UnityEngine.Object.DestroyImmediate(item);
+			WorldUIMain.Instance.CloseAllUIPanel();
 			UnityEngine.Object.DestroyImmediate(text);
 			PlayerPrefs.SetString("SystemLanguage", saved);
 			game.languageStr = current;
@@ -543,6 +533,19 @@ public class AccountJobsTests
 			GameSendMsg.C2S_UPDATE_LANGUAGE(ExlDataMgr.Language.GetRowById(1).GetRowField(ExlField_Language.SystemName).ToString());
 		}
 		Assert.Equal(9007, Assert.Single(errors.Ids));
+	}
+
+	/// <summary>The settings menu as the bottom bar's More tab opens it (TabBarController), and its entry of a More row.</summary>
+	private static SetItemValue MoreEntry(int id)
+	{
+		WorldUIMain.Instance.CloseAllUIPanel();
+		MoreUI menu = (MoreUI)WorldUIMain.Instance.OpenMainFuncUIPanelBase("Prefabs/More/MorePanel");
+		menu.InitUI();
+		string name = ExlDataMgr.GetTranslation(ExlField_More.GetName(id));
+		Client.Pump(() => Array.Exists(menu.table.GetComponentsInChildren<SetItemValue>(), e => e.desc.text == name));
+		// its opening done
+		Client.Settle();
+		return Array.Find(menu.table.GetComponentsInChildren<SetItemValue>(), e => e.desc.text == name);
 	}
 
 	[Fact]
