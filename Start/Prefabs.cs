@@ -116,6 +116,8 @@ namespace GameStart
 			StandIn.RegisterPrefab("Prefabs/More/FunctionItem", () => Row("FunctionItem", "SetItemValue"));
 			StandIn.RegisterPrefab("Prefabs/Language/Language", () => OnPanel(Row("Language", "LanguageUI")));
 			StandIn.RegisterPrefab("Prefabs/Language/LanguageFunctionItem", () => Row("LanguageFunctionItem", "SetItemValue_Language"));
+			StandIn.RegisterPrefab("Prefabs/Strategy/StrategyPanel", BuildStrategyPanel);
+			StandIn.RegisterPrefab("Prefabs/Strategy/StrategyDetailLabel", BuildStrategyDetailLabel);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -847,6 +849,36 @@ namespace GameStart
 			MoreUI more = root.GetComponent<MoreUI>();
 			more.table.transform.SetParent(more.PanelScrollView.transform, false);
 			return root;
+		}
+
+		// The guide (HelpStrategy, a title's help button): the topic list and the detail pane, each table as deep as
+		// its rows' code climbs to StrategyUI (five levels from the topics' table, six from a detail line).
+		private static GameObject BuildStrategyPanel()
+		{
+			GameObject root = OnPanel(new GameObject("StrategyPanel"));
+			root.layer = Build.UILayer;
+			root.AddComponent<ComponentBase>();
+			StrategyUI ui = root.AddComponent<StrategyUI>();
+			ui.strategyItemMgr = Build.Child<StrategyItemMgr>(root, "StrategyItemMgr");
+			GameObject list = Build.Child(Build.Child(ui.strategyItemMgr.gameObject, "Bg"), "Panel");
+			ui.strategyItemMgr.StrategyTable = Build.Child(Build.Child<UIScrollView>(list, "ScrollView").gameObject, "StrategyTable");
+			ui.strategyItemMgr.StrategyTable.AddComponent<UITable>();
+			GameObject pane = Build.Child(Build.Child(Build.Child(root, "Details"), "Bg"), "Panel");
+			ui.strategyDetailsMgr = Build.Child<StrategyDetailsMgr>(pane, "StrategyDetails");
+			ui.strategyDetailsMgr.gameObject.AddComponent<UIScrollView>();
+			ui.strategyDetailsMgr.DetailsNameLabel = Build.Child<UILabel>(pane, "DetailsNameLabel");
+			ui.strategyDetailsMgr.DetailTable = Build.Child<UITable>(ui.strategyDetailsMgr.gameObject, "DetailTable");
+			return Build.Serialized(root);
+		}
+
+		// A line of the guide's detail pane: its label and the collider sized to it.
+		private static GameObject BuildStrategyDetailLabel()
+		{
+			GameObject line = new GameObject("StrategyDetailLabel");
+			line.AddComponent<UILabel>();
+			line.AddComponent<BoxCollider>();
+			line.AddComponent<StrategyDetailLabel>();
+			return Build.Serialized(line);
 		}
 	}
 }

@@ -623,28 +623,17 @@ public class AccountJobsTests
 	public void TheStrategyGuideShowsATopicsEntriesAndItsLinkToAnother()
 	{
 		Client.LogIn();
-		// the detail pane's line, as the StrategyDetailLabel prefab holds it
-		StandIn.RegisterPrefab("Prefabs/Strategy/StrategyDetailLabel", () =>
-		{
-			GameObject line = new GameObject("StrategyDetailLabel");
-			line.AddComponent<UILabel>();
-			line.AddComponent<BoxCollider>();
-			line.AddComponent<StrategyDetailLabel>();
-			return line;
-		});
-		GameObject pane = new GameObject("StrategyDetails");
-		pane.AddComponent<UIScrollView>();
-		StrategyDetailsMgr details = pane.AddComponent<StrategyDetailsMgr>();
-		details.DetailsNameLabel = new GameObject("DetailsNameLabel").AddComponent<UILabel>();
-		details.DetailTable = new GameObject("DetailTable").AddComponent<UITable>();
-		details.DetailTable.transform.parent = pane.transform;
+		// a title's help button (HelpStrategy) opens the guide on its topic; the guide's Start then shows it afresh
+		StrategyUI guide = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Strategy/StrategyPanel").GetComponent<StrategyUI>();
+		StrategyDetailsMgr details = guide.strategyDetailsMgr;
 		try
 		{
-			details.Init();
+			guide.Init(1, false);
+			Client.Settle();
 			Assert.Equal(ExlDataMgr.GetText(4000), details.DetailsNameLabel.text);
 
-			// topic 1 (StrategyID.tsv): its heading, its text and the link to topic 2
-			details.ShowTheDetail(1, ExlField_StrategyId.GetStrategyName(1));
+			// topic 1 (StrategyID.tsv) from the list: its heading, its text and the link to topic 2
+			Array.Find(guide.strategyItemMgr.StrategyTable.GetComponentsInChildren<StrategyChildItem>(), t => t.StrategyChildItemID == 1).SendMessage("OnClick");
 			StandIn.Step(0f);
 			Assert.Equal("Building", details.DetailsNameLabel.text);
 			StrategyDetailLabel[] lines = details.DetailTable.GetComponentsInChildren<StrategyDetailLabel>();
@@ -653,14 +642,14 @@ public class AccountJobsTests
 			StrategyDetailLabel link = Array.Find(lines, l => l.isInterLink);
 			Assert.Equal(2, link.LinkID);
 
-			details.ShowTheDetail(link.LinkID, ExlField_StrategyId.GetStrategyName(link.LinkID));
+			link.SendMessage("OnClick");
 			StandIn.Step(0f);
 			Assert.Equal("Fleets", details.DetailsNameLabel.text);
 			Assert.Equal(2, details.DetailTable.GetComponentsInChildren<StrategyDetailLabel>().Length);
 		}
 		finally
 		{
-			UnityEngine.Object.DestroyImmediate(pane);
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
 	}
 
