@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using net_pb;
 using UnityEngine;
 using Xunit;
@@ -35,49 +36,43 @@ public class AccountJobsTests
 	public void TheServerListShowsTheServerThePlayersRoleIsOn()
 	{
 		Client.LogIn();
+		PBRoleInfo me = Game.Instance.ClientRoleInfo;
+		long roleId = me.role_id;
+		int serverId = me.serverId;
 		S2CServerList list = null;
 		Game.OnS2CGetServer handler = l => list = l;
 		Game.Instance.OnS2CGetServerEvent += handler;
+		SwitchServerPanel panel;
 		try
 		{
-			GameSendMsg.C2S_GETSERVERLIST();
-			Client.Pump(() => list != null);
+			panel = OpenServerList();
 		}
 		finally
 		{
 			Game.Instance.OnS2CGetServerEvent -= handler;
 		}
-		PBRoleInfo me = Game.Instance.ClientRoleInfo;
 		Assert.Contains(list.servers, s => s.server_id == me.serverId && s.state == 1);
 		Assert.Contains(list.roles, r => r.server_id == me.serverId && r.role_id == me.role_id);
 
-		// the switch panel's rows: "S" + (id - 1000), the player's own server marked current
-		Assert.Equal(new[] { "S1", "S2" }, list.servers.ConvertAll(s => ServerRow(s, list).ServerIdLab.text));
-		Assert.True(ServerRow(list.servers.Find(s => s.server_id == me.serverId), list).curServerFlagSpr.gameObject.activeSelf);
+		// the panel's rows: "S" + (id - 1000), the player's own server marked current and named at the top
+		PBServerInfo home = list.servers.Find(s => s.server_id == serverId);
+		PBServerInfo other = list.servers.Find(s => s.server_id != serverId);
+		Assert.Equal(new[] { "S1", "S2" }, Array.ConvertAll(panel.ListParemt.GetComponentsInChildren<SwitchServerList>(), r => r.ServerIdLab.text).OrderBy(t => t));
+		Assert.True(ServerRow(panel, home).curServerFlagSpr.gameObject.activeSelf);
+		Assert.Equal(home.server_name, panel.CurServerNameLab.text);
 
 		// the other server's row asks in the box: Cancel stays, OK logs in again on it; then back the same way
-		long roleId = me.role_id;
-		int serverId = me.serverId;
 		try
 		{
-			PBServerInfo other = list.servers.Find(s => s.server_id != serverId);
-			SwitchServerList row = ServerRow(other, list);
-			row.SendMessage("OnClick");
+			ServerRow(panel, other).SendMessage("OnClick");
 			LoginTests.MessageBox(string.Format(ExlDataMgr.GetText(2000167), other.server_name)).m_CancelBtn.SendMessage("OnClick");
 			Client.Pump(() => LoginTests.MessageBox() == null);
 			Client.Settle();
 			Assert.Equal(GamePlayerConfig.CitySceneName, Application.loadedLevelName);
 			Assert.Equal(roleId, Game.Instance.ClientRoleInfo.role_id);
-			SwitchTo(row, other);
+			SwitchTo(ServerRow(panel, other), other);
 			Assert.NotEqual(roleId, Game.Instance.ClientRoleInfo.role_id);
-
-			list = null;
-			Game.Instance.OnS2CGetServerEvent += handler;
-			GameSendMsg.C2S_GETSERVERLIST();
-			Client.Pump(() => list != null);
-			Game.Instance.OnS2CGetServerEvent -= handler;
-			PBServerInfo home = list.servers.Find(s => s.server_id == serverId);
-			SwitchTo(ServerRow(home, list), home);
+			SwitchTo(ServerRow(OpenServerList(), home), home);
 		}
 		finally
 		{
@@ -85,6 +80,19 @@ public class AccountJobsTests
 			Game.Instance.IsOnClickSwtichServer = false;
 		}
 		Assert.Equal(roleId, Game.Instance.ClientRoleInfo.role_id);
+	}
+
+	/// <summary>The settings' server entry (More row 19): the panel asks for the list and shows a row for each server.</summary>
+	private static SwitchServerPanel OpenServerList()
+	{
+		SwitchServerPanel panel = (SwitchServerPanel)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/SwitchServer/SwitchServerPanel", 0);
+		Client.Pump(() => panel.ListParemt.transform.childCount > 0);
+		return panel;
+	}
+
+	private static SwitchServerList ServerRow(SwitchServerPanel panel, PBServerInfo server)
+	{
+		return Array.Find(panel.ListParemt.GetComponentsInChildren<SwitchServerList>(), r => r.ServerNameLab.text == server.server_name);
 	}
 
 	/// <summary>A server row's tap, OK in its box, and the login again into the city on that server.</summary>
@@ -96,20 +104,6 @@ public class AccountJobsTests
 		Client.Pump(() => Application.loadedLevelName == GamePlayerConfig.CitySceneName && Game.Instance.EnterGameState);
 		Client.Settle();
 		Assert.Equal(server.server_id, Game.Instance.ClientRoleInfo.serverId);
-	}
-
-	private static SwitchServerList ServerRow(PBServerInfo server, S2CServerList list)
-	{
-		SwitchServerList row = new GameObject("SwitchServerList").AddComponent<SwitchServerList>();
-		row.ServerIdLab = new GameObject("ServerIdLab").AddComponent<UILabel>();
-		row.ServerNameLab = new GameObject("ServerNameLab").AddComponent<UILabel>();
-		row.curServerFlagSpr = new GameObject("curServerFlagSpr").AddComponent<UISprite>();
-		row.isNewServerFlag = new GameObject("isNewServerFlag");
-		row.isNewServerBg = new GameObject("isNewServerBg");
-		row.ServerStateSpr = new GameObject("ServerStateSpr").AddComponent<UISprite>();
-		row.ServerHaveRoleBg = new GameObject("ServerHaveRoleBg");
-		row.Init(server, list.roles);
-		return row;
 	}
 
 	[Fact]
@@ -380,16 +374,10 @@ public class AccountJobsTests
 		GameSendMsg.C2SPushNotification(BattleTip, 0, false);
 		Client.Pump(() => game.RoleData.ContainsKey(BattleTip) && game.RoleData[BattleTip] == 0);
 
-		// the window opens once its children are set
-		GameObject panel = new GameObject("BattleVolumeControl");
-		panel.SetActive(false);
-		BattleVolumeControl control = panel.AddComponent<BattleVolumeControl>();
+		// the settings' battle tip entry (More row 14) opens its window
+		BattleVolumeControl control = (BattleVolumeControl)WorldUIMain.Instance.OpenWindowsBase("Prefabs/More/BattleVolumeControlPanel", false);
 		try
 		{
-			control.StateLabal = new GameObject("StateLabal").AddComponent<UILabel>();
-			control.StateFlag = new GameObject("StateFlag");
-			control.StateBgSpr = new GameObject("StateBgSpr").AddComponent<UISprite>();
-			panel.SetActive(true);
 			Assert.Equal("LM-zhaomukaiguan_huidi", control.StateBgSpr.spriteName);
 			Assert.False(game.IsShowBattaleTip);
 
@@ -398,7 +386,7 @@ public class AccountJobsTests
 		}
 		finally
 		{
-			UnityEngine.Object.DestroyImmediate(panel);
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
 		Assert.Equal(2, game.RoleData[BattleTip]);
 		Assert.True(game.IsShowBattaleTip);
@@ -411,26 +399,18 @@ public class AccountJobsTests
 		Game game = Game.Instance;
 		ExlData types = ExlDataMgr.PushType;
 		Assert.Equal(7, types.GetRowCount());
-		PushNotificationItem construction = null;
-		GameObject panel = new GameObject("PushItemParent");
 		ErrorSpy errors = ErrorSpy.Start();
 		try
 		{
-			// as PushNotificationPanel: one item per row, titled from it
-			for (int i = 0; i < types.GetRowCount(); i++)
+			// the settings' push entry (More row 12): one item per row, titled from it (each opening adds a set)
+			PushNotificationPanel panel = (PushNotificationPanel)WorldUIMain.Instance.OpenWindowsBase("Prefabs/PushNotificationPrefab/PushNotificationPanel", false);
+			PushNotificationItem[] items = panel.PushItemParent.GetComponentsInChildren<PushNotificationItem>()[^types.GetRowCount()..];
+			for (int i = 0; i < items.Length; i++)
 			{
-				GameObject entry = new GameObject("PushNotificationItem" + i);
-				entry.transform.parent = panel.transform;
-				PushNotificationItem item = entry.AddComponent<PushNotificationItem>();
-				item.TitleLabel = new GameObject("TitleLabel").AddComponent<UILabel>();
-				item.DescriptionLabel = new GameObject("DescriptionLabel").AddComponent<UILabel>();
-				item.StateFlag = new GameObject("StateFlag");
-				item.StateBgSpr = new GameObject("StateBgSpr").AddComponent<UISprite>();
-				item.InitPushData(types.GetRowByIndex(i));
-				Assert.Equal(types.GetRowByIndex(i).GetRowField(ExlField_PushType.GroupName).ToString(), item.TitleLabel.text);
-				Assert.Equal("LM-zhaomukaiguan_lvdi", item.StateBgSpr.spriteName);
-				construction = construction ?? item;
+				Assert.Equal(types.GetRowByIndex(i).GetRowField(ExlField_PushType.GroupName).ToString(), items[i].TitleLabel.text);
+				Assert.Equal("LM-zhaomukaiguan_lvdi", items[i].StateBgSpr.spriteName);
 			}
+			PushNotificationItem construction = items[0];
 			Assert.Equal("Construction", construction.TitleLabel.text);
 
 			// off, then on again: each click is saved and redrawn from the role data the server sends back
@@ -450,7 +430,7 @@ public class AccountJobsTests
 		finally
 		{
 			errors.Stop();
-			UnityEngine.Object.DestroyImmediate(panel);
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
 		Assert.Equal(9001, Assert.Single(errors.Ids));
 		Assert.Equal(2, game.RoleData[201]);
@@ -460,21 +440,11 @@ public class AccountJobsTests
 	public void TheMusicSwitchSilencesTheBackgroundMusicAndIsKept()
 	{
 		Client.LogIn();
-		if (BackSoundMgr.Instance == null)
-		{
-			new GameObject("BackSoundMgr").AddComponent<BackSoundMgr>();
-		}
 		BackSoundMgr sound = BackSoundMgr.Instance;
-		GameObject panel = new GameObject("MusicVolumeControlPanel");
-		panel.SetActive(false);
-		MusicVolumeControlPanel control = panel.AddComponent<MusicVolumeControlPanel>();
+		// the settings' music entry (More row 13) opens its window
+		MusicVolumeControlPanel control = (MusicVolumeControlPanel)WorldUIMain.Instance.OpenWindowsBase("Prefabs/MusicVolumeControl/MusicVolumeControlPanel", false);
 		try
 		{
-			control.BgStateFlag = new GameObject("BgStateFlag");
-			control.BgStateBgSpr = new GameObject("BgStateBgSpr").AddComponent<UISprite>();
-			control.MusicStateFlag = new GameObject("MusicStateFlag");
-			control.MusicStateBgSpr = new GameObject("MusicStateBgSpr").AddComponent<UISprite>();
-			panel.SetActive(true);
 			int before = sound.BgState;
 			control.OnClickChangeBg();
 			if (before == 0)
@@ -494,7 +464,7 @@ public class AccountJobsTests
 		}
 		finally
 		{
-			UnityEngine.Object.DestroyImmediate(panel);
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
 	}
 
@@ -507,8 +477,6 @@ public class AccountJobsTests
 		string saved = PlayerPrefs.GetString("SystemLanguage");
 		string current = game.languageStr;
 		string dir = Game.CheckVersionMgr.LanguageDir;
-		GameObject item = new GameObject("SetItemValue_Language");
-		SetItemValue_Language language = item.AddComponent<SetItemValue_Language>();
 		// a label of a screen that shows Texts row 1555 and follows the language
 		GameObject text = new GameObject("AutoText");
 		text.SetActive(false);
@@ -519,16 +487,17 @@ public class AccountJobsTests
 		ErrorSpy errors = ErrorSpy.Start();
 		try
 		{
-			language.desc = item.AddComponent<UILabel>();
-			language.image = item.AddComponent<UITexture>();
-			// the language screen's entries, as LanguageUI makes them from the table's rows; a click chooses one,
-			// and the Update_GD loader fetches its text pack from the download address the server gave
+			// the settings menu's language entry (More row 16) opens the language screen, an entry for each of the table's
+			// rows; a click chooses one, and the Update_GD loader fetches its text pack from the download address the
+			// server gave; the menu's entry then shows the chosen language's flag
 			foreach ((int id, string commander, string headquarters) in new[] { (3, "Kommandant", "Hauptquartier"), (1, "Commander", "Headquarters") })
 			{
 				ExlRow row = ExlDataMgr.Language.GetRowById(id);
-				language.Init(row);
-				Assert.Equal(row.GetRowField(ExlField_Language.LanguageName).ToString(), language.desc.text);
-				item.SendMessage("OnClick");
+				MoreEntry(16).SendMessage("OnClick");
+				Client.Settle();
+				SetItemValue_Language[] entries = UnityEngine.Object.FindObjectOfType<LanguageUI>().table.GetComponentsInChildren<SetItemValue_Language>();
+				Assert.Equal(3, entries.Length);
+				Array.Find(entries, e => e.desc.text == row.GetRowField(ExlField_Language.LanguageName).ToString()).SendMessage("OnClick");
 				string chosen = row.GetRowField(ExlField_Language.SystemName).ToString();
 				Assert.Equal(chosen, PlayerPrefs.GetString("SystemLanguage"));
 				Assert.Equal(chosen, game.languageStr);
@@ -537,16 +506,7 @@ public class AccountJobsTests
 				Client.Pump(() => Loadddd.Instance == null);
 				Assert.Equal(commander, label.text);
 				Assert.Equal(headquarters + " 3", ExlDataMgr.GetTranslation("{2} 3"));
-				// the settings menu's language entry (More row 16) then shows the chosen language's flag
-				GameObject entry = new GameObject("FunctionItem");
-				entry.SetActive(false);
-				SetItemValue more = entry.AddComponent<SetItemValue>();
-				more.desc = entry.AddComponent<UILabel>();
-				more.image = entry.AddComponent<UITexture>();
-				more.NumAll = new GameObject("NumAll");
-				more.Init(ExlDataMgr.More.GetRowById(16));
-				Assert.Equal(row.GetRowField(ExlField_Language.IconRes).ToString().Split('/')[2], more.image.mainTexture.name);
-				UnityEngine.Object.DestroyImmediate(entry);
+				Assert.Equal(row.GetRowField(ExlField_Language.IconRes).ToString().Split('/')[2], MoreEntry(16).image.mainTexture.name);
 			}
 			Client.Settle();
 
@@ -557,7 +517,7 @@ public class AccountJobsTests
 		finally
 		{
 			errors.Stop();
-			UnityEngine.Object.DestroyImmediate(item);
+			WorldUIMain.Instance.CloseAllUIPanel();
 			UnityEngine.Object.DestroyImmediate(text);
 			PlayerPrefs.SetString("SystemLanguage", saved);
 			game.languageStr = current;
@@ -565,6 +525,19 @@ public class AccountJobsTests
 			GameSendMsg.C2S_UPDATE_LANGUAGE(ExlDataMgr.Language.GetRowById(1).GetRowField(ExlField_Language.SystemName).ToString());
 		}
 		Assert.Equal(9007, Assert.Single(errors.Ids));
+	}
+
+	/// <summary>The settings menu as the bottom bar's More tab opens it (TabBarController), and its entry of a More row.</summary>
+	private static SetItemValue MoreEntry(int id)
+	{
+		WorldUIMain.Instance.CloseAllUIPanel();
+		MoreUI menu = (MoreUI)WorldUIMain.Instance.OpenMainFuncUIPanelBase("Prefabs/More/MorePanel");
+		menu.InitUI();
+		string name = ExlDataMgr.GetTranslation(ExlField_More.GetName(id));
+		Client.Pump(() => Array.Exists(menu.table.GetComponentsInChildren<SetItemValue>(), e => e.desc.text == name));
+		// its opening done
+		Client.Settle();
+		return Array.Find(menu.table.GetComponentsInChildren<SetItemValue>(), e => e.desc.text == name);
 	}
 
 	[Fact]
@@ -642,28 +615,17 @@ public class AccountJobsTests
 	public void TheStrategyGuideShowsATopicsEntriesAndItsLinkToAnother()
 	{
 		Client.LogIn();
-		// the detail pane's line, as the StrategyDetailLabel prefab holds it
-		StandIn.RegisterPrefab("Prefabs/Strategy/StrategyDetailLabel", () =>
-		{
-			GameObject line = new GameObject("StrategyDetailLabel");
-			line.AddComponent<UILabel>();
-			line.AddComponent<BoxCollider>();
-			line.AddComponent<StrategyDetailLabel>();
-			return line;
-		});
-		GameObject pane = new GameObject("StrategyDetails");
-		pane.AddComponent<UIScrollView>();
-		StrategyDetailsMgr details = pane.AddComponent<StrategyDetailsMgr>();
-		details.DetailsNameLabel = new GameObject("DetailsNameLabel").AddComponent<UILabel>();
-		details.DetailTable = new GameObject("DetailTable").AddComponent<UITable>();
-		details.DetailTable.transform.parent = pane.transform;
+		// a title's help button (HelpStrategy) opens the guide on its topic; the guide's Start then shows it afresh
+		StrategyUI guide = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Strategy/StrategyPanel").GetComponent<StrategyUI>();
+		StrategyDetailsMgr details = guide.strategyDetailsMgr;
 		try
 		{
-			details.Init();
+			guide.Init(1, false);
+			Client.Settle();
 			Assert.Equal(ExlDataMgr.GetText(4000), details.DetailsNameLabel.text);
 
-			// topic 1 (StrategyID.tsv): its heading, its text and the link to topic 2
-			details.ShowTheDetail(1, ExlField_StrategyId.GetStrategyName(1));
+			// topic 1 (StrategyID.tsv) from the list: its heading, its text and the link to topic 2
+			Array.Find(guide.strategyItemMgr.StrategyTable.GetComponentsInChildren<StrategyChildItem>(), t => t.StrategyChildItemID == 1).SendMessage("OnClick");
 			StandIn.Step(0f);
 			Assert.Equal("Building", details.DetailsNameLabel.text);
 			StrategyDetailLabel[] lines = details.DetailTable.GetComponentsInChildren<StrategyDetailLabel>();
@@ -672,14 +634,14 @@ public class AccountJobsTests
 			StrategyDetailLabel link = Array.Find(lines, l => l.isInterLink);
 			Assert.Equal(2, link.LinkID);
 
-			details.ShowTheDetail(link.LinkID, ExlField_StrategyId.GetStrategyName(link.LinkID));
+			link.SendMessage("OnClick");
 			StandIn.Step(0f);
 			Assert.Equal("Fleets", details.DetailsNameLabel.text);
 			Assert.Equal(2, details.DetailTable.GetComponentsInChildren<StrategyDetailLabel>().Length);
 		}
 		finally
 		{
-			UnityEngine.Object.DestroyImmediate(pane);
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
 	}
 
