@@ -65,6 +65,28 @@ namespace GameStart
 
 		public const string CloudTween = "Prefabs/CommonPrefab/CloudTweenUI";
 
+		public const string CityGiftBuildPrefab = "Prefabs/CityPrefab/CityGiftBuildPrefab";
+
+		public const string CityActivityPrefab = "Prefabs/CityPrefab/CityActivityPrefab";
+
+		public const string FleetCardUI = "Prefabs/FleetCard/FleetCardUI";
+
+		public const string FleetCardAircraftItem = "Prefabs/FleetCard/FleetCardAircraftItem";
+
+		public const string FleetCardFlyItem = "Prefabs/FleetCard/FleetCardFlyItem";
+
+		public const string ActivityUI = "Prefabs/Activity/ActivityUI";
+
+		public const string ActivityDetail = "Prefabs/Activity/ActivityDetail";
+
+		public const string OnlineRewardGet = "Prefabs/OnlineReward/OnlineRewardGet";
+
+		public const string ActivityRewardList = "Prefabs/Activity/ActivityRewardList";
+
+		public const string LotteryUI = "Prefabs/Lottery/LotteryUI";
+
+		public const string UnlockEffect = "WSParticleEffect/t_jiesuo_02";
+
 		public static void Register()
 		{
 			StandIn.RegisterPrefab(CloudTween, BuildCloudTween);
@@ -96,6 +118,17 @@ namespace GameStart
 			StandIn.RegisterPrefab(ComBuildingTimeList, BuildComBuildingTimeList);
 			StandIn.RegisterPrefab(CityBuildingPrefab, () => BuildingBody("CityBuildingPrefab"));
 			StandIn.RegisterPrefab(CityOutCityPrefab, () => BuildingBody("CityOutCityPrefab"));
+			StandIn.RegisterPrefab(CityGiftBuildPrefab, BuildCityGiftBuildPrefab);
+			StandIn.RegisterPrefab(CityActivityPrefab, BuildCityActivityPrefab);
+			StandIn.RegisterPrefab(FleetCardUI, BuildFleetCardUI);
+			StandIn.RegisterPrefab(FleetCardAircraftItem, () => Named(Build.Form("Prefabs/FleetCard/FleetCradCvItem"), "FleetCardAircraftItem"));
+			StandIn.RegisterPrefab(FleetCardFlyItem, () => Named(Build.Form("Prefabs/FleetCard/FleetCradFlyItem"), "FleetCardFlyItem"));
+			StandIn.RegisterPrefab(ActivityUI, BuildActivityUI);
+			StandIn.RegisterPrefab(ActivityDetail, BuildActivityDetail);
+			StandIn.RegisterPrefab(OnlineRewardGet, () => Named(Build.Form("Prefabs/OnlineReward/RewardGet"), "OnlineRewardGet"));
+			StandIn.RegisterPrefab(ActivityRewardList, () => Named(Build.Form("Prefabs/Activity/ActivityRewardItemList"), "ActivityRewardList"));
+			StandIn.RegisterPrefab(LotteryUI, BuildLotteryUI);
+			StandIn.RegisterPrefab(UnlockEffect, BuildUnlockEffect);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -662,6 +695,95 @@ namespace GameStart
 		{
 			GameObject root = new GameObject("Update_GD");
 			root.AddComponent<Loadddd>();
+			return root;
+		}
+
+		// The online gift's building (CityBuildingMgr.CreateLiveGiftBuild): the body its tap is sent from, with RewardUI, whose
+		// countdown is the building's label beside it, and the gift it shows when due (saved hidden).
+		private static GameObject BuildCityGiftBuildPrefab()
+		{
+			GameObject root = BuildingBody("CityGiftBuildPrefab");
+			root.AddComponent<RewardUI>().GiftObject = Build.Hidden(root, "GiftObject");
+			return Build.Serialized(root);
+		}
+
+		// The events boat (CityBuildingMgr.CreateActivityBuild): the body its tap is sent from, with ActivityEnter, whose
+		// countdown is the building's label beside it (the body's children give way to its art).
+		private static GameObject BuildCityActivityPrefab()
+		{
+			GameObject root = BuildingBody("CityActivityPrefab");
+			root.AddComponent<ActivityEnter>();
+			return Build.Serialized(root);
+		}
+
+		// A prefab named otherwise than the class it holds (a row whose component has another name).
+		private static GameObject Named(GameObject root, string name)
+		{
+			root.name = name;
+			return root;
+		}
+
+		// The fleet overview (FleetCardMain): its plainest form, with the table its rows are laid out in.
+		private static GameObject BuildFleetCardUI()
+		{
+			GameObject root = Named(Build.Form("Prefabs/FleetCard/FleetCardMain"), "FleetCardUI");
+			root.GetComponent<FleetCardMain>().Grid.AddComponent<UITable>();
+			return root;
+		}
+
+		// The events screen (ActivityUI) on its panel: the table and scroll view, and a slot (ActivityItem) for each event Object 1-4.
+		private static GameObject BuildActivityUI()
+		{
+			GameObject root = new GameObject("ActivityUI");
+			root.layer = Build.UILayer;
+			root.AddComponent<UIPanel>();
+			ActivityUI ui = root.AddComponent<ActivityUI>();
+			ui.scrollview = Build.Child<UIScrollView>(root, "scrollview");
+			ui.tableOb = Build.Child(ui.scrollview.gameObject, "tableOb");
+			ui.tableOb.AddComponent<UITable>();
+			ui.Activity1 = ActivitySlot(ui, "Activity1");
+			ui.Activity2 = ActivitySlot(ui, "Activity2");
+			ui.Activity3 = ActivitySlot(ui, "Activity3");
+			ui.Activity4 = ActivitySlot(ui, "Activity4");
+			return Build.Serialized(root);
+		}
+
+		private static GameObject ActivitySlot(ActivityUI ui, string name)
+		{
+			GameObject slot = Named(Build.Form("Prefabs/Activity/ActivityItem"), name);
+			slot.transform.SetParent(ui.tableOb.transform, false);
+			slot.GetComponent<ActivityItem>().Parent = ui.gameObject;
+			return slot;
+		}
+
+		// An event's detail (ActivityDetail): its plainest form on its panel, with the tables its rows are laid out in and
+		// the label of its "none" note.
+		private static GameObject BuildActivityDetail()
+		{
+			GameObject root = Build.Form(ActivityDetail);
+			root.AddComponent<UIPanel>();
+			ActivityDetail detail = root.GetComponent<ActivityDetail>();
+			detail.EventtableOb.AddComponent<UITable>();
+			detail.RanktableOb.AddComponent<UITable>();
+			detail.GetWayTable.AddComponent<UITable>();
+			detail.RewardTable.AddComponent<UITable>();
+			detail.None.AddComponent<UILabel>();
+			return root;
+		}
+
+		// The wishing well's screen (LotteryUI): its plainest form on its panel.
+		private static GameObject BuildLotteryUI()
+		{
+			GameObject root = Build.Form(LotteryUI);
+			root.AddComponent<UIPanel>();
+			return root;
+		}
+
+		// The effect of an unlocked building (CityBuildingMgr.PlayUnlockEffect2): its particles under the effect's object.
+		private static GameObject BuildUnlockEffect()
+		{
+			GameObject root = new GameObject("t_jiesuo_02");
+			Build.Child<ParticleSystem>(root, "Particles");
 			return root;
 		}
 	}

@@ -61,7 +61,7 @@ namespace GameStart
 		}
 
 		// The city: the world roots of WorldInit with the map's followers, the city cameras and drag area of
-		// CityMainBackgroupMgr, ScreenEffectCtrl, CityMainManager with the buildings of the lands, the online gift and its
+		// CityMainBackgroupMgr, ScreenEffectCtrl, CityMainManager with the buildings of the lands, the online gift's
 		// helicopter, the fleet outside the city (CityOutSortMgr), and "UI Root/UICamera" with the main UI (WorldMainUIObj)
 		// with its time queues (QueueTimeUI) and march queue (QueueTimeBattleUI), login reward button (LoginRewardBtn), the
 		// timed offer's button (FullScreenReward),
@@ -115,13 +115,7 @@ namespace GameStart
 			drop.AddComponent<TweenPosition>().enabled = false;
 			city.rewardHelicopter = helicopter.AddComponent<RewardHelicopter>();
 			city.rewardHelicopter.GiftObject = drop;
-			// the online gift (RewardUI) by the label of its countdown (CityBuildingText), its gift hidden until due
-			CityBuildingText giftText = Build.Child<CityBuildingText>(city.gameObject, "OnlineReward");
-			giftText.TimeText = Build.Child<UILabel>(giftText.gameObject, "TimeText");
-			GameObject gift = Build.Hidden(giftText.gameObject, "RewardUI");
-			gift.AddComponent<RewardUI>().GiftObject = Build.Hidden(gift, "GiftObject");
 			Build.Serialized(city.gameObject);
-			gift.SetActive(true);
 			// the fleet outside the city (CityOutSortMgr.Instance): the parents its ships and carriers are laid out under
 			CityOutSortMgr fleet = Build.Child<CityOutSortMgr>(sceneRoot, "CityOut");
 			fleet.BBShipParent = Build.Child(fleet.gameObject, "BBShipParent");

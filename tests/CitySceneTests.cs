@@ -405,21 +405,35 @@ public class CitySceneTests
 		});
 	}
 
+	/// <summary>The stand-in's role of the client.</summary>
+	internal static ServerRole Role()
+	{
+		System.Collections.IDictionary roles = (System.Collections.IDictionary)typeof(ServerWorld).GetField("_roles", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Client.Server.World);
+		return (ServerRole)roles[Game.Instance.ClientRoleInfo.role_id];
+	}
+
 	[Fact]
-	public void Job22_TheOnlineGiftsHelicopterBringsItWhenDueAndItsTapClaimsIt()
+	public void Job22_TheOnlineGiftsBuildingClaimsItOnlyWhenTheHelicopterHasBroughtIt()
 	{
 		Client.LogIn();
-		StandIn.RegisterPrefab("Prefabs/OnlineReward/OnlineRewardGet", () => { GameObject get = CarriersJobsTests.Screen<RewardGet>().gameObject; get.SetActive(true); return get; });
-		System.Collections.IDictionary roles = (System.Collections.IDictionary)typeof(ServerWorld).GetField("_roles", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Client.Server.World);
-		ServerRole role = (ServerRole)roles[Game.Instance.ClientRoleInfo.role_id];
+		ServerRole role = Role();
 		long due = role.OnlineGiftAt;
-		RewardUI gift = CityMainManager.Instance.GetComponentInChildren<RewardUI>();
+		// the gift's building (BuildingType.Trigger) with its RewardUI
+		CityBuildingMgr building = CityMainManager.Instance.BuildingList[(int)BuildingType.Trigger];
+		RewardUI gift = building.GetComponentInChildren<RewardUI>();
 		RewardHelicopter helicopter = CityMainManager.Instance.rewardHelicopter;
 		PBRewardList got = null;
 		Game.OnS2COnlineRewardDeliverResp onGot = rewards => got = rewards;
 		Game.Instance.OnlineRewardDeliverResp += onGot;
 		try
 		{
+			// before its time the tap shows the time left (OnlineRewardGet, for 1.6 s) and claims nothing
+			Assert.True(Game.RewardMgr.CountDown > 0);
+			building.SendMessage("OnBuildingClicked");
+			Assert.NotNull(WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<RewardGet>());
+			Client.Settle();
+			Assert.Null(got);
+
 			// the gift's time comes: the client's countdown ends and asks, the server has it due
 			// the gift as RewardUI starts with it before its time: hidden, the helicopter not yet sent
 			gift.isCanInit = true;
@@ -432,8 +446,10 @@ public class CitySceneTests
 			Assert.Equal(new Vector2(0, 100), new Vector2(helicopter.transform.localPosition.x, helicopter.transform.localPosition.y));
 			Assert.True(CityMainManager.Instance.CanGetGift);
 
-			gift.GetReward();
+			int owned = Game.ItemsMgr.ItemOwnCount((int)Game.RewardMgr.RewardInfo[0].arg1);
+			building.SendMessage("OnBuildingClicked");
 			Client.Pump(() => got != null && Game.RewardMgr.CountDown > 0);
+			Assert.Equal(owned + got.reward[0].arg2, Game.ItemsMgr.ItemOwnCount((int)got.reward[0].arg1));
 		}
 		finally
 		{

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using net_pb;
 using Xunit;
 
@@ -219,24 +220,60 @@ public class ItemsJobsTests
 	}
 
 	[Fact]
-	public void TheWishingWellsFreeDrawLandsOnACellAndGivesItsReward()
+	public void Job23_TheWishingWellOpensAtItsBaseLevelAndItsScreenDrawsACellsReward()
 	{
 		Client.LogIn();
 		Game game = Game.Instance;
+		CityBuildingMgr well = CityMainManager.Instance.BuildingList[(int)BuildingType.LottoReplace];
+		// GameConfig 64's Arg2: the base level the well opens at, above the new city's
+		int level = int.Parse(ExlField_GameConfig.GetArg2(64));
+		S2CBuildingInfo clientBase = Game.CityMgr.GetBuildingInfoById(1);
+		S2CBuildingInfo serverBase = CitySceneTests.Role().City.building_info.Find(b => b.id == 1);
+		int was = clientBase.level;
+		Assert.True(was < level);
+		// below it the tap shows the level the well needs and asks nothing (which the stand-in would refuse)
+		ErrorSpy errors = ErrorSpy.Start();
+		try
+		{
+			well.SendMessage("OnBuildingClicked");
+			Client.Pump(() => UnityEngine.Object.FindObjectsOfType<ErrorBox>().Any(box => box.ErrorLab.text != null && box.ErrorLab.text.StartsWith("Wishing Well needs")));
+			Client.Settle();
+		}
+		finally
+		{
+			errors.Stop();
+		}
+		Assert.Empty(errors.Ids);
+		Assert.Equal(0, game.RoleData[GameRoleValue.LotteryTicket]);
+
+		// at the level the tap unlocks it: its ticket (role data 107) arrives with a free draw
+		clientBase.level = serverBase.level = level;
+		try
+		{
+			well.SendMessage("OnBuildingClicked");
+			Client.Pump(() => game.RoleData[GameRoleValue.LotteryTicket] == 1);
+		}
+		finally
+		{
+			clientBase.level = serverBase.level = was;
+		}
+		// the next opens the well's screen with a cell for each WishingWell row, and draws free: pressed and let go
+		well.SendMessage("OnBuildingClicked");
+		LotteryUI ui = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<LotteryUI>();
+		Client.Pump(() => ui.FreeBtn.isEnabled && ui.FreeBtn.gameObject.activeSelf);
+		Assert.Equal(ExlDataMgr.WishingWell.GetRowCount(), ui.ItemParent.GetComponentsInChildren<LotteryItem>().Length);
 		S2CNewWishInfo got = null;
 		Game.OnWishRespDelagate handler = info => got = info;
 		game.WishingResp += handler;
 		try
 		{
-			GameSendMsg.C2SUnlockLottery();
-			GameSendMsg.C2SGetLotteryInfo();
-			Client.Pump(() => Game.LotteryMgr.LotteryList.Count > 0 && game.RoleData[(int)eRoleAttr.LotteryFreeCount] > 0);
 			int owned = Game.ItemsMgr.ItemOwnCount(OilPack);
-			GameSendMsg.C2SWish(1, 0.5f);
-			Client.Pump(() => got != null);
+			ui.PressFreeBtnDown();
+			ui.ClickFreeDrawLotteryBtn();
+			Client.Pump(() => got != null && ui.DrawBtn.isEnabled);
 			Assert.Equal(owned + got.reward.arg2, Game.ItemsMgr.ItemOwnCount((int)got.reward.arg1));
 			Assert.InRange(got.location, 1, Game.LotteryMgr.LotteryList.Count);
-			Assert.Equal(0, game.RoleData[(int)eRoleAttr.LotteryFreeCount]);
+			Assert.False(ui.FreeBtn.gameObject.activeSelf);
 
 			// the free draw used, a draw costs GameConfig's LotteryCost in wishing coins
 			const int coins = 20301;
@@ -247,13 +284,15 @@ public class ItemsJobsTests
 			Client.Pump(() => game.ClientRoleInfo.chip >= cost);
 			long chip = game.ClientRoleInfo.chip;
 			got = null;
-			GameSendMsg.C2SWish(1, 0.5f);
-			Client.Pump(() => got != null);
+			ui.PressBtnDown();
+			ui.ClickDrawLotteryBtn();
+			Client.Pump(() => got != null && ui.DrawBtn.isEnabled);
 			Assert.Equal(chip - cost, game.ClientRoleInfo.chip);
 		}
 		finally
 		{
 			game.WishingResp -= handler;
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
 	}
 

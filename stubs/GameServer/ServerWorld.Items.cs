@@ -475,10 +475,19 @@ namespace GameServerStandIn
 
 		private void WishUnlock(ServerConnection c)
 		{
+			// the well opens from the base level of GameConfig 64's Arg2 (the level the well's click checks)
+			int level = ServerTables.Int("GameConfig", LotteryCost, "Arg2");
+			S2CBuildingInfo bas = c.Role.City.building_info.Find(b => b.type == (int)BuildingType.CVBase);
+			if (bas.level < level)
+			{
+				Error(c, ErrorNotAllowed, "base level " + bas.level + " < " + level + ": the well stays locked");
+				return;
+			}
 			if (!c.Role.LotteryUnlocked)
 			{
-				// a free draw comes with the well
+				// the well's ticket (GameRoleValue.LotteryTicket), and a free draw with it
 				c.Role.LotteryUnlocked = true;
+				SetRoleData(c, GameRoleValue.LotteryTicket, 1);
 				SetRoleData(c, (int)eRoleAttr.LotteryFreeCount, 1);
 			}
 			WishInfo(c);

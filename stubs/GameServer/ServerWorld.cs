@@ -40,8 +40,9 @@ namespace GameServerStandIn
 		// the first game server's id: SwitchServerList shows a server as "S" + (id - 1000)
 		public const int ServerId = 1001;
 
-		// building types of the new city (BuildingType), one building each, its id = its type
-		private static readonly int[] CityBuildings = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 22, 23, 24, 28, 29, 30, 31, 32, 33, 34, 35 };
+		// building types of the new city (BuildingType), one building each, its id = its type; the last four are the special
+		// ones: the online gift (Trigger), the events boat (PvpActivity), the fleet card and the wishing well (LottoReplace)
+		private static readonly int[] CityBuildings = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 22, 23, 24, 28, 29, 30, 31, 32, 33, 34, 35, 41, 42, 43, 44 };
 		// the enums whose values the client reads as keys of Game.RoleData
 		private static readonly string[] RoleDataKeys = { "RoleDataType", "AttrIndex", "eRoleAttr", "ERoleAttr", "net_pb.E_DataKey", "net_pb.RoleData", "BooleanField", "m_PlayerProperty" };
 
@@ -620,6 +621,14 @@ namespace GameServerStandIn
 					data.data = 2;
 					role.Data.Add(data);
 				}
+			}
+
+			// the wishing well's ticket (GameRoleValue.LotteryTicket), none until the well is unlocked
+			if (keys.Add(GameRoleValue.LotteryTicket))
+			{
+				PBRoleData data = new PBRoleData();
+				data.type = GameRoleValue.LotteryTicket;
+				role.Data.Add(data);
 			}
 
 			// a few ships of each class: battleship 1, cruiser 2, destroyer 3 (CityOutSortMgr)
