@@ -731,7 +731,8 @@ namespace GameStart
 			return root;
 		}
 
-		// The events screen (ActivityUI) on its panel: the table and scroll view, and a slot (ActivityItem) for each event Object 1-4.
+		// The events screen (ActivityUI) on its panel: the table and scroll view, and a slot (ActivityItem) for each event
+		// Object 1-4.
 		private static GameObject BuildActivityUI()
 		{
 			GameObject root = new GameObject("ActivityUI");
@@ -748,6 +749,7 @@ namespace GameStart
 			return Build.Serialized(root);
 		}
 
+		// An event's slot in the events screen's table: ActivityItem's plainest form, whose parent is the screen it refreshes.
 		private static GameObject ActivitySlot(ActivityUI ui, string name)
 		{
 			GameObject slot = Named(Build.Form("Prefabs/Activity/ActivityItem"), name);

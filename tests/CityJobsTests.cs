@@ -924,6 +924,41 @@ public class CityJobsTests
 	}
 
 	[Fact]
+	public void Job13_TheFleetCardOpensTheOverviewOfThePlayersCarriersAndShips()
+	{
+		Client.LogIn();
+		// the welcome tutorial holds the fleet card shut while it shows (UIGuideMgr.ISGuideforExit): as after it
+		UIGuideMgr guide = UIGuideMgr.Instance;
+		bool guiding = UIGuideMgr.gettype();
+		GameObject[] shown = new[] { guide.Box, guide.Box2, guide.GuideMM }.Where(g => g != null && g.activeSelf).ToArray();
+		guide.settype(false);
+		foreach (GameObject g in shown)
+		{
+			g.SetActive(false);
+		}
+		try
+		{
+			CityMainManager.Instance.BuildingList[(int)BuildingType.FleetCard].SendMessage("OnBuildingClicked");
+			FleetCardMain overview = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<FleetCardMain>();
+			// a row for each carrier (none until one is bought), and one for each class of ship the player has (the new
+			// role's battleships, cruisers and destroyers)
+			Assert.Equal(Game.CVMgr.CVInfoList.Count.ToString(), overview.CvAllCount.text);
+			Assert.Equal(Game.CVMgr.CVInfoList.Count, overview.Grid.GetComponentsInChildren<FleetCradCvItem>().Length);
+			Assert.Equal(Game.FleetCardMgr.GetAllShipsCount().ToString(), overview.ShipsAllCount.text);
+			Assert.Equal(3, overview.Grid.GetComponentsInChildren<FleetCardShipItem>().Length);
+			overview.CloseWindow();
+		}
+		finally
+		{
+			guide.settype(guiding);
+			foreach (GameObject g in shown)
+			{
+				g.SetActive(true);
+			}
+		}
+	}
+
+	[Fact]
 	public void Job14_TheDefencePostureTogglesAreWhatTheServerKeeps()
 	{
 		Client.LogIn();

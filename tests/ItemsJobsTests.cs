@@ -473,76 +473,69 @@ public class ItemsJobsTests
 	}
 
 	[Fact]
-	public void UsingAnItemEarnsTheEventsPointsWhichTheDetailAndTheRankingShow()
+	public void Job26_TheEventsBoatOpensTheEventsWhoseDetailAndRankingShowThePointsAnItemEarns()
 	{
 		// Event.tsv 1: the player's (Object 1) Supply Drive; PtData 1: 10 points an item used
-		const int player = 1;
-		const int eventId = 1;
 		Client.LogIn();
 		Game game = Game.Instance;
-		long before = EventPoints(player).user_point;
-		bool bought = false;
-		Game.OnItemBuySuccess buy = id => bought = true;
-		game.ItemBuySuccess += buy;
+		// the boat's tap asks the events' time and opens the events, the player's in its slot
+		CityMainManager.Instance.BuildingList[(int)BuildingType.PvpActivity].SendMessage("OnBuildingClicked");
+		Client.Pump(() => WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<ActivityUI>() != null);
+		ActivityItem slot = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<ActivityUI>().Activity1.GetComponent<ActivityItem>();
+		Assert.Equal(1, (int)slot.line.GetRowField(ExlField_Event.ID));
 		try
 		{
-			GameSendMsg.C2SItemBuy(OilPack);
-			Client.Pump(() => bought);
-			GameSendMsg.C2SItemUSe(OilPack, 1);
+			long before = long.Parse(Detail(slot).MyPointLable.text);
+			bool bought = false;
+			Game.OnItemBuySuccess buy = id => bought = true;
+			game.ItemBuySuccess += buy;
+			try
+			{
+				GameSendMsg.C2SItemBuy(OilPack);
+				Client.Pump(() => bought);
+				GameSendMsg.C2SItemUSe(OilPack, 1);
+			}
+			finally
+			{
+				game.ItemBuySuccess -= buy;
+			}
+			// the detail closed and opened again shows the points the item earned, and its ranking tab the player's row
+			WorldUIMain.Instance.CloseLastUIPanel();
+			ActivityDetail detail = Detail(slot);
+			long points = before + int.Parse(ExlDataMgr.PtData.GetRowById(1).GetRowField(ExlField_PtData.GetPt).ToString());
+			Assert.Equal(points.ToString(), detail.MyPointLable.text);
+			detail.ClickEventRank();
+			Client.Pump(() => detail.RanktableOb.GetComponentsInChildren<ActivityRankList>().Any(r => r.RankMySpecialBg.gameObject.activeSelf && r.PlayerNum.text == points.ToString()));
 		}
 		finally
 		{
-			game.ItemBuySuccess -= buy;
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
-		long points = EventPoints(player).user_point;
-		Assert.Equal(before + int.Parse(ExlDataMgr.PtData.GetRowById(1).GetRowField(ExlField_PtData.GetPt).ToString()), points);
-
-		S2CEventRanking got = null;
-		Game.OnS2CEventRank handler = m => got = m;
-		game.S2CEventRankHandle += handler;
-		try
-		{
-			GameSendMsg.C2SEventRank(eventId);
-			Client.Pump(() => got != null);
-		}
-		finally
-		{
-			game.S2CEventRankHandle -= handler;
-		}
-		Assert.Equal(eventId, got.eventId);
-		Assert.Contains(got.ranking, r => r.role_id == game.ClientRoleInfo.role_id && r.value == points);
 
 		// no event of the alliance (Object 3) runs, and no event 99 exists
 		Assert.Equal(9007, Refusal(() => GameSendMsg.C2SEventInfo(3)));
 		Assert.Equal(9007, Refusal(() => GameSendMsg.C2SEventRank(99)));
 	}
 
-	/// <summary>As ActivityItem.ClickItem: the event's points, then its reward targets (EventData's row).</summary>
-	static S2CEventInfo EventPoints(int objectType)
+	/// <summary>The event's detail as its slot's tap opens it (ActivityItem.ClickItem), once its points and reward targets (EventData's row) have come.</summary>
+	static ActivityDetail Detail(ActivityItem slot)
 	{
-		Game game = Game.Instance;
-		S2CEventInfo info = null;
-		long pointsAtRewards = -1;
-		S2CEventRewards rewards = null;
-		Game.OnS2CEventInfo infoHandler = m => info = m;
-		Game.OnS2CEventRewards rewardsHandler = m => { rewards = m; pointsAtRewards = info != null ? info.user_point : -1; };
-		game.EventInfo += infoHandler;
-		game.S2CEventRewardsHandle += rewardsHandler;
+		bool rewards = false;
+		Game.OnS2CEventRewards handler = m => rewards = true;
+		Game.Instance.S2CEventRewardsHandle += handler;
 		try
 		{
-			GameSendMsg.C2SEventInfo(objectType);
-			Client.Pump(() => rewards != null);
+			slot.ClickItem();
+			Client.Pump(() => rewards);
 		}
 		finally
 		{
-			game.EventInfo -= infoHandler;
-			game.S2CEventRewardsHandle -= rewardsHandler;
+			Game.Instance.S2CEventRewardsHandle -= handler;
 		}
-		Assert.Equal(info.user_point, pointsAtRewards);
+		ActivityDetail detail = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<ActivityDetail>();
 		ExlRow data = ExlDataMgr.EventData.GetRowById(1);
-		Assert.Equal(long.Parse(data.GetRowField(ExlField_EventData.Target_1).ToString()), rewards.rewards[0].target_point);
-		Assert.Equal(long.Parse(data.GetRowField(ExlField_EventData.Target_3).ToString()), rewards.rewards[2].target_point);
-		return info;
+		Assert.Equal(long.Parse(data.GetRowField(ExlField_EventData.Target_1).ToString()).ToQianFenHaoString(), detail.TargetLabel1.text);
+		return detail;
 	}
 
 	[Fact]
