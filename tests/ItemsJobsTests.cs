@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using net_pb;
 using Xunit;
 
@@ -224,24 +225,60 @@ public class ItemsJobsTests
 	}
 
 	[Fact]
-	public void TheWishingWellsFreeDrawLandsOnACellAndGivesItsReward()
+	public void Job23_TheWishingWellOpensAtItsBaseLevelAndItsScreenDrawsACellsReward()
 	{
 		Client.LogIn();
 		Game game = Game.Instance;
+		CityBuildingMgr well = CityMainManager.Instance.BuildingList[(int)BuildingType.LottoReplace];
+		// GameConfig 64's Arg2: the base level the well opens at, above the new city's
+		int level = int.Parse(ExlField_GameConfig.GetArg2(64));
+		S2CBuildingInfo clientBase = Game.CityMgr.GetBuildingInfoById(1);
+		S2CBuildingInfo serverBase = CitySceneTests.Role().City.building_info.Find(b => b.id == 1);
+		int was = clientBase.level;
+		Assert.True(was < level);
+		// below it the tap shows the level the well needs and asks nothing (which the stand-in would refuse)
+		ErrorSpy errors = ErrorSpy.Start();
+		try
+		{
+			well.SendMessage("OnBuildingClicked");
+			Client.Pump(() => UnityEngine.Object.FindObjectsOfType<ErrorBox>().Any(box => box.ErrorLab.text != null && box.ErrorLab.text.StartsWith("Wishing Well needs")));
+			Client.Settle();
+		}
+		finally
+		{
+			errors.Stop();
+		}
+		Assert.Empty(errors.Ids);
+		Assert.Equal(0, game.RoleData[GameRoleValue.LotteryTicket]);
+
+		// at the level the tap unlocks it: its ticket (role data 107) arrives with a free draw
+		clientBase.level = serverBase.level = level;
+		try
+		{
+			well.SendMessage("OnBuildingClicked");
+			Client.Pump(() => game.RoleData[GameRoleValue.LotteryTicket] == 1);
+		}
+		finally
+		{
+			clientBase.level = serverBase.level = was;
+		}
+		// the next opens the well's screen with a cell for each WishingWell row, and draws free: pressed and let go
+		well.SendMessage("OnBuildingClicked");
+		LotteryUI ui = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<LotteryUI>();
+		Client.Pump(() => ui.FreeBtn.isEnabled && ui.FreeBtn.gameObject.activeSelf);
+		Assert.Equal(ExlDataMgr.WishingWell.GetRowCount(), ui.ItemParent.GetComponentsInChildren<LotteryItem>().Length);
 		S2CNewWishInfo got = null;
 		Game.OnWishRespDelagate handler = info => got = info;
 		game.WishingResp += handler;
 		try
 		{
-			GameSendMsg.C2SUnlockLottery();
-			GameSendMsg.C2SGetLotteryInfo();
-			Client.Pump(() => Game.LotteryMgr.LotteryList.Count > 0 && game.RoleData[(int)eRoleAttr.LotteryFreeCount] > 0);
 			int owned = Game.ItemsMgr.ItemOwnCount(OilPack);
-			GameSendMsg.C2SWish(1, 0.5f);
-			Client.Pump(() => got != null);
+			ui.PressFreeBtnDown();
+			ui.ClickFreeDrawLotteryBtn();
+			Client.Pump(() => got != null && ui.DrawBtn.isEnabled);
 			Assert.Equal(owned + got.reward.arg2, Game.ItemsMgr.ItemOwnCount((int)got.reward.arg1));
 			Assert.InRange(got.location, 1, Game.LotteryMgr.LotteryList.Count);
-			Assert.Equal(0, game.RoleData[(int)eRoleAttr.LotteryFreeCount]);
+			Assert.False(ui.FreeBtn.gameObject.activeSelf);
 
 			// the free draw used, a draw costs GameConfig's LotteryCost in wishing coins
 			const int coins = 20301;
@@ -252,13 +289,15 @@ public class ItemsJobsTests
 			Client.Pump(() => game.ClientRoleInfo.chip >= cost);
 			long chip = game.ClientRoleInfo.chip;
 			got = null;
-			GameSendMsg.C2SWish(1, 0.5f);
-			Client.Pump(() => got != null);
+			ui.PressBtnDown();
+			ui.ClickDrawLotteryBtn();
+			Client.Pump(() => got != null && ui.DrawBtn.isEnabled);
 			Assert.Equal(chip - cost, game.ClientRoleInfo.chip);
 		}
 		finally
 		{
 			game.WishingResp -= handler;
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
 	}
 
@@ -455,76 +494,69 @@ public class ItemsJobsTests
 	}
 
 	[Fact]
-	public void UsingAnItemEarnsTheEventsPointsWhichTheDetailAndTheRankingShow()
+	public void Job26_TheEventsBoatOpensTheEventsWhoseDetailAndRankingShowThePointsAnItemEarns()
 	{
 		// Event.tsv 1: the player's (Object 1) Supply Drive; PtData 1: 10 points an item used
-		const int player = 1;
-		const int eventId = 1;
 		Client.LogIn();
 		Game game = Game.Instance;
-		long before = EventPoints(player).user_point;
-		bool bought = false;
-		Game.OnItemBuySuccess buy = id => bought = true;
-		game.ItemBuySuccess += buy;
+		// the boat's tap asks the events' time and opens the events, the player's in its slot
+		CityMainManager.Instance.BuildingList[(int)BuildingType.PvpActivity].SendMessage("OnBuildingClicked");
+		Client.Pump(() => WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<ActivityUI>() != null);
+		ActivityItem slot = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<ActivityUI>().Activity1.GetComponent<ActivityItem>();
+		Assert.Equal(1, (int)slot.line.GetRowField(ExlField_Event.ID));
 		try
 		{
-			GameSendMsg.C2SItemBuy(OilPack);
-			Client.Pump(() => bought);
-			GameSendMsg.C2SItemUSe(OilPack, 1);
+			long before = long.Parse(Detail(slot).MyPointLable.text);
+			bool bought = false;
+			Game.OnItemBuySuccess buy = id => bought = true;
+			game.ItemBuySuccess += buy;
+			try
+			{
+				GameSendMsg.C2SItemBuy(OilPack);
+				Client.Pump(() => bought);
+				GameSendMsg.C2SItemUSe(OilPack, 1);
+			}
+			finally
+			{
+				game.ItemBuySuccess -= buy;
+			}
+			// the detail closed and opened again shows the points the item earned, and its ranking tab the player's row
+			WorldUIMain.Instance.CloseLastUIPanel();
+			ActivityDetail detail = Detail(slot);
+			long points = before + int.Parse(ExlDataMgr.PtData.GetRowById(1).GetRowField(ExlField_PtData.GetPt).ToString());
+			Assert.Equal(points.ToString(), detail.MyPointLable.text);
+			detail.ClickEventRank();
+			Client.Pump(() => detail.RanktableOb.GetComponentsInChildren<ActivityRankList>().Any(r => r.RankMySpecialBg.gameObject.activeSelf && r.PlayerNum.text == points.ToString()));
 		}
 		finally
 		{
-			game.ItemBuySuccess -= buy;
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
-		long points = EventPoints(player).user_point;
-		Assert.Equal(before + int.Parse(ExlDataMgr.PtData.GetRowById(1).GetRowField(ExlField_PtData.GetPt).ToString()), points);
-
-		S2CEventRanking got = null;
-		Game.OnS2CEventRank handler = m => got = m;
-		game.S2CEventRankHandle += handler;
-		try
-		{
-			GameSendMsg.C2SEventRank(eventId);
-			Client.Pump(() => got != null);
-		}
-		finally
-		{
-			game.S2CEventRankHandle -= handler;
-		}
-		Assert.Equal(eventId, got.eventId);
-		Assert.Contains(got.ranking, r => r.role_id == game.ClientRoleInfo.role_id && r.value == points);
 
 		// no event of the alliance (Object 3) runs, and no event 99 exists
 		Assert.Equal(9007, Refusal(() => GameSendMsg.C2SEventInfo(3)));
 		Assert.Equal(9007, Refusal(() => GameSendMsg.C2SEventRank(99)));
 	}
 
-	/// <summary>As ActivityItem.ClickItem: the event's points, then its reward targets (EventData's row).</summary>
-	static S2CEventInfo EventPoints(int objectType)
+	/// <summary>The event's detail as its slot's tap opens it (ActivityItem.ClickItem), once its points and reward targets (EventData's row) have come.</summary>
+	static ActivityDetail Detail(ActivityItem slot)
 	{
-		Game game = Game.Instance;
-		S2CEventInfo info = null;
-		long pointsAtRewards = -1;
-		S2CEventRewards rewards = null;
-		Game.OnS2CEventInfo infoHandler = m => info = m;
-		Game.OnS2CEventRewards rewardsHandler = m => { rewards = m; pointsAtRewards = info != null ? info.user_point : -1; };
-		game.EventInfo += infoHandler;
-		game.S2CEventRewardsHandle += rewardsHandler;
+		bool rewards = false;
+		Game.OnS2CEventRewards handler = m => rewards = true;
+		Game.Instance.S2CEventRewardsHandle += handler;
 		try
 		{
-			GameSendMsg.C2SEventInfo(objectType);
-			Client.Pump(() => rewards != null);
+			slot.ClickItem();
+			Client.Pump(() => rewards);
 		}
 		finally
 		{
-			game.EventInfo -= infoHandler;
-			game.S2CEventRewardsHandle -= rewardsHandler;
+			Game.Instance.S2CEventRewardsHandle -= handler;
 		}
-		Assert.Equal(info.user_point, pointsAtRewards);
+		ActivityDetail detail = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<ActivityDetail>();
 		ExlRow data = ExlDataMgr.EventData.GetRowById(1);
-		Assert.Equal(long.Parse(data.GetRowField(ExlField_EventData.Target_1).ToString()), rewards.rewards[0].target_point);
-		Assert.Equal(long.Parse(data.GetRowField(ExlField_EventData.Target_3).ToString()), rewards.rewards[2].target_point);
-		return info;
+		Assert.Equal(long.Parse(data.GetRowField(ExlField_EventData.Target_1).ToString()).ToQianFenHaoString(), detail.TargetLabel1.text);
+		return detail;
 	}
 
 	[Fact]
