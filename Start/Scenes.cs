@@ -102,11 +102,12 @@ namespace GameStart
 			city._JudgeIfInViewCtrl = Build.Child<JudgeIfInViewCtrl>(city.gameObject, "JudgeIfInViewCtrl");
 			city.ScaleCameraView = Build.Child<UIDragScaleCameraView>(city.gameObject, "ScaleCameraView");
 			city.ScaleCameraView.target = background.transform;
-			// a building on each land of the city (CitySpace), that CityMainManager starts with the land's info
+			// a building on each land of the city (CitySpace), named "Building" and its land as the code reads it (AjustQuest.FindInWorld),
+			// that CityMainManager starts with the land's info
 			for (int i = 0; i < ExlDataMgr.CitySpace.GetRowCount(); i++)
 			{
 				int land = (int)ExlDataMgr.CitySpace.GetRowByIndex(i).GetRowField(ExlField_CitySpace.ID);
-				Build.Child<CityBuildingMgr>(city.gameObject, "Land" + land).ID = land;
+				Build.Child<CityBuildingMgr>(city.gameObject, "Building" + land).ID = land;
 			}
 			// the helicopter that brings the online gift (CityMainManager.rewardHelicopter), away until RewardUI sends it,
 			// with the gift it drops
