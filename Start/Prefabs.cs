@@ -65,6 +65,42 @@ namespace GameStart
 
 		public const string CloudTween = "Prefabs/CommonPrefab/CloudTweenUI";
 
+		public const string AllianceJoinUI = "Prefabs/Alliance/AllianceJoinUI";
+
+		public const string AllianceJoinRecommendUI = "Prefabs/Alliance/AllianceJoinRecommendUI";
+
+		public const string AllianceJoinRecommendList = "Prefabs/Alliance/AllianceJoinRecommendList";
+
+		public const string AllianceGifts = "Prefabs/Alliance/AllianceGifts";
+
+		public const string AllianceLeaveMessage = "Prefabs/Alliance/AllianceLeaveMessage";
+
+		public const string AllianceLimit = "Prefabs/Alliance/AllianceLimit";
+
+		public const string AllianceManageApplicants = "Prefabs/Alliance/AllianceManageApplicants";
+
+		public const string AllianceManageMember = "Prefabs/Alliance/AllianceManageMember";
+
+		public const string AllianceStore = "Prefabs/Alliance/AllianceStore";
+
+		public const string ItemTwoList = "Prefabs/Items/ItemTwoList";
+
+		public const string AllianceTimeHelp = "Prefabs/Alliance/AllianceTimeHelp";
+
+		public const string AllianceTowerUI = "Prefabs/Alliance/AllianceTowerUI";
+
+		public const string ChatPendingInvites = "Prefabs/Chat/ChatPendingInvites";
+
+		public const string AllianceLimitList = "Prefabs/Alliance/AllianceLimitList";
+
+		public const string AllianceManageApplicantList = "Prefabs/Alliance/AllianceManageApplicantList";
+
+		public const string AllianceManageInvite = "Prefabs/Alliance/AllianceManageInvite";
+
+		public const string AllianceBlackManage = "Prefabs/Alliance/AllianceBlackManage";
+
+		public const string AllianceTowerRepairList = "Prefabs/Alliance/AllianceTowerRepairList";
+
 		public static void Register()
 		{
 			StandIn.RegisterPrefab(CloudTween, BuildCloudTween);
@@ -96,6 +132,24 @@ namespace GameStart
 			StandIn.RegisterPrefab(ComBuildingTimeList, BuildComBuildingTimeList);
 			StandIn.RegisterPrefab(CityBuildingPrefab, () => BuildingBody("CityBuildingPrefab"));
 			StandIn.RegisterPrefab(CityOutCityPrefab, () => BuildingBody("CityOutCityPrefab"));
+			StandIn.RegisterPrefab(AllianceJoinUI, BuildAllianceJoinUI);
+			StandIn.RegisterPrefab(AllianceJoinRecommendUI, BuildAllianceJoinRecommendUI);
+			StandIn.RegisterPrefab(AllianceJoinRecommendList, () => AllianceRow("Prefabs/Alliance/AllianceJoinList", "AllianceJoinRecommendList"));
+			StandIn.RegisterPrefab(AllianceGifts, BuildAllianceGifts);
+			StandIn.RegisterPrefab(AllianceLeaveMessage, BuildAllianceLeaveMessage);
+			StandIn.RegisterPrefab(AllianceLimit, BuildAllianceLimit);
+			StandIn.RegisterPrefab(AllianceManageApplicants, BuildAllianceManageApplicants);
+			StandIn.RegisterPrefab(AllianceManageMember, BuildAllianceManageMember);
+			StandIn.RegisterPrefab(AllianceStore, BuildAllianceStore);
+			StandIn.RegisterPrefab(ItemTwoList, BuildItemTwoList);
+			StandIn.RegisterPrefab(AllianceTimeHelp, BuildAllianceTimeHelp);
+			StandIn.RegisterPrefab(AllianceTowerUI, BuildAllianceTowerUI);
+			StandIn.RegisterPrefab(ChatPendingInvites, BuildChatPendingInvites);
+			StandIn.RegisterPrefab(AllianceLimitList, BuildAllianceLimitList);
+			StandIn.RegisterPrefab(AllianceManageApplicantList, () => AllianceRow("Prefabs/Alliance/AllianceManageInvitesList", "AllianceManageApplicantList"));
+			StandIn.RegisterPrefab(AllianceManageInvite, BuildAllianceManageInvite);
+			StandIn.RegisterPrefab(AllianceBlackManage, BuildAllianceBlackManage);
+			StandIn.RegisterPrefab(AllianceTowerRepairList, BuildAllianceTowerRepairList);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -662,6 +716,183 @@ namespace GameStart
 		{
 			GameObject root = new GameObject("Update_GD");
 			root.AddComponent<Loadddd>();
+			return root;
+		}
+
+		// An alliance screen in its plain form (Build.Form) with the panel that ComponentBase.PanelUI reads and the
+		// title bar (CommonUITitleSmall) that its Awake finds among its children.
+		private static GameObject AllianceForm(string path)
+		{
+			GameObject root = Build.Form(path);
+			root.AddComponent<UIPanel>();
+			CommonUITitleSmall title = Build.Child<CommonUITitleSmall>(root, "CommonUITitleSmall");
+			title.TitleLab = Build.Child<UILabel>(title.gameObject, "TitleLab");
+			title.CloseBtn = Build.Child(title.gameObject, "CloseBtn");
+			return root;
+		}
+
+		// A list's rows object: a table in a scroll view.
+		private static void AllianceTable(GameObject rows)
+		{
+			GameObject view = Build.Child(rows.transform.parent.gameObject, rows.name + "View");
+			view.AddComponent<UIScrollView>();
+			rows.transform.SetParent(view.transform, false);
+			rows.AddComponent<UITable>();
+		}
+
+		// A row prefab holding the component of another prefab's name.
+		private static GameObject AllianceRow(string formPath, string name)
+		{
+			GameObject row = Build.Form(formPath);
+			row.name = name;
+			return row;
+		}
+
+		private static GameObject BuildAllianceJoinUI()
+		{
+			GameObject root = AllianceForm(AllianceJoinUI);
+			AllianceJoinUI ui = root.GetComponent<AllianceJoinUI>();
+			AllianceTable(ui.JoinListParents);
+			AllianceTable(ui.InviteParents);
+			return Build.Serialized(root);
+		}
+
+		private static GameObject BuildAllianceJoinRecommendUI()
+		{
+			GameObject root = AllianceForm(AllianceJoinRecommendUI);
+			AllianceTable(root.GetComponent<AllianceJoinRecommendUI>().JoinListParents);
+			return Build.Serialized(root);
+		}
+
+		private static GameObject BuildAllianceGifts()
+		{
+			GameObject root = AllianceForm(AllianceGifts);
+			AllianceGifts ui = root.GetComponent<AllianceGifts>();
+			ui.ClearGiftBtn.AddComponent<UIButton>();
+			AllianceTable(ui.GiftParents);
+			return Build.Serialized(root);
+		}
+
+		private static GameObject BuildAllianceLeaveMessage()
+		{
+			GameObject root = AllianceForm(AllianceLeaveMessage);
+			AllianceTable(root.GetComponent<AllianceLeaveMessage>().LeaveMessageParents);
+			return Build.Serialized(root);
+		}
+
+		private static GameObject BuildAllianceLimit()
+		{
+			GameObject root = AllianceForm(AllianceLimit);
+			AllianceTable(root.GetComponent<AllianceLimit>().ALimitParents);
+			return Build.Serialized(root);
+		}
+
+		private static GameObject BuildAllianceManageApplicants()
+		{
+			GameObject root = AllianceForm(AllianceManageApplicants);
+			AllianceTable(root.GetComponent<AllianceManageApplicants>().ApplicantsParents);
+			return Build.Serialized(root);
+		}
+
+		private static GameObject BuildAllianceManageMember()
+		{
+			GameObject root = AllianceForm(AllianceManageMember);
+			AllianceTable(root.GetComponent<AllianceManageMember>().ManageParents);
+			return Build.Serialized(root);
+		}
+
+		private static GameObject BuildAllianceStore()
+		{
+			GameObject root = AllianceForm(AllianceStore);
+			AllianceTable(root.GetComponent<AllianceStore>().StoreListParents);
+			return Build.Serialized(root);
+		}
+
+		// A row of two item tiles (AllianceStore, ItemUI): ItemInfoGroup's two slots.
+		private static GameObject BuildItemTwoList()
+		{
+			GameObject root = new GameObject("ItemTwoList");
+			ItemInfoGroup group = root.AddComponent<ItemInfoGroup>();
+			group.Iteminfo = new ItemInfoItem[2];
+			for (int i = 0; i < 2; i++)
+			{
+				GameObject tile = Build.Form("Prefabs/Items/ItemInfoItem");
+				tile.name = "ItemInfoItem" + i;
+				tile.transform.SetParent(root.transform, false);
+				tile.SetActive(false);
+				group.Iteminfo[i] = tile.GetComponent<ItemInfoItem>();
+				group.Iteminfo[i].Group = group;
+			}
+			return Build.Serialized(root);
+		}
+
+		private static GameObject BuildAllianceTimeHelp()
+		{
+			GameObject root = AllianceForm(AllianceTimeHelp);
+			AllianceTable(root.GetComponent<AllianceTimeHelp>().TimeHelpParents);
+			return Build.Serialized(root);
+		}
+
+		private static GameObject BuildAllianceTowerUI()
+		{
+			GameObject root = AllianceForm(AllianceTowerUI);
+			AllianceTowerUI ui = root.GetComponent<AllianceTowerUI>();
+			AllianceTable(ui.AllianceTowerTable);
+			ui.FreeRepairPanel.AddComponent<UIScrollView>();
+			ui.FreeRepairTable.AddComponent<UITable>();
+			ui.ResOptTable.AddComponent<UITable>();
+			return Build.Serialized(root);
+		}
+
+		// The chat room's invitations: its title, and the hidden invitation row it copies.
+		private static GameObject BuildChatPendingInvites()
+		{
+			GameObject root = AllianceForm(ChatPendingInvites);
+			ChatPendingInvites ui = root.GetComponent<ChatPendingInvites>();
+			ui.chattitle.AddComponent<ChatTitle>();
+			ui.ListParent.AddComponent<UITable>();
+			GameObject row = AllianceRow("Prefabs/Chat/ChatYaoqing", "YaoqingItem");
+			row.transform.SetParent(root.transform, false);
+			row.SetActive(false);
+			Object.DestroyImmediate(ui.YaoqingItem);
+			ui.YaoqingItem = row;
+			return Build.Serialized(root);
+		}
+
+		// A cell of AllianceLimit's grid: the button whose message InitFunctionName sets.
+		private static GameObject BuildAllianceLimitList()
+		{
+			GameObject root = Build.Form(AllianceLimitList);
+			root.AddComponent<UIButtonMessage>();
+			return root;
+		}
+
+		private static GameObject BuildAllianceManageInvite()
+		{
+			GameObject root = AllianceForm(AllianceManageInvite);
+			AllianceManageInvite ui = root.GetComponent<AllianceManageInvite>();
+			AllianceTable(ui.SendInvitesParents);
+			AllianceTable(ui.SentInvitesParents);
+			return Build.Serialized(root);
+		}
+
+		private static GameObject BuildAllianceBlackManage()
+		{
+			GameObject root = AllianceForm(AllianceBlackManage);
+			// the screen's class is no ComponentBase: WorldUIMain takes the plain one beside it
+			root.AddComponent<ComponentBase>();
+			AllianceBlackManage ui = root.GetComponent<AllianceBlackManage>();
+			AllianceTable(ui.BlackPlayerParents);
+			AllianceTable(ui.BlackAllianceParents);
+			return Build.Serialized(root);
+		}
+
+		// A ship row of the stronghold's repair list: it and its photo drag the list.
+		private static GameObject BuildAllianceTowerRepairList()
+		{
+			GameObject root = Build.Form(AllianceTowerRepairList);
+			root.AddComponent<UIDragScrollView>();
+			root.GetComponent<AllianceTowerRepairList>().Photo.gameObject.AddComponent<UIDragScrollView>();
 			return root;
 		}
 	}

@@ -75,6 +75,8 @@ namespace GameServerStandIn
 		private const int GiftItem = 20001;
 		private const int HelpLoyalty = 100;
 		private const int StoreDiscounts = 85;
+		// the role data that tells whether the role has ever joined an alliance (0 until it first joins or creates one)
+		private const int AllianceJoinedKey = 101;
 
 		private readonly List<ServerAlliance> _alliances = new List<ServerAlliance>();
 		private long _nextAllianceId = 1000;
@@ -182,6 +184,7 @@ namespace GameServerStandIn
 				AllianceRefuse(c, ErrorNameTaken, "name \"" + msg.name + "\" taken");
 				return;
 			}
+			Joined(c);
 			ServerAlliance alliance = NewAlliance(c.Role, msg.name, msg.tag, msg.symbol);
 			// a player who wants in applies to the new alliance
 			alliance.Applicants.Add(NewPartner("Applicant " + _nextPartner));
@@ -839,7 +842,7 @@ namespace GameServerStandIn
 					}
 				}
 			}
-			if (store == null || store.roleId == c.Role.RoleId || store.helpedRoles.Contains(c.Role.RoleId))
+			if (store == null || store.roleId == c.Role.RoleId || store.helpedRoles.Contains(c.Role.RoleId) || store.helpedRoles.Count >= StoreMaxHelps())
 			{
 				AllianceRefuse(c, ErrorNotAllowed, "no store to help");
 				return;
@@ -857,7 +860,7 @@ namespace GameServerStandIn
 			{
 				foreach (PBTowerStore store in c.Role.Alliance.Stores)
 				{
-					if (store.roleId != c.Role.RoleId && !store.helpedRoles.Contains(c.Role.RoleId))
+					if (store.roleId != c.Role.RoleId && !store.helpedRoles.Contains(c.Role.RoleId) && store.helpedRoles.Count < StoreMaxHelps())
 					{
 						reply.Add(HelpTowerStore(store, c.Role));
 					}
@@ -868,6 +871,12 @@ namespace GameServerStandIn
 				AddLoyalty(c, HelpLoyalty * reply.Count);
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_TOWER_STORE_HELP, reply, "helped " + reply.Count + " stores");
+		}
+
+		// the helps a store takes (AllianceTowerResOptList: GameConfig row 97's Arg3)
+		private static int StoreMaxHelps()
+		{
+			return ServerTables.Int("GameConfig", 97, "Arg3");
 		}
 
 		private static PBIntLongKeyValue HelpTowerStore(PBTowerStore store, ServerRole helper)
@@ -1418,9 +1427,18 @@ namespace GameServerStandIn
 		{
 			alliance.Applicants.Remove(c.Role);
 			alliance.Invited.Remove(c.Role);
+			Joined(c);
 			AddMember(alliance, c.Role, 1);
 			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_INIT_RESP, AllianceFull(alliance, c.Role), "joined " + alliance.Info.id);
 			SendAllianceParts(c);
+		}
+
+		private void Joined(ServerConnection c)
+		{
+			if (RoleData(c.Role, AllianceJoinedKey) == 0)
+			{
+				SetRoleData(c, AllianceJoinedKey, 1);
+			}
 		}
 
 		/// <summary>

@@ -622,6 +622,14 @@ namespace GameServerStandIn
 				}
 			}
 
+			// whether the role has ever joined an alliance (AllianceJoinUI, CityBuildingMgr's join tip: role data 101)
+			if (keys.Add(AllianceJoinedKey))
+			{
+				PBRoleData joined = new PBRoleData();
+				joined.type = AllianceJoinedKey;
+				role.Data.Add(joined);
+			}
+
 			// a few ships of each class: battleship 1, cruiser 2, destroyer 3 (CityOutSortMgr)
 			role.Troops = new S2CTroop();
 			for (int id = 1; id <= 3; id++)
