@@ -101,6 +101,8 @@ namespace GameStart
 
 		public const string AllianceTowerRepairList = "Prefabs/Alliance/AllianceTowerRepairList";
 
+		public const string AllianceMainUI = "Prefabs/Alliance/AllianceMainUI";
+
 		public static void Register()
 		{
 			StandIn.RegisterPrefab(CloudTween, BuildCloudTween);
@@ -150,6 +152,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(AllianceManageInvite, BuildAllianceManageInvite);
 			StandIn.RegisterPrefab(AllianceBlackManage, BuildAllianceBlackManage);
 			StandIn.RegisterPrefab(AllianceTowerRepairList, BuildAllianceTowerRepairList);
+			StandIn.RegisterPrefab(AllianceMainUI, () => Build.Serialized(AllianceForm(AllianceMainUI)));
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its

@@ -28,18 +28,24 @@ public class AllianceJobsTests
 	{
 		LeaveAnyAlliance();
 		PBAlliance open = FindInList("OPN");
+		// the alliance building opens AllianceJoinUI, which lists the alliances; the open one's row's join button
+		AllianceJoinUI screen = JoinUI();
+		AllianceJoinList row = null;
+		Client.Pump(() => (row = screen.GetComponentsInChildren<AllianceJoinList>().FirstOrDefault(r => r.Id == open.id)) != null);
 		bool joined = false;
 		Game.OnS2CAllianceJoinOrCreate onJoin = () => joined = true;
 		Game.Instance.AllianceJoinOrCreate += onJoin;
 		try
 		{
-			GameSendMsg.C2SAllianceJoin(open.id);
+			row.SendMessage("ClickJoinBtn");
 			Client.Pump(() => joined);
 		}
 		finally
 		{
 			Game.Instance.AllianceJoinOrCreate -= onJoin;
 		}
+		// the role has joined an alliance (role data 101, that AllianceJoinUI and the building read)
+		Assert.Equal(1, Game.Instance.RoleData[101]);
 		Assert.True(Game.AlliancesMgr.AllianceState);
 		Assert.Equal(open.id, Game.AlliancesMgr.AllianceInfo.id);
 		Assert.True(Game.AlliancesMgr.isInMyAlliance(MyRoleId));
@@ -67,7 +73,22 @@ public class AllianceJobsTests
 	{
 		LeaveAnyAlliance();
 		string name = "Test Fleet " + (++_created);
-		CreateAlliance(name);
+		// AllianceJoinUI's create button, with the name and tag typed in
+		AllianceJoinUI screen = JoinUI();
+		screen.ChooseName.value = name;
+		screen.AllianceTag.value = "T" + _created;
+		bool created = false;
+		Game.OnS2CAllianceJoinOrCreate onCreate = () => created = true;
+		Game.Instance.AllianceJoinOrCreate += onCreate;
+		try
+		{
+			screen.SendMessage("ClickCreateAlliance");
+			Client.Pump(() => created);
+		}
+		finally
+		{
+			Game.Instance.AllianceJoinOrCreate -= onCreate;
+		}
 		Assert.True(Game.AlliancesMgr.AllianceState);
 		Assert.Equal(name, Game.AlliancesMgr.AllianceInfo.name);
 		Assert.Equal(MyRoleId, Game.AlliancesMgr.AllianceInfo.role_id);
@@ -366,21 +387,20 @@ public class AllianceJobsTests
 	{
 		HelpAStore(NewAllianceWithMember());
 		// the store's items (OldUI: IFAllianceSell 1, and 4 for rank 4 and up) for their CostAlliance at the leader's
-		// discount (ItemInfoItem.GetDiscount); an item it does not list is refused
-		UnityEngine.GameObject tile = new UnityEngine.GameObject("ItemInfoItem");
-		tile.SetActive(false);
-		float discount = (float)typeof(ItemInfoItem).GetMethod("GetDiscount", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tile.AddComponent<ItemInfoItem>(), null);
-		UnityEngine.Object.DestroyImmediate(tile);
-		Assert.True(discount < 1f);
+		// discount (ItemInfoItem.GetDiscount), as its tiles show them; an item it does not list is refused
+		AllianceStore store = FromMainUI<AllianceStore>("ClickAllianceStore");
 		foreach (int item in new[] { 20001, 20102 })
 		{
+			ItemInfoItem tile = System.Array.Find(store.GetComponentsInChildren<ItemInfoItem>(), t => t.ItemId == item);
+			int price = int.Parse(tile.CostAlliance.text);
+			Assert.True(price < (int)ExlDataMgr.Item.GetField(item, ExlField_Item.CostAlliance));
 			long loyalty = Game.Instance.ClientRoleInfo.loyalty;
 			int bought = 0;
 			Game.OnS2CAllianceStoreItemBuy onBuy = id => bought = id;
 			Game.Instance.AllianceStoreItemBuy += onBuy;
 			try
 			{
-				GameSendMsg.C2SAllianceBuyItem(item);
+				tile.ClickAllianceBtn();
 				Client.Pump(() => bought != 0);
 			}
 			finally
@@ -388,10 +408,28 @@ public class AllianceJobsTests
 				Game.Instance.AllianceStoreItemBuy -= onBuy;
 			}
 			Assert.Equal(item, bought);
-			Assert.Equal(loyalty - System.Convert.ToInt32((int)ExlDataMgr.Item.GetField(item, ExlField_Item.CostAlliance) * discount), Game.Instance.ClientRoleInfo.loyalty);
+			Assert.Equal(loyalty - price, Game.Instance.ClientRoleInfo.loyalty);
 			Assert.Contains(Game.ItemsMgr.ItemAllList, i => i.item_id == item);
 		}
 		Assert.Equal(9009, ItemsJobsTests.Refusal(() => GameSendMsg.C2SAllianceBuyItem(30101)));
+	}
+
+	/// <summary>AllianceJoinUI opened as the alliance building opens it for a player in no alliance (CityBuildingMgr).</summary>
+	private static AllianceJoinUI JoinUI()
+	{
+		WorldUIMain.Instance.CloseAllUIPanel();
+		return (AllianceJoinUI)WorldUIMain.Instance.OpenMainFuncUIPanelBase("Prefabs/Alliance/AllianceJoinUI");
+	}
+
+	/// <summary>The screen that AllianceMainUI's button opens, the main screen opened as the alliance building opens it.</summary>
+	private static T FromMainUI<T>(string button) where T : UnityEngine.Component
+	{
+		WorldUIMain.Instance.CloseAllUIPanel();
+		ComponentBase main = WorldUIMain.Instance.OpenMainFuncUIPanelBase("Prefabs/Alliance/AllianceMainUI");
+		Client.Settle();
+		main.SendMessage(button);
+		Client.Settle();
+		return UnityEngine.Object.FindObjectOfType<T>();
 	}
 
 	[Fact]
