@@ -103,6 +103,8 @@ namespace GameStart
 
 		public const string AllianceMainUI = "Prefabs/Alliance/AllianceMainUI";
 
+		public const string AllianceLeaveMessageInput = "Prefabs/Alliance/AllianceLeaveMessageInput";
+
 		public static void Register()
 		{
 			StandIn.RegisterPrefab(CloudTween, BuildCloudTween);
@@ -152,7 +154,8 @@ namespace GameStart
 			StandIn.RegisterPrefab(AllianceManageInvite, BuildAllianceManageInvite);
 			StandIn.RegisterPrefab(AllianceBlackManage, BuildAllianceBlackManage);
 			StandIn.RegisterPrefab(AllianceTowerRepairList, BuildAllianceTowerRepairList);
-			StandIn.RegisterPrefab(AllianceMainUI, () => Build.Serialized(AllianceForm(AllianceMainUI)));
+			StandIn.RegisterPrefab(AllianceMainUI, BuildAllianceMainUI);
+			StandIn.RegisterPrefab(AllianceLeaveMessageInput, BuildAllianceLeaveMessageInput);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -897,6 +900,22 @@ namespace GameStart
 			root.AddComponent<UIDragScrollView>();
 			root.GetComponent<AllianceTowerRepairList>().Photo.gameObject.AddComponent<UIDragScrollView>();
 			return root;
+		}
+
+		// The comment board's input screen (its Awake adds its own title): its panel.
+		private static GameObject BuildAllianceLeaveMessageInput()
+		{
+			GameObject root = Build.Form(AllianceLeaveMessageInput);
+			root.AddComponent<UIPanel>();
+			return root;
+		}
+
+		// The alliance's main screen and its event log panel (AllianceEvent) with its table.
+		private static GameObject BuildAllianceMainUI()
+		{
+			GameObject root = AllianceForm(AllianceMainUI);
+			AllianceTable(root.GetComponent<AllianceMainUI>().AllianceEventPanel.EventMessageParent);
+			return Build.Serialized(root);
 		}
 	}
 }

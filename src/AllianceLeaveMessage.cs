@@ -47,6 +47,7 @@ public class AllianceLeaveMessage : ComponentBase
 		IsFirstTime = false;
 		index = 1;
 		AllianceId = allianceId;
+		GameSendMsg.AllianceCommrntList(allianceId, index);
 		LittleLoading.Open(10.0f);
 	}
 	

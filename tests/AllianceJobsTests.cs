@@ -178,7 +178,11 @@ public class AllianceJobsTests
 	{
 		LeaveAnyAlliance();
 		CreateAlliance("Test Fleet " + (++_created));
-		PBPlayerInfo applicant = GetApplicants()[0];
+		// AllianceMainUI's applicants button: AllianceManageApplicants asks for the applications and lists them
+		AllianceManageApplicants screen = FromMainUI<AllianceManageApplicants>("ClickApplicantBtn");
+		AllianceManageInvitesList row = null;
+		Client.Pump(() => (row = screen.GetComponentsInChildren<AllianceManageInvitesList>().FirstOrDefault()) != null);
+		PBPlayerInfo applicant = Game.AlliancesMgr.ApplicantsInvites.Find(a => a.role_id == row.RoleId);
 		S2CAllianceOperate reply = null;
 		bool memberChanged = false;
 		Game.OnAllianceOptResp onOpt = r => reply = r;
@@ -187,8 +191,8 @@ public class AllianceJobsTests
 		Game.Instance.AllianceChangeMember += onMember;
 		try
 		{
-			// AllianceManageInvitesList's OK button on an applicant row (InvitesType 2)
-			GameSendMsg.C2SAllianceOperate(3, applicant.role_id, "1", string.Empty, null, applicant.role_name, null);
+			// the row's OK button
+			row.SendMessage("ClickOkBtn");
 			Client.Pump(() => reply != null && memberChanged);
 		}
 		finally
@@ -214,7 +218,7 @@ public class AllianceJobsTests
 		Game.Instance.AllianceChangeRecruitSuccess += onRecruit;
 		try
 		{
-			GameSendMsg.C2SAllianceOperate(8, 0L, string.Empty, string.Empty, null, string.Empty, null);
+			FromMainUI<AllianceManageApplicants>("ClickApplicantBtn").OnClickChangeRecruitment();
 			Client.Pump(() => changed);
 		}
 		finally
@@ -325,8 +329,8 @@ public class AllianceJobsTests
 		Game.Instance.AllianceOptResp += onOpt;
 		try
 		{
-			// AllianceGiftsList's open button
-			GameSendMsg.C2SAllianceOperate(120, gift.index, "1", "", null, gift.type.ToString());
+			// AllianceMainUI's gifts button, then the gift's row's open button
+			FromMainUI<AllianceGifts>("ClickAGiftBtn").GetComponentInChildren<AllianceGiftsList>().SendMessage("ClickStateBtn");
 			Client.Pump(() => reply != null);
 		}
 		finally
@@ -347,9 +351,15 @@ public class AllianceJobsTests
 		PBAllianceComment posted = null;
 		Game.OnAlliancePostCommentSuccess onPost = c => posted = c;
 		Game.Instance.AlliancePostCommentSuccess += onPost;
+		// AllianceMainUI's comments button opens the board, its button the input screen, whose button posts
+		AllianceLeaveMessage board = FromMainUI<AllianceLeaveMessage>("ClickComments");
+		board.SendMessage("ClickInputLeaveMessage");
+		Client.Settle();
+		AllianceLeaveMessageInput input = UnityEngine.Object.FindObjectOfType<AllianceLeaveMessageInput>();
+		input.LeaveMessageInput.value = "Fair winds";
 		try
 		{
-			GameSendMsg.AlliancePostComment("" + Game.AlliancesMgr.AllianceInfo.id, "Fair winds");
+			input.SendMessage("ClickMessageBtnBtn");
 			Client.Pump(() => posted != null);
 		}
 		finally
@@ -357,6 +367,9 @@ public class AllianceJobsTests
 			Game.Instance.AlliancePostCommentSuccess -= onPost;
 		}
 		Assert.Equal("Fair winds", posted.message);
+		// the board opened again lists it
+		board = FromMainUI<AllianceLeaveMessage>("ClickComments");
+		Client.Pump(() => board.GetComponentsInChildren<AllianceLeaveMessageList>().Any(r => r.LeaveMessageDesc.text == "Fair winds"));
 		Assert.Equal(Game.Instance.ClientRoleInfo.city_name, posted.save_role_name);
 		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.AlliancePostComment("" + Game.AlliancesMgr.AllianceInfo.id, string.Empty)));
 	}

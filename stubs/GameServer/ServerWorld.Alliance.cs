@@ -794,12 +794,13 @@ namespace GameServerStandIn
 
 		private void AllianceCommentList(ServerConnection c, PBLongIntKeyValue msg)
 		{
-			// value = how many the client has: the next page of 10, newest first
+			// value = the page (AllianceLeaveMessage's index, from 1) of 10, newest first
 			ServerAlliance alliance = FindAlliance(msg.key);
 			List<PBAllianceComment> list = new List<PBAllianceComment>();
+			int first = (Math.Max(msg.value, 1) - 1) * 10;
 			if (alliance != null)
 			{
-				for (int i = msg.value; i < alliance.Comments.Count && i < msg.value + 10; i++)
+				for (int i = first; i < alliance.Comments.Count && i < first + 10; i++)
 				{
 					list.Add(alliance.Comments[i]);
 				}
