@@ -105,6 +105,12 @@ namespace GameStart
 
 		public const string AllianceLeaveMessageInput = "Prefabs/Alliance/AllianceLeaveMessageInput";
 
+		public const string AllianceManageMemberList = "Prefabs/Alliance/AllianceManageMemberList";
+
+		public const string AllianceResourceHelp = "Prefabs/Alliance/AllianceResourceHelp";
+
+		public const string MarketplaceList = "Prefabs/DockArti/MarketplaceList";
+
 		public static void Register()
 		{
 			StandIn.RegisterPrefab(CloudTween, BuildCloudTween);
@@ -156,6 +162,9 @@ namespace GameStart
 			StandIn.RegisterPrefab(AllianceTowerRepairList, BuildAllianceTowerRepairList);
 			StandIn.RegisterPrefab(AllianceMainUI, BuildAllianceMainUI);
 			StandIn.RegisterPrefab(AllianceLeaveMessageInput, BuildAllianceLeaveMessageInput);
+			StandIn.RegisterPrefab(AllianceManageMemberList, BuildAllianceManageMemberList);
+			StandIn.RegisterPrefab(AllianceResourceHelp, BuildAllianceResourceHelp);
+			StandIn.RegisterPrefab(MarketplaceList, BuildMarketplaceList);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -916,6 +925,32 @@ namespace GameStart
 			GameObject root = AllianceForm(AllianceMainUI);
 			AllianceTable(root.GetComponent<AllianceMainUI>().AllianceEventPanel.EventMessageParent);
 			return Build.Serialized(root);
+		}
+
+		// A member's row of AllianceManageMember: it drags the list.
+		private static GameObject BuildAllianceManageMemberList()
+		{
+			GameObject root = Build.Form(AllianceManageMemberList);
+			root.AddComponent<UIDragScrollView>();
+			return root;
+		}
+
+		// The marketplace as AllianceMainUI's resource help opens it (MarketplaceUI, whose InitAllianceResourceHelp
+		// adds its title): its panel and the members' table.
+		private static GameObject BuildAllianceResourceHelp()
+		{
+			GameObject root = AllianceRow("Prefabs/DockArti/MarketplaceUI", "AllianceResourceHelp");
+			root.AddComponent<UIPanel>();
+			AllianceTable(root.GetComponent<MarketplaceUI>().MarketListParents);
+			return root;
+		}
+
+		// A member's row of the marketplace: it drags the list.
+		private static GameObject BuildMarketplaceList()
+		{
+			GameObject root = Build.Form(MarketplaceList);
+			root.AddComponent<UIDragScrollView>();
+			return root;
 		}
 	}
 }

@@ -130,9 +130,12 @@ public class AllianceJobsTests
 		List<S2CAllianceRankChange> changes = null;
 		Game.OnAllianceChangeRank onRank = list => changes = list;
 		Game.Instance.AllianceChangeRank += onRank;
+		// AllianceMainUI's manage button, AllianceLimit's promote button, then the member's row's button in AllianceManageMember
+		FromMainUI<AllianceLimit>("ClickAllianceManage").SendMessage("ClickUpRoleRank");
+		AllianceManageMemberList row = UnityEngine.Object.FindObjectsOfType<AllianceManageMemberList>().First(r => r.RoleId == member.role_id);
 		try
 		{
-			GameSendMsg.C2SAllianceOperate(4, member.role_id, string.Empty, string.Empty, null, string.Empty, null);
+			row.SendMessage("ClickChangeBtn");
 			Client.Pump(() => changes != null);
 		}
 		finally
@@ -448,10 +451,27 @@ public class AllianceJobsTests
 	[Fact]
 	public void Job44_HelpingAnAllysStrongholdStoreCountsTheHelp()
 	{
-		PBPlayerInfo member = NewAllianceWithMember();
+		NewAllianceWithStronghold();
+		Client.Pump(() => Game.AlliancesMgr.AllianceResOptInfoList.Exists(s => s.roleId != MyRoleId));
 		long loyalty = Game.Instance.ClientRoleInfo.loyalty;
-		PBTowerStore store = HelpAStore(member);
-		Assert.Contains(MyRoleId, store.helpedRoles);
+		// AllianceMainUI's stronghold button, AllianceTowerUI's stores tab, then the ally's store's help button
+		AllianceTowerUI tower = FromMainUI<AllianceTowerUI>("ClickAllianceTower");
+		tower.OnClickResOptBtn();
+		AllianceTowerResOptList row = tower.GetComponentInChildren<AllianceTowerResOptList>();
+		List<PBIntLongKeyValue> helps = null;
+		Game.OnAllianceTowerResHelp onHelp = list => helps = list;
+		Game.Instance.AllianceTowerResHelpEvent += onHelp;
+		try
+		{
+			row.SendMessage("ClickHelpBtn");
+			Client.Pump(() => helps != null);
+		}
+		finally
+		{
+			Game.Instance.AllianceTowerResHelpEvent -= onHelp;
+		}
+		Client.Settle();
+		Assert.Contains(MyRoleId, Game.AlliancesMgr.AllianceResOptInfoList.Find(s => s.marchId == helps[0].key).helpedRoles);
 		Assert.True(Game.Instance.ClientRoleInfo.loyalty > loyalty);
 	}
 
@@ -676,9 +696,11 @@ public class AllianceJobsTests
 		int time = -1;
 		Game.OnMarketHelpTime onTime = t => time = t;
 		Game.Instance.MarketHelpTime += onTime;
+		// AllianceMainUI's resource help button opens the marketplace; the member's row's button the sending window
+		MarketplaceList row = FromMainUI<MarketplaceUI>("ClickResourceHelp").GetComponentsInChildren<MarketplaceList>().First(r => r.AroleId == member.role_id);
 		try
 		{
-			GameSendMsg.C2SMarketHelpTime(member.user_id, member.role_id);
+			row.SendMessage("ClickMarketHelpBtn");
 			Client.Pump(() => time >= 0);
 		}
 		finally
