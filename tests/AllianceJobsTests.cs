@@ -244,9 +244,15 @@ public class AllianceJobsTests
 		bool renamed = false;
 		Game.OnAllianceChangeNameSuccess onName = () => renamed = true;
 		Game.Instance.AllianceChangeNameSuccess += onName;
+		// AllianceLimit's rename button, AllianceChangeName's button, then ItemSingle's use button
+		FromMainUI<AllianceLimit>("ClickAllianceManage").SendMessage("ClickChangeNameBtn");
+		AllianceChangeName screen = UnityEngine.Object.FindObjectOfType<AllianceChangeName>();
+		screen.ChangeName.value = name;
+		screen.ChangeTag.value = "RNM";
+		screen.SendMessage("ClickChangeNameBtn");
 		try
 		{
-			GameSendMsg.C2SAllianceOperate((int)PBAllianceOP.APBedit_alliance, 0, name, "RNM");
+			UnityEngine.Object.FindObjectOfType<ItemSingle>().SendMessage("ClickUseItem");
 			Client.Pump(() => renamed);
 		}
 		finally
@@ -290,8 +296,26 @@ public class AllianceJobsTests
 	[Fact]
 	public void Job41_DisbandingTheAllianceLeavesThePlayerWithoutOne()
 	{
-		BeLeader();
-		Disband();
+		LeaveAnyAlliance();
+		CreateAlliance("Test Fleet " + (++_created));
+		// AllianceLimit's disband button, then the buttons of the two confirmations (as their UIButtonMessage name them)
+		FromMainUI<AllianceLimit>("ClickAllianceManage").SendMessage("ClickDismissBtn");
+		AllianceLeaveOrDismissB first = UnityEngine.Object.FindObjectOfType<AllianceLeaveOrDismissB>();
+		first.SendMessage(first.BtnMess.functionName);
+		AllianceLeaveOrDismissS second = UnityEngine.Object.FindObjectOfType<AllianceLeaveOrDismissS>();
+		second.SendMessage(second.OkBtn.functionName);
+		bool disbanded = false;
+		Game.OnAllianceDisMiss onDismiss = () => disbanded = true;
+		Game.Instance.AllianceDisMiss += onDismiss;
+		try
+		{
+			second.SendMessage(second.OkBtn.functionName);
+			Client.Pump(() => disbanded);
+		}
+		finally
+		{
+			Game.Instance.AllianceDisMiss -= onDismiss;
+		}
 		Assert.False(Game.AlliancesMgr.AllianceState);
 		Assert.Equal(0, Game.AlliancesMgr.AllianceInfo.id);
 	}
