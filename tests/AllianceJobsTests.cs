@@ -28,18 +28,24 @@ public class AllianceJobsTests
 	{
 		LeaveAnyAlliance();
 		PBAlliance open = FindInList("OPN");
+		// the alliance building opens AllianceJoinUI, which lists the alliances; the open one's row's join button
+		AllianceJoinUI screen = JoinUI();
+		AllianceJoinList row = null;
+		Client.Pump(() => (row = screen.GetComponentsInChildren<AllianceJoinList>().FirstOrDefault(r => r.Id == open.id)) != null);
 		bool joined = false;
 		Game.OnS2CAllianceJoinOrCreate onJoin = () => joined = true;
 		Game.Instance.AllianceJoinOrCreate += onJoin;
 		try
 		{
-			GameSendMsg.C2SAllianceJoin(open.id);
+			row.SendMessage("ClickJoinBtn");
 			Client.Pump(() => joined);
 		}
 		finally
 		{
 			Game.Instance.AllianceJoinOrCreate -= onJoin;
 		}
+		// the role has joined an alliance (role data 101, that AllianceJoinUI and the building read)
+		Assert.Equal(1, Game.Instance.RoleData[101]);
 		Assert.True(Game.AlliancesMgr.AllianceState);
 		Assert.Equal(open.id, Game.AlliancesMgr.AllianceInfo.id);
 		Assert.True(Game.AlliancesMgr.isInMyAlliance(MyRoleId));
@@ -67,7 +73,22 @@ public class AllianceJobsTests
 	{
 		LeaveAnyAlliance();
 		string name = "Test Fleet " + (++_created);
-		CreateAlliance(name);
+		// AllianceJoinUI's create button, with the name and tag typed in
+		AllianceJoinUI screen = JoinUI();
+		screen.ChooseName.value = name;
+		screen.AllianceTag.value = "T" + _created;
+		bool created = false;
+		Game.OnS2CAllianceJoinOrCreate onCreate = () => created = true;
+		Game.Instance.AllianceJoinOrCreate += onCreate;
+		try
+		{
+			screen.SendMessage("ClickCreateAlliance");
+			Client.Pump(() => created);
+		}
+		finally
+		{
+			Game.Instance.AllianceJoinOrCreate -= onCreate;
+		}
 		Assert.True(Game.AlliancesMgr.AllianceState);
 		Assert.Equal(name, Game.AlliancesMgr.AllianceInfo.name);
 		Assert.Equal(MyRoleId, Game.AlliancesMgr.AllianceInfo.role_id);
@@ -109,9 +130,12 @@ public class AllianceJobsTests
 		List<S2CAllianceRankChange> changes = null;
 		Game.OnAllianceChangeRank onRank = list => changes = list;
 		Game.Instance.AllianceChangeRank += onRank;
+		// AllianceMainUI's manage button, AllianceLimit's promote button, then the member's row's button in AllianceManageMember
+		FromMainUI<AllianceLimit>("ClickAllianceManage").SendMessage("ClickUpRoleRank");
+		AllianceManageMemberList row = UnityEngine.Object.FindObjectsOfType<AllianceManageMemberList>().First(r => r.RoleId == member.role_id);
 		try
 		{
-			GameSendMsg.C2SAllianceOperate(4, member.role_id, string.Empty, string.Empty, null, string.Empty, null);
+			row.SendMessage("ClickChangeBtn");
 			Client.Pump(() => changes != null);
 		}
 		finally
@@ -157,7 +181,11 @@ public class AllianceJobsTests
 	{
 		LeaveAnyAlliance();
 		CreateAlliance("Test Fleet " + (++_created));
-		PBPlayerInfo applicant = GetApplicants()[0];
+		// AllianceMainUI's applicants button: AllianceManageApplicants asks for the applications and lists them
+		AllianceManageApplicants screen = FromMainUI<AllianceManageApplicants>("ClickApplicantBtn");
+		AllianceManageInvitesList row = null;
+		Client.Pump(() => (row = screen.GetComponentsInChildren<AllianceManageInvitesList>().FirstOrDefault()) != null);
+		PBPlayerInfo applicant = Game.AlliancesMgr.ApplicantsInvites.Find(a => a.role_id == row.RoleId);
 		S2CAllianceOperate reply = null;
 		bool memberChanged = false;
 		Game.OnAllianceOptResp onOpt = r => reply = r;
@@ -166,8 +194,8 @@ public class AllianceJobsTests
 		Game.Instance.AllianceChangeMember += onMember;
 		try
 		{
-			// AllianceManageInvitesList's OK button on an applicant row (InvitesType 2)
-			GameSendMsg.C2SAllianceOperate(3, applicant.role_id, "1", string.Empty, null, applicant.role_name, null);
+			// the row's OK button
+			row.SendMessage("ClickOkBtn");
 			Client.Pump(() => reply != null && memberChanged);
 		}
 		finally
@@ -193,7 +221,7 @@ public class AllianceJobsTests
 		Game.Instance.AllianceChangeRecruitSuccess += onRecruit;
 		try
 		{
-			GameSendMsg.C2SAllianceOperate(8, 0L, string.Empty, string.Empty, null, string.Empty, null);
+			FromMainUI<AllianceManageApplicants>("ClickApplicantBtn").OnClickChangeRecruitment();
 			Client.Pump(() => changed);
 		}
 		finally
@@ -216,9 +244,15 @@ public class AllianceJobsTests
 		bool renamed = false;
 		Game.OnAllianceChangeNameSuccess onName = () => renamed = true;
 		Game.Instance.AllianceChangeNameSuccess += onName;
+		// AllianceLimit's rename button, AllianceChangeName's button, then ItemSingle's use button
+		FromMainUI<AllianceLimit>("ClickAllianceManage").SendMessage("ClickChangeNameBtn");
+		AllianceChangeName screen = UnityEngine.Object.FindObjectOfType<AllianceChangeName>();
+		screen.ChangeName.value = name;
+		screen.ChangeTag.value = "RNM";
+		screen.SendMessage("ClickChangeNameBtn");
 		try
 		{
-			GameSendMsg.C2SAllianceOperate((int)PBAllianceOP.APBedit_alliance, 0, name, "RNM");
+			UnityEngine.Object.FindObjectOfType<ItemSingle>().SendMessage("ClickUseItem");
 			Client.Pump(() => renamed);
 		}
 		finally
@@ -263,8 +297,26 @@ public class AllianceJobsTests
 	[Fact]
 	public void Job41_DisbandingTheAllianceLeavesThePlayerWithoutOne()
 	{
-		BeLeader();
-		Disband();
+		LeaveAnyAlliance();
+		CreateAlliance("Test Fleet " + (++_created));
+		// AllianceLimit's disband button, then the buttons of the two confirmations (as their UIButtonMessage name them)
+		FromMainUI<AllianceLimit>("ClickAllianceManage").SendMessage("ClickDismissBtn");
+		AllianceLeaveOrDismissB first = UnityEngine.Object.FindObjectOfType<AllianceLeaveOrDismissB>();
+		first.SendMessage(first.BtnMess.functionName);
+		AllianceLeaveOrDismissS second = UnityEngine.Object.FindObjectOfType<AllianceLeaveOrDismissS>();
+		second.SendMessage(second.OkBtn.functionName);
+		bool disbanded = false;
+		Game.OnAllianceDisMiss onDismiss = () => disbanded = true;
+		Game.Instance.AllianceDisMiss += onDismiss;
+		try
+		{
+			second.SendMessage(second.OkBtn.functionName);
+			Client.Pump(() => disbanded);
+		}
+		finally
+		{
+			Game.Instance.AllianceDisMiss -= onDismiss;
+		}
 		Assert.False(Game.AlliancesMgr.AllianceState);
 		Assert.Equal(0, Game.AlliancesMgr.AllianceInfo.id);
 	}
@@ -305,8 +357,8 @@ public class AllianceJobsTests
 		Game.Instance.AllianceOptResp += onOpt;
 		try
 		{
-			// AllianceGiftsList's open button
-			GameSendMsg.C2SAllianceOperate(120, gift.index, "1", "", null, gift.type.ToString());
+			// AllianceMainUI's gifts button, then the gift's row's open button
+			FromMainUI<AllianceGifts>("ClickAGiftBtn").GetComponentInChildren<AllianceGiftsList>().SendMessage("ClickStateBtn");
 			Client.Pump(() => reply != null);
 		}
 		finally
@@ -327,9 +379,15 @@ public class AllianceJobsTests
 		PBAllianceComment posted = null;
 		Game.OnAlliancePostCommentSuccess onPost = c => posted = c;
 		Game.Instance.AlliancePostCommentSuccess += onPost;
+		// AllianceMainUI's comments button opens the board, its button the input screen, whose button posts
+		AllianceLeaveMessage board = FromMainUI<AllianceLeaveMessage>("ClickComments");
+		board.SendMessage("ClickInputLeaveMessage");
+		Client.Settle();
+		AllianceLeaveMessageInput input = UnityEngine.Object.FindObjectOfType<AllianceLeaveMessageInput>();
+		input.LeaveMessageInput.value = "Fair winds";
 		try
 		{
-			GameSendMsg.AlliancePostComment("" + Game.AlliancesMgr.AllianceInfo.id, "Fair winds");
+			input.SendMessage("ClickMessageBtnBtn");
 			Client.Pump(() => posted != null);
 		}
 		finally
@@ -337,6 +395,9 @@ public class AllianceJobsTests
 			Game.Instance.AlliancePostCommentSuccess -= onPost;
 		}
 		Assert.Equal("Fair winds", posted.message);
+		// the board opened again lists it
+		board = FromMainUI<AllianceLeaveMessage>("ClickComments");
+		Client.Pump(() => board.GetComponentsInChildren<AllianceLeaveMessageList>().Any(r => r.LeaveMessageDesc.text == "Fair winds"));
 		Assert.Equal(Game.Instance.ClientRoleInfo.city_name, posted.save_role_name);
 		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.AlliancePostComment("" + Game.AlliancesMgr.AllianceInfo.id, string.Empty)));
 	}
@@ -367,21 +428,20 @@ public class AllianceJobsTests
 	{
 		HelpAStore(NewAllianceWithMember());
 		// the store's items (OldUI: IFAllianceSell 1, and 4 for rank 4 and up) for their CostAlliance at the leader's
-		// discount (ItemInfoItem.GetDiscount); an item it does not list is refused
-		UnityEngine.GameObject tile = new UnityEngine.GameObject("ItemInfoItem");
-		tile.SetActive(false);
-		float discount = (float)typeof(ItemInfoItem).GetMethod("GetDiscount", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(tile.AddComponent<ItemInfoItem>(), null);
-		UnityEngine.Object.DestroyImmediate(tile);
-		Assert.True(discount < 1f);
+		// discount (ItemInfoItem.GetDiscount), as its tiles show them; an item it does not list is refused
+		AllianceStore store = FromMainUI<AllianceStore>("ClickAllianceStore");
 		foreach (int item in new[] { 20001, 20102 })
 		{
+			ItemInfoItem tile = System.Array.Find(store.GetComponentsInChildren<ItemInfoItem>(), t => t.ItemId == item);
+			int price = int.Parse(tile.CostAlliance.text);
+			Assert.True(price < (int)ExlDataMgr.Item.GetField(item, ExlField_Item.CostAlliance));
 			long loyalty = Game.Instance.ClientRoleInfo.loyalty;
 			int bought = 0;
 			Game.OnS2CAllianceStoreItemBuy onBuy = id => bought = id;
 			Game.Instance.AllianceStoreItemBuy += onBuy;
 			try
 			{
-				GameSendMsg.C2SAllianceBuyItem(item);
+				tile.ClickAllianceBtn();
 				Client.Pump(() => bought != 0);
 			}
 			finally
@@ -389,19 +449,54 @@ public class AllianceJobsTests
 				Game.Instance.AllianceStoreItemBuy -= onBuy;
 			}
 			Assert.Equal(item, bought);
-			Assert.Equal(loyalty - System.Convert.ToInt32((int)ExlDataMgr.Item.GetField(item, ExlField_Item.CostAlliance) * discount), Game.Instance.ClientRoleInfo.loyalty);
+			Assert.Equal(loyalty - price, Game.Instance.ClientRoleInfo.loyalty);
 			Assert.Contains(Game.ItemsMgr.ItemAllList, i => i.item_id == item);
 		}
 		Assert.Equal(9009, ItemsJobsTests.Refusal(() => GameSendMsg.C2SAllianceBuyItem(30101)));
 	}
 
+	/// <summary>AllianceJoinUI opened as the alliance building opens it for a player in no alliance (CityBuildingMgr).</summary>
+	private static AllianceJoinUI JoinUI()
+	{
+		WorldUIMain.Instance.CloseAllUIPanel();
+		return (AllianceJoinUI)WorldUIMain.Instance.OpenMainFuncUIPanelBase("Prefabs/Alliance/AllianceJoinUI");
+	}
+
+	/// <summary>The screen that AllianceMainUI's button opens, the main screen opened as the alliance building opens it.</summary>
+	private static T FromMainUI<T>(string button) where T : UnityEngine.Component
+	{
+		WorldUIMain.Instance.CloseAllUIPanel();
+		ComponentBase main = WorldUIMain.Instance.OpenMainFuncUIPanelBase("Prefabs/Alliance/AllianceMainUI");
+		Client.Settle();
+		main.SendMessage(button);
+		Client.Settle();
+		return UnityEngine.Object.FindObjectOfType<T>();
+	}
+
 	[Fact]
 	public void Job44_HelpingAnAllysStrongholdStoreCountsTheHelp()
 	{
-		PBPlayerInfo member = NewAllianceWithMember();
+		NewAllianceWithStronghold();
+		Client.Pump(() => Game.AlliancesMgr.AllianceResOptInfoList.Exists(s => s.roleId != MyRoleId));
 		long loyalty = Game.Instance.ClientRoleInfo.loyalty;
-		PBTowerStore store = HelpAStore(member);
-		Assert.Contains(MyRoleId, store.helpedRoles);
+		// AllianceMainUI's stronghold button, AllianceTowerUI's stores tab, then the ally's store's help button
+		AllianceTowerUI tower = FromMainUI<AllianceTowerUI>("ClickAllianceTower");
+		tower.OnClickResOptBtn();
+		AllianceTowerResOptList row = tower.GetComponentInChildren<AllianceTowerResOptList>();
+		List<PBIntLongKeyValue> helps = null;
+		Game.OnAllianceTowerResHelp onHelp = list => helps = list;
+		Game.Instance.AllianceTowerResHelpEvent += onHelp;
+		try
+		{
+			row.SendMessage("ClickHelpBtn");
+			Client.Pump(() => helps != null);
+		}
+		finally
+		{
+			Game.Instance.AllianceTowerResHelpEvent -= onHelp;
+		}
+		Client.Settle();
+		Assert.Contains(MyRoleId, Game.AlliancesMgr.AllianceResOptInfoList.Find(s => s.marchId == helps[0].key).helpedRoles);
 		Assert.True(Game.Instance.ClientRoleInfo.loyalty > loyalty);
 	}
 
@@ -626,9 +721,11 @@ public class AllianceJobsTests
 		int time = -1;
 		Game.OnMarketHelpTime onTime = t => time = t;
 		Game.Instance.MarketHelpTime += onTime;
+		// AllianceMainUI's resource help button opens the marketplace; the member's row's button the sending window
+		MarketplaceList row = FromMainUI<MarketplaceUI>("ClickResourceHelp").GetComponentsInChildren<MarketplaceList>().First(r => r.AroleId == member.role_id);
 		try
 		{
-			GameSendMsg.C2SMarketHelpTime(member.user_id, member.role_id);
+			row.SendMessage("ClickMarketHelpBtn");
 			Client.Pump(() => time >= 0);
 		}
 		finally
