@@ -133,6 +133,11 @@ namespace GameStart
 
 		public const string UnlockEffect = "WSParticleEffect/t_jiesuo_02";
 
+		// The wishing well's lottery effects (AnimationRes rows 1 and 2 of its land): free draw, paid draw.
+		public const string LotteryPurpleEffect = "WSParticleEffect/t_choujiang_zi";
+
+		public const string LotteryBlueEffect = "WSParticleEffect/t_choujiang_lan";
+
 		public const string AllianceWar = "Prefabs/Alliance/AllianceWar";
 
 		public const string WarMassUI = "Prefabs/DockArti/WarMassUI";
@@ -215,7 +220,9 @@ namespace GameStart
 			StandIn.RegisterPrefab(OnlineRewardGet, () => Named(Build.Form("Prefabs/OnlineReward/RewardGet"), "OnlineRewardGet"));
 			StandIn.RegisterPrefab(ActivityRewardList, () => Named(Build.Form("Prefabs/Activity/ActivityRewardItemList"), "ActivityRewardList"));
 			StandIn.RegisterPrefab(LotteryUI, BuildLotteryUI);
-			StandIn.RegisterPrefab(UnlockEffect, BuildUnlockEffect);
+			StandIn.RegisterPrefab(UnlockEffect, () => ParticleEffect("t_jiesuo_02"));
+			StandIn.RegisterPrefab(LotteryPurpleEffect, () => ParticleEffect("t_choujiang_zi"));
+			StandIn.RegisterPrefab(LotteryBlueEffect, () => ParticleEffect("t_choujiang_lan"));
 			StandIn.RegisterPrefab("Prefabs/BufferUI/BufferUI", BuildBufferUI);
 			StandIn.RegisterPrefab("Prefabs/BufferUI/BufferUIItem", () => Row("BufferUIItem", "BufferItem"));
 			StandIn.RegisterPrefab("Prefabs/CommonWindowPrefab/CmWinMainUI", BuildCmWinMainUI);
@@ -1264,10 +1271,11 @@ namespace GameStart
 			return root;
 		}
 
-		// The effect of an unlocked building (CityBuildingMgr.PlayUnlockEffect2): its particles under the effect's object.
-		private static GameObject BuildUnlockEffect()
+		// A particle effect (an unlocked building's, CityBuildingMgr.PlayUnlockEffect2; the well's, AnimationRes.PlayParticle):
+		// its particles under the effect's object.
+		private static GameObject ParticleEffect(string name)
 		{
-			GameObject root = new GameObject("t_jiesuo_02");
+			GameObject root = new GameObject(name);
 			Build.Child<ParticleSystem>(root, "Particles");
 			return root;
 		}

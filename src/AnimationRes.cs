@@ -417,16 +417,12 @@ public class AnimationRes : ComponentBase
 
     public void StopEffectLottery()
     {
-        if (this._ItemList == null)
-            return;
         this.StopShowLotteryEffect();
         this.StopShowLotteryEffect2();
     }
 
     public void ShowEffectLottery(bool visable)
     {
-        if (this._ItemList == null)
-            return;
         // The purple and blue lottery effects are mutually exclusive. One is started and the other
         // stopped together.
         if (visable)
