@@ -65,6 +65,12 @@ namespace GameStart
 
 		public const string CloudTween = "Prefabs/CommonPrefab/CloudTweenUI";
 
+		public const string WorldLandPrefab = "Prefabs/World/WorldLandPrefab";
+
+		public const string DockFormationlist = "Prefabs/Dock/DockFormationlist";
+
+		public const string DockFormationInfo = "Prefabs/Dock/DockFormationInfo";
+
 		public static void Register()
 		{
 			StandIn.RegisterPrefab(CloudTween, BuildCloudTween);
@@ -96,6 +102,9 @@ namespace GameStart
 			StandIn.RegisterPrefab(ComBuildingTimeList, BuildComBuildingTimeList);
 			StandIn.RegisterPrefab(CityBuildingPrefab, () => BuildingBody("CityBuildingPrefab"));
 			StandIn.RegisterPrefab(CityOutCityPrefab, () => BuildingBody("CityOutCityPrefab"));
+			StandIn.RegisterPrefab(WorldLandPrefab, BuildWorldLandPrefab);
+			StandIn.RegisterPrefab(DockFormationlist, BuildDockFormationlist);
+			StandIn.RegisterPrefab(DockFormationInfo, BuildDockFormationInfo);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -662,6 +671,83 @@ namespace GameStart
 		{
 			GameObject root = new GameObject("Update_GD");
 			root.AddComponent<Loadddd>();
+			return root;
+		}
+
+		// A tile of the world map (World.GetFreeLandObj): the root World places, and under it the land's plane
+		// (WorldLandObj with its renderer), its base and deep-sea planes and the plate of its level.
+		private static GameObject BuildWorldLandPrefab()
+		{
+			GameObject root = new GameObject("WorldLandPrefab");
+			GameObject plane = Build.Child(root, "Land");
+			plane.AddComponent<MeshRenderer>();
+			WorldLandObj land = plane.AddComponent<WorldLandObj>();
+			land.BaseChild = Build.Hidden(plane, "BaseChild");
+			land.BaseChild.AddComponent<MeshRenderer>();
+			land.DeepSeaChild = Build.Hidden(plane, "DeepSeaChild");
+			land.DeepSeaChild.AddComponent<MeshRenderer>();
+			land.NamePlanObj = Build.Hidden(plane, "NamePlanObj");
+			return Build.Serialized(root);
+		}
+
+		// The world map's land layout (what WorldLandDataLoad holds, by unit cell): open sea with a pirate base (land
+		// type 11) on every land point whose x + y is a multiple of 6, where the GameServer stand-in finds its bases.
+		public static void WorldLandLayout()
+		{
+			SWorldLandData[,] layout = new SWorldLandData[World.UnitWidth + 1, World.UnitHeight + 1];
+			for (int y = 0; y <= World.UnitHeight; y++)
+			{
+				for (int x = (6 - y % 6) % 6; 2 * x + (y & 1) <= World.UnitWidth; x += 6)
+				{
+					WorldUnit unit = World.TransformLandToUnit(x, y);
+					SWorldLandData land = new SWorldLandData();
+					land.xIndex = (short)unit.x;
+					land.yIndex = (short)unit.y;
+					land.landType = ExlField_WorldLand.Stronghold;
+					land.waterType = ExlField_WorldLand.Stronghold;
+					layout[unit.x, unit.y] = land;
+				}
+			}
+			Singleton<WorldLandDataLoad>.Instance.DWorldLandArray = layout;
+		}
+
+		// A fleet's row in the formation lists (WorldArmSendFormationUI, the dock): DockFormationlist with its button, its
+		// number, lock (and its text), carrier's name, class and icon, health bar, state, and the speed, load and ship count
+		// each on the plate it hides, dragged with the list.
+		private static GameObject BuildDockFormationlist()
+		{
+			GameObject root = new GameObject("DockFormationlist");
+			root.layer = Build.UILayer;
+			root.AddComponent<UIDragScrollView>();
+			DockFormationlist row = root.AddComponent<DockFormationlist>();
+			row.FormationBtnObj = Build.Child(root, "FormationBtnObj");
+			row.AlertGameobject = Build.Hidden(root, "AlertGameobject");
+			row.NO = Build.Child<UISprite>(root, "NO");
+			row.Suo = Build.Hidden(root, "Suo");
+			Build.Child<UILabel>(row.Suo, "Label");
+			row.CV = Build.Child(root, "CV");
+			row.StateLabel = Build.Child<UILabel>(root, "StateLabel");
+			row.ACName = Build.Child<UILabel>(row.CV, "ACName");
+			row.ACClass = Build.Child<UISprite>(row.CV, "ACClass");
+			row.ACIcon = Build.Child<UITexture>(row.CV, "ACIcon");
+			row.NoAC = Build.Child(row.CV, "NoAC");
+			row.BoodSider = Build.Child<UISlider>(root, "BoodSider");
+			row.BloodColor = Build.Child<UISprite>(row.BoodSider.gameObject, "BloodColor");
+			row.SpeedNum = Build.Child<UILabel>(Build.Child(root, "Speed"), "SpeedNum");
+			row.LoadNum = Build.Child<UILabel>(Build.Child(root, "Load"), "LoadNum");
+			row.FormationNum = Build.Child<UILabel>(Build.Child(root, "Ships"), "FormationNum");
+			return Build.Serialized(root);
+		}
+		// The formation screen (DockFormationInfo): its plain form, with the carrier chooser as the file holds it: the
+		// carriers' grid, centred by its UICenterOnChild, in the scroll view's panel.
+		private static GameObject BuildDockFormationInfo()
+		{
+			GameObject root = Build.Form(DockFormationInfo);
+			DockFormationInfo info = root.GetComponent<DockFormationInfo>();
+			info.SV.gameObject.AddComponent<UIPanel>();
+			info.ACPartent.transform.SetParent(info.SV.transform, false);
+			Object.DestroyImmediate(info.CenterOnChild.gameObject);
+			info.CenterOnChild = info.ACPartent.gameObject.AddComponent<UICenterOnChild>();
 			return root;
 		}
 	}

@@ -50,6 +50,7 @@ namespace GameStart
 			StandIn.RegisterScene("Loading", Scenes.BuildLoading);
 			StandIn.RegisterScene(Scenes.CitySceneName(), Scenes.BuildCity);
 			Prefabs.Register();
+			Prefabs.WorldLandLayout();
 			StandIn.PrefabForm = Build.Form;
 			StandIn.RegisterPrefab("Prefabs/Update_GD/Update_GD", Prefabs.BuildUpdateGD);
 		}

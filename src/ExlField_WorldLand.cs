@@ -3,9 +3,10 @@
 /// </summary>
 public class ExlField_WorldLand {
     /// <summary>
-    /// Land type of the stronghold; its number is not known, so it takes one past WorldLand's.
+    /// Land type of the pirate stronghold: 11, as PirateMgr, PirateFindUI and MyMarchListMgr read a pirate base's
+    /// land and WorldBuilding type 11 draws it.
     /// </summary>
-    public const int Stronghold = 104;
+    public const int Stronghold = 11;
 
 
     public static readonly int ID;

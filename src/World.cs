@@ -205,6 +205,8 @@ public class World : MonoBehaviour
 
     void Start()
     {
+        // the pirate bases' levels are drawn for the city's carrier base (PirateRnd)
+        Game.PirateMgr.InitStrongHoldLevel();
         Game.Instance.S2CWorldKingIDEvt += OnWorldKingID;
         Game.Instance.S2CPlayerMarchChangeEvt += OnPlayerMarchChange;
         Game.Instance.S2CWorldLandResDataEvt += OnLandResChange;

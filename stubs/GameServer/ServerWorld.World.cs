@@ -2041,20 +2041,21 @@ namespace GameServerStandIn
 
 		private void GetRangePirates(ServerConnection c, PBInt msg)
 		{
-			// the bases on the ring of this range around the city, at the corners and mid-sides
+			// the free bases on the ring of this range around the city: the map's bases stand on every land point
+			// whose x + y is a multiple of 6 (the client's layout, Start's Prefabs.WorldLandLayout)
 			S2CRangePirate reply = new S2CRangePirate();
 			reply.range = msg.value;
 			int cx = c.Role.Info.point.x;
 			int cy = c.Role.Info.point.y;
 			int r = msg.value;
-			int[,] ring = { { -r, -r }, { 0, -r }, { r, -r }, { r, 0 }, { r, r }, { 0, r }, { -r, r }, { -r, 0 } };
-			for (int i = 0; i < ring.GetLength(0); i++)
+			for (int x = cx - r; x <= cx + r; x++)
 			{
-				int x = cx + ring[i, 0];
-				int y = cy + ring[i, 1];
-				if (x >= 0 && y >= 0 && RssAt(x, y) == null)
+				for (int y = cy - r; y <= cy + r; y += Math.Abs(x - cx) == r ? 1 : 2 * r)
 				{
-					reply.point.Add(Point(x, y));
+					if (x >= 0 && y >= 0 && (x + y) % 6 == 0 && RssAt(x, y) == null)
+					{
+						reply.point.Add(Point(x, y));
+					}
 				}
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_GET_RANGE_PIRATES, reply, reply.point.Count + " bases in range " + r);

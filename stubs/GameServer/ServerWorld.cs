@@ -622,6 +622,16 @@ namespace GameServerStandIn
 				}
 			}
 
+			// the first peace time's flag (role data 114, WorldArmSendFormationUI and DockFormationInfo): 1 while the
+			// role may be in it, so that the client asks whether it lasts (C2SIsFristPeaceTime)
+			if (keys.Add(114))
+			{
+				PBRoleData peace = new PBRoleData();
+				peace.type = 114;
+				peace.data = 1;
+				role.Data.Add(peace);
+			}
+
 			// a few ships of each class: battleship 1, cruiser 2, destroyer 3 (CityOutSortMgr)
 			role.Troops = new S2CTroop();
 			for (int id = 1; id <= 3; id++)
