@@ -71,6 +71,12 @@ namespace GameStart
 
 		public const string DockFormationInfo = "Prefabs/Dock/DockFormationInfo";
 
+		public const string WorldLandAddtive = "Prefabs/World/WorldLandAddtive";
+
+		public const string WorldCollectUI = "Prefabs/WorldUI/WorldCollectUI";
+
+		public const string WorldLittleDiTuMarkSpriteUI = "Prefabs/WorldUI/WorldLittleDiTuMarkSpriteUI";
+
 		public static void Register()
 		{
 			StandIn.RegisterPrefab(CloudTween, BuildCloudTween);
@@ -105,6 +111,9 @@ namespace GameStart
 			StandIn.RegisterPrefab(WorldLandPrefab, BuildWorldLandPrefab);
 			StandIn.RegisterPrefab(DockFormationlist, BuildDockFormationlist);
 			StandIn.RegisterPrefab(DockFormationInfo, BuildDockFormationInfo);
+			StandIn.RegisterPrefab(WorldLandAddtive, BuildWorldLandAddtive);
+			StandIn.RegisterPrefab(WorldCollectUI, BuildWorldCollectUI);
+			StandIn.RegisterPrefab(WorldLittleDiTuMarkSpriteUI, BuildWorldLittleDiTuMarkSpriteUI);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -690,6 +699,16 @@ namespace GameStart
 			return Build.Serialized(root);
 		}
 
+		// The flash over a tile (WorldLandObj: a fight, the blink of a point gone to, a wonder's glow): its plane and the
+		// WorldLightEffect that fades it.
+		private static GameObject BuildWorldLandAddtive()
+		{
+			GameObject root = new GameObject("WorldLandAddtive");
+			root.AddComponent<MeshRenderer>();
+			root.AddComponent<WorldLightEffect>();
+			return root;
+		}
+
 		// The world map's land layout (what WorldLandDataLoad holds, by unit cell): open sea with a pirate base (land
 		// type 11) on every land point whose x + y is a multiple of 6, where the GameServer stand-in finds its bases.
 		public static void WorldLandLayout()
@@ -749,6 +768,35 @@ namespace GameStart
 			Object.DestroyImmediate(info.CenterOnChild.gameObject);
 			info.CenterOnChild = info.ACPartent.gameObject.AddComponent<UICenterOnChild>();
 			return root;
+		}
+		// The bookmark list (WorldUIMain.OnCollectList): its plain form, with the table its rows are laid in and the
+		// tabs of the bookmark types 0-3, each with its label.
+		private static GameObject BuildWorldCollectUI()
+		{
+			GameObject root = Build.Form(WorldCollectUI);
+			WorldCollectUI list = root.GetComponent<WorldCollectUI>();
+			list.Grid.AddComponent<UITable>();
+			list.RadionBtn = new UIRadioButton[4];
+			for (int i = 0; i < list.RadionBtn.Length; i++)
+			{
+				list.RadionBtn[i] = Build.Child<UIRadioButton>(root, "RadionBtn" + i);
+				Build.Child<UILabel>(list.RadionBtn[i].gameObject, "Label");
+			}
+			return root;
+		}
+
+		// A mark on the minimap (WorldLittleDiTuUI.CreateMark): the point it stands for, its widget, the message its
+		// tap sends to the minimap and its icon.
+		private static GameObject BuildWorldLittleDiTuMarkSpriteUI()
+		{
+			GameObject root = new GameObject("WorldLittleDiTuMarkSpriteUI");
+			root.layer = Build.UILayer;
+			root.AddComponent<UIWidget>();
+			root.AddComponent<BoxCollider>();
+			root.AddComponent<UIButtonMessage>();
+			root.AddComponent<WorldLittleData>();
+			Build.Child<UISprite>(root, "Icon");
+			return Build.Serialized(root);
 		}
 	}
 }

@@ -621,6 +621,8 @@ public class AccountJobsTests
 		{
 			Game.OnS2CGetARes handler = info => found = info;
 			Game.Instance.GetARes += handler;
+			// within a guide's step, as UIGuideMgr.FindRes asks (its answer shows the step's tip on the tile when it is drawn)
+			UIGuideMgr.Instance.thisline = ExlDataMgr.GuideDetail.GetRowById(601);
 			try
 			{
 				GameSendMsg.FindResForGuide();
@@ -629,6 +631,7 @@ public class AccountJobsTests
 			finally
 			{
 				Game.Instance.GetARes -= handler;
+				UIGuideMgr.Instance.thisline = null;
 			}
 			// a tile next to the city
 			PBPoint city = Game.Instance.ClientRoleInfo.point;

@@ -123,6 +123,23 @@ public class WorldJobsTests
 			Client.Pump(() => kingAsked && city != null && oil != null);
 			Assert.Equal(tile.x, World.Instance.GetCurrentUnitX());
 			Assert.Equal(tile.y, World.Instance.GetCurrentUnitY());
+			// every tile around the camera has its land object (Prefabs/World/WorldLandPrefab), drawn for its land
+			for (int x = tile.x - World.Instance.DisplayRangeX; x <= tile.x + World.Instance.DisplayRangeX; x++)
+			{
+				for (int y = tile.y - World.Instance.DisplayRangeY; y <= tile.y + World.Instance.DisplayRangeY; y++)
+				{
+					Assert.True(((x ^ y) & 1) != 0 || World.Instance.GetWorldLandData(x, y).worldLandObj != null);
+				}
+			}
+			WorldLandObj cityTile = World.Instance.GetWorldLandData(tile.x, tile.y).worldLandObj;
+			Assert.True(cityTile.isMyCity);
+			Assert.Equal("land:1pos : " + MyCity.x + "#" + MyCity.y, cityTile.name);
+			// the oil field's window (QueueTimeMarchInfo's, as a march there is tapped): its amount
+			WorldUnit oilTile = World.TransformLandToUnit(MyCity.x, MyCity.y - 4);
+			WorldUIMain.Instance.WorldResInfoLocal(World.Instance.GetWorldLandData(oilTile.x, oilTile.y));
+			WorldLandResUIInfo oilInfo = Object.FindObjectOfType<WorldLandResUIInfo>();
+			Assert.Equal("4,000", oilInfo.Quantity.text);
+			oilInfo.FinishWindow();
 			// and back to the city (the server is told)
 			WorldUIMain.Instance.OnSceneChange();
 			Client.Settle();
@@ -551,13 +568,54 @@ public class WorldJobsTests
 		GameSendMsg.C2SPirateWantedUpdate(2, 999);
 		FillFormation(10);
 		PBMarchInfo sent = null;
-		Game.OnS2CPlayerMarchChange onSent = m => sent = m.formationId == 10 ? m : sent;
+		Game.OnS2CPlayerMarchChange onSent = m => sent = m.formationId == 10 || m.formationId == 20 ? m : sent;
 		Game.Instance.S2CPlayerMarchChangeEvt += onSent;
 		GameSendMsg.C2SMarch(WorldMarchEnum.PVEAttack, basePoint.x, basePoint.y, -1, -1, 10, 999);
 		Client.Settle();
-		Game.Instance.S2CPlayerMarchChangeEvt -= onSent;
 		Assert.Null(sent);
 		Assert.Equal(26, Game.PirateMgr.GetPirateIdByKey(2));
+		// in the world view a base's tile (Start's layout: x + y a multiple of 6) saves its pirate's level and count
+		int bx = MyCity.x + 3, by = MyCity.y + 9 - (MyCity.x + MyCity.y + 12) % 6;
+		WorldUnit bu = World.TransformLandToUnit(bx, by);
+		S2CFightMail report = null;
+		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.fightMail != null && m.accessory.fightMail.defenser.leader.point.x == bx && m.accessory.fightMail.defenser.leader.point.y == by ? m.accessory.fightMail : report;
+		Game.Instance.MailNewEvent += onMail;
+		PirateData pirate = null;
+		try
+		{
+			CitySceneTests.KeepingTheMap(() =>
+			{
+				WorldUIMain.Instance.OnSceneChange();
+				World.Instance.GotoPositionByLand(bx, by);
+				Client.Settle();
+				Assert.Equal("land:11pos : " + bx + "#" + by, World.Instance.GetWorldLandData(bu.x, bu.y).worldLandObj.name);
+				pirate = Game.PirateMgr.GetADictionary("Pirate" + bu.x + bu.y);
+				// PirateUI.OnAttack (its Res: type 11 at the base): the fleets' list, formation 20's row, its formation screen's OK
+				FillFormation(20);
+				PBRss rss = new PBRss();
+				rss.type = (int)RssType.THRONE;
+				rss.point = new PBPoint();
+				rss.point.x = bx;
+				rss.point.y = by;
+				WorldUIMain.Instance.OnWorldAttack(rss, bu.x, bu.y);
+				string row = "Formation" + (Game.DockMgr.WarShipFormation.FindIndex(f => f.formationId == 20) + 1);
+				Object.FindObjectOfType<WorldArmSendFormationUI>().GetComponentsInChildren<DockFormationlist>().First(r => r.name == row).OpenDetail();
+				Client.Settle();
+				Object.FindObjectOfType<DockFormationInfo>().IfSendArmy();
+				// the fight's report comes, and the fleet home (what it lost leaves its formation)
+				Client.Pump(() => report != null && sent != null && sent.state == (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+				WorldUIMain.Instance.OnSceneChange();
+			});
+		}
+		finally
+		{
+			Game.Instance.S2CPlayerMarchChangeEvt -= onSent;
+			Game.Instance.MailNewEvent -= onMail;
+		}
+		Assert.InRange(pirate.Level, 1, 5);
+		Assert.Equal((int)WorldMarchEnum.PVEAttack, sent.marchType);
+		Assert.Equal(pirate.Level + pirate.num * 21, sent.pirateId);
+		Assert.Equal(sent.pirateId, report.defenser.leader.pirateId);
 	}
 
 	[Fact]
