@@ -757,6 +757,7 @@ namespace GameStart
 			row.FormationNum = Build.Child<UILabel>(Build.Child(root, "Ships"), "FormationNum");
 			return Build.Serialized(root);
 		}
+
 		// The formation screen (DockFormationInfo): its plain form, with the carrier chooser as the file holds it: the
 		// carriers' grid, centred by its UICenterOnChild, in the scroll view's panel.
 		private static GameObject BuildDockFormationInfo()
@@ -769,6 +770,7 @@ namespace GameStart
 			info.CenterOnChild = info.ACPartent.gameObject.AddComponent<UICenterOnChild>();
 			return root;
 		}
+
 		// The bookmark list (WorldUIMain.OnCollectList): its plain form, with the table its rows are laid in and the
 		// tabs of the bookmark types 0-3, each with its label.
 		private static GameObject BuildWorldCollectUI()

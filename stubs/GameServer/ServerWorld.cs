@@ -622,8 +622,8 @@ namespace GameServerStandIn
 				}
 			}
 
-			// the first peace time's flag (role data 114, WorldArmSendFormationUI and DockFormationInfo): 1 while the
-			// role may be in it, so that the client asks whether it lasts (C2SIsFristPeaceTime)
+			// the first peace time's flag (role data 114, read by WorldArmSendFormationUI and DockFormationInfo): 1, so
+			// that the client asks whether it still lasts (C2SIsFristPeaceTime, FirstPeaceTime)
 			if (keys.Add(114))
 			{
 				PBRoleData peace = new PBRoleData();
