@@ -65,6 +65,18 @@ namespace GameStart
 
 		public const string CloudTween = "Prefabs/CommonPrefab/CloudTweenUI";
 
+		public const string WorldLandPrefab = "Prefabs/World/WorldLandPrefab";
+
+		public const string DockFormationlist = "Prefabs/Dock/DockFormationlist";
+
+		public const string DockFormationInfo = "Prefabs/Dock/DockFormationInfo";
+
+		public const string WorldLandAddtive = "Prefabs/World/WorldLandAddtive";
+
+		public const string WorldCollectUI = "Prefabs/WorldUI/WorldCollectUI";
+
+		public const string WorldLittleDiTuMarkSpriteUI = "Prefabs/WorldUI/WorldLittleDiTuMarkSpriteUI";
+
 		public const string AllianceJoinUI = "Prefabs/Alliance/AllianceJoinUI";
 
 		public const string AllianceJoinRecommendUI = "Prefabs/Alliance/AllianceJoinRecommendUI";
@@ -187,6 +199,12 @@ namespace GameStart
 			StandIn.RegisterPrefab(ComBuildingTimeList, BuildComBuildingTimeList);
 			StandIn.RegisterPrefab(CityBuildingPrefab, () => BuildingBody("CityBuildingPrefab"));
 			StandIn.RegisterPrefab(CityOutCityPrefab, () => BuildingBody("CityOutCityPrefab"));
+			StandIn.RegisterPrefab(WorldLandPrefab, BuildWorldLandPrefab);
+			StandIn.RegisterPrefab(DockFormationlist, BuildDockFormationlist);
+			StandIn.RegisterPrefab(DockFormationInfo, BuildDockFormationInfo);
+			StandIn.RegisterPrefab(WorldLandAddtive, BuildWorldLandAddtive);
+			StandIn.RegisterPrefab(WorldCollectUI, BuildWorldCollectUI);
+			StandIn.RegisterPrefab(WorldLittleDiTuMarkSpriteUI, BuildWorldLittleDiTuMarkSpriteUI);
 			StandIn.RegisterPrefab(AllianceJoinUI, BuildAllianceJoinUI);
 			StandIn.RegisterPrefab(AllianceJoinRecommendUI, BuildAllianceJoinRecommendUI);
 			StandIn.RegisterPrefab(AllianceJoinRecommendList, () => AllianceRow("Prefabs/Alliance/AllianceJoinList", "AllianceJoinRecommendList"));
@@ -967,6 +985,124 @@ namespace GameStart
 			GameObject root = new GameObject("Update_GD");
 			root.AddComponent<Loadddd>();
 			return root;
+		}
+
+		// A tile of the world map (World.GetFreeLandObj): the root World places, and under it the land's plane
+		// (WorldLandObj with its renderer), its base and deep-sea planes and the plate of its level.
+		private static GameObject BuildWorldLandPrefab()
+		{
+			GameObject root = new GameObject("WorldLandPrefab");
+			GameObject plane = Build.Child(root, "Land");
+			plane.AddComponent<MeshRenderer>();
+			WorldLandObj land = plane.AddComponent<WorldLandObj>();
+			land.BaseChild = Build.Hidden(plane, "BaseChild");
+			land.BaseChild.AddComponent<MeshRenderer>();
+			land.DeepSeaChild = Build.Hidden(plane, "DeepSeaChild");
+			land.DeepSeaChild.AddComponent<MeshRenderer>();
+			land.NamePlanObj = Build.Hidden(plane, "NamePlanObj");
+			return Build.Serialized(root);
+		}
+
+		// The flash over a tile (WorldLandObj: a fight, the blink of a point gone to, a wonder's glow): its plane and the
+		// WorldLightEffect that fades it.
+		private static GameObject BuildWorldLandAddtive()
+		{
+			GameObject root = new GameObject("WorldLandAddtive");
+			root.AddComponent<MeshRenderer>();
+			root.AddComponent<WorldLightEffect>();
+			return root;
+		}
+
+		// The world map's land layout (what WorldLandDataLoad holds, by unit cell): open sea with a pirate base (land
+		// type 11) on every land point whose x + y is a multiple of 6, where the GameServer stand-in finds its bases.
+		public static void WorldLandLayout()
+		{
+			SWorldLandData[,] layout = new SWorldLandData[World.UnitWidth + 1, World.UnitHeight + 1];
+			for (int y = 0; y <= World.UnitHeight; y++)
+			{
+				for (int x = (6 - y % 6) % 6; 2 * x + (y & 1) <= World.UnitWidth; x += 6)
+				{
+					WorldUnit unit = World.TransformLandToUnit(x, y);
+					SWorldLandData land = new SWorldLandData();
+					land.xIndex = (short)unit.x;
+					land.yIndex = (short)unit.y;
+					land.landType = ExlField_WorldLand.Stronghold;
+					land.waterType = ExlField_WorldLand.Stronghold;
+					layout[unit.x, unit.y] = land;
+				}
+			}
+			Singleton<WorldLandDataLoad>.Instance.DWorldLandArray = layout;
+		}
+
+		// A fleet's row in the formation lists (WorldArmSendFormationUI, the dock): DockFormationlist with its button, its
+		// number, lock (and its text), carrier's name, class and icon, health bar, state, and the speed, load and ship count
+		// each on the plate it hides, dragged with the list.
+		private static GameObject BuildDockFormationlist()
+		{
+			GameObject root = new GameObject("DockFormationlist");
+			root.layer = Build.UILayer;
+			root.AddComponent<UIDragScrollView>();
+			DockFormationlist row = root.AddComponent<DockFormationlist>();
+			row.FormationBtnObj = Build.Child(root, "FormationBtnObj");
+			row.AlertGameobject = Build.Hidden(root, "AlertGameobject");
+			row.NO = Build.Child<UISprite>(root, "NO");
+			row.Suo = Build.Hidden(root, "Suo");
+			Build.Child<UILabel>(row.Suo, "Label");
+			row.CV = Build.Child(root, "CV");
+			row.StateLabel = Build.Child<UILabel>(root, "StateLabel");
+			row.ACName = Build.Child<UILabel>(row.CV, "ACName");
+			row.ACClass = Build.Child<UISprite>(row.CV, "ACClass");
+			row.ACIcon = Build.Child<UITexture>(row.CV, "ACIcon");
+			row.NoAC = Build.Child(row.CV, "NoAC");
+			row.BoodSider = Build.Child<UISlider>(root, "BoodSider");
+			row.BloodColor = Build.Child<UISprite>(row.BoodSider.gameObject, "BloodColor");
+			row.SpeedNum = Build.Child<UILabel>(Build.Child(root, "Speed"), "SpeedNum");
+			row.LoadNum = Build.Child<UILabel>(Build.Child(root, "Load"), "LoadNum");
+			row.FormationNum = Build.Child<UILabel>(Build.Child(root, "Ships"), "FormationNum");
+			return Build.Serialized(root);
+		}
+
+		// The formation screen (DockFormationInfo): its plain form, with the carrier chooser as the file holds it: the
+		// carriers' grid, centred by its UICenterOnChild, in the scroll view's panel.
+		private static GameObject BuildDockFormationInfo()
+		{
+			GameObject root = Build.Form(DockFormationInfo);
+			DockFormationInfo info = root.GetComponent<DockFormationInfo>();
+			info.SV.gameObject.AddComponent<UIPanel>();
+			info.ACPartent.transform.SetParent(info.SV.transform, false);
+			Object.DestroyImmediate(info.CenterOnChild.gameObject);
+			info.CenterOnChild = info.ACPartent.gameObject.AddComponent<UICenterOnChild>();
+			return root;
+		}
+
+		// The bookmark list (WorldUIMain.OnCollectList): its plain form, with the table its rows are laid in and the
+		// tabs of the bookmark types 0-3, each with its label.
+		private static GameObject BuildWorldCollectUI()
+		{
+			GameObject root = Build.Form(WorldCollectUI);
+			WorldCollectUI list = root.GetComponent<WorldCollectUI>();
+			list.Grid.AddComponent<UITable>();
+			list.RadionBtn = new UIRadioButton[4];
+			for (int i = 0; i < list.RadionBtn.Length; i++)
+			{
+				list.RadionBtn[i] = Build.Child<UIRadioButton>(root, "RadionBtn" + i);
+				Build.Child<UILabel>(list.RadionBtn[i].gameObject, "Label");
+			}
+			return root;
+		}
+
+		// A mark on the minimap (WorldLittleDiTuUI.CreateMark): the point it stands for, its widget, the message its
+		// tap sends to the minimap and its icon.
+		private static GameObject BuildWorldLittleDiTuMarkSpriteUI()
+		{
+			GameObject root = new GameObject("WorldLittleDiTuMarkSpriteUI");
+			root.layer = Build.UILayer;
+			root.AddComponent<UIWidget>();
+			root.AddComponent<BoxCollider>();
+			root.AddComponent<UIButtonMessage>();
+			root.AddComponent<WorldLittleData>();
+			Build.Child<UISprite>(root, "Icon");
+			return Build.Serialized(root);
 		}
 
 		// An alliance screen in its plain form (Build.Form) with the panel that ComponentBase.PanelUI reads and the

@@ -640,6 +640,16 @@ namespace GameServerStandIn
 				role.Data.Add(joined);
 			}
 
+			// the first peace time's flag (role data 114, read by WorldArmSendFormationUI and DockFormationInfo): 1, so
+			// that the client asks whether it still lasts (C2SIsFristPeaceTime, FirstPeaceTime)
+			if (keys.Add(114))
+			{
+				PBRoleData peace = new PBRoleData();
+				peace.type = 114;
+				peace.data = 1;
+				role.Data.Add(peace);
+			}
+
 			// a few ships of each class: battleship 1, cruiser 2, destroyer 3 (CityOutSortMgr)
 			role.Troops = new S2CTroop();
 			for (int id = 1; id <= 3; id++)
