@@ -96,6 +96,11 @@ namespace GameStart
 			StandIn.RegisterPrefab(ComBuildingTimeList, BuildComBuildingTimeList);
 			StandIn.RegisterPrefab(CityBuildingPrefab, () => BuildingBody("CityBuildingPrefab"));
 			StandIn.RegisterPrefab(CityOutCityPrefab, () => BuildingBody("CityOutCityPrefab"));
+			foreach (string[] screen in ScreensOfOtherNames)
+			{
+				string path = screen[0], component = screen[1];
+				StandIn.RegisterPrefab(path, () => FormOf(path, component));
+			}
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -662,6 +667,31 @@ namespace GameStart
 		{
 			GameObject root = new GameObject("Update_GD");
 			root.AddComponent<Loadddd>();
+			return root;
+		}
+
+		// Screens whose prefab is named otherwise than their component (the class their opener casts it to): prefab path,
+		// component.
+		private static readonly string[][] ScreensOfOtherNames =
+		{
+			new[] { "Prefabs/Language/Language", "LanguageUI" },
+			new[] { "Prefabs/Quest/QuestMainPanel", "QuestMainUIMgr" },
+			new[] { "Prefabs/Ranking/RankingPanel", "RankingUI" },
+			new[] { "Prefabs/Factory/FactoryUI", "AirPlaneUI" },
+			new[] { "Prefabs/LabImproved/LabImprovedUI", "StrengthenAcademyUI" },
+			new[] { "Prefabs/Shipyard/BBShipyardUI", "ShipFactoryUI" },
+			new[] { "Prefabs/Shipyard/CCShipyardUI", "ShipFactoryUI" },
+			new[] { "Prefabs/Shipyard/DDShipyardUI", "ShipFactoryUI" },
+			new[] { "Prefabs/FleetCard/FleetCardUI", "FleetCardMain" },
+			new[] { "Prefabs/WorldUI/WorldWonderUI", "WorldWonder" },
+			new[] { "Prefabs/CityUI/BuildingRequirementUI ", "BuildRequirementUI" },
+		};
+
+		// Such a screen's plainest working form (Build.Form of its component), named like its prefab.
+		private static GameObject FormOf(string path, string component)
+		{
+			GameObject root = Build.Form(component);
+			root.name = path.Substring(path.LastIndexOf('/') + 1);
 			return root;
 		}
 	}
