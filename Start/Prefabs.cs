@@ -101,6 +101,7 @@ namespace GameStart
 				string path = screen[0], component = screen[1];
 				StandIn.RegisterPrefab(path, () => FormOf(path, component));
 			}
+			StandIn.RegisterPrefab(MiracleRewardUI, BuildMiracleRewardUI);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -692,6 +693,28 @@ namespace GameStart
 		{
 			GameObject root = Build.Form(component);
 			root.name = path.Substring(path.LastIndexOf('/') + 1);
+			return root;
+		}
+
+		public const string MiracleRewardUI = "Prefabs/Miracle/MiracleRewardUI";
+
+		// The wonder's reward panel (WorldMiralceUI's reward button): MiracleReward on its UIPanel with its five point
+		// tiers (pointItemList), each with its labels, sprites and item icon.
+		private static GameObject BuildMiracleRewardUI()
+		{
+			GameObject root = FormOf(MiracleRewardUI, "MiracleReward");
+			root.AddComponent<UIPanel>();
+			MiracleReward reward = root.GetComponent<MiracleReward>();
+			for (int i = 0; i < 5; i++)
+			{
+				GameObject tier = Build.Child(root, "PointItem" + i);
+				MiracleReward.PoinItem item = new MiracleReward.PoinItem();
+				foreach (System.Reflection.FieldInfo field in typeof(MiracleReward.PoinItem).GetFields())
+				{
+					field.SetValue(item, Build.Child(tier, field.Name).AddComponent(field.FieldType));
+				}
+				reward.pointItemList.Add(item);
+			}
 			return root;
 		}
 	}

@@ -63,6 +63,7 @@ public class ScreensTests
 		(51, "Prefabs/WorldUI/WorldCollectEditUI", Windows, 0, c => ((WorldCollectEditUI)c).Init(10, 10, "", -1)),
 		(53, "Prefabs/Pirate/PirateFindUI", Windows, 0, c => ((PirateFindUI)c).InitPirateFindUI()),
 		(54, "Prefabs/Miracle/MiracleActioningUI", Panel, 0, c => ((MiracleActioningUI)c).InitMiracleRss(null)),
+		(54, "Prefabs/Miracle/MiracleRewardUI", Panel, 0, c => { ((MiracleReward)c).MiracleStrct = true; ((MiracleReward)c).StartInit(); }),
 		(55, "Prefabs/MusicVolumeControl/MusicVolumeControlPanel", Windows, 0, c => { }),
 	};
 

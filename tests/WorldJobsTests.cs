@@ -640,19 +640,6 @@ public class WorldJobsTests
 		int points = 0;
 		Game.OnS2CWONDER_SEE_SCORE onScore = s => points = s.value;
 		Game.Instance.S2CWONDER_SEE_SCORE_Event += onScore;
-		// the wonder's reward screen (WorldMiralceUI's reward button) with its five reward tiers and its row prefab
-		StandIn.RegisterPrefab("Prefabs/Activity/ActivityGetWayList", () => { GameObject row = CarriersJobsTests.Screen<ActivityGetWayList>().gameObject; row.SetActive(true); return row; });
-		MiracleReward reward = CarriersJobsTests.Screen<MiracleReward>();
-		reward.pointItemList = new System.Collections.Generic.List<MiracleReward.PoinItem>();
-		for (int i = 0; i < 5; i++)
-		{
-			MiracleReward.PoinItem tier = new MiracleReward.PoinItem();
-			foreach (System.Reflection.FieldInfo field in typeof(MiracleReward.PoinItem).GetFields())
-			{
-				field.SetValue(tier, new GameObject(field.Name).AddComponent(field.FieldType));
-			}
-			reward.pointItemList.Add(tier);
-		}
 		PBMarchInfo march = SendFleet(WorldMarchEnum.LittleWonder, 8, 262, 1050);
 		try
 		{
@@ -670,7 +657,8 @@ public class WorldJobsTests
 			Game.MiracleMgr.AttackVideoList = null;
 			GameSendMsg.C2S_GET_WONDER_WAR_VIDEOS(3);
 			Client.Pump(() => Game.MiracleMgr.AttackVideoList != null);
-			reward.gameObject.SetActive(true);
+			// the wonder's reward panel, as WorldMiralceUI's reward button opens it
+			MiracleReward reward = (MiracleReward)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Miracle/MiracleRewardUI", 0);
 			reward.MiracleStrct = true;
 			reward.StartInit();
 			Client.Pump(() => points > 0);
@@ -681,11 +669,11 @@ public class WorldJobsTests
 			Assert.Equal("1", way.CountLabel.text);
 			Assert.Equal("10", reward.labelPointNum.text);
 			Assert.Equal("100", reward.pointItemList[4].labelTargetPoint.text);
+			WorldUIMain.Instance.CloseLastUIPanel();
 		}
 		finally
 		{
 			Game.Instance.S2CWONDER_SEE_SCORE_Event -= onScore;
-			Object.DestroyImmediate(reward.gameObject);
 		}
 		PBAttackVideo video = Assert.Single(Game.MiracleMgr.AttackVideoList);
 		Assert.Equal(Game.Instance.ClientRoleInfo.city_name, video.attacker);
