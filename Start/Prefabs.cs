@@ -102,6 +102,10 @@ namespace GameStart
 				StandIn.RegisterPrefab(path, () => FormOf(path, component));
 			}
 			StandIn.RegisterPrefab(MiracleRewardUI, BuildMiracleRewardUI);
+			StandIn.RegisterPrefab(RankingPanel, BuildRankingPanel);
+			StandIn.RegisterPrefab(ChatContact, BuildChatContact);
+			StandIn.RegisterPrefab(ChatBlockManage, BuildChatBlockManage);
+			StandIn.RegisterPrefab(ChatManage, BuildChatManage);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -677,7 +681,6 @@ namespace GameStart
 		{
 			new[] { "Prefabs/Language/Language", "LanguageUI" },
 			new[] { "Prefabs/Quest/QuestMainPanel", "QuestMainUIMgr" },
-			new[] { "Prefabs/Ranking/RankingPanel", "RankingUI" },
 			new[] { "Prefabs/Factory/FactoryUI", "AirPlaneUI" },
 			new[] { "Prefabs/LabImproved/LabImprovedUI", "StrengthenAcademyUI" },
 			new[] { "Prefabs/Shipyard/BBShipyardUI", "ShipFactoryUI" },
@@ -686,6 +689,8 @@ namespace GameStart
 			new[] { "Prefabs/FleetCard/FleetCardUI", "FleetCardMain" },
 			new[] { "Prefabs/WorldUI/WorldWonderUI", "WorldWonder" },
 			new[] { "Prefabs/CityUI/BuildingRequirementUI ", "BuildRequirementUI" },
+			new[] { "Prefabs/Language/LanguageFunctionItem", "SetItemValue_Language" },
+			new[] { "Prefabs/Ranking/RankingItem", "RankingDetailClick" },
 		};
 
 		// Such a screen's plainest working form (Build.Form of its component), named like its prefab.
@@ -715,6 +720,52 @@ namespace GameStart
 				}
 				reward.pointItemList.Add(item);
 			}
+			return root;
+		}
+
+		public const string RankingPanel = "Prefabs/Ranking/RankingPanel";
+
+		// The leaderboards (RankingUI) with the small title it finds among its children, its tables in scroll views.
+		private static GameObject BuildRankingPanel()
+		{
+			GameObject root = FormOf(RankingPanel, "RankingUI");
+			Build.Serialized(Build.Child(root, "CommonUITitleSmall").AddComponent<CommonUITitleSmall>().gameObject);
+			RankingUI ranking = root.GetComponent<RankingUI>();
+			foreach (GameObject table in new[] { ranking.worldTalbe, ranking.allianceTable })
+			{
+				table.AddComponent<UITable>();
+				table.transform.SetParent(Build.Child<UIScrollView>(root, table.name + "Scroll").transform, false);
+			}
+			return root;
+		}
+
+		public const string ChatContact = "Prefabs/Chat/ChatContact";
+
+		// A contact row of the friends' screen (ChatManage), dragging its list.
+		private static GameObject BuildChatContact()
+		{
+			GameObject root = Build.Form(ChatContact);
+			root.AddComponent<UIDragScrollView>();
+			return root;
+		}
+
+		public const string ChatBlockManage = "Prefabs/Chat/ChatBlockManage";
+
+		// The block list (ChatBlockManage), its rows' parent a table.
+		private static GameObject BuildChatBlockManage()
+		{
+			GameObject root = Build.Form(ChatBlockManage);
+			root.GetComponent<global::ChatBlockManage>().ListPatent.AddComponent<UITable>();
+			return root;
+		}
+
+		public const string ChatManage = "Prefabs/Chat/ChatManage";
+
+		// The friends' screen (ChatManage), its contacts' parent a grid.
+		private static GameObject BuildChatManage()
+		{
+			GameObject root = Build.Form(ChatManage);
+			root.GetComponent<global::ChatManage>().ContactsParent.AddComponent<UIGrid>();
 			return root;
 		}
 	}
