@@ -106,6 +106,8 @@ namespace GameStart
 			StandIn.RegisterPrefab(ChatContact, BuildChatContact);
 			StandIn.RegisterPrefab(ChatBlockManage, BuildChatBlockManage);
 			StandIn.RegisterPrefab(ChatManage, BuildChatManage);
+			StandIn.RegisterPrefab(ChatRoom, BuildChatRoom);
+			StandIn.RegisterPrefab(PirateFindUI, BuildPirateFindUI);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -766,6 +768,36 @@ namespace GameStart
 		{
 			GameObject root = Build.Form(ChatManage);
 			root.GetComponent<global::ChatManage>().ContactsParent.AddComponent<UIGrid>();
+			return root;
+		}
+
+		public const string ChatRoom = "Prefabs/Chat/ChatRoom";
+
+		// The chat channels' screen (ChatRoom), its message row (ChatingItem) a hidden Chating.
+		private static GameObject BuildChatRoom()
+		{
+			GameObject root = Build.Form(ChatRoom);
+			global::ChatRoom room = root.GetComponent<global::ChatRoom>();
+			Object.DestroyImmediate(room.ChatingItem);
+			room.ChatingItem = Build.Form("Chating");
+			room.ChatingItem.name = "ChatingItem";
+			room.ChatingItem.transform.SetParent(root.transform, false);
+			room.ChatingItem.SetActive(false);
+			return root;
+		}
+
+		public const string PirateFindUI = "Prefabs/Pirate/PirateFindUI";
+
+		// The wanted pirates' screen (PirateFindUI) with a background for each two of its five rows (Back).
+		private static GameObject BuildPirateFindUI()
+		{
+			GameObject root = Build.Form(PirateFindUI);
+			global::PirateFindUI find = root.GetComponent<global::PirateFindUI>();
+			find.Back = new GameObject[3];
+			for (int i = 0; i < find.Back.Length; i++)
+			{
+				find.Back[i] = Build.Hidden(root, "Back" + i);
+			}
 			return root;
 		}
 	}

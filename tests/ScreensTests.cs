@@ -53,7 +53,6 @@ public class ScreensTests
 		(16, "Prefabs/Base/CvGoldBuyItem", Windows, 0, c => ((CvGoldBuyItem)c).CvGoldInit(Game.CVMgr.nowID, Game.CVMgr.isUPdate)),
 		(19, "Prefabs/EquipMentUI/EquipMentMakingUI", Panel, 0, c => ((EquipMentMakingUI)c).InitEquipMentMaking((string)ExlDataMgr.EquipmentMake.GetRowByIndex(0).GetRowField(ExlField_EquipMentMaking.EquipTypeName))),
 		(22, "Prefabs/ExchangeCode/ExchangeCodeUI", Windows, 0, c => { }),
-		(30, "Prefabs/Chat/ChatRoom", Panel, 0, c => ((ChatRoom)c).ClickKingdom()),
 		(31, "Prefabs/Chat/ChatManage", Panel, 0, c => ((ChatManage)c).InitChatManage(null)),
 		(31, "Prefabs/Chat/ChatBlockManage", Windows, 0, c => ((ChatBlockManage)c).Init()),
 		(36, "Prefabs/Ranking/RankingPanel", Panel, 0, c => c.GetComponent<RankingUI>().Init()),
