@@ -108,6 +108,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(ChatManage, BuildChatManage);
 			StandIn.RegisterPrefab(ChatRoom, BuildChatRoom);
 			StandIn.RegisterPrefab(PirateFindUI, BuildPirateFindUI);
+			StandIn.RegisterPrefab(QuestMainPanel, BuildQuestMainPanel);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -682,7 +683,6 @@ namespace GameStart
 		private static readonly string[][] ScreensOfOtherNames =
 		{
 			new[] { "Prefabs/Language/Language", "LanguageUI" },
-			new[] { "Prefabs/Quest/QuestMainPanel", "QuestMainUIMgr" },
 			new[] { "Prefabs/Factory/FactoryUI", "AirPlaneUI" },
 			new[] { "Prefabs/LabImproved/LabImprovedUI", "StrengthenAcademyUI" },
 			new[] { "Prefabs/Shipyard/BBShipyardUI", "ShipFactoryUI" },
@@ -797,6 +797,25 @@ namespace GameStart
 			for (int i = 0; i < find.Back.Length; i++)
 			{
 				find.Back[i] = Build.Hidden(root, "Back" + i);
+			}
+			return root;
+		}
+
+		public const string QuestMainPanel = "Prefabs/Quest/QuestMainPanel";
+
+		// The quests' panel (QuestMainUIMgr) with its four tabs (Buttons: empire, daily, alliance, VIP), each a radio
+		// button on its panel with its label.
+		private static GameObject BuildQuestMainPanel()
+		{
+			GameObject root = FormOf(QuestMainPanel, "QuestMainUIMgr");
+			QuestMainUIMgr quests = root.GetComponent<QuestMainUIMgr>();
+			quests.Buttons = new GameObject[4];
+			for (int i = 0; i < quests.Buttons.Length; i++)
+			{
+				quests.Buttons[i] = Build.Child(root, "Button" + i);
+				quests.Buttons[i].AddComponent<UIRadioButton>();
+				quests.Buttons[i].AddComponent<UIPanel>();
+				Build.Child<UILabel>(quests.Buttons[i], "Label");
 			}
 			return root;
 		}
