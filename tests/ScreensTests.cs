@@ -1,7 +1,5 @@
 using System;
 using System.IO;
-using System.Linq;
-using net_pb;
 using UnityEngine;
 using Xunit;
 
@@ -40,11 +38,6 @@ public class ScreensTests
 		}
 	}
 
-	static S2CBuildingInfo Building(BuildingType type)
-	{
-		return Game.CityMgr.BuildingInfoWithType(type).First();
-	}
-
 	// job: path, open call, its argument, the init the caller calls
 	static readonly (int Job, string Path, Func<string, int, ComponentBase> Open, int Arg, Action<ComponentBase> Init)[] Screens =
 	{
@@ -56,7 +49,6 @@ public class ScreensTests
 		(31, "Prefabs/Chat/ChatManage", Panel, 0, c => ((ChatManage)c).InitChatManage(null)),
 		(31, "Prefabs/Chat/ChatBlockManage", Windows, 0, c => ((ChatBlockManage)c).Init()),
 		(36, "Prefabs/Ranking/RankingPanel", Panel, 0, c => c.GetComponent<RankingUI>().Init()),
-		(56, "Prefabs/Language/Language", Panel, 0, c => { }),
 		(34, "Prefabs/PlayerAddAllianceSearchPanel/PlayerAddAllianceSearchPanel", Windows, 0, c => { }),
 		(35, "Prefabs/Base/StrongholdChangeName", Window, 0, c => { }),
 		(40, "Prefabs/Alliance/AllianceManageInvite", Panel, 0, c => { }),
@@ -68,6 +60,7 @@ public class ScreensTests
 		(54, "Prefabs/Miracle/MiracleActioningUI", Panel, 0, c => ((MiracleActioningUI)c).InitMiracleRss(null)),
 		(54, "Prefabs/Miracle/MiracleRewardUI", Panel, 0, c => { ((MiracleReward)c).MiracleStrct = true; ((MiracleReward)c).StartInit(); }),
 		(55, "Prefabs/MusicVolumeControl/MusicVolumeControlPanel", Windows, 0, c => { }),
+		(56, "Prefabs/Language/Language", Panel, 0, c => { }),
 	};
 
 	[Fact]
