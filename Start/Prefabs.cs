@@ -199,6 +199,19 @@ namespace GameStart
 			StandIn.RegisterPrefab(ComBuildingTimeList, BuildComBuildingTimeList);
 			StandIn.RegisterPrefab(CityBuildingPrefab, () => BuildingBody("CityBuildingPrefab"));
 			StandIn.RegisterPrefab(CityOutCityPrefab, () => BuildingBody("CityOutCityPrefab"));
+			foreach (string[] screen in ScreensOfOtherNames)
+			{
+				string path = screen[0], component = screen[1];
+				StandIn.RegisterPrefab(path, () => Row(path.Substring(path.LastIndexOf('/') + 1), component));
+			}
+			StandIn.RegisterPrefab(MiracleRewardUI, BuildMiracleRewardUI);
+			StandIn.RegisterPrefab(RankingPanel, BuildRankingPanel);
+			StandIn.RegisterPrefab(ChatContact, BuildChatContact);
+			StandIn.RegisterPrefab(ChatBlockManage, BuildChatBlockManage);
+			StandIn.RegisterPrefab(ChatManage, BuildChatManage);
+			StandIn.RegisterPrefab(ChatRoom, BuildChatRoom);
+			StandIn.RegisterPrefab(PirateFindUI, BuildPirateFindUI);
+			StandIn.RegisterPrefab(QuestMainPanel, BuildQuestMainPanel);
 			StandIn.RegisterPrefab(WorldLandPrefab, BuildWorldLandPrefab);
 			StandIn.RegisterPrefab(DockFormationlist, BuildDockFormationlist);
 			StandIn.RegisterPrefab(DockFormationInfo, BuildDockFormationInfo);
@@ -270,7 +283,6 @@ namespace GameStart
 			StandIn.RegisterPrefab(WorldSupportArmyUI, BuildWorldSupportArmyUI);
 			StandIn.RegisterPrefab(HallRallyItemList, BuildHallRallyItemList);
 			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
-			StandIn.RegisterPrefab(ChatRoom, BuildChatRoom);
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
 			StandIn.RegisterPrefab(PayList, BuildPayList);
 		}
@@ -984,6 +996,122 @@ namespace GameStart
 		{
 			GameObject root = new GameObject("Update_GD");
 			root.AddComponent<Loadddd>();
+			return root;
+		}
+
+		// Screens whose prefab is named otherwise than their component (the class their opener casts it to): prefab path,
+		// component.
+		private static readonly string[][] ScreensOfOtherNames =
+		{
+			new[] { "Prefabs/Factory/FactoryUI", "AirPlaneUI" },
+			new[] { "Prefabs/LabImproved/LabImprovedUI", "StrengthenAcademyUI" },
+			new[] { "Prefabs/Shipyard/BBShipyardUI", "ShipFactoryUI" },
+			new[] { "Prefabs/Shipyard/CCShipyardUI", "ShipFactoryUI" },
+			new[] { "Prefabs/Shipyard/DDShipyardUI", "ShipFactoryUI" },
+			new[] { "Prefabs/WorldUI/WorldWonderUI", "WorldWonder" },
+			new[] { "Prefabs/CityUI/BuildingRequirementUI ", "BuildRequirementUI" },
+			new[] { "Prefabs/Ranking/RankingItem", "RankingDetailClick" },
+		};
+
+		public const string MiracleRewardUI = "Prefabs/Miracle/MiracleRewardUI";
+
+		// The wonder's reward panel (WorldMiralceUI's reward button): MiracleReward on its UIPanel with its five point
+		// tiers (pointItemList), each with its labels, sprites and item icon.
+		private static GameObject BuildMiracleRewardUI()
+		{
+			GameObject root = Row("MiracleRewardUI", "MiracleReward");
+			root.AddComponent<UIPanel>();
+			MiracleReward reward = root.GetComponent<MiracleReward>();
+			for (int i = 0; i < 5; i++)
+			{
+				GameObject tier = Build.Child(root, "PointItem" + i);
+				MiracleReward.PoinItem item = new MiracleReward.PoinItem();
+				foreach (System.Reflection.FieldInfo field in typeof(MiracleReward.PoinItem).GetFields())
+				{
+					field.SetValue(item, Build.Child(tier, field.Name).AddComponent(field.FieldType));
+				}
+				reward.pointItemList.Add(item);
+			}
+			return root;
+		}
+
+		public const string RankingPanel = "Prefabs/Ranking/RankingPanel";
+
+		// The leaderboards (RankingUI) with the small title it finds among its children, its tables in scroll views.
+		private static GameObject BuildRankingPanel()
+		{
+			GameObject root = Row("RankingPanel", "RankingUI");
+			Build.Serialized(Build.Child(root, "CommonUITitleSmall").AddComponent<CommonUITitleSmall>().gameObject);
+			RankingUI ranking = root.GetComponent<RankingUI>();
+			foreach (GameObject table in new[] { ranking.worldTalbe, ranking.allianceTable })
+			{
+				table.AddComponent<UITable>();
+				table.transform.SetParent(Build.Child<UIScrollView>(root, table.name + "Scroll").transform, false);
+			}
+			return root;
+		}
+
+		public const string ChatContact = "Prefabs/Chat/ChatContact";
+
+		// A contact row of the friends' screen (ChatManage), dragging its list.
+		private static GameObject BuildChatContact()
+		{
+			GameObject root = Build.Form(ChatContact);
+			root.AddComponent<UIDragScrollView>();
+			return root;
+		}
+
+		public const string ChatBlockManage = "Prefabs/Chat/ChatBlockManage";
+
+		// The block list (ChatBlockManage), its rows' parent a table.
+		private static GameObject BuildChatBlockManage()
+		{
+			GameObject root = Build.Form(ChatBlockManage);
+			root.GetComponent<global::ChatBlockManage>().ListPatent.AddComponent<UITable>();
+			return root;
+		}
+
+		public const string ChatManage = "Prefabs/Chat/ChatManage";
+
+		// The friends' screen (ChatManage), its contacts' parent a grid.
+		private static GameObject BuildChatManage()
+		{
+			GameObject root = Build.Form(ChatManage);
+			root.GetComponent<global::ChatManage>().ContactsParent.AddComponent<UIGrid>();
+			return root;
+		}
+
+		public const string PirateFindUI = "Prefabs/Pirate/PirateFindUI";
+
+		// The wanted pirates' screen (PirateFindUI) with a background for each two of its five rows (Back).
+		private static GameObject BuildPirateFindUI()
+		{
+			GameObject root = Build.Form(PirateFindUI);
+			global::PirateFindUI find = root.GetComponent<global::PirateFindUI>();
+			find.Back = new GameObject[3];
+			for (int i = 0; i < find.Back.Length; i++)
+			{
+				find.Back[i] = Build.Hidden(root, "Back" + i);
+			}
+			return root;
+		}
+
+		public const string QuestMainPanel = "Prefabs/Quest/QuestMainPanel";
+
+		// The quests' panel (QuestMainUIMgr) with its four tabs (Buttons: empire, daily, alliance, VIP), each a radio
+		// button on its panel with its label.
+		private static GameObject BuildQuestMainPanel()
+		{
+			GameObject root = Row("QuestMainPanel", "QuestMainUIMgr");
+			QuestMainUIMgr quests = root.GetComponent<QuestMainUIMgr>();
+			quests.Buttons = new GameObject[4];
+			for (int i = 0; i < quests.Buttons.Length; i++)
+			{
+				quests.Buttons[i] = Build.Child(root, "Button" + i);
+				quests.Buttons[i].AddComponent<UIRadioButton>();
+				quests.Buttons[i].AddComponent<UIPanel>();
+				Build.Child<UILabel>(quests.Buttons[i], "Label");
+			}
 			return root;
 		}
 

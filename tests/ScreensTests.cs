@@ -1,0 +1,132 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Each job's screens, from the city: opened the way their button opens them (the WorldUIMain call with its
+/// caller's path and arguments, then the init its caller calls), a few frames stepped, closed the way the game
+/// closes them; no exception logged (the Unity stand-in logs those of Awake, Update and coroutines with
+/// Debug.LogException, to the error console).
+/// </summary>
+public class ScreensTests
+{
+	static WorldUIMain Ui
+	{
+		get { return WorldUIMain.Instance; }
+	}
+
+	// the four ways a button opens a screen; the way each is closed is in Close
+	static readonly Func<string, int, ComponentBase> Window = (path, type) => Ui.OpenUIWindowBase(path, type);
+	static readonly Func<string, int, ComponentBase> Panel = (path, effect) => Ui.OpenCommonUIPanelBase(path, effect);
+	static readonly Func<string, int, ComponentBase> MainPanel = (path, none) => Ui.OpenMainFuncUIPanelBase(path);
+	static readonly Func<string, int, ComponentBase> Windows = (path, upShow) => Ui.OpenWindowsBase(path, upShow != 0);
+
+	static void Close(Func<string, int, ComponentBase> open)
+	{
+		if (open == Window)
+		{
+			Ui.CloseUIWindow(0);
+		}
+		else if (open == Windows)
+		{
+			Ui.CloseWindowsBase();
+		}
+		else
+		{
+			Ui.CloseLastUIPanel();
+		}
+	}
+
+	// job: path, open call, its argument, the init the caller calls
+	static readonly (int Job, string Path, Func<string, int, ComponentBase> Open, int Arg, Action<ComponentBase> Init)[] Screens =
+	{
+		(14, "Prefabs/Dock/DockAlertLayOut", Window, 0, c => { }),
+		(14, "Prefabs/Dock/DockRedLightAlert", Windows, 0, c => ((DockRedLightAlert)c).InitDockRedLightAlert()),
+		(16, "Prefabs/Base/CvGoldBuyItem", Windows, 0, c => ((CvGoldBuyItem)c).CvGoldInit(Game.CVMgr.nowID, Game.CVMgr.isUPdate)),
+		(19, "Prefabs/EquipMentUI/EquipMentMakingUI", Panel, 0, c => ((EquipMentMakingUI)c).InitEquipMentMaking((string)ExlDataMgr.EquipmentMake.GetRowByIndex(0).GetRowField(ExlField_EquipMentMaking.EquipTypeName))),
+		(22, "Prefabs/ExchangeCode/ExchangeCodeUI", Windows, 0, c => { }),
+		(31, "Prefabs/Chat/ChatManage", Panel, 0, c => ((ChatManage)c).InitChatManage(null)),
+		(31, "Prefabs/Chat/ChatBlockManage", Windows, 0, c => ((ChatBlockManage)c).Init()),
+		(36, "Prefabs/Ranking/RankingPanel", Panel, 0, c => c.GetComponent<RankingUI>().Init()),
+		(34, "Prefabs/PlayerAddAllianceSearchPanel/PlayerAddAllianceSearchPanel", Windows, 0, c => { }),
+		(35, "Prefabs/Base/StrongholdChangeName", Window, 0, c => { }),
+		(40, "Prefabs/Alliance/AllianceManageInvite", Panel, 0, c => { }),
+		(41, "Prefabs/Alliance/AllianceChangeName", Windows, 0, c => { }),
+		(41, "Prefabs/Alliance/AllianceLeaveOrDismissS", Windows, 0, c => { }),
+		(49, "Prefabs/WorldUI/WorldScoutUI", Windows, 0, c => ((WorldScoutUI)c).Init(ExlDataMgr.GetText(1002), 10, 10, 1, false, 0)),
+		(51, "Prefabs/WorldUI/WorldCollectEditUI", Windows, 0, c => ((WorldCollectEditUI)c).Init(10, 10, "", -1)),
+		(53, "Prefabs/Pirate/PirateFindUI", Windows, 0, c => ((PirateFindUI)c).InitPirateFindUI()),
+		(54, "Prefabs/Miracle/MiracleActioningUI", Panel, 0, c => ((MiracleActioningUI)c).InitMiracleRss(null)),
+		(54, "Prefabs/Miracle/MiracleRewardUI", Panel, 0, c => { ((MiracleReward)c).MiracleStrct = true; ((MiracleReward)c).StartInit(); }),
+		(55, "Prefabs/MusicVolumeControl/MusicVolumeControlPanel", Windows, 0, c => { }),
+		(56, "Prefabs/Language/Language", Panel, 0, c => { }),
+		(26, "Prefabs/Activity/ActivityUI", Panel, 0, c => ((ActivityUI)c).InitEvent()),
+		(2, "Prefabs/SwitchServer/SwitchServerPanel", Panel, 0, c => { }),
+		(7, "Prefabs/Alliance/AllianceTimeHelp", Panel, 0, c => { }),
+		(21, "Prefabs/BufferUI/BufferUI", Windows, 0, c => { }),
+		(23, "Prefabs/Lottery/LotteryUI", Panel, 0, c => ((LotteryUI)c).InitLottery()),
+		(28, "Prefabs/Pay/PayUIS", Panel, 0, c => { }),
+		(31, "Prefabs/Chat/ChatPendingInvites", Panel, 0, c => { }),
+		(35, "Prefabs/RoleAttrbutePrefab/RoleAttrbute", Panel, 0, c => { }),
+		(35, "Prefabs/PowerUp/PowerUI", Panel, 0, c => { }),
+		(38, "Prefabs/Alliance/AllianceJoinUI", MainPanel, 0, c => { }),
+		(39, "Prefabs/Alliance/AllianceMainUI", MainPanel, 0, c => { }),
+		(40, "Prefabs/Alliance/AllianceManageApplicants", Panel, 0, c => { }),
+		(41, "Prefabs/Alliance/AllianceLimit", Panel, 0, c => { }),
+		(42, "Prefabs/Alliance/AllianceGifts", Panel, 0, c => { }),
+		(42, "Prefabs/Alliance/AllianceStore", Panel, 0, c => { }),
+		(43, "Prefabs/Alliance/AllianceLeaveMessage", Panel, 0, c => ((AllianceLeaveMessage)c).C2SGetCommrnList(Game.AlliancesMgr.AllianceInfo.id)),
+		(44, "Prefabs/Alliance/AllianceTowerUI", Panel, 0, c => { }),
+		(51, "Prefabs/WorldUI/WorldCollectUI", Window, 0, c => { }),
+		(55, "Prefabs/PushNotificationPrefab/PushNotificationPanel", Windows, 0, c => { }),
+		(59, "Prefabs/CommonWindowPrefab/CmWinMainUI", Window, 0, c => ((CmWinMainUI)c).SetTitle(ExlDataMgr.GetText((int)TextForMatType.GlobalTextID_1041))),
+		(44, "Prefabs/Alliance/AllianceTowerResOpt", Windows, 0, c => ((AllianceTowerResOpt)c).InitMarket()),
+		(27, "Prefabs/VIP/VIPUI", Panel, 0, c => ((VIPUI)c).InitVIP()),
+		(26, "Prefabs/Activity/ActivityDetail", Panel, 0, c => ((ActivityDetail)c).Init(ExlDataMgr.Event.GetRowById(1), true, 0, 1, "", null)),
+		(46, "Prefabs/Alliance/AllianceWar", Panel, 0, c => ((HallOfWarUI)c).InitAllianceWar(false)),
+		(13, "Prefabs/FleetCard/FleetCardUI", Window, 0, c => { }),
+		(49, "Prefabs/WorldUI/WorldArmSendFormationUI", Windows, 0, c => ((WorldArmSendFormationUI)c).Init(null, 10, 10, 0, true)),
+		(32, "Prefabs/Mail/MailSend", Panel, 0, c => ((MailSend)c).AddresseeChangeName()),
+		(57, "Prefabs/Strategy/StrategyPanel", Panel, 0, c => c.GetComponent<StrategyUI>().Init(1, false)),
+		(55, "Prefabs/More/MorePanel", MainPanel, 0, c => c.InitUI()),
+		(55, "Prefabs/More/BattleVolumeControlPanel", Windows, 0, c => { }),
+		(38, "Prefabs/Alliance/AllianceJoinRecommendUI", Windows, 0, c => { }),
+		(39, "Prefabs/Alliance/AllianceManageMember", Panel, (int)ClosePanelEnum.HideBottomPanel, c => ((AllianceManageMember)c).InitAllianceManageMember(1)),
+		(40, "Prefabs/Alliance/AllianceBlackManage", Panel, (int)ClosePanelEnum.HideBottomPanel, c => { }),
+		(45, "Prefabs/Alliance/AllianceResourceHelp", Panel, 0, c => ((MarketplaceUI)c).InitAllianceResourceHelp()),
+	};
+
+	[Fact]
+	public void EachJobsScreensOpenFromTheirButtonsWithNoException()
+	{
+		Client.LogIn();
+		TextWriter console = Console.Error;
+		System.Collections.Generic.List<string> thrown = new System.Collections.Generic.List<string>();
+		foreach (var screen in Screens)
+		{
+			StringWriter log = new StringWriter();
+			Console.SetError(log);
+			try
+			{
+				screen.Init(screen.Open(screen.Path, screen.Arg));
+				Client.Settle();
+				Close(screen.Open);
+				Client.Settle();
+			}
+			catch (Exception e)
+			{
+				log.WriteLine("Exception: " + e);
+			}
+			finally
+			{
+				Console.SetError(console);
+			}
+			if (log.ToString().Contains("Exception"))
+			{
+				thrown.Add("job " + screen.Job + ", " + screen.Path + ": " + log);
+			}
+		}
+		Assert.True(thrown.Count == 0, string.Join("\n", thrown));
+	}
+}
