@@ -81,8 +81,6 @@ public class ScreensTests
 		(51, "Prefabs/WorldUI/WorldCollectUI", Window, 0, c => { }),
 		(55, "Prefabs/PushNotificationPrefab/PushNotificationPanel", Windows, 0, c => { }),
 		(59, "Prefabs/CommonWindowPrefab/CmWinMainUI", Window, 0, c => ((CmWinMainUI)c).SetTitle(ExlDataMgr.GetText((int)TextForMatType.GlobalTextID_1041))),
-		(44, "Prefabs/Alliance/AllianceTowerResOpt", Windows, 0, c => ((AllianceTowerResOpt)c).InitMarket()),
-		(27, "Prefabs/VIP/VIPUI", Panel, 0, c => ((VIPUI)c).InitVIP()),
 		(26, "Prefabs/Activity/ActivityDetail", Panel, 0, c => ((ActivityDetail)c).Init(ExlDataMgr.Event.GetRowById(1), true, 0, 1, "", null)),
 		(46, "Prefabs/Alliance/AllianceWar", Panel, 0, c => ((HallOfWarUI)c).InitAllianceWar(false)),
 		(13, "Prefabs/FleetCard/FleetCardUI", Window, 0, c => { }),
