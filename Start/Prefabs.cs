@@ -255,7 +255,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(LotteryPurpleEffect, () => ParticleEffect("t_choujiang_zi"));
 			StandIn.RegisterPrefab(LotteryBlueEffect, () => ParticleEffect("t_choujiang_lan"));
 			StandIn.RegisterPrefab("Prefabs/BufferUI/BufferUI", BuildBufferUI);
-			StandIn.RegisterPrefab("Prefabs/BufferUI/BufferUIItem", () => Row("BufferUIItem", "BufferItem"));
+			StandIn.RegisterPrefab("Prefabs/BufferUI/BufferUIItem", BuildBufferUIItem);
 			StandIn.RegisterPrefab("Prefabs/CommonWindowPrefab/CmWinMainUI", BuildCmWinMainUI);
 			StandIn.RegisterPrefab(CmWinMainUI.CmWinKeyOneCt, () => CmWinRow("CmWinKeyOneCt", 1));
 			StandIn.RegisterPrefab(CmWinMainUI.CmWinKeyTwoCt, () => CmWinRow("CmWinKeyTwoCt", 2));
@@ -1557,6 +1557,14 @@ namespace GameStart
 		{
 			root.AddComponent<UIPanel>();
 			return root;
+		}
+
+		// A boost's row (BufferItem) with the time bar that a running boost's Update fills (slider).
+		private static GameObject BuildBufferUIItem()
+		{
+			GameObject row = Row("BufferUIItem", "BufferItem");
+			row.GetComponent<BufferItem>().slider.AddComponent<UISlider>();
+			return row;
 		}
 
 		// A row of a scroll view: dragging it drags the view; clickable: its click goes to the target its screen sets.
