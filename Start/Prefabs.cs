@@ -168,6 +168,22 @@ namespace GameStart
 
 		public const string PayList = "Prefabs/Pay/payList";
 
+		public const string ChatCreatRoom = "Prefabs/Chat/ChatCreatRoom";
+
+		public const string MailUI = "Prefabs/Mail/MailUI";
+
+		public const string MailPlayerInboxPlayer = "Prefabs/Mail/MailPlayerInboxPlayer";
+
+		public const string MailPlayerInbox = "Prefabs/Mail/MailPlayerInbox";
+
+		public const string MailInfoWar = "Prefabs/Mail/MailInfoWar";
+
+		public const string RoleOtherAttrbute = "Prefabs/RoleAttrbutePrefab/RoleOtherAttrbute";
+
+		public const string RoleTitlePanel = "Prefabs/RoleAttrbutePrefab/RoleTitlePanel";
+
+		public const string MiracleNameUI = "Prefabs/Miracle/MiracleNameUI";
+
 		public static void Register()
 		{
 			StandIn.RegisterPrefab(CloudTween, BuildCloudTween);
@@ -285,6 +301,22 @@ namespace GameStart
 			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
 			StandIn.RegisterPrefab(PayList, BuildPayList);
+			StandIn.RegisterPrefab(ChatCreatRoom, BuildChatCreatRoom);
+			StandIn.RegisterPrefab(MailUI, BuildMailUI);
+			StandIn.RegisterPrefab(MailPlayerInboxPlayer, BuildMailPlayerInboxPlayer);
+			StandIn.RegisterPrefab(MailPlayerInbox, BuildMailPlayerInbox);
+			StandIn.RegisterPrefab("Prefabs/Mail/MailPlayerInboxGetList", () => Row("MailPlayerInboxGetList", "MailRewardItem"));
+			StandIn.RegisterPrefab(MailInfoWar, BuildMailInfoWar);
+			StandIn.RegisterPrefab("Prefabs/Mail/MailInfoWarReward", () => Row("MailInfoWarReward", "MailRewardItem"));
+			StandIn.RegisterPrefab("Prefabs/Mail/MailInfoWarShipList", () => Row("MailInfoWarShipList", "MailInfoSpyOnShipInfoList"));
+			StandIn.RegisterPrefab(RoleOtherAttrbute, BuildRoleOtherAttrbute);
+			StandIn.RegisterPrefab("Prefabs/RoleAttrbutePrefab/RoleAttrbuteListOther", () => Row("RoleAttrbuteListOther", "RoleAttrbuteList"));
+			StandIn.RegisterPrefab(RoleTitlePanel, BuildRoleTitlePanel);
+			StandIn.RegisterPrefab(MiracleNameUI, BuildMiracleNameUI);
+			StandIn.RegisterPrefab("Prefabs/Miracle/MiracleSingleBig", () => Row("MiracleSingleBig", "MiracleSinglePre"));
+			StandIn.RegisterPrefab("Prefabs/Miracle/MiracleSingleMin", () => Row("MiracleSingleMin", "MiracleSinglePre"));
+			StandIn.RegisterPrefab("Prefabs/Miracle/MiracleNoPlayerInfoPop", () => Row("MiracleNoPlayerInfoPop", "MiracleChangeInfo"));
+			StandIn.RegisterPrefab("Prefabs/Miracle/MiraclePlayerInfoPop", () => Row("MiraclePlayerInfoPop", "MiracleChangeInfo"));
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -1805,6 +1837,96 @@ namespace GameStart
 			pack.button = Build.Child<UIButton>(root, "button");
 			pack.topImg = Build.Child(root, "topImg");
 			return Build.Serialized(root);
+		}
+
+		// The chat room's creation (ChatCreatRoom): its plain form with the title bar (ChatTitle) it inits.
+		private static GameObject BuildChatCreatRoom()
+		{
+			GameObject root = Build.Form(ChatCreatRoom);
+			root.GetComponent<ChatCreatRoom>().chattitle.AddComponent<ChatTitle>();
+			return root;
+		}
+
+		// A mail group's list (MailUI): its plain form, the mails' rows a table in a scroll view.
+		private static GameObject BuildMailUI()
+		{
+			GameObject root = Build.Form(MailUI);
+			Table(root, root.GetComponent<MailUI>().MailListParents);
+			return root;
+		}
+
+		// A thread of letters (MailPlayerInboxPlayer): its plain form, the letters' rows a table.
+		private static GameObject BuildMailPlayerInboxPlayer()
+		{
+			GameObject root = Build.Form(MailPlayerInboxPlayer);
+			root.GetComponent<MailPlayerInboxPlayer>().PlayerMailTable.AddComponent<UITable>();
+			return root;
+		}
+
+		// A letter (MailPlayerInbox): its plain form, its part a table in a scroll view, its rewards a table.
+		private static GameObject BuildMailPlayerInbox()
+		{
+			GameObject root = Build.Form(MailPlayerInbox);
+			MailPlayerInbox ui = root.GetComponent<MailPlayerInbox>();
+			Table(root, ui.ObjTableParent);
+			ui.GetTableParent.AddComponent<UITable>();
+			return root;
+		}
+
+		// A battle report (MailInfoWar): its plain form, the report a table in a scroll view, the rewards (a table that
+		// takes clicks) and the ships lost tables.
+		private static GameObject BuildMailInfoWar()
+		{
+			GameObject root = Build.Form(MailInfoWar);
+			MailInfoWar ui = root.GetComponent<MailInfoWar>();
+			Table(root, ui.MailWarParents);
+			ui.RewardItemParents.AddComponent<UITable>();
+			ui.RewardItemParents.AddComponent<BoxCollider>();
+			ui.MyLossParent.AddComponent<UITable>();
+			ui.EnemyLossParent.AddComponent<UITable>();
+			ui.BottomLossParent.AddComponent<UITable>();
+			return root;
+		}
+
+		// Another player's profile (RoleOtherAttrbute): its plain form, the statistics' rows a table in a scroll view.
+		private static GameObject BuildRoleOtherAttrbute()
+		{
+			GameObject root = Build.Form(RoleOtherAttrbute);
+			Table(root, root.GetComponent<RoleOtherAttrbute>().RoleOtherStatsParents);
+			return root;
+		}
+
+		// The titles to grant (RoleTitlePanel): its plain form, the titles' rows a table in a scroll view.
+		private static GameObject BuildRoleTitlePanel()
+		{
+			GameObject root = Build.Form(RoleTitlePanel);
+			Table(root, root.GetComponent<RoleTitlePanel>().RoleTitleListParents);
+			return root;
+		}
+
+		// The wonder's titles (MiracleNameUI): its plain form with a place for each official title (Title 101-199) and
+		// each prisoner's (above 200).
+		private static GameObject BuildMiracleNameUI()
+		{
+			GameObject root = Build.Form(MiracleNameUI);
+			MiracleNameUI ui = root.GetComponent<MiracleNameUI>();
+			System.Collections.Generic.List<GameObject> officials = new System.Collections.Generic.List<GameObject>();
+			System.Collections.Generic.List<GameObject> prisoners = new System.Collections.Generic.List<GameObject>();
+			for (int i = 0; i < ExlDataMgr.Title.GetRowCount(); i++)
+			{
+				int title = (int)ExlDataMgr.Title.GetRowByIndex(i).GetRowField(ExlField_Title.TitleID);
+				if (title > 100 && title < 200)
+				{
+					officials.Add(Build.Child(root, "Official" + title));
+				}
+				else if (title > 200)
+				{
+					prisoners.Add(Build.Child(root, "Prisoner" + title));
+				}
+			}
+			ui.OfficialArrPos = officials.ToArray();
+			ui.PrisonerArrPos = prisoners.ToArray();
+			return root;
 		}
 	}
 }

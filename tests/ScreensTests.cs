@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using GameServerStandIn;
 using UnityEngine;
 using Xunit;
 
@@ -93,7 +94,28 @@ public class ScreensTests
 		(39, "Prefabs/Alliance/AllianceManageMember", Panel, (int)ClosePanelEnum.HideBottomPanel, c => ((AllianceManageMember)c).InitAllianceManageMember(1)),
 		(40, "Prefabs/Alliance/AllianceBlackManage", Panel, (int)ClosePanelEnum.HideBottomPanel, c => { }),
 		(45, "Prefabs/Alliance/AllianceResourceHelp", Panel, 0, c => ((MarketplaceUI)c).InitAllianceResourceHelp()),
+		(30, "Prefabs/Chat/ChatRoom", Panel, 0, c => { ((ChatRoom)c).ClickKingdom(); ((ChatRoom)c).input.value = "Ahoy"; c.SendMessage("ClickSend"); }),
+		(30, "Prefabs/Chat/ChatCreatRoom", Panel, 0, c => { ((ChatCreatRoom)c).Init(null); ((ChatCreatRoom)c).input1.value = "Harbour"; c.SendMessage("ClickCreat"); }),
+		(32, "Prefabs/Mail/MailPlayerInboxPlayer", Panel, 0, c => { ((MailPlayerInboxPlayer)c).InitSendPlayer(ServerWorld.PartnerName, "", SocialJobsTests.Partner().role_id); ((MailPlayerInboxPlayer)c).MailSendInput.value = "Ahoy"; ((MailPlayerInboxPlayer)c).OnClickMailSendBtn(); }),
+		(32, "Prefabs/Mail/MailPlayerInbox", Panel, 0, c => ((MailPlayerInbox)c).InitMailPlayerInbox(NewMail(() => GameSendMsg.MailSend((int)ChatChannel.CHAT_CHANNEL_PRIVATE, SocialJobsTests.Partner().role_id, "", "Ahoy")))),
+		(33, "Prefabs/Mail/MailInfoWar", Panel, 0, c => ((MailInfoWar)c).InitMailInfoWar(NewMail(() => GameSendMsg.C2SPointAndType(Game.Instance.ClientRoleInfo.point.x + 3, Game.Instance.ClientRoleInfo.point.y + 3, Game.Instance.ClientRoleInfo.point.x, Game.Instance.ClientRoleInfo.point.y, (int)(Game.GetServerTimeSeconds() / 1000), 1, 0, 1)))),
+		(32, "Prefabs/Mail/MailUI", Panel, 0, c => ((MailUI)c).Init((int)MailEnum.ReportsMail, ExlField_Mail.GetMailGroupId(11), 0)),
+		(34, "Prefabs/RoleAttrbutePrefab/RoleOtherAttrbute", Windows, 0, c => ((RoleOtherAttrbute)c).InitOtherAttrbute(SocialJobsTests.Partner().role_id, SocialJobsTests.Partner().user_id, true)),
+		(37, "Prefabs/RoleAttrbutePrefab/RoleTitlePanel", Panel, 0, c => ((RoleTitlePanel)c).InitRoleTitlePanel(null, 0, SocialJobsTests.Partner().user_id, SocialJobsTests.Partner().role_id, ServerWorld.PartnerName)),
+		(37, "Prefabs/Miracle/MiracleNameUI", Panel, 0, c => { }),
 	};
+
+	/// <summary>The mail the server sends on what send asks for (a letter's own copy, a battle's report).</summary>
+	static net_pb.S2CMaillInfo NewMail(Action send)
+	{
+		net_pb.S2CMaillInfo mail = null;
+		Game.OnMailNew got = m => mail = m;
+		Game.Instance.MailNewEvent += got;
+		send();
+		Client.Pump(() => mail != null);
+		Game.Instance.MailNewEvent -= got;
+		return mail;
+	}
 
 	[Fact]
 	public void EachJobsScreensOpenFromTheirButtonsWithNoException()

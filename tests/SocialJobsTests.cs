@@ -15,7 +15,7 @@ public class SocialJobsTests
 	const int KingsFormation = 12;
 
 	/// <summary>The server's second role, found as ChatInvites finds a player (GetPlayerListInfo).</summary>
-	static PBPlayerInfo Partner()
+	internal static PBPlayerInfo Partner()
 	{
 		S2CPlayerInfoList found = null;
 		Game.OnS2CSearchFriend handler = info => found = info;
