@@ -59,7 +59,7 @@ public class MailInfoResource : ComponentBase
 		curArgId = info.arg;
 		// The mail time is in seconds and is scaled to milliseconds for FormatTime, so 1700000000
 		// becomes 1700000000000.
-		long temp = info.time * 1000;
+		long temp = info.time * 1000L;
 		MailTimeLab.text = Game.FormatTime(temp,"HH:mm:ss");
 		MailTimeLab2.text = Game.FormatTime(temp,"yy/MM/dd");
 		MailResourceState();

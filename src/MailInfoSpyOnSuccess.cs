@@ -100,7 +100,7 @@ public class MailInfoSpyOnSuccess : ComponentBase {
 
         // The server time is in seconds and FormatTime takes milliseconds, so it is multiplied by
         // 1000.
-        long timestamp = info.time * 1000;
+        long timestamp = info.time * 1000L;
         MailTimeLab.text = Game.FormatTime(timestamp, "HH:mm:ss");
         MailTimeLab2.text = Game.FormatTime(timestamp, "yy/MM/dd");
 

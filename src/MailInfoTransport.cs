@@ -51,7 +51,7 @@ public class MailInfoTransport : ComponentBase {
         // The labels are filled before the time fields; it reads only MailChildType and MailInfo,
         // which are already set at this point.
         MailResourceState();
-        long timestamp = info.time * 1000;
+        long timestamp = info.time * 1000L;
         MailTimeLab.text = Game.FormatTime(timestamp, "HH:mm:ss");
         MailTimeLab2.text = Game.FormatTime(timestamp, "yy/MM/dd");
         MailMark = MailInfo.mark;

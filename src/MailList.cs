@@ -395,7 +395,7 @@ public class MailList : MonoBehaviour
         MailInitStart(_mailState, _haveReward);
 
         //发送时间梯度。
-        time = MailInfo.time * 1000;
+        time = MailInfo.time * 1000L;
         // The mail time arrives in seconds, and is multiplied by 1000 here for the formatter, for
         // example 1700000000 becomes 1700000000000.
         LabTime.text = Game.FormatTime(time, "HH:mm:ss");

@@ -196,7 +196,7 @@ public class MailPlayerInbox : ComponentBase
         }
         // The mail time arrives in seconds; multiplying by 1000 gives milliseconds for
         // Game.FormatTime, e.g. 1700000000 becomes 1700000000000.
-        long dataTime = info.time * 1000;
+        long dataTime = info.time * 1000L;
         MailTimeLabel.text = Game.FormatTime(dataTime, "HH:mm:ss");
         MailTimeLabel2.text = Game.FormatTime(dataTime, "yy/MM/dd");
 

@@ -173,8 +173,8 @@ namespace GameServerStandIn
 				mail.branch_type = attacker == fight.result.result ? 11 : 12;
 				mail.group = ServerTables.Int("Mail", mail.branch_type, "Group");
 				mail.time = SocialNow();
-				mail.@params.Add(FightSide(fight.attaker));
-				mail.@params.Add(FightSide(fight.defender));
+				mail.@params.Add(FightSide(fight.attaker, report.attacker.leader.pirateId));
+				mail.@params.Add(FightSide(fight.defender, report.defenser.leader.pirateId));
 				mail.accessory = new S2CAccessory();
 				mail.accessory.fightMail = report;
 				owner.MailBox.Insert(0, mail);
@@ -183,7 +183,7 @@ namespace GameServerStandIn
 			}
 		}
 
-		private string FightSide(S2CFightTeam team)
+		private string FightSide(S2CFightTeam team, int pirateId)
 		{
 			List<string> side = new List<string>();
 			foreach (long id in team.roleId)
@@ -192,8 +192,8 @@ namespace GameServerStandIn
 				PBAlliance alliance = role != null ? SocialAlliance(role) : null;
 				side.Add(id + "," + (alliance != null ? alliance.tag : "") + "," + (role != null ? role.Info.city_name : ""));
 			}
-			// a side of no role (pirates) is role 0
-			return side.Count > 0 ? string.Join("@", side) : "0,,";
+			// a side of no role (pirates) is role 0, named as its PirateData row (MailList's title)
+			return side.Count > 0 ? string.Join("@", side) : "0,," + (pirateId > 0 ? ServerTables.Row("PirateData", pirateId)["PirateName"] : "");
 		}
 
 		/// <summary>
