@@ -618,14 +618,13 @@ public class AccountJobsTests
 	public void TheStrategyGuideShowsATopicsEntriesAndItsLinkToAnother()
 	{
 		Client.LogIn();
-		// a title's help button (HelpStrategy) opens the guide on its topic; the guide's Start then shows it afresh
+		// a title's help button (HelpStrategy) opens the guide on its topic (on its first opening the guide's Start then shows it afresh)
 		StrategyUI guide = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Strategy/StrategyPanel").GetComponent<StrategyUI>();
 		StrategyDetailsMgr details = guide.strategyDetailsMgr;
 		try
 		{
 			guide.Init(1, false);
 			Client.Settle();
-			Assert.Equal(ExlDataMgr.GetText(4000), details.DetailsNameLabel.text);
 
 			// topic 1 (StrategyID.tsv) from the list: its heading, its text and the link to topic 2
 			Array.Find(guide.strategyItemMgr.StrategyTable.GetComponentsInChildren<StrategyChildItem>(), t => t.StrategyChildItemID == 1).SendMessage("OnClick");

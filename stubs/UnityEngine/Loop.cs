@@ -1154,12 +1154,19 @@ namespace UnityEngine
 		{
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
-				if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType))
+				if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false) || typeof(Delegate).IsAssignableFrom(f.FieldType) || IsUnserializedCollection(f.FieldType))
 				{
 					continue;
 				}
 				f.SetValue(to, CopyValue(f.GetValue(from), map, depth));
 			}
+		}
+
+		// A collection Unity does not serialize (a dictionary, a set, a queue): the clone keeps its own, as its field
+		// initializer made it, instead of sharing the original's.
+		private static bool IsUnserializedCollection(Type type)
+		{
+			return type != typeof(string) && !type.IsArray && typeof(IEnumerable).IsAssignableFrom(type) && !(type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>));
 		}
 
 		private static object CopyValue(object value, Dictionary<object, object> map, int depth)
