@@ -285,6 +285,16 @@ namespace GameStart
 			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
 			StandIn.RegisterPrefab(PayList, BuildPayList);
+			StandIn.RegisterPrefab("Prefabs/Base/CVBaseUI", BuildCVBaseUI);
+			StandIn.RegisterPrefab("Prefabs/QueueTimePrefab/QueueTimeSpeedUp", BuildQueueTimeSpeedUp);
+			StandIn.RegisterPrefab("Prefabs/Items/ItemList", () => Dragged(Row("ItemList", "ItemInfo"), true));
+			StandIn.RegisterPrefab("Prefabs/Base/CVSkillList", BuildCVSkillList);
+			StandIn.RegisterPrefab("Prefabs/Factory/AirPlaneStarsPrefab", BuildAirPlaneStarsPrefab);
+			StandIn.RegisterPrefab("Prefabs/Base/CVSkillPanel", BuildCVSkillPanel);
+			StandIn.RegisterPrefab("Prefabs/Factory/AttackAreaGrid", BuildAttackAreaGrid);
+			StandIn.RegisterPrefab("Prefabs/Factory/AirInfoUI", BuildAirInfoUI);
+			StandIn.RegisterPrefab("Prefabs/Base/CVAirDeployPanel", BuildCVAirDeployPanel);
+			StandIn.RegisterPrefab("Prefabs/CityUI/BuildingRequirementUI ", BuildBuildingRequirementUI);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -1009,7 +1019,6 @@ namespace GameStart
 			new[] { "Prefabs/Shipyard/CCShipyardUI", "ShipFactoryUI" },
 			new[] { "Prefabs/Shipyard/DDShipyardUI", "ShipFactoryUI" },
 			new[] { "Prefabs/WorldUI/WorldWonderUI", "WorldWonder" },
-			new[] { "Prefabs/CityUI/BuildingRequirementUI ", "BuildRequirementUI" },
 			new[] { "Prefabs/Ranking/RankingItem", "RankingDetailClick" },
 		};
 
@@ -1805,6 +1814,123 @@ namespace GameStart
 			pack.button = Build.Child<UIButton>(root, "button");
 			pack.topImg = Build.Child(root, "topImg");
 			return Build.Serialized(root);
+		}
+	
+		// The carrier base (CVBaseUI, the base building's panel): its plain form, with its three tabs (base, research,
+		// upgrade) radio buttons.
+		private static GameObject BuildCVBaseUI()
+		{
+			GameObject root = Build.Form("Prefabs/Base/CVBaseUI");
+			CVBaseUI cvBase = root.GetComponent<CVBaseUI>();
+			cvBase.CVBaseBtn.AddComponent<UIRadioButton>();
+			cvBase.CVResearchBtn.AddComponent<UIRadioButton>();
+			cvBase.CVUpdateBtn.AddComponent<UIRadioButton>();
+			return root;
+		}
+	
+		// The speed-up window (QueueTimeSpeedUp): its plain form, with the queue's row (QueueListObj) a QueueTimeList and
+		// the item rows' parent in its scroll view.
+		private static GameObject BuildQueueTimeSpeedUp()
+		{
+			GameObject root = Build.Form("Prefabs/QueueTimePrefab/QueueTimeSpeedUp");
+			QueueTimeSpeedUp speedUp = root.GetComponent<QueueTimeSpeedUp>();
+			Object.DestroyImmediate(speedUp.QueueListObj);
+			speedUp.QueueListObj = Row("QueueListObj", "QueueTimeList");
+			speedUp.QueueListObj.transform.SetParent(root.transform, false);
+			GameObject view = Build.Child(root, "ScrollView");
+			view.AddComponent<UIScrollView>();
+			speedUp.ItemParents.transform.SetParent(view.transform, false);
+			speedUp.ItemParents.AddComponent<UITable>();
+			return root;
+		}
+	
+		// A skill of the carrier's skill tree (CVSkillPanel): its plain form, with a line and a point to each of the
+		// three skills it can follow (TopIconPoints, SkillTopXians).
+		private static GameObject BuildCVSkillList()
+		{
+			GameObject root = Build.Form("Prefabs/Base/CVSkillList");
+			CVSkillList skill = root.GetComponent<CVSkillList>();
+			skill.TopIconPoints = new UISprite[3];
+			skill.SkillTopXians = new UISprite[3];
+			for (int i = 0; i < 3; i++)
+			{
+				skill.TopIconPoints[i] = Build.Child<UISprite>(root, "TopIconPoint" + i);
+				skill.SkillTopXians[i] = Build.Child<UISprite>(root, "SkillTopXian" + i);
+			}
+			return root;
+		}
+
+		// A plane's stars (PlaneStarsManager.AddPlanStars): the star (a sprite) its grid repeats.
+		private static GameObject BuildAirPlaneStarsPrefab()
+		{
+			GameObject root = Row("AirPlaneStarsPrefab", "PlaneStarsManager");
+			root.GetComponent<PlaneStarsManager>().stars.AddComponent<UISprite>();
+			return root;
+		}
+	
+		// The carrier's skill tree (CVSkillPanel): its plain form, with the skills' parent in its scroll view.
+		private static GameObject BuildCVSkillPanel()
+		{
+			GameObject root = Build.Form("Prefabs/Base/CVSkillPanel");
+			CVSkillPanel panel = root.GetComponent<CVSkillPanel>();
+			GameObject view = Build.Child(root, "ScrollView");
+			view.AddComponent<UIScrollView>();
+			panel.SkillParent.transform.SetParent(view.transform, false);
+			return root;
+		}
+
+		// A cell of a plane's attack area (AirInfo, CVPlaneDeployList): a sprite its screen colours.
+		private static GameObject BuildAttackAreaGrid()
+		{
+			GameObject root = new GameObject("AttackAreaGrid");
+			root.AddComponent<UISprite>();
+			return root;
+		}
+
+		// A plane's window (AirInfoUI): its plain form, with its three tabs (info, level-up, promotion), each a radio
+		// button on its panel with its label, and the level-up's three material slots (MaterItem).
+		private static GameObject BuildAirInfoUI()
+		{
+			GameObject root = Build.Form("Prefabs/Factory/AirInfoUI");
+			AirInfoUI air = root.GetComponent<AirInfoUI>();
+			air.Buttons = new GameObject[3];
+			for (int i = 0; i < air.Buttons.Length; i++)
+			{
+				air.Buttons[i] = Build.Child(root, "Button" + i);
+				air.Buttons[i].AddComponent<UIRadioButton>();
+				air.Buttons[i].AddComponent<UIPanel>();
+				Build.Child<UILabel>(air.Buttons[i], "Label");
+			}
+			air.Airupgrade.MaterItem = new AirUpgradeMaterItem[3];
+			for (int i = 0; i < air.Airupgrade.MaterItem.Length; i++)
+			{
+				GameObject slot = Row("MaterItem" + i, "AirUpgradeMaterItem");
+				slot.transform.SetParent(air.Airupgrade.transform, false);
+				air.Airupgrade.MaterItem[i] = slot.GetComponent<AirUpgradeMaterItem>();
+			}
+			return root;
+		}
+
+		// The deploy window of a carrier's plane slot (CVPlaneDeployUI, opened as CVAirDeployPanel): its plain form,
+		// with the planes' table in its scroll view.
+		private static GameObject BuildCVAirDeployPanel()
+		{
+			GameObject root = Row("CVAirDeployPanel", "CVPlaneDeployUI");
+			CVPlaneDeployUI deploy = root.GetComponent<CVPlaneDeployUI>();
+			GameObject view = Build.Child(root, "ScrollView");
+			view.AddComponent<UIScrollView>();
+			deploy.PlaneParentTable.transform.SetParent(view.transform, false);
+			deploy.PlaneParentTable.AddComponent<UITable>();
+			return root;
+		}
+	
+		// A building's requirement window (BuildRequirementUI, its path ends in a space): its plain form, with the
+		// building's icon holding its art (the file's texture, which Init replaces for the resource buildings).
+		private static GameObject BuildBuildingRequirementUI()
+		{
+			GameObject root = Row("BuildingRequirementUI ", "BuildRequirementUI");
+			root.GetComponent<BuildRequirementUI>().Icon.mainTexture = Resources.Load<Texture2D>("Textures/City/BuildingIcon/Building");
+			return root;
 		}
 	}
 }

@@ -43,7 +43,7 @@ public class CarriersJobsTests
 		return Game.CVMgr.CVInfoList.OrderBy(cv => cv.produceId).Last(cv => cv.infoId == infoId);
 	}
 
-	static S2CAirCraftCarrier BuyCarrier()
+	internal static S2CAirCraftCarrier BuyCarrier()
 	{
 		return NewCarrier(() => GameSendMsg.C2SBuyCV(Carrier), Carrier);
 	}
@@ -76,7 +76,7 @@ public class CarriersJobsTests
 	}
 
 	/// <summary>Makes a plane from a chip of the factory's shop with gold, as AirChipMakeUI does, and returns it.</summary>
-	static PBItem MakePlane(int chip = Chip)
+	internal static PBItem MakePlane(int chip = Chip)
 	{
 		PBItem made = null;
 		Game.OnAirItemAdd add = item => made = item;

@@ -38,6 +38,30 @@ public class ScreensTests
 		}
 	}
 
+	// the city's building of a type, as its button hands it to the screen
+	static net_pb.S2CBuildingInfo Building(BuildingType type)
+	{
+		foreach (CityBuildingMgr building in CityMainManager.Instance.BuildingList.Values)
+		{
+			if (building.BuildingInfo != null && building.BuildingInfo.type == (int)type)
+			{
+				return building.BuildingInfo;
+			}
+		}
+		return null;
+	}
+
+	// the role's first carrier and plane, bought and made as the research list and the factory do when it has none
+	static net_pb.S2CAirCraftCarrier Carrier()
+	{
+		return Game.CVMgr.CVInfoList.Count > 0 ? Game.CVMgr.CVInfoList[0] : CarriersJobsTests.BuyCarrier();
+	}
+
+	static net_pb.PBItem Plane()
+	{
+		return Game.AirPlaneMgr.AirPlaneList.Count > 0 ? Game.AirPlaneMgr.AirPlaneList[0] : CarriersJobsTests.MakePlane();
+	}
+
 	// job: path, open call, its argument, the init the caller calls
 	static readonly (int Job, string Path, Func<string, int, ComponentBase> Open, int Arg, Action<ComponentBase> Init)[] Screens =
 	{
@@ -93,6 +117,13 @@ public class ScreensTests
 		(39, "Prefabs/Alliance/AllianceManageMember", Panel, (int)ClosePanelEnum.HideBottomPanel, c => ((AllianceManageMember)c).InitAllianceManageMember(1)),
 		(40, "Prefabs/Alliance/AllianceBlackManage", Panel, (int)ClosePanelEnum.HideBottomPanel, c => { }),
 		(45, "Prefabs/Alliance/AllianceResourceHelp", Panel, 0, c => ((MarketplaceUI)c).InitAllianceResourceHelp()),
+		(4, "Prefabs/CityUI/BuildingDeconstructUI", Window, 0, c => ((BuildingDeconstructUI)c).Init(Building(BuildingType.Radar))),
+		(6, "Prefabs/QueueTimePrefab/QueueTimeSpeedUp", Window, 0, c => ((QueueTimeSpeedUp)c).InitQueueSpeedUp((int)QueueTimeType.QUEUE_BUILDING, 0)),
+		(13, "Prefabs/Dock/DockFormationInfo", Windows, 0, c => ((DockFormationInfo)c).InitFormationInfo(Game.DockMgr.WarShipFormation[0], Game.DockMgr.WarShipFormation[0].formationId, false)),
+		(15, "Prefabs/Base/CVSkillPanel", Windows, 0, c => ((CVSkillPanel)c).InitCVSkillTree(Carrier().produceId, Carrier().infoId)),
+		(15, "Prefabs/Base/CVBaseUI", Panel, 0, c => ((CVBaseUI)c).InitStrongholdUI(Building(BuildingType.CVBase))),
+		(18, "Prefabs/Base/CVAirDeployPanel", Windows, 0, c => ((CVPlaneDeployUI)c).Init(1, Carrier().produceId, Plane().plane)),
+		(18, "Prefabs/Factory/AirInfoUI", Windows, 0, c => ((AirInfoUI)c).InitAirInfoState(Plane(), ExlDataMgr.AirPlane.GetRowById(Plane().plane.plane_id), 1)),
 	};
 
 	[Fact]

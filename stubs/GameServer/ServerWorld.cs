@@ -560,6 +560,8 @@ namespace GameServerStandIn
 			info.planeInfo = new PBHavePlaneInfo();
 			role.Info = info;
 			NewRoleCarriers(role);
+			// the dock's first formation, empty: the dock lists the formations the server sends (S2C_FORMATION_UNLOCK)
+			Formation(role, 1);
 
 			role.City = new S2CMainCityInfo();
 			foreach (int type in CityBuildings)
