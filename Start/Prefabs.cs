@@ -1020,6 +1020,8 @@ namespace GameStart
 			new[] { "Prefabs/Shipyard/DDShipyardUI", "ShipFactoryUI" },
 			new[] { "Prefabs/WorldUI/WorldWonderUI", "WorldWonder" },
 			new[] { "Prefabs/Ranking/RankingItem", "RankingDetailClick" },
+			new[] { "Prefabs/CityUI/BuildingRequirementItemRes", "CityBUildingRequireItemMgr" },
+			new[] { "Prefabs/CityUI/BuildingRewardItemRes", "BuildingRewardItem" },
 		};
 
 		public const string MiracleRewardUI = "Prefabs/Miracle/MiracleRewardUI";
@@ -1925,11 +1927,15 @@ namespace GameStart
 		}
 	
 		// A building's requirement window (BuildRequirementUI, its path ends in a space): its plain form, with the
-		// building's icon holding its art (the file's texture, which Init replaces for the resource buildings).
+		// building's icon holding its art (the file's texture, which Init replaces for the resource buildings) and the
+		// tables of its requirement and reward rows.
 		private static GameObject BuildBuildingRequirementUI()
 		{
 			GameObject root = Row("BuildingRequirementUI ", "BuildRequirementUI");
-			root.GetComponent<BuildRequirementUI>().Icon.mainTexture = Resources.Load<Texture2D>("Textures/City/BuildingIcon/Building");
+			BuildRequirementUI requirement = root.GetComponent<BuildRequirementUI>();
+			requirement.Icon.mainTexture = Resources.Load<Texture2D>("Textures/City/BuildingIcon/Building");
+			requirement.TopRequireGrid.AddComponent<UITable>();
+			requirement.CenterRewardGrid.AddComponent<UITable>();
 			return root;
 		}
 	}
