@@ -1819,7 +1819,7 @@ namespace GameStart
 		}
 	
 		// The carrier base (CVBaseUI, the base building's panel): its plain form, with its three tabs (base, research,
-		// upgrade) radio buttons.
+		// upgrade) radio buttons and the research list's table in its scroll view.
 		private static GameObject BuildCVBaseUI()
 		{
 			GameObject root = Build.Form("Prefabs/Base/CVBaseUI");
@@ -1827,6 +1827,10 @@ namespace GameStart
 			cvBase.CVBaseBtn.AddComponent<UIRadioButton>();
 			cvBase.CVResearchBtn.AddComponent<UIRadioButton>();
 			cvBase.CVUpdateBtn.AddComponent<UIRadioButton>();
+			GameObject view = Build.Child(root, "ScrollView");
+			view.AddComponent<UIScrollView>();
+			cvBase.CVResearchListParent.transform.SetParent(view.transform, false);
+			cvBase.CVResearchListParent.AddComponent<UITable>();
 			return root;
 		}
 	

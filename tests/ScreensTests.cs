@@ -121,7 +121,7 @@ public class ScreensTests
 		(6, "Prefabs/QueueTimePrefab/QueueTimeSpeedUp", Window, 0, c => ((QueueTimeSpeedUp)c).InitQueueSpeedUp((int)QueueTimeType.QUEUE_BUILDING, 0)),
 		(13, "Prefabs/Dock/DockFormationInfo", Windows, 0, c => ((DockFormationInfo)c).InitFormationInfo(Game.DockMgr.WarShipFormation[0], Game.DockMgr.WarShipFormation[0].formationId, false)),
 		(15, "Prefabs/Base/CVSkillPanel", Windows, 0, c => ((CVSkillPanel)c).InitCVSkillTree(Carrier().produceId, Carrier().infoId)),
-		(15, "Prefabs/Base/CVBaseUI", Panel, 0, c => ((CVBaseUI)c).InitStrongholdUI(Building(BuildingType.CVBase))),
+		(15, "Prefabs/Base/CVBaseUI", Panel, 0, c => { ((CVBaseUI)c).InitStrongholdUI(Building(BuildingType.CVBase)); ((CVBaseUI)c).OnClickResearchBtn(); }),
 		(18, "Prefabs/Base/CVAirDeployPanel", Windows, 0, c => ((CVPlaneDeployUI)c).Init(1, Carrier().produceId, Plane().plane)),
 		(18, "Prefabs/Factory/AirInfoUI", Windows, 0, c => ((AirInfoUI)c).InitAirInfoState(Plane(), ExlDataMgr.AirPlane.GetRowById(Plane().plane.plane_id), 1)),
 	};
