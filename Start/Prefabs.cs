@@ -285,6 +285,18 @@ namespace GameStart
 			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
 			StandIn.RegisterPrefab(PayList, BuildPayList);
+			foreach (string shipyard in new[] { "BBShipyardUI", "CCShipyardUI", "DDShipyardUI" })
+			{
+				StandIn.RegisterPrefab("Prefabs/Shipyard/" + shipyard, () => BuildShipyardUI(shipyard));
+			}
+			StandIn.RegisterPrefab(ShipFactoryList, BuildShipFactoryList);
+			StandIn.RegisterPrefab("Prefabs/QueueTimePrefab/QueueTimeBottomUI", () => Row("QueueTimeBottomUI", "QueueTimeBuildList"));
+			StandIn.RegisterPrefab("Prefabs/LabImproved/LabImprovedUI", BuildLabImprovedUI);
+			StandIn.RegisterPrefab(StrengthenSkillList, BuildStrengthenSkillList);
+			StandIn.RegisterPrefab("Prefabs/Factory/FactoryUI", BuildFactoryUI);
+			StandIn.RegisterPrefab(DockUI, BuildDockUI);
+			StandIn.RegisterPrefab("Prefabs/CityUI/BuildingRequirementItem", () => Row("BuildingRequirementItem", "CityBUildingRequireItemMgr"));
+			StandIn.RegisterPrefab(BuildingUpItemList, BuildBuildingUpItemList);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -1003,11 +1015,6 @@ namespace GameStart
 		// component.
 		private static readonly string[][] ScreensOfOtherNames =
 		{
-			new[] { "Prefabs/Factory/FactoryUI", "AirPlaneUI" },
-			new[] { "Prefabs/LabImproved/LabImprovedUI", "StrengthenAcademyUI" },
-			new[] { "Prefabs/Shipyard/BBShipyardUI", "ShipFactoryUI" },
-			new[] { "Prefabs/Shipyard/CCShipyardUI", "ShipFactoryUI" },
-			new[] { "Prefabs/Shipyard/DDShipyardUI", "ShipFactoryUI" },
 			new[] { "Prefabs/WorldUI/WorldWonderUI", "WorldWonder" },
 			new[] { "Prefabs/CityUI/BuildingRequirementUI ", "BuildRequirementUI" },
 			new[] { "Prefabs/Ranking/RankingItem", "RankingDetailClick" },
@@ -1805,6 +1812,153 @@ namespace GameStart
 			pack.button = Build.Child<UIButton>(root, "button");
 			pack.topImg = Build.Child(root, "topImg");
 			return Build.Serialized(root);
+		}
+
+		public const string ShipFactoryList = "Prefabs/Shipyard/ShipFactoryList";
+
+		// A shipyard's screen (ShipFactoryUI, one prefab for each class of ship): its plain form, whose ship panels are the
+		// screen's own (ShipFactoryUIMain), its two tabs (Buttons: ships, upgrade), and the ships' table, centred on its
+		// rows, in a scroll view.
+		private static GameObject BuildShipyardUI(string name)
+		{
+			GameObject root = Row(name, "ShipFactoryUI");
+			ShipFactoryUI ui = root.GetComponent<ShipFactoryUI>();
+			Object.DestroyImmediate(ui.ShipUnLockPanel.ShipFactoryUIMain.gameObject);
+			Object.DestroyImmediate(ui.ShipLockPanel.ShipFactoryUIMain.gameObject);
+			ui.ShipUnLockPanel.ShipFactoryUIMain = ui;
+			ui.ShipLockPanel.ShipFactoryUIMain = ui;
+			ui.Buttons = new[] { Tab(root, "ShipBtn"), Tab(root, "UpgradeBtn") };
+			Object.DestroyImmediate(ui.uiCenterOnChild.gameObject);
+			ui.WarShipListParents.transform.SetParent(Build.Child<UIScrollView>(root, "WarShipListView").transform, false);
+			ui.WarShipListParents.AddComponent<UITable>();
+			ui.uiCenterOnChild = ui.WarShipListParents.AddComponent<UICenterOnChild>();
+			return root;
+		}
+
+		// A tab of a screen: a radio button on its panel, with its label.
+		private static UIRadioButton Tab(GameObject parent, string name)
+		{
+			UIRadioButton tab = Build.Child<UIRadioButton>(parent, name);
+			tab.gameObject.AddComponent<UIPanel>();
+			Build.Child<UILabel>(tab.gameObject, "Label");
+			return tab;
+		}
+
+		// A ship's row of a shipyard (ShipFactoryList) with its three weapon slots (Weapons, WarshipWeapon).
+		private static GameObject BuildShipFactoryList()
+		{
+			GameObject root = Build.Form(ShipFactoryList);
+			global::ShipFactoryList row = root.GetComponent<global::ShipFactoryList>();
+			row.Weapons = new GameObject[3];
+			for (int i = 0; i < row.Weapons.Length; i++)
+			{
+				row.Weapons[i] = Named(Build.Form("WarshipWeapon"), "Weapon" + i);
+				row.Weapons[i].transform.SetParent(row.AllWeaponsParent.transform, false);
+			}
+			return root;
+		}
+
+		// The academy's screen (StrengthenAcademyUI): its plain form with its three tabs (Buttons: war skills,
+		// development skills, upgrade), each skill list's rows under its scroll view.
+		private static GameObject BuildLabImprovedUI()
+		{
+			GameObject root = Row("LabImprovedUI", "StrengthenAcademyUI");
+			StrengthenAcademyUI ui = root.GetComponent<StrengthenAcademyUI>();
+			ui.Buttons = new[] { Tab(root, "WarSkillBtn").gameObject, Tab(root, "DevelopSkillBtn").gameObject, Tab(root, "UpBtn").gameObject };
+			ui.WarSkillParent.transform.SetParent(ui.WarSkillPanel.transform, false);
+			ui.DevelopSkillParent.transform.SetParent(ui.DevelopSkillPanel.transform, false);
+			return root;
+		}
+
+		public const string StrengthenSkillList = "Prefabs/LabImproved/StrengthenSkillList";
+
+		// A skill of the academy's tree (StrengthenSkillList), dragging its list, with the sprites of its four lights.
+		private static GameObject BuildStrengthenSkillList()
+		{
+			GameObject root = Dragged(Build.Form(StrengthenSkillList), false);
+			global::StrengthenSkillList skill = root.GetComponent<global::StrengthenSkillList>();
+			foreach (GameObject light in new[] { skill.LightTop, skill.LightLeft, skill.LightRight, skill.LightBottom })
+			{
+				light.AddComponent<UISprite>();
+			}
+			return root;
+		}
+
+		// The aircraft factory's screen (AirPlaneUI): its plain form with its five tabs (Buttons: planes, chips,
+		// materials, parts, shop), a panel for each (GameObjs, the shop's the sixth), the grids of planes, chips,
+		// materials and shop in their scroll views (SVPanel), the two arrows, a bottom bar and its label for the planes,
+		// chips, materials and shop, and the four filters (all and the three kinds) with their icons.
+		private static GameObject BuildFactoryUI()
+		{
+			GameObject root = Row("FactoryUI", "AirPlaneUI");
+			AirPlaneUI ui = root.GetComponent<AirPlaneUI>();
+			ui.Buttons = new GameObject[5];
+			for (int i = 0; i < ui.Buttons.Length; i++)
+			{
+				ui.Buttons[i] = Tab(root, "Button" + i).gameObject;
+			}
+			ui.GameObjs = new GameObject[6];
+			for (int i = 0; i < ui.GameObjs.Length; i++)
+			{
+				ui.GameObjs[i] = Build.Child(root, "GameObj" + i);
+			}
+			ui.SVPanel = new UIScrollView[4];
+			ui.GameGrids = new GameObject[4];
+			int[] panels = { 0, 1, 2, 5 };
+			for (int i = 0; i < ui.GameGrids.Length; i++)
+			{
+				ui.SVPanel[i] = Build.Child<UIScrollView>(ui.GameObjs[panels[i]], "SVPanel" + i);
+				ui.GameGrids[i] = Build.Child(ui.SVPanel[i].gameObject, "GameGrid" + i);
+				ui.GameGrids[i].AddComponent<UIGrid>();
+			}
+			ui.Arrrows = new[] { Build.Child(root, "ArrowUp"), Build.Child(root, "ArrowDown") };
+			ui.BottomObjs = new GameObject[4];
+			ui.UILabObjs = new GameObject[4];
+			for (int i = 0; i < ui.BottomObjs.Length; i++)
+			{
+				ui.BottomObjs[i] = Build.Child(root, "BottomObj" + i);
+				ui.UILabObjs[i] = Build.Child(root, "UILabObj" + i);
+			}
+			ui.GuangLiangObjs = new GameObject[4];
+			ui.IconSpr = new UISprite[4];
+			ui.biaoqianxzSpr = new UISprite[4];
+			for (int i = 0; i < ui.GuangLiangObjs.Length; i++)
+			{
+				GameObject filter = Build.Child(root, "Filter" + i);
+				ui.GuangLiangObjs[i] = Build.Child(filter, "GuangLiang");
+				ui.IconSpr[i] = Build.Child<UISprite>(filter, "Icon");
+				ui.biaoqianxzSpr[i] = Build.Child<UISprite>(filter, "biaoqianxz");
+			}
+			return root;
+		}
+
+		public const string DockUI = "Prefabs/Dock/DockUI";
+
+		// The dock's screen (DockUI): its plain form with its four tabs (Buttons: fleets, alert, upgrade, repair), the
+		// alert's and repair's rows under their scroll views.
+		private static GameObject BuildDockUI()
+		{
+			GameObject root = Build.Form(DockUI);
+			global::DockUI ui = root.GetComponent<global::DockUI>();
+			ui.Buttons = new GameObject[4];
+			for (int i = 0; i < ui.Buttons.Length; i++)
+			{
+				ui.Buttons[i] = Tab(root, "Button" + i).gameObject;
+			}
+			ui.AlertParent.transform.SetParent(ui.AlertPanel.transform, false);
+			ui.RepairParent.transform.SetParent(ui.RepairPanel.transform, false);
+			return root;
+		}
+
+		public const string BuildingUpItemList = "Prefabs/CityUI/BuildingUpItemList";
+
+		// A building's upgrade tab (BuildingUpItemList, in the dock's, the academy's and the shipyards' screens): its
+		// plain form, the requirements and rewards laid out in a table.
+		private static GameObject BuildBuildingUpItemList()
+		{
+			GameObject root = Build.Form(BuildingUpItemList);
+			root.GetComponent<global::BuildingUpItemList>().TopRequireGrid.AddComponent<UITable>();
+			return root;
 		}
 	}
 }

@@ -93,7 +93,19 @@ public class ScreensTests
 		(39, "Prefabs/Alliance/AllianceManageMember", Panel, (int)ClosePanelEnum.HideBottomPanel, c => ((AllianceManageMember)c).InitAllianceManageMember(1)),
 		(40, "Prefabs/Alliance/AllianceBlackManage", Panel, (int)ClosePanelEnum.HideBottomPanel, c => { }),
 		(45, "Prefabs/Alliance/AllianceResourceHelp", Panel, 0, c => ((MarketplaceUI)c).InitAllianceResourceHelp()),
+		(9, "Prefabs/Shipyard/BBShipyardUI", Panel, 0, c => ((ShipFactoryUI)c).Init(Building(BuildingType.BattleshipFactory))),
+		(9, "Prefabs/Shipyard/CCShipyardUI", Panel, 0, c => ((ShipFactoryUI)c).Init(Building(BuildingType.CruiserShipFactory))),
+		(9, "Prefabs/Shipyard/DDShipyardUI", Panel, 0, c => ((ShipFactoryUI)c).Init(Building(BuildingType.DestoryShipFactory))),
+		(11, "Prefabs/LabImproved/LabImprovedUI", Panel, 0, c => ((StrengthenAcademyUI)c).Init(Building(BuildingType.ImprovedLab))),
+		(12, "Prefabs/Dock/DockUI", Panel, 0, c => ((DockUI)c).Init(Building(BuildingType.Dock))),
+		(17, "Prefabs/Factory/FactoryUI", Panel, 0, c => ((AirPlaneUI)c).Init(Building(BuildingType.AircraftFactory))),
 	};
+
+	// the city's building of type t, whose tap opens its screen (CityBuildingMgr.CommonBuildingClickedProcess)
+	static net_pb.S2CBuildingInfo Building(BuildingType t)
+	{
+		return System.Linq.Enumerable.First(CityMainManager.Instance.BuildingList.Values, b => b.BuildingInfo != null && b.BuildingInfo.type == (int)t).BuildingInfo;
+	}
 
 	[Fact]
 	public void EachJobsScreensOpenFromTheirButtonsWithNoException()
