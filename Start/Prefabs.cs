@@ -297,6 +297,10 @@ namespace GameStart
 			StandIn.RegisterPrefab(DockUI, BuildDockUI);
 			StandIn.RegisterPrefab("Prefabs/CityUI/BuildingRequirementItem", () => Row("BuildingRequirementItem", "CityBUildingRequireItemMgr"));
 			StandIn.RegisterPrefab(BuildingUpItemList, BuildBuildingUpItemList);
+			StandIn.RegisterPrefab(DockRepairList, BuildDockRepairList);
+			StandIn.RegisterPrefab("Prefabs/Factory/AirPlaneStarsPrefab", BuildAirPlaneStarsPrefab);
+			StandIn.RegisterPrefab("Prefabs/Factory/AirItemList", () => Dragged(Build.Form("Prefabs/Factory/AirItemList"), false));
+			StandIn.RegisterPrefab("Prefabs/Factory/AirMaterialList", () => Dragged(Build.Form("Prefabs/Factory/AirMaterialList"), false));
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -1817,7 +1821,8 @@ namespace GameStart
 		public const string ShipFactoryList = "Prefabs/Shipyard/ShipFactoryList";
 
 		// A shipyard's screen (ShipFactoryUI, one prefab for each class of ship): its plain form, whose ship panels are the
-		// screen's own (ShipFactoryUIMain), its two tabs (Buttons: ships, upgrade), and the ships' table, centred on its
+		// screen's own (ShipFactoryUIMain), the ship's five bars that grow to its values, the table of a locked ship's
+		// requirements, its two tabs (Buttons: ships, upgrade), and the ships' table, centred on its
 		// rows, in a scroll view.
 		private static GameObject BuildShipyardUI(string name)
 		{
@@ -1827,9 +1832,18 @@ namespace GameStart
 			Object.DestroyImmediate(ui.ShipLockPanel.ShipFactoryUIMain.gameObject);
 			ui.ShipUnLockPanel.ShipFactoryUIMain = ui;
 			ui.ShipLockPanel.ShipFactoryUIMain = ui;
+			ShipFactoryWarShipUnLock ship = ui.ShipUnLockPanel;
+			foreach (UISlider slider in new[] { ship.AtkSlider, ship.DefSlider, ship.HealthSlider, ship.SpeedSlider, ship.LoadSlider })
+			{
+				slider.gameObject.AddComponent<SliderValueAndAddValue>();
+			}
+			ui.ShipLockPanel.LockNeedParent.AddComponent<UITable>();
 			ui.Buttons = new[] { Tab(root, "ShipBtn"), Tab(root, "UpgradeBtn") };
 			Object.DestroyImmediate(ui.uiCenterOnChild.gameObject);
-			ui.WarShipListParents.transform.SetParent(Build.Child<UIScrollView>(root, "WarShipListView").transform, false);
+			GameObject view = Build.Child(root, "WarShipListView");
+			view.AddComponent<UIPanel>();
+			view.AddComponent<UIScrollView>().movement = UIScrollView.Movement.Horizontal;
+			ui.WarShipListParents.transform.SetParent(view.transform, false);
 			ui.WarShipListParents.AddComponent<UITable>();
 			ui.uiCenterOnChild = ui.WarShipListParents.AddComponent<UICenterOnChild>();
 			return root;
@@ -1885,8 +1899,8 @@ namespace GameStart
 		}
 
 		// The aircraft factory's screen (AirPlaneUI): its plain form with its five tabs (Buttons: planes, chips,
-		// materials, parts, shop), a panel for each (GameObjs, the shop's the sixth), the grids of planes, chips,
-		// materials and shop in their scroll views (SVPanel), the two arrows, a bottom bar and its label for the planes,
+		// materials, parts, shop), a panel for each (GameObjs, the shop's the sixth; those of planes, chips and
+		// materials are their scroll views), the grids of planes, chips, materials and shop in their scroll views (SVPanel), the two arrows, a bottom bar and its label for the planes,
 		// chips, materials and shop, and the four filters (all and the three kinds) with their icons.
 		private static GameObject BuildFactoryUI()
 		{
@@ -1904,10 +1918,9 @@ namespace GameStart
 			}
 			ui.SVPanel = new UIScrollView[4];
 			ui.GameGrids = new GameObject[4];
-			int[] panels = { 0, 1, 2, 5 };
 			for (int i = 0; i < ui.GameGrids.Length; i++)
 			{
-				ui.SVPanel[i] = Build.Child<UIScrollView>(ui.GameObjs[panels[i]], "SVPanel" + i);
+				ui.SVPanel[i] = i < 3 ? ui.GameObjs[i].AddComponent<UIScrollView>() : Build.Child<UIScrollView>(ui.GameObjs[5], "ShopView");
 				ui.GameGrids[i] = Build.Child(ui.SVPanel[i].gameObject, "GameGrid" + i);
 				ui.GameGrids[i].AddComponent<UIGrid>();
 			}
@@ -1946,7 +1959,19 @@ namespace GameStart
 				ui.Buttons[i] = Tab(root, "Button" + i).gameObject;
 			}
 			ui.AlertParent.transform.SetParent(ui.AlertPanel.transform, false);
+			ui.AlertParent.AddComponent<UITable>();
 			ui.RepairParent.transform.SetParent(ui.RepairPanel.transform, false);
+			ui.RepairParent.AddComponent<UITable>();
+			return root;
+		}
+
+		public const string DockRepairList = "Prefabs/Dock/DockRepairList";
+
+		// A damaged ship's row of the dock's repair list (DockRepairList): dragging the list, as does its photo.
+		private static GameObject BuildDockRepairList()
+		{
+			GameObject root = Dragged(Build.Form(DockRepairList), false);
+			root.GetComponent<global::DockRepairList>().Photo.gameObject.AddComponent<UIDragScrollView>();
 			return root;
 		}
 
@@ -1958,6 +1983,19 @@ namespace GameStart
 		{
 			GameObject root = Build.Form(BuildingUpItemList);
 			root.GetComponent<global::BuildingUpItemList>().TopRequireGrid.AddComponent<UITable>();
+			return root;
+		}
+
+		// A plane's or chip's stars (PlaneStarsManager.AddPlanStars): the object placed under the row (parentObj), the grid
+		// of stars, and the star it clones (a sprite, saved inactive).
+		private static GameObject BuildAirPlaneStarsPrefab()
+		{
+			GameObject root = Row("AirPlaneStarsPrefab", "PlaneStarsManager");
+			PlaneStarsManager stars = root.GetComponent<PlaneStarsManager>();
+			Object.DestroyImmediate(stars.parentObj);
+			stars.parentObj = root;
+			stars.stars.AddComponent<UISprite>();
+			stars.stars.SetActive(false);
 			return root;
 		}
 	}

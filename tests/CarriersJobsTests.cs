@@ -308,18 +308,21 @@ public class CarriersJobsTests
 		Assert.DoesNotContain(Game.CVMgr.CVInfoList, cv => cv.infoId == PaidCarrier);
 	}
 
-	// job 17: each chip the factory's shop lists (AirPlaneUI.GetShopList) at once for its gold, not without it, or on the
-	// plane queue for a chip and uranium, then collected
+	// job 17: each chip the factory's shop lists (its shop tab, tapping the aircraft factory) at once for its gold, not
+	// without it, or on the plane queue for a chip and uranium, then collected
 	[Fact]
 	public void APlaneIsMadeAtOnceForGoldOrOnThePlaneQueueAndThenCollected()
 	{
 		Client.LogIn();
-		GameObject factory = new GameObject("AirPlaneUI");
-		factory.SetActive(false);
-		System.Reflection.MethodInfo shopList = typeof(AirPlaneUI).GetMethod("GetShopList", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-		List<PBItem> shop = (List<PBItem>)shopList.Invoke(factory.AddComponent<AirPlaneUI>(), new object[] { true, 0 });
-		Object.DestroyImmediate(factory);
-		Assert.Equal(new[] { Chip, OtherChip }, shop.Select(chip => chip.item_id));
+		CityMainManager.Instance.BuildingList[(int)BuildingType.AircraftFactory].SendMessage("OnBuildingClicked");
+		Client.Settle();
+		AirPlaneUI factory = (AirPlaneUI)WorldUIMain.Instance.uiPanelStack.Peek().MyComp;
+		// the shop tab's button
+		factory.SendMessage("ClickAirShop");
+		int[] shop = factory.GameGrids[3].GetComponentsInChildren<AirChipItemList>().Select(chip => chip.ItemId).ToArray();
+		WorldUIMain.Instance.CloseLastUIPanel();
+		Client.Settle();
+		Assert.Equal(new[] { Chip, OtherChip }, shop);
 		long gold = Game.Instance.ClientRoleInfo.gold;
 		int materials = Materials();
 		PBItem plane = MakePlane();
