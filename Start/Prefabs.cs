@@ -301,6 +301,11 @@ namespace GameStart
 			StandIn.RegisterPrefab("Prefabs/Factory/AirPlaneStarsPrefab", BuildAirPlaneStarsPrefab);
 			StandIn.RegisterPrefab("Prefabs/Factory/AirItemList", () => Dragged(Build.Form("Prefabs/Factory/AirItemList"), false));
 			StandIn.RegisterPrefab("Prefabs/Factory/AirMaterialList", () => Dragged(Build.Form("Prefabs/Factory/AirMaterialList"), false));
+			StandIn.RegisterPrefab("Prefabs/Shipyard/WarShipWeaponDetail", () => BuildWarShipWeaponDetail("WarShipWeaponDetail"));
+			StandIn.RegisterPrefab("Prefabs/Shipyard/WarShipWeaponDetailActive", () => BuildWarShipWeaponDetail("WarShipWeaponDetailActive"));
+			StandIn.RegisterPrefab("Prefabs/Shipyard/ShipWeaponReqItem", () => Row("ShipWeaponReqItem", "CityBUildingRequireItemMgr"));
+			StandIn.RegisterPrefab("Prefabs/Shipyard/WarShipWeaponDetailItemNew", BuildWarShipWeaponDetailItemNew);
+			StandIn.RegisterPrefab("WSParticleEffect/t_huangseguangyun", () => ParticleEffect("t_huangseguangyun"));
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -1997,6 +2002,25 @@ namespace GameStart
 			stars.stars.AddComponent<UISprite>();
 			stars.stars.SetActive(false);
 			return root;
+		}
+
+		// A ship weapon's detail (WarShipWeaponDetail, WarshipWeapon.OnClick; one prefab for a locked and one for an active
+		// weapon): its plain form, its requirements and attributes laid out in a table.
+		private static GameObject BuildWarShipWeaponDetail(string name)
+		{
+			GameObject root = Row(name, "WarShipWeaponDetail");
+			root.GetComponent<WarShipWeaponDetail>().NeedItemParent.AddComponent<UITable>();
+			return root;
+		}
+
+		// An attribute row of a weapon's detail (SliderAndValue): its bar that grows to the value, and the description
+		// its press shows (CVAttributeDes).
+		private static GameObject BuildWarShipWeaponDetailItemNew()
+		{
+			GameObject root = Row("WarShipWeaponDetailItemNew", "SliderAndValue");
+			root.GetComponent<SliderAndValue>().SliderValue.gameObject.AddComponent<SliderValueAndAddValue>();
+			root.AddComponent<CVAttributeDes>();
+			return Build.Serialized(root);
 		}
 	}
 }

@@ -99,6 +99,7 @@ public class ScreensTests
 		(11, "Prefabs/LabImproved/LabImprovedUI", Panel, 0, c => ((StrengthenAcademyUI)c).Init(Building(BuildingType.ImprovedLab))),
 		(12, "Prefabs/Dock/DockUI", Panel, 0, c => ((DockUI)c).Init(Building(BuildingType.Dock))),
 		(17, "Prefabs/Factory/FactoryUI", Panel, 0, c => ((AirPlaneUI)c).Init(Building(BuildingType.AircraftFactory))),
+		(10, "Prefabs/Shipyard/WarShipWeaponDetail", Windows, 0, c => ((WarShipWeaponDetail)c).InitOneSkill(false, ExlDataMgr.Unlock.GetRowById(4001), ExlDataMgr.ShipWeapon.GetRowById(4001), ExlDataMgr.Ship.GetRowById(10), 0)),
 	};
 
 	// the city's building of type t, whose tap opens its screen (CityBuildingMgr.CommonBuildingClickedProcess)
