@@ -134,6 +134,14 @@ public class ScreensTests
 		(15, "Prefabs/Base/CVBaseUI", Panel, 0, c => { ((CVBaseUI)c).InitStrongholdUI(Building(BuildingType.CVBase)); ((CVBaseUI)c).OnClickResearchBtn(); }),
 		(18, "Prefabs/Base/CVAirDeployPanel", Windows, 0, c => ((CVPlaneDeployUI)c).Init(1, Carrier().produceId, Plane().plane)),
 		(18, "Prefabs/Factory/AirInfoUI", Windows, 0, c => ((AirInfoUI)c).InitAirInfoState(Plane(), ExlDataMgr.AirPlane.GetRowById(Plane().plane.plane_id), 1)),
+		(9, "Prefabs/Shipyard/BBShipyardUI", Panel, 0, c => ((ShipFactoryUI)c).Init(Building(BuildingType.BattleshipFactory))),
+		(9, "Prefabs/Shipyard/CCShipyardUI", Panel, 0, c => ((ShipFactoryUI)c).Init(Building(BuildingType.CruiserShipFactory))),
+		(9, "Prefabs/Shipyard/DDShipyardUI", Panel, 0, c => ((ShipFactoryUI)c).Init(Building(BuildingType.DestoryShipFactory))),
+		(11, "Prefabs/LabImproved/LabImprovedUI", Panel, 0, c => ((StrengthenAcademyUI)c).Init(Building(BuildingType.ImprovedLab))),
+		(12, "Prefabs/Dock/DockUI", Panel, 0, c => ((DockUI)c).Init(Building(BuildingType.Dock))),
+		(17, "Prefabs/Factory/FactoryUI", Panel, 0, c => ((AirPlaneUI)c).Init(Building(BuildingType.AircraftFactory))),
+		(10, "Prefabs/Shipyard/WarShipWeaponDetail", Windows, 0, c => ((WarShipWeaponDetail)c).InitOneSkill(false, ExlDataMgr.Unlock.GetRowById(4001), ExlDataMgr.ShipWeapon.GetRowById(4001), ExlDataMgr.Ship.GetRowById(10), 0)),
+		(4, "Prefabs/CityUI/BuildingRequirementUI ", Window, 0, c => ((BuildRequirementUI)c).Init(Building(BuildingType.Radar), BuildingCreateOrUpgradeState.ENormal, new BuildingInfo { BuildingType = (int)BuildingType.Radar })),
 	};
 
 	/// <summary>The mail the server sends on what send asks for (a letter's own copy, a battle's report).</summary>
