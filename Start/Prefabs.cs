@@ -1249,11 +1249,12 @@ namespace GameStart
 		}
 
 		// The formation screen (DockFormationInfo): its plain form, with the carrier chooser as the file holds it: the
-		// carriers' grid, centred by its UICenterOnChild, in the scroll view's panel.
+		// carriers' grid, centred by its UICenterOnChild, in the scroll view's panel; the alert state's button.
 		private static GameObject BuildDockFormationInfo()
 		{
 			GameObject root = Build.Form(DockFormationInfo);
 			DockFormationInfo info = root.GetComponent<DockFormationInfo>();
+			info.ChangStateBtn.AddComponent<UIButton>();
 			info.SV.gameObject.AddComponent<UIPanel>();
 			info.ACPartent.transform.SetParent(info.SV.transform, false);
 			Object.DestroyImmediate(info.CenterOnChild.gameObject);
