@@ -458,19 +458,16 @@ public class CityJobsTests
 			int helps = ally.cur_help;
 			long loyalty = Game.Instance.ClientRoleInfo.loyalty;
 			int today = Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty];
-			// its row (AllianceTimeHelpList) names the building, and its help button sends the help
-			GameObject row = new GameObject("AllianceTimeHelpList");
-			AllianceTimeHelpList helpRow = row.AddComponent<AllianceTimeHelpList>();
-			helpRow.RankLevel = new GameObject("RankLevel").AddComponent<UITexture>();
-			helpRow.Name = new GameObject("Name").AddComponent<UILabel>();
-			helpRow.Desc = new GameObject("Desc").AddComponent<UILabel>();
-			helpRow.HelpSlider = new GameObject("HelpSlider").AddComponent<UISlider>();
-			helpRow.HelpSliderNum = new GameObject("HelpSliderNum").AddComponent<UILabel>();
-			helpRow.HelpBtn = new GameObject("HelpBtn").AddComponent<UIButton>();
-			helpRow.InitTimeHelpList(ally);
+			// AllianceMainUI's help button opens the list (AllianceTimeHelp), whose row of the ally names the building,
+			// and its help button sends the help
+			WorldUIMain.Instance.CloseAllUIPanel();
+			ComponentBase main = WorldUIMain.Instance.OpenMainFuncUIPanelBase("Prefabs/Alliance/AllianceMainUI");
+			Client.Settle();
+			main.SendMessage("ClickTimeHelp");
+			Client.Settle();
+			AllianceTimeHelpList helpRow = Object.FindObjectsOfType<AllianceTimeHelpList>().First(r => r.name == "bAllianceHelp" + ally.role_id);
 			Assert.Contains(ExlField_Building.GetBuildingName(int.Parse(ally.info.Split(';')[1])), helpRow.Desc.text);
 			helpRow.SendMessage("ClickHelpBtn");
-			Object.Destroy(row);
 			Client.Pump(() => ally.cur_help == helps + 1 && Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty] > today);
 			Assert.Equal(allyEnd - 60, allysQueue.endTime);
 			Assert.Equal(today + Game.Instance.ClientRoleInfo.loyalty - loyalty, Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty]);
