@@ -479,7 +479,7 @@ public class CityJobsTests
 	}
 
 	/// <summary>AllianceJoinUI's recommended list and its open alliance.</summary>
-	static void JoinAnAlliance()
+	internal static void JoinAnAlliance()
 	{
 		if (Game.AlliancesMgr.AllianceState)
 		{

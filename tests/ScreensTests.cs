@@ -93,12 +93,29 @@ public class ScreensTests
 		(39, "Prefabs/Alliance/AllianceManageMember", Panel, (int)ClosePanelEnum.HideBottomPanel, c => ((AllianceManageMember)c).InitAllianceManageMember(1)),
 		(40, "Prefabs/Alliance/AllianceBlackManage", Panel, (int)ClosePanelEnum.HideBottomPanel, c => { }),
 		(45, "Prefabs/Alliance/AllianceResourceHelp", Panel, 0, c => ((MarketplaceUI)c).InitAllianceResourceHelp()),
+		(44, "Prefabs/Alliance/AllianceTowerResOpt", Windows, 0, c => ((AllianceTowerResOpt)c).InitMarket()),
 	};
+
+	// the alliance screens' buttons are a member's, the stronghold's need one: the open alliance has one, an alliance
+	// the player leads builds one by the city
+	static void InAnAllianceWithAStronghold()
+	{
+		CityJobsTests.JoinAnAlliance();
+		if (Game.AlliancesMgr.AllianceInfo.towerPoint == null)
+		{
+			net_pb.PBPoint tile = new net_pb.PBPoint();
+			tile.x = Game.Instance.ClientRoleInfo.point.x + 3;
+			tile.y = Game.Instance.ClientRoleInfo.point.y;
+			GameSendMsg.C2SAllianceOperate((int)AllianceOperate.ALLIANCE_OPERATE_BUILD, 0, string.Empty, string.Empty, null, string.Empty, tile);
+			Client.Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null);
+		}
+	}
 
 	[Fact]
 	public void EachJobsScreensOpenFromTheirButtonsWithNoException()
 	{
 		Client.LogIn();
+		InAnAllianceWithAStronghold();
 		TextWriter console = Console.Error;
 		System.Collections.Generic.List<string> thrown = new System.Collections.Generic.List<string>();
 		foreach (var screen in Screens)
