@@ -168,6 +168,9 @@ namespace GameStart
 
 		public const string PayList = "Prefabs/Pay/payList";
 
+		public const string WorldMarchsUI = "Prefabs/WorldUI/WorldMarchsUI";
+		public const string WorldMarchItem = "Prefabs/WorldUI/WorldMarchItem";
+
 		public static void Register()
 		{
 			StandIn.RegisterPrefab(CloudTween, BuildCloudTween);
@@ -285,6 +288,8 @@ namespace GameStart
 			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
 			StandIn.RegisterPrefab(PayList, BuildPayList);
+			StandIn.RegisterPrefab(WorldMarchsUI, BuildWorldMarchsUI);
+			StandIn.RegisterPrefab(WorldMarchItem, BuildWorldMarchItem);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -1805,6 +1810,29 @@ namespace GameStart
 			pack.button = Build.Child<UIButton>(root, "button");
 			pack.topImg = Build.Child(root, "topImg");
 			return Build.Serialized(root);
+		}
+
+		// The marches' list (WorldMarchTipsUI's button): WorldMarchsUI beside the plain ComponentBase that WorldUIMain
+		// takes, its grid a table in a scroll view.
+		private static GameObject BuildWorldMarchsUI()
+		{
+			GameObject root = OnPanel(Build.Form(WorldMarchsUI));
+			root.AddComponent<ComponentBase>();
+			Table(root, root.GetComponent<WorldMarchsUI>().Grid);
+			return Build.Serialized(root);
+		}
+
+		// A march's row (WorldMarchItemUI): its buttons send what Init binds them to.
+		private static GameObject BuildWorldMarchItem()
+		{
+			GameObject row = Dragged(Row("WorldMarchItem", "WorldMarchItemUI"), false);
+			WorldMarchItemUI item = row.GetComponent<WorldMarchItemUI>();
+			foreach (GameObject button in new[] { item.Btn1, item.Btn2, item.Btn3, item.Btn4 })
+			{
+				button.AddComponent<BoxCollider>();
+				button.AddComponent<UIButtonMessage>();
+			}
+			return row;
 		}
 	}
 }

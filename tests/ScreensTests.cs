@@ -94,6 +94,7 @@ public class ScreensTests
 		(40, "Prefabs/Alliance/AllianceBlackManage", Panel, (int)ClosePanelEnum.HideBottomPanel, c => { }),
 		(45, "Prefabs/Alliance/AllianceResourceHelp", Panel, 0, c => ((MarketplaceUI)c).InitAllianceResourceHelp()),
 		(44, "Prefabs/Alliance/AllianceTowerResOpt", Windows, 0, c => ((AllianceTowerResOpt)c).InitMarket()),
+		(50, "Prefabs/WorldUI/WorldMarchsUI", Panel, 0, c => { }),
 	};
 
 	// the alliance screens' buttons are a member's, the stronghold's need one: the open alliance has one, an alliance

@@ -401,8 +401,12 @@ public class WorldJobsTests
 		// the rally's own troops first (a partner of the player's alliance may have joined it)
 		Assert.Equal(rally.troop.Select(t => t.key + ":" + t.value), troops.troop.Take(rally.troop.Count).Select(t => t.key + ":" + t.value));
 		Assert.Equal("2", Game.MyMarchListMgr.GetBattleMarchById(rally.marchId).icon);
-		GameSendMsg.C2SRallyCancel(rally.rallyId);
+		// the marches' list (WorldMarchTipsUI's button): the rally's row and its cancel button
+		WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/WorldUI/WorldMarchsUI", 0);
+		Client.Settle();
+		Object.FindObjectsOfType<WorldMarchItemUI>().Single(r => r.Btn1.GetComponent<UIButtonMessage>().functionName == "OnRallyCancel").Btn1.SendMessage("OnClick");
 		Until(rally.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+		WorldUIMain.Instance.CloseLastUIPanel();
 	}
 
 	[Fact]
