@@ -170,6 +170,7 @@ namespace GameStart
 
 		public const string WorldMarchsUI = "Prefabs/WorldUI/WorldMarchsUI";
 		public const string WorldMarchItem = "Prefabs/WorldUI/WorldMarchItem";
+		public const string WatchTowerMain = "Prefabs/Radar/WatchTowerMain";
 
 		public static void Register()
 		{
@@ -290,6 +291,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(PayList, BuildPayList);
 			StandIn.RegisterPrefab(WorldMarchsUI, BuildWorldMarchsUI);
 			StandIn.RegisterPrefab(WorldMarchItem, BuildWorldMarchItem);
+			StandIn.RegisterPrefab(WatchTowerMain, BuildWatchTowerMain);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -1833,6 +1835,18 @@ namespace GameStart
 				button.AddComponent<UIButtonMessage>();
 			}
 			return row;
+		}
+
+		// The radar's screen (the radar's building, CityBuildingMgr): its two tabs (Buttons: the watch list, the upgrade)
+		// and the list's grid, a table in a scroll view in the list's layer.
+		private static GameObject BuildWatchTowerMain()
+		{
+			GameObject root = Build.Form(WatchTowerMain);
+			WatchTowerMain ui = root.GetComponent<WatchTowerMain>();
+			GameObject tabs = Build.Child(root, "Buttons");
+			ui.Buttons = new[] { Build.Child<UIRadioButton>(tabs, "IndexBtn"), Build.Child<UIRadioButton>(tabs, "UpdateBtn") };
+			Table(ui.layerIndex.gameObject, ui.Grid);
+			return Build.Serialized(root);
 		}
 	}
 }

@@ -95,6 +95,7 @@ public class ScreensTests
 		(45, "Prefabs/Alliance/AllianceResourceHelp", Panel, 0, c => ((MarketplaceUI)c).InitAllianceResourceHelp()),
 		(44, "Prefabs/Alliance/AllianceTowerResOpt", Windows, 0, c => ((AllianceTowerResOpt)c).InitMarket()),
 		(50, "Prefabs/WorldUI/WorldMarchsUI", Panel, 0, c => { }),
+		(52, "Prefabs/Radar/WatchTowerMain", Panel, 0, c => ((WatchTowerMain)c).Init(Game.CityMgr.BuildingInfoWithType(BuildingType.Radar)[0])),
 	};
 
 	// the alliance screens' buttons are a member's, the stronghold's need one: the open alliance has one, an alliance

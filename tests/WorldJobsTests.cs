@@ -544,6 +544,12 @@ public class WorldJobsTests
 		Assert.NotNull(track);
 		Assert.Equal(found.track_role_id, track.track.trackRoleId);
 		Assert.Equal(MyCity.x, track.track.point.x);
+		// the radar's screen, opened as the radar's building opens it (its Building row's prefab), lists the track
+		WatchTowerMain radar = (WatchTowerMain)WorldUIMain.Instance.OpenCommonUIPanelBase(ExlField_Building.GetBuildingPrefabsStr((int)BuildingType.Radar), 0);
+		radar.Init(Game.CityMgr.BuildingInfoWithType(BuildingType.Radar)[0]);
+		Client.Settle();
+		Assert.NotEmpty(radar.Grid.GetComponentsInChildren<WatchTowerItem>());
+		WorldUIMain.Instance.CloseLastUIPanel();
 	}
 
 	[Fact]
