@@ -171,6 +171,8 @@ namespace GameStart
 		public const string WorldMarchsUI = "Prefabs/WorldUI/WorldMarchsUI";
 		public const string WorldMarchItem = "Prefabs/WorldUI/WorldMarchItem";
 		public const string WatchTowerMain = "Prefabs/Radar/WatchTowerMain";
+		public const string WorldResInfo = "Prefabs/WorldUI/WorldResInfo";
+		public const string Worldteleport = "Prefabs/World/Worldteleport";
 
 		public static void Register()
 		{
@@ -292,6 +294,8 @@ namespace GameStart
 			StandIn.RegisterPrefab(WorldMarchsUI, BuildWorldMarchsUI);
 			StandIn.RegisterPrefab(WorldMarchItem, BuildWorldMarchItem);
 			StandIn.RegisterPrefab(WatchTowerMain, BuildWatchTowerMain);
+			StandIn.RegisterPrefab(WorldResInfo, BuildWorldResInfo);
+			StandIn.RegisterPrefab(Worldteleport, BuildWorldteleport);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -1847,6 +1851,33 @@ namespace GameStart
 			ui.Buttons = new[] { Build.Child<UIRadioButton>(tabs, "IndexBtn"), Build.Child<UIRadioButton>(tabs, "UpdateBtn") };
 			Table(ui.layerIndex.gameObject, ui.Grid);
 			return Build.Serialized(root);
+		}
+
+		// The circle of a tile's buttons (World.AddWorldRseInfoObj): the 32 buttons that InitResInfo shows as the tile's
+		// kind wants and whose tweens (ButtonTP) move them out.
+		private static GameObject BuildWorldResInfo()
+		{
+			GameObject root = Build.Form(WorldResInfo);
+			WorldResInfo info = root.GetComponent<WorldResInfo>();
+			info.ButtonTP = new TweenPosition[32];
+			for (int i = 0; i < info.ButtonTP.Length; i++)
+			{
+				info.ButtonTP[i] = Build.Child<TweenPosition>(info.OutCircle, "Button" + i);
+			}
+			return root;
+		}
+
+		// The relocation's preview (WorldResInfo's relocate button): the city and the four tiles around it drawn on the
+		// map (a MeshRenderer each, tinted as the place is free or not).
+		private static GameObject BuildWorldteleport()
+		{
+			GameObject root = Build.Form(Worldteleport);
+			Worldteleport teleport = root.GetComponent<Worldteleport>();
+			foreach (GameObject tile in new[] { teleport.Left, teleport.Right, teleport.Up, teleport.Down, teleport.MainCity })
+			{
+				tile.AddComponent<MeshRenderer>();
+			}
+			return root;
 		}
 	}
 }

@@ -76,6 +76,8 @@ namespace GameStart
 			world.obj_f2 = Build.Child(world.gameObject, "obj_f2");
 			// the world map's logic, awake from the start (World.Instance), whether the world is shown or not
 			World map = Build.Child<World>(world.gameObject, "World");
+			// the parent of the tiles' names, buttons and the relocation's preview
+			map.WorldNameParent = Build.Child(map.gameObject, "WorldNameParent");
 			// the far layer that follows the map's moves, and the sea tiles that follow the water camera
 			world.WorldUpdatePosByTarget = world.obj_f1.AddComponent<UpdateWorldPosByTarget>();
 			world.WorldUpdatePosByTarget._Target = map.transform;

@@ -526,8 +526,22 @@ public class CityJobsTests
 			Assert.Null(moved);
 			Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(item));
 
-			GameSendMsg.C2STeleport(150, 160);
-			Client.Pump(() => moved != null);
+			// WorldResInfo's relocate button on the tile: the preview (Worldteleport), its button and the confirmation
+			CitySceneTests.KeepingTheMap(() =>
+			{
+				WorldUIMain.Instance.OnSceneChange();
+				World.Instance.GotoPositionByLand(150, 160);
+				Client.Settle();
+				WorldUnit tile = World.TransformLandToUnit(150, 160);
+				WorldLandData land = World.Instance.GetWorldLandData(tile.x, tile.y);
+				World.Instance.AddWorldRseInfoObj(land, land.res);
+				Object.FindObjectOfType<WorldResInfo>().OnTeleport();
+				Client.Settle();
+				Worldteleport.Instance.ClickTeleport();
+				LoginTests.MessageBox(ExlDataMgr.GetText(3907)).m_OkBtn.SendMessage("OnClick");
+				Client.Pump(() => moved != null);
+				WorldUIMain.Instance.OnSceneChange();
+			});
 		}
 		finally
 		{
