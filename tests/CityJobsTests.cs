@@ -468,6 +468,7 @@ public class CityJobsTests
 			AllianceTimeHelpList helpRow = Object.FindObjectsOfType<AllianceTimeHelpList>().First(r => r.name == "bAllianceHelp" + ally.role_id);
 			Assert.Contains(ExlField_Building.GetBuildingName(int.Parse(ally.info.Split(';')[1])), helpRow.Desc.text);
 			helpRow.SendMessage("ClickHelpBtn");
+			WorldUIMain.Instance.CloseAllUIPanel();
 			Client.Pump(() => ally.cur_help == helps + 1 && Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty] > today);
 			Assert.Equal(allyEnd - 60, allysQueue.endTime);
 			Assert.Equal(today + Game.Instance.ClientRoleInfo.loyalty - loyalty, Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty]);

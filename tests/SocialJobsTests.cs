@@ -457,7 +457,8 @@ public class SocialJobsTests
 		// the ships' power is the Power (Ship table) of those in the barracks
 		Assert.Equal(Game.BarrackMgr.BarrackInfo.Sum(t => t.count * long.Parse(ExlDataMgr.Ship.GetField(t.id, ExlField_Ship.Power).ToString())), Game.Instance.RoleData[37]);
 		Assert.True(Game.Instance.RoleData[35] > 0);
-		// its ship button guides to a shipyard, closing it
+		// its ship button guides to a shipyard, closing it (once its opening tween has put it on the panels' stack)
+		Client.Pump(() => WorldUIMain.Instance.uiPanelStack.Count > 0);
 		screen.clickShipBtn();
 		Client.Pump(() => !screen.gameObject.activeInHierarchy);
 	}

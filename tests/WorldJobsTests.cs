@@ -140,13 +140,11 @@ public class WorldJobsTests
 			WorldLandResUIInfo oilInfo = Object.FindObjectOfType<WorldLandResUIInfo>();
 			Assert.Equal("4,000", oilInfo.Quantity.text);
 			oilInfo.FinishWindow();
-			// the minimap (the world's minimap button) marks the player's city; its close button
+			// the minimap (the world's minimap button) marks the player's city; its close button, once it has faded in
 			WorldUIMain.Instance.SendMessage("OnLittleDiTu");
-			Client.Settle();
-			Assert.Contains(WorldLittleDiTuUI.Instance._BiaoJiParent.GetComponentsInChildren<UISprite>(), s => s.spriteName == WorldLittleDiTuUI.YourselfSprite);
+			Client.Pump(() => WorldLittleDiTuUI.Instance != null && !WorldLittleDiTuUI.Instance.TA.enabled && WorldLittleDiTuUI.Instance._BiaoJiParent.GetComponentsInChildren<UISprite>().Any(s => s.spriteName == WorldLittleDiTuUI.YourselfSprite));
 			WorldLittleDiTuUI.Instance.Close();
-			Client.Settle();
-			Assert.Null(WorldLittleDiTuUI.Instance);
+			Client.Pump(() => WorldLittleDiTuUI.Instance == null);
 			// and back to the city (the server is told)
 			WorldUIMain.Instance.OnSceneChange();
 			Client.Settle();
