@@ -168,6 +168,12 @@ namespace GameStart
 
 		public const string PayList = "Prefabs/Pay/payList";
 
+		public const string WorldMarchsUI = "Prefabs/WorldUI/WorldMarchsUI";
+		public const string WorldMarchItem = "Prefabs/WorldUI/WorldMarchItem";
+		public const string WatchTowerMain = "Prefabs/Radar/WatchTowerMain";
+		public const string WorldResInfo = "Prefabs/WorldUI/WorldResInfo";
+		public const string Worldteleport = "Prefabs/World/Worldteleport";
+
 		public const string ChatCreatRoom = "Prefabs/Chat/ChatCreatRoom";
 
 		public const string MailUI = "Prefabs/Mail/MailUI";
@@ -301,6 +307,11 @@ namespace GameStart
 			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
 			StandIn.RegisterPrefab(PayList, BuildPayList);
+			StandIn.RegisterPrefab(WorldMarchsUI, BuildWorldMarchsUI);
+			StandIn.RegisterPrefab(WorldMarchItem, BuildWorldMarchItem);
+			StandIn.RegisterPrefab(WatchTowerMain, BuildWatchTowerMain);
+			StandIn.RegisterPrefab(WorldResInfo, BuildWorldResInfo);
+			StandIn.RegisterPrefab(Worldteleport, BuildWorldteleport);
 			foreach (string shipyard in new[] { "BBShipyardUI", "CCShipyardUI", "DDShipyardUI" })
 			{
 				StandIn.RegisterPrefab("Prefabs/Shipyard/" + shipyard, () => BuildShipyardUI(shipyard));
@@ -1872,6 +1883,68 @@ namespace GameStart
 			pack.button = Build.Child<UIButton>(root, "button");
 			pack.topImg = Build.Child(root, "topImg");
 			return Build.Serialized(root);
+		}
+
+		// The marches' list (WorldMarchTipsUI's button): WorldMarchsUI beside the plain ComponentBase that WorldUIMain
+		// takes, its grid a table in a scroll view.
+		private static GameObject BuildWorldMarchsUI()
+		{
+			GameObject root = OnPanel(Build.Form(WorldMarchsUI));
+			root.AddComponent<ComponentBase>();
+			Table(root, root.GetComponent<WorldMarchsUI>().Grid);
+			return Build.Serialized(root);
+		}
+
+		// A march's row (WorldMarchItemUI): its buttons send what Init binds them to.
+		private static GameObject BuildWorldMarchItem()
+		{
+			GameObject row = Dragged(Row("WorldMarchItem", "WorldMarchItemUI"), false);
+			WorldMarchItemUI item = row.GetComponent<WorldMarchItemUI>();
+			foreach (GameObject button in new[] { item.Btn1, item.Btn2, item.Btn3, item.Btn4 })
+			{
+				button.AddComponent<BoxCollider>();
+				button.AddComponent<UIButtonMessage>();
+			}
+			return row;
+		}
+
+		// The radar's screen (the radar's building, CityBuildingMgr): its two tabs (Buttons: the watch list, the upgrade)
+		// and the list's grid, a table in a scroll view in the list's layer.
+		private static GameObject BuildWatchTowerMain()
+		{
+			GameObject root = Build.Form(WatchTowerMain);
+			WatchTowerMain ui = root.GetComponent<WatchTowerMain>();
+			GameObject tabs = Build.Child(root, "Buttons");
+			ui.Buttons = new[] { Build.Child<UIRadioButton>(tabs, "IndexBtn"), Build.Child<UIRadioButton>(tabs, "UpdateBtn") };
+			Table(ui.layerIndex.gameObject, ui.Grid);
+			return Build.Serialized(root);
+		}
+
+		// The circle of a tile's buttons (World.AddWorldRseInfoObj): the 32 buttons that InitResInfo shows as the tile's
+		// kind wants and whose tweens (ButtonTP) move them out.
+		private static GameObject BuildWorldResInfo()
+		{
+			GameObject root = Build.Form(WorldResInfo);
+			WorldResInfo info = root.GetComponent<WorldResInfo>();
+			info.ButtonTP = new TweenPosition[32];
+			for (int i = 0; i < info.ButtonTP.Length; i++)
+			{
+				info.ButtonTP[i] = Build.Child<TweenPosition>(info.OutCircle, "Button" + i);
+			}
+			return root;
+		}
+
+		// The relocation's preview (WorldResInfo's relocate button): the city and the four tiles around it drawn on the
+		// map (a MeshRenderer each, tinted as the place is free or not).
+		private static GameObject BuildWorldteleport()
+		{
+			GameObject root = Build.Form(Worldteleport);
+			Worldteleport teleport = root.GetComponent<Worldteleport>();
+			foreach (GameObject tile in new[] { teleport.Left, teleport.Right, teleport.Up, teleport.Down, teleport.MainCity })
+			{
+				tile.AddComponent<MeshRenderer>();
+			}
+			return root;
 		}
 
 		public const string ShipFactoryList = "Prefabs/Shipyard/ShipFactoryList";

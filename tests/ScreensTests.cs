@@ -142,6 +142,9 @@ public class ScreensTests
 		(17, "Prefabs/Factory/FactoryUI", Panel, 0, c => ((AirPlaneUI)c).Init(Building(BuildingType.AircraftFactory))),
 		(10, "Prefabs/Shipyard/WarShipWeaponDetail", Windows, 0, c => ((WarShipWeaponDetail)c).InitOneSkill(false, ExlDataMgr.Unlock.GetRowById(4001), ExlDataMgr.ShipWeapon.GetRowById(4001), ExlDataMgr.Ship.GetRowById(10), 0)),
 		(4, "Prefabs/CityUI/BuildingRequirementUI ", Window, 0, c => ((BuildRequirementUI)c).Init(Building(BuildingType.Radar), BuildingCreateOrUpgradeState.ENormal, new BuildingInfo { BuildingType = (int)BuildingType.Radar })),
+		(44, "Prefabs/Alliance/AllianceTowerResOpt", Windows, 0, c => ((AllianceTowerResOpt)c).InitMarket()),
+		(50, "Prefabs/WorldUI/WorldMarchsUI", Panel, 0, c => { }),
+		(52, "Prefabs/Radar/WatchTowerMain", Panel, 0, c => ((WatchTowerMain)c).Init(Game.CityMgr.BuildingInfoWithType(BuildingType.Radar)[0])),
 	};
 
 	/// <summary>The mail the server sends on what send asks for (a letter's own copy, a battle's report).</summary>
@@ -156,10 +159,26 @@ public class ScreensTests
 		return mail;
 	}
 
+	// the alliance screens' buttons are a member's, the stronghold's need one: the open alliance has one, an alliance
+	// the player leads builds one by the city
+	static void InAnAllianceWithAStronghold()
+	{
+		CityJobsTests.JoinAnAlliance();
+		if (Game.AlliancesMgr.AllianceInfo.towerPoint == null)
+		{
+			net_pb.PBPoint tile = new net_pb.PBPoint();
+			tile.x = Game.Instance.ClientRoleInfo.point.x + 3;
+			tile.y = Game.Instance.ClientRoleInfo.point.y;
+			GameSendMsg.C2SAllianceOperate((int)AllianceOperate.ALLIANCE_OPERATE_BUILD, 0, string.Empty, string.Empty, null, string.Empty, tile);
+			Client.Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null);
+		}
+	}
+
 	[Fact]
 	public void EachJobsScreensOpenFromTheirButtonsWithNoException()
 	{
 		Client.LogIn();
+		InAnAllianceWithAStronghold();
 		TextWriter console = Console.Error;
 		System.Collections.Generic.List<string> thrown = new System.Collections.Generic.List<string>();
 		foreach (var screen in Screens)

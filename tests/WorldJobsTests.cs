@@ -140,6 +140,11 @@ public class WorldJobsTests
 			WorldLandResUIInfo oilInfo = Object.FindObjectOfType<WorldLandResUIInfo>();
 			Assert.Equal("4,000", oilInfo.Quantity.text);
 			oilInfo.FinishWindow();
+			// the minimap (the world's minimap button) marks the player's city; its close button, once it has faded in
+			WorldUIMain.Instance.SendMessage("OnLittleDiTu");
+			Client.Pump(() => WorldLittleDiTuUI.Instance != null && !WorldLittleDiTuUI.Instance.TA.enabled && WorldLittleDiTuUI.Instance._BiaoJiParent.GetComponentsInChildren<UISprite>().Any(s => s.spriteName == WorldLittleDiTuUI.YourselfSprite));
+			WorldLittleDiTuUI.Instance.Close();
+			Client.Pump(() => WorldLittleDiTuUI.Instance == null);
 			// and back to the city (the server is told)
 			WorldUIMain.Instance.OnSceneChange();
 			Client.Settle();
@@ -401,8 +406,12 @@ public class WorldJobsTests
 		// the rally's own troops first (a partner of the player's alliance may have joined it)
 		Assert.Equal(rally.troop.Select(t => t.key + ":" + t.value), troops.troop.Take(rally.troop.Count).Select(t => t.key + ":" + t.value));
 		Assert.Equal("2", Game.MyMarchListMgr.GetBattleMarchById(rally.marchId).icon);
-		GameSendMsg.C2SRallyCancel(rally.rallyId);
+		// the marches' list (WorldMarchTipsUI's button): the rally's row and its cancel button
+		WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/WorldUI/WorldMarchsUI", 0);
+		Client.Settle();
+		Object.FindObjectsOfType<WorldMarchItemUI>().Single(r => r.Btn1.GetComponent<UIButtonMessage>().functionName == "OnRallyCancel").Btn1.SendMessage("OnClick");
 		Until(rally.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+		WorldUIMain.Instance.CloseLastUIPanel();
 	}
 
 	[Fact]
@@ -540,6 +549,12 @@ public class WorldJobsTests
 		Assert.NotNull(track);
 		Assert.Equal(found.track_role_id, track.track.trackRoleId);
 		Assert.Equal(MyCity.x, track.track.point.x);
+		// the radar's screen, opened as the radar's building opens it (its Building row's prefab), lists the track
+		WatchTowerMain radar = (WatchTowerMain)WorldUIMain.Instance.OpenCommonUIPanelBase(ExlField_Building.GetBuildingPrefabsStr((int)BuildingType.Radar), 0);
+		radar.Init(Game.CityMgr.BuildingInfoWithType(BuildingType.Radar)[0]);
+		Client.Settle();
+		Assert.NotEmpty(radar.Grid.GetComponentsInChildren<WatchTowerItem>());
+		WorldUIMain.Instance.CloseLastUIPanel();
 	}
 
 	[Fact]
