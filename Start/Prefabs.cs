@@ -285,6 +285,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
 			StandIn.RegisterPrefab(PayList, BuildPayList);
+			StandIn.RegisterPrefab(ItemCommon, BuildItemCommon);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -1011,6 +1012,7 @@ namespace GameStart
 			new[] { "Prefabs/WorldUI/WorldWonderUI", "WorldWonder" },
 			new[] { "Prefabs/CityUI/BuildingRequirementUI ", "BuildRequirementUI" },
 			new[] { "Prefabs/Ranking/RankingItem", "RankingDetailClick" },
+			new[] { "Prefabs/Items/ItemList", "ItemInfo" },
 		};
 
 		public const string MiracleRewardUI = "Prefabs/Miracle/MiracleRewardUI";
@@ -1805,6 +1807,28 @@ namespace GameStart
 			pack.button = Build.Child<UIButton>(root, "button");
 			pack.topImg = Build.Child(root, "topImg");
 			return Build.Serialized(root);
+		}
+
+		public const string ItemCommon = "Prefabs/Items/ItemCommon";
+
+		// The items window of a box (ItemCommon.InitItemCommon, as a boost row's click opens it): the table of ItemList
+		// rows under its scroll view, and the three resource tabs (stone, wood, silver) each with its number's
+		// background and resource sprite.
+		private static GameObject BuildItemCommon()
+		{
+			GameObject root = Build.Form("ItemCommon");
+			ItemCommon ui = root.GetComponent<ItemCommon>();
+			Table(root, ui.ItemParents);
+			ui.RadionBtn = new UIRadioButton[3];
+			ui.NumBg = new UISprite[3];
+			ui.ResSpr = new UISprite[3];
+			for (int i = 0; i < 3; i++)
+			{
+				ui.RadionBtn[i] = Build.Child<UIRadioButton>(ui.ItemTypeBtnPanel, "RadionBtn" + i);
+				ui.NumBg[i] = Build.Child<UISprite>(ui.RadionBtn[i].gameObject, "NumBg");
+				ui.ResSpr[i] = Build.Child<UISprite>(ui.RadionBtn[i].gameObject, "ResSpr");
+			}
+			return root;
 		}
 	}
 }
