@@ -286,6 +286,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
 			StandIn.RegisterPrefab(PayList, BuildPayList);
 			StandIn.RegisterPrefab(ItemCommon, BuildItemCommon);
+			StandIn.RegisterPrefab(ItemUI, BuildItemUI);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -1827,6 +1828,29 @@ namespace GameStart
 				ui.RadionBtn[i] = Build.Child<UIRadioButton>(ui.ItemTypeBtnPanel, "RadionBtn" + i);
 				ui.NumBg[i] = Build.Child<UISprite>(ui.RadionBtn[i].gameObject, "NumBg");
 				ui.ResSpr[i] = Build.Child<UISprite>(ui.RadionBtn[i].gameObject, "ResSpr");
+			}
+			return root;
+		}
+
+		public const string ItemUI = "Prefabs/Items/ItemUI";
+
+		// The items screen (the bottom bar's items tab): the table of ItemTwoList rows under its scroll view and panel,
+		// the own items and store buttons with their labels, and the five item group tabs, each with its label.
+		private static GameObject BuildItemUI()
+		{
+			GameObject root = Build.Form("ItemUI");
+			ItemUI ui = root.GetComponent<ItemUI>();
+			Table(root, ui.ItemParents).transform.parent.gameObject.AddComponent<UIPanel>();
+			ui.MyItemsBtn.AddComponent<UIRadioButton>();
+			ui.MyItemsBtnLab.transform.SetParent(ui.MyItemsBtn.transform, false);
+			ui.StoreBtn.AddComponent<UIRadioButton>();
+			ui.StoreBtnLab.transform.SetParent(ui.StoreBtn.transform, false);
+			ui.radioBtn = new UIRadioButton[5];
+			ui.LabName = new UILabel[5];
+			for (int i = 0; i < 5; i++)
+			{
+				ui.radioBtn[i] = Build.Child<UIRadioButton>(root, "radioBtn" + i);
+				ui.LabName[i] = Build.Child<UILabel>(ui.radioBtn[i].gameObject, "LabName");
 			}
 			return root;
 		}

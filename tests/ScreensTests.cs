@@ -93,6 +93,14 @@ public class ScreensTests
 		(39, "Prefabs/Alliance/AllianceManageMember", Panel, (int)ClosePanelEnum.HideBottomPanel, c => ((AllianceManageMember)c).InitAllianceManageMember(1)),
 		(40, "Prefabs/Alliance/AllianceBlackManage", Panel, (int)ClosePanelEnum.HideBottomPanel, c => { }),
 		(45, "Prefabs/Alliance/AllianceResourceHelp", Panel, 0, c => ((MarketplaceUI)c).InitAllianceResourceHelp()),
+		(21, "Prefabs/Items/ItemCommon", Window, 0, c => ((ItemCommon)c).InitItemCommon((int)ItemBox.VIPSubscriptions, null, null)),
+		(21, "Prefabs/Items/ItemUI", MainPanel, 0, c => c.InitUI()),
+		(22, "Prefabs/LoginReward/LoginRewardUI", Windows, 0, c => ((LoginRewardUI)c).InitLoginRewardUI()),
+		(24, "Prefabs/Quest/QuestMainPanel", Panel, OpenPanelMode.MODE_CENTER, c => ((QuestMainUIMgr)c).OnEmpireQuestBtnClick()),
+		(25, "Prefabs/Quest/QuestMainPanel", Panel, OpenPanelMode.MODE_CENTER, c => ((QuestMainUIMgr)c).OnDailyQuestBtnClick()),
+		(27, "Prefabs/VIP/VIPUI", Panel, 0, c => ((VIPUI)c).InitVIP()),
+		(29, "Prefabs/Pay/PaySalePromotionUI", Windows, 0, c => ((PaySalePromotionUI)c).InitSPromotion((int)ExlDataMgr.SalePromotion.GetRowByIndex(0).GetRowField(ExlField_PaySPromotion.ID))),
+		(29, "Prefabs/Pay/PayMonthRewardUI", Windows, 0, c => ((PayMonthRewardUI)c).InitData(Game.PayMsg.PayMonthRewardList[0])),
 	};
 
 	[Fact]
