@@ -287,6 +287,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(PayList, BuildPayList);
 			StandIn.RegisterPrefab(ItemCommon, BuildItemCommon);
 			StandIn.RegisterPrefab(ItemUI, BuildItemUI);
+			StandIn.RegisterPrefab(LoginRewardItem, BuildLoginRewardItem);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -1851,6 +1852,21 @@ namespace GameStart
 			{
 				ui.radioBtn[i] = Build.Child<UIRadioButton>(root, "radioBtn" + i);
 				ui.LabName[i] = Build.Child<UILabel>(ui.radioBtn[i].gameObject, "LabName");
+			}
+			return root;
+		}
+
+		public const string LoginRewardItem = "Prefabs/LoginReward/LoginRewardItem";
+
+		// A day of the login rewards' window (LoginRewardUI): LoginRewardItem with the four digit sprites of its count.
+		private static GameObject BuildLoginRewardItem()
+		{
+			GameObject root = Build.Form("LoginRewardItem");
+			LoginRewardItem item = root.GetComponent<LoginRewardItem>();
+			item.ItemNumSpr = new UISprite[4];
+			for (int i = 0; i < 4; i++)
+			{
+				item.ItemNumSpr[i] = Build.Child<UISprite>(item.ItemAll, "ItemNumSpr" + i);
 			}
 			return root;
 		}
