@@ -288,6 +288,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(ItemCommon, BuildItemCommon);
 			StandIn.RegisterPrefab(ItemUI, BuildItemUI);
 			StandIn.RegisterPrefab(LoginRewardItem, BuildLoginRewardItem);
+			StandIn.RegisterPrefab(QuestCategory, BuildQuestCategory);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -1015,6 +1016,9 @@ namespace GameStart
 			new[] { "Prefabs/CityUI/BuildingRequirementUI ", "BuildRequirementUI" },
 			new[] { "Prefabs/Ranking/RankingItem", "RankingDetailClick" },
 			new[] { "Prefabs/Items/ItemList", "ItemInfo" },
+			new[] { "Prefabs/Quest/EmpireQuestItem", "EmpireQuestItemMgr" },
+			new[] { "Prefabs/Quest/RecommendQuestItem", "EmpireQuestItemMgr" },
+			new[] { "Prefabs/Quest/DailyQuestItem", "QuestItemMgr" },
 		};
 
 		public const string MiracleRewardUI = "Prefabs/Miracle/MiracleRewardUI";
@@ -1116,6 +1120,8 @@ namespace GameStart
 				quests.Buttons[i].AddComponent<UIPanel>();
 				Build.Child<UILabel>(quests.Buttons[i], "Label");
 			}
+			Table(quests.EmpireQuest.gameObject, quests.EmpireQuest.Grid);
+			Table(quests.DailyQuest.gameObject, quests.DailyQuest.grid);
 			return root;
 		}
 
@@ -1868,6 +1874,17 @@ namespace GameStart
 			{
 				item.ItemNumSpr[i] = Build.Child<UISprite>(item.ItemAll, "ItemNumSpr" + i);
 			}
+			return root;
+		}
+
+		public const string QuestCategory = "Prefabs/Quest/QuestCategory";
+
+		// A heading of the empire quests' list (EmpireQuestListMgr): its label, icon and the widget QuestTypeUI hides.
+		private static GameObject BuildQuestCategory()
+		{
+			GameObject root = Row("QuestCategory", "QuestTypeUI");
+			Build.Child<UILabel>(root, "Label");
+			Build.Child<UITexture>(root, "Icon");
 			return root;
 		}
 	}
