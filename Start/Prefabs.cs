@@ -289,6 +289,8 @@ namespace GameStart
 			StandIn.RegisterPrefab(ItemUI, BuildItemUI);
 			StandIn.RegisterPrefab(LoginRewardItem, BuildLoginRewardItem);
 			StandIn.RegisterPrefab(QuestCategory, BuildQuestCategory);
+			StandIn.RegisterPrefab(QuestRewardItem, BuildQuestRewardItem);
+			StandIn.RegisterPrefab(DailyQuestItem, BuildDailyQuestItem);
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its
@@ -1018,7 +1020,6 @@ namespace GameStart
 			new[] { "Prefabs/Items/ItemList", "ItemInfo" },
 			new[] { "Prefabs/Quest/EmpireQuestItem", "EmpireQuestItemMgr" },
 			new[] { "Prefabs/Quest/RecommendQuestItem", "EmpireQuestItemMgr" },
-			new[] { "Prefabs/Quest/DailyQuestItem", "QuestItemMgr" },
 		};
 
 		public const string MiracleRewardUI = "Prefabs/Miracle/MiracleRewardUI";
@@ -1885,6 +1886,26 @@ namespace GameStart
 			GameObject root = Row("QuestCategory", "QuestTypeUI");
 			Build.Child<UILabel>(root, "Label");
 			Build.Child<UITexture>(root, "Icon");
+			return root;
+		}
+
+		public const string QuestRewardItem = "Prefabs/Quest/QuestRewardItem";
+
+		// A reward of a quest's row (QuestReward): its icon parts and the label of its count or item name.
+		private static GameObject BuildQuestRewardItem()
+		{
+			GameObject root = Build.Form("QuestRewardItem");
+			Build.Child<UILabel>(root, "Num");
+			return root;
+		}
+
+		public const string DailyQuestItem = "Prefabs/Quest/DailyQuestItem";
+
+		// A mission of the daily, alliance or VIP list (DailyQuestListMgr): QuestItemMgr with its start button.
+		private static GameObject BuildDailyQuestItem()
+		{
+			GameObject root = Row("DailyQuestItem", "QuestItemMgr");
+			root.GetComponent<QuestItemMgr>().startBtn.AddComponent<UIButton>();
 			return root;
 		}
 	}
