@@ -291,6 +291,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(QuestCategory, BuildQuestCategory);
 			StandIn.RegisterPrefab(QuestRewardItem, BuildQuestRewardItem);
 			StandIn.RegisterPrefab(DailyQuestItem, BuildDailyQuestItem);
+			StandIn.RegisterPrefab("Prefabs/VIP/VIPItem", () => Dragged(Build.Form("VIPItem"), false));
 		}
 
 		// The login screen: LoginMain (background tween, progress bar and text, tips, effects, loading panel) and its

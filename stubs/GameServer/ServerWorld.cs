@@ -650,6 +650,16 @@ namespace GameServerStandIn
 				role.Data.Add(peace);
 			}
 
+			// the days in a row the role has logged in (role data 115, VIPUI's streak and its next login's VIP points): this
+			// world starts with the server, so the first day
+			if (keys.Add(115))
+			{
+				PBRoleData streak = new PBRoleData();
+				streak.type = 115;
+				streak.data = 1;
+				role.Data.Add(streak);
+			}
+
 			// a few ships of each class: battleship 1, cruiser 2, destroyer 3 (CityOutSortMgr)
 			role.Troops = new S2CTroop();
 			for (int id = 1; id <= 3; id++)
