@@ -370,17 +370,20 @@ public class ItemsJobsTests
 		{
 			GameSendMsg.C2SDailyMissionRefresh(0, 0);
 			Client.Pump(() => listed);
-			// the daily list's refresh (DailyQuestListMgr.OnChangeBtnClick): the window of its item (15), none owned, whose
-			// tap pays the item's Cost in gold for a new list, refused when the gold is short
+			// the quests' panel's daily tab, whose refresh button (DailyQuestListMgr.OnChangeBtnClick) opens the window of its
+			// item (15), none owned, whose tap pays the item's Cost in gold for a new list, refused when the gold is short
 			List<int> old = Game.QuestMgr.dailyMissionList.ConvertAll(m => m.id);
 			long gold = game.ClientRoleInfo.gold;
 			CitySceneTests.WithNoGoldOnTheServer(() => Assert.Equal(-10100, Refusal(() => GameSendMsg.C2SDailyMissionRefresh(1, 2))));
-			ItemSingle window = (ItemSingle)WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Items/ItemSingle", 0);
-			window.InitItemSingle(15, msg => GameSendMsg.C2SDailyMissionRefresh(1, 2), null, "Use Item", 0, "Target");
+			QuestMainUIMgr quests = (QuestMainUIMgr)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Quest/QuestMainPanel", OpenPanelMode.MODE_CENTER);
+			quests.OnDailyQuestBtnClick();
+			quests.DailyQuest.OnChangeBtnClick();
+			ItemSingle window = UnityEngine.Object.FindObjectOfType<ItemSingle>();
 			Assert.Equal("Daily Mission Refresh", window.ItemName.text);
 			window.SendMessage("ClickUseItem");
 			Client.Pump(() => !Game.QuestMgr.dailyMissionList.Exists(m => old.Contains(m.id)));
 			Assert.Equal(gold - 10, game.ClientRoleInfo.gold);
+			WorldUIMain.Instance.CloseLastUIPanel();
 			S2CDailyMissionInfo mission = Game.QuestMgr.dailyMissionList.Find(m => m.state == 0);
 			System.Diagnostics.Stopwatch watch = System.Diagnostics.Stopwatch.StartNew();
 			GameSendMsg.C2SDoDailyMission(mission.id, mission.type);
