@@ -349,12 +349,16 @@ public class AccountJobsTests
 			S2CPayReward card = Assert.Single(Game.PayMsg.PayMonthRewardList);
 			Assert.Equal(3, card.specialGoods);
 
-			// as PayMonthRewardUI: the card goes to the store, which ends the purchase unpaid
-			SdkforWin.ThroughArgs(card.goodsId);
+			// the card's window, opened as the timed offer's button opens it (FullScreenReward.OnClickRewardBtn): its pay
+			// button sends the card to the store, which ends the purchase unpaid
+			PayMonthRewardUI window = (PayMonthRewardUI)WorldUIMain.Instance.OpenWindowsBase("Prefabs/Pay/PayMonthRewardUI", false);
+			window.InitData(card);
+			window.OnClickPayBtn();
 			Client.Pump(() => cargo != null);
 			Client.Settle();
 			Assert.DoesNotContain(card.id, Game.PayMsg.HavaBuyMonthRewardList);
 			Assert.Contains(card, Game.PayMsg.PayMonthRewardList);
+			window.OnClickClose();
 		}
 		finally
 		{
