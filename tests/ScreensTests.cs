@@ -93,7 +93,7 @@ public class ScreensTests
 		(39, "Prefabs/Alliance/AllianceManageMember", Panel, (int)ClosePanelEnum.HideBottomPanel, c => ((AllianceManageMember)c).InitAllianceManageMember(1)),
 		(40, "Prefabs/Alliance/AllianceBlackManage", Panel, (int)ClosePanelEnum.HideBottomPanel, c => { }),
 		(45, "Prefabs/Alliance/AllianceResourceHelp", Panel, 0, c => ((MarketplaceUI)c).InitAllianceResourceHelp()),
-		(21, "Prefabs/Items/ItemCommon", Window, 0, c => ((ItemCommon)c).InitItemCommon((int)ItemBox.VIPSubscriptions, null, null)),
+		(21, "Prefabs/Items/ItemCommon", Window, 0, c => ((ItemCommon)c).InitItemCommon((int)ExlDataMgr.Buff.GetRowById(1).GetRowField(ExlField_Buff.ItemBox), null, null)),
 		(21, "Prefabs/Items/ItemUI", MainPanel, 0, c => c.InitUI()),
 		(22, "Prefabs/LoginReward/LoginRewardUI", Windows, 0, c => ((LoginRewardUI)c).InitLoginRewardUI()),
 		(24, "Prefabs/Quest/QuestMainPanel", Panel, OpenPanelMode.MODE_CENTER, c => ((QuestMainUIMgr)c).OnEmpireQuestBtnClick()),
