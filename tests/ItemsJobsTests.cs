@@ -96,12 +96,22 @@ public class ItemsJobsTests
 		game.BuffUpdate += buff;
 		try
 		{
-			GameSendMsg.C2SItemBuy(Boost);
-			Client.Pump(() => bought);
+			// the attack boost's row of the boosts window (BufferItem.OnClick) opens the items of its box, whose row's
+			// button buys the boost when none is owned, then uses it
+			ItemCommon window = (ItemCommon)WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Items/ItemCommon");
+			window.InitItemCommon((int)ExlDataMgr.Buff.GetRowById(1).GetRowField(ExlField_Buff.ItemBox), null, null);
+			ItemInfo row = window.GetComponentInChildren<ItemInfo>();
+			if (Game.ItemsMgr.ItemOwnCount(Boost) == 0)
+			{
+				row.SendMessage("ClickItemBtn");
+				Client.Pump(() => bought);
+				Client.Settle();
+			}
 			int owned = Game.ItemsMgr.ItemOwnCount(Boost);
-			GameSendMsg.C2SItemUSe(Boost, 1);
+			row.SendMessage("ClickItemBtn");
 			Client.Pump(() => used != 0 && updated);
 			Assert.Equal(owned - 1, Game.ItemsMgr.ItemOwnCount(Boost));
+			WorldUIMain.Instance.CloseUIWindow(0);
 		}
 		finally
 		{
