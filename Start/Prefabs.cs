@@ -255,7 +255,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(LotteryPurpleEffect, () => ParticleEffect("t_choujiang_zi"));
 			StandIn.RegisterPrefab(LotteryBlueEffect, () => ParticleEffect("t_choujiang_lan"));
 			StandIn.RegisterPrefab("Prefabs/BufferUI/BufferUI", BuildBufferUI);
-			StandIn.RegisterPrefab("Prefabs/BufferUI/BufferUIItem", () => Row("BufferUIItem", "BufferItem"));
+			StandIn.RegisterPrefab("Prefabs/BufferUI/BufferUIItem", BuildBufferUIItem);
 			StandIn.RegisterPrefab("Prefabs/CommonWindowPrefab/CmWinMainUI", BuildCmWinMainUI);
 			StandIn.RegisterPrefab(CmWinMainUI.CmWinKeyOneCt, () => CmWinRow("CmWinKeyOneCt", 1));
 			StandIn.RegisterPrefab(CmWinMainUI.CmWinKeyTwoCt, () => CmWinRow("CmWinKeyTwoCt", 2));
@@ -1907,6 +1907,14 @@ namespace GameStart
 		{
 			GameObject root = Row("DailyQuestItem", "QuestItemMgr");
 			root.GetComponent<QuestItemMgr>().startBtn.AddComponent<UIButton>();
+			return root;
+		}
+
+		// A boost's row of the boosts window (BufferUI): BufferItem with the slider that counts down a running boost.
+		private static GameObject BuildBufferUIItem()
+		{
+			GameObject root = Row("BufferUIItem", "BufferItem");
+			root.GetComponent<BufferItem>().slider.AddComponent<UISlider>();
 			return root;
 		}
 	}
