@@ -1021,6 +1021,7 @@ namespace GameStart
 			new[] { "Prefabs/Items/ItemList", "ItemInfo" },
 			new[] { "Prefabs/Quest/EmpireQuestItem", "EmpireQuestItemMgr" },
 			new[] { "Prefabs/Quest/RecommendQuestItem", "EmpireQuestItemMgr" },
+			new[] { "Prefabs/Base/CVGetSuccessPanel", "CVGetSuccessUI" },
 		};
 
 		public const string MiracleRewardUI = "Prefabs/Miracle/MiracleRewardUI";
