@@ -518,7 +518,7 @@ namespace GameServerStandIn
 			}
 			foreach (PBArg3 ship in msg.ship)
 			{
-				if (msg.troop.Count == 0)
+				if (msg.troop.Count == 0 && ship.arg3 > 0)
 				{
 					ships.Add(Troop(ship.arg2, ship.arg3));
 				}
