@@ -307,6 +307,13 @@ namespace GameStart
 			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
 			StandIn.RegisterPrefab(PayList, BuildPayList);
+			StandIn.RegisterPrefab(ItemCommon, BuildItemCommon);
+			StandIn.RegisterPrefab(ItemUI, BuildItemUI);
+			StandIn.RegisterPrefab(LoginRewardItem, BuildLoginRewardItem);
+			StandIn.RegisterPrefab(QuestCategory, BuildQuestCategory);
+			StandIn.RegisterPrefab(QuestRewardItem, BuildQuestRewardItem);
+			StandIn.RegisterPrefab(DailyQuestItem, BuildDailyQuestItem);
+			StandIn.RegisterPrefab("Prefabs/VIP/VIPItem", () => Dragged(Build.Form("VIPItem"), false));
 			StandIn.RegisterPrefab(WorldMarchsUI, BuildWorldMarchsUI);
 			StandIn.RegisterPrefab(WorldMarchItem, BuildWorldMarchItem);
 			StandIn.RegisterPrefab(WatchTowerMain, BuildWatchTowerMain);
@@ -1078,6 +1085,9 @@ namespace GameStart
 		{
 			new[] { "Prefabs/WorldUI/WorldWonderUI", "WorldWonder" },
 			new[] { "Prefabs/Ranking/RankingItem", "RankingDetailClick" },
+			new[] { "Prefabs/Quest/EmpireQuestItem", "EmpireQuestItemMgr" },
+			new[] { "Prefabs/Quest/RecommendQuestItem", "EmpireQuestItemMgr" },
+			new[] { "Prefabs/Base/CVGetSuccessPanel", "CVGetSuccessUI" },
 			new[] { "Prefabs/CityUI/BuildingRequirementItemRes", "CityBUildingRequireItemMgr" },
 			new[] { "Prefabs/CityUI/BuildingRewardItemRes", "BuildingRewardItem" },
 		};
@@ -1181,6 +1191,8 @@ namespace GameStart
 				quests.Buttons[i].AddComponent<UIPanel>();
 				Build.Child<UILabel>(quests.Buttons[i], "Label");
 			}
+			Table(quests.EmpireQuest.gameObject, quests.EmpireQuest.Grid);
+			Table(quests.DailyQuest.gameObject, quests.DailyQuest.grid);
 			return root;
 		}
 
@@ -1884,6 +1896,98 @@ namespace GameStart
 			pack.topImg = Build.Child(root, "topImg");
 			return Build.Serialized(root);
 		}
+
+		public const string ItemCommon = "Prefabs/Items/ItemCommon";
+
+		// The items window of a box (ItemCommon.InitItemCommon, as a boost row's click opens it): the table of ItemList
+		// rows under its scroll view, and the three resource tabs (stone, wood, silver) each with its number's
+		// background and resource sprite.
+		private static GameObject BuildItemCommon()
+		{
+			GameObject root = Build.Form("ItemCommon");
+			ItemCommon ui = root.GetComponent<ItemCommon>();
+			Table(root, ui.ItemParents);
+			ui.RadionBtn = new UIRadioButton[3];
+			ui.NumBg = new UISprite[3];
+			ui.ResSpr = new UISprite[3];
+			for (int i = 0; i < 3; i++)
+			{
+				ui.RadionBtn[i] = Build.Child<UIRadioButton>(ui.ItemTypeBtnPanel, "RadionBtn" + i);
+				ui.NumBg[i] = Build.Child<UISprite>(ui.RadionBtn[i].gameObject, "NumBg");
+				ui.ResSpr[i] = Build.Child<UISprite>(ui.RadionBtn[i].gameObject, "ResSpr");
+			}
+			return root;
+		}
+
+		public const string ItemUI = "Prefabs/Items/ItemUI";
+
+		// The items screen (the bottom bar's items tab): the table of ItemTwoList rows under its scroll view and panel,
+		// the own items and store buttons with their labels, and the five item group tabs, each with its label.
+		private static GameObject BuildItemUI()
+		{
+			GameObject root = Build.Form("ItemUI");
+			ItemUI ui = root.GetComponent<ItemUI>();
+			Table(root, ui.ItemParents).transform.parent.gameObject.AddComponent<UIPanel>();
+			ui.MyItemsBtn.AddComponent<UIRadioButton>();
+			ui.MyItemsBtnLab.transform.SetParent(ui.MyItemsBtn.transform, false);
+			ui.StoreBtn.AddComponent<UIRadioButton>();
+			ui.StoreBtnLab.transform.SetParent(ui.StoreBtn.transform, false);
+			ui.radioBtn = new UIRadioButton[5];
+			ui.LabName = new UILabel[5];
+			for (int i = 0; i < 5; i++)
+			{
+				ui.radioBtn[i] = Build.Child<UIRadioButton>(root, "radioBtn" + i);
+				ui.LabName[i] = Build.Child<UILabel>(ui.radioBtn[i].gameObject, "LabName");
+			}
+			return root;
+		}
+
+		public const string LoginRewardItem = "Prefabs/LoginReward/LoginRewardItem";
+
+		// A day of the login rewards' window (LoginRewardUI): LoginRewardItem with the four digit sprites of its count.
+		private static GameObject BuildLoginRewardItem()
+		{
+			GameObject root = Build.Form("LoginRewardItem");
+			LoginRewardItem item = root.GetComponent<LoginRewardItem>();
+			item.ItemNumSpr = new UISprite[4];
+			for (int i = 0; i < 4; i++)
+			{
+				item.ItemNumSpr[i] = Build.Child<UISprite>(item.ItemAll, "ItemNumSpr" + i);
+			}
+			return root;
+		}
+
+		public const string QuestCategory = "Prefabs/Quest/QuestCategory";
+
+		// A heading of the empire quests' list (EmpireQuestListMgr): its label, icon and the widget QuestTypeUI hides.
+		private static GameObject BuildQuestCategory()
+		{
+			GameObject root = Row("QuestCategory", "QuestTypeUI");
+			Build.Child<UILabel>(root, "Label");
+			Build.Child<UITexture>(root, "Icon");
+			return root;
+		}
+
+		public const string QuestRewardItem = "Prefabs/Quest/QuestRewardItem";
+
+		// A reward of a quest's row (QuestReward): its icon parts and the label of its count or item name.
+		private static GameObject BuildQuestRewardItem()
+		{
+			GameObject root = Build.Form("QuestRewardItem");
+			Build.Child<UILabel>(root, "Num");
+			return root;
+		}
+
+		public const string DailyQuestItem = "Prefabs/Quest/DailyQuestItem";
+
+		// A mission of the daily, alliance or VIP list (DailyQuestListMgr): QuestItemMgr with its start button.
+		private static GameObject BuildDailyQuestItem()
+		{
+			GameObject root = Row("DailyQuestItem", "QuestItemMgr");
+			root.GetComponent<QuestItemMgr>().startBtn.AddComponent<UIButton>();
+			return root;
+		}
+
 
 		// The marches' list (WorldMarchTipsUI's button): WorldMarchsUI beside the plain ComponentBase that WorldUIMain
 		// takes, its grid a table in a scroll view.

@@ -145,6 +145,14 @@ public class ScreensTests
 		(44, "Prefabs/Alliance/AllianceTowerResOpt", Windows, 0, c => ((AllianceTowerResOpt)c).InitMarket()),
 		(50, "Prefabs/WorldUI/WorldMarchsUI", Panel, 0, c => { }),
 		(52, "Prefabs/Radar/WatchTowerMain", Panel, 0, c => ((WatchTowerMain)c).Init(Game.CityMgr.BuildingInfoWithType(BuildingType.Radar)[0])),
+		(21, "Prefabs/Items/ItemCommon", Window, 0, c => ((ItemCommon)c).InitItemCommon((int)ExlDataMgr.Buff.GetRowById(1).GetRowField(ExlField_Buff.ItemBox), null, null)),
+		(21, "Prefabs/Items/ItemUI", MainPanel, 0, c => c.InitUI()),
+		(22, "Prefabs/LoginReward/LoginRewardUI", Windows, 0, c => ((LoginRewardUI)c).InitLoginRewardUI()),
+		(24, "Prefabs/Quest/QuestMainPanel", Panel, OpenPanelMode.MODE_CENTER, c => ((QuestMainUIMgr)c).OnEmpireQuestBtnClick()),
+		(25, "Prefabs/Quest/QuestMainPanel", Panel, OpenPanelMode.MODE_CENTER, c => ((QuestMainUIMgr)c).OnDailyQuestBtnClick()),
+		(27, "Prefabs/VIP/VIPUI", Panel, 0, c => ((VIPUI)c).InitVIP()),
+		(29, "Prefabs/Pay/PaySalePromotionUI", Windows, 0, c => ((PaySalePromotionUI)c).InitSPromotion((int)ExlDataMgr.SalePromotion.GetRowByIndex(0).GetRowField(ExlField_PaySPromotion.ID))),
+		(29, "Prefabs/Pay/PayMonthRewardUI", Windows, 0, c => ((PayMonthRewardUI)c).InitData(Game.PayMsg.PayMonthRewardList[0])),
 	};
 
 	/// <summary>The mail the server sends on what send asks for (a letter's own copy, a battle's report).</summary>
