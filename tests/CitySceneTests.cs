@@ -352,19 +352,6 @@ public class CitySceneTests
 	public void Job22_TheLoginRewardButtonShowsTheDayToClaimAndItsWindowsClaimIsAnswered()
 	{
 		Client.LogIn();
-		StandIn.RegisterPrefab("Prefabs/LoginReward/LoginRewardUI", () => { GameObject ui = CarriersJobsTests.Screen<LoginRewardUI>().gameObject; ui.SetActive(true); return ui; });
-		StandIn.RegisterPrefab("Prefabs/LoginReward/LoginRewardItem", () =>
-		{
-			LoginRewardItem item = CarriersJobsTests.Screen<LoginRewardItem>();
-			item.ItemNumSpr = new UISprite[4];
-			for (int i = 0; i < 4; i++)
-			{
-				item.ItemNumSpr[i] = new GameObject("ItemNumSpr" + i).AddComponent<UISprite>();
-				item.ItemNumSpr[i].transform.parent = item.transform;
-			}
-			item.gameObject.SetActive(true);
-			return item.gameObject;
-		});
 		AsANewPlayersLoginRewards(() =>
 		{
 			// the button shows the first day's reward (an item: the days' sign) with the effect of a reward to claim
