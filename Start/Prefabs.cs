@@ -242,7 +242,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(WorldLittleDiTuMarkSpriteUI, BuildWorldLittleDiTuMarkSpriteUI);
 			StandIn.RegisterPrefab(AllianceJoinUI, BuildAllianceJoinUI);
 			StandIn.RegisterPrefab(AllianceJoinRecommendUI, BuildAllianceJoinRecommendUI);
-			StandIn.RegisterPrefab(AllianceJoinRecommendList, () => AllianceRow("Prefabs/Alliance/AllianceJoinList", "AllianceJoinRecommendList"));
+			StandIn.RegisterPrefab(AllianceJoinRecommendList, () => Row("AllianceJoinRecommendList", "AllianceJoinList"));
 			StandIn.RegisterPrefab(AllianceGifts, BuildAllianceGifts);
 			StandIn.RegisterPrefab(AllianceLeaveMessage, BuildAllianceLeaveMessage);
 			StandIn.RegisterPrefab(AllianceLimit, BuildAllianceLimit);
@@ -254,7 +254,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(AllianceTowerUI, BuildAllianceTowerUI);
 			StandIn.RegisterPrefab(ChatPendingInvites, BuildChatPendingInvites);
 			StandIn.RegisterPrefab(AllianceLimitList, BuildAllianceLimitList);
-			StandIn.RegisterPrefab(AllianceManageApplicantList, () => AllianceRow("Prefabs/Alliance/AllianceManageInvitesList", "AllianceManageApplicantList"));
+			StandIn.RegisterPrefab(AllianceManageApplicantList, () => Row("AllianceManageApplicantList", "AllianceManageInvitesList"));
 			StandIn.RegisterPrefab(AllianceManageInvite, BuildAllianceManageInvite);
 			StandIn.RegisterPrefab(AllianceBlackManage, BuildAllianceBlackManage);
 			StandIn.RegisterPrefab(AllianceTowerRepairList, BuildAllianceTowerRepairList);
@@ -266,12 +266,12 @@ namespace GameStart
 			StandIn.RegisterPrefab(CityGiftBuildPrefab, BuildCityGiftBuildPrefab);
 			StandIn.RegisterPrefab(CityActivityPrefab, BuildCityActivityPrefab);
 			StandIn.RegisterPrefab(FleetCardUI, BuildFleetCardUI);
-			StandIn.RegisterPrefab(FleetCardAircraftItem, () => Named(Build.Form("Prefabs/FleetCard/FleetCradCvItem"), "FleetCardAircraftItem"));
-			StandIn.RegisterPrefab(FleetCardFlyItem, () => Named(Build.Form("Prefabs/FleetCard/FleetCradFlyItem"), "FleetCardFlyItem"));
+			StandIn.RegisterPrefab(FleetCardAircraftItem, () => Row("FleetCardAircraftItem", "FleetCradCvItem"));
+			StandIn.RegisterPrefab(FleetCardFlyItem, () => Row("FleetCardFlyItem", "FleetCradFlyItem"));
 			StandIn.RegisterPrefab(ActivityUI, BuildActivityUI);
 			StandIn.RegisterPrefab(ActivityDetail, BuildActivityDetail);
-			StandIn.RegisterPrefab(OnlineRewardGet, () => Named(Build.Form("Prefabs/OnlineReward/RewardGet"), "OnlineRewardGet"));
-			StandIn.RegisterPrefab(ActivityRewardList, () => Named(Build.Form("Prefabs/Activity/ActivityRewardItemList"), "ActivityRewardList"));
+			StandIn.RegisterPrefab(OnlineRewardGet, () => Row("OnlineRewardGet", "RewardGet"));
+			StandIn.RegisterPrefab(ActivityRewardList, () => Row("ActivityRewardList", "ActivityRewardItemList"));
 			StandIn.RegisterPrefab(LotteryUI, BuildLotteryUI);
 			StandIn.RegisterPrefab(UnlockEffect, () => ParticleEffect("t_jiesuo_02"));
 			StandIn.RegisterPrefab(LotteryPurpleEffect, () => ParticleEffect("t_choujiang_zi"));
@@ -1336,14 +1336,6 @@ namespace GameStart
 			rows.AddComponent<UITable>();
 		}
 
-		// A row prefab holding the component of another prefab's name.
-		private static GameObject AllianceRow(string formPath, string name)
-		{
-			GameObject row = Build.Form(formPath);
-			row.name = name;
-			return row;
-		}
-
 		private static GameObject BuildAllianceJoinUI()
 		{
 			GameObject root = AllianceForm(AllianceJoinUI);
@@ -1447,7 +1439,7 @@ namespace GameStart
 			ChatPendingInvites ui = root.GetComponent<ChatPendingInvites>();
 			ui.chattitle.AddComponent<ChatTitle>();
 			ui.ListParent.AddComponent<UITable>();
-			GameObject row = AllianceRow("Prefabs/Chat/ChatYaoqing", "YaoqingItem");
+			GameObject row = Row("YaoqingItem", "ChatYaoqing");
 			row.transform.SetParent(root.transform, false);
 			row.SetActive(false);
 			Object.DestroyImmediate(ui.YaoqingItem);
@@ -1520,7 +1512,7 @@ namespace GameStart
 		// adds its title): its panel and the members' table.
 		private static GameObject BuildAllianceResourceHelp()
 		{
-			GameObject root = AllianceRow("Prefabs/DockArti/MarketplaceUI", "AllianceResourceHelp");
+			GameObject root = Row("AllianceResourceHelp", "MarketplaceUI");
 			root.AddComponent<UIPanel>();
 			AllianceTable(root.GetComponent<MarketplaceUI>().MarketListParents);
 			return root;
@@ -1552,17 +1544,10 @@ namespace GameStart
 			return Build.Serialized(root);
 		}
 
-		// A prefab named otherwise than the class it holds (a row whose component has another name).
-		private static GameObject Named(GameObject root, string name)
-		{
-			root.name = name;
-			return root;
-		}
-
 		// The fleet overview (FleetCardMain): its plainest form, with the table its rows are laid out in.
 		private static GameObject BuildFleetCardUI()
 		{
-			GameObject root = Named(Build.Form("Prefabs/FleetCard/FleetCardMain"), "FleetCardUI");
+			GameObject root = Row("FleetCardUI", "FleetCardMain");
 			root.GetComponent<FleetCardMain>().Grid.AddComponent<UITable>();
 			return root;
 		}
@@ -1588,7 +1573,7 @@ namespace GameStart
 		// An event's slot in the events screen's table: ActivityItem's plainest form, whose parent is the screen it refreshes.
 		private static GameObject ActivitySlot(ActivityUI ui, string name)
 		{
-			GameObject slot = Named(Build.Form("Prefabs/Activity/ActivityItem"), name);
+			GameObject slot = Row(name, "ActivityItem");
 			slot.transform.SetParent(ui.tableOb.transform, false);
 			slot.GetComponent<ActivityItem>().Parent = ui.gameObject;
 			return slot;
@@ -2099,7 +2084,7 @@ namespace GameStart
 			row.Weapons = new GameObject[3];
 			for (int i = 0; i < row.Weapons.Length; i++)
 			{
-				row.Weapons[i] = Named(Build.Form("WarshipWeapon"), "Weapon" + i);
+				row.Weapons[i] = Row("Weapon" + i, "WarshipWeapon");
 				row.Weapons[i].transform.SetParent(row.AllWeaponsParent.transform, false);
 			}
 			return root;
