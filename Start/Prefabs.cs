@@ -335,6 +335,8 @@ namespace GameStart
 			StandIn.RegisterPrefab("Prefabs/Factory/AirPlaneStarsPrefab", BuildAirPlaneStarsPrefab);
 			StandIn.RegisterPrefab("Prefabs/Factory/AirItemList", () => Dragged(Build.Form("Prefabs/Factory/AirItemList"), false));
 			StandIn.RegisterPrefab("Prefabs/Factory/AirMaterialList", () => Dragged(Build.Form("Prefabs/Factory/AirMaterialList"), false));
+			StandIn.RegisterPrefab("Prefabs/EquipMentUI/EquipItemList", () => Dragged(Build.Form("EquipItemList"), false));
+			StandIn.RegisterPrefab("Prefabs/Pay/AccountUI_bing", BuildAccountUIBing);
 			StandIn.RegisterPrefab("Prefabs/Shipyard/WarShipWeaponDetail", () => BuildWarShipWeaponDetail("WarShipWeaponDetail"));
 			StandIn.RegisterPrefab("Prefabs/Shipyard/WarShipWeaponDetailActive", () => BuildWarShipWeaponDetail("WarShipWeaponDetailActive"));
 			StandIn.RegisterPrefab("Prefabs/Shipyard/ShipWeaponReqItem", () => Row("ShipWeaponReqItem", "CityBUildingRequireItemMgr"));
@@ -1623,6 +1625,14 @@ namespace GameStart
 		private static GameObject OnPanel(GameObject root)
 		{
 			root.AddComponent<UIPanel>();
+			return root;
+		}
+
+		// The bind window (AccountUI's bind button): BindAccountUI beside the plain ComponentBase that WorldUIMain takes.
+		private static GameObject BuildAccountUIBing()
+		{
+			GameObject root = OnPanel(Row("AccountUI_bing", "BindAccountUI"));
+			root.AddComponent<ComponentBase>();
 			return root;
 		}
 

@@ -27,6 +27,9 @@ public class StrongholdChangeName : ComponentBase
 
   void Awake()
   {
+    // The rename's reply comes while the item window that sends it has hidden this screen, so it is
+    // heard for the screen's whole life.
+    Singleton<Game>.Instance.StrongholdChangeName += ChangeNameSuccess;
     if (ChangeNameInputLabel != null)
     {
       ChangeNameInputLabel.text = ExlDataMgr.GetText(1157);
@@ -37,9 +40,8 @@ public class StrongholdChangeName : ComponentBase
 
   void OnEnable()
   {
-    // Handlers are added here and removed in OnDisable so that a hidden screen never reacts to
-    // server replies.
-    Singleton<Game>.Instance.StrongholdChangeName += ChangeNameSuccess;
+    // The name check's handler is added here and removed in OnDisable so that a hidden screen never
+    // reacts to it.
     Singleton<Game>.Instance.StrongholdCheckName += CheckNameSuccess;
     ClueOnLab.text = ExlDataMgr.GetText(1126);
     EventDelegate.Add(InputUserName.onChange, ChangeInput);
@@ -47,8 +49,12 @@ public class StrongholdChangeName : ComponentBase
 
   void OnDisable()
   {
-    Singleton<Game>.Instance.StrongholdChangeName -= ChangeNameSuccess;
     Singleton<Game>.Instance.StrongholdCheckName -= CheckNameSuccess;
+  }
+
+  void OnDestroy()
+  {
+    Singleton<Game>.Instance.StrongholdChangeName -= ChangeNameSuccess;
   }
 
   void ChangeInput()

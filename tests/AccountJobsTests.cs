@@ -110,38 +110,54 @@ public class AccountJobsTests
 	public void TheAccountScreenShowsTheBindStateAndBindingThroughTheSdkIsNotAvailable()
 	{
 		Client.LogIn();
-		// the SDK component on Global, signed in by the login (TestLogin=0)
-		FunPlus_SDK sdk = FunPlus_SDK.Instance;
-		GameObject screen = new GameObject("AccountUI");
 		// the state the login gave (bound once the account was switched: SwitchingAccount...)
 		int bound = Game.Instance.IsBind;
-		UIButton bindBtn = screen.AddComponent<UIButton>();
-		bindBtn.isEnabled = bound != 0;
 		int bind = -1;
 		Game.OnBindAccount handler = b => bind = b;
 		Game.Instance.OnBindAccountEvent += handler;
+		AccountUI screen = null;
 		try
 		{
 			// opening the screen asks the server for the bind state
-			screen.AddComponent<AccountUI>().bindBtn = bindBtn;
+			screen = Opened<AccountUI>("Prefabs/Pay/AccountUI");
+			screen.bindBtn.isEnabled = bound != 0;
 			Client.Pump(() => bind != -1);
 			Assert.Equal(bound, bind);
-			Assert.Equal(bound == 0, bindBtn.isEnabled);
+			Assert.Equal(bound == 0, screen.bindBtn.isEnabled);
 
-			// the SDK answers "not available": nothing more is bound, so the server's state stays
-			sdk.bindGoogle();
-			sdk.OpenHelpShift();
+			// its bind window's buttons ask the SDK, which answers "not available": nothing more is bound, so the
+			// server's state stays when the screen opens again
+			screen.ClickBindAccount();
+			BindAccountUI window = UnityEngine.Object.FindObjectOfType<BindAccountUI>();
+			window.ClickGooglePlus();
+			window.ClickFacebook();
+			window.ClickEmail();
+			window.ClickCloseBtn();
+			screen.ClickNewGame();
 			bind = -1;
-			GameSendMsg.C2SGetBindInfo();
+			screen.gameObject.SetActive(false);
+			screen.gameObject.SetActive(true);
 			Client.Pump(() => bind != -1);
 		}
 		finally
 		{
 			Game.Instance.OnBindAccountEvent -= handler;
-			UnityEngine.Object.DestroyImmediate(screen);
+			if (screen != null)
+			{
+				UnityEngine.Object.DestroyImmediate(screen.gameObject);
+			}
 		}
 		Assert.Equal(bound, bind);
-		Assert.Equal(bound == 0, bindBtn.isEnabled);
+		Assert.Equal(bound == 0, screen.bindBtn.isEnabled);
+	}
+
+	/// <summary>
+	/// Nothing in src opens the account screen or the login switch: the prefab's plain form, added to the city's UI
+	/// as WorldUIMain adds a screen.
+	/// </summary>
+	private static T Opened<T>(string path) where T : Component
+	{
+		return NGUITools.AddChild(WorldUIMain.Instance.CenterCityUI, (GameObject)GameAssetCache.LoadPrefab(path)).GetComponent<T>();
 	}
 
 	[Fact]
@@ -150,20 +166,14 @@ public class AccountJobsTests
 		Client.LogIn();
 		Game game = Game.Instance;
 		long roleId = game.ClientRoleInfo.role_id;
-		GameObject screen = new GameObject("AccountUI");
-		screen.AddComponent<AccountUI>();
 		// the SDK signs out and in again: the new sign-in is bound (99, an express account) and the game logs in again
-		screen.GetComponent<AccountUI>().ClickSwitchAccount();
+		Opened<AccountUI>("Prefabs/Pay/AccountUI").ClickSwitchAccount();
 		EnterAgain();
 		Assert.Equal(99, game.IsBind);
 		Assert.Equal(roleId, game.ClientRoleInfo.role_id);
 
 		// a bound account's login screen offers to log out, which takes it through the login again
-		GameObject switcher = new GameObject("LoginSwitch");
-		LoginSwitch login = switcher.AddComponent<LoginSwitch>();
-		login.CreatAccountBtn = new GameObject("CreatAccountBtn").AddComponent<UIButton>();
-		login.SignBtn = new GameObject("SignBtn").AddComponent<UIButton>();
-		login.SignBtnLab = new GameObject("SignBtnLab").AddComponent<UILabel>();
+		LoginSwitch login = Opened<LoginSwitch>("Prefabs/LoginPrefab/LoginSwitch");
 		StandIn.Step(0f);
 		Assert.Equal(ExlDataMgr.GetText(3113), login.SignBtnLab.text);
 		Assert.False(login.CreatAccountBtn.gameObject.activeSelf);

@@ -491,53 +491,16 @@ public class CarriersJobsTests
 		Assert.Equal(Cue(9007), Refusal(() => GameSendMsg.SendC2S_EQUIP_CONBINE(999, 1)));
 	}
 
-	/// <summary>
-	/// A screen component on an inactive object, each of its unset public widget and object fields
-	/// given a child of its own (the prefab's parts).
-	/// </summary>
-	internal static T Screen<T>() where T : MonoBehaviour
-	{
-		GameObject root = new GameObject(typeof(T).Name);
-		root.SetActive(false);
-		T screen = root.AddComponent<T>();
-		foreach (System.Reflection.FieldInfo field in typeof(T).GetFields())
-		{
-			if (field.GetValue(screen) != null)
-			{
-				continue;
-			}
-			GameObject part = new GameObject(field.Name);
-			part.transform.parent = root.transform;
-			if (field.FieldType == typeof(GameObject))
-			{
-				field.SetValue(screen, part);
-			}
-			else if (typeof(Component).IsAssignableFrom(field.FieldType) && !field.FieldType.IsAbstract)
-			{
-				field.SetValue(screen, part.AddComponent(field.FieldType));
-			}
-		}
-		return screen;
-	}
-
 	// job 19: the forging screen lists the owned gear (EquipmentComBinUI read each piece's info as null)
 	[Fact]
 	public void TheForgingScreenListsTheOwnedGear()
 	{
 		Client.LogIn();
 		Forge();
-		StandIn.RegisterPrefab("Prefabs/CommonPrefab/CommonUITitleSmall", () => { GameObject title = Screen<CommonUITitleSmall>().gameObject; title.SetActive(true); return title; });
-		StandIn.RegisterPrefab("Prefabs/EquipMentUI/EquipItemList", () =>
-		{
-			GameObject item = Screen<EquipItemList>().gameObject;
-			item.AddComponent<UIDragScrollView>();
-			item.SetActive(true);
-			return item;
-		});
-		EquipmentComBinUI screen = Screen<EquipmentComBinUI>();
+		// nothing in src opens the forge: its prefab's plain form, added to the city's UI as a screen is
+		EquipmentComBinUI screen = NGUITools.AddChild(WorldUIMain.Instance.CenterCityUI, (GameObject)GameAssetCache.LoadPrefab("Prefabs/EquipMentUI/EquipmentComBinUI")).GetComponent<EquipmentComBinUI>();
 		try
 		{
-			screen.gameObject.SetActive(true);
 			Assert.Equal(Game.EquipmentMgr.EquipmentList.Count, screen.grid.GetComponentsInChildren<EquipItemList>().Length);
 		}
 		finally

@@ -66,6 +66,7 @@ public class ScreensTests
 	// job: path, open call, its argument, the init the caller calls
 	static readonly (int Job, string Path, Func<string, int, ComponentBase> Open, int Arg, Action<ComponentBase> Init)[] Screens =
 	{
+		(3, "Prefabs/Pay/AccountUI_bing", Windows, 0, c => { }),
 		(14, "Prefabs/Dock/DockAlertLayOut", Window, 0, c => { }),
 		(14, "Prefabs/Dock/DockRedLightAlert", Windows, 0, c => ((DockRedLightAlert)c).InitDockRedLightAlert()),
 		(16, "Prefabs/Base/CvGoldBuyItem", Windows, 0, c => ((CvGoldBuyItem)c).CvGoldInit(Game.CVMgr.nowID, Game.CVMgr.isUPdate)),

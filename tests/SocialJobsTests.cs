@@ -469,36 +469,36 @@ public class SocialJobsTests
 		Client.LogIn();
 		string name = "Renamed" + Game.Instance.ClientRoleInfo.role_id % 1000;
 		int cost = ExlField_Item.GetItemCost(19);
-		// the rename screen (StrongholdChangeName): its button checks the name, then offers the rename item (19) in
-		// ItemSingle, whose use sends the rename
-		GameObject root = new GameObject("StrongholdChangeName");
-		root.SetActive(false);
-		GameObject Part(string name)
+		// the profile (the More screen's first button) and its edit button, the rename screen (StrongholdChangeName):
+		// its button checks the name, then offers the rename item (19) in ItemSingle, whose use sends the rename; the
+		// rename closes the profile
+		RoleAttrbute profile = null;
+		StrongholdChangeName Edit()
 		{
-			GameObject part = new GameObject(name);
-			part.transform.parent = root.transform;
-			return part;
+			if (profile == null || !profile.gameObject.activeInHierarchy)
+			{
+				Game.Instance.IsAllianceToAttr = false;
+				profile = (RoleAttrbute)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/RoleAttrbutePrefab/RoleAttrbute", 0);
+				Client.Settle();
+			}
+			profile.EditNaBtn();
+			return Object.FindObjectOfType<StrongholdChangeName>();
 		}
-		StrongholdChangeName screen = root.AddComponent<StrongholdChangeName>();
-		screen.InputUserName = Part("InputUserName").AddComponent<UIInput>();
-		screen.ClueOnLab = Part("ClueOnLab").AddComponent<UILabel>();
-		screen.BtnAll = Part("BtnAll").AddComponent<UIButton>();
-		screen.ChangeBtnLabel = Part("ChangeBtnLabel").AddComponent<UILabel>();
-		screen.CanUseFlagSpr = Part("CanUseFlagSpr");
-		screen.StrongholdUI = Part("StrongholdUI");
-		root.SetActive(true);
+		StrongholdChangeName screen = Edit();
 		bool checkedName = false;
 		Game.OnStrongholdCheckName check = () => checkedName = true;
 		Game.Instance.StrongholdCheckName += check;
 		System.Action<string> rename = newName =>
 		{
 			checkedName = false;
+			screen = Edit();
 			screen.InputUserName.value = newName;
 			screen.SendMessage("ClickChangeName");
 			Client.Pump(() => checkedName);
 			Object.FindObjectOfType<ItemSingle>().SendMessage("ClickUseItem");
 			Client.Pump(() => Game.Instance.ClientRoleInfo.city_name == newName);
 			Client.Settle();
+			Assert.Equal(newName, profile.roleName.text);
 		};
 		try
 		{
@@ -507,6 +507,7 @@ public class SocialJobsTests
 			Assert.Equal(9002, ItemsJobsTests.Refusal(() => screen.SendMessage("ClickChangeName")));
 			Assert.Equal(9008, ItemsJobsTests.Refusal(() => GameSendMsg.C2SCheckName("")));
 			Assert.False(checkedName);
+			screen.ClickCloseBtn();
 
 			// with the item bought in the store, the item is used
 			int owned = Game.ItemsMgr.ItemOwnCount(19);
@@ -523,7 +524,7 @@ public class SocialJobsTests
 		finally
 		{
 			Game.Instance.StrongholdCheckName -= check;
-			Object.DestroyImmediate(root);
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
 		Assert.Equal(name + "B", Game.Instance.ClientRoleInfo.city_name);
 	}
