@@ -204,6 +204,14 @@ namespace GameStart
 			StandIn.RegisterPrefab(GetResNumItem, BuildGetResNumItem);
 			StandIn.RegisterPrefab(GetResEffectControl, BuildGetResEffectControl);
 			StandIn.RegisterPrefab(GetResEffectItem, BuildGetResEffectItem);
+			StandIn.RegisterPrefab("Prefabs/LabWarship/WarshipAcademyUI", BuildWarshipAcademyUI);
+			StandIn.RegisterPrefab("Prefabs/LabWarship/WarshipSkillList", () => Dragged(Build.Form("WarshipSkillList"), true));
+			StandIn.RegisterPrefab("Prefabs/Shipyard/DockyardUI", BuildDockyardUI);
+			StandIn.RegisterPrefab("Prefabs/InformationUI/InfoUI", BuildInfoUI);
+			StandIn.RegisterPrefab(InformationUI.InfoKeyLabelOneCenter, () => BuildInfoRow("InfoKeyLabelOneCenter", 1, false));
+			StandIn.RegisterPrefab(InformationUI.InfoValueLabelOneLeft, () => BuildInfoRow("InfoValueLabelOneLeft", 1, false));
+			StandIn.RegisterPrefab(InformationUI.InfoValueLableTwoBgTwoLevel, () => BuildInfoRow("InfoValueLableTwoBgTwoLevel", 2, false));
+			StandIn.RegisterPrefab(InformationUI.InfoValueLabelTwoCenter, () => BuildInfoRow("InfoValueLabelTwoCenter", 2, true));
 			StandIn.RegisterPrefab(TipBox, BuildTipBox);
 			StandIn.RegisterPrefab(ErrorBox, BuildErrorBox);
 			StandIn.RegisterPrefab(ErrorTipMild, BuildErrorTipMild);
@@ -1284,6 +1292,65 @@ namespace GameStart
 			info.ACPartent.transform.SetParent(info.SV.transform, false);
 			Object.DestroyImmediate(info.CenterOnChild.gameObject);
 			info.CenterOnChild = info.ACPartent.gameObject.AddComponent<UICenterOnChild>();
+			return root;
+		}
+
+		// The warship academy's screen (WarshipAcademyUI): its plain form with its four tabs (Buttons: battleships,
+		// cruisers, destroyers, upgrade), each class's rows in a grid under its scroll view, and the five weapon slots
+		// (Weapons, WarshipWeapon) under AllWeapons.
+		private static GameObject BuildWarshipAcademyUI()
+		{
+			GameObject root = Build.Form("Prefabs/LabWarship/WarshipAcademyUI");
+			WarshipAcademyUI ui = root.GetComponent<WarshipAcademyUI>();
+			ui.Buttons = new[] { Tab(root, "BattleshipBtn").gameObject, Tab(root, "CruiserBtn").gameObject, Tab(root, "DestroyerBtn").gameObject, Tab(root, "UpBtn").gameObject };
+			ui.BattleshipParent.transform.SetParent(ui.BattleshipPanel.transform, false);
+			ui.CruiserParent.transform.SetParent(ui.CruiserPanel.transform, false);
+			ui.DestroyerParent.transform.SetParent(ui.DestroyerPanel.transform, false);
+			foreach (GameObject parent in new[] { ui.BattleshipParent, ui.CruiserParent, ui.DestroyerParent })
+			{
+				parent.AddComponent<UIGrid>();
+			}
+			ui.Weapons = new GameObject[5];
+			for (int i = 0; i < ui.Weapons.Length; i++)
+			{
+				ui.Weapons[i] = Row("Weapon" + i, "WarshipWeapon");
+				ui.Weapons[i].transform.SetParent(ui.AllWeapons.transform, false);
+			}
+			return root;
+		}
+
+		// The dockyard's and barracks' screen (DockyardUI): its plain form with the ships' grid in a scroll view.
+		private static GameObject BuildDockyardUI()
+		{
+			GameObject root = Build.Form("Prefabs/Shipyard/DockyardUI");
+			DockyardUI ui = root.GetComponent<DockyardUI>();
+			GameObject view = Build.Child(root, "WarShipListView");
+			view.AddComponent<UIPanel>();
+			view.AddComponent<UIScrollView>();
+			ui.WarShipListParents.transform.SetParent(view.transform, false);
+			ui.WarShipListParents.AddComponent<UIGrid>();
+			return root;
+		}
+
+		// The information window (InformationUI: the dockyard's info panel, the buildings' info buttons): its plain form
+		// with the table its rows are laid in.
+		private static GameObject BuildInfoUI()
+		{
+			GameObject root = Row("InfoUI", "InformationUI");
+			root.GetComponent<InformationUI>().Grid.AddComponent<UITable>();
+			return root;
+		}
+
+		// A row of the information window (InformationUI.Set*): its labels, filled in order; listed: with the
+		// CommonInfoList whose background marks the row.
+		private static GameObject BuildInfoRow(string name, int labels, bool listed)
+		{
+			GameObject root = listed ? Row(name, "CommonInfoList") : Build.Child(null, name);
+			root.layer = Build.UILayer;
+			for (int i = 0; i < labels; i++)
+			{
+				Build.Child<UILabel>(root, "Label" + i);
+			}
 			return root;
 		}
 

@@ -2046,6 +2046,7 @@ public class CityBuildingMgr : ComponentBase
                         case BuildingType.Radar:
                             ((WatchTowerMain)res).Init(info);
                             break;
+                        case BuildingType.Barracks:
                         case BuildingType.shipyard:
                             ((DockyardUI)res).Init(info);
                             break;

@@ -74,7 +74,7 @@ public class WarshipAcademyUI : ComponentBase
 
     private ExlRow SliderLine;
 
-    private QueueTimeBottomUI QueueTimeBottom;
+    private QueueTimeBuildList QueueTimeBottom;
 
     private PBQueueTimeInfo QueueTimeInfo;
 
@@ -128,7 +128,7 @@ public class WarshipAcademyUI : ComponentBase
         {
             GameObject gameObject = (GameObject)GameAssetCache.LoadPrefab("Prefabs/QueueTimePrefab/QueueTimeBottomUI");
             GameObject gameObject2 = NGUITools.AddChild(base.gameObject, gameObject);
-            QueueTimeBottom = gameObject2.GetComponent<QueueTimeBottomUI>();
+            QueueTimeBottom = gameObject2.GetComponent<QueueTimeBuildList>();
             QueueTimeBottom.InitQueueTimeBottomUI(QueueTimeType.QUEUE_SCIENCE);
         }
         else

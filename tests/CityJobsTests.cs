@@ -1006,4 +1006,67 @@ public class CityJobsTests
 			Game.Instance.GetAutoDefence -= onAutoDefence;
 		}
 	}
+
+	[Fact]
+	public void Job9_TappingTheShipyardOrTheBarracksOpensTheDockyardWithTheBarracksShipsAndTheirUpkeep()
+	{
+		Client.LogIn();
+		foreach (BuildingType building in new[] { BuildingType.shipyard, BuildingType.Barracks })
+		{
+			System.IO.StringWriter log = new System.IO.StringWriter();
+			System.IO.TextWriter err = System.Console.Error;
+			System.Console.SetError(log);
+			try
+			{
+				CityMainManager.Instance.BuildingList[(int)building].SendMessage("OnBuildingClicked");
+				Client.Settle();
+				DockyardUI dockyard = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<DockyardUI>();
+				// the info panel: a row for each class the barracks hold, with its count and its Troop row's upkeep
+				S2CTroopInfo battleships = Game.BarrackMgr.BarrackInfo.Find(t => t.id == 1);
+				ExlRow troop = ExlDataMgr.Troop.GetRowById(1);
+				string[] shown = dockyard.InfoPanel.GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray();
+				Assert.Contains(troop.GetRowField(ExlField_Troop.TroopName) + ":(" + GameCoinUtil.ToQianFenHaoString(battleships.count) + ")", shown);
+				Assert.Contains(GameCoinUtil.ToQianFenHaoString(battleships.count * (int)troop.GetRowField(ExlField_Troop.Upkeep)), shown);
+			}
+			finally
+			{
+				System.Console.SetError(err);
+				WorldUIMain.Instance.CloseAllUIPanel();
+			}
+			Assert.DoesNotContain("Exception", log.ToString());
+		}
+	}
+
+	[Fact]
+	public void Job10_TappingTheWarshipLabListsEachClasssWarshipsAndBarsTheCentredOne()
+	{
+		Client.LogIn();
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		System.IO.TextWriter err = System.Console.Error;
+		System.Console.SetError(log);
+		try
+		{
+			CityMainManager.Instance.BuildingList[(int)BuildingType.WarshipLab].SendMessage("OnBuildingClicked");
+			WarshipAcademyUI lab = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<WarshipAcademyUI>();
+			// the bars follow the list's centred row from half a second on
+			System.DateTime end = System.DateTime.UtcNow.AddSeconds(0.8);
+			Client.Pump(() => System.DateTime.UtcNow > end);
+			// the battleships' tab: Unlock's battleships (1004, 1007), the first centred, its ship's (Ship row 4) attack on the bars
+			WarshipSkillList[] battleships = lab.BattleshipParent.GetComponentsInChildren<WarshipSkillList>();
+			Assert.Equal(2, battleships.Length);
+			Assert.Equal(ExlDataMgr.GetTranslation(ExlDataMgr.Unlock.GetRowById(1004).GetRowField(ExlField_Unlock.UnlockName).ToString()), battleships[0].WarshipName.text);
+			Assert.Equal(ExlDataMgr.Ship.GetRowById(4).GetRowField(ExlField_Ship.Attack).ToString(), lab.AttackNum.text);
+			lab.ClickCruiserBtn();
+			lab.ClickDestroyerBtn();
+			Assert.Equal(2, lab.DestroyerParent.GetComponentsInChildren<WarshipSkillList>().Length);
+			lab.ClickUpGradeBtn();
+			Client.Settle();
+		}
+		finally
+		{
+			System.Console.SetError(err);
+			WorldUIMain.Instance.CloseAllUIPanel();
+		}
+		Assert.DoesNotContain("Exception", log.ToString());
+	}
 }
