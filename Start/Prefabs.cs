@@ -304,6 +304,11 @@ namespace GameStart
 			StandIn.RegisterPrefab(WorldAllianceArmyUI, BuildWorldAllianceArmyUI);
 			StandIn.RegisterPrefab(WorldSupportArmyUI, BuildWorldSupportArmyUI);
 			StandIn.RegisterPrefab(HallRallyItemList, BuildHallRallyItemList);
+			StandIn.RegisterPrefab("Prefabs/DockArti/MarketplaceUI", BuildMarketplaceUI);
+			StandIn.RegisterPrefab("Prefabs/InformationUI/InfoUI", BuildInfoUI);
+			StandIn.RegisterPrefab(InformationUI.InfoTitle, () => Labelled("InfoTitle"));
+			StandIn.RegisterPrefab(InformationUI.InfoKeyLabelOneCenter, () => Labelled("InfoKeyLabelOneCenter"));
+			StandIn.RegisterPrefab(InformationUI.InfoValueLabelThreeCenter, BuildInfoValueLabelThreeCenter);
 			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
 			StandIn.RegisterPrefab(PayList, BuildPayList);
@@ -2377,6 +2382,47 @@ namespace GameStart
 			GameObject root = Build.Form(MailUI);
 			Table(root, root.GetComponent<MailUI>().MailListParents);
 			return root;
+		}
+
+		// The city's marketplace (building 30's tap, MarketplaceUI.InitMarketplace): its plain form, the members' rows a
+		// table in a scroll view, whose panel its title (CommonUITitle) anchors.
+		private static GameObject BuildMarketplaceUI()
+		{
+			GameObject root = Build.Form("Prefabs/DockArti/MarketplaceUI");
+			GameObject rows = root.GetComponent<MarketplaceUI>().MarketListParents;
+			AllianceTable(rows);
+			rows.transform.parent.gameObject.AddComponent<UIPanel>();
+			return root;
+		}
+
+		// A screen's information window (InfoUI: InformationUI), its rows (Grid) a table in a scroll view.
+		private static GameObject BuildInfoUI()
+		{
+			GameObject root = Row("InfoUI", "InformationUI");
+			Table(root, root.GetComponent<InformationUI>().Grid);
+			return root;
+		}
+
+		// An information window's row of one text (its title, a key): the label it writes.
+		private static GameObject Labelled(string name)
+		{
+			GameObject row = new GameObject(name);
+			row.layer = Build.UILayer;
+			Build.Child<UILabel>(row, "Label");
+			return row;
+		}
+
+		// An information window's row of three values (CommonInfoList, its backgrounds: the marked row's saved hidden)
+		// with their three labels.
+		private static GameObject BuildInfoValueLabelThreeCenter()
+		{
+			GameObject row = Row("InfoValueLabelThreeCenter", "CommonInfoList");
+			row.GetComponent<CommonInfoList>().ChangedBg.SetActive(false);
+			for (int i = 0; i < 3; i++)
+			{
+				Build.Child<UILabel>(row, "Label" + i);
+			}
+			return row;
 		}
 
 		// A thread of letters (MailPlayerInboxPlayer): its plain form, the letters' rows a table.

@@ -1210,4 +1210,31 @@ public class AllianceJobsTests
 		}
 		return sent;
 	}
+
+	[Fact]
+	public void Job45_TappingTheMarketplaceListsTheMembersAndMarksItsLevelsCapacity()
+	{
+		PBPlayerInfo member = NewAllianceWithMember();
+		int level = Game.CityMgr.MainCityInfo.building_info.Find(b => b.id == (int)BuildingType.Marketplace).level;
+		var log = new System.IO.StringWriter(); var err = System.Console.Error; System.Console.SetError(log);
+		try
+		{
+			CityMainManager.Instance.BuildingList[(int)BuildingType.Marketplace].SendMessage("OnBuildingClicked");
+			Client.Settle();
+			MarketplaceUI screen = UnityEngine.Object.FindObjectOfType<MarketplaceUI>();
+			Assert.Contains(screen.GetComponentsInChildren<MarketplaceList>(), r => r.AroleId == member.role_id);
+			// its information button: a header, then a row of help capacity and tax per level, the building's own marked
+			screen.SendMessage("ClickMarketplaceInformation");
+			Client.Settle();
+			CommonInfoList[] rows = UnityEngine.Object.FindObjectOfType<InformationUI>().GetComponentsInChildren<CommonInfoList>();
+			Assert.Equal(ExlDataMgr.MarketPlaceUP.GetRowCount() + 1, rows.Length);
+			Assert.Equal(level.ToString(), rows.Single(r => r.ChangedBg.activeSelf).GetComponentInChildren<UILabel>().text);
+		}
+		finally
+		{
+			System.Console.SetError(err);
+			WorldUIMain.Instance.CloseAllUIPanel();
+		}
+		Assert.DoesNotContain("Exception", log.ToString());
+	}
 }
