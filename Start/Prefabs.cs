@@ -306,9 +306,9 @@ namespace GameStart
 			StandIn.RegisterPrefab(HallRallyItemList, BuildHallRallyItemList);
 			StandIn.RegisterPrefab("Prefabs/DockArti/MarketplaceUI", BuildMarketplaceUI);
 			StandIn.RegisterPrefab("Prefabs/InformationUI/InfoUI", BuildInfoUI);
-			StandIn.RegisterPrefab(InformationUI.InfoTitle, () => Labelled("InfoTitle"));
-			StandIn.RegisterPrefab(InformationUI.InfoKeyLabelOneCenter, () => Labelled("InfoKeyLabelOneCenter"));
-			StandIn.RegisterPrefab(InformationUI.InfoValueLabelThreeCenter, BuildInfoValueLabelThreeCenter);
+			StandIn.RegisterPrefab(InformationUI.InfoTitle, () => BuildInfoRow("InfoTitle", 1, false));
+			StandIn.RegisterPrefab(InformationUI.InfoKeyLabelOneCenter, () => BuildInfoRow("InfoKeyLabelOneCenter", 1, false));
+			StandIn.RegisterPrefab(InformationUI.InfoValueLabelThreeCenter, () => BuildInfoRow("InfoValueLabelThreeCenter", 3, true));
 			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
 			StandIn.RegisterPrefab(PayList, BuildPayList);
@@ -2395,34 +2395,30 @@ namespace GameStart
 			return root;
 		}
 
-		// A screen's information window (InfoUI: InformationUI), its rows (Grid) a table in a scroll view.
+		// The information window (InformationUI: the buildings' info buttons): its plain form with the table its rows are
+		// laid in.
 		private static GameObject BuildInfoUI()
 		{
 			GameObject root = Row("InfoUI", "InformationUI");
-			Table(root, root.GetComponent<InformationUI>().Grid);
+			root.GetComponent<InformationUI>().Grid.AddComponent<UITable>();
 			return root;
 		}
 
-		// An information window's row of one text (its title, a key): the label it writes.
-		private static GameObject Labelled(string name)
+		// A row of the information window (InformationUI.Set*): its labels, filled in order; listed: with the
+		// CommonInfoList whose background marks the row (the marked one saved hidden).
+		private static GameObject BuildInfoRow(string name, int labels, bool listed)
 		{
-			GameObject row = new GameObject(name);
-			row.layer = Build.UILayer;
-			Build.Child<UILabel>(row, "Label");
-			return row;
-		}
-
-		// An information window's row of three values (CommonInfoList, its backgrounds: the marked row's saved hidden)
-		// with their three labels.
-		private static GameObject BuildInfoValueLabelThreeCenter()
-		{
-			GameObject row = Row("InfoValueLabelThreeCenter", "CommonInfoList");
-			row.GetComponent<CommonInfoList>().ChangedBg.SetActive(false);
-			for (int i = 0; i < 3; i++)
+			GameObject root = listed ? Row(name, "CommonInfoList") : Build.Child(null, name);
+			root.layer = Build.UILayer;
+			if (listed)
 			{
-				Build.Child<UILabel>(row, "Label" + i);
+				root.GetComponent<CommonInfoList>().ChangedBg.SetActive(false);
 			}
-			return row;
+			for (int i = 0; i < labels; i++)
+			{
+				Build.Child<UILabel>(root, "Label" + i);
+			}
+			return root;
 		}
 
 		// A thread of letters (MailPlayerInboxPlayer): its plain form, the letters' rows a table.
