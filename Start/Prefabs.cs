@@ -312,6 +312,11 @@ namespace GameStart
 			StandIn.RegisterPrefab(WorldAllianceArmyUI, BuildWorldAllianceArmyUI);
 			StandIn.RegisterPrefab(WorldSupportArmyUI, BuildWorldSupportArmyUI);
 			StandIn.RegisterPrefab(HallRallyItemList, BuildHallRallyItemList);
+			StandIn.RegisterPrefab("Prefabs/DockArti/MarketplaceUI", BuildMarketplaceUI);
+			StandIn.RegisterPrefab("Prefabs/InformationUI/InfoUI", BuildInfoUI);
+			StandIn.RegisterPrefab(InformationUI.InfoTitle, () => BuildInfoRow("InfoTitle", 1, false));
+			StandIn.RegisterPrefab(InformationUI.InfoKeyLabelOneCenter, () => BuildInfoRow("InfoKeyLabelOneCenter", 1, false));
+			StandIn.RegisterPrefab(InformationUI.InfoValueLabelThreeCenter, () => BuildInfoRow("InfoValueLabelThreeCenter", 3, true));
 			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
 			StandIn.RegisterPrefab(PayList, BuildPayList);
@@ -2443,6 +2448,43 @@ namespace GameStart
 		{
 			GameObject root = Build.Form(MailUI);
 			Table(root, root.GetComponent<MailUI>().MailListParents);
+			return root;
+		}
+
+		// The city's marketplace (building 30's tap, MarketplaceUI.InitMarketplace): its plain form, the members' rows a
+		// table in a scroll view, whose panel its title (CommonUITitle) anchors.
+		private static GameObject BuildMarketplaceUI()
+		{
+			GameObject root = Build.Form("Prefabs/DockArti/MarketplaceUI");
+			GameObject rows = root.GetComponent<MarketplaceUI>().MarketListParents;
+			AllianceTable(rows);
+			rows.transform.parent.gameObject.AddComponent<UIPanel>();
+			return root;
+		}
+
+		// The information window (InformationUI: the buildings' info buttons): its plain form with the table its rows are
+		// laid in.
+		private static GameObject BuildInfoUI()
+		{
+			GameObject root = Row("InfoUI", "InformationUI");
+			root.GetComponent<InformationUI>().Grid.AddComponent<UITable>();
+			return root;
+		}
+
+		// A row of the information window (InformationUI.Set*): its labels, filled in order; listed: with the
+		// CommonInfoList whose background marks the row (the marked one saved hidden).
+		private static GameObject BuildInfoRow(string name, int labels, bool listed)
+		{
+			GameObject root = listed ? Row(name, "CommonInfoList") : Build.Child(null, name);
+			root.layer = Build.UILayer;
+			if (listed)
+			{
+				root.GetComponent<CommonInfoList>().ChangedBg.SetActive(false);
+			}
+			for (int i = 0; i < labels; i++)
+			{
+				Build.Child<UILabel>(root, "Label" + i);
+			}
 			return root;
 		}
 
