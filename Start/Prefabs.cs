@@ -313,9 +313,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(WorldSupportArmyUI, BuildWorldSupportArmyUI);
 			StandIn.RegisterPrefab(HallRallyItemList, BuildHallRallyItemList);
 			StandIn.RegisterPrefab("Prefabs/DockArti/MarketplaceUI", BuildMarketplaceUI);
-			StandIn.RegisterPrefab("Prefabs/InformationUI/InfoUI", BuildInfoUI);
 			StandIn.RegisterPrefab(InformationUI.InfoTitle, () => BuildInfoRow("InfoTitle", 1, false));
-			StandIn.RegisterPrefab(InformationUI.InfoKeyLabelOneCenter, () => BuildInfoRow("InfoKeyLabelOneCenter", 1, false));
 			StandIn.RegisterPrefab(InformationUI.InfoValueLabelThreeCenter, () => BuildInfoRow("InfoValueLabelThreeCenter", 3, true));
 			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
@@ -1334,28 +1332,6 @@ namespace GameStart
 			view.AddComponent<UIScrollView>();
 			ui.WarShipListParents.transform.SetParent(view.transform, false);
 			ui.WarShipListParents.AddComponent<UIGrid>();
-			return root;
-		}
-
-		// The information window (InformationUI: the dockyard's info panel, the buildings' info buttons): its plain form
-		// with the table its rows are laid in.
-		private static GameObject BuildInfoUI()
-		{
-			GameObject root = Row("InfoUI", "InformationUI");
-			root.GetComponent<InformationUI>().Grid.AddComponent<UITable>();
-			return root;
-		}
-
-		// A row of the information window (InformationUI.Set*): its labels, filled in order; listed: with the
-		// CommonInfoList whose background marks the row.
-		private static GameObject BuildInfoRow(string name, int labels, bool listed)
-		{
-			GameObject root = listed ? Row(name, "CommonInfoList") : Build.Child(null, name);
-			root.layer = Build.UILayer;
-			for (int i = 0; i < labels; i++)
-			{
-				Build.Child<UILabel>(root, "Label" + i);
-			}
 			return root;
 		}
 
@@ -2462,7 +2438,7 @@ namespace GameStart
 			return root;
 		}
 
-		// The information window (InformationUI: the buildings' info buttons): its plain form with the table its rows are
+		// The information window (InformationUI: the dockyard's info panel, the buildings' info buttons): its plain form with the table its rows are
 		// laid in.
 		private static GameObject BuildInfoUI()
 		{
