@@ -232,6 +232,13 @@ namespace GameStart
 			StandIn.RegisterPrefab(ChatBlockManage, BuildChatBlockManage);
 			StandIn.RegisterPrefab(ChatManage, BuildChatManage);
 			StandIn.RegisterPrefab(ChatRoom, BuildChatRoom);
+			StandIn.RegisterPrefab("Prefabs/WorldUI/WorldLandResUIInfo", BuildWorldLandResUIInfo);
+			StandIn.RegisterPrefab("Prefabs/WorldUI/WorldRallyDefenceDetail", BuildWorldRallyDefenceDetail);
+			StandIn.RegisterPrefab("Prefabs/Mail/MailInfoWarDetalis", () => BesideComponentBase("MailInfoWarDetalis"));
+			StandIn.RegisterPrefab("Prefabs/Miracle/MiracleChangeUI", () => BuildMiracleNameUIAs("MiracleChangeUI"));
+			StandIn.RegisterPrefab("Prefabs/Miracle/MiracleDesNameUI", () => BuildMiracleNameUIAs("MiracleDesNameUI"));
+			StandIn.RegisterPrefab("Prefabs/Chat/ChatBlockUser", () => BesideComponentBase("ChatBlockUser"));
+			StandIn.RegisterPrefab("Prefabs/Activity/ActivityHistroyDetail", BuildActivityHistroyDetail);
 			StandIn.RegisterPrefab(PirateFindUI, BuildPirateFindUI);
 			StandIn.RegisterPrefab(QuestMainPanel, BuildQuestMainPanel);
 			StandIn.RegisterPrefab(WorldLandPrefab, BuildWorldLandPrefab);
@@ -1633,6 +1640,53 @@ namespace GameStart
 		{
 			GameObject root = OnPanel(Row("AccountUI_bing", "BindAccountUI"));
 			root.AddComponent<ComponentBase>();
+			return root;
+		}
+
+		// A resource tile's window (WorldUIMain.WorldResInfoLocal): its plain form, the scout and attack buttons that another
+		// player's tile disables.
+		private static GameObject BuildWorldLandResUIInfo()
+		{
+			GameObject root = Build.Form("WorldLandResUIInfo");
+			WorldLandResUIInfo ui = root.GetComponent<WorldLandResUIInfo>();
+			ui.ScoutBtn.AddComponent<UIButton>();
+			ui.AttackBtn.AddComponent<UIButton>();
+			return root;
+		}
+
+		// The rallies on an ally's city (WorldRallyMark's tap): HallOfWarUI in its plainest form, the table of the rallies'
+		// rows (WarItemList) in a scroll view.
+		private static GameObject BuildWorldRallyDefenceDetail()
+		{
+			GameObject root = Row("WorldRallyDefenceDetail", "HallOfWarUI");
+			Table(root, root.GetComponent<HallOfWarUI>().HallWarListParents);
+			return root;
+		}
+
+		// A window whose class is a MonoBehaviour but no ComponentBase (a battle's details, the block window): its plain
+		// form on its panel with the plain ComponentBase that WorldUIMain takes.
+		private static GameObject BesideComponentBase(string name)
+		{
+			GameObject root = OnPanel(Build.Form(name));
+			root.AddComponent<ComponentBase>();
+			return root;
+		}
+
+		// The wonder's titles opened from another player's profile (MiracleChangeUI) or the wonder (MiracleDesNameUI):
+		// the titles screen MiracleNameUI.
+		private static GameObject BuildMiracleNameUIAs(string name)
+		{
+			GameObject root = BuildMiracleNameUI();
+			root.name = name;
+			return root;
+		}
+
+		// An event's past rankings (ActivityDetail's history button): ActivityHistroyDetai in its plainest form, the table
+		// of its rows (ActivityHistroyItem) in a scroll view.
+		private static GameObject BuildActivityHistroyDetail()
+		{
+			GameObject root = Row("ActivityHistroyDetail", "ActivityHistroyDetai");
+			Table(root, root.GetComponent<ActivityHistroyDetai>().RanktableOb);
 			return root;
 		}
 
