@@ -112,7 +112,7 @@ public class ScreensTests
 		(37, "Prefabs/Miracle/MiracleChangeUI", Windows, 0, c => { Game.MiracleMgr.IsOtherInfo = 1; Game.MiracleMgr.OtherInfoRoleId = SocialJobsTests.Partner().role_id; }),
 		(37, "Prefabs/Miracle/MiracleDesNameUI", Panel, 0, c => Game.MiracleMgr.IsOtherInfo = 0),
 		(31, "Prefabs/Chat/ChatBlockUser", Window, 0, c => c.GetComponent<ChatBlockUser>()),
-		(26, "Prefabs/Activity/ActivityHistroyDetail", Windows, 0, c => ((ActivityHistroyDetai)c).InitHistroyDetail(1, new net_pb.S2CEventRecords())),
+		(26, "Prefabs/Activity/ActivityHistroyDetail", Windows, 0, c => { net_pb.S2CEventRecords past = null; Game.OnS2CEventRecord got = r => past = r; Game.Instance.EventRecord += got; GameSendMsg.C2SEventrecord(1); Client.Pump(() => past != null); Game.Instance.EventRecord -= got; ((ActivityHistroyDetai)c).InitHistroyDetail(past.activityType, past); }),
 		(59, "Prefabs/CommonWindowPrefab/CmWinMainUI", Window, 0, c => ((CmWinMainUI)c).SetTitle(ExlDataMgr.GetText((int)TextForMatType.GlobalTextID_1041))),
 		(26, "Prefabs/Activity/ActivityDetail", Panel, 0, c => ((ActivityDetail)c).Init(ExlDataMgr.Event.GetRowById(1), true, 0, 1, "", null)),
 		(46, "Prefabs/Alliance/AllianceWar", Panel, 0, c => ((HallOfWarUI)c).InitAllianceWar(false)),
