@@ -256,6 +256,15 @@ namespace GameStart
 			StandIn.RegisterPrefab(AllianceLimitList, BuildAllianceLimitList);
 			StandIn.RegisterPrefab(AllianceManageApplicantList, () => Row("AllianceManageApplicantList", "AllianceManageInvitesList"));
 			StandIn.RegisterPrefab(AllianceManageInvite, BuildAllianceManageInvite);
+			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceChangeColor", BuildAllianceChangeColor);
+			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceChangeColorSingle", () => Dragged(Row("AllianceChangeColorSingle", "AllianceSelectIconSingle"), true));
+			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceOpenRecruitment", () => Renamed(BuildAllianceManageApplicants(), "AllianceOpenRecruitment"));
+			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceWar2", () => Renamed(BuildAllianceWar(), "AllianceWar2"));
+			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceMemberOther", BuildAllianceMemberOther);
+			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceMemberListOther", () => Dragged(Row("AllianceMemberListOther", "AllianceMemberList"), true));
+			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceSummaryStatsOther", BuildAllianceSummaryStatsOther);
+			StandIn.RegisterPrefab("Prefabs/RoleAttrbutePrefab/RoleOtherAttrbuteAlliacne", () => Renamed(BuildRoleOtherAttrbute(), "RoleOtherAttrbuteAlliacne"));
+			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceTimeHelpInfo", BuildAllianceTimeHelpInfo);
 			StandIn.RegisterPrefab(AllianceBlackManage, BuildAllianceBlackManage);
 			StandIn.RegisterPrefab(AllianceTowerRepairList, BuildAllianceTowerRepairList);
 			StandIn.RegisterPrefab(AllianceMainUI, BuildAllianceMainUI);
@@ -1454,6 +1463,61 @@ namespace GameStart
 		{
 			GameObject root = Build.Form(AllianceLimitList);
 			root.AddComponent<UIButtonMessage>();
+			return root;
+		}
+
+		// The alliance's colour (AllianceLimit's colour button): AllianceChangeColor beside the plain ComponentBase that
+		// WorldUIMain takes, its swatches' parent in a scroll view.
+		private static GameObject BuildAllianceChangeColor()
+		{
+			GameObject root = AllianceForm("Prefabs/Alliance/AllianceChangeColor");
+			root.AddComponent<ComponentBase>();
+			AllianceTable(root.GetComponent<AllianceChangeColor>().ColorParents);
+			return Build.Serialized(root);
+		}
+
+		// Another alliance's members (AllianceInformation's members button): AllianceMember with the tweens of its rank
+		// groups' buttons and its groups' tables, the groups' table in a scroll view.
+		private static GameObject BuildAllianceMemberOther()
+		{
+			GameObject root = Row("AllianceMemberOther", "AllianceMember");
+			AllianceMember ui = root.GetComponent<AllianceMember>();
+			foreach (GameObject more in new[] { ui.Rank5MoreMember, ui.Rank4MoreMember, ui.Rank3MoreMember, ui.Rank2MoreMember, ui.Rank1MoreMember })
+			{
+				more.AddComponent<UIPlayTween>();
+			}
+			foreach (GameObject rows in new[] { ui.MemberList4Parents, ui.MemberList3Parents, ui.MemberList2Parents, ui.MemberList1Parents })
+			{
+				rows.AddComponent<UITable>();
+			}
+			Table(root, ui.Grid);
+			return root;
+		}
+
+		// Another alliance's stats (AllianceInformation's stats button): AllianceSummaryStats, its rows' table in a scroll
+		// view.
+		private static GameObject BuildAllianceSummaryStatsOther()
+		{
+			GameObject root = Row("AllianceSummaryStatsOther", "AllianceSummaryStats");
+			Table(root, root.GetComponent<AllianceSummaryStats>().UIGrideObj);
+			return root;
+		}
+
+		// The time help's information sheet (AllianceTimeHelp's information button): its opener sets nothing in it and no
+		// class of the game draws it, so the plain ComponentBase that WorldUIMain takes, on its panel.
+		private static GameObject BuildAllianceTimeHelpInfo()
+		{
+			GameObject root = new GameObject("AllianceTimeHelpInfo");
+			root.layer = Build.UILayer;
+			root.AddComponent<UIPanel>();
+			root.AddComponent<ComponentBase>();
+			return root;
+		}
+
+		// A screen built as another prefab's (its opener casts it to the same class), named like its own prefab.
+		private static GameObject Renamed(GameObject root, string name)
+		{
+			root.name = name;
 			return root;
 		}
 

@@ -280,7 +280,11 @@ public class AllianceJobsTests
 		Game.Instance.AllianceChangeColor += onColor;
 		try
 		{
-			GameSendMsg.C2SAllianceOperate((int)OptType.ALLIANCE_OPT_MODIFY_COLOR, 0, color.ToString(), string.Empty, null, string.Empty, null);
+			// AllianceLimit's colour button, the colour's swatch (its label: "R,G,B,ColorID"), then AllianceChangeColor's button
+			FromMainUI<AllianceLimit>("ClickAllianceManage").SendMessage("ClickChangeColor");
+			AllianceChangeColor screen = UnityEngine.Object.FindObjectOfType<AllianceChangeColor>();
+			screen.SendMessage("ClickSelectIcon", screen.GetComponentsInChildren<AllianceSelectIconSingle>().Select(s => s.Name.text).Single(n => n.EndsWith("," + color)));
+			screen.SendMessage("ClickChangeColorBtn");
 			Client.Pump(() => changed);
 			Client.Settle();
 		}
@@ -1001,7 +1005,7 @@ public class AllianceJobsTests
 	}
 
 	/// <summary>The list's alliance with this tag (AllianceJoinUI's recommended list).</summary>
-	private static PBAlliance FindInList(string tag)
+	internal static PBAlliance FindInList(string tag)
 	{
 		Client.LogIn();
 		bool listed = false;

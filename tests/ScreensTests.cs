@@ -86,6 +86,13 @@ public class ScreensTests
 		(54, "Prefabs/Miracle/MiracleActioningUI", Panel, 0, c => ((MiracleActioningUI)c).InitMiracleRss(null)),
 		(54, "Prefabs/Miracle/MiracleRewardUI", Panel, 0, c => { ((MiracleReward)c).MiracleStrct = true; ((MiracleReward)c).StartInit(); }),
 		(55, "Prefabs/MusicVolumeControl/MusicVolumeControlPanel", Windows, 0, c => { }),
+		(41, "Prefabs/Alliance/AllianceChangeColor", Panel, (int)ClosePanelEnum.HideBottomPanel, c => { }),
+		(7, "Prefabs/Alliance/AllianceTimeHelpInfo", Window, 0, c => { }),
+		(40, "Prefabs/Alliance/AllianceOpenRecruitment", Panel, (int)ClosePanelEnum.HideBottomPanel, c => { }),
+		(46, "Prefabs/Alliance/AllianceWar2", Panel, 0, c => ((HallOfWarUI)c).InitAllianceWar(true)),
+		(39, "Prefabs/Alliance/AllianceMemberOther", Windows, 0, c => { net_pb.S2CAllianceMemberList ays = OtherMembers(); ((AllianceMember)c).InitMemberList(ays.allianceMemberList, ays.alliance_role_id, ays.alliance_role_name, false); }),
+		(39, "Prefabs/Alliance/AllianceSummaryStatsOther", Windows, 0, c => ((AllianceSummaryStats)c).InitAllianceStatInfo(AllianceJobsTests.FindInList("CLS").id, AllianceJobsTests.FindInList("CLS").country_id, 1)),
+		(34, "Prefabs/RoleAttrbutePrefab/RoleOtherAttrbuteAlliacne", Windows, 0, c => ((RoleOtherAttrbute)c).InitOtherAttrbute(SocialJobsTests.Partner().role_id, SocialJobsTests.Partner().user_id, false, true)),
 		(56, "Prefabs/Language/Language", Panel, 0, c => { }),
 		(26, "Prefabs/Activity/ActivityUI", Panel, 0, c => ((ActivityUI)c).InitEvent()),
 		(2, "Prefabs/SwitchServer/SwitchServerPanel", Panel, 0, c => { }),
@@ -166,6 +173,19 @@ public class ScreensTests
 		Client.Pump(() => mail != null);
 		Game.Instance.MailNewEvent -= got;
 		return mail;
+	}
+
+	/// <summary>Another alliance's members, as the server answers AllianceInformation's members button.</summary>
+	static net_pb.S2CAllianceMemberList OtherMembers()
+	{
+		net_pb.S2CAllianceMemberList members = null;
+		Game.OnOtherAllianceMemberInfo got = m => members = m;
+		Game.Instance.OtherAllianceMemberInfo += got;
+		net_pb.PBAlliance other = AllianceJobsTests.FindInList("CLS");
+		GameSendMsg.AllianceOtherMemberInfo(other.id, other.country_id);
+		Client.Pump(() => members != null);
+		Game.Instance.OtherAllianceMemberInfo -= got;
+		return members;
 	}
 
 	// the alliance screens' buttons are a member's, the stronghold's need one: the open alliance has one, an alliance
