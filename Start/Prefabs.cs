@@ -257,11 +257,11 @@ namespace GameStart
 			StandIn.RegisterPrefab(AllianceManageApplicantList, () => Row("AllianceManageApplicantList", "AllianceManageInvitesList"));
 			StandIn.RegisterPrefab(AllianceManageInvite, BuildAllianceManageInvite);
 			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceChangeColor", BuildAllianceChangeColor);
-			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceChangeColorSingle", () => Dragged(Row("AllianceChangeColorSingle", "AllianceSelectIconSingle"), true));
+			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceChangeColorSingle", () => Dragged(Row("AllianceChangeColorSingle", "AllianceSelectIconSingle"), false));
 			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceOpenRecruitment", () => Renamed(BuildAllianceManageApplicants(), "AllianceOpenRecruitment"));
 			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceWar2", () => Renamed(BuildAllianceWar(), "AllianceWar2"));
 			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceMemberOther", BuildAllianceMemberOther);
-			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceMemberListOther", () => Dragged(Row("AllianceMemberListOther", "AllianceMemberList"), true));
+			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceMemberListOther", () => Row("AllianceMemberListOther", "AllianceMemberList"));
 			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceSummaryStatsOther", BuildAllianceSummaryStatsOther);
 			StandIn.RegisterPrefab("Prefabs/RoleAttrbutePrefab/RoleOtherAttrbuteAlliacne", () => Renamed(BuildRoleOtherAttrbute(), "RoleOtherAttrbuteAlliacne"));
 			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceTimeHelpInfo", BuildAllianceTimeHelpInfo);

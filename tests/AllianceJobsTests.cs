@@ -282,6 +282,7 @@ public class AllianceJobsTests
 		{
 			// AllianceLimit's colour button, the colour's swatch (its label: "R,G,B,ColorID"), then AllianceChangeColor's button
 			FromMainUI<AllianceLimit>("ClickAllianceManage").SendMessage("ClickChangeColor");
+			Client.Settle();
 			AllianceChangeColor screen = UnityEngine.Object.FindObjectOfType<AllianceChangeColor>();
 			screen.SendMessage("ClickSelectIcon", screen.GetComponentsInChildren<AllianceSelectIconSingle>().Select(s => s.Name.text).Single(n => n.EndsWith("," + color)));
 			screen.SendMessage("ClickChangeColorBtn");
