@@ -343,6 +343,9 @@ namespace GameStart
 			StandIn.RegisterPrefab("Prefabs/Shipyard/WarShipWeaponDetailItemNew", BuildWarShipWeaponDetailItemNew);
 			StandIn.RegisterPrefab("WSParticleEffect/t_huangseguangyun", () => ParticleEffect("t_huangseguangyun"));
 			StandIn.RegisterPrefab("Prefabs/Base/CVBaseUI", BuildCVBaseUI);
+			StandIn.RegisterPrefab("Prefabs/DockArti/DockArtiUI", BuildDockArtiUI);
+			StandIn.RegisterPrefab("Prefabs/DockArti/TrafficItem", BuildTrafficItem);
+			StandIn.RegisterPrefab("Prefabs/HallOfWar/HallOfWarUI", BuildHallOfWarUI);
 			StandIn.RegisterPrefab("Prefabs/QueueTimePrefab/QueueTimeSpeedUp", BuildQueueTimeSpeedUp);
 			StandIn.RegisterPrefab("Prefabs/Items/ItemList", () => Dragged(Row("ItemList", "ItemInfo"), true));
 			StandIn.RegisterPrefab("Prefabs/Base/CVSkillList", BuildCVSkillList);
@@ -727,6 +730,50 @@ namespace GameStart
 			adviser.Marker = Build.Child<UISprite>(root, "Marker");
 			adviser.Heidi = Build.Child(root, "Heidi");
 			return Build.Serialized(root);
+		}
+
+		// The mobile dock's screen (DockArtiUI, the ArtiDock's tap): its plain form with its four tabs (Buttons: war,
+		// resource help, upgrade, daily activity; toggles on their panels with their labels), a panel for each (GameObjs),
+		// the war's and resource help's descriptions (GameDesc), the war list's table in its scroll view and the resource
+		// help's place (GameGrid), and the daily activity (ActivityDaiyUI) in its panel, its chests' bar and its missions'
+		// grid in their scroll views.
+		private static GameObject BuildDockArtiUI()
+		{
+			GameObject root = Build.Form("Prefabs/DockArti/DockArtiUI");
+			DockArtiUI ui = root.GetComponent<DockArtiUI>();
+			ui.Buttons = new GameObject[4];
+			ui.GameObjs = new GameObject[4];
+			for (int i = 0; i < ui.Buttons.Length; i++)
+			{
+				ui.Buttons[i] = Build.Child<UIToggle>(root, "Button" + i).gameObject;
+				ui.Buttons[i].AddComponent<UIPanel>();
+				Build.Child<UILabel>(ui.Buttons[i], "Label");
+				ui.GameObjs[i] = Build.Child(root, "GameObj" + i);
+			}
+			ui.GameDesc = new[] { Build.Child(root, "GameDesc0"), Build.Child(root, "GameDesc1") };
+			ui.GameGrid = new[] { Table(ui.GameObjs[0], Build.Child(ui.GameObjs[0], "GameGrid0")).gameObject, Build.Child(ui.GameObjs[1], "GameGrid1") };
+			ActiveDailyUI daily = ui.ActivityDaiyUI;
+			daily.transform.SetParent(ui.GameObjs[3].transform, false);
+			daily.ScoreParent.transform.SetParent(daily.ScoreSV.transform, false);
+			daily.DetailTable.transform.SetParent(daily.DetailSV.transform, false);
+			return root;
+		}
+
+		// The dock's resource help (TrafficItem, its second tab): its plain form, the members' rows a table in a scroll view.
+		private static GameObject BuildTrafficItem()
+		{
+			GameObject root = Build.Form("Prefabs/DockArti/TrafficItem");
+			Table(root, root.GetComponent<TrafficItem>().MarketListParents);
+			return root;
+		}
+
+		// The war hall's screen (HallOfWarUI, the war hall's tap): its plain form, the rallies' and defences' rows
+		// (WarItemList) a table in a scroll view.
+		private static GameObject BuildHallOfWarUI()
+		{
+			GameObject root = Build.Form("Prefabs/HallOfWar/HallOfWarUI");
+			Table(root, root.GetComponent<HallOfWarUI>().HallWarListParents);
+			return root;
 		}
 
 		// The world search window (WorldUIMain.OnSearch): the two coordinates and the label of its button.

@@ -1210,4 +1210,29 @@ public class AllianceJobsTests
 		}
 		return sent;
 	}
+
+	[Fact]
+	public void Job46_TheWarHallsTapListsTheMembersRally()
+	{
+		PBPlayerInfo member = NewAllianceWithMember();
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		System.IO.TextWriter err = System.Console.Error;
+		System.Console.SetError(log);
+		WarItemList[] rows;
+		try
+		{
+			CityMainManager.Instance.BuildingList[(int)BuildingType.ArmTower].SendMessage("OnBuildingClicked");
+			HallOfWarUI hall = UnityEngine.Object.FindObjectOfType<HallOfWarUI>();
+			Client.Pump(() => hall.GetComponentInChildren<WarItemList>() != null);
+			Client.Settle();
+			rows = hall.GetComponentsInChildren<WarItemList>();
+		}
+		finally
+		{
+			System.Console.SetError(err);
+			WorldUIMain.Instance.CloseAllUIPanel();
+		}
+		Assert.DoesNotContain("Exception", log.ToString());
+		Assert.EndsWith(member.role_name, Assert.Single(rows).RallyOwnerLab.text);
+	}
 }

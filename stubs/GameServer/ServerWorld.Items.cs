@@ -132,7 +132,7 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// After loading (LoginMain has built the quest lists from the table): the empire quests done
-		/// and not yet collected, and the deal of the day (ServerWorld.LoadEnd calls it).
+		/// and not yet collected, the deal of the day and the day's activity (ServerWorld.LoadEnd calls it).
 		/// </summary>
 		partial void LoadEndItems(ServerConnection c, ServerRole role);
 
@@ -140,6 +140,7 @@ namespace GameServerStandIn
 		{
 			QuestsDone(c);
 			SendPromotion(c);
+			ActiveDaily(c);
 		}
 
 		/// <summary>The item bag (type 1) of S2C_ITEM_REFRESH_RESP.</summary>
@@ -848,11 +849,12 @@ namespace GameServerStandIn
 			score.key = 1;
 			score.value = c.Role.ActiveScore;
 			info.idAndScore.Add(score);
-			foreach (int box in c.Role.ActiveBoxes)
+			// every chest of PointsCorrespondingReward.tsv, 1 when opened (the screen's bar shows them all)
+			foreach (int box in ServerTables.Rows("PointsCorrespondingReward").Keys)
 			{
 				PBIntKeyValue received = new PBIntKeyValue();
 				received.key = box;
-				received.value = 1;
+				received.value = c.Role.ActiveBoxes.Contains(box) ? 1 : 0;
 				info.receive.Add(received);
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_ANIMATE_PANE, info, "score " + c.Role.ActiveScore);
