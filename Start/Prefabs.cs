@@ -268,6 +268,8 @@ namespace GameStart
 			StandIn.RegisterPrefab(FleetCardUI, BuildFleetCardUI);
 			StandIn.RegisterPrefab(FleetCardAircraftItem, () => Row("FleetCardAircraftItem", "FleetCradCvItem"));
 			StandIn.RegisterPrefab(FleetCardFlyItem, () => Row("FleetCardFlyItem", "FleetCradFlyItem"));
+			StandIn.RegisterPrefab("Prefabs/CityUI/StoreHouseUI", BuildStoreHouseUI);
+			StandIn.RegisterPrefab("Prefabs/CityUI/ResourceBuildingMgr", BuildResourceBuildingMgr);
 			StandIn.RegisterPrefab(ActivityUI, BuildActivityUI);
 			StandIn.RegisterPrefab(ActivityDetail, BuildActivityDetail);
 			StandIn.RegisterPrefab(OnlineRewardGet, () => Row("OnlineRewardGet", "RewardGet"));
@@ -1893,6 +1895,34 @@ namespace GameStart
 		}
 
 		public const string ItemCommon = "Prefabs/Items/ItemCommon";
+
+		// The storehouse's screen (StoreHouseUI, the storehouse's building): its plain form with its two tabs (Buttons:
+		// storage, upgrade) and the storage's three numbers (ResourceNum: the protected oil and electricity, and uranium).
+		private static GameObject BuildStoreHouseUI()
+		{
+			GameObject root = Build.Form("Prefabs/CityUI/StoreHouseUI");
+			StoreHouseUI ui = root.GetComponent<StoreHouseUI>();
+			ui.Buttons = new[] { Tab(root, "StoreBtn"), Tab(root, "UpgradeBtn") };
+			ui.ResourceNum = new UILabel[3];
+			for (int i = 0; i < ui.ResourceNum.Length; i++)
+			{
+				ui.ResourceNum[i] = Build.Child<UILabel>(ui.StoreHousePanel, "ResourceNum" + i);
+			}
+			return root;
+		}
+
+		// A resource building's screen (ResourceBuildingMgr: the oil rigs, power plants, reactors and villas): its plain
+		// form with its two tabs (Buttons: resource, upgrade), a panel for each (GameObjs) and the three hints (GuideObj:
+		// upgrade, queue, collect), saved hidden.
+		private static GameObject BuildResourceBuildingMgr()
+		{
+			GameObject root = Build.Form("Prefabs/CityUI/ResourceBuildingMgr");
+			ResourceBuildingMgr ui = root.GetComponent<ResourceBuildingMgr>();
+			ui.Buttons = new[] { Tab(root, "ResourceBtn"), Tab(root, "UpgradeBtn") };
+			ui.GameObjs = new[] { Build.Child(root, "ResourcePanel"), Build.Child(root, "UpgradePanel") };
+			ui.GuideObj = new[] { Build.Hidden(root, "Guide0"), Build.Hidden(root, "Guide1"), Build.Hidden(root, "Guide2") };
+			return root;
+		}
 
 		// The items window of a box (ItemCommon.InitItemCommon, as a boost row's click opens it): the table of ItemList
 		// rows under its scroll view, and the three resource tabs (stone, wood, silver) each with its number's

@@ -96,6 +96,7 @@ public class BuildingUpItemList : MonoBehaviour {
         // line is null until the first Init that reaches a next-level row.
         if (line != null)
         {
+            ExlField_BuildingUpgradeCommon.Init(upgradeDataName);
             int enableState = CityBuildNeedChecker.CheckBuildUpState(line, upgradeDataName);
             BuildingUI.SetActiveState(enableState);
         }

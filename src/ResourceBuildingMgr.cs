@@ -181,6 +181,7 @@ public class ResourceBuildingMgr : ComponentBase
             }
             ExlData upgradeData = ExlDataMgr.GetDataByName(SheetName);
             ExlRow upgradeLine = upgradeData.GetRowById(level);
+            ExlField_BuildingUpgradeCommon.Init(SheetName);
 
             int value = 0;
             int boost = 1;
