@@ -1006,4 +1006,61 @@ public class CityJobsTests
 			Game.Instance.GetAutoDefence -= onAutoDefence;
 		}
 	}
+
+	/// <summary>Taps a city building (CityBuildingMgr.OnBuildingClicked), does what press does on its screen, and
+	/// gives what the game logged to Console.Error meanwhile (the exceptions of Awake, Update, Invoke).</summary>
+	static string Tapped<T>(int type, System.Action<T> press) where T : ComponentBase
+	{
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		System.IO.TextWriter console = System.Console.Error;
+		System.Console.SetError(log);
+		try
+		{
+			CityMainManager.Instance.BuildingList[type].SendMessage("OnBuildingClicked");
+			Client.Settle();
+			press(WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<T>());
+			Client.Settle();
+		}
+		finally
+		{
+			System.Console.SetError(console);
+			WorldUIMain.Instance.CloseAllUIPanel();
+		}
+		return log.ToString();
+	}
+
+	[Fact]
+	public void Job5_TheStorehousesScreenShowsTheResourcesItsLevelsProtect()
+	{
+		Client.LogIn();
+		string shown = null;
+		string log = Tapped<StoreHouseUI>(Storehouse, screen =>
+		{
+			screen.SendMessage("ClickStore");
+			shown = screen.ResourceNum[0].text;
+			screen.SendMessage("ClickUpgrade");
+		});
+		Assert.DoesNotContain("Exception", log);
+		// boost 53 as the server sums it: StorehouseUP's Num_1 at the level of each of the two storehouses
+		ExlField_BuildingUpgradeCommon.Init("StorehouseUP");
+		int protect = Game.CityMgr.MainCityInfo.building_info.Where(b => b.type == Storehouse || b.type == (int)BuildingType.Storehouse1)
+			.Sum(b => (int)ExlDataMgr.StoreHouseUP.GetRowById(b.level).GetRowField(ExlField_BuildingUpgradeCommon.BoostsNum_1));
+		Assert.Equal(GameCoinUtil.ToQianFenHaoString(protect), shown);
+	}
+
+	[Fact]
+	public void Job5_TheOilRigsScreenShowsWhatItMakesAnHour()
+	{
+		Client.LogIn();
+		string shown = null;
+		string log = Tapped<ResourceBuildingMgr>(OilRig, screen =>
+		{
+			screen.SendMessage("ClickResource");
+			shown = screen.ProduLab.text;
+			screen.SendMessage("ReUpgrade");
+		});
+		Assert.DoesNotContain("Exception", log);
+		// OilRigUP's HourlyIncome at the rig's level, no boost
+		Assert.Equal(GameCoinUtil.ToQianFenHaoString((int)ExlDataMgr.OilRigUP.GetRowById(Land(OilRig).level).GetRowField(16)) + "/h", shown);
+	}
 }

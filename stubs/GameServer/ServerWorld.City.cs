@@ -2,7 +2,8 @@
 // plots, the timed queues (each ends on its own at its time; speed up with items, finish, cancel, ask
 // the alliance for help, which a partner member gives, help allies: a partner member keeps a building
 // going up on the help list, and helping earns loyalty up to a day's cap), what the resource buildings
-// produce over time (their upgrade tables' HourlyIncome) and moving the city on the world map. A level
+// produce over time (their upgrade tables' HourlyIncome), the boosts the buildings' levels give (Boosts_n
+// of Num_n) and moving the city on the world map. A level
 // takes what the building's upgrade table shows for it (BuildingUpItemList: the building required, the
 // item, electricity, oil, uranium and time, or all of it in gold as CityBuildNeedChecker prices it);
 // demolishing and moving take the items the screens show (Item.tsv), or the demolition item's price in gold.
@@ -250,6 +251,7 @@ namespace GameServerStandIn
 			building.level = 0;
 			building.is_empty = true;
 			c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " free");
+			SendBoosts(c);
 		}
 
 		private void UnlockLand(ServerConnection c, PBInt msg)
@@ -301,6 +303,41 @@ namespace GameServerStandIn
 				role.Production.Dispose();
 			}
 			role.Production = new Timer(state => Produce(c, role), null, ProductionSeconds * 1000, ProductionSeconds * 1000);
+			SendBoosts(c);
+		}
+
+		/// <summary>
+		/// The role's boosts (S2C_BOOST_RESP, its COMMON ones): what its buildings' levels give, each
+		/// level's Boosts_1..3 of Num_1..3 in the building's upgrade table, summed (the storehouse's
+		/// protected resources, boost 53, which StoreHouseUI and RoleRecourceList show).
+		/// </summary>
+		private void SendBoosts(ServerConnection c)
+		{
+			Dictionary<int, int> sums = new Dictionary<int, int>();
+			foreach (S2CBuildingInfo building in c.Role.City.building_info)
+			{
+				string table = UpgradeTable(building.type);
+				for (int i = 1; building.level > 0 && i <= 3; i++)
+				{
+					int id = ServerTables.Int(table, building.level, "Boosts_" + i);
+					if (id > 0)
+					{
+						int sum;
+						sums.TryGetValue(id, out sum);
+						sums[id] = sum + ServerTables.Int(table, building.level, "Num_" + i);
+					}
+				}
+			}
+			S2CBoosts common = new S2CBoosts();
+			common.type = (int)RoleBoostsType.COMMON;
+			foreach (KeyValuePair<int, int> sum in sums)
+			{
+				PBBoostsCount boost = new PBBoostsCount();
+				boost.id = sum.Key;
+				boost.count = sum.Value;
+				common.boosts_count.Add(boost);
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_BOOST_RESP, new List<S2CBoosts> { common }, sums.Count + " boosts of the buildings");
 		}
 
 		/// <summary>

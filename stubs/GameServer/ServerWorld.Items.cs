@@ -686,6 +686,7 @@ namespace GameServerStandIn
 					}
 				}
 			}
+			SendBoosts(c);
 			QuestsDone(c);
 			foreach (int id in ServerTables.Rows("EmpireQuest").Keys)
 			{
