@@ -687,6 +687,7 @@ namespace GameServerStandIn
 					}
 				}
 			}
+			SendBoosts(c);
 			QuestsDone(c);
 			foreach (int id in ServerTables.Rows("EmpireQuest").Keys)
 			{
