@@ -96,7 +96,6 @@ public class BuildingUpItemList : MonoBehaviour {
         // line is null until the first Init that reaches a next-level row.
         if (line != null)
         {
-            ExlField_BuildingUpgradeCommon.Init(upgradeDataName);
             int enableState = CityBuildNeedChecker.CheckBuildUpState(line, upgradeDataName);
             BuildingUI.SetActiveState(enableState);
         }
@@ -745,6 +744,7 @@ public class BuildingUpItemList : MonoBehaviour {
 	{
         if (line != null)
         {
+            ExlField_BuildingUpgradeCommon.Init(upgradeDataName);
             int money = 0;
             if (needItemId1!=-1)
             {

@@ -217,16 +217,13 @@ public class ScreensTests
 		InAnAllianceWithAStronghold();
 		TextWriter console = Console.Error;
 		System.Collections.Generic.List<string> thrown = new System.Collections.Generic.List<string>();
-		foreach (var screen in Screens)
+		void Try(string what, Action open)
 		{
 			StringWriter log = new StringWriter();
 			Console.SetError(log);
 			try
 			{
-				screen.Init(screen.Open(screen.Path, screen.Arg));
-				Client.Settle();
-				Close(screen.Open);
-				Client.Settle();
+				open();
 			}
 			catch (Exception e)
 			{
@@ -238,7 +235,32 @@ public class ScreensTests
 			}
 			if (log.ToString().Contains("Exception"))
 			{
-				thrown.Add("job " + screen.Job + ", " + screen.Path + ": " + log);
+				thrown.Add(what + ": " + log);
+			}
+		}
+		foreach (var screen in Screens)
+		{
+			Try("job " + screen.Job + ", " + screen.Path, () =>
+			{
+				screen.Init(screen.Open(screen.Path, screen.Arg));
+				Client.Settle();
+				Close(screen.Open);
+				Client.Settle();
+			});
+		}
+		// each city building whose row names a screen: its tap (CityBuildingMgr.OnBuildingClicked) opens it and inits it
+		// with the building
+		foreach (CityBuildingMgr building in new System.Collections.Generic.List<CityBuildingMgr>(CityMainManager.Instance.BuildingList.Values))
+		{
+			if (building.BuildingInfo != null && building.BuildingInfo.type != 0 && !string.IsNullOrEmpty(ExlField_Building.GetBuildingPrefabsStr(building.BuildingInfo.type)))
+			{
+				Try("building " + building.BuildingInfo.type, () =>
+				{
+					building.SendMessage("OnBuildingClicked");
+					Client.Settle();
+					Ui.CloseAllUIPanel();
+					Client.Settle();
+				});
 			}
 		}
 		Assert.True(thrown.Count == 0, string.Join("\n", thrown));
