@@ -292,6 +292,14 @@ namespace GameStart
 			StandIn.RegisterPrefab("Prefabs/RoleAttrbutePrefab/RecourceAttrbutrList", () => Row("RecourceAttrbutrList", "RoleAttrbuteList"));
 			StandIn.RegisterPrefab("Prefabs/SwitchServer/SwitchServerPanel", BuildSwitchServerPanel);
 			StandIn.RegisterPrefab("Prefabs/More/BattleVolumeControlPanel", () => OnPanel(Row("BattleVolumeControlPanel", "BattleVolumeControl")));
+			StandIn.RegisterPrefab("Prefabs/Pay/PayPopupPayUI", BuildPayPopupPayUI);
+			StandIn.RegisterPrefab("Prefabs/Pay/PayRewardUISuccessList", () => Dragged(Row("PayRewardUISuccessList", "Paypackage_info"), false));
+			StandIn.RegisterPrefab("Prefabs/Pay/PayPopupPayUIFullScreen", BuildPayPopupPayUIFullScreen);
+			StandIn.RegisterPrefab("Prefabs/Pay/PayPopupPayUIFullScreenList", () => Row("PayPopupPayUIFullScreenList", "Paypackage_info"));
+			foreach (string login in new[] { "LoginWarning", "LoginSignIn", "LoginSubmit" })
+			{
+				StandIn.RegisterPrefab("Prefabs/LoginPrefab/" + login, () => BuildLoginWindow(login));
+			}
 			StandIn.RegisterPrefab("Prefabs/More/MorePanel", BuildMorePanel);
 			StandIn.RegisterPrefab("Prefabs/More/FunctionItem", () => Row("FunctionItem", "SetItemValue"));
 			StandIn.RegisterPrefab("Prefabs/Language/Language", () => OnPanel(Row("Language", "LanguageUI")));
@@ -2174,6 +2182,32 @@ namespace GameStart
 		}
 
 		public const string DockUI = "Prefabs/Dock/DockUI";
+
+		// The timed offer's pay window (Pay_ToPopup; the pop-up pay button of the shop, the offer pages and the full-screen
+		// offer): its rewards' table under the scroll view that their rows drag.
+		private static GameObject BuildPayPopupPayUI()
+		{
+			GameObject root = Row("PayPopupPayUI", "Pay_ToPopup");
+			Table(root, root.GetComponent<Pay_ToPopup>().ItemParents);
+			return root;
+		}
+
+		// The full-screen timed offer (FullScreenPop; the city's offer button, FullScreenReward): its rewards' table.
+		private static GameObject BuildPayPopupPayUIFullScreen()
+		{
+			GameObject root = Row("PayPopupPayUIFullScreen", "FullScreenPop");
+			root.GetComponent<FullScreenPop>().ItemParents.AddComponent<UITable>();
+			return root;
+		}
+
+		// A window of the login switch's chain for an unbound account (LoginSwitch, LoginWarning, LoginSignIn, LoginSubmit):
+		// its plain form on its panel, with the plain ComponentBase that WorldUIMain takes beside its class (no ComponentBase).
+		private static GameObject BuildLoginWindow(string name)
+		{
+			GameObject root = OnPanel(Build.Form(name));
+			root.AddComponent<ComponentBase>();
+			return Build.Serialized(root);
+		}
 
 		// The dock's screen (DockUI): its plain form with its four tabs (Buttons: fleets, alert, upgrade, repair), the
 		// alert's and repair's rows under their scroll views.

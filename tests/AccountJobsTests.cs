@@ -724,6 +724,47 @@ public class AccountJobsTests
 		Assert.Equal(9001, Assert.Single(errors.Ids));
 		Assert.Equal(gold + 250, game.ClientRoleInfo.gold);
 	}
+
+	[Fact]
+	public void TheFullScreenOfferShowsItsItemsAndItAndItsPayWindowEndTheirPurchasesUnpaid()
+	{
+		Client.LogIn();
+		Game game = Game.Instance;
+		long gold = game.ClientRoleInfo.gold;
+		string cargo = null;
+		Game.OnS2CThroughArg onCargo = a => cargo = a;
+		game.S2CThroughArgEvent += onCargo;
+		try
+		{
+			// the city's offer button (FullScreenReward.OnClickRewardBtn): the offer with a row per item it gives
+			FullScreenPop screen = (FullScreenPop)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Pay/PayPopupPayUIFullScreen", 0);
+			screen.InitData(FullScreenReward._instance.payID);
+			Assert.Equal(2, screen.ItemParents.GetComponentsInChildren<Paypackage_info>().Length);
+			Assert.Equal("US$10.00", screen.oldPriceText.text);
+			// its pay button: the server's check lets it go on to the store, which ends it unpaid
+			screen.Btn_Pay();
+			Client.Pump(() => cargo != null);
+			Client.Settle();
+			Assert.Equal("standin.offer", SdkforWin.GoodsID);
+
+			// its pay window, at its price, and the window's pay button
+			screen.Btn_PayToPopuForWindow();
+			Pay_ToPopup window = UnityEngine.Object.FindObjectOfType<Pay_ToPopup>();
+			Assert.Equal("US$5", window.PriceTxt.text);
+			Assert.Equal(2, window.ItemParents.GetComponentsInChildren<Paypackage_info>().Length);
+			cargo = null;
+			window.Btn_pay();
+			Client.Pump(() => cargo != null);
+			Client.Settle();
+			window.Btn_ClickClosePayToPopup();
+			screen.Btn_ClickClosePayToPopup();
+		}
+		finally
+		{
+			game.S2CThroughArgEvent -= onCargo;
+		}
+		Assert.Equal(gold, game.ClientRoleInfo.gold);
+	}
 }
 
 /// <summary>

@@ -114,7 +114,7 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_CHARGE_PAY_REWARD, reply, reply.payReward.Count + " offers");
 		}
 
-		/// <summary>An offer of its PayReward row: its store id, price, old price factor, gold and texts.</summary>
+		/// <summary>An offer of its PayReward row: its store id, price, old price factor, gold, items and texts.</summary>
 		private static S2CPayReward PayReward(int id, Dictionary<string, string> row, int specialGoods)
 		{
 			S2CPayReward reward = new S2CPayReward();
@@ -126,6 +126,8 @@ namespace GameServerStandIn
 			reward.payShould = row["Pay_Should"];
 			reward.specialGoods = specialGoods;
 			reward.getgold = int.Parse(row["Getgold"]);
+			// the items it gives besides the gold (id:count, comma-separated)
+			reward.reward = row["Reward"];
 			reward.rewardLimit = 1;
 			// the sale and call-to-action texts the offer screens show (Texts ids, 0 for none)
 			reward.rewardStatus = row["Reward_status"];
