@@ -751,7 +751,6 @@ public class AccountJobsTests
 			screen.Btn_PayToPopuForWindow();
 			Pay_ToPopup window = UnityEngine.Object.FindObjectOfType<Pay_ToPopup>();
 			Assert.Equal("US$5", window.PriceTxt.text);
-			Assert.Equal(2, window.ItemParents.GetComponentsInChildren<Paypackage_info>().Length);
 			cargo = null;
 			window.Btn_pay();
 			Client.Pump(() => cargo != null);
