@@ -465,8 +465,9 @@ public class CityJobsTests
 			Client.Settle();
 			main.SendMessage("ClickTimeHelp");
 			Client.Settle();
-			AllianceTimeHelpList helpRow = Object.FindObjectsOfType<AllianceTimeHelpList>().First(r => r.name == "bAllianceHelp" + ally.role_id);
-			Assert.Contains(ExlField_Building.GetBuildingName(int.Parse(ally.info.Split(';')[1])), helpRow.Desc.text);
+			// (the ally has a row for each of its queues)
+			string building = ExlField_Building.GetBuildingName(int.Parse(ally.info.Split(';')[1]));
+			AllianceTimeHelpList helpRow = Object.FindObjectsOfType<AllianceTimeHelpList>().First(r => r.name == "bAllianceHelp" + ally.role_id && r.Desc.text.Contains(building));
 			helpRow.SendMessage("ClickHelpBtn");
 			WorldUIMain.Instance.CloseAllUIPanel();
 			Client.Pump(() => ally.cur_help == helps + 1 && Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty] > today);

@@ -116,7 +116,9 @@ public class WorldJobsTests
 		Game.Instance.S2CWorldLandResDataEvt += onData;
 		try
 		{
-			// the main button takes the player to the world, the bottom bar's button to the city on it
+			// from the city with no panel open (the main button would first close one), the main button takes the player
+			// to the world, the bottom bar's button to the city on it
+			WorldUIMain.Instance.CloseAllUIPanel();
 			WorldUIMain.Instance.OnSceneChange();
 			Assert.True(WorldUIMain.Instance.isInWorld);
 			WorldUIMain.Instance.BottomUI.ClickDistance();
