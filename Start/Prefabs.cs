@@ -216,6 +216,19 @@ namespace GameStart
 			StandIn.RegisterPrefab(CityOutPlane, BuildCityOutPlane);
 			StandIn.RegisterPrefab(ResourceMgr, BuildResourceMgr);
 			StandIn.RegisterPrefab(QueueTimeCity, BuildQueueTimeCity);
+			StandIn.RegisterPrefab("Prefabs/CityUI/BuildingListUI", BuildBuildingListUI);
+			StandIn.RegisterPrefab("Prefabs/CityUI/BuildingItem", BuildBuildingItem);
+			StandIn.RegisterPrefab("Prefabs/CityUI/BuildingSpeedUpUI", BuildBuildingSpeedUpUI);
+			StandIn.RegisterPrefab("Prefabs/Quest/QuestDetailPrefab", BuildQuestDetailPrefab);
+			StandIn.RegisterPrefab("Prefabs/InformationUI/InfoUI", BuildInfoUI);
+			foreach (string[] row in InfoRows)
+			{
+				string path = row[0];
+				int labels = int.Parse(row[1]);
+				bool list = row[2] == "list";
+				StandIn.RegisterPrefab(path, () => InfoRow(path.Substring(path.LastIndexOf('/') + 1), labels, list));
+			}
+			StandIn.RegisterPrefab(InformationUI.InfoValueLabelTwoColumn, BuildInfoValueLabelTwoColumn);
 			StandIn.RegisterPrefab(MarchQueueTimeList, BuildMarchQueueTimeList);
 			StandIn.RegisterPrefab(CityBuildingText, BuildCityBuildingText);
 			StandIn.RegisterPrefab(ComBuildingTimeList, BuildComBuildingTimeList);
@@ -982,6 +995,93 @@ namespace GameStart
 			join.target = root;
 			join.functionName = "ClickReinforceBtn";
 			return root;
+		}
+
+		// The list of buildings an empty plot can hold (CityBuildingMgr.OnSpaceClickedProcess): CityBuildingListUIMgr's plain
+		// form, whose grid its BuildingItem rows are added to.
+		private static GameObject BuildBuildingListUI()
+		{
+			return Row("BuildingListUI", "CityBuildingListUIMgr");
+		}
+
+		// A row of that list (CityBuildingItemUIMgr), whose click its list sets, with its building's picture.
+		private static GameObject BuildBuildingItem()
+		{
+			GameObject row = Dragged(Row("BuildingItem", "CityBuildingItemUIMgr"), true);
+			row.GetComponent<CityBuildingItemUIMgr>().Icon.mainTexture = Resources.Load<Texture2D>("Textures/City/BuildingIcon/Building");
+			return row;
+		}
+
+		// The building queue's speed-up window (the upgrade and requirement screens' speed-up button): CityBuildingSpeedUpUI
+		// on its panel, beside the plain ComponentBase that WorldUIMain takes.
+		private static GameObject BuildBuildingSpeedUpUI()
+		{
+			GameObject root = OnPanel(Row("BuildingSpeedUpUI", "CityBuildingSpeedUpUI"));
+			root.AddComponent<ComponentBase>();
+			return root;
+		}
+
+		// An empire quest's detail (EmpireQuestItemMgr.OnItemClick): QuestDetailMgr's plain form with its collect button.
+		private static GameObject BuildQuestDetailPrefab()
+		{
+			GameObject root = Row("QuestDetailPrefab", "QuestDetailMgr");
+			root.GetComponent<QuestDetailMgr>().collectBtn.AddComponent<UIButton>();
+			return root;
+		}
+
+		// The info window of many building screens (InformationUI): its plain form, its rows a table in a scroll view.
+		private static GameObject BuildInfoUI()
+		{
+			GameObject root = Row("InfoUI", "InformationUI");
+			Table(root, root.GetComponent<InformationUI>().Grid);
+			return root;
+		}
+
+		// InformationUI's rows: prefab path, its labels, and "list" where the row's CommonInfoList sets its background.
+		private static readonly string[][] InfoRows =
+		{
+			new[] { InformationUI.InfoTitle, "1", "" },
+			new[] { InformationUI.InfoKeyLabelOneCenter, "1", "" },
+			new[] { InformationUI.InfoKeyLabelTwoCenter, "2", "list" },
+			new[] { InformationUI.InfoValueLabelOneCenter, "1", "" },
+			new[] { InformationUI.InfoValueLabelOneLeft, "1", "" },
+			new[] { InformationUI.InfoValueLabelOneResizeHeight, "1", "" },
+			new[] { InformationUI.InfoValueLabelTwoCenter, "2", "list" },
+			new[] { InformationUI.InfoValueLableTwoBgTwoLevel, "2", "" },
+			new[] { InformationUI.InfoValueLabelTwoLevel, "2", "" },
+			new[] { InformationUI.InfoValueLabelTwoLevelAndDesResize, "2", "" },
+			new[] { InformationUI.InfoValueLabelTwoLevelAndDesResizeHeight, "2", "" },
+			new[] { InformationUI.InfoValueLabelThreeCenter, "3", "list" },
+			new[] { InformationUI.InfoValueLabelRadarThreeCenter, "3", "list" },
+			new[] { InformationUI.InfoValueLabelFourCenter, "4", "list" },
+		};
+
+		// One of InformationUI's rows: its labels, in order, and with list its CommonInfoList and the two backgrounds it switches
+		// (the selected one saved hidden).
+		private static GameObject InfoRow(string name, int labels, bool list)
+		{
+			GameObject row = CmWinRow(name, labels);
+			if (list)
+			{
+				CommonInfoList background = row.AddComponent<CommonInfoList>();
+				background.Bg = Build.Child<UISprite>(row, "Bg");
+				background.ChangedBg = Build.Hidden(row, "ChangedBg");
+			}
+			return row;
+		}
+
+		// The level table's row (InformationUI.SetInfoValueTwoColumn): its frame's sprite, and its two labels each with
+		// its cell's sprite.
+		private static GameObject BuildInfoValueLabelTwoColumn()
+		{
+			GameObject row = new GameObject("InfoValueLabelTwoColumn");
+			row.AddComponent<UIDragScrollView>();
+			UISprite frame = Build.Child<UISprite>(row, "Frame");
+			for (int i = 0; i < 2; i++)
+			{
+				Build.Child<UISprite>(Build.Child<UILabel>(frame.gameObject, "Label" + i).gameObject, "Sprite");
+			}
+			return row;
 		}
 
 		// The join screen of a rally (WarMassUI's join button): RallyDefendInfo in its plainest form with its six ship

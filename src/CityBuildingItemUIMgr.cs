@@ -31,6 +31,7 @@ public class CityBuildingItemUIMgr : MonoBehaviour
         // When the building row is missing, upgrade stays empty and the lookup goes ahead with
         // that name anyway.
         ExlData upgradeData = ExlDataMgr.GetDataByName(upgrade);
+        ExlField_BuildingUpgradeCommon.Init(upgrade);
         // Row 1 of the upgrade table holds the cost of building from nothing, so it decides
         // whether the requirement label is shown.
         ExlRow line = upgradeData.GetRowById(1);

@@ -67,6 +67,10 @@ public class ScreensTests
 	static readonly (int Job, string Path, Func<string, int, ComponentBase> Open, int Arg, Action<ComponentBase> Init)[] Screens =
 	{
 		(3, "Prefabs/Pay/AccountUI_bing", Windows, 0, c => { }),
+		(4, "Prefabs/CityUI/BuildingListUI", Window, 0, c => ((CityBuildingListUIMgr)c).Initial((int)ExlDataMgr.CitySpace.GetRowById(201).GetRowField(ExlField_CitySpace.SpaceType), 201)),
+		(6, "Prefabs/CityUI/BuildingSpeedUpUI", Window, 0, c => c.SendMessage("OnSpeedUp")),
+		(24, "Prefabs/Quest/QuestDetailPrefab", Window, 0, c => ((QuestDetailMgr)c).Init(Game.QuestMgr.EmpireQuestUnfinished[0][0])),
+		(46, "Prefabs/InformationUI/InfoUI", Window, 0, c => { Ui.CloseUIWindow(1); ComponentBase hall = Panel("Prefabs/Alliance/AllianceWar", 0); ((HallOfWarUI)hall).InitHallWarUI(Building(BuildingType.ArmTower)); hall.SendMessage("ClickInformation"); Ui.CloseLastUIPanel(); }),
 		(14, "Prefabs/Dock/DockAlertLayOut", Window, 0, c => { }),
 		(14, "Prefabs/Dock/DockRedLightAlert", Windows, 0, c => ((DockRedLightAlert)c).InitDockRedLightAlert()),
 		(16, "Prefabs/Base/CvGoldBuyItem", Windows, 0, c => ((CvGoldBuyItem)c).CvGoldInit(Game.CVMgr.nowID, Game.CVMgr.isUPdate)),
