@@ -1006,4 +1006,31 @@ public class CityJobsTests
 			Game.Instance.GetAutoDefence -= onAutoDefence;
 		}
 	}
+
+	[Fact]
+	public void Job4_AnEmptyPlotsListLeadsToTheChosenBuildingsRequirementWindowWhoseGoldBuildPutsItOnThePlot()
+	{
+		Client.LogIn();
+		// a free plot of the city's space type, tapped (CityBuildingMgr.OnSpaceClicked): the list of what it may hold
+		CityBuildingMgr plot = CityMainManager.Instance.BuildingList.Values.First(p => p.BuildingInfo != null && p.BuildingInfo.is_empty && p.BuildingInfo.unlock == 1 && (int)ExlDataMgr.CitySpace.GetRowById(p.ID).GetRowField(ExlField_CitySpace.SpaceType) == 1);
+		plot.SendMessage("OnSpaceClicked");
+		CityBuildingListUIMgr list = (CityBuildingListUIMgr)WorldUIMain.Instance.winObj.MyComp;
+		string oilRig = list.BuildingNumberList.Find(b => b.BuildingType == OilRig).BuildingName;
+		// the oil rig's row, clicked: its requirement window, whose gold build is pressed
+		list.grid.GetComponentsInChildren<CityBuildingItemUIMgr>().First(r => r.nameLabel.text == oilRig).SendMessage("OnClick");
+		BuildRequirementUI requirement = (BuildRequirementUI)WorldUIMain.Instance.winObj.MyComp;
+		long gold = Game.Instance.ClientRoleInfo.gold;
+		requirement.BuildingUI.OnLeftButtonClick();
+		try
+		{
+			Client.Pump(() => Land(plot.ID).type == OilRig && Land(plot.ID).level == 1 && Game.Instance.ClientRoleInfo.gold < gold);
+		}
+		finally
+		{
+			C2SDestroy destroy = new C2SDestroy();
+			destroy.land_id = plot.ID;
+			GameSendMsg.SendC2SDestroy(destroy);
+			Client.Pump(() => Land(plot.ID).is_empty);
+		}
+	}
 }
