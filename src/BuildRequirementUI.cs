@@ -634,14 +634,14 @@ public class BuildRequirementUI : ComponentBase
 				curGold += CityBuildNeedChecker.GetNeedItemGold(needItemId3, needItemNum3);
 			}
 
-			// Reads the fields through ExlField_UpgradeCommon, which Init does not set up, unlike
-			// the BuildingUpgradeCommon fields.
-			int countStone=(int)line.GetRowField((int)ExlField_UpgradeCommon.NeedStone);
+			// The shared field indices are set up for this row's table again, as in Init.
+			ExlField_BuildingUpgradeCommon.Init(upgradeDataName);
+			int countStone=(int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.NeedNum_2);
 			if(countStone!=0)       //需要石头
 			{
 				curGold += CityBuildNeedChecker.GetNeedResGold(ResourceType.EStone,countStone);
 			}
-			int countWood=(int)line.GetRowField((int)ExlField_UpgradeCommon.NeedWood);
+			int countWood=(int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.NeedNum_1);
 			if(countWood!=0)        //需要木头
 			{
 				curGold += CityBuildNeedChecker.GetNeedResGold(ResourceType.EWood,countWood);
