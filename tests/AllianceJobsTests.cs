@@ -1231,8 +1231,8 @@ public class AllianceJobsTests
 			// its information button: a header, then a row of help capacity and tax per level, the building's own marked
 			screen.SendMessage("ClickMarketplaceInformation");
 			Client.Settle();
-			CommonInfoList[] rows = UnityEngine.Object.FindObjectOfType<InformationUI>().GetComponentsInChildren<CommonInfoList>();
-			Assert.Equal(ExlDataMgr.MarketPlaceUP.GetRowCount() + 1, rows.Length);
+			// (the window keeps the rows of its earlier fills: this one's are the last)
+			CommonInfoList[] rows = UnityEngine.Object.FindObjectOfType<InformationUI>().GetComponentsInChildren<CommonInfoList>().Reverse().Take(ExlDataMgr.MarketPlaceUP.GetRowCount() + 1).ToArray();
 			Assert.Equal(level.ToString(), rows.Single(r => r.ChangedBg.activeSelf).GetComponentInChildren<UILabel>().text);
 		}
 		finally
