@@ -402,6 +402,14 @@ namespace GameStart
 			StandIn.RegisterPrefab(RoleOtherAttrbute, BuildRoleOtherAttrbute);
 			StandIn.RegisterPrefab("Prefabs/RoleAttrbutePrefab/RoleAttrbuteListOther", () => Row("RoleAttrbuteListOther", "RoleAttrbuteList"));
 			StandIn.RegisterPrefab(RoleTitlePanel, BuildRoleTitlePanel);
+			StandIn.RegisterPrefab("Prefabs/WorldUI/WorldLandCityUIInfo", BuildWorldLandCityUIInfo);
+			StandIn.RegisterPrefab("Prefabs/WorldUI/WorldWonderUI", BuildWorldWonderUI);
+			StandIn.RegisterPrefab("Prefabs/WorldUI/WorldWonderItem", () => Dragged(Build.Form("WorldWonderItem"), false));
+			StandIn.RegisterPrefab("Prefabs/MinMiracle/MinMiracleReward", BuildMinMiracleReward);
+			StandIn.RegisterPrefab("Prefabs/MinMiracle/MinMiracleRewardCrossItem", BuildMinMiracleRewardCrossItem);
+			StandIn.RegisterPrefab("Prefabs/MinMiracle/MinMiracleRewardBigItem", () => Row("MinMiracleRewardBigItem", "MinMiracleRewardItem"));
+			StandIn.RegisterPrefab("Prefabs/MinMiracle/MinMiracleRewardMinItem", () => Row("MinMiracleRewardMinItem", "MinMiracleRewardItem"));
+			StandIn.RegisterPrefab("Prefabs/WorldUI/WorldWonderViewArmyUI", BuildWorldWonderViewArmyUI);
 			StandIn.RegisterPrefab(MiracleNameUI, BuildMiracleNameUI);
 			StandIn.RegisterPrefab("Prefabs/Miracle/MiracleSingleBig", () => Row("MiracleSingleBig", "MiracleSinglePre"));
 			StandIn.RegisterPrefab("Prefabs/Miracle/MiracleSingleMin", () => Row("MiracleSingleMin", "MiracleSinglePre"));
@@ -2708,6 +2716,52 @@ namespace GameStart
 			MailPlayerInbox ui = root.GetComponent<MailPlayerInbox>();
 			Table(root, ui.ObjTableParent);
 			ui.GetTableParent.AddComponent<UITable>();
+			return root;
+		}
+
+		// A city's window (WorldUIMain.WorldCityInfoLocal): its plain form, the buttons that another's city disables.
+		private static GameObject BuildWorldLandCityUIInfo()
+		{
+			GameObject root = Build.Form("WorldLandCityUIInfo");
+			WorldLandCityUIInfo ui = root.GetComponent<WorldLandCityUIInfo>();
+			ui.ScoutBtn.AddComponent<UIButton>();
+			ui.AttackBtn2.AddComponent<UIButton>();
+			ui.RallyBtn.AddComponent<UIButton>();
+			return root;
+		}
+
+		// The wonder's titles (WorldResInfo.OnWonder): WorldWonder in its plain form, the titles' rows (WorldWonderItem)
+		// a table in a scroll view.
+		private static GameObject BuildWorldWonderUI()
+		{
+			GameObject root = Row("WorldWonderUI", "WorldWonder");
+			Table(root, root.GetComponent<WorldWonder>().RoleTitleListParents);
+			return root;
+		}
+
+		// The fleets at the wonder (its marches' reply): its plain form, their rows a table.
+		private static GameObject BuildWorldWonderViewArmyUI()
+		{
+			GameObject root = Build.Form("WorldWonderViewArmyUI");
+			root.GetComponent<WorldWonderViewArmyUI>().TabelParent.AddComponent<UITable>();
+			return root;
+		}
+
+		// A landmark's rewards (WorldResInfo.OnLittleWonder): its plain form, the two slots of a pair of special rewards.
+		private static GameObject BuildMinMiracleReward()
+		{
+			GameObject root = Build.Form("MinMiracleReward");
+			MinMiracleReward ui = root.GetComponent<MinMiracleReward>();
+			ui.TwoSpecialArr = new[] { Build.Child(ui.TwoSpecialObj, "Special1"), Build.Child(ui.TwoSpecialObj, "Special2") };
+			return root;
+		}
+
+		// A row of the landmark's common rewards: its four slots.
+		private static GameObject BuildMinMiracleRewardCrossItem()
+		{
+			GameObject root = Build.Form("MinMiracleRewardCrossItem");
+			MinMiracleRewardCrossItem row = root.GetComponent<MinMiracleRewardCrossItem>();
+			row.ParentArr = new[] { row.OneParent, row.TwoParent, row.ThreeParent, row.FourParent };
 			return root;
 		}
 

@@ -164,6 +164,16 @@ public class ScreensTests
 		(10, "Prefabs/Shipyard/WarShipWeaponDetail", Windows, 0, c => ((WarShipWeaponDetail)c).InitOneSkill(false, ExlDataMgr.Unlock.GetRowById(4001), ExlDataMgr.ShipWeapon.GetRowById(4001), ExlDataMgr.Ship.GetRowById(10), 0)),
 		(4, "Prefabs/CityUI/BuildingRequirementUI ", Window, 0, c => ((BuildRequirementUI)c).Init(Building(BuildingType.Radar), BuildingCreateOrUpgradeState.ENormal, new BuildingInfo { BuildingType = (int)BuildingType.Radar })),
 		(44, "Prefabs/Alliance/AllianceTowerResOpt", Windows, 0, c => ((AllianceTowerResOpt)c).InitMarket()),
+		(54, "Prefabs/MinMiracle/MinMiracleReward", Panel, 0, c => ((MinMiracleReward)c).InitMiracleRewardRss(Tile(250, 1000))),
+		(54, "Prefabs/Miracle/MiracleHistoryUI", Window, 0, c => ((MiracleHistoryUI)c).InitVideoRss(Tile(250, 1000))),
+		(48, "Prefabs/WorldUI/WorldLandCityUIInfo", Window, 0, c => { Ui.CloseUIWindow(0); Ui.WorldCityInfoLocal(new WorldLandData { res = CityOf(ServerWorld.PartnerName) }); }),
+		(48, "Prefabs/WorldUI/WorldLandUIInfo", Window, 0, c => { Ui.CloseUIWindow(0); Ui.ViewLandInfo(new WorldLandData { xIndex = 10, yIndex = 10 }); }),
+		(46, "Prefabs/WorldUI/WorldRallyUI", Windows, 0, c => ((WorldRallyUI)c).Init(CityOf(ServerWorld.PartnerName))),
+		(50, "Prefabs/WorldUI/WorldSupportArmy", Window, 0, c => WithAMarch(m => ((WorldSupportArmy)c).InitSupportArmy(m))),
+		(50, "Prefabs/WorldUI/WorldSupportRes", Window, 0, c => WithAMarch(m => ((WorldSupportRes)c).InitSupportRes(m))),
+		(47, "Prefabs/WorldUI/WorldSupportShipDetail", Windows, 0, c => { WorldSupportArmyUI ui = SupportArmy(); WorldsupportShip ship = ui.Ships[0]; ((WorldSupportShipDetail)c).InitSupportArmy(ui, ship, ship.ShipId, ship.All, ship.Count, ship.GridID); Ui.CloseUIWindow(0); }),
+		(54, "Prefabs/WorldUI/WorldWonderUI", Panel, 0, c => ((WorldWonder)c).InitRoleTitlePanel(Ui.gameObject)),
+		(54, "Prefabs/WorldUI/WorldWonderViewArmyUI", Window, 0, c => { Ui.CloseUIWindow(0); net_pb.S2CMarches got = null; Game.OnS2CWonderMarchsDel on = m => got = m; Game.Instance.OnS2CWonderMarchsEvt += on; GameSendMsg.C2SGetWonderMarchs(); Client.Pump(() => got != null); Game.Instance.OnS2CWonderMarchsEvt -= on; }),
 		(50, "Prefabs/WorldUI/WorldMarchsUI", Panel, 0, c => { }),
 		(52, "Prefabs/Radar/WatchTowerMain", Panel, 0, c => ((WatchTowerMain)c).Init(Game.CityMgr.BuildingInfoWithType(BuildingType.Radar)[0])),
 		(21, "Prefabs/Items/ItemCommon", Window, 0, c => ((ItemCommon)c).InitItemCommon((int)ExlDataMgr.Buff.GetRowById(1).GetRowField(ExlField_Buff.ItemBox), null, null)),
@@ -214,6 +224,47 @@ public class ScreensTests
 			GameSendMsg.C2SAllianceOperate((int)AllianceOperate.ALLIANCE_OPERATE_BUILD, 0, string.Empty, string.Empty, null, string.Empty, tile);
 			Client.Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null);
 		}
+	}
+
+	/// <summary>A role's city around the city, as the map shows it.</summary>
+	static net_pb.PBRss CityOf(string roleName)
+	{
+		return WorldJobsTests.FindAround().rsses.Find(r => r.type == (int)net_pb.PBResType.RES_CITY && r.roleName == roleName);
+	}
+
+	/// <summary>What stands at a point of the sea, as a tap of its tile asks the server.</summary>
+	static net_pb.PBRss Tile(int x, int y)
+	{
+		net_pb.PBRss tile = null;
+		Game.OnS2CLandResChange got = r => tile = r;
+		Game.Instance.S2CLandResChangeEvt += got;
+		GameSendMsg.GetWorldBuildLandInfo(x, y);
+		Client.Pump(() => tile != null);
+		Game.Instance.S2CLandResChangeEvt -= got;
+		return tile;
+	}
+
+	/// <summary>The reinforce screen on the city, as WorldAllianceArmyUI's reinforce button opens it with its defence.</summary>
+	static WorldSupportArmyUI SupportArmy()
+	{
+		net_pb.S2CDefendWarshipFormation defence = null;
+		Game.OnDefendWarshipFormation got = d => defence = d;
+		Game.Instance.DefendWarshipFormation += got;
+		GameSendMsg.AllianceReinforceDetail(Game.Instance.ClientRoleInfo.role_id);
+		Client.Pump(() => defence != null);
+		Game.Instance.DefendWarshipFormation -= got;
+		WorldSupportArmyUI ui = (WorldSupportArmyUI)Ui.OpenUIWindowBase("Prefabs/WorldUI/WorldSupportArmyUI");
+		ui.InitSupportArmyUI(defence, new System.Collections.Generic.List<net_pb.PBMarchInfo>(), Game.Instance.ClientRoleInfo.city_name, defence.roleId, Game.Instance._UserID, defence.defendPoint);
+		return ui;
+	}
+
+	/// <summary>Shows a fleet on its way (sent to the sea by the city), then calls it home and waits for it.</summary>
+	static void WithAMarch(Action<net_pb.PBMarchInfo> show)
+	{
+		net_pb.PBMarchInfo march = WorldJobsTests.SendFleet(WorldMarchEnum.AttackLand, 3, Game.Instance.ClientRoleInfo.point.x + 2, Game.Instance.ClientRoleInfo.point.y + 4);
+		show(march);
+		GameSendMsg.C2SMarchGoHome(march.marchId);
+		WorldJobsTests.Until(march.marchId, (int)net_pb.MarchState.MILITARY_STATE_RETREAT_FINISH);
 	}
 
 	[Fact]
