@@ -217,6 +217,11 @@ namespace GameStart
 			StandIn.RegisterPrefab(ErrorTipMild, BuildErrorTipMild);
 			StandIn.RegisterPrefab(MessageBox, BuildMessageBox);
 			StandIn.RegisterPrefab(Notice, BuildNotice);
+			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceMember", BuildAllianceMember);
+			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceSummaryStats", BuildAllianceSummaryStats);
+			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceSelectIcon", BuildAllianceSelectIcon);
+			StandIn.RegisterPrefab("Prefabs/Chat/ChatRoomChat", BuildChatRoomChat);
+			StandIn.RegisterPrefab("Prefabs/RoleAttrbutePrefab/RoleAttrbuteListAlliance", () => Row("RoleAttrbuteListAlliance", "RoleAttrbuteList"));
 			StandIn.RegisterPrefab(WorldSearchUI, BuildWorldSearchUI);
 			StandIn.RegisterPrefab(DJHuode, BuildDJHuode);
 			StandIn.RegisterPrefab(ItemEffects, BuildItemEffects);
@@ -852,6 +857,55 @@ namespace GameStart
 			more.effPlayEnd = 1f;
 			more.chindSurvive = 1f;
 			return Build.Serialized(root);
+		}
+
+		// The player's alliance's members (AllianceMainUI's members button): the form of another alliance's with the small
+		// title that the own alliance's list sets.
+		private static GameObject BuildAllianceMember()
+		{
+			GameObject root = BuildAllianceMemberOther();
+			root.name = "AllianceMember";
+			Build.Form("CommonUITitleSmall").transform.SetParent(root.transform, false);
+			return root;
+		}
+
+		// The player's alliance's stats (AllianceMainUI's stats button): the form of another alliance's with the small
+		// title that the own alliance's stats set.
+		private static GameObject BuildAllianceSummaryStats()
+		{
+			GameObject root = BuildAllianceSummaryStatsOther();
+			root.name = "AllianceSummaryStats";
+			Build.Form("CommonUITitleSmall").transform.SetParent(root.transform, false);
+			return root;
+		}
+
+		// The emblem picker (AllianceLimit's, AllianceChangeSymbol's, AllianceJoinUI's emblem button): its plain form, the
+		// emblems' grid in a scroll view and the emblem row it clones (IconItem, saved inactive) an AllianceSelectIconSingle.
+		private static GameObject BuildAllianceSelectIcon()
+		{
+			GameObject root = OnPanel(Build.Form("Prefabs/Alliance/AllianceSelectIcon"));
+			AllianceSelectIcon ui = root.GetComponent<AllianceSelectIcon>();
+			AllianceTable(ui.IconParent);
+			Object.DestroyImmediate(ui.IconItem);
+			ui.IconItem = Dragged(Row("IconItem", "AllianceSelectIconSingle"), false);
+			ui.IconItem.transform.SetParent(root.transform, false);
+			ui.IconItem.SetActive(false);
+			return root;
+		}
+
+		// A friend's conversation (ChatContact's tap): its plain form with the title bar (ChatTitle) it inits, the lines'
+		// table in a scroll view and the row it clones for each line (ChatingItem, saved inactive) the plain form of a Chating.
+		private static GameObject BuildChatRoomChat()
+		{
+			GameObject root = OnPanel(Build.Form("Prefabs/Chat/ChatRoomChat"));
+			ChatRoomChat chat = root.GetComponent<ChatRoomChat>();
+			chat.chattitle.AddComponent<ChatTitle>();
+			Table(root, chat.ListParent);
+			Object.DestroyImmediate(chat.ChatingItem);
+			chat.ChatingItem = Build.Form("Prefabs/Chat/Chating");
+			chat.ChatingItem.transform.SetParent(root.transform, false);
+			chat.ChatingItem.SetActive(false);
+			return root;
 		}
 
 		// One reward shown by ItemMores (and the item effect of ShowItemEffect): ItemEffects with its background, the
