@@ -222,6 +222,7 @@ namespace GameStart
 			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceSelectIcon", BuildAllianceSelectIcon);
 			StandIn.RegisterPrefab("Prefabs/Chat/ChatRoomChat", BuildChatRoomChat);
 			StandIn.RegisterPrefab("Prefabs/RoleAttrbutePrefab/RoleAttrbuteListAlliance", () => Row("RoleAttrbuteListAlliance", "RoleAttrbuteList"));
+			StandIn.RegisterPrefab("Prefabs/HallOfWar/HallOfWarRally", BuildHallOfWarRally);
 			StandIn.RegisterPrefab(WorldSearchUI, BuildWorldSearchUI);
 			StandIn.RegisterPrefab(DJHuode, BuildDJHuode);
 			StandIn.RegisterPrefab(ItemEffects, BuildItemEffects);
@@ -905,6 +906,15 @@ namespace GameStart
 			chat.ChatingItem = Build.Form("Prefabs/Chat/Chating");
 			chat.ChatingItem.transform.SetParent(root.transform, false);
 			chat.ChatingItem.SetActive(false);
+			return root;
+		}
+
+		// A rally's detail (a rally march's row in the march queue, MarchQueueTimeList): its plain form, the table of the
+		// rally's marches (EmbassyList rows) in a scroll view.
+		private static GameObject BuildHallOfWarRally()
+		{
+			GameObject root = OnPanel(Build.Form("Prefabs/HallOfWar/HallOfWarRally"));
+			Table(root, root.GetComponent<HallOfWarRally>().AllianceWarListParent);
 			return root;
 		}
 

@@ -91,6 +91,8 @@ public class ScreensTests
 		(31, "Prefabs/Chat/ChatFriendManage", Windows, 0, c => { net_pb.PBPlayerInfo p = SocialJobsTests.Partner(); ((ChatFriendManage)c).Init(p.role_id, p.user_id, p.role_name, p.avatar, (int)p.power, p.alliance_tag); }),
 		(31, "Prefabs/Chat/ChatInvites", Panel, 0, c => { }),
 		(31, "Prefabs/Chat/ChatRoomChat", Panel, 0, c => ((ChatRoomChat)c).InitChatRoom(null, 4, ServerWorld.PartnerName, SocialJobsTests.Partner().role_id, string.Empty, 1, string.Empty)),
+		(46, "Prefabs/DockArti/WarMassUI", Window, 0, c => { net_pb.S2CAllianceMarches hall = WarHall(); ((WarMassUI)c).InitRallyInfo(hall.rally_marches[0], 0, hall.rally_marches[0].troop, hall.rally_troops, null, null); }),
+		(46, "Prefabs/HallOfWar/HallOfWarRally", Panel, 0, c => { net_pb.S2CAllianceMarches hall = WarHall(); c.GetComponent<HallOfWarRally>().InitRallyInfo(hall.rally_marches[0], 0, hall.rally_marches[0].targetTime - hall.rally_marches[0].curTime, hall.rally_troops); }),
 		(49, "Prefabs/WorldUI/WorldScoutUI", Windows, 0, c => ((WorldScoutUI)c).Init(ExlDataMgr.GetText(1002), 10, 10, 1, false, 0)),
 		(51, "Prefabs/WorldUI/WorldCollectEditUI", Windows, 0, c => ((WorldCollectEditUI)c).Init(10, 10, "", -1)),
 		(53, "Prefabs/Pirate/PirateFindUI", Windows, 0, c => ((PirateFindUI)c).InitPirateFindUI()),
@@ -225,6 +227,27 @@ public class ScreensTests
 			GameSendMsg.C2SAllianceOperate((int)AllianceOperate.ALLIANCE_OPERATE_BUILD, 0, string.Empty, string.Empty, null, string.Empty, tile);
 			Client.Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null);
 		}
+	}
+
+	/// <summary>
+	/// The war hall's marches (HallOfWarUI's rows, a rally's WarItemList): a partner member leads a rally; an alliance
+	/// with none is left for a new one with a member, which gets its stronghold.
+	/// </summary>
+	static net_pb.S2CAllianceMarches WarHall()
+	{
+		net_pb.S2CAllianceMarches marches = null;
+		Game.OnHallWarAllianceMarches got = m => marches = m;
+		Game.Instance.HallWarAllianceMarches += got;
+		GameSendMsg.HallOfWarAllianceMarches();
+		Client.Pump(() => marches != null);
+		Game.Instance.HallWarAllianceMarches -= got;
+		if (marches.rally_marches.Count == 0)
+		{
+			AllianceJobsTests.NewAllianceWithMember();
+			InAnAllianceWithAStronghold();
+			return WarHall();
+		}
+		return marches;
 	}
 
 	[Fact]
