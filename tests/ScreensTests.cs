@@ -84,6 +84,19 @@ public class ScreensTests
 		(40, "Prefabs/Alliance/AllianceManageInvite", Panel, 0, c => { }),
 		(41, "Prefabs/Alliance/AllianceChangeName", Windows, 0, c => { }),
 		(41, "Prefabs/Alliance/AllianceLeaveOrDismissS", Windows, 0, c => { }),
+		(41, "Prefabs/Alliance/AllianceDescription", Windows, 0, c => { }),
+		(39, "Prefabs/Alliance/AllianceInformation", Windows, 0, c => ((AllianceInformation)c).InitAllianceInfo(Game.AlliancesMgr.AllianceInfo)),
+		(39, "Prefabs/Alliance/AllianceMember", Panel, 0, c => ((AllianceMember)c).InitMemberList(Game.AlliancesMgr.AllianceInfo.members, 0L, string.Empty, true)),
+		(39, "Prefabs/Alliance/AllianceMemberMore", Windows, 0, c => ((AllianceMemberMore)c).InitMemberMoreUI(Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id != Game.Instance.ClientRoleInfo.role_id), true)),
+		(41, "Prefabs/Alliance/AllianceSelectIcon", Windows, 0, c => ((AllianceSelectIcon)c).InitAIcon(null, 1)),
+		(42, "Prefabs/Alliance/AllianceStoreBuyItem", Window, 0, c => ((AllianceStoreBuyItem)c).InitStoreBuyItem(System.Linq.Enumerable.First(System.Linq.Enumerable.Select(System.Linq.Enumerable.Range(0, ExlDataMgr.Item.GetRowCount()), ExlDataMgr.Item.GetRowByIndex), r => (int)r.GetRowField(ExlField_Item.IFAllianceSell) != 0))),
+		(39, "Prefabs/Alliance/AllianceSummaryStats", Panel, 0, c => ((AllianceSummaryStats)c).InitAllianceStatInfo(Game.AlliancesMgr.AllianceInfo.id, Game.AlliancesMgr.AllianceInfo.country_id)),
+		(41, "Prefabs/Alliance/AllianceViewPerTotal", Windows, 0, c => ((AllianceViewPerTotal)c).InitViewPer()),
+		(31, "Prefabs/Chat/ChatFriendManage", Windows, 0, c => { net_pb.PBPlayerInfo p = SocialJobsTests.Partner(); ((ChatFriendManage)c).Init(p.role_id, p.user_id, p.role_name, p.avatar, (int)p.power, p.alliance_tag); }),
+		(31, "Prefabs/Chat/ChatInvites", Panel, 0, c => { }),
+		(31, "Prefabs/Chat/ChatRoomChat", Panel, 0, c => ((ChatRoomChat)c).InitChatRoom(null, 4, ServerWorld.PartnerName, SocialJobsTests.Partner().role_id, string.Empty, 1, string.Empty)),
+		(46, "Prefabs/DockArti/WarMassUI", Window, 0, c => { net_pb.S2CAllianceMarches hall = WarHall(); ((WarMassUI)c).InitRallyInfo(hall.rally_marches[0], 0, hall.rally_marches[0].troop, hall.rally_troops, null, null); }),
+		(46, "Prefabs/HallOfWar/HallOfWarRally", Panel, 0, c => { net_pb.S2CAllianceMarches hall = WarHall(); c.GetComponent<HallOfWarRally>().InitRallyInfo(hall.rally_marches[0], 0, hall.rally_marches[0].targetTime - hall.rally_marches[0].curTime, hall.rally_troops); }),
 		(49, "Prefabs/WorldUI/WorldScoutUI", Windows, 0, c => ((WorldScoutUI)c).Init(ExlDataMgr.GetText(1002), 10, 10, 1, false, 0)),
 		(51, "Prefabs/WorldUI/WorldCollectEditUI", Windows, 0, c => ((WorldCollectEditUI)c).Init(10, 10, "", -1)),
 		(53, "Prefabs/Pirate/PirateFindUI", Windows, 0, c => ((PirateFindUI)c).InitPirateFindUI()),
@@ -269,6 +282,27 @@ public class ScreensTests
 		show(march);
 		GameSendMsg.C2SMarchGoHome(march.marchId);
 		WorldJobsTests.Until(march.marchId, (int)net_pb.MarchState.MILITARY_STATE_RETREAT_FINISH);
+	}
+
+	/// <summary>
+	/// The war hall's marches (HallOfWarUI's rows, a rally's WarItemList): a partner member leads a rally; an alliance
+	/// with none is left for a new one with a member, which gets its stronghold.
+	/// </summary>
+	static net_pb.S2CAllianceMarches WarHall()
+	{
+		net_pb.S2CAllianceMarches marches = null;
+		Game.OnHallWarAllianceMarches got = m => marches = m;
+		Game.Instance.HallWarAllianceMarches += got;
+		GameSendMsg.HallOfWarAllianceMarches();
+		Client.Pump(() => marches != null);
+		Game.Instance.HallWarAllianceMarches -= got;
+		if (marches.rally_marches.Count == 0)
+		{
+			AllianceJobsTests.NewAllianceWithMember();
+			InAnAllianceWithAStronghold();
+			return WarHall();
+		}
+		return marches;
 	}
 
 	[Fact]
