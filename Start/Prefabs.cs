@@ -349,6 +349,9 @@ namespace GameStart
 			StandIn.RegisterPrefab(LoginRewardItem, BuildLoginRewardItem);
 			StandIn.RegisterPrefab(QuestCategory, BuildQuestCategory);
 			StandIn.RegisterPrefab(QuestRewardItem, BuildQuestRewardItem);
+			StandIn.RegisterPrefab("Prefabs/Mail/MailInfoWarProfileUI", BuildMailInfoWarProfileUI);
+			StandIn.RegisterPrefab("Prefabs/Pirate/PirateDetailUI", BuildPirateDetailUI);
+			StandIn.RegisterPrefab("Prefabs/Activity/ActivityRewardInformation", BuildActivityRewardInformation);
 			StandIn.RegisterPrefab(DailyQuestItem, BuildDailyQuestItem);
 			StandIn.RegisterPrefab("Prefabs/VIP/VIPItem", () => Dragged(Build.Form("VIPItem"), false));
 			StandIn.RegisterPrefab(WorldMarchsUI, BuildWorldMarchsUI);
@@ -1517,6 +1520,57 @@ namespace GameStart
 			GameObject root = AllianceForm(AllianceStore);
 			AllianceTable(root.GetComponent<AllianceStore>().StoreListParents);
 			return Build.Serialized(root);
+		}
+
+		// The boosts of both sides of a battle (MailInfoWar's profile button): its plain form, the table of its rows in a
+		// scroll view.
+		private static GameObject BuildMailInfoWarProfileUI()
+		{
+			GameObject root = Build.Form("MailInfoWarProfileUI");
+			UITable list = root.GetComponent<MailInfoWarProfileUI>().ListParent;
+			list.transform.SetParent(Build.Child<UIScrollView>(root, "ListParentView").transform, false);
+			return root;
+		}
+
+		// A pirate's fleet (PirateUI's detail button): its plain form with its carrier's three plane slots and the six
+		// ship grids of a pirate (4 to 9, as ExlField_PirateData.GetCVTroopList numbers them), each with its back.
+		private static GameObject BuildPirateDetailUI()
+		{
+			GameObject root = Build.Form("PirateDetailUI");
+			PirateDetailUI ui = root.GetComponent<PirateDetailUI>();
+			ui.Planes = new DockSelectACPlaneList[3];
+			for (int i = 0; i < ui.Planes.Length; i++)
+			{
+				GameObject plane = Build.Form("DockSelectACPlaneList");
+				plane.name = "Plane" + (i + 1);
+				plane.transform.SetParent(root.transform, false);
+				plane.AddComponent<ShiporAirDes>();
+				ui.Planes[i] = plane.GetComponent<DockSelectACPlaneList>();
+			}
+			ui.Ships = new DockFormationShip[6];
+			for (int i = 0; i < ui.Ships.Length; i++)
+			{
+				ui.Ships[i] = Build.Child<DockFormationShip>(root, "Ship" + (i + 4));
+				ui.Ships[i].GridID = i + 4;
+				ui.Ships[i].gameObject.AddComponent<UISprite>();
+				ui.Ships[i].gameObject.AddComponent<ShiporAirDes>();
+				ui.Ships[i].Icon = Build.Child<UITexture>(ui.Ships[i].gameObject, "Icon");
+				ui.Ships[i].Num = Build.Child<UILabel>(ui.Ships[i].gameObject, "Num");
+				ui.Ships[i].NoShip = Build.Child(ui.Ships[i].gameObject, "NoShip");
+				ui.Ships[i].NumBg = Build.Child(ui.Ships[i].gameObject, "NumBg");
+			}
+			return root;
+		}
+
+		// An event's rank rewards (ActivityDetail's all prizes button): its plain form, the table of its rows
+		// (ActivityRewardItem) in its scroll view.
+		private static GameObject BuildActivityRewardInformation()
+		{
+			GameObject root = Build.Form("ActivityRewardInformation");
+			ActivityRewardInformation ui = root.GetComponent<ActivityRewardInformation>();
+			ui.TableOb.transform.SetParent(ui.scrollview.transform, false);
+			ui.TableOb.AddComponent<UITable>();
+			return root;
 		}
 
 		// A row of two item tiles (AllianceStore, ItemUI): ItemInfoGroup's two slots.
