@@ -110,7 +110,7 @@ public class ScreensTests
 		(42, "Prefabs/Alliance/AllianceGifts", Panel, 0, c => { }),
 		(25, "Prefabs/ActiveDaily/ActiveDailyGetDetail", Windows, 0, c => ((ActiveDailyGetDetail)c).InitActiveDailyGetDetail(ExlDataMgr.BehaviorAndScore.GetRowByIndex(0), 0)),
 		(25, "Prefabs/ActiveDaily/ActiveDailyReward", Windows, 0, c => ((ActiveDailyReward)c).InitActiveDailyReward(false, ExlDataMgr.PointsCorrespondingReward.GetRowByIndex(0))),
-		(26, "Prefabs/Activity/ActivityRewardInformation", Windows, 0, c => ((ActivityRewardInformation)c).InitEventRewardInformation((int)ExlDataMgr.Event.GetRowById(1).GetRowField(ExlField_EventData.Object))),
+		(26, "Prefabs/Activity/ActivityRewardInformation", Windows, 0, c => ((ActivityRewardInformation)c).InitEventRewardInformation((int)ExlDataMgr.EventData.GetRowById(1).GetRowField(ExlField_EventData.Object))),
 		(20, "Prefabs/GemMaterial/GemMateralInformation", Window, 0, c => ((GemMateralInformation)c).InitGemMateralInformation(null, ExlDataMgr.GetText(3233), "", string.Empty, ExlDataMgr.Material.GetRowByIndex(0).GetRowField(ExlField_EquipMaterial.Describe).ToString(), Color.white, 1)),
 		(25, "Prefabs/Items/ItemSingle", Window, 0, c => ((ItemSingle)c).InitItemSingle(15, m => GameSendMsg.C2SDailyMissionRefresh(1, 2), null, "Use Item", 0, "Target")),
 		(21, "Prefabs/Items/ItemUseMoreUI", Windows, 0, c => ((ItemUseMoreUI)c).Init(1, 2, 15, (a, b) => { })),

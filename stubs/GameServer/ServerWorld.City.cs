@@ -313,8 +313,26 @@ namespace GameServerStandIn
 		/// </summary>
 		private void SendBoosts(ServerConnection c)
 		{
+			Dictionary<int, int> sums = BuildingBoosts(c.Role);
+			S2CBoosts common = new S2CBoosts();
+			common.type = (int)RoleBoostsType.COMMON;
+			foreach (KeyValuePair<int, int> sum in sums)
+			{
+				PBBoostsCount boost = new PBBoostsCount();
+				boost.id = sum.Key;
+				boost.count = sum.Value;
+				common.boosts_count.Add(boost);
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_BOOST_RESP, new List<S2CBoosts> { common }, sums.Count + " boosts of the buildings");
+		}
+
+		/// <summary>
+		/// What a role's buildings' levels give, by boost id (its COMMON boosts; a battle report's leader's).
+		/// </summary>
+		private static Dictionary<int, int> BuildingBoosts(ServerRole role)
+		{
 			Dictionary<int, int> sums = new Dictionary<int, int>();
-			foreach (S2CBuildingInfo building in c.Role.City.building_info)
+			foreach (S2CBuildingInfo building in role.City.building_info)
 			{
 				string table = UpgradeTable(building.type);
 				for (int i = 1; building.level > 0 && i <= 3; i++)
@@ -328,16 +346,7 @@ namespace GameServerStandIn
 					}
 				}
 			}
-			S2CBoosts common = new S2CBoosts();
-			common.type = (int)RoleBoostsType.COMMON;
-			foreach (KeyValuePair<int, int> sum in sums)
-			{
-				PBBoostsCount boost = new PBBoostsCount();
-				boost.id = sum.Key;
-				boost.count = sum.Value;
-				common.boosts_count.Add(boost);
-			}
-			c.Send(S2C_ActionEnumEnum.S2C_BOOST_RESP, new List<S2CBoosts> { common }, sums.Count + " boosts of the buildings");
+			return sums;
 		}
 
 		/// <summary>

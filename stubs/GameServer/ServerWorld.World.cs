@@ -1821,7 +1821,8 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A side's leader in its report: its ships by id at the start and those sunk, its carrier's health left.
+		/// A side's leader in its report: its ships by id at the start and those sunk, its carrier's health left, a role's
+		/// boosts (MailInfoWarProfileUI compares them).
 		/// </summary>
 		private static S2CFightFighter Fighter(BattleSide side)
 		{
@@ -1845,6 +1846,13 @@ namespace GameServerStandIn
 				fighter.name = side.Role.Info.city_name;
 				fighter.level = side.Role.Info.level;
 				fighter.allanceTag = side.Role.Alliance != null ? side.Role.Alliance.Info.tag : string.Empty;
+				foreach (KeyValuePair<int, int> sum in BuildingBoosts(side.Role))
+				{
+					PBIntKeyValue boost = new PBIntKeyValue();
+					boost.key = sum.Key;
+					boost.value = sum.Value;
+					fighter.boosts.entry.Add(boost);
+				}
 			}
 			return fighter;
 		}
