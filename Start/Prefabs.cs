@@ -350,7 +350,6 @@ namespace GameStart
 			StandIn.RegisterPrefab(QuestCategory, BuildQuestCategory);
 			StandIn.RegisterPrefab(QuestRewardItem, BuildQuestRewardItem);
 			StandIn.RegisterPrefab("Prefabs/Mail/MailInfoWarProfileUI", BuildMailInfoWarProfileUI);
-			StandIn.RegisterPrefab("Prefabs/Pirate/PirateDetailUI", BuildPirateDetailUI);
 			StandIn.RegisterPrefab("Prefabs/Activity/ActivityRewardInformation", BuildActivityRewardInformation);
 			StandIn.RegisterPrefab(DailyQuestItem, BuildDailyQuestItem);
 			StandIn.RegisterPrefab("Prefabs/VIP/VIPItem", () => Dragged(Build.Form("VIPItem"), false));
@@ -1529,36 +1528,6 @@ namespace GameStart
 			GameObject root = Build.Form("MailInfoWarProfileUI");
 			UITable list = root.GetComponent<MailInfoWarProfileUI>().ListParent;
 			list.transform.SetParent(Build.Child<UIScrollView>(root, "ListParentView").transform, false);
-			return root;
-		}
-
-		// A pirate's fleet (PirateUI's detail button): its plain form with its carrier's three plane slots and the six
-		// ship grids of a pirate (4 to 9, as ExlField_PirateData.GetCVTroopList numbers them), each with its back.
-		private static GameObject BuildPirateDetailUI()
-		{
-			GameObject root = Build.Form("PirateDetailUI");
-			PirateDetailUI ui = root.GetComponent<PirateDetailUI>();
-			ui.Planes = new DockSelectACPlaneList[3];
-			for (int i = 0; i < ui.Planes.Length; i++)
-			{
-				GameObject plane = Build.Form("DockSelectACPlaneList");
-				plane.name = "Plane" + (i + 1);
-				plane.transform.SetParent(root.transform, false);
-				plane.AddComponent<ShiporAirDes>();
-				ui.Planes[i] = plane.GetComponent<DockSelectACPlaneList>();
-			}
-			ui.Ships = new DockFormationShip[6];
-			for (int i = 0; i < ui.Ships.Length; i++)
-			{
-				ui.Ships[i] = Build.Child<DockFormationShip>(root, "Ship" + (i + 4));
-				ui.Ships[i].GridID = i + 4;
-				ui.Ships[i].gameObject.AddComponent<UISprite>();
-				ui.Ships[i].gameObject.AddComponent<ShiporAirDes>();
-				ui.Ships[i].Icon = Build.Child<UITexture>(ui.Ships[i].gameObject, "Icon");
-				ui.Ships[i].Num = Build.Child<UILabel>(ui.Ships[i].gameObject, "Num");
-				ui.Ships[i].NoShip = Build.Child(ui.Ships[i].gameObject, "NoShip");
-				ui.Ships[i].NumBg = Build.Child(ui.Ships[i].gameObject, "NumBg");
-			}
 			return root;
 		}
 
