@@ -361,6 +361,8 @@ namespace GameStart
 			StandIn.RegisterPrefab(LoginRewardItem, BuildLoginRewardItem);
 			StandIn.RegisterPrefab(QuestCategory, BuildQuestCategory);
 			StandIn.RegisterPrefab(QuestRewardItem, BuildQuestRewardItem);
+			StandIn.RegisterPrefab("Prefabs/Mail/MailInfoWarProfileUI", BuildMailInfoWarProfileUI);
+			StandIn.RegisterPrefab("Prefabs/Activity/ActivityRewardInformation", BuildActivityRewardInformation);
 			StandIn.RegisterPrefab(DailyQuestItem, BuildDailyQuestItem);
 			StandIn.RegisterPrefab("Prefabs/VIP/VIPItem", () => Dragged(Build.Form("VIPItem"), false));
 			StandIn.RegisterPrefab(WorldMarchsUI, BuildWorldMarchsUI);
@@ -1682,6 +1684,27 @@ namespace GameStart
 			GameObject root = AllianceForm(AllianceStore);
 			AllianceTable(root.GetComponent<AllianceStore>().StoreListParents);
 			return Build.Serialized(root);
+		}
+
+		// The boosts of both sides of a battle (MailInfoWar's profile button): its plain form, the table of its rows in a
+		// scroll view.
+		private static GameObject BuildMailInfoWarProfileUI()
+		{
+			GameObject root = Build.Form("MailInfoWarProfileUI");
+			UITable list = root.GetComponent<MailInfoWarProfileUI>().ListParent;
+			list.transform.SetParent(Build.Child<UIScrollView>(root, "ListParentView").transform, false);
+			return root;
+		}
+
+		// An event's rank rewards (ActivityDetail's all prizes button): its plain form, the table of its rows
+		// (ActivityRewardItem) in its scroll view.
+		private static GameObject BuildActivityRewardInformation()
+		{
+			GameObject root = Build.Form("ActivityRewardInformation");
+			ActivityRewardInformation ui = root.GetComponent<ActivityRewardInformation>();
+			ui.TableOb.transform.SetParent(ui.scrollview.transform, false);
+			ui.TableOb.AddComponent<UITable>();
+			return root;
 		}
 
 		// A row of two item tiles (AllianceStore, ItemUI): ItemInfoGroup's two slots.
