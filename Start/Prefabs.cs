@@ -296,6 +296,13 @@ namespace GameStart
 			StandIn.RegisterPrefab("Prefabs/CityUI/ResourceBuildingMgr", BuildResourceBuildingMgr);
 			StandIn.RegisterPrefab(ActivityUI, BuildActivityUI);
 			StandIn.RegisterPrefab(ActivityDetail, BuildActivityDetail);
+			StandIn.RegisterPrefab("Prefabs/CommonPrefab/LevelUpRewardUI", BuildLevelUpRewardUI);
+			StandIn.RegisterPrefab("Prefabs/Dock/DockChooseShipNew", BuildDockChooseShipNew);
+			StandIn.RegisterPrefab("Prefabs/Factory/AirBufferItem", BuildAirBufferItem);
+			StandIn.RegisterPrefab("Prefabs/Factory/AirMaterialInfo", BuildAirMaterialInfo);
+			StandIn.RegisterPrefab("Prefabs/Factory/AirRemakeUI", BuildAirRemakeUI);
+			StandIn.RegisterPrefab("Prefabs/Factory/PowerInfo", BuildPowerInfo);
+			StandIn.RegisterPrefab("Prefabs/RoleAttrbutePrefab/HeroRoleAttrbuteList", () => Row("HeroRoleAttrbuteList", "RoleAttrbuteList"));
 			StandIn.RegisterPrefab(OnlineRewardGet, () => Row("OnlineRewardGet", "RewardGet"));
 			StandIn.RegisterPrefab(ActivityRewardList, () => Row("ActivityRewardList", "ActivityRewardItemList"));
 			StandIn.RegisterPrefab(LotteryUI, BuildLotteryUI);
@@ -1227,6 +1234,83 @@ namespace GameStart
 		}
 
 		public const string ChatBlockManage = "Prefabs/Chat/ChatBlockManage";
+
+		// The carrier base's level-up window (LevelUpRewardMgr): its plain form, the table of its reward rows in a scroll
+		// view.
+		private static GameObject BuildLevelUpRewardUI()
+		{
+			GameObject root = Build.Form("LevelUpRewardUI");
+			Table(root, root.GetComponent<LevelUpRewardUI>().RewardListParents);
+			return root;
+		}
+
+		// The ship choice of a fleet's slot (DockFormationShip's tap): its plain form with its five rank rows of three
+		// ship types (Ship rows' ShipRank and ShipType), each a button with its sprite and collider, its icon, its
+		// selection mark and its count's label on its own parent.
+		private static GameObject BuildDockChooseShipNew()
+		{
+			GameObject root = Build.Form("DockChooseShipNew");
+			DockChooseShipNew choose = root.GetComponent<DockChooseShipNew>();
+			for (int rank = 0; rank < choose.shipList.Length; rank++)
+			{
+				DockChooseShipNew.DockChooseShipListObj row = new DockChooseShipNew.DockChooseShipListObj();
+				row.shipGroupObj = Build.Child(choose.table.gameObject, "Rank" + rank);
+				for (int type = 0; type < row.shipItems.Length; type++)
+				{
+					DockChooseShipNew.ShipItem item = new DockChooseShipNew.ShipItem();
+					item.shipBtn = Build.Child<UIButton>(row.shipGroupObj, "Ship" + type);
+					item.shipBtn.gameObject.AddComponent<UISprite>();
+					item.shipBtn.gameObject.AddComponent<BoxCollider>();
+					item.ShipIcon = Build.Child<UITexture>(item.shipBtn.gameObject, "ShipIcon");
+					item.SelectObj = Build.Child(item.shipBtn.gameObject, "SelectObj");
+					item.AllShipLabel = Build.Child<UILabel>(Build.Child(item.shipBtn.gameObject, "AllShip"), "AllShipLabel");
+					row.shipItems[type] = item;
+				}
+				choose.shipList[rank] = row;
+			}
+			return root;
+		}
+
+		// A plane's buff icon (AirInfo): AirBufferItem on the sprite it colours.
+		private static GameObject BuildAirBufferItem()
+		{
+			GameObject root = Build.Form("AirBufferItem");
+			root.AddComponent<UISprite>();
+			return root;
+		}
+
+		// A plane material's combine window (AirPlaneUI.CombineClick): its plain form with the quality frames of the
+		// material and of the one it makes.
+		private static GameObject BuildAirMaterialInfo()
+		{
+			GameObject root = Build.Form("AirMaterialInfo");
+			AirMaterialInfo info = root.GetComponent<AirMaterialInfo>();
+			info.QualityKT = new[] { Build.Child<UISprite>(root, "QualityKT0"), Build.Child<UISprite>(root, "QualityKT1") };
+			return root;
+		}
+
+		// A plane's rebuild window (AirInfo.AirRemakeClick): its plain form with the grade marks of planes of quality 2
+		// to 5, saved hidden.
+		private static GameObject BuildAirRemakeUI()
+		{
+			GameObject root = Build.Form("AirRemakeUI");
+			AirRemakeUI remake = root.GetComponent<AirRemakeUI>();
+			remake.State = new GameObject[4];
+			for (int i = 0; i < remake.State.Length; i++)
+			{
+				remake.State[i] = Build.Hidden(root, "State" + i);
+			}
+			return root;
+		}
+
+		// The power window of the commander's profile (RoleAttrbute.PowerInfoBtn): its plain form, the table of its rows
+		// in a scroll view.
+		private static GameObject BuildPowerInfo()
+		{
+			GameObject root = Build.Form("PowerInfo");
+			Table(root, root.GetComponent<PowerInfo>().Grid);
+			return root;
+		}
 
 		// The block list (ChatBlockManage), its rows' parent a table.
 		private static GameObject BuildChatBlockManage()

@@ -94,6 +94,25 @@ public class ScreensTests
 		(39, "Prefabs/Alliance/AllianceSummaryStatsOther", Windows, 0, c => ((AllianceSummaryStats)c).InitAllianceStatInfo(AllianceJobsTests.FindInList("CLS").id, AllianceJobsTests.FindInList("CLS").country_id, 1)),
 		(34, "Prefabs/RoleAttrbutePrefab/RoleOtherAttrbuteAlliacne", Windows, 0, c => ((RoleOtherAttrbute)c).InitOtherAttrbute(SocialJobsTests.Partner().role_id, SocialJobsTests.Partner().user_id, false, true)),
 		(56, "Prefabs/Language/Language", Panel, 0, c => { }),
+		(15, "Prefabs/Base/CVCureBox", Windows, 0, c => ((CVCureBox)c).Init(Carrier().produceId, int.Parse(ExlField_GameConfig.GetArg2(73)), ExlDataMgr.CVData.GetRowById(Carrier().infoId))),
+		(16, "Prefabs/Base/CVMainCityPanel", Windows, 0, c => ((CVMainCityPanel)c).Init(Carrier())),
+		(15, "Prefabs/Base/CVSkillBox", Windows, 0, c => ((CVSkillBox)c).InitRefresh(Carrier().produceId, 101, 0, SKILLSTATE.UNLOCK_UNMAX)),
+		(19, "Prefabs/CommonPrefab/CommonMoreInfoUI", Window, 0, c => ((CommonMoreInfoUI)c).InitCommonMoreInfoUI(ExlDataMgr.GetText(3218), ExlDataMgr.GetText(3215))),
+		(4, "Prefabs/CommonPrefab/LevelUpRewardUI", Windows, 0, c => ((LevelUpRewardUI)c).InitLevelUpReward(Building(BuildingType.CVBase).type, Building(BuildingType.CVBase).level)),
+		(48, "Prefabs/CommonPrefab/RescouseInfoUI", Window, (int)EUIWINDOWSTYPE.TYPE_CHILD, c => { net_pb.PBRss res = WorldJobsTests.FindAround().rsses.Find(r => r.type == (int)RssType.RES); ((RescouseInfoUI)c).InitRescouse(res.type, res.level, ""); }),
+		(13, "Prefabs/Dock/DockChooseShipNew", Windows, 0, c => ((DockChooseShipNew)c).InitDockChooseShip(1, Formation(), 0, 10, 0)),
+		(14, "Prefabs/Dock/DockRedLightTip", Windows, 0, c => ((DockRedLightTip)c).InitDockRedLightTip()),
+		(13, "Prefabs/Dock/DockSelectAC", Windows, 0, c => ((DockSelectAC)c).InitSelectAC(Formation(), Game.DockMgr.WarShipFormation[0], Game.DockMgr.WarShipFormation[0].airCraft)),
+		(17, "Prefabs/Factory/AirChipMakeUI", Window, 0, c => ((AirChipMakeUI)c).Init(new net_pb.PBItem { item_id = 30001 }, ExlDataMgr.AirPlaneMake.GetRowById(30001), 0, 30001, 1)),
+		(17, "Prefabs/Factory/AirChipSellUI", Windows, 0, c => ((AirChipSellUI)c).Init(30001, ExlDataMgr.AirPlaneMake.GetRowById(30001))),
+		(18, "Prefabs/Factory/AirInfo", Window, 0, c => ((AirInfo)c).Init(Plane(), Plane().plane, ExlDataMgr.AirPlane.GetRowById(Plane().plane.plane_id), false)),
+		(17, "Prefabs/Factory/AirMaterialInfo", Window, 0, c => { AirPlaneUI factory = (AirPlaneUI)Panel("Prefabs/Factory/FactoryUI", 0); factory.Init(Building(BuildingType.AircraftFactory)); ((AirMaterialInfo)Window("Prefabs/Factory/AirMaterialInfo", 0)).Init(factory, ExlDataMgr.Material.GetRowById(30101), 30101, 0); }),
+		(18, "Prefabs/Factory/AirRemakeUI", Windows, 0, c => ((AirRemakeUI)c).InitAirRemakeUI(null, ExlDataMgr.AirPlane.GetRowById(20002), false)),
+		(35, "Prefabs/Factory/PowerInfo", Window, 0, c => ((PowerInfo)c).Init()),
+		(15, "Prefabs/Hero/HeroLevelUpBox", Windows, 0, c => { Ui.CloseWindowsBase(); HeroLevelUpBox.OpenHeroLevelBox(Carrier(), Carrier()); }),
+		(11, "Prefabs/LabImproved/StrengthenFullSkill", Window, (int)EUIWidthType.EUIWIDTH_STANDARD, c => ((StrengthenFullSkill)c).InitFullSkill(ExlDataMgr.GetTranslation(ExlDataMgr.SkillType.GetRowById(302).GetRowField(ExlField_SkillType.SkillName).ToString()), 302, Game.AcademyMgr.GetLevel(302), null, "", "")),
+		(11, "Prefabs/LabImproved/StrengthenOneSkill", Window, (int)EUIWidthType.EUIWIDTH_STANDARD, c => { StrengthenAcademyUI academy = (StrengthenAcademyUI)Panel("Prefabs/LabImproved/LabImprovedUI", 0); academy.Init(Building(BuildingType.ImprovedLab)); ((StrengthenOneSkill)Window("Prefabs/LabImproved/StrengthenOneSkill", (int)EUIWidthType.EUIWIDTH_STANDARD)).InitOneSkill(academy, ExlDataMgr.GetTranslation(ExlDataMgr.SkillType.GetRowById(302).GetRowField(ExlField_SkillType.SkillName).ToString()), 302, Game.AcademyMgr.GetLevel(302), null); }),
+		(10, "Prefabs/Shipyard/WarShipWeaponDetailActive", Windows, 0, c => ((WarShipWeaponDetail)c).InitOneSkill(true, ExlDataMgr.Unlock.GetRowById(4001), ExlDataMgr.ShipWeapon.GetRowById(4001), ExlDataMgr.Ship.GetRowById(10), 0)),
 		(26, "Prefabs/Activity/ActivityUI", Panel, 0, c => ((ActivityUI)c).InitEvent()),
 		(2, "Prefabs/SwitchServer/SwitchServerPanel", Panel, 0, c => { }),
 		(7, "Prefabs/Alliance/AllianceTimeHelp", Panel, 0, c => { }),
@@ -214,6 +233,15 @@ public class ScreensTests
 			GameSendMsg.C2SAllianceOperate((int)AllianceOperate.ALLIANCE_OPERATE_BUILD, 0, string.Empty, string.Empty, null, string.Empty, tile);
 			Client.Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint != null);
 		}
+	}
+
+	// the fleet screen whose slots open the carrier and ship choices: opened and inited as its entry does, closed again
+	static DockFormationInfo Formation()
+	{
+		DockFormationInfo formation = (DockFormationInfo)Windows("Prefabs/Dock/DockFormationInfo", 0);
+		formation.InitFormationInfo(Game.DockMgr.WarShipFormation[0], Game.DockMgr.WarShipFormation[0].formationId, false);
+		Ui.CloseWindowsBase();
+		return formation;
 	}
 
 	[Fact]
