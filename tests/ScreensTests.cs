@@ -113,6 +113,7 @@ public class ScreensTests
 		(11, "Prefabs/LabImproved/StrengthenFullSkill", Window, (int)EUIWidthType.EUIWIDTH_STANDARD, c => ((StrengthenFullSkill)c).InitFullSkill(ExlDataMgr.GetTranslation(ExlDataMgr.SkillType.GetRowById(302).GetRowField(ExlField_SkillType.SkillName).ToString()), 302, Game.AcademyMgr.GetLevel(302), null, "", "")),
 		(11, "Prefabs/LabImproved/StrengthenOneSkill", Window, (int)EUIWidthType.EUIWIDTH_STANDARD, c => { StrengthenAcademyUI academy = (StrengthenAcademyUI)Panel("Prefabs/LabImproved/LabImprovedUI", 0); academy.Init(Building(BuildingType.ImprovedLab)); ((StrengthenOneSkill)Window("Prefabs/LabImproved/StrengthenOneSkill", (int)EUIWidthType.EUIWIDTH_STANDARD)).InitOneSkill(academy, ExlDataMgr.GetTranslation(ExlDataMgr.SkillType.GetRowById(302).GetRowField(ExlField_SkillType.SkillName).ToString()), 302, Game.AcademyMgr.GetLevel(302), null); }),
 		(10, "Prefabs/Shipyard/WarShipWeaponDetailActive", Windows, 0, c => ((WarShipWeaponDetail)c).InitOneSkill(true, ExlDataMgr.Unlock.GetRowById(4001), ExlDataMgr.ShipWeapon.GetRowById(4001), ExlDataMgr.Ship.GetRowById(10), 0)),
+		(52, "Prefabs/Radar/RadarLevelDiffPanel", Window, 0, c => ((RadarLevelDiffPanel)c).RadarLevelDiffPanelInit(Track(), 5, "")),
 		(26, "Prefabs/Activity/ActivityUI", Panel, 0, c => ((ActivityUI)c).InitEvent()),
 		(2, "Prefabs/SwitchServer/SwitchServerPanel", Panel, 0, c => { }),
 		(7, "Prefabs/Alliance/AllianceTimeHelp", Panel, 0, c => { }),
@@ -242,6 +243,22 @@ public class ScreensTests
 		formation.InitFormationInfo(Game.DockMgr.WarShipFormation[0], Game.DockMgr.WarShipFormation[0].formationId, false);
 		Ui.CloseWindowsBase();
 		return formation;
+	}
+
+	// a track on the radar's list: the player's own, or one made with the tracking item as WorldUIMain.AddTracking sends it
+	static net_pb.S2CWatchInfo Track()
+	{
+		net_pb.S2CWatchInfo watch = Game.MyMarchListMgr.WatchTowerInfoList.Find(w => w.type == (int)WatchInfoType.WATCH_NPC_TRACK_INFO);
+		if (watch == null)
+		{
+			Game.OnUpdateWatchTowerInfoListDel got = w => watch = w;
+			Game.Instance.OnUpdateWatchTowerInfoListEvt += got;
+			net_pb.PBRoleInfo me = Game.Instance.ClientRoleInfo;
+			GameSendMsg.C2SAddTracking(me.role_id, me.point, me.city_name, 0, "", "");
+			Client.Pump(() => watch != null);
+			Game.Instance.OnUpdateWatchTowerInfoListEvt -= got;
+		}
+		return watch;
 	}
 
 	[Fact]
