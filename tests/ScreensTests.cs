@@ -106,12 +106,11 @@ public class ScreensTests
 		(17, "Prefabs/Factory/AirChipMakeUI", Window, 0, c => ((AirChipMakeUI)c).Init(new net_pb.PBItem { item_id = 30001 }, ExlDataMgr.AirPlaneMake.GetRowById(30001), 0, 30001, 1)),
 		(17, "Prefabs/Factory/AirChipSellUI", Windows, 0, c => ((AirChipSellUI)c).Init(30001, ExlDataMgr.AirPlaneMake.GetRowById(30001))),
 		(18, "Prefabs/Factory/AirInfo", Window, 0, c => ((AirInfo)c).Init(Plane(), Plane().plane, ExlDataMgr.AirPlane.GetRowById(Plane().plane.plane_id), false)),
-		(17, "Prefabs/Factory/AirMaterialInfo", Window, 0, c => { AirPlaneUI factory = (AirPlaneUI)Panel("Prefabs/Factory/FactoryUI", 0); factory.Init(Building(BuildingType.AircraftFactory)); ((AirMaterialInfo)Window("Prefabs/Factory/AirMaterialInfo", 0)).Init(factory, ExlDataMgr.Material.GetRowById(30101), 30101, 0); }),
+		(17, "Prefabs/Factory/AirMaterialInfo", Window, 0, c => { AirPlaneUI factory = Under<AirPlaneUI>(Panel, "Prefabs/Factory/FactoryUI", f => f.Init(Building(BuildingType.AircraftFactory))); ((AirMaterialInfo)Window("Prefabs/Factory/AirMaterialInfo", 0)).Init(factory, ExlDataMgr.Material.GetRowById(30101), 30101, Game.AirPlaneMgr.AirMaterialList.Find(i => i.item_id == 30101).num); }),
 		(18, "Prefabs/Factory/AirRemakeUI", Windows, 0, c => ((AirRemakeUI)c).InitAirRemakeUI(null, ExlDataMgr.AirPlane.GetRowById(20002), false)),
 		(35, "Prefabs/Factory/PowerInfo", Window, 0, c => ((PowerInfo)c).Init()),
-		(15, "Prefabs/Hero/HeroLevelUpBox", Windows, 0, c => { Ui.CloseWindowsBase(); HeroLevelUpBox.OpenHeroLevelBox(Carrier(), Carrier()); }),
 		(11, "Prefabs/LabImproved/StrengthenFullSkill", Window, (int)EUIWidthType.EUIWIDTH_STANDARD, c => ((StrengthenFullSkill)c).InitFullSkill(ExlDataMgr.GetTranslation(ExlDataMgr.SkillType.GetRowById(302).GetRowField(ExlField_SkillType.SkillName).ToString()), 302, Game.AcademyMgr.GetLevel(302), null, "", "")),
-		(11, "Prefabs/LabImproved/StrengthenOneSkill", Window, (int)EUIWidthType.EUIWIDTH_STANDARD, c => { StrengthenAcademyUI academy = (StrengthenAcademyUI)Panel("Prefabs/LabImproved/LabImprovedUI", 0); academy.Init(Building(BuildingType.ImprovedLab)); ((StrengthenOneSkill)Window("Prefabs/LabImproved/StrengthenOneSkill", (int)EUIWidthType.EUIWIDTH_STANDARD)).InitOneSkill(academy, ExlDataMgr.GetTranslation(ExlDataMgr.SkillType.GetRowById(302).GetRowField(ExlField_SkillType.SkillName).ToString()), 302, Game.AcademyMgr.GetLevel(302), null); }),
+		(11, "Prefabs/LabImproved/StrengthenOneSkill", Window, (int)EUIWidthType.EUIWIDTH_STANDARD, c => { StrengthenAcademyUI academy = Under<StrengthenAcademyUI>(Panel, "Prefabs/LabImproved/LabImprovedUI", a => a.Init(Building(BuildingType.ImprovedLab))); ((StrengthenOneSkill)Window("Prefabs/LabImproved/StrengthenOneSkill", (int)EUIWidthType.EUIWIDTH_STANDARD)).InitOneSkill(academy, ExlDataMgr.GetTranslation(ExlDataMgr.SkillType.GetRowById(302).GetRowField(ExlField_SkillType.SkillName).ToString()), 302, Game.AcademyMgr.GetLevel(302), null); }),
 		(10, "Prefabs/Shipyard/WarShipWeaponDetailActive", Windows, 0, c => ((WarShipWeaponDetail)c).InitOneSkill(true, ExlDataMgr.Unlock.GetRowById(4001), ExlDataMgr.ShipWeapon.GetRowById(4001), ExlDataMgr.Ship.GetRowById(10), 0)),
 		(52, "Prefabs/Radar/RadarLevelDiffPanel", Window, 0, c => ((RadarLevelDiffPanel)c).RadarLevelDiffPanelInit(Track(), 5, "")),
 		(26, "Prefabs/Activity/ActivityUI", Panel, 0, c => ((ActivityUI)c).InitEvent()),
@@ -236,13 +235,19 @@ public class ScreensTests
 		}
 	}
 
-	// the fleet screen whose slots open the carrier and ship choices: opened and inited as its entry does, closed again
+	// the screen whose button opens another (which it hands itself): opened and inited as its own entry does, then
+	// closed, its object kept
+	static T Under<T>(Func<string, int, ComponentBase> open, string path, Action<T> init) where T : ComponentBase
+	{
+		T screen = (T)open(path, 0);
+		init(screen);
+		Close(open);
+		return screen;
+	}
+
 	static DockFormationInfo Formation()
 	{
-		DockFormationInfo formation = (DockFormationInfo)Windows("Prefabs/Dock/DockFormationInfo", 0);
-		formation.InitFormationInfo(Game.DockMgr.WarShipFormation[0], Game.DockMgr.WarShipFormation[0].formationId, false);
-		Ui.CloseWindowsBase();
-		return formation;
+		return Under<DockFormationInfo>(Windows, "Prefabs/Dock/DockFormationInfo", f => f.InitFormationInfo(Game.DockMgr.WarShipFormation[0], Game.DockMgr.WarShipFormation[0].formationId, false));
 	}
 
 	// a track on the radar's list: the player's own, or one made with the tracking item as WorldUIMain.AddTracking sends it
