@@ -111,6 +111,25 @@ public class ScreensTests
 		(39, "Prefabs/Alliance/AllianceSummaryStatsOther", Windows, 0, c => ((AllianceSummaryStats)c).InitAllianceStatInfo(AllianceJobsTests.FindInList("CLS").id, AllianceJobsTests.FindInList("CLS").country_id, 1)),
 		(34, "Prefabs/RoleAttrbutePrefab/RoleOtherAttrbuteAlliacne", Windows, 0, c => ((RoleOtherAttrbute)c).InitOtherAttrbute(SocialJobsTests.Partner().role_id, SocialJobsTests.Partner().user_id, false, true)),
 		(56, "Prefabs/Language/Language", Panel, 0, c => { }),
+		(15, "Prefabs/Base/CVCureBox", Windows, 0, c => ((CVCureBox)c).Init(Carrier().produceId, int.Parse(ExlField_GameConfig.GetArg2(73)), ExlDataMgr.CVData.GetRowById(Carrier().infoId))),
+		(16, "Prefabs/Base/CVMainCityPanel", Windows, 0, c => ((CVMainCityPanel)c).Init(Carrier())),
+		(15, "Prefabs/Base/CVSkillBox", Windows, 0, c => ((CVSkillBox)c).InitRefresh(Carrier().produceId, 101, 0, SKILLSTATE.UNLOCK_UNMAX)),
+		(19, "Prefabs/CommonPrefab/CommonMoreInfoUI", Window, 0, c => ((CommonMoreInfoUI)c).InitCommonMoreInfoUI(ExlDataMgr.GetText(3218), ExlDataMgr.GetText(3215))),
+		(4, "Prefabs/CommonPrefab/LevelUpRewardUI", Windows, 0, c => ((LevelUpRewardUI)c).InitLevelUpReward(Building(BuildingType.CVBase).type, Building(BuildingType.CVBase).level)),
+		(48, "Prefabs/CommonPrefab/RescouseInfoUI", Window, (int)EUIWINDOWSTYPE.TYPE_CHILD, c => { net_pb.PBRss res = WorldJobsTests.FindAround().rsses.Find(r => r.type == (int)RssType.RES); ((RescouseInfoUI)c).InitRescouse(res.type, res.level, ""); }),
+		(13, "Prefabs/Dock/DockChooseShipNew", Windows, 0, c => ((DockChooseShipNew)c).InitDockChooseShip(1, Formation(), 0, 10, 0)),
+		(14, "Prefabs/Dock/DockRedLightTip", Windows, 0, c => ((DockRedLightTip)c).InitDockRedLightTip()),
+		(13, "Prefabs/Dock/DockSelectAC", Windows, 0, c => ((DockSelectAC)c).InitSelectAC(Formation(), Game.DockMgr.WarShipFormation[0], Game.DockMgr.WarShipFormation[0].airCraft)),
+		(17, "Prefabs/Factory/AirChipMakeUI", Window, 0, c => ((AirChipMakeUI)c).Init(new net_pb.PBItem { item_id = 30001 }, ExlDataMgr.AirPlaneMake.GetRowById(30001), 0, 30001, 1)),
+		(17, "Prefabs/Factory/AirChipSellUI", Windows, 0, c => ((AirChipSellUI)c).Init(30001, ExlDataMgr.AirPlaneMake.GetRowById(30001))),
+		(18, "Prefabs/Factory/AirInfo", Window, 0, c => ((AirInfo)c).Init(Plane(), Plane().plane, ExlDataMgr.AirPlane.GetRowById(Plane().plane.plane_id), false)),
+		(17, "Prefabs/Factory/AirMaterialInfo", Window, 0, c => { AirPlaneUI factory = Under<AirPlaneUI>(Panel, "Prefabs/Factory/FactoryUI", f => f.Init(Building(BuildingType.AircraftFactory))); ((AirMaterialInfo)Window("Prefabs/Factory/AirMaterialInfo", 0)).Init(factory, ExlDataMgr.Material.GetRowById(30101), 30101, (Game.AirPlaneMgr.AirMaterialList.Find(i => i.item_id == 30101) ?? new net_pb.PBItem()).num); }),
+		(18, "Prefabs/Factory/AirRemakeUI", Windows, 0, c => ((AirRemakeUI)c).InitAirRemakeUI(null, ExlDataMgr.AirPlane.GetRowById(20002), false)),
+		(35, "Prefabs/Factory/PowerInfo", Window, 0, c => ((PowerInfo)c).Init()),
+		(11, "Prefabs/LabImproved/StrengthenFullSkill", Window, (int)EUIWidthType.EUIWIDTH_STANDARD, c => ((StrengthenFullSkill)c).InitFullSkill(ExlDataMgr.GetTranslation(ExlDataMgr.SkillType.GetRowById(302).GetRowField(ExlField_SkillType.SkillName).ToString()), 302, Game.AcademyMgr.GetLevel(302), null, "", "")),
+		(11, "Prefabs/LabImproved/StrengthenOneSkill", Window, (int)EUIWidthType.EUIWIDTH_STANDARD, c => { StrengthenAcademyUI academy = Under<StrengthenAcademyUI>(Panel, "Prefabs/LabImproved/LabImprovedUI", a => a.Init(Building(BuildingType.ImprovedLab))); ((StrengthenOneSkill)Window("Prefabs/LabImproved/StrengthenOneSkill", (int)EUIWidthType.EUIWIDTH_STANDARD)).InitOneSkill(academy, ExlDataMgr.GetTranslation(ExlDataMgr.SkillType.GetRowById(302).GetRowField(ExlField_SkillType.SkillName).ToString()), 302, Game.AcademyMgr.GetLevel(302), null); }),
+		(10, "Prefabs/Shipyard/WarShipWeaponDetailActive", Windows, 0, c => ((WarShipWeaponDetail)c).InitOneSkill(true, ExlDataMgr.Unlock.GetRowById(4001), ExlDataMgr.ShipWeapon.GetRowById(4001), ExlDataMgr.Ship.GetRowById(10), 0)),
+		(52, "Prefabs/Radar/RadarLevelDiffPanel", Window, 0, c => ((RadarLevelDiffPanel)c).RadarLevelDiffPanelInit(Track(), 5, "")),
 		(26, "Prefabs/Activity/ActivityUI", Panel, 0, c => ((ActivityUI)c).InitEvent()),
 		(2, "Prefabs/SwitchServer/SwitchServerPanel", Panel, 0, c => { }),
 		(7, "Prefabs/Alliance/AllianceTimeHelp", Panel, 0, c => { }),
@@ -315,6 +334,37 @@ public class ScreensTests
 			return WarHall();
 		}
 		return marches;
+	}
+
+	// the screen whose button opens another (which it hands itself): opened and inited as its own entry does, then
+	// closed, its object kept
+	static T Under<T>(Func<string, int, ComponentBase> open, string path, Action<T> init) where T : ComponentBase
+	{
+		T screen = (T)open(path, 0);
+		init(screen);
+		Close(open);
+		return screen;
+	}
+
+	static DockFormationInfo Formation()
+	{
+		return Under<DockFormationInfo>(Windows, "Prefabs/Dock/DockFormationInfo", f => f.InitFormationInfo(Game.DockMgr.WarShipFormation[0], Game.DockMgr.WarShipFormation[0].formationId, false));
+	}
+
+	// a track on the radar's list: the player's own, or one made with the tracking item as WorldUIMain.AddTracking sends it
+	static net_pb.S2CWatchInfo Track()
+	{
+		net_pb.S2CWatchInfo watch = Game.MyMarchListMgr.WatchTowerInfoList.Find(w => w.type == (int)WatchInfoType.WATCH_NPC_TRACK_INFO);
+		if (watch == null)
+		{
+			Game.OnUpdateWatchTowerInfoListDel got = w => watch = w;
+			Game.Instance.OnUpdateWatchTowerInfoListEvt += got;
+			net_pb.PBRoleInfo me = Game.Instance.ClientRoleInfo;
+			GameSendMsg.C2SAddTracking(me.role_id, me.point, me.city_name, 0, "", "");
+			Client.Pump(() => watch != null);
+			Game.Instance.OnUpdateWatchTowerInfoListEvt -= got;
+		}
+		return watch;
 	}
 
 	[Fact]
