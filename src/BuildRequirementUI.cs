@@ -618,6 +618,7 @@ public class BuildRequirementUI : ComponentBase
 		// The gold label is only refreshed once Init has loaded the target row.
 		if (line != null)
 		{
+			ExlField_BuildingUpgradeCommon.Init(upgradeDataName);
 			int curGold = 0;
 			// needItemId fields are never set here, so they stay 0 and not -1, and GetNeedItemGold
 			// is called with item 0.
@@ -634,14 +635,14 @@ public class BuildRequirementUI : ComponentBase
 				curGold += CityBuildNeedChecker.GetNeedItemGold(needItemId3, needItemNum3);
 			}
 
-			// The shared field indices are set up for this row's table again, as in Init.
-			ExlField_BuildingUpgradeCommon.Init(upgradeDataName);
-			int countStone=(int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.NeedNum_2);
+			// Reads the fields through ExlField_UpgradeCommon, which Init does not set up, unlike
+			// the BuildingUpgradeCommon fields.
+			int countStone=(int)line.GetRowField((int)ExlField_UpgradeCommon.NeedStone);
 			if(countStone!=0)       //需要石头
 			{
 				curGold += CityBuildNeedChecker.GetNeedResGold(ResourceType.EStone,countStone);
 			}
-			int countWood=(int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.NeedNum_1);
+			int countWood=(int)line.GetRowField((int)ExlField_UpgradeCommon.NeedWood);
 			if(countWood!=0)        //需要木头
 			{
 				curGold += CityBuildNeedChecker.GetNeedResGold(ResourceType.EWood,countWood);

@@ -782,7 +782,7 @@ public class AllianceJobsTests
 		// pirate's confirmation) sends a PVERallyJoin march with those ships to the rally's origin
 		EnsureWorld();
 		Assert.Equal(3, rally.ship.Count);
-		List<PBMarchInfo> marchesOfRally = MarchList(() => GameSendMsg.HallOfWarRallyMarches(rally.rallyId));
+		List<PBMarchInfo> marchesOfRally = MarchList(() => GameSendMsg.HallOfWarRallyMarches(rally.rallyId), m => m.rallyId == rally.rallyId);
 		RallyDefendInfo screen = (RallyDefendInfo)WorldUIMain.Instance.OpenUIWindowBase("Prefabs/DockArti/RallyDefendInfo", 0);
 		screen.Init(rally, null, rally.troop, 0, 0, marchesOfRally);
 		Assert.Equal(rally.ship.Select(g => g.value), screen.Ships.Take(3).Select(s => s.ShipId));
@@ -814,7 +814,7 @@ public class AllianceJobsTests
 		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => join(rally.rallyTroopCapacity - 5 + 1)));
 		Assert.Equal(ErrorNotEnough, ItemsJobsTests.Refusal(() => join(Game.BarrackMgr.GetShipNumById(1) + 1)));
 		// WarMassUI's list of the rally's marches; called home, the join brings its ships back
-		Assert.Single(MarchList(() => GameSendMsg.HallOfWarRallyMarches(rally.rallyId)), m => m.roleId == MyRoleId && m.marchType == (int)WorldMarchEnum.PVERallyJoin);
+		Assert.Single(MarchList(() => GameSendMsg.HallOfWarRallyMarches(rally.rallyId), m => m.rallyId == rally.rallyId), m => m.roleId == MyRoleId && m.marchType == (int)WorldMarchEnum.PVERallyJoin);
 		ComeHome(joined);
 		Assert.Equal(ships[0], Game.BarrackMgr.GetShipNumById(ids[0]));
 
@@ -829,7 +829,7 @@ public class AllianceJobsTests
 		S2CFightMail report = FightReport(1, () =>
 		{
 			PBMarchInfo mine = WorldJobsTests.March(() => GameSendMsg.C2SMarch(WorldMarchEnum.PVERally, pirate.x, pirate.y, 0, 0, 16, 1, null, 1));
-			PBMarchInfo partnersJoin = Assert.Single(MarchList(() => GameSendMsg.HallOfWarRallyMarches(mine.rallyId)), m => m.roleId == member.role_id && m.marchType == (int)WorldMarchEnum.PVERallyJoin);
+			PBMarchInfo partnersJoin = Assert.Single(MarchList(() => GameSendMsg.HallOfWarRallyMarches(mine.rallyId), m => m.rallyId == mine.rallyId), m => m.roleId == member.role_id && m.marchType == (int)WorldMarchEnum.PVERallyJoin);
 			// WorldMarchItemUI's troops of the rally: the leader's and the partner's
 			PBMarchInfo troops = null;
 			Game.OnS2CGetRallyTroops onTroops = t => troops = t;
@@ -942,10 +942,12 @@ public class AllianceJobsTests
 	}
 
 	/// <summary>The marches of a list the screen asks for (WarMassUI's of a rally, EmbassyUI's of the city).</summary>
-	private static List<PBMarchInfo> MarchList(System.Action send)
+	private static List<PBMarchInfo> MarchList(System.Action send, System.Predicate<PBMarchInfo> ours = null)
 	{
 		List<PBMarchInfo> marches = null;
-		Game.OnEmbassyReinforcesSuccess onList = list => marches = list;
+		// ours: the reply that holds such a march (the war hall's screens, alive while hidden, ask for their own
+		// rally's marches on each march change)
+		Game.OnEmbassyReinforcesSuccess onList = list => marches = ours == null || list.Exists(ours) ? list : marches;
 		Game.Instance.EmbassyReinforcesSuccess += onList;
 		try
 		{
