@@ -1223,12 +1223,8 @@ public class AllianceJobsTests
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
 		int level = Game.CityMgr.MainCityInfo.building_info.Find(b => b.id == (int)BuildingType.Marketplace).level;
-		var log = new System.IO.StringWriter(); var err = System.Console.Error; System.Console.SetError(log);
-		try
+		string log = CityJobsTests.Tapped<MarketplaceUI>((int)BuildingType.Marketplace, screen =>
 		{
-			CityMainManager.Instance.BuildingList[(int)BuildingType.Marketplace].SendMessage("OnBuildingClicked");
-			Client.Settle();
-			MarketplaceUI screen = UnityEngine.Object.FindObjectOfType<MarketplaceUI>();
 			Assert.Contains(screen.GetComponentsInChildren<MarketplaceList>(), r => r.AroleId == member.role_id);
 			// its information button: a header, then a row of help capacity and tax per level, the building's own marked
 			screen.SendMessage("ClickMarketplaceInformation");
@@ -1236,37 +1232,22 @@ public class AllianceJobsTests
 			// (the window keeps the rows of its earlier fills: this one's are the last)
 			CommonInfoList[] rows = UnityEngine.Object.FindObjectOfType<InformationUI>().GetComponentsInChildren<CommonInfoList>().Reverse().Take(ExlDataMgr.MarketPlaceUP.GetRowCount() + 1).ToArray();
 			Assert.Equal(level.ToString(), rows.Single(r => r.ChangedBg.activeSelf).GetComponentInChildren<UILabel>().text);
-		}
-		finally
-		{
-			System.Console.SetError(err);
-			WorldUIMain.Instance.CloseAllUIPanel();
-		}
-		Assert.DoesNotContain("Exception", log.ToString());
+		});
+		Assert.DoesNotContain("Exception", log);
 	}
 
 	[Fact]
 	public void Job46_TheWarHallsTapListsTheMembersRally()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
-		System.IO.StringWriter log = new System.IO.StringWriter();
-		System.IO.TextWriter err = System.Console.Error;
-		System.Console.SetError(log);
-		WarItemList[] rows;
-		try
+		WarItemList[] rows = null;
+		string log = CityJobsTests.Tapped<HallOfWarUI>((int)BuildingType.ArmTower, hall =>
 		{
-			CityMainManager.Instance.BuildingList[(int)BuildingType.ArmTower].SendMessage("OnBuildingClicked");
-			HallOfWarUI hall = UnityEngine.Object.FindObjectOfType<HallOfWarUI>();
 			Client.Pump(() => hall.GetComponentInChildren<WarItemList>() != null);
 			Client.Settle();
 			rows = hall.GetComponentsInChildren<WarItemList>();
-		}
-		finally
-		{
-			System.Console.SetError(err);
-			WorldUIMain.Instance.CloseAllUIPanel();
-		}
-		Assert.DoesNotContain("Exception", log.ToString());
+		});
+		Assert.DoesNotContain("Exception", log);
 		Assert.EndsWith(member.role_name, Assert.Single(rows).RallyOwnerLab.text);
 	}
 }

@@ -1014,27 +1014,13 @@ public class CityJobsTests
 		Client.LogIn();
 		foreach (BuildingType building in new[] { BuildingType.shipyard, BuildingType.Barracks })
 		{
-			System.IO.StringWriter log = new System.IO.StringWriter();
-			System.IO.TextWriter err = System.Console.Error;
-			System.Console.SetError(log);
-			try
-			{
-				CityMainManager.Instance.BuildingList[(int)building].SendMessage("OnBuildingClicked");
-				Client.Settle();
-				DockyardUI dockyard = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<DockyardUI>();
-				// the info panel: a row for each class the barracks hold, with its count and its Troop row's upkeep
-				S2CTroopInfo battleships = Game.BarrackMgr.BarrackInfo.Find(t => t.id == 1);
-				ExlRow troop = ExlDataMgr.Troop.GetRowById(1);
-				string[] shown = dockyard.InfoPanel.GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray();
-				Assert.Contains(troop.GetRowField(ExlField_Troop.TroopName) + ":(" + GameCoinUtil.ToQianFenHaoString(battleships.count) + ")", shown);
-				Assert.Contains(GameCoinUtil.ToQianFenHaoString(battleships.count * (int)troop.GetRowField(ExlField_Troop.Upkeep)), shown);
-			}
-			finally
-			{
-				System.Console.SetError(err);
-				WorldUIMain.Instance.CloseAllUIPanel();
-			}
-			Assert.DoesNotContain("Exception", log.ToString());
+			string[] shown = null;
+			Assert.DoesNotContain("Exception", Tapped<DockyardUI>((int)building, dockyard => shown = dockyard.InfoPanel.GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray()));
+			// the info panel: a row for each class the barracks hold, with its count and its Troop row's upkeep
+			S2CTroopInfo battleships = Game.BarrackMgr.BarrackInfo.Find(t => t.id == 1);
+			ExlRow troop = ExlDataMgr.Troop.GetRowById(1);
+			Assert.Contains(troop.GetRowField(ExlField_Troop.TroopName) + ":(" + GameCoinUtil.ToQianFenHaoString(battleships.count) + ")", shown);
+			Assert.Contains(GameCoinUtil.ToQianFenHaoString(battleships.count * (int)troop.GetRowField(ExlField_Troop.Upkeep)), shown);
 		}
 	}
 
@@ -1042,13 +1028,8 @@ public class CityJobsTests
 	public void Job10_TappingTheWarshipLabListsEachClasssWarshipsAndBarsTheCentredOne()
 	{
 		Client.LogIn();
-		System.IO.StringWriter log = new System.IO.StringWriter();
-		System.IO.TextWriter err = System.Console.Error;
-		System.Console.SetError(log);
-		try
+		string log = Tapped<WarshipAcademyUI>((int)BuildingType.WarshipLab, lab =>
 		{
-			CityMainManager.Instance.BuildingList[(int)BuildingType.WarshipLab].SendMessage("OnBuildingClicked");
-			WarshipAcademyUI lab = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<WarshipAcademyUI>();
 			// the bars follow the list's centred row from half a second on
 			System.DateTime end = System.DateTime.UtcNow.AddSeconds(0.8);
 			Client.Pump(() => System.DateTime.UtcNow > end);
@@ -1061,19 +1042,13 @@ public class CityJobsTests
 			lab.ClickDestroyerBtn();
 			Assert.Equal(2, lab.DestroyerParent.GetComponentsInChildren<WarshipSkillList>().Length);
 			lab.ClickUpGradeBtn();
-			Client.Settle();
-		}
-		finally
-		{
-			System.Console.SetError(err);
-			WorldUIMain.Instance.CloseAllUIPanel();
-		}
-		Assert.DoesNotContain("Exception", log.ToString());
+		});
+		Assert.DoesNotContain("Exception", log);
 	}
 
 	/// <summary>Taps a city building (CityBuildingMgr.OnBuildingClicked), does what press does on its screen, and
 	/// gives what the game logged to Console.Error meanwhile (the exceptions of Awake, Update, Invoke).</summary>
-	static string Tapped<T>(int type, System.Action<T> press) where T : ComponentBase
+	internal static string Tapped<T>(int type, System.Action<T> press) where T : ComponentBase
 	{
 		System.IO.StringWriter log = new System.IO.StringWriter();
 		System.IO.TextWriter console = System.Console.Error;

@@ -660,31 +660,20 @@ public class ItemsJobsTests
 	public void Job25_TheMobileDocksTapShowsTheDaysPointsAndChests()
 	{
 		Client.LogIn();
-		System.IO.StringWriter log = new System.IO.StringWriter();
-		System.IO.TextWriter err = System.Console.Error;
-		System.Console.SetError(log);
-		int[] chests;
-		string points;
-		ActiveDailyReward window;
-		try
+		int[] chests = null;
+		string points = null;
+		ActiveDailyReward window = null;
+		string log = CityJobsTests.Tapped<DockArtiUI>((int)BuildingType.ArtiDock, dock =>
 		{
-			CityMainManager.Instance.BuildingList[(int)BuildingType.ArtiDock].SendMessage("OnBuildingClicked");
-			Client.Settle();
-			ActiveDailyUI daily = UnityEngine.Object.FindObjectOfType<DockArtiUI>().ActivityDaiyUI;
+			ActiveDailyUI daily = dock.ActivityDaiyUI;
 			// the server's chests at their points after the bar's zero, and the day's points
 			chests = daily.GetComponentsInChildren<ActiveDailyScoreItem>().Skip(1).Select(c => c.TargetScore).ToArray();
 			points = daily.MyScoreLab.text;
 			// the last chest (PointsCorrespondingReward 3) shows its items, not to be taken before its points
 			daily.GetComponentsInChildren<ActiveDailyScoreItem>().Last().SendMessage("OnClick");
 			window = UnityEngine.Object.FindObjectOfType<ActiveDailyReward>();
-			Client.Settle();
-		}
-		finally
-		{
-			System.Console.SetError(err);
-			WorldUIMain.Instance.CloseAllUIPanel();
-		}
-		Assert.DoesNotContain("Exception", log.ToString());
+		});
+		Assert.DoesNotContain("Exception", log);
 		Assert.Equal(new[] { 10, 50, 100 }, chests);
 		Assert.Equal(GameCoinUtil.ToQianFenHaoString(Game.ActiveDailyMgr.GetAllScore()), points);
 		Assert.False(window.GetBtn.isEnabled);
