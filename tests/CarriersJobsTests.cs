@@ -415,34 +415,39 @@ public class CarriersJobsTests
 		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SPlaneQualityUp(plane.item_id)));
 	}
 
-	// job 18: planes put on a carrier's grids leave the hangar; one no longer there is refused
+	// job 18: a plane put on slot 1 of the carrier base's card (CVList's slot button, the deploy window's row and button)
+	// leaves the hangar and shows in the slot (the stand-in numbered its grids otherwise and refused); one no longer in
+	// the hangar is refused
 	[Fact]
-	public void APlaneDeployedOnACarrierGridLeavesTheHangar()
+	public void APlaneDeployedOnACarriersSlotLeavesTheHangarAndShowsThere()
 	{
 		Client.LogIn();
-		S2CAirCraftCarrier carrier = BuyCarrier();
-		PBItem[] planes = { MakePlane(), MakePlane(OtherChip) };
-		for (int i = 0; i < planes.Length; i++)
+		if (Game.CVMgr.CVInfoList.Count == 0)
 		{
-			PBItem plane = planes[i];
-			int grid = carrier.battlePlane[i].gridId;
-			S2CAirCraftCarrier updated = null;
-			Game.OnS2CCVInfoUpdate update = info => updated = info;
-			Game.Instance.S2CCVInfoUpdateEvent += update;
-			try
-			{
-				GameSendMsg.C2SArrangePlane(carrier.produceId, grid, plane.item_id);
-				Client.Pump(() => updated != null && updated.produceId == carrier.produceId);
-			}
-			finally
-			{
-				Game.Instance.S2CCVInfoUpdateEvent -= update;
-			}
-			Assert.Equal(plane.item_id, updated.battlePlane.First(g => g.gridId == grid).info.produce_id);
-			Assert.DoesNotContain(Game.AirPlaneMgr.AirPlaneList, item => item.item_id == plane.item_id);
-			Assert.Contains(AirPlaneMgr.GetPlaneOnAC(), item => item.plane.produce_id == plane.item_id);
+			BuyCarrier();
 		}
-		Assert.Equal(Cue(9007), Refusal(() => GameSendMsg.C2SArrangePlane(carrier.produceId, carrier.battlePlane[1].gridId, planes[0].item_id)));
+		PBItem plane = MakePlane();
+		CityMainManager.Instance.BuildingList[(int)BuildingType.CVBase].SendMessage("OnBuildingClicked");
+		Client.Settle();
+		CVList card = ((CVBaseUI)WorldUIMain.Instance.uiPanelStack.Peek().MyComp).CVListObj1;
+		try
+		{
+			card.OnClickDeplayPlaneBtn1();
+			Client.Settle();
+			// CVPlaneDeployUI.Init names the hangar's planes' rows by their place in BasePlaneSort
+			int row = Game.AirPlaneMgr.BasePlaneSort().FindIndex(item => item.item_id == plane.item_id) + 1;
+			CVPlaneDeployUI.Instance.PlaneParentTable.transform.Find("plane" + row).SendMessage("OnClick");
+			CVPlaneDeployUI.Instance.OnClickOkBtn();
+			Client.Pump(() => !card.Plane1_Null.activeSelf && Game.CVMgr.CVInfoList.First(cv => cv.produceId == card.CVProduceId).battlePlane.First(g => g.gridId == 1).info?.produce_id == plane.item_id);
+		}
+		finally
+		{
+			WorldUIMain.Instance.CloseLastUIPanel();
+		}
+		Assert.Equal(ExlDataMgr.GetText(2000173) + plane.plane.level, card.Plane1_Lv.text);
+		Assert.DoesNotContain(Game.AirPlaneMgr.AirPlaneList, item => item.item_id == plane.item_id);
+		Assert.Contains(AirPlaneMgr.GetPlaneOnAC(), item => item.plane.produce_id == plane.item_id);
+		Assert.Equal(Cue(9007), Refusal(() => GameSendMsg.C2SArrangePlane(card.CVProduceId, 2, plane.item_id)));
 	}
 
 	// job 19: forged at once or on the forging queue for the recipe's materials; advanced gear stays listed

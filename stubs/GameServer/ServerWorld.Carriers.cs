@@ -199,10 +199,11 @@ namespace GameServerStandIn
 			carrier.skillPoint = ServerTables.Int("CVLevel", carrier.level, "SkillPoint");
 			// not under repair (CVMgr.Update counts a needTime of 0 or more down)
 			carrier.needTime = -1;
+			// grids 1 to 3, as CVList and DockFormationInfo draw and send them
 			for (int i = 1; i <= CarrierGrids; i++)
 			{
 				PBIntPlaneInfo grid = new PBIntPlaneInfo();
-				grid.gridId = carrier.produceId * 10 + i;
+				grid.gridId = i;
 				carrier.battlePlane.Add(grid);
 			}
 			role.Carriers.Add(carrier);
