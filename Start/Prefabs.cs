@@ -2863,11 +2863,15 @@ namespace GameStart
 		}
 
 		// A plane's window (AirInfoUI): its plain form, with its three tabs (info, level-up, promotion), each a radio
-		// button on its panel with its label, and the level-up's three material slots (MaterItem).
+		// button on its panel with its label, each tab's part on the panel the tab shows (a hidden tab's part gets no
+		// updates), and the level-up's three material slots (MaterItem).
 		private static GameObject BuildAirInfoUI()
 		{
 			GameObject root = Build.Form("Prefabs/Factory/AirInfoUI");
 			AirInfoUI air = root.GetComponent<AirInfoUI>();
+			air.Airinfo.transform.SetParent(air.AirInfoPanel.transform, false);
+			air.Airupgrade.transform.SetParent(air.UpgradePanel.transform, false);
+			air.Airquality.transform.SetParent(air.QualityPanel.transform, false);
 			air.Buttons = new GameObject[3];
 			for (int i = 0; i < air.Buttons.Length; i++)
 			{

@@ -15,7 +15,8 @@ public class CarriersJobsTests
 	const int Carrier = 10001;
 	const int NextCarrier = 10002;
 	const int PaidCarrier = 10003;
-	// PlaneMake 30001 and 30002 make PlaneData 20001, promoted into 20002; Material 30101 (the new role's bag 4)
+	// PlaneMake 30001 and 30002 make PlaneData 20001 (grade 1), promoted up to 20005 (grade 5); Material 30101 (the new
+	// role's bag 4)
 	const int Chip = 30001;
 	const int OtherChip = 30002;
 	const int Plane = 20001;
@@ -366,9 +367,10 @@ public class CarriersJobsTests
 		Assert.Equal(Cue(9005), Refusal(() => GameSendMsg.C2SGetPlane()));
 	}
 
-	// job 18: a level for the PlaneLevel row's materials and uranium; the plane exp item and no other
+	// job 18: a level from the level-up tab's button (its three material slots, which held one before) for the PlaneLevel
+	// row's materials and uranium; the plane exp item and no other
 	[Fact]
-	public void LevellingUpAPlaneTakesItsLevelsMaterialsAndUranium()
+	public void LevellingUpAPlaneFromItsScreenTakesItsLevelsMaterialsAndUranium()
 	{
 		Client.LogIn();
 		PBItem plane = MakePlane();
@@ -377,41 +379,50 @@ public class CarriersJobsTests
 		PBItem changed = null;
 		Game.OnAirItemAdd add = item => changed = item;
 		Game.Instance.AirItemAdd += add;
+		// AirItemList.ClickRadioBtn
+		AirInfoUI window = (AirInfoUI)WorldUIMain.Instance.OpenWindowsBase("Prefabs/Factory/AirInfoUI", false);
 		try
 		{
-			GameSendMsg.C2SPlaneLevelUp(plane.plane.produce_id);
+			window.InitAirInfoState(plane, ExlDataMgr.AirPlane.GetRowById(plane.plane.plane_id), 0);
+			window.ClickUpgradeBtn();
+			window.Airupgrade.ClickUPBtn();
 			Client.Pump(() => changed != null);
 			Client.Settle();
 			Assert.Equal(2, changed.plane.level);
-			Assert.Equal(materials - 1, Materials());
+			Assert.Equal(materials - 3, Materials());
 			Assert.Equal(uranium - (int)ExlDataMgr.PlaneLevel.GetRowById(1).GetRowField(ExlField_PlaneLevel.NeedUranium), Game.Instance.ClientRoleInfo.uranium);
 
 			// an oil pack is no exp item
 			Assert.Equal(Cue(9004), Refusal(() => GameSendMsg.C2SExpItemUSe(plane.item_id, 20001)));
 			changed = null;
-			GameSendMsg.C2SExpItemUSe(plane.item_id, 40001);
+			GameSendMsg.C2SExpItemUSe(plane.item_id, 40001, 3);
 			Client.Pump(() => changed != null);
 		}
 		finally
 		{
 			Game.Instance.AirItemAdd -= add;
+			WorldUIMain.Instance.CloseWindowsBase();
 		}
 		Assert.Equal(3, Game.AirPlaneMgr.AirPlaneList.First(item => item.item_id == plane.item_id).plane.level);
 	}
 
-	// job 18: promotion takes the row's item and runs on the plane queue into its NextID
+	// job 18: each promotion takes the row's item and runs on the plane queue into its NextID, up to the top grade (5)
 	[Fact]
-	public void PromotingAPlaneTurnsItIntoItsNextPlaneAtTheQueuesEnd()
+	public void PromotingAPlaneTurnsItIntoItsNextPlaneAtTheQueuesEndUpToTheTopGrade()
 	{
 		Client.LogIn();
 		PBItem plane = MakePlane();
-		int materials = Materials();
-		GameSendMsg.C2SPlaneQualityUp(plane.item_id);
-		Client.Pump(() => Materials() == materials - 1);
-		FinishForgingQueue();
-		int next = (int)ExlDataMgr.AirPlane.GetRowById(Plane).GetRowField(ExlField_AirPlane.NextID);
-		Client.Pump(() => Game.AirPlaneMgr.AirPlaneList.First(item => item.item_id == plane.item_id).plane.plane_id == next);
-		// the next plane has no next grade
+		System.Func<int> grade = () => (int)ExlDataMgr.AirPlane.GetRowById(Game.AirPlaneMgr.AirPlaneList.First(item => item.item_id == plane.item_id).plane.plane_id).GetRowField(ExlField_AirPlane.PlaneQuality);
+		for (int next = 2; next <= 5; next++)
+		{
+			int materials = Materials();
+			// AirQuality.ClickAdvanceBtn
+			GameSendMsg.C2SPlaneQualityUp(plane.plane.produce_id);
+			Client.Pump(() => Materials() == materials - 1);
+			FinishForgingQueue();
+			Client.Pump(() => grade() == next);
+		}
+		// the top grade has no next grade
 		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SPlaneQualityUp(plane.item_id)));
 	}
 
