@@ -394,6 +394,7 @@ namespace GameStart
 			StandIn.RegisterPrefab("Prefabs/Factory/AirItemList", () => Dragged(Build.Form("Prefabs/Factory/AirItemList"), false));
 			StandIn.RegisterPrefab("Prefabs/Factory/AirMaterialList", () => Dragged(Build.Form("Prefabs/Factory/AirMaterialList"), false));
 			StandIn.RegisterPrefab("Prefabs/EquipMentUI/EquipItemList", () => Dragged(Build.Form("EquipItemList"), false));
+			StandIn.RegisterPrefab("Prefabs/EquipMentUI/EquipMentMakingItemListUI", () => Row("EquipMentMakingItemListUI", "EquipMentMakingListUI"));
 			StandIn.RegisterPrefab("Prefabs/Pay/AccountUI_bing", BuildAccountUIBing);
 			StandIn.RegisterPrefab("Prefabs/Shipyard/WarShipWeaponDetail", () => BuildWarShipWeaponDetail("WarShipWeaponDetail"));
 			StandIn.RegisterPrefab("Prefabs/Shipyard/WarShipWeaponDetailActive", () => BuildWarShipWeaponDetail("WarShipWeaponDetailActive"));

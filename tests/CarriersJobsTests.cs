@@ -21,8 +21,8 @@ public class CarriersJobsTests
 	const int OtherChip = 30002;
 	const int Plane = 20001;
 	const int Material = 30101;
-	// EquipmentMake 501
-	const int Recipe = 501;
+	// EquipmentMake 20001 (net_pb.EquipInfoId.IEI_Weapond)
+	const int Recipe = 20001;
 
 	/// <summary>Sends a claim, purchase or exchange as CVResearchList does and returns the new carrier.</summary>
 	static S2CAirCraftCarrier NewCarrier(System.Action send, int infoId)
@@ -507,20 +507,39 @@ public class CarriersJobsTests
 		Assert.Equal(Cue(9007), Refusal(() => GameSendMsg.SendC2S_EQUIP_CONBINE(999, 1)));
 	}
 
-	// job 19: the forging screen lists the owned gear (EquipmentComBinUI read each piece's info as null)
+	// job 19: a category's recipe list (numbered as net_pb.EquipInfoId, which it listed none of before) lists its
+	// recipe, whose button hands it to the forge; the forge's gold button forges it for the gold it shows, and the forge
+	// lists the owned gear (EquipmentComBinUI read each piece's info as null)
 	[Fact]
-	public void TheForgingScreenListsTheOwnedGear()
+	public void TheForgeListsItsRecipesAndForgesTheChosenOne()
 	{
 		Client.LogIn();
-		Forge();
+		// EquipMentRecipesListUI.EquipmentCombinItemUI
+		EquipMentMakingUI recipes = (EquipMentMakingUI)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/EquipMentUI/EquipMentMakingUI", 0);
+		recipes.InitEquipMentMaking(ExlDataMgr.EquipmentMake.GetRowById(Recipe).GetRowField(ExlField_EquipMentMaking.EquipTypeName).ToString());
+		EquipMentMakingListUI recipe = Assert.Single(recipes.grid.GetComponentsInChildren<EquipMentMakingListUI>());
+		Assert.Equal(ExlDataMgr.EquipmentMake.GetRowById(Recipe).GetRowField(ExlField_EquipMentMaking.EquipName).ToString(), recipe.TypeNameLab.text);
+		recipe.ClickCraftBtn();
+		Assert.Equal(Recipe, Game.EquipmentMgr.EquipInfoID);
 		// nothing in src opens the forge: its prefab's plain form, added to the city's UI as a screen is
 		EquipmentComBinUI screen = NGUITools.AddChild(WorldUIMain.Instance.CenterCityUI, (GameObject)GameAssetCache.LoadPrefab("Prefabs/EquipMentUI/EquipmentComBinUI")).GetComponent<EquipmentComBinUI>();
+		PBItem forged = null;
+		Game.OnEquipmentAdd add = item => forged = item;
+		Game.Instance.EquipmentAdd += add;
 		try
 		{
+			Assert.True(screen.LeftBtn.isEnabled);
+			long gold = Game.Instance.ClientRoleInfo.gold - int.Parse(screen.JinBiMoneyLab.text);
+			screen.ClickNowCraft();
+			Client.Pump(() => forged != null);
+			Client.Settle();
+			Assert.Equal(Recipe, forged.equip_info.equip_id);
+			Assert.Equal(gold, Game.Instance.ClientRoleInfo.gold);
 			Assert.Equal(Game.EquipmentMgr.EquipmentList.Count, screen.grid.GetComponentsInChildren<EquipItemList>().Length);
 		}
 		finally
 		{
+			Game.Instance.EquipmentAdd -= add;
 			Object.DestroyImmediate(screen.gameObject);
 		}
 	}
