@@ -1559,16 +1559,25 @@ namespace GameStart
 			return root;
 		}
 
-		// The world map's land layout (what WorldLandDataLoad holds, by unit cell): open sea with a pirate base (land
-		// type 11) on every land point whose x + y is a multiple of 6, where the GameServer stand-in finds its bases.
+		// The world map's land layout (what WorldLandDataLoad holds, by unit cell): a pirate base (land type 11) on every
+		// land point whose x + y is a multiple of 6, where the GameServer stand-in finds its bases, and open sea (the blank
+		// land type 1 of a tile without data, WorldLand row 11's water) on the others.
 		public static void WorldLandLayout()
 		{
 			SWorldLandData[,] layout = new SWorldLandData[World.UnitWidth + 1, World.UnitHeight + 1];
+			SWorldLandData sea = new SWorldLandData();
+			sea.landType = 1;
+			sea.waterType = 11;
 			for (int y = 0; y <= World.UnitHeight; y++)
 			{
-				for (int x = (6 - y % 6) % 6; 2 * x + (y & 1) <= World.UnitWidth; x += 6)
+				for (int x = 0; 2 * x + (y & 1) <= World.UnitWidth; x++)
 				{
 					WorldUnit unit = World.TransformLandToUnit(x, y);
+					layout[unit.x, unit.y] = sea;
+					if ((x + y) % 6 != 0)
+					{
+						continue;
+					}
 					SWorldLandData land = new SWorldLandData();
 					land.xIndex = (short)unit.x;
 					land.yIndex = (short)unit.y;
