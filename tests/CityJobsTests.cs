@@ -507,53 +507,91 @@ public class CityJobsTests
 		}
 	}
 
-	[Fact]
-	public void Job8_TeleportingTakesTheRelocationItemAndMovesTheCityToAFreePoint()
+	/// <summary>
+	/// An open-sea tile's window as a tapped tile opens it (WorldLandObj.OpenCircle, once the map is there), at the tile.
+	/// </summary>
+	internal static WorldResInfo OpenSea(int x, int y)
 	{
-		Client.LogIn();
-		PBPoint home = Game.Instance.ClientRoleInfo.point;
-		int item = (int)EITEMID.SCROLLTELEPORT;
+		World.Instance.GotoPositionByLand(x, y);
+		Client.Settle();
+		WorldUnit tile = World.TransformLandToUnit(x, y);
+		World.Instance.ShowEffectWhenMoveEnd(tile);
+		Client.Settle();
+		WorldResInfo info = Object.FindObjectOfType<WorldResInfo>();
+		WorldUnit view = World.TransformUnitToViewUnit(tile.x, tile.y);
+		Assert.Equal("(" + view.x + "," + view.y + ")", info.LocationLabel.text);
+		return info;
+	}
+
+	/// <summary>The open-sea tile's move-city button, and the move panel's (Worldteleport) button and confirmation.</summary>
+	static S2CTeleport Relocate(int x, int y, System.Action<Worldteleport> shown)
+	{
 		S2CTeleport moved = null;
 		Game.OnS2CTeleport handler = t => moved = t;
 		Game.Instance.S2CTeleportEvt += handler;
 		try
 		{
-			// without the item (WorldResUI's ItemSingle), off the sea, onto a city (its own): the city stays
-			Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(item));
-			GameSendMsg.C2STeleport(150, 160);
-			BuyItem(item);
-			GameSendMsg.C2STeleport(-5, 99999);
-			GameSendMsg.C2STeleport(home.x, home.y);
+			WorldResInfo info = OpenSea(x, y);
+			Assert.True(info.ButtonTP[15].gameObject.activeSelf);
+			info.OnTeleport();
 			Client.Settle();
-			Assert.Null(moved);
-			Assert.Equal(1, Game.ItemsMgr.ItemOwnCount(item));
-
-			// WorldResInfo's relocate button on the tile: the preview (Worldteleport), its button and the confirmation
-			CitySceneTests.KeepingTheMap(() =>
+			Worldteleport panel = Worldteleport.Instance;
+			Assert.True(panel.OkBtn.isEnabled);
+			shown(panel);
+			panel.ClickTeleport();
+			if (panel.BuyUseObj.activeSelf && Game.Instance.RoleData[209] != 0)
 			{
-				WorldUIMain.Instance.OnSceneChange();
-				World.Instance.GotoPositionByLand(150, 160);
-				Client.Settle();
-				WorldUnit tile = World.TransformLandToUnit(150, 160);
-				WorldLandData land = World.Instance.GetWorldLandData(tile.x, tile.y);
-				World.Instance.AddWorldRseInfoObj(land, land.res);
-				Object.FindObjectOfType<WorldResInfo>().OnTeleport();
-				Client.Settle();
-				Worldteleport.Instance.ClickTeleport();
-				LoginTests.MessageBox(ExlDataMgr.GetText(3907)).m_OkBtn.SendMessage("OnClick");
-				Client.Pump(() => moved != null);
-				WorldUIMain.Instance.OnSceneChange();
-			});
+				LoginTests.MessageBox(string.Format(ExlDataMgr.GetText(222), panel.BuyUseItemNum.text)).m_OkBtn.SendMessage("OnClick");
+			}
+			LoginTests.MessageBox(ExlDataMgr.GetText(3907)).m_OkBtn.SendMessage("OnClick");
+			Client.Pump(() => moved != null);
 		}
 		finally
 		{
 			Game.Instance.S2CTeleportEvt -= handler;
 		}
-		Assert.Equal(150, moved.rss.point.x);
+		return moved;
+	}
+
+	[Fact]
+	public void Job8_TheOpenSeasMoveCityButtonMovesTheCityForTheRelocationItemOrForItsPrice()
+	{
+		Client.LogIn();
+		PBPoint home = Game.Instance.ClientRoleInfo.point;
+		int item = (int)EITEMID.SCROLLTELEPORT;
+		// off the sea, onto a city (its own), without the item and the gold of its price: the city stays
+		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(item));
+		Assert.Equal(9001, ItemsJobsTests.Refusal(() => GameSendMsg.C2STeleport(-5, 99999)));
+		Assert.Equal(9001, ItemsJobsTests.Refusal(() => GameSendMsg.C2STeleport(home.x, home.y)));
+		CitySceneTests.WithNoGoldOnTheServer(() => Assert.Equal(-10100, ItemsJobsTests.Refusal(() => GameSendMsg.C2STeleport(150, 160))));
+		Assert.Equal(home.x, Game.Instance.ClientRoleInfo.point.x);
+		Assert.Equal(home.y, Game.Instance.ClientRoleInfo.point.y);
+
+		long gold = Game.Instance.ClientRoleInfo.gold;
+		int price = 0;
+		CitySceneTests.KeepingTheMap(() =>
+		{
+			WorldUIMain.Instance.OnSceneChange();
+			// without the item the panel offers it for its Item row's Cost, which the move takes
+			Assert.Equal(150, Relocate(150, 160, panel =>
+			{
+				Assert.True(panel.BuyUseObj.activeSelf);
+				price = int.Parse(panel.BuyUseItemNum.text, System.Globalization.NumberStyles.AllowThousands);
+			}).rss.point.x);
+			Client.Settle();
+			Assert.Equal((int)ExlDataMgr.Item.GetRowById(item).GetRowField(ExlField_Item.Cost), price);
+			Assert.Equal(gold - price, Game.Instance.ClientRoleInfo.gold);
+			// with one (WorldResUI's ItemSingle), the move takes it
+			BuyItem(item);
+			gold = Game.Instance.ClientRoleInfo.gold;
+			Assert.Equal(151, Relocate(151, 160, panel => Assert.True(panel.TransObj.activeSelf)).rss.point.x);
+			WorldUIMain.Instance.OnSceneChange();
+		});
+		Assert.Equal(151, Game.Instance.ClientRoleInfo.point.x);
 		Assert.Equal(160, Game.Instance.ClientRoleInfo.point.y);
-		Assert.Equal(150, Game.Instance.ClientRoleInfo.point.x);
 		Client.Settle();
 		Assert.Equal(0, Game.ItemsMgr.ItemOwnCount(item));
+		Assert.Equal(gold, Game.Instance.ClientRoleInfo.gold);
 	}
 
 	[Fact]

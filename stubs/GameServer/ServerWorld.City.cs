@@ -942,7 +942,8 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// A move to a point of the sea (land x 0..World.UnitWidth / 2, y 0..World.UnitHeight) where
-		/// nothing stands, for one relocation item (WorldResUI's ItemSingle, EITEMID.SCROLLTELEPORT).
+		/// nothing stands, for one relocation item (EITEMID.SCROLLTELEPORT) or, with none (Worldteleport's buy view), its
+		/// Item row's Cost in gold.
 		/// </summary>
 		private void Teleport(ServerConnection c, C2STeleport msg)
 		{
@@ -954,12 +955,14 @@ namespace GameServerStandIn
 				return;
 			}
 			int item = (int)EITEMID.SCROLLTELEPORT;
-			if (ItemCount(c.Role, item) < 1)
+			if (ItemCount(c.Role, item) > 0)
 			{
-				Error(c, ErrorItem, "no relocation item " + item + ": the city stays");
+				AddItem(c, item, -1);
+			}
+			else if (!PayGold(c, ServerTables.Int("Item", item, "Cost")))
+			{
 				return;
 			}
-			AddItem(c, item, -1);
 			MoveCity(c, x, y);
 		}
 

@@ -60,7 +60,7 @@ namespace GameServerStandIn
 			{ 20301, ItemEffect.Chip },
 			{ 20401, ItemEffect.Chest },
 			{ 21901, ItemEffect.Spent },
-			{ 21902, ItemEffect.Spent },
+			{ 34, ItemEffect.Spent },
 			{ 108, ItemEffect.Spent },
 			{ 150, ItemEffect.Spent },
 			{ 151, ItemEffect.Spent },
