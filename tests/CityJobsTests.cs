@@ -473,6 +473,22 @@ public class CityJobsTests
 			Client.Pump(() => ally.cur_help == helps + 1 && Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty] > today);
 			Assert.Equal(allyEnd - 60, allysQueue.endTime);
 			Assert.Equal(today + Game.Instance.ClientRoleInfo.loyalty - loyalty, Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty]);
+
+			// the list's help-all (AllianceTimeHelp) helps each request left once: a second, with nothing left to help, is
+			// refused, and takes no more off the ally's queue nor gives loyalty
+			main = WorldUIMain.Instance.OpenMainFuncUIPanelBase("Prefabs/Alliance/AllianceMainUI");
+			Client.Settle();
+			main.SendMessage("ClickTimeHelp");
+			Client.Settle();
+			AllianceTimeHelp helpList = Object.FindObjectOfType<AllianceTimeHelp>();
+			helpList.SendMessage("ClickHelpAll");
+			Client.Settle();
+			allyEnd = allysQueue.endTime;
+			loyalty = Game.Instance.ClientRoleInfo.loyalty;
+			Assert.Equal(9007, ItemsJobsTests.Refusal(() => helpList.SendMessage("ClickHelpAll")));
+			WorldUIMain.Instance.CloseAllUIPanel();
+			Assert.Equal(allyEnd, allysQueue.endTime);
+			Assert.Equal(loyalty, Game.Instance.ClientRoleInfo.loyalty);
 		}
 		finally
 		{

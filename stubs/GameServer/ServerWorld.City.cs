@@ -25,6 +25,8 @@ namespace GameServerStandIn
 		// the loyalty helping allies' queues has earned on the day HelpDay (days since 1970)
 		public int HelpLoyaltyToday;
 		public int HelpDay;
+		// the allies' help requests it has helped (each once)
+		public HashSet<PBAllianceHelpInfo> Helped = new HashSet<PBAllianceHelpInfo>();
 	}
 
 	public partial class ServerWorld
@@ -829,7 +831,7 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Helping an ally's queue, or (optType 1) all of them, never one's own: each help takes
+		/// Helping an ally's queue, or (optType 1) all of them, never one's own nor one helped already: each help takes
 		/// AllianceHelpSeconds off the ally's queue. The reply goes to the helper: role 0 for
 		/// help-all, else the queue helped.
 		/// </summary>
@@ -844,7 +846,7 @@ namespace GameServerStandIn
 			foreach (PBAllianceHelpInfo help in c.Role.Alliance.Info.helps.ToArray())
 			{
 				bool all = msg.opt_type == 1;
-				if (help.role_id != c.Role.RoleId && (all || (help.role_id == msg.role_id && help.queue_type == msg.queue_type && help.queue_index == msg.index)))
+				if (help.role_id != c.Role.RoleId && (all || (help.role_id == msg.role_id && help.queue_type == msg.queue_type && help.queue_index == msg.index)) && c.Role.Helped.Add(help))
 				{
 					HelpAlly(c.Role, c.Role.Alliance, help);
 					helped++;
