@@ -911,6 +911,21 @@ public class CityJobsTests
 			Game.Instance.QueueTimeFinish -= onFinish;
 		}
 		Assert.Equal(ships + 1, Game.BarrackMgr.GetShipNumById(shipId));
+
+		// the dock's select-all and instant repair (DockUI): its confirmation shows the gold of what the stock lacks, which
+		// is what it takes, and the damaged ships join the barracks at once
+		DockUI dock = (DockUI)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Dock/DockUI", 0);
+		dock.Init(Game.CityMgr.BuildingInfoWithType(BuildingType.Dock)[0]);
+		dock.ClickSelectAll();
+		ships = Game.BarrackMgr.GetShipNumById(shipId) + Game.HospitalMgr.GetCountByShipId(shipId);
+		long gold = Game.Instance.ClientRoleInfo.gold;
+		string shown = dock.GoldSpend.text;
+		dock.OnInstanceRepairBtn();
+		LoginTests.MessageBox(string.Format(ExlDataMgr.GetText(222), shown)).m_OkBtn.SendMessage("OnClick");
+		Client.Pump(() => Game.HospitalMgr.WoundNum == 0 && Game.BarrackMgr.GetShipNumById(shipId) == ships);
+		WorldUIMain.Instance.CloseLastUIPanel();
+		Client.Settle();
+		Assert.Equal(gold - int.Parse(shown, System.Globalization.NumberStyles.AllowThousands), Game.Instance.ClientRoleInfo.gold);
 	}
 
 	[Fact]

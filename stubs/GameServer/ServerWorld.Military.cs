@@ -497,7 +497,8 @@ namespace GameServerStandIn
 				Error(c, ErrorNotEnough, "no such damaged ships: nothing repaired");
 				return;
 			}
-			if (!Pay(c, msg.type == 1, seconds, oil, electric, uranium))
+			// at once, the gold of the missing resources only, as DockUI.CheckHealNum prices it
+			if (!Pay(c, msg.type == 1, 0, oil, electric, uranium))
 			{
 				return;
 			}
