@@ -287,8 +287,16 @@ public class WorldJobsTests
 		long before = Game.Instance.ClientRoleInfo.uranium;
 		S2CMaillInfo report = null;
 		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.watchMail != null ? m : report;
-		// as WorldScoutUI.OnScout sends it
-		PBMarchInfo march = March(() => GameSendMsg.C2SMarch(WorldMarchEnum.Scout, World.QijiPositionUnit.x, World.QijiPositionUnit.y, 0, -1, 0, 0, null, 0, -1, null));
+		// the wonder's window's scout button (WorldLandWonderUI.OnScout) opens the scout window, priced for the wonder, and
+		// its button sends the scout
+		WorldUIMain.Instance.OnWorldScout(World.QijiPositionUnit.x, World.QijiPositionUnit.y, true, 1, 0);
+		if (Game.BufferMgr.IsMyCityInProtect())
+		{
+			LoginTests.MessageBox(ExlDataMgr.GetText(1226)).m_OkBtn.SendMessage("OnClick");
+		}
+		WorldScoutUI scout = Object.FindObjectOfType<WorldScoutUI>();
+		int cost = int.Parse(scout.Cost.text);
+		PBMarchInfo march = March(scout.OnScout);
 		Game.Instance.MailNewEvent += onMail;
 		try
 		{
@@ -300,8 +308,8 @@ public class WorldJobsTests
 			Game.Instance.MailNewEvent -= onMail;
 		}
 		Assert.True(report.accessory.watchMail.is_wonder);
-		// WorldScoutUI's cost: GameConfig 67 Arg1 + Arg2 x level, and the wonder is level 1; the reactor may have made a little since
-		int cost = int.Parse(ExlField_GameConfig.GetArg1(67)) + int.Parse(ExlField_GameConfig.GetArg2(67)) * 1;
+		// the wonder's price is GameConfig 67's Arg3 (another's Arg1 + Arg2 x level); the reactor may have made a little since
+		Assert.Equal(ExlField_GameConfig.GetArg3(67), cost.ToString());
 		Assert.InRange(Game.Instance.ClientRoleInfo.uranium, before - cost, before - cost + 20);
 		Assert.Equal((int)WorldMarchEnum.Scout, Game.MyMarchListMgr.GetBattleMarchById(march.marchId).marchType);
 		// the map tile reads its type as the screens compare it (WorldArmSendFormationUI: 7 to 10 resources)

@@ -59,7 +59,8 @@ namespace GameServerStandIn
 		private static readonly int[] RallyTypes = { (int)WorldMarchEnum.CityRally, (int)WorldMarchEnum.PVERally, (int)WorldMarchEnum.QijiRally };
 		// a formation out with one of these is rallying (WFS_RALLY, as QueueTimeBattleUI.GoRally pairs them), else out
 		private static readonly int[] RallyingTypes = { (int)WorldMarchEnum.CityRally, (int)WorldMarchEnum.Reinforce, (int)WorldMarchEnum.PVERally, (int)WorldMarchEnum.QijiRally, (int)WorldMarchEnum.PVERallyJoin };
-		// a scout's uranium: base + per level of what it scouts (GameConfig row 67 Arg1, Arg2: WorldScoutUI)
+		// a scout's uranium: base + per level of what it scouts (GameConfig row 67 Arg1, Arg2: WorldScoutUI), Arg3 for the
+		// wonder and the landmarks
 		private const int ScoutConfig = 67;
 		// seconds a march takes per land unit of distance, and at least
 		private const float MarchSecondsPerUnit = 0.002f;
@@ -545,6 +546,10 @@ namespace GameServerStandIn
 			{
 				PBRss scouted = RssAt(msg.target.x, msg.target.y);
 				int cost = ServerTables.Int("GameConfig", ScoutConfig, "Arg1") + ServerTables.Int("GameConfig", ScoutConfig, "Arg2") * (scouted != null ? scouted.level : 0);
+				if (scouted != null && (scouted.type == WonderType || scouted.type == LandmarkType))
+				{
+					cost = ServerTables.Int("GameConfig", ScoutConfig, "Arg3");
+				}
 				if (role.Info.uranium < cost)
 				{
 					Error(c, ErrorNotEnough, "not enough uranium to scout: " + role.Info.uranium + " of " + cost + ": not sent");
