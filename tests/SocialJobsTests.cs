@@ -381,6 +381,8 @@ public class SocialJobsTests
 		Game.Instance.playerList += search;
 		Game.Instance.OtherRoleDateInfo += view;
 		Game.Instance.OtherRoleHeroInfo += viewHero;
+		// the map around the city (where the partner's fleets hold their posts from the map's first look on)
+		S2CRsses map = WorldJobsTests.FindAround();
 		try
 		{
 			// PlayerAddAllianceSearchPanel: a name that fits nobody finds nobody
@@ -406,6 +408,19 @@ public class SocialJobsTests
 			Assert.Equal(ships, profile.power);
 			Assert.Equal(Game.BarrackMgr.BarrackInfo.Sum(t => (long)t.count), Game.Instance.GetTotalPower());
 			Client.Pump(() => WorldTopCity.Instance.PowerLab.text == GameCoinUtil.ToQianFenHaoString(Game.Instance.GetTotalPower()));
+			// his profile screen (WorldUIMain.OnProfile) and the map's window of his city show that power and his kills, the
+			// role data that the own profile shows (RoleAttrbute: AttrIndex.Stat_KILL_POWER)
+			string kills = GameCoinUtil.ToQianFenHaoString(profile.role_datas.Single(d => d.type == (int)AttrIndex.Stat_KILL_POWER).data);
+			Assert.Equal(kills, GameCoinUtil.ToQianFenHaoString(profile.kills));
+			WorldUIMain.Instance.OnProfile(partner.role_id, partner.user_id);
+			RoleOtherAttrbute shown = Object.FindObjectOfType<RoleOtherAttrbute>();
+			Client.Pump(() => shown.powerLab.text == GameCoinUtil.ToQianFenHaoString(ships) && shown.killsLab.text == kills);
+			WorldUIMain.Instance.CloseWindowsBase();
+			WorldUIMain.Instance.WorldCityInfoLocal(new WorldLandData { res = map.rsses.Find(r => r.type == (int)PBResType.RES_CITY && r.roleId == partner.role_id) });
+			WorldLandCityUIInfo city = Object.FindObjectOfType<WorldLandCityUIInfo>();
+			Assert.Equal(GameCoinUtil.ToQianFenHaoString(ships), city.Power.text);
+			Assert.Equal(kills, city.Kills.text);
+			WorldUIMain.Instance.CloseUIWindow(0);
 
 			// a role that is not there is refused
 			profile = null;

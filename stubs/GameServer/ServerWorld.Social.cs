@@ -594,7 +594,7 @@ namespace GameServerStandIn
 			reply.user_id = role.Account.UserId;
 			reply.name = role.Info.city_name;
 			reply.power = (int)SocialPower(role);
-			reply.kill = 0;
+			reply.kill = (int)SocialData(role, (int)AttrIndex.Stat_KILL_POWER);
 			PBAlliance alliance = SocialAlliance(role);
 			if (alliance != null)
 			{
@@ -1443,6 +1443,7 @@ namespace GameServerStandIn
 			reply.name = role.Info.city_name;
 			reply.avatar = role.Info.avatar;
 			reply.power = (int)SocialPower(role);
+			reply.kills = (int)SocialData(role, (int)AttrIndex.Stat_KILL_POWER);
 			reply.server_name = "Stand-in " + role.ServerId;
 			reply.title = role.Info.title;
 			reply.countryId = role.ServerId;

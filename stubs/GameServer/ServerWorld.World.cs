@@ -292,6 +292,8 @@ namespace GameServerStandIn
 			rss.roleName = role.Info.city_name;
 			rss.avatar = role.Info.avatar;
 			rss.title = role.Info.title;
+			rss.power = SocialPower(role);
+			rss.kills = (int)SocialData(role, (int)AttrIndex.Stat_KILL_POWER);
 			if (role.Alliance != null)
 			{
 				rss.allianceId = role.Alliance.Info.id;
