@@ -357,19 +357,26 @@ public class AllianceJobsTests
 		CreateAlliance("Test Fleet " + (++_created));
 		PBAllianceGift gift = Game.AlliancesMgr.AllianceInfo.gifts.Find(g => g.state == 0);
 		long expBefore = Game.AlliancesMgr.AllianceInfo.gift_exp;
+		int items = Game.ItemsMgr.ItemOwnCount(gift.got_item_id);
 		S2CAllianceOperate reply = null;
 		Game.OnAllianceOptResp onOpt = r => reply = r;
 		Game.Instance.AllianceOptResp += onOpt;
+		AllianceGifts screen;
 		try
 		{
 			// AllianceMainUI's gifts button, then the gift's row's open button
-			FromMainUI<AllianceGifts>("ClickAGiftBtn").GetComponentInChildren<AllianceGiftsList>().SendMessage("ClickStateBtn");
+			screen = FromMainUI<AllianceGifts>("ClickAGiftBtn");
+			screen.GetComponentInChildren<AllianceGiftsList>().SendMessage("ClickStateBtn");
 			Client.Pump(() => reply != null);
 		}
 		finally
 		{
 			Game.Instance.AllianceOptResp -= onOpt;
 		}
+		// the opened gift's row names the item it gave, and the count, which the bag has got
+		Assert.NotNull(ExlDataMgr.Item.GetRowById(gift.got_item_id));
+		Assert.Contains(screen.GetComponentsInChildren<AllianceGiftsList>(), r => r.ItemNameExp.text.StartsWith(ExlField_Item.GetItemName(gift.got_item_id, 0) + "[-][9bff7c]*" + gift.num + "[-]"));
+		Client.Pump(() => Game.ItemsMgr.ItemOwnCount(gift.got_item_id) == items + gift.num);
 		Assert.Equal(120, reply.opt_type);
 		Assert.Equal("1", reply.extend);
 		Assert.Equal(gift.index, reply.be_opt_role_id);

@@ -615,8 +615,7 @@ namespace GameServerStandIn
 			else if (msg.extend1 == "1")
 			{
 				gift.state = 1;
-				gift.got_item_id = GiftItem;
-				AddItem(c, GiftItem, 1);
+				AddItem(c, gift.got_item_id, gift.num);
 				c.Role.Alliance.Info.gift_exp += 10;
 				PBLong exp = new PBLong();
 				exp.value = c.Role.Alliance.Info.gift_exp;
@@ -1524,6 +1523,7 @@ namespace GameServerStandIn
 			gift.index = role.Gifts.Count == 0 ? 1 : role.Gifts[role.Gifts.Count - 1].index + 1;
 			gift.type = 1;
 			gift.level = 1;
+			gift.got_item_id = GiftItem;
 			gift.num = 1;
 			gift.expire_time = AllianceNow() + 86400;
 			role.Gifts.Add(gift);
