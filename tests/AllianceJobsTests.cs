@@ -656,6 +656,38 @@ public class AllianceJobsTests
 		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.KickOutFromAllianceTower(ally)));
 	}
 
+	[Fact]
+	public void Job44_MovingTheStrongholdFromAnOpenSeaTileTakesThePriceItsConfirmationShows()
+	{
+		PBPoint placed = NewAllianceWithStronghold();
+		// an open-sea tile by the city (no pirate base's: x + y no multiple of 6)
+		PBPoint tile = new PBPoint();
+		tile.x = Game.Instance.ClientRoleInfo.point.x + 5;
+		tile.y = Game.Instance.ClientRoleInfo.point.y + 1;
+		tile.x += (tile.x + tile.y) % 6 == 0 ? 1 : 0;
+		CitySceneTests.WithNoGoldOnTheServer(() => Assert.Equal(-10100, ItemsJobsTests.Refusal(() => GameSendMsg.C2SAllianceOperate((int)AllianceOperate.ALLIANCE_OPERATE_MOVE, 0, string.Empty, string.Empty, null, string.Empty, tile))));
+		Assert.Equal(placed.x, Game.AlliancesMgr.AllianceInfo.towerPoint.x);
+		long gold = Game.Instance.ClientRoleInfo.gold;
+		int cost = ExlField_AllianceLimit.GetAllianceBuildingCost((int)AllianceFunctionNum.AllianceBuildingCost);
+		// the tile's window's stronghold button, and its confirmation's gold button
+		CitySceneTests.KeepingTheMap(() =>
+		{
+			WorldUIMain.Instance.OnSceneChange();
+			WorldResInfo info = CityJobsTests.OpenSea(tile.x, tile.y);
+			Assert.True(info.ButtonTP[22].gameObject.activeSelf);
+			info.ClickAllianceBuildingBtn();
+			Client.Pump(() => LoginTests.MessageBox() != null && LoginTests.MessageBox().m_GoldOKBtn.gameObject.activeInHierarchy);
+			MessageBoxMgr box = LoginTests.MessageBox();
+			Assert.Equal(GameCoinUtil.ToQianFenHaoString(cost), box.GoldLabel.text);
+			box.m_GoldOKBtn.SendMessage("OnClick");
+			Client.Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint.x == tile.x);
+			WorldUIMain.Instance.OnSceneChange();
+		});
+		Client.Settle();
+		Assert.Equal(tile.y, Game.AlliancesMgr.AllianceInfo.towerPoint.y);
+		Assert.Equal(gold - cost, Game.Instance.ClientRoleInfo.gold);
+	}
+
 	/// <summary>A new alliance of the player's with a member, and its stronghold placed three tiles from the city.</summary>
 	private static PBPoint NewAllianceWithStronghold()
 	{

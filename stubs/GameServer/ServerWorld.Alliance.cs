@@ -454,6 +454,11 @@ namespace GameServerStandIn
 						AllianceRefuse(c, ErrorNotAllowed, "rank " + c.Role.Rank + " can't place the stronghold");
 						return;
 					}
+					// a move costs its AllianceLimit row's gold (row 18, as WorldResInfo's confirmation prices it)
+					if (msg.opt_type == OptMoveTower && !PayGold(c, ServerTables.Int("AllianceLimit", OptMoveTower, "Arg1")))
+					{
+						return;
+					}
 					alliance.Info.towerPoint = msg.towerPoint;
 					c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_TOWER_CHANGEPOINT_NOTICE, msg.towerPoint, msg.towerPoint.x + "," + msg.towerPoint.y);
 					SettleIntruder(alliance);
