@@ -357,19 +357,26 @@ public class AllianceJobsTests
 		CreateAlliance("Test Fleet " + (++_created));
 		PBAllianceGift gift = Game.AlliancesMgr.AllianceInfo.gifts.Find(g => g.state == 0);
 		long expBefore = Game.AlliancesMgr.AllianceInfo.gift_exp;
+		int items = Game.ItemsMgr.ItemOwnCount(gift.got_item_id);
 		S2CAllianceOperate reply = null;
 		Game.OnAllianceOptResp onOpt = r => reply = r;
 		Game.Instance.AllianceOptResp += onOpt;
+		AllianceGifts screen;
 		try
 		{
 			// AllianceMainUI's gifts button, then the gift's row's open button
-			FromMainUI<AllianceGifts>("ClickAGiftBtn").GetComponentInChildren<AllianceGiftsList>().SendMessage("ClickStateBtn");
+			screen = FromMainUI<AllianceGifts>("ClickAGiftBtn");
+			screen.GetComponentInChildren<AllianceGiftsList>().SendMessage("ClickStateBtn");
 			Client.Pump(() => reply != null);
 		}
 		finally
 		{
 			Game.Instance.AllianceOptResp -= onOpt;
 		}
+		// the opened gift's row names the item it gave, and the count, which the bag has got
+		Assert.NotNull(ExlDataMgr.Item.GetRowById(gift.got_item_id));
+		Assert.Contains(screen.GetComponentsInChildren<AllianceGiftsList>(), r => r.ItemNameExp.text.StartsWith(ExlField_Item.GetItemName(gift.got_item_id, 0) + "[-][9bff7c]*" + gift.num + "[-]"));
+		Client.Pump(() => Game.ItemsMgr.ItemOwnCount(gift.got_item_id) == items + gift.num);
 		Assert.Equal(120, reply.opt_type);
 		Assert.Equal("1", reply.extend);
 		Assert.Equal(gift.index, reply.be_opt_role_id);
@@ -647,6 +654,38 @@ public class AllianceJobsTests
 		// an ally is not expelled
 		long ally = Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id != MyRoleId).role_id;
 		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.KickOutFromAllianceTower(ally)));
+	}
+
+	[Fact]
+	public void Job44_MovingTheStrongholdFromAnOpenSeaTileTakesThePriceItsConfirmationShows()
+	{
+		PBPoint placed = NewAllianceWithStronghold();
+		// an open-sea tile by the city (no pirate base's: x + y no multiple of 6)
+		PBPoint tile = new PBPoint();
+		tile.x = Game.Instance.ClientRoleInfo.point.x + 5;
+		tile.y = Game.Instance.ClientRoleInfo.point.y + 1;
+		tile.x += (tile.x + tile.y) % 6 == 0 ? 1 : 0;
+		CitySceneTests.WithNoGoldOnTheServer(() => Assert.Equal(-10100, ItemsJobsTests.Refusal(() => GameSendMsg.C2SAllianceOperate((int)AllianceOperate.ALLIANCE_OPERATE_MOVE, 0, string.Empty, string.Empty, null, string.Empty, tile))));
+		Assert.Equal(placed.x, Game.AlliancesMgr.AllianceInfo.towerPoint.x);
+		long gold = Game.Instance.ClientRoleInfo.gold;
+		int cost = ExlField_AllianceLimit.GetAllianceBuildingCost((int)AllianceFunctionNum.AllianceBuildingCost);
+		// the tile's window's stronghold button, and its confirmation's gold button
+		CitySceneTests.KeepingTheMap(() =>
+		{
+			WorldUIMain.Instance.OnSceneChange();
+			WorldResInfo info = CityJobsTests.OpenSea(tile.x, tile.y);
+			Assert.True(info.ButtonTP[22].gameObject.activeSelf);
+			info.ClickAllianceBuildingBtn();
+			Client.Pump(() => LoginTests.MessageBox() != null && LoginTests.MessageBox().m_GoldOKBtn.gameObject.activeInHierarchy);
+			MessageBoxMgr box = LoginTests.MessageBox();
+			Assert.Equal(GameCoinUtil.ToQianFenHaoString(cost), box.GoldLabel.text);
+			box.m_GoldOKBtn.SendMessage("OnClick");
+			Client.Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint.x == tile.x);
+			WorldUIMain.Instance.OnSceneChange();
+		});
+		Client.Settle();
+		Assert.Equal(tile.y, Game.AlliancesMgr.AllianceInfo.towerPoint.y);
+		Assert.Equal(gold - cost, Game.Instance.ClientRoleInfo.gold);
 	}
 
 	/// <summary>A new alliance of the player's with a member, and its stronghold placed three tiles from the city.</summary>

@@ -454,6 +454,11 @@ namespace GameServerStandIn
 						AllianceRefuse(c, ErrorNotAllowed, "rank " + c.Role.Rank + " can't place the stronghold");
 						return;
 					}
+					// a move costs its AllianceLimit row's gold (row 18, as WorldResInfo's confirmation prices it)
+					if (msg.opt_type == OptMoveTower && !PayGold(c, ServerTables.Int("AllianceLimit", OptMoveTower, "Arg1")))
+					{
+						return;
+					}
 					alliance.Info.towerPoint = msg.towerPoint;
 					c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_TOWER_CHANGEPOINT_NOTICE, msg.towerPoint, msg.towerPoint.x + "," + msg.towerPoint.y);
 					SettleIntruder(alliance);
@@ -615,8 +620,7 @@ namespace GameServerStandIn
 			else if (msg.extend1 == "1")
 			{
 				gift.state = 1;
-				gift.got_item_id = GiftItem;
-				AddItem(c, GiftItem, 1);
+				AddItem(c, gift.got_item_id, gift.num);
 				c.Role.Alliance.Info.gift_exp += 10;
 				PBLong exp = new PBLong();
 				exp.value = c.Role.Alliance.Info.gift_exp;
@@ -1524,6 +1528,7 @@ namespace GameServerStandIn
 			gift.index = role.Gifts.Count == 0 ? 1 : role.Gifts[role.Gifts.Count - 1].index + 1;
 			gift.type = 1;
 			gift.level = 1;
+			gift.got_item_id = GiftItem;
 			gift.num = 1;
 			gift.expire_time = AllianceNow() + 86400;
 			role.Gifts.Add(gift);

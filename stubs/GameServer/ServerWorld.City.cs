@@ -25,6 +25,8 @@ namespace GameServerStandIn
 		// the loyalty helping allies' queues has earned on the day HelpDay (days since 1970)
 		public int HelpLoyaltyToday;
 		public int HelpDay;
+		// the allies' help requests it has helped (each once)
+		public HashSet<PBAllianceHelpInfo> Helped = new HashSet<PBAllianceHelpInfo>();
 	}
 
 	public partial class ServerWorld
@@ -829,7 +831,7 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Helping an ally's queue, or (optType 1) all of them, never one's own: each help takes
+		/// Helping an ally's queue, or (optType 1) all of them, never one's own nor one helped already: each help takes
 		/// AllianceHelpSeconds off the ally's queue. The reply goes to the helper: role 0 for
 		/// help-all, else the queue helped.
 		/// </summary>
@@ -844,7 +846,7 @@ namespace GameServerStandIn
 			foreach (PBAllianceHelpInfo help in c.Role.Alliance.Info.helps.ToArray())
 			{
 				bool all = msg.opt_type == 1;
-				if (help.role_id != c.Role.RoleId && (all || (help.role_id == msg.role_id && help.queue_type == msg.queue_type && help.queue_index == msg.index)))
+				if (help.role_id != c.Role.RoleId && (all || (help.role_id == msg.role_id && help.queue_type == msg.queue_type && help.queue_index == msg.index)) && c.Role.Helped.Add(help))
 				{
 					HelpAlly(c.Role, c.Role.Alliance, help);
 					helped++;
@@ -942,7 +944,8 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// A move to a point of the sea (land x 0..World.UnitWidth / 2, y 0..World.UnitHeight) where
-		/// nothing stands, for one relocation item (WorldResUI's ItemSingle, EITEMID.SCROLLTELEPORT).
+		/// nothing stands, for one relocation item (EITEMID.SCROLLTELEPORT) or, with none (Worldteleport's buy view), its
+		/// Item row's Cost in gold.
 		/// </summary>
 		private void Teleport(ServerConnection c, C2STeleport msg)
 		{
@@ -954,12 +957,14 @@ namespace GameServerStandIn
 				return;
 			}
 			int item = (int)EITEMID.SCROLLTELEPORT;
-			if (ItemCount(c.Role, item) < 1)
+			if (ItemCount(c.Role, item) > 0)
 			{
-				Error(c, ErrorItem, "no relocation item " + item + ": the city stays");
+				AddItem(c, item, -1);
+			}
+			else if (!PayGold(c, ServerTables.Int("Item", item, "Cost")))
+			{
 				return;
 			}
-			AddItem(c, item, -1);
 			MoveCity(c, x, y);
 		}
 
