@@ -620,6 +620,30 @@ public class CityJobsTests
 	}
 
 	[Fact]
+	public void Job9_TheBattleshipYardBuildsTheBatchChosenOnItsSlider()
+	{
+		Client.LogIn();
+		PBQueueTimeInfo queue = null;
+		// the slider spans the batch its BBShipyardUP level gives (boost 35): a tenth of it, then the build button
+		long batch = Game.RoleBoostsBufferMgr.CommonBufferBoosts(35) / 10;
+		Assert.True(batch > 1);
+		Assert.DoesNotContain("Exception", Tapped<ShipFactoryUI>((int)BuildingType.BattleshipFactory, yard =>
+		{
+			yard.ShipUnLockPanel.MakeShipSlider.value = 0.1f;
+			yard.ShipUnLockPanel.SliderChangeValue();
+			queue = StartQueue(yard.ShipUnLockPanel.OnClickMakeBtn, (int)QueueTimeType.QUEUE_BBSHIP);
+		}));
+		// (below GameConfig 104's base level the client also keeps a queue of its own, which is let go)
+		PBQueueTimeInfo own = Game.ClientControlMgr.FindSelfQueueByTypeAndArg((int)PBQueueType.SpecialSoldierQueue);
+		if (own != null)
+		{
+			Game.ClientControlMgr.DeleteQueue(own);
+		}
+		CancelQueue(queue);
+		Assert.Equal(batch.ToString(), queue.args.values[2]);
+	}
+
+	[Fact]
 	public void Job9_UpgradingWarshipsMakesThemTheNextRankOfTheirClass()
 	{
 		Client.LogIn();
@@ -959,6 +983,9 @@ public class CityJobsTests
 			Assert.Equal(Game.CVMgr.CVInfoList.Count, overview.Grid.GetComponentsInChildren<FleetCradCvItem>().Length);
 			Assert.Equal(Game.FleetCardMgr.GetAllShipsCount().ToString(), overview.ShipsAllCount.text);
 			Assert.Equal(3, overview.Grid.GetComponentsInChildren<FleetCardShipItem>().Length);
+			// the repair count: the damaged ships the dock's level keeps (its DockUP row's boost 49)
+			ExlField_BuildingUpgradeCommon.Init("DockUP");
+			Assert.Equal(ExlDataMgr.GetDataByName("DockUP").GetRowById(Game.CityMgr.BuildLevel(BuildingType.Dock)).GetRowField(ExlField_BuildingUpgradeCommon.BoostsNum_1).ToString(), overview.RepairAllCount.text);
 			overview.CloseWindow();
 		}
 		finally
