@@ -1,7 +1,7 @@
 /// <summary>
-/// GameConfig row id; value not known, next id free after GameConfigType.
+/// GameConfig row id: the wishing well's row, whose Arg2 is the base level it opens at.
 /// </summary>
 public enum GameParameter
 {
-	LottoryLevel = 139
+	LottoryLevel = 64
 }

@@ -542,7 +542,7 @@ public class AccountJobsTests
 	}
 
 	/// <summary>The settings menu as the bottom bar's More tab opens it (TabBarController), and its entry of a More row.</summary>
-	private static SetItemValue MoreEntry(int id)
+	internal static SetItemValue MoreEntry(int id)
 	{
 		WorldUIMain.Instance.CloseAllUIPanel();
 		MoreUI menu = (MoreUI)WorldUIMain.Instance.OpenMainFuncUIPanelBase("Prefabs/More/MorePanel");

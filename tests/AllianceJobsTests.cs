@@ -515,25 +515,40 @@ public class AllianceJobsTests
 		Assert.Equal(ErrorNotEnough, ItemsJobsTests.Refusal(() => SendToStronghold(tile, oil + 1000)));
 		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil, oil + 20);
 
-		// AllianceTowerResOpt's send button: a CVPResOptTo march of 1000 oil to the stronghold
+		// AllianceTowerUI's store button, the stronghold within GameConfig 98's range (Arg2), opens AllianceTowerResOpt:
+		// a fiftieth of the oil on its slider, its send button a CVPResOptTo march of that to the stronghold
 		PBTowerStore stored = null;
 		Game.OnAllianceTowerOptInfo onStore = st => stored = st;
 		Game.Instance.AllianceTowerResOptEvent += onStore;
+		int load = 0;
 		try
 		{
-			SendToStronghold(tile, 1000);
-			Client.Pump(() => stored != null);
+			FromMainUI<AllianceTowerUI>("ClickAllianceTower").OnClickResSaveOptBtn();
+			Client.Settle();
+			AllianceTowerResOpt screen = UnityEngine.Object.FindObjectOfType<AllianceTowerResOpt>();
+			screen.StoneSlider.value = 0.02f;
+			load = (int)(0.02f * Game.LocalResMgr.GetLocalStone());
+			screen.SelectStoneSlider();
+			CitySceneTests.KeepingTheMap(() =>
+			{
+				screen.SendMessage("OnClickHelpBtn");
+				Client.Pump(() => stored != null);
+				if (WorldUIMain.Instance.isInWorld)
+				{
+					WorldUIMain.Instance.OnSceneChange();
+				}
+			});
 		}
 		finally
 		{
 			Game.Instance.AllianceTowerResOptEvent -= onStore;
 		}
 		Assert.Equal(MyRoleId, Game.AlliancesMgr.SelfTowerResOptInfo.roleId);
-		Assert.Equal(1000, Game.AlliancesMgr.SelfTowerResOptInfo.res[0].arg1);
-		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil - 1000, oil - 1000 + 20);
+		Assert.Equal(load, Game.AlliancesMgr.SelfTowerResOptInfo.res[0].arg1);
+		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil - load, oil - load + 20);
 		// one store a player: a second is refused
 		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => SendToStronghold(tile, 500)));
-		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil - 1000, oil - 1000 + 20);
+		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil - load, oil - load + 20);
 
 		// AllianceTowerUI's withdraw calls the store's march home before its time: the store goes, the
 		// march brings the oil back
@@ -740,6 +755,54 @@ public class AllianceJobsTests
 		Assert.True(time > 0);
 		PBAlliance closed = FindInList("CLS");
 		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.C2SMarketHelpTime(0, closed.role_id)));
+	}
+
+	[Fact]
+	public void Job45_Job46_Job47_AMapCitysResourceHelpShipHelpAndRallyButtonsOpenTheirScreens()
+	{
+		PBPlayerInfo member = NewAllianceWithMember();
+		List<PBRss> cities = WorldJobsTests.FindAround().rsses.FindAll(r => r.type == (int)RssType.CITY);
+		PBRss ally = cities.Find(r => r.roleId == member.role_id);
+		PBRss other = cities.Find(r => !string.IsNullOrEmpty(r.allianceName) && !Game.AlliancesMgr.isInMyAlliance(r.roleId));
+		long oil = Game.Instance.ClientRoleInfo.oil;
+		int load = 0;
+		CitySceneTests.KeepingTheMap(() =>
+		{
+			WorldUIMain.Instance.OnSceneChange();
+			// the ally's resource help opens TrafficResouHelp, whose sliders span the marketplaces' load (boost 50):
+			// a twentieth of it in oil, sent
+			CityInfo(ally).OnSuppotRes();
+			Client.Pump(() => UnityEngine.Object.FindObjectOfType<TrafficResouHelp>() != null);
+			TrafficResouHelp help = UnityEngine.Object.FindObjectOfType<TrafficResouHelp>();
+			load = (int)(0.05f * System.Math.Min(Game.LocalResMgr.GetLocalStone(), Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(50)));
+			help.StoneSlider.value = 0.05f;
+			help.SelectStoneSlider();
+			Assert.True(load > 0 && help.HelpBtn.isEnabled);
+			Assert.Equal((int)WorldMarchEnum.ResourceHelp, WorldMarch(() => help.SendMessage("ClickHelpBtn")).marchType);
+			// its ship help opens WorldAllianceArmyUI with the ally's defence
+			CityInfo(ally).OnSuppotArmy();
+			Client.Pump(() => UnityEngine.Object.FindObjectOfType<WorldAllianceArmyUI>() != null);
+			// another alliance's city's rally opens WorldRallyUI
+			CityInfo(other).OnRally();
+			Client.Pump(() => UnityEngine.Object.FindObjectOfType<WorldRallyUI>() != null);
+			WorldUIMain.Instance.CloseAllUIPanel();
+			if (WorldUIMain.Instance.isInWorld)
+			{
+				WorldUIMain.Instance.OnSceneChange();
+			}
+		});
+		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil - load, oil - load + 20);
+	}
+
+	/// <summary>The map's circle of buttons on a city's tile (World.AddWorldRseInfoObj, as a tap on it opens it).</summary>
+	private static WorldResInfo CityInfo(PBRss city)
+	{
+		World.Instance.GotoPositionByLand(city.point.x, city.point.y);
+		Client.Settle();
+		WorldUnit tile = World.TransformLandToUnit(city.point.x, city.point.y);
+		WorldLandData land = World.Instance.GetWorldLandData(tile.x, tile.y);
+		World.Instance.AddWorldRseInfoObj(land, land.res);
+		return UnityEngine.Object.FindObjectOfType<WorldResInfo>();
 	}
 
 	[Fact]

@@ -260,6 +260,10 @@ public class ItemsJobsTests
 		}
 		Assert.Empty(errors.Ids);
 		Assert.Equal(0, game.RoleData[GameRoleValue.LotteryTicket]);
+		// the settings menu's well entry (More row 20) tells that level too
+		AccountJobsTests.MoreEntry(20).SendMessage("OnClick");
+		Client.Pump(() => UnityEngine.Object.FindObjectsOfType<ErrorBox>().Any(box => box.ErrorLab.text == "The wishing well opens at carrier base level " + level + "."));
+		WorldUIMain.Instance.CloseAllUIPanel();
 
 		// at the level the tap unlocks it: its ticket (role data 107) arrives with a free draw
 		clientBase.level = serverBase.level = level;
