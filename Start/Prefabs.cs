@@ -212,6 +212,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(ErrorTipMild, BuildErrorTipMild);
 			StandIn.RegisterPrefab(MessageBox, BuildMessageBox);
 			StandIn.RegisterPrefab(Notice, BuildNotice);
+			StandIn.RegisterPrefab("Prefabs/TipBox/TipMessageUI", BuildTipMessageUI);
 			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceMember", BuildAllianceMember);
 			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceSummaryStats", BuildAllianceSummaryStats);
 			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceSelectIcon", BuildAllianceSelectIcon);
@@ -363,9 +364,11 @@ namespace GameStart
 			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
 			StandIn.RegisterPrefab(PayList, BuildPayList);
+			StandIn.RegisterPrefab("Prefabs/Pay/PaySalePromotionUI", BuildPaySalePromotionUI);
 			StandIn.RegisterPrefab(ItemCommon, BuildItemCommon);
 			StandIn.RegisterPrefab(ItemUI, BuildItemUI);
 			StandIn.RegisterPrefab(LoginRewardItem, BuildLoginRewardItem);
+			StandIn.RegisterPrefab("Prefabs/DesTips/DesTitleTip", BuildDesTitleTip);
 			StandIn.RegisterPrefab(QuestCategory, BuildQuestCategory);
 			StandIn.RegisterPrefab(QuestRewardItem, BuildQuestRewardItem);
 			StandIn.RegisterPrefab("Prefabs/Mail/MailInfoWarProfileUI", BuildMailInfoWarProfileUI);
@@ -774,6 +777,15 @@ namespace GameStart
 			notice.Tp.callWhenFinished = "TweenFinish";
 			notice.Tp.eventReceiver = root;
 			return Build.Serialized(root);
+		}
+
+		// The tip of TipMessageMgr (a MessageCue row): TipMessageUI in its plain form with the TweenAlpha that fades it in
+		// and out.
+		private static GameObject BuildTipMessageUI()
+		{
+			GameObject root = Build.Form("TipMessageUI");
+			Stopped(root.AddComponent<TweenAlpha>());
+			return root;
 		}
 
 		// The tutorial adviser's panel (UIGuideMgr.ShowGuideMM): FreshmanGuide with its portrait, title, paged text and
@@ -2387,6 +2399,14 @@ namespace GameStart
 			return Build.Serialized(root);
 		}
 
+		// The deal of the day (PaySPromptionReward's button): its plain form, the buy button that a limit reached disables.
+		private static GameObject BuildPaySalePromotionUI()
+		{
+			GameObject root = Build.Form("PaySalePromotionUI");
+			root.GetComponent<PaySalePromotionUI>().PayBuyOneBtn.AddComponent<UIButton>();
+			return root;
+		}
+
 		public const string ItemCommon = "Prefabs/Items/ItemCommon";
 
 		// The storehouse's screen (StoreHouseUI, the storehouse's building): its plain form with its two tabs (Buttons:
@@ -2472,6 +2492,17 @@ namespace GameStart
 			{
 				item.ItemNumSpr[i] = Build.Child<UISprite>(item.ItemAll, "ItemNumSpr" + i);
 			}
+			return root;
+		}
+
+		// The tip of an item (a login reward day not yet due, LoginRewardItem.OnClick): DesTipCtrl in its plain form, which
+		// finds the UI camera itself.
+		private static GameObject BuildDesTitleTip()
+		{
+			GameObject root = Row("DesTitleTip", "DesTipCtrl");
+			DesTipCtrl tip = root.GetComponent<DesTipCtrl>();
+			Object.DestroyImmediate(tip.camera.gameObject);
+			tip.camera = null;
 			return root;
 		}
 

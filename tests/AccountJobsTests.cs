@@ -260,6 +260,16 @@ public class AccountJobsTests
 		game.ItemBuySuccess += onBought;
 		try
 		{
+			// PaySPromptionReward's button opens the deal (each Sale row is the deal of some day) with its buy button
+			for (int i = 0; i < ExlDataMgr.SalePromotion.GetRowCount(); i++)
+			{
+				int id = (int)ExlDataMgr.SalePromotion.GetRowByIndex(i).GetRowField(ExlField_PaySPromotion.ID);
+				PaySalePromotionUI sale = (PaySalePromotionUI)WorldUIMain.Instance.OpenWindowsBase("Prefabs/Pay/PaySalePromotionUI", false);
+				sale.InitSPromotion(id);
+				Assert.Single(new[] { sale.PayBuyOneBtn, sale.PayBuyTwoBtn, sale.ResBuyBtnOnePriceBtn, sale.ResBuyBtnTwoPriceBtn }, b => b.activeSelf);
+				Assert.True(ExlField_PaySPromotion.GetSPCurrency(id) != 101 || sale.PayBuyOneBtn.GetComponent<UIButton>().isEnabled);
+				WorldUIMain.Instance.CloseWindowsBase();
+			}
 			// a deal that is not today's is refused, and today's is told again (Sale.tsv)
 			Assert.Equal(9001, ItemsJobsTests.Refusal(() => GameSendMsg.SendC2SPromotionBuy(-1)));
 			Client.Pump(() => deal != -1);

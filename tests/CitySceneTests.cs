@@ -369,6 +369,14 @@ public class CitySceneTests
 			Assert.Equal(ExlDataMgr.LoginReward.GetRowCount(), days.Length);
 			Assert.True(days[0].CanGetRewardSprs.activeSelf);
 			Assert.True(days[1].NoGetRewardSprs.activeSelf);
+			// a day not yet due shows its item's tip
+			days[1].SendMessage("OnClick");
+			DesTipCtrl tip = UnityEngine.Object.FindObjectOfType<DesTipCtrl>();
+			Assert.True(tip.IsActiveSelf);
+			ExlRow item = ExlDataMgr.Item.GetRowById((int)ExlDataMgr.LoginReward.GetRowById(2).GetRowField(ExlField_LoginReward.ItemId));
+			Assert.Equal(ExlDataMgr.GetTranslation(item.GetRowField(ExlField_Item.ItemDescription).ToString()), tip.LabelDes.text);
+			Client.Settle();
+			DesTipMgr.CloseTip();
 			PBReward got = null;
 			Game.OnGetLoginRewardRespDelagate onGot = reward => got = reward;
 			Game.Instance.GetLoginRewardResp += onGot;
@@ -580,6 +588,18 @@ public class CitySceneTests
 		Singleton<TipMessageMgr>.Instance.ShowNotice("Maintenance at noon");
 		Client.Pump(() => Banner() == "Maintenance at noon");
 		Client.Pump(() => !Singleton<TipMessageMgr>.Instance.NoticeObj.activeSelf);
+		// a message cue shows in the tip, which hides when its time is up and then shows the one queued behind it
+		TipMessageMgr tips = Singleton<TipMessageMgr>.Instance;
+		Client.Pump(() => !TipMessageMgr.SingleAddValue);
+		Singleton<MessageTotalMgr>.Instance.PushMessage(-13115, false);
+		Singleton<MessageTotalMgr>.Instance.PushMessage(-13115, false);
+		Assert.True(tips.SingleTipMUI.gameObject.activeSelf);
+		Assert.Equal(CueText(-13115), tips.SingleTipMUI.DescLab.text);
+		Assert.Equal(2, tips.tipList.Count);
+		Client.Pump(() => tips.tipList.Count == 1 && tips.SingleTipMUI.gameObject.activeSelf);
+		Client.Pump(() => !TipMessageMgr.SingleAddValue);
+		Assert.Empty(tips.tipList);
+		Assert.False(tips.SingleTipMUI.gameObject.activeSelf);
 		// texts of several values (the Cue row names a Translation row holding {0}, {1}, {2}), pushed as the code
 		// pushes them: CityBuildingMgr's locked plot and locked building, DockMgr's formation, AllianceJoinUI's base level
 		foreach ((string shown, int id, object[] values) in new[] { ("Building 2 needs Building 1 at level 3.", -20012, new object[] { 2, 1, 3 }), ("Requires Building 10 at level 4.", -120035, new object[] { 10, 4 }), ("Ships have left formation 2.", 240, new object[] { -1, 2, 101 }), ("Your carrier base must reach level 5 first.", -128006, new object[] { 19, 5 }) })
