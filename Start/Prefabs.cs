@@ -251,6 +251,7 @@ namespace GameStart
 			}
 			StandIn.RegisterPrefab(MiracleRewardUI, BuildMiracleRewardUI);
 			StandIn.RegisterPrefab(RankingPanel, BuildRankingPanel);
+			StandIn.RegisterPrefab("Prefabs/Ranking/RankingItemMsgPanel", BuildRankingItemMsgPanel);
 			StandIn.RegisterPrefab(ChatContact, BuildChatContact);
 			StandIn.RegisterPrefab(ChatBlockManage, BuildChatBlockManage);
 			StandIn.RegisterPrefab(ChatManage, BuildChatManage);
@@ -283,6 +284,8 @@ namespace GameStart
 			StandIn.RegisterPrefab(AllianceTimeHelp, BuildAllianceTimeHelp);
 			StandIn.RegisterPrefab(AllianceTowerUI, BuildAllianceTowerUI);
 			StandIn.RegisterPrefab(ChatPendingInvites, BuildChatPendingInvites);
+			StandIn.RegisterPrefab("Prefabs/Chat/ChatInvites", BuildChatInvites);
+			StandIn.RegisterPrefab("Prefabs/Chat/ChatSearchResult", () => Dragged(Build.Form("Prefabs/Chat/ChatSearchResult"), false));
 			StandIn.RegisterPrefab(AllianceLimitList, BuildAllianceLimitList);
 			StandIn.RegisterPrefab(AllianceManageApplicantList, () => Row("AllianceManageApplicantList", "AllianceManageInvitesList"));
 			StandIn.RegisterPrefab(AllianceManageInvite, BuildAllianceManageInvite);
@@ -350,6 +353,7 @@ namespace GameStart
 			}
 			StandIn.RegisterPrefab("Prefabs/More/MorePanel", BuildMorePanel);
 			StandIn.RegisterPrefab("Prefabs/More/FunctionItem", () => Row("FunctionItem", "SetItemValue"));
+			StandIn.RegisterPrefab("Prefabs/PlayerAddAllianceSearchPanel/PlayerAddAllianceSearchPanel", BuildPlayerAddAllianceSearchPanel);
 			StandIn.RegisterPrefab("Prefabs/Language/Language", () => OnPanel(Row("Language", "LanguageUI")));
 			StandIn.RegisterPrefab("Prefabs/Language/LanguageFunctionItem", () => Row("LanguageFunctionItem", "SetItemValue_Language"));
 			StandIn.RegisterPrefab("Prefabs/Strategy/StrategyPanel", BuildStrategyPanel);
@@ -434,6 +438,7 @@ namespace GameStart
 			StandIn.RegisterPrefab("Prefabs/MinMiracle/MinMiracleRewardBigItem", () => Row("MinMiracleRewardBigItem", "MinMiracleRewardItem"));
 			StandIn.RegisterPrefab("Prefabs/MinMiracle/MinMiracleRewardMinItem", () => Row("MinMiracleRewardMinItem", "MinMiracleRewardItem"));
 			StandIn.RegisterPrefab("Prefabs/WorldUI/WorldWonderViewArmyUI", BuildWorldWonderViewArmyUI);
+			StandIn.RegisterPrefab("Prefabs/Embassy/WorldWonderList", BuildWorldWonderList);
 			StandIn.RegisterPrefab(MiracleNameUI, BuildMiracleNameUI);
 			StandIn.RegisterPrefab("Prefabs/Miracle/MiracleSingleBig", () => Row("MiracleSingleBig", "MiracleSinglePre"));
 			StandIn.RegisterPrefab("Prefabs/Miracle/MiracleSingleMin", () => Row("MiracleSingleMin", "MiracleSinglePre"));
@@ -1357,6 +1362,10 @@ namespace GameStart
 		{
 			new[] { "Prefabs/WorldUI/WorldWonderUI", "WorldWonder" },
 			new[] { "Prefabs/Ranking/RankingItem", "RankingDetailClick" },
+			new[] { "Prefabs/Ranking/RankSingleItemPlayer", "RankingDetailItemMsg" },
+			new[] { "Prefabs/Ranking/RankSingleItemAlliance", "RankingDetailItemMsg" },
+			new[] { "Prefabs/PlayerAddAllianceSearchPanel/PlayerItem", "playerItem" },
+			new[] { "Prefabs/Embassy/WorldWonderListInfo", "EmbassyListTropInfo" },
 			new[] { "Prefabs/Quest/EmpireQuestItem", "EmpireQuestItemMgr" },
 			new[] { "Prefabs/Quest/RecommendQuestItem", "EmpireQuestItemMgr" },
 			new[] { "Prefabs/Base/CVGetSuccessPanel", "CVGetSuccessUI" },
@@ -1399,6 +1408,15 @@ namespace GameStart
 				table.AddComponent<UITable>();
 				table.transform.SetParent(Build.Child<UIScrollView>(root, table.name + "Scroll").transform, false);
 			}
+			return root;
+		}
+
+		// A statistic's ranking (RankingDetailClick's tap): RankingDetailShow with the small title it finds among its
+		// children and the table of its rows (RankSingleItemPlayer, RankSingleItemAlliance).
+		private static GameObject BuildRankingItemMsgPanel()
+		{
+			GameObject root = Row("RankingItemMsgPanel", "RankingDetailShow");
+			Build.Serialized(Build.Child(root, "CommonUITitleSmall").AddComponent<CommonUITitleSmall>().gameObject);
 			return root;
 		}
 
@@ -1854,6 +1872,18 @@ namespace GameStart
 			return Build.Serialized(root);
 		}
 
+		// The friend search (ChatManage's invite button): its room's title and the table of its rows (ChatSearchResult) in
+		// its scroll view.
+		private static GameObject BuildChatInvites()
+		{
+			GameObject root = Build.Form("Prefabs/Chat/ChatInvites");
+			ChatInvites ui = root.GetComponent<ChatInvites>();
+			ui.chattitle.AddComponent<ChatTitle>();
+			ui.ListParent.transform.SetParent(ui.ParentParent.transform, false);
+			ui.ListParent.AddComponent<UITable>();
+			return root;
+		}
+
 		// A cell of AllianceLimit's grid: the button whose message InitFunctionName sets.
 		private static GameObject BuildAllianceLimitList()
 		{
@@ -2297,6 +2327,17 @@ namespace GameStart
 			Build.Form("CommonUITitleSmall").transform.SetParent(root.transform, false);
 			MoreUI more = root.GetComponent<MoreUI>();
 			more.table.transform.SetParent(more.PanelScrollView.transform, false);
+			return root;
+		}
+
+		// The player and alliance search (More's "add allies"): its plain form, the tables of its rows (PlayerItem,
+		// AllianceItem) in scroll views on their tabs.
+		private static GameObject BuildPlayerAddAllianceSearchPanel()
+		{
+			GameObject root = Build.Form("PlayerAddAllianceSearchPanel");
+			PlayerAddAllianceSearchPanel ui = root.GetComponent<PlayerAddAllianceSearchPanel>();
+			Table(ui.PlayerPanel, ui.PlayerParents);
+			Table(ui.AlliancePanel, ui.AllianceParents);
 			return root;
 		}
 
@@ -3013,6 +3054,15 @@ namespace GameStart
 		{
 			GameObject root = Build.Form("WorldWonderViewArmyUI");
 			root.GetComponent<WorldWonderViewArmyUI>().TabelParent.AddComponent<UITable>();
+			return root;
+		}
+
+		// A fleet's row at the wonder (WorldWonderViewArmyUI): EmbassyList's form, its send-home button sending the message
+		// that InitWorldWonderList names to the row.
+		private static GameObject BuildWorldWonderList()
+		{
+			GameObject root = Row("WorldWonderList", "EmbassyList");
+			root.GetComponent<EmbassyList>().SendHomeBtn.AddComponent<UIButtonMessage>().target = root;
 			return root;
 		}
 

@@ -144,8 +144,17 @@ public class SocialJobsTests
 		Game.Instance.FriendYaoqingUpdate += handler;
 		try
 		{
-			GameSendMsg.C2SFriendInvite(partner.role_id, partner.user_id, partner.role_name, string.Empty, partner.avatar);
+			// the chat bar's friends button, the friends' invite button: the search lists the player found, whose row invites him
+			ChatUI.Instance.ClickContact();
+			Object.FindObjectOfType<ChatManage>().SendMessage("ClickInvite");
+			ChatInvites search = Object.FindObjectOfType<ChatInvites>();
+			search.input.value = ServerWorld.PartnerName;
+			search.SendMessage("ClickSearch");
+			ChatSearchResult row = null;
+			Client.Pump(() => (row = search.ListParent.GetComponentsInChildren<ChatSearchResult>().FirstOrDefault(r => r.des.text.EndsWith(ServerWorld.PartnerName))) != null);
+			row.SendMessage("ClickInvite");
 			Client.Pump(() => updated);
+			WorldUIMain.Instance.CloseAllUIPanel();
 			Assert.Contains(Game.FriendMgr.YaoqingList, a => a.invite_id == partner.role_id && a.name == ServerWorld.PartnerName);
 
 			updated = false;
@@ -388,14 +397,19 @@ public class SocialJobsTests
 			Client.Pump(() => found);
 			Assert.Empty(Game.AlliancesMgr.SendInvites);
 			found = false;
-			GameSendMsg.C2SSearchPlayer(ServerWorld.PartnerName);
+			// More's "add allies" finds him by name
+			PlayerAddAllianceSearchPanel panel = (PlayerAddAllianceSearchPanel)WorldUIMain.Instance.OpenWindowsBase("Prefabs/PlayerAddAllianceSearchPanel/PlayerAddAllianceSearchPanel", false);
+			panel.PlayerInput.value = ServerWorld.PartnerName;
+			panel.SendMessage("ClickFindPlayerBtn");
 			Client.Pump(() => found);
 			PBPlayerInfo partner = Game.AlliancesMgr.SendInvites.Single(p => p.role_name == ServerWorld.PartnerName);
 
-			// RoleOtherAttrbute.InitOtherAttrbute
-			GameSendMsg.GetOtherRoleBoosts(partner.user_id, partner.role_id);
-			GameSendMsg.GetOtherRoleHeroInfo(partner.user_id, partner.role_id);
-			Client.Pump(() => profile != null && hero != null);
+			// his row's tap opens his profile (RoleOtherAttrbute.InitOtherAttrbute), whose hero button shows his hero
+			panel.PlayerParents.GetComponentsInChildren<playerItem>().Single(r => r.NameLabel.text.EndsWith(ServerWorld.PartnerName)).OnClick();
+			Client.Pump(() => profile != null);
+			Object.FindObjectOfType<RoleOtherAttrbute>().SendMessage("ClickHeroBtn");
+			Client.Pump(() => hero != null);
+			WorldUIMain.Instance.CloseAllWindows();
 			Assert.Equal(ServerWorld.PartnerName, profile.name);
 			Assert.NotEmpty(profile.role_datas);
 			// power as Game.GetTotalPower sums it: the ship counts of the role data (211-215), those of the barracks
@@ -553,18 +567,26 @@ public class SocialJobsTests
 			Assert.Equal(won + 1, Game.Instance.RoleData[(int)AttrIndex.Stat_NEW_KILL]);
 			Assert.Equal(destroyed + 10, Game.Instance.RoleData[(int)AttrIndex.Stat_KILL_NUM]);
 
-			// RankingUI.Init
-			GameSendMsg.C2SSendRankings();
+			// More's ranking button (RankingUI.Init)
+			Game.RankingMgr.IsOpenRank = true;
+			RankingUI board = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Ranking/RankingPanel", 0).GetComponent<RankingUI>();
+			board.Init();
 			Client.Pump(() => players && alliances);
+			Client.Settle();
 			// the Stats rows ranked in each tab (If_Rank, Alliance_Rank): players, then alliances
 			Assert.True(Game.RankingMgr.userDict.ContainsKey(10));
 			Assert.False(Game.RankingMgr.allianceDict.ContainsKey(10));
 			Assert.False(string.IsNullOrEmpty(Game.RankingMgr.allianceDict[9].aliance_name));
 
-			// RankingDetailClick: 1 = the players' ranking
-			GameSendMsg.C2SSendRankingDetail((int)RankingType.PLAYERTYPE, 10);
+			// the statistic's row (RankingDetailClick, 1 = the players' ranking) opens its ranking, a row a ranker
+			string stat = ExlField_Stats.GetNameByStatsID(10);
+			board.worldTalbe.GetComponentsInChildren<RankingDetailClick>().Single(r => r.typeName.text == stat).SendMessage("OnClick");
 			Client.Pump(() => detail);
 			S2CRankingDetail ranking = Game.RankingMgr.rankDetail;
+			RankingDetailItemMsg[] rows = Object.FindObjectOfType<RankingDetailShow>().table.GetComponentsInChildren<RankingDetailItemMsg>();
+			Assert.Equal(Game.RankingMgr.RankerList.Count, rows.Length);
+			Assert.Contains(rows, r => r.propertyName.text.EndsWith(ServerWorld.PartnerName));
+			WorldUIMain.Instance.CloseAllUIPanel();
 			Assert.Contains(ranking.ranker, r => r.role_name == ServerWorld.PartnerName);
 			Assert.Equal(Game.Instance.ClientRoleInfo.role_id, ranking.ranker[ranking.myRanking - 1].role_id);
 			Assert.Equal(ranking.ranker[0].role_id, Game.RankingMgr.userDict[10].role_id);
@@ -610,7 +632,7 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job37_OnlyTheWondersKingGrantsATitleWhichIsListedAsTheHolders()
+	public void Job37_Job54_OnlyTheWondersKingGrantsATitleWhichIsListedAsTheHolders()
 	{
 		Client.LogIn();
 		PBPlayerInfo partner = Partner();
@@ -636,6 +658,13 @@ public class SocialJobsTests
 			Assert.Equal((int)ProWorldTitle.KING, Game.Instance.ClientRoleInfo.title);
 			march = Game.MyMarchListMgr.GetBattleMarchByMarchType((int)WorldMarchEnum.QijiRally);
 			Assert.Equal((int)MarchState.MILITARY_STATE_GARRISON, march.state);
+			// the wonder window's army button (WorldLandWonderUI.OnViewArmy) lists the fleet that holds it, with its ships
+			GameSendMsg.C2SGetWonderMarchs();
+			EmbassyList row = null;
+			Client.Pump(() => (row = Object.FindObjectOfType<WorldWonderViewArmyUI>()?.TabelParent.GetComponentInChildren<EmbassyList>()) != null);
+			Assert.True(row.SendHomeBtn.activeSelf);
+			Assert.Equal(march.troop.Count, row.TweenParents.GetComponentsInChildren<EmbassyListTropInfo>().Length);
+			WorldUIMain.Instance.CloseUIWindow(0);
 
 			// MiracleNameUI / RoleTitlePanelList: the king grants a title of the table
 			granted = -1;
