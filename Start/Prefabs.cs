@@ -303,6 +303,8 @@ namespace GameStart
 			StandIn.RegisterPrefab(AllianceMainUI, BuildAllianceMainUI);
 			StandIn.RegisterPrefab(AllianceLeaveMessageInput, BuildAllianceLeaveMessageInput);
 			StandIn.RegisterPrefab(AllianceManageMemberList, BuildAllianceManageMemberList);
+			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceManageInvitesList", () => Dragged(Build.Form("AllianceManageInvitesList"), false));
+			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceJoinList", () => Dragged(Build.Form("AllianceJoinList"), false));
 			StandIn.RegisterPrefab(AllianceResourceHelp, BuildAllianceResourceHelp);
 			StandIn.RegisterPrefab(MarketplaceList, BuildMarketplaceList);
 			StandIn.RegisterPrefab(CityGiftBuildPrefab, BuildCityGiftBuildPrefab);

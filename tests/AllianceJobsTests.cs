@@ -233,6 +233,26 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
+	public void Job40_TheBlockListsSearchesListThePlayersAndAlliancesFound()
+	{
+		BeLeader();
+		// AllianceLimit's block list button (AllianceBlackManage asks for the blocked players), then its player search
+		FromMainUI<AllianceLimit>("ClickAllianceManage").SendMessage("ClickBlackManage");
+		Client.Settle();
+		AllianceBlackManage screen = UnityEngine.Object.FindObjectOfType<AllianceBlackManage>();
+		screen.PlayerInput.value = GameServerStandIn.ServerWorld.PartnerName;
+		screen.SendMessage("ClickFindPlayerBtn");
+		Client.Pump(() => screen.BlackPlayerParents.GetComponentsInChildren<AllianceManageInvitesList>().Any(r => r.RoleName.text.EndsWith(GameServerStandIn.ServerWorld.PartnerName)));
+		// its alliances' tab (the blocked alliances), then its alliance search
+		screen.SendMessage("ClickBlackAlliance");
+		Client.Settle();
+		screen.AllianceInput.value = "OPN";
+		screen.SendMessage("ClickFindAllianceBtn");
+		Client.Pump(() => screen.BlackAllianceParents.GetComponentsInChildren<AllianceJoinList>().Any(r => r.Name.text.StartsWith("(OPN)")));
+		WorldUIMain.Instance.CloseAllUIPanel();
+	}
+
+	[Fact]
 	public void Job41_RenamingTheAllianceChangesItsNameAndTag()
 	{
 		BeLeader();
