@@ -212,6 +212,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(ErrorTipMild, BuildErrorTipMild);
 			StandIn.RegisterPrefab(MessageBox, BuildMessageBox);
 			StandIn.RegisterPrefab(Notice, BuildNotice);
+			StandIn.RegisterPrefab("Prefabs/TipBox/TipMessageUI", BuildTipMessageUI);
 			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceMember", BuildAllianceMember);
 			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceSummaryStats", BuildAllianceSummaryStats);
 			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceSelectIcon", BuildAllianceSelectIcon);
@@ -250,6 +251,7 @@ namespace GameStart
 			}
 			StandIn.RegisterPrefab(MiracleRewardUI, BuildMiracleRewardUI);
 			StandIn.RegisterPrefab(RankingPanel, BuildRankingPanel);
+			StandIn.RegisterPrefab("Prefabs/Ranking/RankingItemMsgPanel", BuildRankingItemMsgPanel);
 			StandIn.RegisterPrefab(ChatContact, BuildChatContact);
 			StandIn.RegisterPrefab(ChatBlockManage, BuildChatBlockManage);
 			StandIn.RegisterPrefab(ChatManage, BuildChatManage);
@@ -282,6 +284,8 @@ namespace GameStart
 			StandIn.RegisterPrefab(AllianceTimeHelp, BuildAllianceTimeHelp);
 			StandIn.RegisterPrefab(AllianceTowerUI, BuildAllianceTowerUI);
 			StandIn.RegisterPrefab(ChatPendingInvites, BuildChatPendingInvites);
+			StandIn.RegisterPrefab("Prefabs/Chat/ChatInvites", BuildChatInvites);
+			StandIn.RegisterPrefab("Prefabs/Chat/ChatSearchResult", () => Dragged(Build.Form("Prefabs/Chat/ChatSearchResult"), false));
 			StandIn.RegisterPrefab(AllianceLimitList, BuildAllianceLimitList);
 			StandIn.RegisterPrefab(AllianceManageApplicantList, () => Row("AllianceManageApplicantList", "AllianceManageInvitesList"));
 			StandIn.RegisterPrefab(AllianceManageInvite, BuildAllianceManageInvite);
@@ -299,6 +303,8 @@ namespace GameStart
 			StandIn.RegisterPrefab(AllianceMainUI, BuildAllianceMainUI);
 			StandIn.RegisterPrefab(AllianceLeaveMessageInput, BuildAllianceLeaveMessageInput);
 			StandIn.RegisterPrefab(AllianceManageMemberList, BuildAllianceManageMemberList);
+			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceManageInvitesList", () => Dragged(Build.Form("AllianceManageInvitesList"), false));
+			StandIn.RegisterPrefab("Prefabs/Alliance/AllianceJoinList", () => Dragged(Build.Form("AllianceJoinList"), false));
 			StandIn.RegisterPrefab(AllianceResourceHelp, BuildAllianceResourceHelp);
 			StandIn.RegisterPrefab(MarketplaceList, BuildMarketplaceList);
 			StandIn.RegisterPrefab(CityGiftBuildPrefab, BuildCityGiftBuildPrefab);
@@ -349,6 +355,7 @@ namespace GameStart
 			}
 			StandIn.RegisterPrefab("Prefabs/More/MorePanel", BuildMorePanel);
 			StandIn.RegisterPrefab("Prefabs/More/FunctionItem", () => Row("FunctionItem", "SetItemValue"));
+			StandIn.RegisterPrefab("Prefabs/PlayerAddAllianceSearchPanel/PlayerAddAllianceSearchPanel", BuildPlayerAddAllianceSearchPanel);
 			StandIn.RegisterPrefab("Prefabs/Language/Language", () => OnPanel(Row("Language", "LanguageUI")));
 			StandIn.RegisterPrefab("Prefabs/Language/LanguageFunctionItem", () => Row("LanguageFunctionItem", "SetItemValue_Language"));
 			StandIn.RegisterPrefab("Prefabs/Strategy/StrategyPanel", BuildStrategyPanel);
@@ -363,9 +370,11 @@ namespace GameStart
 			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
 			StandIn.RegisterPrefab(PayList, BuildPayList);
+			StandIn.RegisterPrefab("Prefabs/Pay/PaySalePromotionUI", BuildPaySalePromotionUI);
 			StandIn.RegisterPrefab(ItemCommon, BuildItemCommon);
 			StandIn.RegisterPrefab(ItemUI, BuildItemUI);
 			StandIn.RegisterPrefab(LoginRewardItem, BuildLoginRewardItem);
+			StandIn.RegisterPrefab("Prefabs/DesTips/DesTitleTip", BuildDesTitleTip);
 			StandIn.RegisterPrefab(QuestCategory, BuildQuestCategory);
 			StandIn.RegisterPrefab(QuestRewardItem, BuildQuestRewardItem);
 			StandIn.RegisterPrefab("Prefabs/Mail/MailInfoWarProfileUI", BuildMailInfoWarProfileUI);
@@ -432,6 +441,7 @@ namespace GameStart
 			StandIn.RegisterPrefab("Prefabs/MinMiracle/MinMiracleRewardBigItem", () => Row("MinMiracleRewardBigItem", "MinMiracleRewardItem"));
 			StandIn.RegisterPrefab("Prefabs/MinMiracle/MinMiracleRewardMinItem", () => Row("MinMiracleRewardMinItem", "MinMiracleRewardItem"));
 			StandIn.RegisterPrefab("Prefabs/WorldUI/WorldWonderViewArmyUI", BuildWorldWonderViewArmyUI);
+			StandIn.RegisterPrefab("Prefabs/Embassy/WorldWonderList", BuildWorldWonderList);
 			StandIn.RegisterPrefab(MiracleNameUI, BuildMiracleNameUI);
 			StandIn.RegisterPrefab("Prefabs/Miracle/MiracleSingleBig", () => Row("MiracleSingleBig", "MiracleSinglePre"));
 			StandIn.RegisterPrefab("Prefabs/Miracle/MiracleSingleMin", () => Row("MiracleSingleMin", "MiracleSinglePre"));
@@ -775,6 +785,15 @@ namespace GameStart
 			notice.Tp.callWhenFinished = "TweenFinish";
 			notice.Tp.eventReceiver = root;
 			return Build.Serialized(root);
+		}
+
+		// The tip of TipMessageMgr (a MessageCue row): TipMessageUI in its plain form with the TweenAlpha that fades it in
+		// and out.
+		private static GameObject BuildTipMessageUI()
+		{
+			GameObject root = Build.Form("TipMessageUI");
+			Stopped(root.AddComponent<TweenAlpha>());
+			return root;
 		}
 
 		// The tutorial adviser's panel (UIGuideMgr.ShowGuideMM): FreshmanGuide with its portrait, title, paged text and
@@ -1346,6 +1365,10 @@ namespace GameStart
 		{
 			new[] { "Prefabs/WorldUI/WorldWonderUI", "WorldWonder" },
 			new[] { "Prefabs/Ranking/RankingItem", "RankingDetailClick" },
+			new[] { "Prefabs/Ranking/RankSingleItemPlayer", "RankingDetailItemMsg" },
+			new[] { "Prefabs/Ranking/RankSingleItemAlliance", "RankingDetailItemMsg" },
+			new[] { "Prefabs/PlayerAddAllianceSearchPanel/PlayerItem", "playerItem" },
+			new[] { "Prefabs/Embassy/WorldWonderListInfo", "EmbassyListTropInfo" },
 			new[] { "Prefabs/Quest/EmpireQuestItem", "EmpireQuestItemMgr" },
 			new[] { "Prefabs/Quest/RecommendQuestItem", "EmpireQuestItemMgr" },
 			new[] { "Prefabs/Base/CVGetSuccessPanel", "CVGetSuccessUI" },
@@ -1388,6 +1411,15 @@ namespace GameStart
 				table.AddComponent<UITable>();
 				table.transform.SetParent(Build.Child<UIScrollView>(root, table.name + "Scroll").transform, false);
 			}
+			return root;
+		}
+
+		// A statistic's ranking (RankingDetailClick's tap): RankingDetailShow with the small title it finds among its
+		// children and the table of its rows (RankSingleItemPlayer, RankSingleItemAlliance).
+		private static GameObject BuildRankingItemMsgPanel()
+		{
+			GameObject root = Row("RankingItemMsgPanel", "RankingDetailShow");
+			Build.Serialized(Build.Child(root, "CommonUITitleSmall").AddComponent<CommonUITitleSmall>().gameObject);
 			return root;
 		}
 
@@ -1852,6 +1884,18 @@ namespace GameStart
 			return Build.Serialized(root);
 		}
 
+		// The friend search (ChatManage's invite button): its room's title and the table of its rows (ChatSearchResult) in
+		// its scroll view.
+		private static GameObject BuildChatInvites()
+		{
+			GameObject root = Build.Form("Prefabs/Chat/ChatInvites");
+			ChatInvites ui = root.GetComponent<ChatInvites>();
+			ui.chattitle.AddComponent<ChatTitle>();
+			ui.ListParent.transform.SetParent(ui.ParentParent.transform, false);
+			ui.ListParent.AddComponent<UITable>();
+			return root;
+		}
+
 		// A cell of AllianceLimit's grid: the button whose message InitFunctionName sets.
 		private static GameObject BuildAllianceLimitList()
 		{
@@ -2298,6 +2342,17 @@ namespace GameStart
 			return root;
 		}
 
+		// The player and alliance search (More's "add allies"): its plain form, the tables of its rows (PlayerItem,
+		// AllianceItem) in scroll views on their tabs.
+		private static GameObject BuildPlayerAddAllianceSearchPanel()
+		{
+			GameObject root = Build.Form("PlayerAddAllianceSearchPanel");
+			PlayerAddAllianceSearchPanel ui = root.GetComponent<PlayerAddAllianceSearchPanel>();
+			Table(ui.PlayerPanel, ui.PlayerParents);
+			Table(ui.AlliancePanel, ui.AllianceParents);
+			return root;
+		}
+
 		// The guide (HelpStrategy, a title's help button): the topic list and the detail pane, each table as deep as
 		// its rows' code climbs to StrategyUI (five levels from the topics' table, six from a detail line).
 		private static GameObject BuildStrategyPanel()
@@ -2397,6 +2452,14 @@ namespace GameStart
 			return Build.Serialized(root);
 		}
 
+		// The deal of the day (PaySPromptionReward's button): its plain form, the buy button that a limit reached disables.
+		private static GameObject BuildPaySalePromotionUI()
+		{
+			GameObject root = Build.Form("PaySalePromotionUI");
+			root.GetComponent<PaySalePromotionUI>().PayBuyOneBtn.AddComponent<UIButton>();
+			return root;
+		}
+
 		public const string ItemCommon = "Prefabs/Items/ItemCommon";
 
 		// The storehouse's screen (StoreHouseUI, the storehouse's building): its plain form with its two tabs (Buttons:
@@ -2482,6 +2545,17 @@ namespace GameStart
 			{
 				item.ItemNumSpr[i] = Build.Child<UISprite>(item.ItemAll, "ItemNumSpr" + i);
 			}
+			return root;
+		}
+
+		// The tip of an item (a login reward day not yet due, LoginRewardItem.OnClick): DesTipCtrl in its plain form, which
+		// finds the UI camera itself.
+		private static GameObject BuildDesTitleTip()
+		{
+			GameObject root = Row("DesTitleTip", "DesTipCtrl");
+			DesTipCtrl tip = root.GetComponent<DesTipCtrl>();
+			Object.DestroyImmediate(tip.camera.gameObject);
+			tip.camera = null;
 			return root;
 		}
 
@@ -2996,6 +3070,15 @@ namespace GameStart
 		{
 			GameObject root = Build.Form("WorldWonderViewArmyUI");
 			root.GetComponent<WorldWonderViewArmyUI>().TabelParent.AddComponent<UITable>();
+			return root;
+		}
+
+		// A fleet's row at the wonder (WorldWonderViewArmyUI): EmbassyList's form, its send-home button sending the message
+		// that InitWorldWonderList names to the row.
+		private static GameObject BuildWorldWonderList()
+		{
+			GameObject root = Row("WorldWonderList", "EmbassyList");
+			root.GetComponent<EmbassyList>().SendHomeBtn.AddComponent<UIButtonMessage>().target = root;
 			return root;
 		}
 
