@@ -1,4 +1,4 @@
 public enum EWorldCollectTips
 {
-	STOP_PROTECT
+	STOP_PROTECT = 8177
 }

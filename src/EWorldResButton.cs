@@ -1,6 +1,6 @@
 public enum EWorldResButton
 {
-	STATIONED,
+	STATIONED = 8173,
 	SCOUT,
 	ATTACK
 }

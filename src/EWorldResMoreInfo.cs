@@ -1,5 +1,5 @@
 public enum EWorldResMoreInfo
 {
-	TITLE,
+	TITLE = 8178,
 	WONDER
 }

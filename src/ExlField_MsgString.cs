@@ -1,6 +1,6 @@
 public enum ExlField_MsgString
 {
-	NoAllianceName,
+	NoAllianceName = 8140,
 	NotWatchTowerInfo,
 	WatchTowerInfo1,
 	WatchTowerInfo2,

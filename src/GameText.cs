@@ -1,6 +1,6 @@
 public enum GameText
 {
-	RallyProgress,
+	RallyProgress = 8130,
 	RallyRetreat,
 	RallyCancle,
 	RetreatNow,
