@@ -233,6 +233,38 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
+	public void Job40_TheSendInvitesTabFindsAPlayerAndInvitesIt()
+	{
+		LeaveAnyAlliance();
+		CreateAlliance("Test Fleet " + (++_created));
+		// the applicants screen's invite button, then AllianceManageInvite's send tab (its tip is text 3802)
+		FromMainUI<AllianceManageApplicants>("ClickApplicantBtn").OnClickInvite();
+		AllianceManageInvite screen = UnityEngine.Object.FindObjectOfType<AllianceManageInvite>();
+		screen.SendMessage("ClickSendInvitesBtn");
+		Assert.Equal(string.Format(ExlDataMgr.GetText(3802), string.Empty), screen.TipLab.text);
+		S2CAllianceOperate reply = null;
+		Game.OnAllianceOptResp onOpt = r => reply = r;
+		Game.Instance.AllianceOptResp += onOpt;
+		try
+		{
+			// the search box and button, then the found row's invite button
+			screen.SendInvitesInput.value = GameServerStandIn.ServerWorld.PartnerName;
+			screen.SendMessage("ClickCancelPlayerBtn");
+			AllianceManageInvitesList row = null;
+			Client.Pump(() => (row = screen.SendInvitesParents.GetComponentsInChildren<AllianceManageInvitesList>().FirstOrDefault()) != null);
+			row.SendMessage("OnClickInviteBtn");
+			Client.Pump(() => reply != null);
+			Assert.Equal(2, reply.opt_type);
+			Assert.Equal(row.RoleId, reply.be_opt_role_id);
+		}
+		finally
+		{
+			Game.Instance.AllianceOptResp -= onOpt;
+			WorldUIMain.Instance.CloseWindowsBase(null);
+		}
+	}
+
+	[Fact]
 	public void Job41_RenamingTheAllianceChangesItsNameAndTag()
 	{
 		BeLeader();

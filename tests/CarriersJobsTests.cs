@@ -200,8 +200,13 @@ public class CarriersJobsTests
 		Game.Instance.CVSkilResetUpdateEvent += onReset;
 		try
 		{
-			GameSendMsg.C2SResetCVSkill(carrier.produceId);
+			// the skill screen's reset button (CVSkillPanel.ClickResetBtn, titled by text 1701), then ItemSingle's use button
+			CVSkillPanel panel = (CVSkillPanel)WorldUIMain.Instance.OpenWindowsBase("Prefabs/Base/CVSkillPanel", false);
+			panel.InitCVSkillTree(carrier.produceId, carrier.infoId);
+			panel.ClickResetBtn();
+			UnityEngine.Object.FindObjectOfType<ItemSingle>().SendMessage("ClickUseItem");
 			Client.Pump(() => reset && carrier.skillPoint == points);
+			WorldUIMain.Instance.CloseWindowsBase(null);
 			Client.Settle();
 		}
 		finally

@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -17,6 +19,23 @@ public class DataTests
 		Singleton<ExlDataMgr>.Instance.Init();
 		Assert.False(string.IsNullOrEmpty(ExlDataMgr.GetText(10008)));
 		Assert.NotNull(ExlDataMgr.GameConfig.GetRowById(102));
+	}
+
+	// every id src passes to ExlDataMgr.GetText as a number or through the enums of text ids has its Texts row
+	[Fact]
+	public void EveryTextIdSrcReadsHasItsRow()
+	{
+		Singleton<ExlDataMgr>.Instance.InitText();
+		System.Collections.Generic.IEnumerable<int> ids = System.IO.Directory.GetFiles(Src(), "*.cs", System.IO.SearchOption.AllDirectories)
+			.SelectMany(f => Regex.Matches(System.IO.File.ReadAllText(f), @"ExlDataMgr\.GetText\((-?\d+)\)").Select(m => int.Parse(m.Groups[1].Value)))
+			.Concat(new[] { typeof(UIStringItemEnum), typeof(GameText), typeof(ExlField_MsgString), typeof(TextForMatConst), typeof(ELANDRESTEXT), typeof(EWorldResButton), typeof(TOASTTEXT), typeof(EWorldCollectTips), typeof(EWorldResMoreInfo) }
+				.SelectMany(t => System.Enum.GetValues(t).Cast<int>()));
+		Assert.Empty(ids.Distinct().Where(id => ExlDataMgr.GetText(id) == null));
+	}
+
+	static string Src([System.Runtime.CompilerServices.CallerFilePath] string file = "")
+	{
+		return System.IO.Path.Combine(System.IO.Path.GetDirectoryName(file), "..", "src");
 	}
 
 	[Fact]

@@ -637,14 +637,24 @@ public class SocialJobsTests
 			march = Game.MyMarchListMgr.GetBattleMarchByMarchType((int)WorldMarchEnum.QijiRally);
 			Assert.Equal((int)MarchState.MILITARY_STATE_GARRISON, march.state);
 
-			// MiracleNameUI / RoleTitlePanelList: the king grants a title of the table
+			// the king grants a title of the table: the partner's profile (OnProfile), its title button, the
+			// title's row in RoleTitlePanel and the confirmation (text 1574 with the row's button word)
+			WorldUIMain.Instance.CloseAllUIPanel();
+			WorldUIMain.Instance.OnProfile(partner.role_id, partner.user_id);
+			RoleOtherAttrbute profile = UnityEngine.Object.FindObjectOfType<RoleOtherAttrbute>();
+			Client.Pump(() => profile.SetTitleBtn.gameObject.activeSelf);
+			profile.SendMessage("ClickTitlePanel");
+			RoleTitlePanelList row = UnityEngine.Object.FindObjectsOfType<RoleTitlePanelList>().First(r => r.TitleId == 201);
 			granted = -1;
-			GameSendMsg.C2SSetTitle(partner.user_id, partner.role_id, partner.role_name, 201);
+			row.ClickSetTitleBtn();
+			LoginTests.MessageBox(string.Format(ExlDataMgr.GetText(1574), row.TitleBtnLab.text)).m_OkBtn.SendMessage("OnClick");
 			Client.Pump(() => granted != -1);
 			Assert.Equal(201, granted);
+			WorldUIMain.Instance.CloseAllUIPanel();
 			granted = -1;
 			GameSendMsg.C2SSetTitle(partner.user_id, partner.role_id, partner.role_name, 101);
 			Client.Pump(() => granted != -1);
+			titles = null;
 			GameSendMsg.C2SGetTitles();
 			Client.Pump(() => titles != null);
 		}
