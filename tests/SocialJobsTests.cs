@@ -675,10 +675,10 @@ public class SocialJobsTests
 			Assert.Equal((int)MarchState.MILITARY_STATE_GARRISON, march.state);
 			// the wonder window's army button (WorldLandWonderUI.OnViewArmy) lists the fleet that holds it, with its ships
 			GameSendMsg.C2SGetWonderMarchs();
-			EmbassyList row = null;
-			Client.Pump(() => (row = Object.FindObjectOfType<WorldWonderViewArmyUI>()?.TabelParent.GetComponentInChildren<EmbassyList>()) != null);
-			Assert.True(row.SendHomeBtn.activeSelf);
-			Assert.Equal(march.troop.Count, row.TweenParents.GetComponentsInChildren<EmbassyListTropInfo>().Length);
+			EmbassyList army = null;
+			Client.Pump(() => (army = Object.FindObjectOfType<WorldWonderViewArmyUI>()?.TabelParent.GetComponentInChildren<EmbassyList>()) != null);
+			Assert.True(army.SendHomeBtn.activeSelf);
+			Assert.Equal(march.troop.Count, army.TweenParents.GetComponentsInChildren<EmbassyListTropInfo>().Length);
 			WorldUIMain.Instance.CloseUIWindow(0);
 
 			// the king grants a title of the table: the partner's profile (OnProfile), its title button, the
