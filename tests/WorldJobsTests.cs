@@ -606,6 +606,12 @@ public class WorldJobsTests
 				World.Instance.GotoPositionByLand(bx, by);
 				Client.Settle();
 				Assert.Equal("land:11pos : " + bx + "#" + by, World.Instance.GetWorldLandData(bu.x, bu.y).worldLandObj.name);
+				// the wanted list (WorldTop's pirate search button): each row names its pirate (its PirateData name less the level)
+				WorldTop.Instance.FindPirateBtn.ClickFindPirate();
+				PirateFindItem[] wanted = Object.FindObjectsOfType<PirateFindItem>();
+				Assert.NotEmpty(wanted);
+				Assert.All(wanted, r => Assert.Equal(ExlField_PirateData.GetPirateNameByID(r.PirateFindId), r.Title.text + " Lv" + r.FindPirateLevel));
+				WorldUIMain.Instance.CloseAllWindows();
 				pirate = Game.PirateMgr.GetADictionary("Pirate" + bu.x + bu.y);
 				// PirateUI.OnAttack (its Res: type 11 at the base): the fleets' list, formation 20's row, its formation screen's OK
 				FillFormation(20);
