@@ -248,6 +248,8 @@ namespace GameStart
 				string path = screen[0], component = screen[1];
 				StandIn.RegisterPrefab(path, () => Row(path.Substring(path.LastIndexOf('/') + 1), component));
 			}
+			StandIn.RegisterPrefab("Prefabs/Quest/EmpireQuestItem", () => BuildQuestItem("EmpireQuestItem"));
+			StandIn.RegisterPrefab("Prefabs/Quest/RecommendQuestItem", () => BuildQuestItem("RecommendQuestItem"));
 			StandIn.RegisterPrefab(MiracleRewardUI, BuildMiracleRewardUI);
 			StandIn.RegisterPrefab(RankingPanel, BuildRankingPanel);
 			StandIn.RegisterPrefab(ChatContact, BuildChatContact);
@@ -1345,8 +1347,6 @@ namespace GameStart
 		{
 			new[] { "Prefabs/WorldUI/WorldWonderUI", "WorldWonder" },
 			new[] { "Prefabs/Ranking/RankingItem", "RankingDetailClick" },
-			new[] { "Prefabs/Quest/EmpireQuestItem", "EmpireQuestItemMgr" },
-			new[] { "Prefabs/Quest/RecommendQuestItem", "EmpireQuestItemMgr" },
 			new[] { "Prefabs/Base/CVGetSuccessPanel", "CVGetSuccessUI" },
 			new[] { "Prefabs/CityUI/BuildingRequirementItemRes", "CityBUildingRequireItemMgr" },
 			new[] { "Prefabs/CityUI/BuildingRewardItemRes", "BuildingRewardItem" },
@@ -2066,6 +2066,15 @@ namespace GameStart
 		{
 			GameObject row = Build.Form(cls);
 			row.name = name;
+			return row;
+		}
+
+		// A quest's row of the quests' panel (EmpireQuestListMgr): EmpireQuestItemMgr's plain form with its move tween saved
+		// stopped (its collect button waits while the tween runs).
+		private static GameObject BuildQuestItem(string name)
+		{
+			GameObject row = Row(name, "EmpireQuestItemMgr");
+			Stopped(row.GetComponent<EmpireQuestItemMgr>().TP);
 			return row;
 		}
 

@@ -314,7 +314,8 @@ public class ItemsJobsTests
 	[Fact]
 	public void AnEmpireQuestIsDoneWhenTheCityMeetsItsRowAndIsCollectedOnce()
 	{
-		// EmpireQuest.tsv: report in (asks nothing), the shipyard (8) at level 2, the reactor (10) at level 2
+		// EmpireQuest.tsv: report in (asks nothing), the shipyard (8) at level 2, the reactor (10) at level 2, then each other
+		// building of the city at level 2
 		const int reportIn = 20010102;
 		const int shipyard = 20010103;
 		const int reactor = 20010104;
@@ -338,6 +339,23 @@ public class ItemsJobsTests
 		Collect(shipyard, bar.ClickQuest);
 		Assert.Equal(9005, Refusal(() => GameSendMsg.C2SDeliverMission(1, reactor)));
 		Assert.DoesNotContain(Game.QuestMgr.EmpireQuestFinished, q => q.id == reactor);
+
+		// the reactor raised, its quest collected from its row of the quests' panel (the reply names the quest's group,
+		// whose row the panel refreshes); the bar goes on to the chain's next quest
+		upgrade.land_id = 10;
+		Game.ClientNetWork.SendNetMessage<C2SUpgrade>(C2S_ActionEnumEnum.C2S_UPGRADE, upgrade);
+		Client.Pump(() => Game.QuestMgr.EmpireQuestFinished.Exists(q => q.id == reactor));
+		QuestMainUIMgr quests = (QuestMainUIMgr)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Quest/QuestMainPanel", OpenPanelMode.MODE_CENTER);
+		try
+		{
+			Collect(reactor, quests.EmpireQuest.GetComponentsInChildren<EmpireQuestItemMgr>().First(row => row.mQuest.id == reactor).OnCollectBtnClick);
+		}
+		finally
+		{
+			WorldUIMain.Instance.CloseAllUIPanel();
+		}
+		string fourth = ExlDataMgr.GetTranslation((string)ExlDataMgr.EmpireQuest.GetRowById(reactor + 1).GetRowField(ExlField_EmpireQuest.EmpireQuestDescription));
+		Client.Pump(() => bar.QuestLab.text == fourth);
 	}
 
 	static void Collect(int quest, System.Action deliver = null)

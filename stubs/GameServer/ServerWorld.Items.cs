@@ -616,6 +616,7 @@ namespace GameServerStandIn
 				}
 				S2CMissionInfo info = new S2CMissionInfo();
 				info.id = msg.missionId;
+				info.group = ServerTables.Int("EmpireQuest", msg.missionId, "EmpireQuestGroup");
 				info.state = 2;
 				c.Send(S2C_ActionEnumEnum.S2C_MAIN_MISSION_RESP, info, "empire quest " + info.id + " collected");
 				c.SendEmpty(S2C_ActionEnumEnum.S2C_MISSION_REWARD_RESP, null);
