@@ -346,8 +346,10 @@ public class ItemsJobsTests
 		Game.ClientNetWork.SendNetMessage<C2SUpgrade>(C2S_ActionEnumEnum.C2S_UPGRADE, upgrade);
 		Client.Pump(() => Game.QuestMgr.EmpireQuestFinished.Exists(q => q.id == reactor));
 		QuestMainUIMgr quests = (QuestMainUIMgr)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Quest/QuestMainPanel", OpenPanelMode.MODE_CENTER);
+		Client.Settle();
 		try
 		{
+			quests.OnEmpireQuestBtnClick();
 			Collect(reactor, quests.EmpireQuest.GetComponentsInChildren<EmpireQuestItemMgr>().First(row => row.mQuest.id == reactor).OnCollectBtnClick);
 		}
 		finally
