@@ -1092,8 +1092,8 @@ namespace GameStart
 			return Build.Serialized(root);
 		}
 
-		// The texts over a city building (CityBuildingMgr): level, name, time, the state button with its icon, the
-		// upgrade mark and the box.
+		// The texts over a city building (CityBuildingMgr): level, name, time, the state button with its icon (and the
+		// message the harbour's offer sends with it, CityOutControl), the upgrade mark and the box.
 		private static GameObject BuildCityBuildingText()
 		{
 			GameObject root = new GameObject("CityBuildingText");
@@ -1103,6 +1103,7 @@ namespace GameStart
 			text.TimeText = Build.Child<UILabel>(root, "TimeText");
 			text.BuildingStateBtn = Build.Hidden(root, "BuildingStateBtn");
 			text.BuildingStateBtn.AddComponent<BoxCollider>();
+			text.BuildingStateBtn.AddComponent<UIButtonMessage>();
 			text.BuildingStateIcon = Build.Child<UISprite>(text.BuildingStateBtn, "BuildingStateIcon");
 			text.UpgradeObj = Build.Hidden(root, "UpgradeObj");
 			text.Box = Build.Hidden(root, "Box");

@@ -11,10 +11,11 @@ using Xunit;
 public class CarriersJobsTests
 {
 	// CVData: 10001 claimed twice or bought for gold, its pieces 70001 (the new role's bag 7), upgraded
-	// into 10002; 10003 sold for real money only
+	// into 10002; 10003 sold for real money only; the harbour's premium carrier 10010
 	const int Carrier = 10001;
 	const int NextCarrier = 10002;
 	const int PaidCarrier = 10003;
+	const int PremiumCarrier = 10010;
 	// PlaneMake 30001 and 30002 make PlaneData 20001, promoted into 20002; Material 30101 (the new role's bag 4)
 	const int Chip = 30001;
 	const int OtherChip = 30002;
@@ -259,45 +260,27 @@ public class CarriersJobsTests
 		Assert.Equal(gold + int.Parse(ExlDataMgr.CVData.GetRowById(Carrier).GetRowField(ExlField_CVData.CVSale).ToString()), Game.Instance.ClientRoleInfo.gold);
 	}
 
-	// job 16: a carrier with a next carrier opens the upgrade offer (BuyType 1); the gold upgrade takes the
-	// next row's price and materials once; the real-money carrier's store purchase ends unpaid
+	// job 16: the premium carrier (the image of CVData's last gold row, 10011; BuyWay 3) stands in the harbour while its
+	// buy offer is open (a day from the role's start); its tap opens the offer with its store price, whose purchase ends
+	// unpaid; a plain carrier opens no upgrade offer, and its gold upgrade is refused
 	[Fact]
-	public void UpgradingACarrierWhileItsOfferIsOpenTurnsItIntoTheNextCarrierOnce()
+	public void ThePremiumCarriersOfferStandsInTheHarbourAndItsStorePurchaseEndsUnpaid()
 	{
 		Client.LogIn();
-		S2CAirCraftCarrier carrier = BuyCarrier();
-		Client.Pump(() => Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime > 0);
-		Assert.Equal(1, Game.CVMgr.GoldCvStrctInfoC.BuyType);
+		CityOutControl offer = null;
+		Client.Pump(() => (offer = Object.FindObjectsOfType<CityOutControl>().FirstOrDefault(c => c.name == "GoldCVPrant" && c.ResID == PremiumCarrier)) != null);
+		Assert.Equal("HM-fufeihangmu", offer.GetComponentInChildren<CityBuildingText>().BuildingStateIcon.spriteName);
+		offer.GoldCv();
+		CvGoldBuyItem window = Object.FindObjectOfType<CvGoldBuyItem>();
+		Assert.Equal(ExlField_CVData.GetName(PremiumCarrier), window.CvNameTex.text);
+		Assert.Equal("$" + ExlDataMgr.PayReward.GetRowById(3).GetRowField(ExlField_PayReward.Pay), window.BuyCvBtTex.text);
 		long gold = Game.Instance.ClientRoleInfo.gold;
-		int materials = Materials();
-		S2CAirCraftCarrier upgraded = null;
-		Game.OnS2CCVBuyAndUp buyAndUp = info => upgraded = info;
-		Game.Instance.S2CCVBuyAndUpEvt += buyAndUp;
-		try
-		{
-			GameSendMsg.C2SUpGradeCV(carrier.produceId);
-			Client.Pump(() => upgraded != null);
-			Client.Settle();
-		}
-		finally
-		{
-			Game.Instance.S2CCVBuyAndUpEvt -= buyAndUp;
-		}
-		Assert.Equal(NextCarrier, upgraded.infoId);
-		Assert.Equal(NextCarrier, Game.CVMgr.CVInfoList.First(cv => cv.produceId == carrier.produceId).infoId);
-		Assert.Equal(gold - ExlField_CVData.GetReceiveCVPriceGold(NextCarrier), Game.Instance.ClientRoleInfo.gold);
-		Assert.Equal(materials - 3, Materials());
-		Assert.True(Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime < 0);
-		S2CAirCraftCarrier other = BuyCarrier();
-		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SUpGradeCV(other.produceId)));
-
-		// CVResearchList.OnClickPayBuyBtn
 		string cargo = null;
 		Game.OnS2CThroughArg onCargo = a => cargo = a;
 		Game.Instance.S2CThroughArgEvent += onCargo;
 		try
 		{
-			SdkforWin.ThroughArgs(ExlField_CVData.GetPayIDbyCVID(PaidCarrier));
+			window.ClickBuyBt();
 			Client.Pump(() => cargo != null);
 			Client.Settle();
 		}
@@ -305,7 +288,12 @@ public class CarriersJobsTests
 		{
 			Game.Instance.S2CThroughArgEvent -= onCargo;
 		}
-		Assert.DoesNotContain(Game.CVMgr.CVInfoList, cv => cv.infoId == PaidCarrier);
+		Assert.DoesNotContain(Game.CVMgr.CVInfoList, cv => cv.infoId == PremiumCarrier);
+		Assert.Equal(gold, Game.Instance.ClientRoleInfo.gold);
+
+		S2CAirCraftCarrier carrier = BuyCarrier();
+		Assert.True(Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime <= 0);
+		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SUpGradeCV(carrier.produceId)));
 	}
 
 	// job 17: each chip the factory's shop lists (its shop tab, tapping the aircraft factory) at once for its gold, not

@@ -1,6 +1,6 @@
 // Stand-in for the game server's aircraft carriers and planes: claiming (as often as the carrier's
 // row allows), buying, exchanging blueprint pieces for and dismantling carriers, their skills (a
-// reset takes the reset item) and repair, the upgrade offer of a carrier and its gold upgrade, making
+// reset takes the reset item) and repair, the premium carrier's offers and its gold upgrade, making
 // planes from chips (at once for gold or on the plane queue, then collected), selling and scrapping
 // planes and chips, levelling and promoting planes and putting them on a carrier's grids. Prices,
 // requirements and the ids a carrier, chip or plane turns into come from the design tables the
@@ -26,7 +26,8 @@ namespace GameServerStandIn
 		public List<PBItem> CarrierPieces = new List<PBItem> { new PBItem { item_id = 70001, num = 20 } };
 		// carrier id -> how often it was claimed
 		public Dictionary<int, int> CarrierClaims = new Dictionary<int, int>();
-		// the upgrade offer of a carrier (times in s since 1970; 0 when none is open)
+		// the premium carrier's buy offer (open for a day from the role's start) and, once it is had, its upgrade offer
+		// (times in s since 1970; 0 when none is open)
 		public S2CQualityInfo CarrierOffer = new S2CQualityInfo { type = 1, num = 1 };
 		// when the repair of each carrier damaged in a fight ends (produce id -> s since 1970)
 		public Dictionary<int, long> CarrierRepairs = new Dictionary<int, long>();
@@ -77,11 +78,12 @@ namespace GameServerStandIn
 		{
 			role.Items[CarrierSkillResetItem] = 5;
 			role.Items[PlaneExpItem] = 5;
+			role.CarrierOffer.buyTime = NowSeconds() + CarrierOfferSeconds;
 		}
 
 		/// <summary>
 		/// The login-time claim counts (CVMgr.CVReceiveInit keeps only the carriers listed here, so every
-		/// carrier that can be claimed is) and the upgrade offer (S2C_AIRCRAFTCARRIER_UP_INIT).
+		/// carrier that can be claimed is) and the premium carrier's offers (S2C_AIRCRAFTCARRIER_UP_INIT).
 		/// </summary>
 		private void AfterEnterCarriers(ServerConnection c, S2CAfterEnterGame reply)
 		{
@@ -96,7 +98,7 @@ namespace GameServerStandIn
 					reply.cv_receives.Add(claims);
 				}
 			}
-			c.Send(S2C_ActionEnumEnum.S2C_AIRCRAFTCARRIER_UP_INIT, c.Role.CarrierOffer, "upgrade offer until " + c.Role.CarrierOffer.qualityTime);
+			c.Send(S2C_ActionEnumEnum.S2C_AIRCRAFTCARRIER_UP_INIT, c.Role.CarrierOffer, "buy offer until " + c.Role.CarrierOffer.buyTime + ", upgrade offer until " + c.Role.CarrierOffer.qualityTime);
 		}
 
 		#region carriers
@@ -171,13 +173,14 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A new carrier (NewCarrier) to the role; a carrier with a next carrier opens the upgrade offer.
+		/// A new carrier (NewCarrier) to the role; a premium carrier (BuyWay 3 or 4, which the harbour offers) with a next
+		/// carrier opens the upgrade offer.
 		/// </summary>
 		private void AddCarrier(ServerConnection c, int infoId)
 		{
 			S2CAirCraftCarrier carrier = NewCarrier(c.Role, infoId);
 			c.Send(S2C_ActionEnumEnum.S2C_ADD_AIRCRAFTCARRIER_RESP, carrier, "carrier " + carrier.produceId + " (" + infoId + ")");
-			if (c.Role.CarrierOffer.qualityTime == 0 && ServerTables.Int("CVData", infoId, "NextCVID") != 0)
+			if (c.Role.CarrierOffer.qualityTime == 0 && ServerTables.Int("CVData", infoId, "BuyWay") >= 3 && ServerTables.Int("CVData", infoId, "NextCVID") != 0)
 			{
 				c.Role.CarrierOffer.qualityTime = NowSeconds() + CarrierOfferSeconds;
 				c.Send(S2C_ActionEnumEnum.S2C_BUY_UP_TIME_UPDATE, c.Role.CarrierOffer, "upgrade offer open until " + c.Role.CarrierOffer.qualityTime);
