@@ -249,6 +249,8 @@ namespace GameStart
 				string path = screen[0], component = screen[1];
 				StandIn.RegisterPrefab(path, () => Row(path.Substring(path.LastIndexOf('/') + 1), component));
 			}
+			StandIn.RegisterPrefab("Prefabs/Quest/EmpireQuestItem", () => BuildQuestItem("EmpireQuestItem"));
+			StandIn.RegisterPrefab("Prefabs/Quest/RecommendQuestItem", () => BuildQuestItem("RecommendQuestItem"));
 			StandIn.RegisterPrefab(MiracleRewardUI, BuildMiracleRewardUI);
 			StandIn.RegisterPrefab(RankingPanel, BuildRankingPanel);
 			StandIn.RegisterPrefab("Prefabs/Ranking/RankingItemMsgPanel", BuildRankingItemMsgPanel);
@@ -1110,8 +1112,8 @@ namespace GameStart
 			return Build.Serialized(root);
 		}
 
-		// The texts over a city building (CityBuildingMgr): level, name, time, the state button with its icon, the
-		// upgrade mark and the box.
+		// The texts over a city building (CityBuildingMgr): level, name, time, the state button with its icon (and the
+		// message the harbour's offer sends with it, CityOutControl), the upgrade mark and the box.
 		private static GameObject BuildCityBuildingText()
 		{
 			GameObject root = new GameObject("CityBuildingText");
@@ -1121,6 +1123,7 @@ namespace GameStart
 			text.TimeText = Build.Child<UILabel>(root, "TimeText");
 			text.BuildingStateBtn = Build.Hidden(root, "BuildingStateBtn");
 			text.BuildingStateBtn.AddComponent<BoxCollider>();
+			text.BuildingStateBtn.AddComponent<UIButtonMessage>();
 			text.BuildingStateIcon = Build.Child<UISprite>(text.BuildingStateBtn, "BuildingStateIcon");
 			text.UpgradeObj = Build.Hidden(root, "UpgradeObj");
 			text.Box = Build.Hidden(root, "Box");
@@ -1369,8 +1372,6 @@ namespace GameStart
 			new[] { "Prefabs/Ranking/RankSingleItemAlliance", "RankingDetailItemMsg" },
 			new[] { "Prefabs/PlayerAddAllianceSearchPanel/PlayerItem", "playerItem" },
 			new[] { "Prefabs/Embassy/WorldWonderListInfo", "EmbassyListTropInfo" },
-			new[] { "Prefabs/Quest/EmpireQuestItem", "EmpireQuestItemMgr" },
-			new[] { "Prefabs/Quest/RecommendQuestItem", "EmpireQuestItemMgr" },
 			new[] { "Prefabs/Base/CVGetSuccessPanel", "CVGetSuccessUI" },
 			new[] { "Prefabs/CityUI/BuildingRequirementItemRes", "CityBUildingRequireItemMgr" },
 			new[] { "Prefabs/CityUI/BuildingRewardItemRes", "BuildingRewardItem" },
@@ -2120,6 +2121,15 @@ namespace GameStart
 		{
 			GameObject row = Build.Form(cls);
 			row.name = name;
+			return row;
+		}
+
+		// A quest's row of the quests' panel (EmpireQuestListMgr): EmpireQuestItemMgr's plain form with its move tween saved
+		// stopped (its collect button waits while the tween runs).
+		private static GameObject BuildQuestItem(string name)
+		{
+			GameObject row = Row(name, "EmpireQuestItemMgr");
+			Stopped(row.GetComponent<EmpireQuestItemMgr>().TP);
 			return row;
 		}
 
