@@ -361,6 +361,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(HallRallyItemList, BuildHallRallyItemList);
 			StandIn.RegisterPrefab("Prefabs/DockArti/MarketplaceUI", BuildMarketplaceUI);
 			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
+			StandIn.RegisterPrefab("Prefabs/Dock/DockSelectAC", BuildDockSelectAC);
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
 			StandIn.RegisterPrefab(PayList, BuildPayList);
 			StandIn.RegisterPrefab(ItemCommon, BuildItemCommon);
@@ -2323,6 +2324,33 @@ namespace GameStart
 		{
 			GameObject root = Build.Form(CommonUITitle);
 			root.AddComponent<UIPanel>();
+			return root;
+		}
+
+		// The carrier picker (DockFormationInfo.ClickCV): its plain form, the carriers' grid in its horizontal scroll view
+		// centring its rows, the OK button's label (BtnLabel, which InitAllLabel finds in it), the stat bars' sliders, and
+		// a slot for each of a carrier's three plane grids.
+		private static GameObject BuildDockSelectAC()
+		{
+			GameObject root = Build.Form("Prefabs/Dock/DockSelectAC");
+			DockSelectAC picker = root.GetComponent<DockSelectAC>();
+			picker.AcScrollView.gameObject.AddComponent<UIPanel>();
+			picker.AcScrollView.movement = UIScrollView.Movement.Horizontal;
+			picker.ACParent.transform.SetParent(picker.AcScrollView.transform, false);
+			Object.DestroyImmediate(picker.CenterOnChild.gameObject);
+			picker.CenterOnChild = picker.ACParent.gameObject.AddComponent<UICenterOnChild>();
+			picker.BtnLabel.transform.SetParent(picker.OkBtn.transform, false);
+			foreach (SliderValueAndAddValue slider in new[] { picker.HealthSlider, picker.DefencethSlider, picker.SpeedSlider, picker.GatherSlider, picker.CommondSlider, picker.LoadSlider })
+			{
+				slider.gameObject.AddComponent<UISlider>();
+			}
+			picker.PlaneList = new DockSelectACPlaneList[3];
+			for (int i = 0; i < picker.PlaneList.Length; i++)
+			{
+				picker.PlaneList[i] = Row("PlaneList" + i, "DockSelectACPlaneList").GetComponent<DockSelectACPlaneList>();
+				picker.PlaneList[i].transform.SetParent(root.transform, false);
+				picker.PlaneList[i].gameObject.AddComponent<BoxCollider>();
+			}
 			return root;
 		}
 

@@ -218,6 +218,8 @@ public class DockSelectAC : ComponentBase
 
 	private void AddAC()
 	{
+		NGUITools.DestroyChildren(this.ACParent.transform);
+		this.Children.Clear();
 		GameObject ACList = null;
         int Count = 0;
 		foreach (net_pb.S2CAirCraftCarrier item in Game.CVMgr.CVInfoList)       

@@ -212,8 +212,24 @@ public class CarriersJobsTests
 		Assert.Equal(resets - 1, Game.ItemsMgr.ItemOwnCount(14));
 	}
 
+	/// <summary>The dock (as its building's tap opens it), a formation's row and its carrier button
+	/// (DockFormationInfo.ClickCV): the carrier picker, centred on the carrier.</summary>
+	static DockSelectAC Picker(int formationId, S2CAirCraftCarrier carrier)
+	{
+		DockUI dock = (DockUI)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Dock/DockUI");
+		dock.Init(CityMainManager.Instance.BuildingList[(int)BuildingType.Dock].BuildingInfo);
+		Client.Settle();
+		dock.FormationParent.GetComponentsInChildren<DockFormationlist>()[Game.DockMgr.WarShipFormation.FindIndex(f => f.formationId == formationId)].OpenDetail();
+		Object.FindObjectOfType<DockFormationInfo>().ClickCV();
+		Client.Settle();
+		DockSelectAC picker = Object.FindObjectOfType<DockSelectAC>();
+		picker.CenterOnChild.CenterOn(picker.ACParent.GetComponentsInChildren<DockSelectACList>().First(r => r.ThisInfo.produceId == carrier.produceId).transform);
+		Client.Settle();
+		return picker;
+	}
+
 	// job 15: dismantled for the row's CVSale; a carrier at full health is not repaired for gold, one
-	// damaged in a fight is
+	// damaged in a fight is; the carrier picker opens again and follows the repair
 	[Fact]
 	public void DismantlingACarrierPaysItsRowsSalePrice()
 	{
@@ -226,19 +242,26 @@ public class CarriersJobsTests
 		int max = ExlField_CVData.GetHpRealValue(Carrier, 1);
 		int perSecond = int.Parse(ExlField_GameConfig.GetArg1(73));
 		WorldJobsTests.FillFormation(15);
-		GameSendMsg.C2SForMationAircraftCarrier(15, carrier.produceId);
+		Picker(15, carrier).ClickOKBtn();
 		Client.Pump(() => Game.DockMgr.WarShipFormation.Find(f => f.formationId == 15).airCraft == carrier.produceId);
+		WorldUIMain.Instance.CloseAllUIPanel();
 		PBPoint city = Game.Instance.ClientRoleInfo.point;
 		PBMarchInfo march = WorldJobsTests.SendFleet(WorldMarchEnum.PVEAttack, 15, city.x + 3, city.y + 3, 1);
 		Client.Pump(() => carrier.needTime > 0);
 		Assert.InRange(carrier.currentHp, 1, max - 1);
 		Assert.Equal((max - carrier.currentHp + perSecond - 1) / perSecond, carrier.needTime);
-		// CVCureBox: at once for Arg2 gold a started minute of it
+		// the picker opened again: its repair button's CVCureBox, at once for Arg2 gold a started minute of it;
+		// the picker shows the carrier repaired
+		DockSelectAC picker = Picker(15, carrier);
 		long paid = Game.Instance.ClientRoleInfo.gold;
-		GameSendMsg.C2SCureByMoney(carrier.produceId);
+		picker.ClickAddExpBtn();
+		Object.FindObjectOfType<CVCureBox>().OnClickOkBtn();
 		Client.Pump(() => carrier.needTime == -1 && Game.Instance.ClientRoleInfo.gold != paid);
+		Client.Settle();
 		Assert.Equal(max, carrier.currentHp);
 		Assert.Equal(paid - int.Parse(ExlField_GameConfig.GetArg2(73)), Game.Instance.ClientRoleInfo.gold);
+		Assert.Equal(GameCoinUtil.ToQianFenHaoString(max) + "/" + GameCoinUtil.ToQianFenHaoString(max), picker.Exp.text);
+		WorldUIMain.Instance.CloseAllUIPanel();
 		WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 
 		long gold = Game.Instance.ClientRoleInfo.gold;

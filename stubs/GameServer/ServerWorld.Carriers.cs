@@ -44,7 +44,7 @@ namespace GameServerStandIn
 		private const int CarrierSkillResetItem = 14;
 		// how long an upgrade offer stays open
 		private const int CarrierOfferSeconds = 86400;
-		// grids of a carrier (CVMgr.CVPlaneUpdate reads three)
+		// grids of a carrier, 1 to 3 (CVMgr.CVPlaneUpdate reads three; DockSelectAC and CVList draw grids 1 to 3)
 		private const int CarrierGrids = 3;
 
 		partial void RegisterCarriers()
@@ -202,7 +202,7 @@ namespace GameServerStandIn
 			for (int i = 1; i <= CarrierGrids; i++)
 			{
 				PBIntPlaneInfo grid = new PBIntPlaneInfo();
-				grid.gridId = carrier.produceId * 10 + i;
+				grid.gridId = i;
 				carrier.battlePlane.Add(grid);
 			}
 			role.Carriers.Add(carrier);

@@ -381,6 +381,10 @@ namespace GameServerStandIn
 			S2CRoleWarShipFormation formations = new S2CRoleWarShipFormation();
 			formations.formation.AddRange(role.Formations);
 			c.Send(S2C_ActionEnumEnum.S2C_FORMATION_UNLOCK, formations, formations.formation.Count + " formations");
+			// the alert formation (DockMgr.AlertFormationID, never 0: the formation of a carrier in none): the dock's first
+			PBInt alert = new PBInt();
+			alert.value = 1;
+			c.Send(S2C_ActionEnumEnum.S2C_DEFEND_UPDATE, alert, "alert formation 1");
 			List<PBMarchInfo> marches = new List<PBMarchInfo>(role.Marches.Values);
 			c.Send(S2C_ActionEnumEnum.S2C_PLAYER_MARCHES, marches, marches.Count + " marches");
 			c.Send(S2C_ActionEnumEnum.S2C_BOOKMARK_INFOS, role.BookMarks, role.BookMarks.Count + " bookmarks");
