@@ -2319,11 +2319,17 @@ namespace GameStart
 			return Build.Serialized(line);
 		}
 
-		// A screen's title bar (CommonUITitle): its plain form on the panel whose depth InitPowerUI sets.
+		// A screen's title bar (CommonUITitle): its plain form on the panel whose depth InitPowerUI sets, with the gold
+		// button (GoldUI: the gold's count and change, the collider its tap needs to open the shop).
 		private static GameObject BuildCommonUITitle()
 		{
 			GameObject root = Build.Form(CommonUITitle);
 			root.AddComponent<UIPanel>();
+			GoldUI gold = Build.Child<GoldUI>(root, "GoldUI");
+			gold.gameObject.AddComponent<BoxCollider>();
+			gold.MyGoldCount = Build.Child<UILabel>(gold.gameObject, "MyGoldCount");
+			gold.GoldUpdateLab = Build.Child<UILabel>(gold.gameObject, "GoldUpdateLab");
+			gold.GoldUpdateStateSpr = Build.Child<UISprite>(gold.gameObject, "GoldUpdateStateSpr");
 			return root;
 		}
 

@@ -211,9 +211,16 @@ public class AccountJobsTests
 		game.GoldUpdate += onGold;
 		try
 		{
-			// the shop as the gold bar's tap opens it (GoldUI.OnClick): an entry for each pack of the Pay table
-			PayUIS shop = (PayUIS)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Pay/PayUIS");
+			// the shop as the gold button of a screen's title bar (the warship lab's) opens it (GoldUI.OnClick): an
+			// entry for each pack of the Pay table
+			CityMainManager.Instance.BuildingList[(int)BuildingType.WarshipLab].SendMessage("OnBuildingClicked");
 			Client.Settle();
+			GoldUI button = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<CommonUITitle>().GetComponentInChildren<GoldUI>();
+			Assert.Equal(GameCoinUtil.CoinFormat_new(gold), button.MyGoldCount.text);
+			button.SendMessage("OnClick");
+			Client.Settle();
+			PayUIS shop = PayUIS.Instance;
+			Assert.True(shop.gameObject.activeInHierarchy);
 			payInfo[] packs = shop.ItemParents.GetComponentsInChildren<payInfo>();
 			Assert.Equal(new[] { "500 G", "1,100 G" }, Array.ConvertAll(packs, p => p.moneyCount_Label.text));
 			Assert.Equal(new[] { "4.99", "9.99" }, Array.ConvertAll(packs, p => p.payForMoney.text));
@@ -228,11 +235,10 @@ public class AccountJobsTests
 				Assert.Equal(0, check.value);
 				Assert.Equal("standin.gold" + (i + 1), SdkforWin.GoodsID);
 			}
-			WorldUIMain.Instance.CloseLastUIPanel();
-			Client.Settle();
 		}
 		finally
 		{
+			WorldUIMain.Instance.CloseAllUIPanel();
 			game.S2CPayCheckEvent -= onCheck;
 			game.S2CThroughArgEvent -= onCargo;
 			game.GoldUpdate -= onGold;
