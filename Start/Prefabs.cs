@@ -362,6 +362,7 @@ namespace GameStart
 			StandIn.RegisterPrefab("Prefabs/DockArti/MarketplaceUI", BuildMarketplaceUI);
 			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
 			StandIn.RegisterPrefab("Prefabs/Dock/DockSelectAC", BuildDockSelectAC);
+			StandIn.RegisterPrefab("Prefabs/FleetCard/FleetCardShipItem", BuildFleetCardShipItem);
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
 			StandIn.RegisterPrefab(PayList, BuildPayList);
 			StandIn.RegisterPrefab(ItemCommon, BuildItemCommon);
@@ -2356,6 +2357,21 @@ namespace GameStart
 				picker.PlaneList[i] = Row("PlaneList" + i, "DockSelectACPlaneList").GetComponent<DockSelectACPlaneList>();
 				picker.PlaneList[i].transform.SetParent(root.transform, false);
 				picker.PlaneList[i].gameObject.AddComponent<BoxCollider>();
+			}
+			return root;
+		}
+
+		// A ship class's card of the fleet overview (FleetCardShipItem): its plain form, the highlight and its shadow
+		// that SetFlags anchors (widgets), and an icon in each of its three weapons (Ship's WeaponID) that it shows.
+		private static GameObject BuildFleetCardShipItem()
+		{
+			GameObject root = Build.Form("Prefabs/FleetCard/FleetCardShipItem");
+			FleetCardShipItem card = root.GetComponent<FleetCardShipItem>();
+			card.UpChangeBG = Build.Child<UIWidget>(root, "UpChangeBG");
+			card.UpChangeYinYing = Build.Child<UIWidget>(root, "UpChangeYinYing");
+			foreach (GameObject weapon in new[] { card.weaponOne, card.weaponTwo, card.weaponThree })
+			{
+				Build.Child<UITexture>(weapon, "Icon");
 			}
 			return root;
 		}

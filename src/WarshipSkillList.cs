@@ -144,6 +144,7 @@ public class WarshipSkillList : MonoBehaviour
     {
         ComponentBase com = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Shipyard/WarShipWeaponDetail", false);
         WarShipWeaponDetail w = com.GetComponent<WarShipWeaponDetail>();
+        w.InitOneSkill(UnlockState, UnlockLine, ExlDataMgr.ShipWeapon.GetRowById(int.Parse(ShipLine.GetRowField(ExlField_Ship.ShipWeaponID).ToString().Split(',')[0])), ShipLine, 0);
     } 
 
     #endregion

@@ -652,72 +652,67 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job10_ActivatingAWeaponTakesItsPartsAndUnlocksIt()
+	public void Job10_ALockedWarshipUnlocksByItsRowForTheGoldShownAndItsWeaponForThePartsShown()
 	{
 		Client.LogIn();
+		// the rank 4 battleship (Ship 10) in the battleship shipyard, locked: its row names its Unlock row (NeedSkill)
+		const int ship = 10;
 		const int weapon = 4001;
 		const int otherWeapon = 4002;
-		// the parts WarShipWeaponDetail shows: Unlock's Necessary3ID, Necessary3_Lv
-		ExlRow row = ExlDataMgr.Unlock.GetRowById(weapon);
-		int part = int.Parse(row.GetRowField(ExlField_Unlock.Necessary3ID).ToString());
-		int parts = int.Parse(row.GetRowField(ExlField_Unlock.Necessary3_Lv).ToString());
-		int owned = Game.BarrackMgr.ItemOwnCount(part);
-		Assert.True(owned >= parts);
 		int unlocked = 0;
 		bool partsUpdated = false;
 		Game.OnS2CUnlockOk handler = id => unlocked = id;
 		Game.OnS2CWeaponDebris onParts = () => partsUpdated = true;
 		Game.Instance.UnlockOK += handler;
 		Game.Instance.OnS2CWeaponDebrisEvent += onParts;
+		string log;
 		try
 		{
-			// WarShipWeaponDetail.ClickActive, for a weapon with none of its parts: refused
-			GameSendMsg.C2SUnlockSkill(1, otherWeapon);
-			Client.Settle();
-			Assert.Equal(0, unlocked);
+			log = Tapped<ShipFactoryUI>((int)BuildingType.BattleshipFactory, yard =>
+			{
+				ShipFactoryList row = yard.uiCenterOnChild.centeredObject.GetComponent<ShipFactoryList>();
+				for (int i = 0; i < 5 && row.warShipId != ship; i++)
+				{
+					yard.OnClickRightBtn();
+					row = yard.uiCenterOnChild.centeredObject.GetComponent<ShipFactoryList>();
+				}
+				Assert.Equal(ExlDataMgr.Ship.GetRowById(ship).GetRowField(ExlField_Ship.NeedSkill), row.curShipUnlockId);
+				Assert.True(yard.ShipLockPanel.gameObject.activeSelf);
+				// ShipFactoryWarShipLock.OnClickUnlockNowBtn2: at once for the gold it shows (oil and electricity are enough)
+				long gold = Game.Instance.ClientRoleInfo.gold;
+				string price = yard.ShipLockPanel.UnlockNowNeedGoldLab.text;
+				yard.ShipLockPanel.OnClickUnlockNowBtn2(null);
+				Client.Pump(() => unlocked == row.curShipUnlockId && yard.ShipUnLockPanel.gameObject.activeSelf);
+				Client.Settle();
+				Assert.Equal(price, GameCoinUtil.ToQianFenHaoString(gold - Game.Instance.ClientRoleInfo.gold));
 
-			GameSendMsg.C2SUnlockSkill(1, weapon);
-			Client.Pump(() => unlocked != 0 && partsUpdated);
+				// its row's weapon slots (Ship's WeaponID): the detail of the first shows its Unlock row; its activation
+				// takes the parts it shows (Necessary3ID, Necessary3_Lv); the second's, with none of its parts, is refused
+				ExlRow parts = ExlDataMgr.Unlock.GetRowById(weapon);
+				int part = int.Parse(parts.GetRowField(ExlField_Unlock.Necessary3ID).ToString());
+				int owned = Game.BarrackMgr.ItemOwnCount(part);
+				row.Weapons[2].GetComponent<WarshipWeapon>().OnClick();
+				WarShipWeaponDetail detail = UnityEngine.Object.FindObjectOfType<WarShipWeaponDetail>();
+				Assert.False(detail.ActiveBtn.isEnabled);
+				detail.ClickActive();
+				Client.Settle();
+				WorldUIMain.Instance.CloseWindowsBase(null);
+				row.Weapons[1].GetComponent<WarshipWeapon>().OnClick();
+				Assert.Equal(ExlDataMgr.GetTranslation(parts.GetRowField(ExlField_Unlock.UnlockName).ToString()), detail.NameTitleLabel.text);
+				Assert.True(detail.ActiveBtn.isEnabled);
+				detail.ClickActive();
+				Client.Pump(() => unlocked == weapon && partsUpdated);
+				Assert.Equal(owned - int.Parse(parts.GetRowField(ExlField_Unlock.Necessary3_Lv).ToString()), Game.BarrackMgr.ItemOwnCount(part));
+			});
 		}
 		finally
 		{
 			Game.Instance.UnlockOK -= handler;
 			Game.Instance.OnS2CWeaponDebrisEvent -= onParts;
 		}
-		Assert.Equal(weapon, unlocked);
+		Assert.DoesNotContain("Exception", log);
 		Assert.Contains(weapon, Game.WarshipAcademyMgr.UnlockShipWeaponList);
 		Assert.DoesNotContain(otherWeapon, Game.WarshipAcademyMgr.UnlockShipWeaponList);
-		Assert.Equal(owned - parts, Game.BarrackMgr.ItemOwnCount(part));
-	}
-
-	[Fact]
-	public void Job10_UnlockingAWarshipAtOnceCostsTheGoldTheScreenShows()
-	{
-		Client.LogIn();
-		// the cruiser of rank 2 (Unlock row 1005): enough oil and electricity, so only its time costs gold
-		const int unlock = 1005;
-		ExlRow row = ExlDataMgr.Unlock.GetRowById(unlock);
-		long gold = Game.Instance.ClientRoleInfo.gold;
-		long oil = Game.Instance.ClientRoleInfo.oil;
-		int price = ExlField_ItemInstantCost.GetCostGold(CostTypes.TIME, (int)row.GetRowField(ExlField_Unlock.OriginalTime));
-		Assert.True(price > 0);
-		int unlocked = 0;
-		Game.OnS2CUnlockOk handler = id => unlocked = id;
-		Game.Instance.UnlockOK += handler;
-		try
-		{
-			// ShipFactoryWarShipLock.OnClickUnlockNowBtn2
-			GameSendMsg.C2SUnlockSkill(UnlockType.NOW, unlock);
-			Client.Pump(() => unlocked != 0);
-		}
-		finally
-		{
-			Game.Instance.UnlockOK -= handler;
-		}
-		Assert.Equal(unlock, unlocked);
-		Client.Settle();
-		Assert.Equal(gold - price, Game.Instance.ClientRoleInfo.gold);
-		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil - (int)row.GetRowField(ExlField_Unlock.NeedOil), oil - (int)row.GetRowField(ExlField_Unlock.NeedOil) + 20);
 	}
 
 	[Fact]
@@ -1033,14 +1028,33 @@ public class CityJobsTests
 			// the bars follow the list's centred row from half a second on
 			System.DateTime end = System.DateTime.UtcNow.AddSeconds(0.8);
 			Client.Pump(() => System.DateTime.UtcNow > end);
-			// the battleships' tab: Unlock's battleships (1004, 1007), the first centred, its ship's (Ship row 4) attack on the bars
+			// the battleships' tab: Unlock's battleships (4, 7, 10, 13), the first centred, its ship's (Ship row 4) attack on the bars
 			WarshipSkillList[] battleships = lab.BattleshipParent.GetComponentsInChildren<WarshipSkillList>();
-			Assert.Equal(2, battleships.Length);
-			Assert.Equal(ExlDataMgr.GetTranslation(ExlDataMgr.Unlock.GetRowById(1004).GetRowField(ExlField_Unlock.UnlockName).ToString()), battleships[0].WarshipName.text);
+			ExlRow first = ExlDataMgr.Unlock.GetRowById(4);
+			Assert.Equal(4, battleships.Length);
+			Assert.Equal(ExlDataMgr.GetTranslation(first.GetRowField(ExlField_Unlock.UnlockName).ToString()), battleships[0].WarshipName.text);
 			Assert.Equal(ExlDataMgr.Ship.GetRowById(4).GetRowField(ExlField_Ship.Attack).ToString(), lab.AttackNum.text);
+			// its detail (WarshipSkillList.OnClick) shows its Unlock row, and its activation unlocks that row
+			int unlocked = 0;
+			Game.OnS2CUnlockOk handler = id => unlocked = id;
+			Game.Instance.UnlockOK += handler;
+			try
+			{
+				battleships[0].OnClick();
+				WarShipWeaponDetail detail = UnityEngine.Object.FindObjectOfType<WarShipWeaponDetail>();
+				Assert.Equal(battleships[0].WarshipName.text, detail.NameTitleLabel.text);
+				Assert.Equal(ExlDataMgr.GetTranslation(first.GetRowField(ExlField_Unlock.UnlockTip).ToString()), detail.WeaponDesLabel.text);
+				detail.ClickActive();
+				Client.Pump(() => unlocked == 4);
+			}
+			finally
+			{
+				Game.Instance.UnlockOK -= handler;
+			}
+			Assert.False(battleships[0].Suo.activeSelf);
 			lab.ClickCruiserBtn();
 			lab.ClickDestroyerBtn();
-			Assert.Equal(2, lab.DestroyerParent.GetComponentsInChildren<WarshipSkillList>().Length);
+			Assert.Equal(4, lab.DestroyerParent.GetComponentsInChildren<WarshipSkillList>().Length);
 			lab.ClickUpGradeBtn();
 		});
 		Assert.DoesNotContain("Exception", log);

@@ -360,7 +360,7 @@ namespace GameServerStandIn
 				Unlock(c, msg.value);
 				return;
 			}
-			AddQueue(c, ShipyardQueues[0], ServerTables.Int("Unlock", msg.value, "OriginalTime"), "1", msg.value.ToString());
+			AddQueue(c, ShipyardQueue(ServerTables.Int("Unlock", msg.value, "SorWID")), ServerTables.Int("Unlock", msg.value, "OriginalTime"), "1", msg.value.ToString());
 		}
 
 		/// <summary>
@@ -378,9 +378,21 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_ITEM_UPDATE_RESP, update, "weapon part " + part + " now " + update.num);
 		}
 
+		/// <summary>
+		/// A warship type (UnlockType 1) gets its barrack record, none of its ships yet: what the shipyard counts as
+		/// unlocked (ShipFactoryList.UnlockOk, JudgeIsUnLock).
+		/// </summary>
 		private void Unlock(ServerConnection c, int id)
 		{
 			c.Role.Unlocks.Add(id);
+			int ship = ServerTables.Int("Unlock", id, "SorWID");
+			if (ServerTables.Int("Unlock", id, "UnlockType") == 1 && !c.Role.Troops.troops.Exists(t => t.id == ship))
+			{
+				S2CTroopInfo troop = new S2CTroopInfo();
+				troop.id = ship;
+				c.Role.Troops.troops.Add(troop);
+				SendTroops(c, ship);
+			}
 			PBInt reply = new PBInt();
 			reply.value = id;
 			c.Send(S2C_ActionEnumEnum.S2C_RESEARCH_UNLOCK_UPDATE, reply, "unlocked " + id);
