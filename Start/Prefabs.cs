@@ -370,6 +370,8 @@ namespace GameStart
 			StandIn.RegisterPrefab(HallRallyItemList, BuildHallRallyItemList);
 			StandIn.RegisterPrefab("Prefabs/DockArti/MarketplaceUI", BuildMarketplaceUI);
 			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
+			StandIn.RegisterPrefab("Prefabs/Dock/DockSelectAC", BuildDockSelectAC);
+			StandIn.RegisterPrefab("Prefabs/FleetCard/FleetCardShipItem", BuildFleetCardShipItem);
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
 			StandIn.RegisterPrefab(PayList, BuildPayList);
 			StandIn.RegisterPrefab("Prefabs/Pay/PaySalePromotionUI", BuildPaySalePromotionUI);
@@ -2393,11 +2395,59 @@ namespace GameStart
 			return Build.Serialized(line);
 		}
 
-		// A screen's title bar (CommonUITitle): its plain form on the panel whose depth InitPowerUI sets.
+		// A screen's title bar (CommonUITitle): its plain form on the panel whose depth InitPowerUI sets, with the gold
+		// button (GoldUI: the gold's count and change, the collider its tap needs to open the shop).
 		private static GameObject BuildCommonUITitle()
 		{
 			GameObject root = Build.Form(CommonUITitle);
 			root.AddComponent<UIPanel>();
+			GoldUI gold = Build.Child<GoldUI>(root, "GoldUI");
+			gold.gameObject.AddComponent<BoxCollider>();
+			gold.MyGoldCount = Build.Child<UILabel>(gold.gameObject, "MyGoldCount");
+			gold.GoldUpdateLab = Build.Child<UILabel>(gold.gameObject, "GoldUpdateLab");
+			gold.GoldUpdateStateSpr = Build.Child<UISprite>(gold.gameObject, "GoldUpdateStateSpr");
+			return root;
+		}
+
+		// The carrier picker (DockFormationInfo.ClickCV): its plain form, the carriers' grid in its horizontal scroll view
+		// centring its rows, the OK button's label (BtnLabel, which InitAllLabel finds in it), the stat bars' sliders, and
+		// a slot for each of a carrier's three plane grids.
+		private static GameObject BuildDockSelectAC()
+		{
+			GameObject root = Build.Form("Prefabs/Dock/DockSelectAC");
+			DockSelectAC picker = root.GetComponent<DockSelectAC>();
+			picker.AcScrollView.gameObject.AddComponent<UIPanel>();
+			picker.AcScrollView.movement = UIScrollView.Movement.Horizontal;
+			picker.ACParent.transform.SetParent(picker.AcScrollView.transform, false);
+			Object.DestroyImmediate(picker.CenterOnChild.gameObject);
+			picker.CenterOnChild = picker.ACParent.gameObject.AddComponent<UICenterOnChild>();
+			picker.BtnLabel.transform.SetParent(picker.OkBtn.transform, false);
+			foreach (SliderValueAndAddValue slider in new[] { picker.HealthSlider, picker.DefencethSlider, picker.SpeedSlider, picker.GatherSlider, picker.CommondSlider, picker.LoadSlider })
+			{
+				slider.gameObject.AddComponent<UISlider>();
+			}
+			picker.PlaneList = new DockSelectACPlaneList[3];
+			for (int i = 0; i < picker.PlaneList.Length; i++)
+			{
+				picker.PlaneList[i] = Row("PlaneList" + i, "DockSelectACPlaneList").GetComponent<DockSelectACPlaneList>();
+				picker.PlaneList[i].transform.SetParent(root.transform, false);
+				picker.PlaneList[i].gameObject.AddComponent<BoxCollider>();
+			}
+			return root;
+		}
+
+		// A ship class's card of the fleet overview (FleetCardShipItem): its plain form, the highlight and its shadow
+		// that SetFlags anchors (widgets), and an icon in each of its three weapons (Ship's WeaponID) that it shows.
+		private static GameObject BuildFleetCardShipItem()
+		{
+			GameObject root = Build.Form("Prefabs/FleetCard/FleetCardShipItem");
+			FleetCardShipItem card = root.GetComponent<FleetCardShipItem>();
+			card.UpChangeBG = Build.Child<UIWidget>(root, "UpChangeBG");
+			card.UpChangeYinYing = Build.Child<UIWidget>(root, "UpChangeYinYing");
+			foreach (GameObject weapon in new[] { card.weaponOne, card.weaponTwo, card.weaponThree })
+			{
+				Build.Child<UITexture>(weapon, "Icon");
+			}
 			return root;
 		}
 
