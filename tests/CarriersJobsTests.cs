@@ -406,23 +406,51 @@ public class CarriersJobsTests
 		Assert.Equal(3, Game.AirPlaneMgr.AirPlaneList.First(item => item.item_id == plane.item_id).plane.level);
 	}
 
-	// job 18: each promotion takes the row's item and runs on the plane queue into its NextID, up to the top grade (5)
+	// job 18: the factory raised to level 6 for gold (the promotion tab's requirement); from the plane window's promotion
+	// tab, each promotion takes the row's item and runs on the plane queue into its NextID, up to the top grade (5)
 	[Fact]
 	public void PromotingAPlaneTurnsItIntoItsNextPlaneAtTheQueuesEndUpToTheTopGrade()
 	{
 		Client.LogIn();
 		PBItem plane = MakePlane();
-		System.Func<int> grade = () => (int)ExlDataMgr.AirPlane.GetRowById(Game.AirPlaneMgr.AirPlaneList.First(item => item.item_id == plane.item_id).plane.plane_id).GetRowField(ExlField_AirPlane.PlaneQuality);
+		// BuildingRequirementUpUI's gold upgrade, up to the level AirInfoUI.ClickQualityBtn asks of the factory
+		while (Game.CityMgr.BuildLevel(BuildingType.AircraftFactory) < 6)
+		{
+			int level = Game.CityMgr.BuildLevel(BuildingType.AircraftFactory);
+			C2SUpgrade upgrade = new C2SUpgrade();
+			upgrade.land_id = (int)BuildingType.AircraftFactory;
+			upgrade.opt_type = (int)BuildOperate.Gold;
+			GameSendMsg.SendC2SUpgrade(upgrade);
+			Client.Pump(() => Game.CityMgr.BuildLevel(BuildingType.AircraftFactory) == level + 1);
+		}
+		System.Func<PBItem> shown = () => Game.AirPlaneMgr.AirPlaneList.First(item => item.item_id == plane.item_id);
+		System.Func<AirQuality> promotionTab = () =>
+		{
+			// AirItemList.ClickRadioBtn, then the window's promotion tab
+			AirInfoUI window = (AirInfoUI)WorldUIMain.Instance.OpenWindowsBase("Prefabs/Factory/AirInfoUI", false);
+			window.InitAirInfoState(shown(), ExlDataMgr.AirPlane.GetRowById(shown().plane.plane_id), 0);
+			window.ClickQualityBtn();
+			Assert.True(window.QualityPanel.activeSelf);
+			return window.Airquality;
+		};
 		for (int next = 2; next <= 5; next++)
 		{
 			int materials = Materials();
-			// AirQuality.ClickAdvanceBtn
-			GameSendMsg.C2SPlaneQualityUp(plane.plane.produce_id);
+			// closes the window and sends the promotion
+			promotionTab().ClickAdvanceBtn();
 			Client.Pump(() => Materials() == materials - 1);
 			FinishForgingQueue();
-			Client.Pump(() => grade() == next);
+			Client.Pump(() => (int)ExlDataMgr.AirPlane.GetRowById(shown().plane.plane_id).GetRowField(ExlField_AirPlane.PlaneQuality) == next);
 		}
-		// the top grade has no next grade
+		// the top grade has no next grade: the tab's button is off, and the stand-in refuses
+		try
+		{
+			Assert.False(promotionTab().QualityBtn.isEnabled);
+		}
+		finally
+		{
+			WorldUIMain.Instance.CloseWindowsBase();
+		}
 		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SPlaneQualityUp(plane.item_id)));
 	}
 
