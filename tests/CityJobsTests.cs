@@ -931,6 +931,22 @@ public class CityJobsTests
 		}
 		Assert.Equal(ships + 1, Game.BarrackMgr.GetShipNumById(shipId));
 
+		// a damaged ship dismissed leaves the damaged list
+		int dismissed = Game.HospitalMgr.WoundTroopInfo.Find(t => t.count > 0).id;
+		count = Game.HospitalMgr.GetCountByShipId(dismissed);
+		listed = false;
+		Game.Instance.S2CWoundEvt += handler;
+		try
+		{
+			GameSendMsg.C2SWoundDestroy(dismissed, 1);
+			Client.Pump(() => listed);
+		}
+		finally
+		{
+			Game.Instance.S2CWoundEvt -= handler;
+		}
+		Assert.Equal(count - 1, Game.HospitalMgr.GetCountByShipId(dismissed));
+
 		// the dock's select-all and instant repair (DockUI): its confirmation shows the gold of what the stock lacks, which
 		// is what it takes, and the damaged ships join the barracks at once
 		DockUI dock = (DockUI)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Dock/DockUI", 0);

@@ -4,7 +4,7 @@ using Xunit;
 
 /// <summary>
 /// The requests left over from the feature groups: combining materials and gems (the gem and
-/// material bags a new role has), dismissing ships and damaged ships, each through GameSendMsg, the
+/// material bags a new role has), dismissing ships, each through GameSendMsg, the
 /// GameServer stand-in and the dispatcher to the Game event and the manager state the screens read.
 /// </summary>
 public class LeftoverJobsTests
@@ -94,28 +94,5 @@ public class LeftoverJobsTests
 		}
 		Assert.Equal(destroyer, updated.id);
 		Assert.Equal(ships - 1, Game.BarrackMgr.GetShipNumById(destroyer));
-	}
-
-	[Fact]
-	public void DismissingDamagedShipsTakesThemOffTheDamagedList()
-	{
-		Client.LogIn();
-		Assert.NotEmpty(Game.HospitalMgr.WoundTroopInfo);
-		S2CTroopInfo damaged = Game.HospitalMgr.WoundTroopInfo[0];
-		int shipId = damaged.id;
-		int count = damaged.count;
-		bool listed = false;
-		Game.S2CWoundDelegate handler = () => listed = true;
-		Game.Instance.S2CWoundEvt += handler;
-		try
-		{
-			GameSendMsg.C2SWoundDestroy(shipId, 1);
-			Client.Pump(() => listed);
-		}
-		finally
-		{
-			Game.Instance.S2CWoundEvt -= handler;
-		}
-		Assert.Equal(count - 1, Game.HospitalMgr.GetCountByShipId(shipId));
 	}
 }
