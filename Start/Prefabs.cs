@@ -1609,7 +1609,8 @@ namespace GameStart
 		}
 
 		// The formation screen (DockFormationInfo): its plain form, with the carrier chooser as the file holds it: the
-		// carriers' grid, centred by its UICenterOnChild, in the scroll view's panel; the alert state's button.
+		// carriers' grid, centred by its UICenterOnChild, in the scroll view's panel; the alert state's button; its six
+		// ship slots (grids 1 to 6, as the formations' grids), each with its back, icon, count and empty mark.
 		private static GameObject BuildDockFormationInfo()
 		{
 			GameObject root = Build.Form(DockFormationInfo);
@@ -1619,6 +1620,17 @@ namespace GameStart
 			info.ACPartent.transform.SetParent(info.SV.transform, false);
 			Object.DestroyImmediate(info.CenterOnChild.gameObject);
 			info.CenterOnChild = info.ACPartent.gameObject.AddComponent<UICenterOnChild>();
+			info.FormationShips = new DockFormationShip[6];
+			for (int i = 0; i < info.FormationShips.Length; i++)
+			{
+				DockFormationShip slot = Build.Child<UISprite>(root, "Ship" + (i + 1)).gameObject.AddComponent<DockFormationShip>();
+				slot.GridID = i + 1;
+				slot.FormatoinInfo = info;
+				slot.Icon = Build.Child<UITexture>(slot.gameObject, "Icon");
+				slot.Num = Build.Child<UILabel>(slot.gameObject, "Num");
+				slot.NoShip = Build.Child(slot.gameObject, "NoShip");
+				info.FormationShips[i] = slot;
+			}
 			return root;
 		}
 

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 using GameServerStandIn;
 using net_pb;
 using UnityEngine;
@@ -859,10 +860,51 @@ public class CityJobsTests
 		Assert.Equal(ships + 1, Game.BarrackMgr.GetShipNumById(shipId));
 	}
 
+	/// <summary>
+	/// Opens a formation's screen as its row in the dock does (DockFormationlist.OpenFormationInfo) and presses its
+	/// auto button, which the server answers with the formation filled.
+	/// </summary>
+	internal static DockFormationInfo AutoAdd(int formationId)
+	{
+		S2CWarShipFormation formation = Game.DockMgr.WarShipFormation.Find(f => f.formationId == formationId);
+		DockFormationInfo screen = (DockFormationInfo)WorldUIMain.Instance.OpenWindowsBase("Prefabs/Dock/DockFormationInfo");
+		screen.InitFormationInfo(formation, formationId, false, false, Game.DockMgr.WarShipFormation.IndexOf(formation) + 1);
+		// once it has centred its carrier (DockFormationInfo.InitPosition), which sets the auto button
+		Client.Settle();
+		WorldJobsTests.Formation(formationId, screen.ClickAutoAdd);
+		return screen;
+	}
+
 	[Fact]
-	public void Job13_ArrangingShipsAndTogglingAFormationUpdatesTheDocksFormation()
+	public void Job13_TwoFleetsFilledByTheirAutoButtonsArrangingShipsAndTogglingAFormationUpdateTheDocksFormations()
 	{
 		Client.LogIn();
+		// the formations at home give back their ships, the second's cut as its auto button's second press does
+		WorldJobsTests.GiveBack(0);
+		WorldJobsTests.Formation(2, () => GameSendMsg.C2SAutoCutFormation(2));
+		// the new role's first formation holds its carrier, whose Command is the room of each grid
+		S2CAirCraftCarrier carrier = Game.CVMgr.CVInfoList.Find(cv => cv.produceId == Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1).airCraft);
+		int room = ExlField_CVData.GetCommandRealValue(carrier.infoId, carrier.level);
+		DockFormationInfo screen = AutoAdd(1);
+		S2CWarShipFormation first = Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1);
+		int ships = first.ship.Sum(g => g.num);
+		Assert.All(first.ship, g => Assert.InRange(g.num, 0, room));
+		Assert.True(ships > 0);
+		Assert.Matches("^" + ships + @"(\+\d+)?/" + room * 6, Regex.Replace(screen.FormationNum.text, @"\[[0-9A-F]{6}\]|\[-\]", ""));
+		Assert.Equal(ExlField_CVData.GetSpeedRealValue(carrier.infoId, carrier.level) + " " + ExlDataMgr.GetText(4901), screen.SpeedNum.text);
+		int load = ExlField_CVData.GetLoadRealValue(carrier.infoId, carrier.level) + first.ship.Sum(g => g.num * ExlField_Ship.GetShipLoad(g.warShipId));
+		Assert.Equal(load + " " + ExlDataMgr.GetText(4900), screen.LoadNum.text);
+		WorldUIMain.Instance.CloseWindowsBase();
+		// the second takes the idle ships the first left
+		AutoAdd(2);
+		WorldUIMain.Instance.CloseWindowsBase();
+		S2CWarShipFormation second = Game.DockMgr.WarShipFormation.Find(f => f.formationId == 2);
+		Assert.True(second.ship.Sum(g => g.num) > 0);
+		foreach (S2CTroopInfo kind in Game.BarrackMgr.BarrackInfo)
+		{
+			Assert.True(first.ship.Concat(second.ship).Where(g => g.warShipId == kind.id).Sum(g => g.num) <= kind.count);
+		}
+
 		const int formationId = 1;
 		S2CWarShipFormation arranged = null;
 		Game.OnS2COneFormation handler = f => arranged = f;
@@ -953,7 +995,7 @@ public class CityJobsTests
 		{
 			CityMainManager.Instance.BuildingList[(int)BuildingType.FleetCard].SendMessage("OnBuildingClicked");
 			FleetCardMain overview = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<FleetCardMain>();
-			// a row for each carrier (none until one is bought), and one for each class of ship the player has (the new
+			// a row for each carrier (the new role's first, and those bought), and one for each class of ship the player has (the new
 			// role's battleships, cruisers and destroyers)
 			Assert.Equal(Game.CVMgr.CVInfoList.Count.ToString(), overview.CvAllCount.text);
 			Assert.Equal(Game.CVMgr.CVInfoList.Count, overview.Grid.GetComponentsInChildren<FleetCradCvItem>().Length);

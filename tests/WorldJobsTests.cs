@@ -16,22 +16,40 @@ public class WorldJobsTests
 	}
 
 	/// <summary>
-	/// Fills a formation with the barracks' ships, as DockFormationInfo's auto button does.
+	/// Fills a formation with the barracks' idle ships, as DockFormationInfo's auto button does, once the other
+	/// formations at home have given theirs back (their auto buttons' cut).
 	/// </summary>
 	internal static void FillFormation(int formationId)
 	{
-		S2CWarShipFormation filled = null;
-		Game.OnS2COneFormation onFormation = f => filled = f.formationId == formationId ? f : filled;
+		GiveBack(formationId);
+		Formation(formationId, () => GameSendMsg.C2SAutoAddFormation(formationId));
+	}
+
+	/// <summary>The formations at home but this one give back their ships (their auto buttons' cut).</summary>
+	internal static void GiveBack(int formationId)
+	{
+		foreach (S2CWarShipFormation other in Game.DockMgr.WarShipFormation.Where(f => f.formationId != formationId && f.state != WarshipFormationState.WFS_OUTGOING && f.state != WarshipFormationState.WFS_RALLY && f.ship.Exists(s => s.num > 0)).ToList())
+		{
+			Formation(other.formationId, () => GameSendMsg.C2SAutoCutFormation(other.formationId));
+		}
+	}
+
+	/// <summary>Sends a formation's request and steps the game until the formation comes back.</summary>
+	internal static S2CWarShipFormation Formation(int formationId, System.Action send)
+	{
+		S2CWarShipFormation updated = null;
+		Game.OnS2COneFormation onFormation = f => updated = f.formationId == formationId ? f : updated;
 		Game.Instance.OneFormation += onFormation;
 		try
 		{
-			GameSendMsg.C2SAutoAddFormation(formationId);
-			Client.Pump(() => filled != null);
+			send();
+			Client.Pump(() => updated != null);
 		}
 		finally
 		{
 			Game.Instance.OneFormation -= onFormation;
 		}
+		return updated;
 	}
 
 	/// <summary>

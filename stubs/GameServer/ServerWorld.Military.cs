@@ -5,6 +5,7 @@
 // Unlock and Skill tables; gold at once as InstantCost prices it).
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using net_pb;
 
 namespace GameServerStandIn
@@ -579,6 +580,7 @@ namespace GameServerStandIn
 				ships += ship.num;
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_FORMATION_UPDATE, formation, "formation " + formation.formationId + ": " + ships + " ships, carrier " + formation.airCraft);
+			GetPrepare(c);
 		}
 
 		/// <summary>
@@ -636,12 +638,21 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Fills the grids with the kinds of ships the barracks hold most of, one kind a grid.
+		/// Fills the grids with the kinds of idle ships the barracks hold most of, one kind a grid, each grid
+		/// within the room its carrier gives (DockFormationInfo.SetNumAll: its Command a grid).
 		/// </summary>
 		private void AutoAddFormation(ServerConnection c, PBInt msg)
 		{
 			S2CWarShipFormation formation = Formation(c.Role, msg.value);
-			List<S2CTroopInfo> troops = new List<S2CTroopInfo>(c.Role.Troops.troops);
+			S2CAirCraftCarrier carrier = c.Role.Carriers.Find(cv => cv.produceId == formation.airCraft);
+			List<S2CTroopInfo> troops = new List<S2CTroopInfo>();
+			foreach (S2CTroopInfo troop in c.Role.Troops.troops)
+			{
+				S2CTroopInfo idle = new S2CTroopInfo();
+				idle.id = troop.id;
+				idle.count = Math.Min(IdleShips(c.Role, troop.id, formation), carrier != null ? CarrierValue(carrier, "Command") : int.MaxValue);
+				troops.Add(idle);
+			}
 			troops.RemoveAll(t => t.count <= 0);
 			troops.Sort((a, b) => b.count.CompareTo(a.count));
 			for (int i = 0; i < formation.ship.Count; i++)
@@ -650,6 +661,36 @@ namespace GameServerStandIn
 				formation.ship[i].num = i < troops.Count ? troops[i].count : 0;
 			}
 			SendFormation(c, formation);
+		}
+
+		/// <summary>
+		/// The ships of a kind in the barracks that no other formation at home holds (a formation that is out
+		/// took its ships out of the barracks).
+		/// </summary>
+		private static int IdleShips(ServerRole role, int shipId, S2CWarShipFormation except)
+		{
+			int idle = TroopCount(role.Troops, shipId);
+			foreach (S2CWarShipFormation other in role.Formations)
+			{
+				foreach (S2CGridWarShip grid in other.ship)
+				{
+					if (other != except && !role.FormationStatesBefore.ContainsKey(other.formationId) && grid.warShipId == shipId)
+					{
+						idle -= grid.num;
+					}
+				}
+			}
+			return idle;
+		}
+
+		/// <summary>
+		/// A carrier's Command, Speed or Cargo at its level: _J + _X x level x QualityPre of its CVData row
+		/// (ExlField_CVData.GetCommandRealValue).
+		/// </summary>
+		private static int CarrierValue(S2CAirCraftCarrier carrier, string column)
+		{
+			Dictionary<string, string> row = ServerTables.Row("CVData", carrier.infoId);
+			return (int)(int.Parse(row[column + "_J"]) + float.Parse(row[column + "_X"], CultureInfo.InvariantCulture) * carrier.level * float.Parse(row["QualityPre"], CultureInfo.InvariantCulture));
 		}
 
 		private void AutoCutFormation(ServerConnection c, PBInt msg)
@@ -664,12 +705,13 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Toggles a formation between reserve (0) and guard (1, DockMgr.GetState).
+		/// Toggles a formation between ready (1) and guard (2, DockMgr.GetState); a formation with no carrier
+		/// (0, whose button DockFormationInfo hides) goes on guard.
 		/// </summary>
 		private void FormationState(ServerConnection c, PBInt msg)
 		{
 			S2CWarShipFormation formation = Formation(c.Role, msg.value);
-			SendFormationState(c, formation, formation.state == 0 ? 1 : 0);
+			SendFormationState(c, formation, formation.state == WarshipFormationState.WFS_GUARD ? WarshipFormationState.WFS_READY : WarshipFormationState.WFS_GUARD);
 		}
 
 		/// <summary>
@@ -716,7 +758,8 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// The ships in the barracks that stand by to relieve the guard (ship id → count).
+		/// The idle ships that stand by to relieve the guard (ship id → count): asked for, and told at login and
+		/// with each formation's change, as the auto button reads them (DockFormationInfo.CanAdd).
 		/// </summary>
 		private void GetPrepare(ServerConnection c)
 		{
@@ -725,7 +768,7 @@ namespace GameServerStandIn
 			{
 				PBIntKeyValue kv = new PBIntKeyValue();
 				kv.key = troop.id;
-				kv.value = troop.count;
+				kv.value = IdleShips(c.Role, troop.id, null);
 				reply.entry.Add(kv);
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_GET_PREPARE, reply, reply.entry.Count + " kinds of ships");

@@ -43,6 +43,8 @@ namespace GameServerStandIn
 		// building types of the new city (BuildingType), one building each, its id = its type; the last four are the special
 		// ones: the online gift (Trigger), the events boat (PvpActivity), the fleet card and the wishing well (LottoReplace)
 		private static readonly int[] CityBuildings = { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 12, 13, 14, 15, 16, 22, 23, 24, 28, 29, 30, 31, 32, 33, 34, 35, 41, 42, 43, 44 };
+		// the new role's carrier (CVData), in its first formation
+		private const int FirstCarrier = 10001;
 		// the enums whose values the client reads as keys of Game.RoleData
 		private static readonly string[] RoleDataKeys = { "RoleDataType", "AttrIndex", "eRoleAttr", "ERoleAttr", "net_pb.E_DataKey", "net_pb.RoleData", "BooleanField", "m_PlayerProperty" };
 
@@ -381,6 +383,7 @@ namespace GameServerStandIn
 			S2CRoleWarShipFormation formations = new S2CRoleWarShipFormation();
 			formations.formation.AddRange(role.Formations);
 			c.Send(S2C_ActionEnumEnum.S2C_FORMATION_UNLOCK, formations, formations.formation.Count + " formations");
+			GetPrepare(c);
 			List<PBMarchInfo> marches = new List<PBMarchInfo>(role.Marches.Values);
 			c.Send(S2C_ActionEnumEnum.S2C_PLAYER_MARCHES, marches, marches.Count + " marches");
 			c.Send(S2C_ActionEnumEnum.S2C_BOOKMARK_INFOS, role.BookMarks, role.BookMarks.Count + " bookmarks");
@@ -560,8 +563,15 @@ namespace GameServerStandIn
 			info.planeInfo = new PBHavePlaneInfo();
 			role.Info = info;
 			NewRoleCarriers(role);
-			// the dock's first formation, empty: the dock lists the formations the server sends (S2C_FORMATION_UNLOCK)
-			Formation(role, 1);
+			// the dock's first formation, empty, ready with the role's carrier: the dock lists the formations the server
+			// sends (S2C_FORMATION_UNLOCK)
+			S2CWarShipFormation first = Formation(role, 1);
+			S2CAirCraftCarrier carrier = NewCarrier(role, FirstCarrier);
+			first.airCraft = carrier.produceId;
+			carrier.formationId = first.formationId;
+			// in use (CVSellMsgBox), as DockFormationInfo shows a formation's carrier
+			carrier.state = 1;
+			first.state = WarshipFormationState.WFS_READY;
 
 			role.City = new S2CMainCityInfo();
 			foreach (int type in CityBuildings)
