@@ -228,15 +228,20 @@ public class CitySceneTests
 		QueueTimeBattleUI queue = QueueTimeBattleUI.Instance;
 		Assert.Same(queue, QueueTimeUI.Instance.queueTimeBattleUi);
 		PBPoint city = Game.Instance.ClientRoleInfo.point;
-		WorldUnit tile = World.TransformLandToUnit(city.x + 2, city.y + 4);
+		WorldUnit tile = World.TransformLandToUnit(city.x + 2, city.y + 298);
 		PBMarchInfo march = null;
-		Game.OnS2CPlayerMarchChange onMarch = m => march = m.marchType == (int)WorldMarchEnum.Scout && m.target.x == city.x + 2 && m.target.y == city.y + 4 ? m : march;
+		Game.OnS2CPlayerMarchChange onMarch = m => march = m.marchType == (int)WorldMarchEnum.Scout && m.target.x == city.x + 2 && m.target.y == city.y + 298 ? m : march;
 		Game.Instance.S2CPlayerMarchChangeEvt += onMarch;
 		try
 		{
-			// a scout, as WorldScoutUI.OnScout sends it: the queue's first button holds the marches out of a formation
-			GameSendMsg.C2SMarch(WorldMarchEnum.Scout, tile.x, tile.y, 0, -1, 0, 0, null, 0, -1, null);
+			// a scout from its window (WorldUIMain.DoWorldScout), whose time is the march's: the queue's first button holds
+			// the marches out of a formation
+			WorldScoutUI scout = (WorldScoutUI)WorldUIMain.Instance.OpenWindowsBase("Prefabs/WorldUI/WorldScoutUI");
+			scout.Init(ExlDataMgr.GetText(1002), tile.x, tile.y, 0, false, 0);
+			string time = scout.TimeLab.text;
+			scout.OnScout();
 			Client.Pump(() => march != null);
+			Assert.Equal(time, DateTimeExtend.ToMinuteSecondString((int)march.targetTime));
 			QueueTimeBattleButtonUI button = queue.BattleButtonUIList[0];
 			Assert.True(button.gameObject.activeSelf);
 			MarchQueueMore row = MarchRow(queue, tile);

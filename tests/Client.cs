@@ -47,7 +47,8 @@ public static class Client
 		{
 			return;
 		}
-		Server = new GameServerStandIn.GameServer(0);
+		// the marches' clock fifty times faster, so that a way across the sea takes seconds
+		Server = new GameServerStandIn.GameServer(0, 50f);
 		Server.Start();
 		// the shipped settings and tables, with the server's port in IpConfig
 		string root = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));

@@ -63,11 +63,6 @@ public class WorldJobsTests
 		return March(() => GameSendMsg.C2SMarch(type, target.x, target.y, -1, -1, formationId, pirateId));
 	}
 
-	private static PBMarchInfo SendFleet(WorldMarchEnum type)
-	{
-		return SendFleet(type, 1, MyCity.x + 2, MyCity.y + 4);
-	}
-
 	/// <summary>
 	/// Steps the game until the march reported is in this state (100: home).
 	/// </summary>
@@ -186,12 +181,22 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job49_AFleetSentToATileIsListedAsMarchingThere()
+	public void Job49_TwoFleetsFilledByTheirAutoButtonsAreListedAsMarchingAtTheirSpeeds()
 	{
 		Client.LogIn();
-		FillFormation(1);
+		// the first fleet (with the new role's carrier) and the second, filled by their screens' auto buttons
+		GiveBack(0);
+		Formation(2, () => GameSendMsg.C2SAutoCutFormation(2));
+		CityJobsTests.AutoAdd(1);
+		WorldUIMain.Instance.CloseWindowsBase();
+		CityJobsTests.AutoAdd(2);
+		WorldUIMain.Instance.CloseWindowsBase();
 		int before = Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1).state;
-		PBMarchInfo march = SendFleet(WorldMarchEnum.OccupyLand);
+		WorldUnit city = World.TransformLandToUnit(MyCity.x, MyCity.y);
+		WorldUnit target = World.TransformLandToUnit(MyCity.x + 2, MyCity.y + 16);
+		PBMarchInfo march = March(() => GameSendMsg.C2SMarch(WorldMarchEnum.OccupyLand, target.x, target.y, -1, -1, 1));
+		WorldUnit tile = World.TransformLandToUnit(MyCity.x + 4, MyCity.y + 14);
+		PBMarchInfo second = March(() => GameSendMsg.C2SMarch(WorldMarchEnum.OccupyLand, tile.x, tile.y, -1, -1, 2));
 		// its formation is out, and so in the march queue's list
 		S2CWarShipFormation formation = Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1);
 		Assert.Equal(WarshipFormationState.WFS_OUTGOING, formation.state);
@@ -201,12 +206,20 @@ public class WorldJobsTests
 		Assert.Equal((int)WorldMarchEnum.OccupyLand, listed.marchType);
 		Assert.Equal(1, listed.state);
 		Assert.Equal(MyCity.x + 2, listed.target.x);
-		Assert.Equal(MyCity.y + 4, listed.target.y);
-		Assert.True(listed.targetTime > 0);
+		Assert.Equal(MyCity.y + 16, listed.target.y);
+		// at its carrier's speed (DockFormationInfo's, times GameConfig 17's Arg2), in the time the client gives its way
+		S2CAirCraftCarrier carrier = Game.CVMgr.CVInfoList.Find(cv => cv.produceId == formation.airCraft);
+		Assert.Equal(ExlField_CVData.GetSpeedRealValue(carrier.infoId, carrier.level) * float.Parse(ExlField_GameConfig.GetArg2(17)), listed.speed);
+		Assert.Equal(WorldMarchMgr.GetMoveTotalTime(new Vector2(city.x, city.y), new Vector2(target.x, target.y), listed.speed), listed.targetTime);
+		// the second at its slowest ship's (WorldSupportArmyUI)
+		Assert.Equal(1, second.state);
+		Assert.Equal(second.troop.Min(t => ExlField_Ship.GetShipSpeed(t.key)) * float.Parse(ExlField_GameConfig.GetArg2(17)), second.speed);
 		// and the map draws it
 		Assert.Same(listed, World.Instance.GetCachedMarchByID(march.marchId));
+		// called home, both leave the list
 		GameSendMsg.C2SMarchGoHome(march.marchId);
-		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+		GameSendMsg.C2SMarchGoHome(second.marchId);
+		Client.Pump(() => Game.MyMarchListMgr.GetBattleMarchById(march.marchId) == null && Game.MyMarchListMgr.GetBattleMarchById(second.marchId) == null);
 		Assert.Equal(before, formation.state);
 		Assert.DoesNotContain(formation, QueueTimeBattleUI.outList);
 	}

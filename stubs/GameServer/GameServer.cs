@@ -17,6 +17,7 @@ namespace GameServerStandIn
 		private Thread _acceptThread;
 		private volatile bool _stopped;
 		private int _port;
+		private readonly float _clock;
 		private int _nextConnection;
 		private readonly List<ServerConnection> _connections = new List<ServerConnection>();
 		private readonly ServerWorld _world;
@@ -29,9 +30,10 @@ namespace GameServerStandIn
 		private static readonly Dictionary<int, string> C2SNames = CodeNames(typeof(C2S_ActionEnumEnum));
 		private static readonly Dictionary<int, string> S2CNames = CodeNames(typeof(S2C_ActionEnumEnum));
 
-		public GameServer(int port)
+		public GameServer(int port, float clock)
 		{
 			_port = port;
+			_clock = clock;
 			_world = new ServerWorld(this);
 		}
 
@@ -41,6 +43,14 @@ namespace GameServerStandIn
 		public int Port
 		{
 			get { return _port; }
+		}
+
+		/// <summary>
+		/// The seconds of the marches' clock in a second (1; more for a faster world).
+		/// </summary>
+		public float Clock
+		{
+			get { return _clock; }
 		}
 
 		public void Start()

@@ -1,6 +1,7 @@
 // Stand-in for the game server: the console program. It listens on 127.0.0.1 at the port of
-// Assets/Resources/ClientConfig/IpConfig.txt (a port given on the command line overrides it) and
-// runs until it is killed or its standard input closes.
+// Assets/Resources/ClientConfig/IpConfig.txt (a port given on the command line overrides it; a second
+// argument runs the marches' clock so many times faster) and runs until it is killed or its standard
+// input closes.
 using System;
 using System.IO;
 
@@ -15,7 +16,7 @@ namespace GameServerStandIn
 			{
 				port = int.Parse(args[0]);
 			}
-			GameServer server = new GameServer(port);
+			GameServer server = new GameServer(port, args.Length > 1 ? float.Parse(args[1], System.Globalization.CultureInfo.InvariantCulture) : 1f);
 			server.Start();
 			Console.WriteLine("GameServer stand-in listening on 127.0.0.1:" + server.Port);
 			if (StdinIsDevNull())

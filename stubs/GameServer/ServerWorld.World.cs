@@ -61,9 +61,10 @@ namespace GameServerStandIn
 		private static readonly int[] RallyingTypes = { (int)WorldMarchEnum.CityRally, (int)WorldMarchEnum.Reinforce, (int)WorldMarchEnum.PVERally, (int)WorldMarchEnum.QijiRally, (int)WorldMarchEnum.PVERallyJoin };
 		// a scout's uranium: base + per level of what it scouts (GameConfig row 67 Arg1, Arg2: WorldScoutUI)
 		private const int ScoutConfig = 67;
-		// seconds a march takes per land unit of distance, and at least
-		private const float MarchSecondsPerUnit = 0.002f;
+		// the seconds a march takes at least
 		private const float MarchMinSeconds = 1f;
+		// GameConfig row 17: Arg1 a scout's speed (WorldScoutUI), Arg2 the factor of a fleet's (DockFormationInfo.GetSendTime)
+		private const int MarchSpeedConfig = 17;
 		// the great wonder: unit cell (513, 1025) of the client (World.QijiPositionUnit) as a land point;
 		// PBRss type 4 is what the client reads as the wonder (WorldUIMain.InitWonder, MiracleMgr.UpDateMiracle)
 		private const int WonderX = 256;
@@ -401,7 +402,7 @@ namespace GameServerStandIn
 				camp.origin = Point(partner.Info.point.x, partner.Info.point.y);
 				camp.target = Point(partner.Info.point.x, partner.Info.point.y + 2);
 				camp.state = MarchStationed;
-				camp.targetTime = WayTime(camp.origin, camp.target);
+				camp.targetTime = WayTime(camp);
 				camp.troop.Add(Troop(1, 10));
 				AddTroops(partner.Troops, 1, -10);
 				partner.Marches[camp.marchId] = camp;
@@ -621,7 +622,6 @@ namespace GameServerStandIn
 				march.targetUserId = target.Account.UserId;
 				march.targetRoleName = target.Info.city_name;
 			}
-			march.speed = 1f;
 			march.curTime = 0f;
 			march.createTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 			role.Marches[march.marchId] = march;
@@ -640,7 +640,7 @@ namespace GameServerStandIn
 			else
 			{
 				march.state = msg.marchType == (int)WorldMarchEnum.Scout ? MarchScouting : MarchMarching;
-				march.targetTime = WayTime(march.origin, march.target);
+				march.targetTime = WayTime(march);
 				NextStep(c, march, march.targetTime, () => Arrive(c, role, march));
 			}
 			AllianceMarch(c, msg, march);
@@ -683,10 +683,48 @@ namespace GameServerStandIn
 			return grid;
 		}
 
-		private static float WayTime(PBPoint from, PBPoint to)
+		/// <summary>
+		/// The time of a march's way from its origin to its target at its speed, which it is given.
+		/// </summary>
+		private float WayTime(PBMarchInfo march)
 		{
-			float distance = (float)Math.Sqrt(Math.Pow(to.x - from.x, 2) + Math.Pow(to.y - from.y, 2));
-			return Math.Max(MarchMinSeconds, distance * MarchSecondsPerUnit);
+			march.speed = MarchSpeed(_roles[march.roleId], march);
+			return WayTime(march.origin, march.target, march.speed);
+		}
+
+		/// <summary>
+		/// As the client times a way (WorldMarchMgr.GetMoveTotalTime2): its whole units (World.TransformLandToUnit)
+		/// over the speed.
+		/// </summary>
+		private static float WayTime(PBPoint from, PBPoint to, float speed)
+		{
+			int x = to.x * 2 + (to.y & 1) - from.x * 2 - (from.y & 1);
+			int y = to.y - from.y;
+			return Math.Max(MarchMinSeconds, (int)Math.Sqrt(x * x + y * y) / speed);
+		}
+
+		/// <summary>
+		/// A march's speed as its screen times it: its formation's carrier's (DockFormationInfo), else its slowest
+		/// ship's (WorldSupportArmyUI), times GameConfig 17's Arg2; with no ships a scout's (WorldScoutUI).
+		/// </summary>
+		private static float MarchSpeed(ServerRole role, PBMarchInfo march)
+		{
+			S2CWarShipFormation formation = role.Formations.Find(f => f.formationId == march.formationId && f.airCraft > 0);
+			S2CAirCraftCarrier carrier = formation != null ? role.Carriers.Find(cv => cv.produceId == formation.airCraft) : null;
+			int speed = carrier != null ? CarrierValue(carrier, "Speed") : 0;
+			foreach (PBIntKeyValue ship in march.troop)
+			{
+				int shipSpeed = ServerTables.Int("Ship", ship.key, "Speed");
+				if (carrier == null && ship.value > 0 && (speed == 0 || shipSpeed < speed))
+				{
+					speed = shipSpeed;
+				}
+			}
+			if (speed == 0)
+			{
+				return ServerTables.Int("GameConfig", MarchSpeedConfig, "Arg1");
+			}
+			return speed * float.Parse(ServerTables.Row("GameConfig", MarchSpeedConfig)["Arg2"], System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		/// <summary>
@@ -696,7 +734,7 @@ namespace GameServerStandIn
 		{
 			march.state = MarchRallyMarch;
 			march.curTime = 0f;
-			march.targetTime = WayTime(march.origin, march.target);
+			march.targetTime = WayTime(march);
 			role.MarchStart[march.marchId] = DateTime.UtcNow;
 			NextStep(c, march, march.targetTime, () => Arrive(c, role, march));
 			SendMarch(c, march);
@@ -786,7 +824,7 @@ namespace GameServerStandIn
 			}
 			if (wonder == null || !wonder.Guards.Contains(march))
 			{
-				Return(c, march, WayTime(march.origin, march.target));
+				Return(c, march, WayTime(march));
 			}
 		}
 
@@ -847,7 +885,7 @@ namespace GameServerStandIn
 				_tileLeft.Remove(key);
 				role.MarchLoads[march.marchId][TileResources[tile.type - (int)RssType.RES]] = amount;
 				GatherReport(c, role, march, tile, amount);
-				Return(c, march, WayTime(march.origin, march.target));
+				Return(c, march, WayTime(march));
 			});
 			SendMarch(c, march);
 			return true;
@@ -902,7 +940,7 @@ namespace GameServerStandIn
 		/// How long a march takes home from where it is: back as far as it went, at once from a rally
 		/// still gathering in the city, the whole way from its target.
 		/// </summary>
-		private static float WayBack(ServerRole role, PBMarchInfo march)
+		private float WayBack(ServerRole role, PBMarchInfo march)
 		{
 			if (march.state == MarchMarching || march.state == MarchScouting || march.state == MarchRallyMarch)
 			{
@@ -912,7 +950,7 @@ namespace GameServerStandIn
 			{
 				return 0f;
 			}
-			return WayTime(march.origin, march.target);
+			return WayTime(march);
 		}
 
 		private void GetRallyTroops(ServerConnection c, PBInt msg)
@@ -1094,7 +1132,7 @@ namespace GameServerStandIn
 			float left = (march.targetTime - march.curTime) * (100 - percent) / 100f;
 			march.targetTime = march.curTime + left;
 			// the leg's start moves so that the time passed stays the same
-			c.Role.MarchStart[march.marchId] = DateTime.UtcNow.AddSeconds(-march.curTime);
+			c.Role.MarchStart[march.marchId] = DateTime.UtcNow.AddSeconds(-march.curTime / _server.Clock);
 			Action next = march.state == MarchReturning ? (Action)(() => Home(c, c.Role, march)) : () => Arrive(c, c.Role, march);
 			NextStep(c, march, left, next);
 			SendMarch(c, march);
@@ -1196,7 +1234,8 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Runs the march's next step after so many seconds, in place of the one it had.
+		/// Runs the march's next step after so many seconds of the marches' clock, in place of the one it had; on a
+		/// faster clock a step still lasts its first second, so that the screens see it.
 		/// </summary>
 		private void NextStep(ServerConnection c, PBMarchInfo march, float seconds, Action step)
 		{
@@ -1219,7 +1258,7 @@ namespace GameServerStandIn
 				}
 			}, null, Timeout.Infinite, Timeout.Infinite);
 			role.MarchTimers[march.marchId] = timer;
-			timer.Change(Math.Max(0, (int)(seconds * 1000)), Timeout.Infinite);
+			timer.Change(Math.Max(0, (int)(Math.Max(seconds / _server.Clock, Math.Min(seconds, MarchMinSeconds)) * 1000)), Timeout.Infinite);
 		}
 
 		/// <summary>
@@ -1336,9 +1375,9 @@ namespace GameServerStandIn
 			return counts;
 		}
 
-		private static float Elapsed(ServerRole role, PBMarchInfo march)
+		private float Elapsed(ServerRole role, PBMarchInfo march)
 		{
-			float seconds = (float)(DateTime.UtcNow - role.MarchStart[march.marchId]).TotalSeconds;
+			float seconds = (float)(DateTime.UtcNow - role.MarchStart[march.marchId]).TotalSeconds * _server.Clock;
 			return Math.Min(seconds, march.targetTime);
 		}
 
@@ -2121,7 +2160,7 @@ namespace GameServerStandIn
 			reply.startTime = Math.Min(msg.startTime, (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds());
 			reply.level = msg.level;
 			reply.num = msg.num;
-			reply.endTime = reply.startTime + (int)WayTime(msg.origin, msg.targe);
+			reply.endTime = reply.startTime + (int)WayTime(msg.origin, msg.targe, ServerTables.Int("GameConfig", MarchSpeedConfig, "Arg1"));
 			c.Send(S2C_ActionEnumEnum.S2C_PIRATE_ATTACK, reply, "pirate raid type " + reply.type + " from " + msg.origin.x + "," + msg.origin.y);
 			if (msg.type != 1)
 			{
@@ -2378,7 +2417,7 @@ namespace GameServerStandIn
 				foreach (PBMarchInfo guard in enemies)
 				{
 					Unguard(guard);
-					Return(c, guard, WayTime(guard.origin, guard.target));
+					Return(c, guard, WayTime(guard));
 				}
 			}
 			wonder.Guards.Add(march);
