@@ -2430,8 +2430,8 @@ namespace GameStart
 		}
 
 		// The items window of a box (ItemCommon.InitItemCommon, as a boost row's click opens it): the table of ItemList
-		// rows under its scroll view, and the three resource tabs (stone, wood, silver) each with its number's
-		// background and resource sprite.
+		// rows under its scroll view, the three resource tabs (stone, wood, silver) each with its number's
+		// background and resource sprite, and the speed-up box's march.
 		private static GameObject BuildItemCommon()
 		{
 			GameObject root = Build.Form("ItemCommon");
@@ -2446,6 +2446,10 @@ namespace GameStart
 				ui.NumBg[i] = Build.Child<UISprite>(ui.RadionBtn[i].gameObject, "NumBg");
 				ui.ResSpr[i] = Build.Child<UISprite>(ui.RadionBtn[i].gameObject, "ResSpr");
 			}
+			QueueTimeMarchInItem march = ui.QueuetimeObj.AddComponent<QueueTimeMarchInItem>();
+			march.queueSlider = Build.Child<UISlider>(ui.QueuetimeObj, "queueSlider");
+			march.labName = Build.Child<UILabel>(ui.QueuetimeObj, "labName");
+			march.timeLab = Build.Child<UILabel>(ui.QueuetimeObj, "timeLab");
 			return root;
 		}
 

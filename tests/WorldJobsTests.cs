@@ -368,13 +368,13 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job50_AMarchIsSpedUpWithASpeedUpItemAndNotRecalledWithoutTheRecallItem()
+	public void Job50_AMarchUnderWayIsSpedUpAndRecalledFromTheMarchListAndNotWithoutTheirItems()
 	{
 		Client.LogIn();
 		EarnLandmarkRewards();
 		int speedUps = Game.ItemsMgr.ItemOwnCount(151);
-		// a long way, to the open sea by the landmarks
-		PBMarchInfo march = SendFleet(WorldMarchEnum.AttackLand, 4, 240, 990);
+		// a long way, to the open sea north of the landmarks
+		PBMarchInfo march = SendFleet(WorldMarchEnum.AttackLand, 4, 240, 1490);
 		float way = march.targetTime;
 		PBMarchInfo changed = null;
 		Game.OnS2CPlayerMarchChange onChange = m => changed = m.marchId == march.marchId ? m : changed;
@@ -388,18 +388,36 @@ public class WorldJobsTests
 			Assert.Equal(9010, ItemsJobsTests.Refusal(() => GameSendMsg.C2SMarchSpeedUp(march.marchId, 150)));
 			Client.Settle();
 			Assert.Null(changed);
-			// the speed-up the box offers cuts the time left by its Arg1 (50 %)
-			GameSendMsg.C2SMarchSpeedUp(march.marchId, 151);
+			// the marches' list (WorldMarchTipsUI's button): the march's row, whose speed-up opens the box's items with the
+			// march's time left, and the speed-up the box offers cuts it by its Arg1 (50 %)
+			WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/WorldUI/WorldMarchsUI", 0);
+			Client.Settle();
+			WorldMarchItemUI row = Object.FindObjectsOfType<WorldMarchItemUI>().Single(r => r.Btn1.GetComponent<UIButtonMessage>().functionName == "OnRecall");
+			row.SendMessage("OnSpeedUp");
+			ItemCommon items = Object.FindObjectOfType<ItemCommon>();
+			PBMarchInfo listed = Game.MyMarchListMgr.GetBattleMarchById(march.marchId);
+			UILabel left = items.QueuetimeObj.GetComponent<QueueTimeMarchInItem>().timeLab;
+			Client.Pump(() => listed.curTime > 0 && left.text == DateTimeExtend.ToSmartTimeFormatString((int)(listed.targetTime - listed.curTime)));
+			items.GetComponentsInChildren<ItemInfo>().Single(i => i.ItemId == 151).SendMessage("ClickItemBtn");
+			Client.Pump(() => changed != null);
+			WorldUIMain.Instance.CloseUIWindow(0);
+			Assert.Equal(1, changed.state);
+			Assert.True(changed.targetTime < way * 0.75f);
+			Assert.Equal(speedUps - 1, Game.ItemsMgr.ItemOwnCount(151));
+			// its recall, for the recall item's Cost in gold (ItemSingle's buy mode), turns it home from where it is
+			changed = null;
+			row.Btn1.SendMessage("OnClick");
+			ItemSingle recall = Object.FindObjectOfType<ItemSingle>();
+			Client.Settle();
+			recall.SendMessage("ClickUseItem");
 			Client.Pump(() => changed != null);
 		}
 		finally
 		{
 			Game.Instance.S2CPlayerMarchChangeEvt -= onChange;
 		}
-		Assert.Equal(1, changed.state);
-		Assert.True(changed.targetTime < way * 0.75f);
-		Assert.Equal(speedUps - 1, Game.ItemsMgr.ItemOwnCount(151));
-		GameSendMsg.C2SMarchGoHome(march.marchId);
+		WorldUIMain.Instance.CloseLastUIPanel();
+		Assert.Equal(6, changed.state);
 		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 	}
 

@@ -1139,7 +1139,7 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// The items of the speed-up box the screens offer (ItemBox 7: item ids, or item types when BoxRule is 1).
+		/// The items of the speed-up box the screens offer (ItemBox 7: item ids when BoxRule is 1, else item types: ItemCommon.InitItem).
 		/// </summary>
 		private static List<int> SpeedUpItems()
 		{
@@ -1152,7 +1152,7 @@ namespace GameServerStandIn
 			foreach (string value in box["TypeOrID"].Split(','))
 			{
 				int id = int.Parse(value);
-				if (box["BoxRule"] == "0")
+				if (box["BoxRule"] == "1")
 				{
 					items.Add(id);
 					continue;
