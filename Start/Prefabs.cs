@@ -1654,7 +1654,8 @@ namespace GameStart
 		}
 
 		// The formation screen (DockFormationInfo): its plain form, with the carrier chooser as the file holds it: the
-		// carriers' grid, centred by its UICenterOnChild, in the scroll view's panel; the alert state's button.
+		// carriers' grid, centred by its UICenterOnChild, in the scroll view's panel; the alert state's button; its six
+		// ship slots (grids 1 to 6, as the formations' grids), each with its back, icon, count and empty mark.
 		private static GameObject BuildDockFormationInfo()
 		{
 			GameObject root = Build.Form(DockFormationInfo);
@@ -1664,6 +1665,17 @@ namespace GameStart
 			info.ACPartent.transform.SetParent(info.SV.transform, false);
 			Object.DestroyImmediate(info.CenterOnChild.gameObject);
 			info.CenterOnChild = info.ACPartent.gameObject.AddComponent<UICenterOnChild>();
+			info.FormationShips = new DockFormationShip[6];
+			for (int i = 0; i < info.FormationShips.Length; i++)
+			{
+				DockFormationShip slot = Build.Child<UISprite>(root, "Ship" + (i + 1)).gameObject.AddComponent<DockFormationShip>();
+				slot.GridID = i + 1;
+				slot.FormatoinInfo = info;
+				slot.Icon = Build.Child<UITexture>(slot.gameObject, "Icon");
+				slot.Num = Build.Child<UILabel>(slot.gameObject, "Num");
+				slot.NoShip = Build.Child(slot.gameObject, "NoShip");
+				info.FormationShips[i] = slot;
+			}
 			return root;
 		}
 
@@ -2551,8 +2563,8 @@ namespace GameStart
 		}
 
 		// The items window of a box (ItemCommon.InitItemCommon, as a boost row's click opens it): the table of ItemList
-		// rows under its scroll view, and the three resource tabs (stone, wood, silver) each with its number's
-		// background and resource sprite.
+		// rows under its scroll view, the three resource tabs (stone, wood, silver) each with its number's
+		// background and resource sprite, and the speed-up box's march.
 		private static GameObject BuildItemCommon()
 		{
 			GameObject root = Build.Form("ItemCommon");
@@ -2567,6 +2579,10 @@ namespace GameStart
 				ui.NumBg[i] = Build.Child<UISprite>(ui.RadionBtn[i].gameObject, "NumBg");
 				ui.ResSpr[i] = Build.Child<UISprite>(ui.RadionBtn[i].gameObject, "ResSpr");
 			}
+			QueueTimeMarchInItem march = ui.QueuetimeObj.AddComponent<QueueTimeMarchInItem>();
+			march.queueSlider = Build.Child<UISlider>(ui.QueuetimeObj, "queueSlider");
+			march.labName = Build.Child<UILabel>(ui.QueuetimeObj, "labName");
+			march.timeLab = Build.Child<UILabel>(ui.QueuetimeObj, "timeLab");
 			return root;
 		}
 

@@ -16,22 +16,40 @@ public class WorldJobsTests
 	}
 
 	/// <summary>
-	/// Fills a formation with the barracks' ships, as DockFormationInfo's auto button does.
+	/// Fills a formation with the barracks' idle ships, as DockFormationInfo's auto button does, once the other
+	/// formations at home have given theirs back (their auto buttons' cut).
 	/// </summary>
 	internal static void FillFormation(int formationId)
 	{
-		S2CWarShipFormation filled = null;
-		Game.OnS2COneFormation onFormation = f => filled = f.formationId == formationId ? f : filled;
+		GiveBack(formationId);
+		Formation(formationId, () => GameSendMsg.C2SAutoAddFormation(formationId));
+	}
+
+	/// <summary>The formations at home but this one give back their ships (their auto buttons' cut).</summary>
+	internal static void GiveBack(int formationId)
+	{
+		foreach (S2CWarShipFormation other in Game.DockMgr.WarShipFormation.Where(f => f.formationId != formationId && f.state != WarshipFormationState.WFS_OUTGOING && f.state != WarshipFormationState.WFS_RALLY && f.ship.Exists(s => s.num > 0)).ToList())
+		{
+			Formation(other.formationId, () => GameSendMsg.C2SAutoCutFormation(other.formationId));
+		}
+	}
+
+	/// <summary>Sends a formation's request and steps the game until the formation comes back.</summary>
+	internal static S2CWarShipFormation Formation(int formationId, System.Action send)
+	{
+		S2CWarShipFormation updated = null;
+		Game.OnS2COneFormation onFormation = f => updated = f.formationId == formationId ? f : updated;
 		Game.Instance.OneFormation += onFormation;
 		try
 		{
-			GameSendMsg.C2SAutoAddFormation(formationId);
-			Client.Pump(() => filled != null);
+			send();
+			Client.Pump(() => updated != null);
 		}
 		finally
 		{
 			Game.Instance.OneFormation -= onFormation;
 		}
+		return updated;
 	}
 
 	/// <summary>
@@ -43,11 +61,6 @@ public class WorldJobsTests
 		FillFormation(formationId);
 		WorldUnit target = World.TransformLandToUnit(landX, landY);
 		return March(() => GameSendMsg.C2SMarch(type, target.x, target.y, -1, -1, formationId, pirateId));
-	}
-
-	private static PBMarchInfo SendFleet(WorldMarchEnum type)
-	{
-		return SendFleet(type, 1, MyCity.x + 2, MyCity.y + 4);
 	}
 
 	/// <summary>
@@ -168,12 +181,22 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job49_AFleetSentToATileIsListedAsMarchingThere()
+	public void Job49_TwoFleetsFilledByTheirAutoButtonsAreListedAsMarchingAtTheirSpeeds()
 	{
 		Client.LogIn();
-		FillFormation(1);
+		// the first fleet (with the new role's carrier) and the second, filled by their screens' auto buttons
+		GiveBack(0);
+		Formation(2, () => GameSendMsg.C2SAutoCutFormation(2));
+		CityJobsTests.AutoAdd(1);
+		WorldUIMain.Instance.CloseWindowsBase();
+		CityJobsTests.AutoAdd(2);
+		WorldUIMain.Instance.CloseWindowsBase();
 		int before = Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1).state;
-		PBMarchInfo march = SendFleet(WorldMarchEnum.OccupyLand);
+		WorldUnit city = World.TransformLandToUnit(MyCity.x, MyCity.y);
+		WorldUnit target = World.TransformLandToUnit(MyCity.x + 2, MyCity.y + 16);
+		PBMarchInfo march = March(() => GameSendMsg.C2SMarch(WorldMarchEnum.OccupyLand, target.x, target.y, -1, -1, 1));
+		WorldUnit tile = World.TransformLandToUnit(MyCity.x + 4, MyCity.y + 14);
+		PBMarchInfo second = March(() => GameSendMsg.C2SMarch(WorldMarchEnum.OccupyLand, tile.x, tile.y, -1, -1, 2));
 		// its formation is out, and so in the march queue's list
 		S2CWarShipFormation formation = Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1);
 		Assert.Equal(WarshipFormationState.WFS_OUTGOING, formation.state);
@@ -183,12 +206,20 @@ public class WorldJobsTests
 		Assert.Equal((int)WorldMarchEnum.OccupyLand, listed.marchType);
 		Assert.Equal(1, listed.state);
 		Assert.Equal(MyCity.x + 2, listed.target.x);
-		Assert.Equal(MyCity.y + 4, listed.target.y);
-		Assert.True(listed.targetTime > 0);
+		Assert.Equal(MyCity.y + 16, listed.target.y);
+		// at its carrier's speed (DockFormationInfo's, times GameConfig 17's Arg2), in the time the client gives its way
+		S2CAirCraftCarrier carrier = Game.CVMgr.CVInfoList.Find(cv => cv.produceId == formation.airCraft);
+		Assert.Equal(ExlField_CVData.GetSpeedRealValue(carrier.infoId, carrier.level) * float.Parse(ExlField_GameConfig.GetArg2(17)), listed.speed);
+		Assert.Equal(WorldMarchMgr.GetMoveTotalTime(new Vector2(city.x, city.y), new Vector2(target.x, target.y), listed.speed), listed.targetTime);
+		// the second at its slowest ship's (WorldSupportArmyUI)
+		Assert.Equal(1, second.state);
+		Assert.Equal(second.troop.Min(t => ExlField_Ship.GetShipSpeed(t.key)) * float.Parse(ExlField_GameConfig.GetArg2(17)), second.speed);
 		// and the map draws it
 		Assert.Same(listed, World.Instance.GetCachedMarchByID(march.marchId));
+		// called home, both leave the list
 		GameSendMsg.C2SMarchGoHome(march.marchId);
-		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+		GameSendMsg.C2SMarchGoHome(second.marchId);
+		Client.Pump(() => Game.MyMarchListMgr.GetBattleMarchById(march.marchId) == null && Game.MyMarchListMgr.GetBattleMarchById(second.marchId) == null);
 		Assert.Equal(before, formation.state);
 		Assert.DoesNotContain(formation, QueueTimeBattleUI.outList);
 	}
@@ -345,13 +376,13 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job50_AMarchIsSpedUpWithASpeedUpItemAndNotRecalledWithoutTheRecallItem()
+	public void Job50_AMarchUnderWayIsSpedUpAndRecalledFromTheMarchListAndNotWithoutTheirItems()
 	{
 		Client.LogIn();
 		EarnLandmarkRewards();
 		int speedUps = Game.ItemsMgr.ItemOwnCount(151);
-		// a long way, to the open sea by the landmarks
-		PBMarchInfo march = SendFleet(WorldMarchEnum.AttackLand, 4, 240, 990);
+		// a long way, to the open sea north of the landmarks
+		PBMarchInfo march = SendFleet(WorldMarchEnum.AttackLand, 4, 240, 1490);
 		float way = march.targetTime;
 		PBMarchInfo changed = null;
 		Game.OnS2CPlayerMarchChange onChange = m => changed = m.marchId == march.marchId ? m : changed;
@@ -365,18 +396,36 @@ public class WorldJobsTests
 			Assert.Equal(9010, ItemsJobsTests.Refusal(() => GameSendMsg.C2SMarchSpeedUp(march.marchId, 150)));
 			Client.Settle();
 			Assert.Null(changed);
-			// the speed-up the box offers cuts the time left by its Arg1 (50 %)
-			GameSendMsg.C2SMarchSpeedUp(march.marchId, 151);
+			// the marches' list (WorldMarchTipsUI's button): the march's row, whose speed-up opens the box's items with the
+			// march's time left, and the speed-up the box offers cuts it by its Arg1 (50 %)
+			WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/WorldUI/WorldMarchsUI", 0);
+			Client.Settle();
+			WorldMarchItemUI row = Object.FindObjectsOfType<WorldMarchItemUI>().Single(r => r.Btn1.GetComponent<UIButtonMessage>().functionName == "OnRecall");
+			row.SendMessage("OnSpeedUp");
+			ItemCommon items = Object.FindObjectOfType<ItemCommon>();
+			PBMarchInfo listed = Game.MyMarchListMgr.GetBattleMarchById(march.marchId);
+			UILabel left = items.QueuetimeObj.GetComponent<QueueTimeMarchInItem>().timeLab;
+			Client.Pump(() => listed.curTime > 0 && left.text == DateTimeExtend.ToSmartTimeFormatString((int)(listed.targetTime - listed.curTime)));
+			items.GetComponentsInChildren<ItemInfo>().Single(i => i.ItemId == 151).SendMessage("ClickItemBtn");
+			Client.Pump(() => changed != null);
+			WorldUIMain.Instance.CloseUIWindow(0);
+			Assert.Equal(1, changed.state);
+			Assert.True(changed.targetTime < way * 0.75f);
+			Assert.Equal(speedUps - 1, Game.ItemsMgr.ItemOwnCount(151));
+			// its recall, for the recall item's Cost in gold (ItemSingle's buy mode), turns it home from where it is
+			changed = null;
+			row.Btn1.SendMessage("OnClick");
+			ItemSingle recall = Object.FindObjectOfType<ItemSingle>();
+			Client.Settle();
+			recall.SendMessage("ClickUseItem");
 			Client.Pump(() => changed != null);
 		}
 		finally
 		{
 			Game.Instance.S2CPlayerMarchChangeEvt -= onChange;
 		}
-		Assert.Equal(1, changed.state);
-		Assert.True(changed.targetTime < way * 0.75f);
-		Assert.Equal(speedUps - 1, Game.ItemsMgr.ItemOwnCount(151));
-		GameSendMsg.C2SMarchGoHome(march.marchId);
+		WorldUIMain.Instance.CloseLastUIPanel();
+		Assert.Equal(6, changed.state);
 		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 	}
 
