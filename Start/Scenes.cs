@@ -64,7 +64,7 @@ namespace GameStart
 		// CityMainBackgroupMgr, ScreenEffectCtrl, CityMainManager with the buildings of the lands, the online gift's
 		// helicopter, the fleet outside the city (CityOutSortMgr), and "UI Root/UICamera" with the main UI (WorldMainUIObj)
 		// with its time queues (QueueTimeUI) and march queue (QueueTimeBattleUI), login reward button (LoginRewardBtn), the
-		// timed offer's button (FullScreenReward),
+		// timed offer's button (FullScreenReward), the deal of the day's button (PaySPromptionReward),
 		// the city's top bar (WorldTopCity) and the world's (WorldTop), UIMainMgr and UIGuideMgr.
 		public static void BuildCity()
 		{
@@ -132,6 +132,7 @@ namespace GameStart
 			QueueTime(main.TopRightTimeQueueObj);
 			LoginReward(main.TopCityUI);
 			FullScreen(main.TopCityUI);
+			SalePromotion(main.TopCityUI);
 			TopCity(main.TopCityUI);
 			TopWorld(main.TopWorldUI);
 			Build.Serialized(Build.Child<UIMainMgr>(camera, "UIMainMgr").gameObject);
@@ -224,6 +225,20 @@ namespace GameStart
 			reward.rewardBtn = Build.Hidden(root, "rewardBtn");
 			reward.btnImg = Build.Child<UITexture>(reward.rewardBtn, "btnImg");
 			reward.timeText = Build.Child<UILabel>(reward.rewardBtn, "timeText");
+			Build.Serialized(root);
+			root.SetActive(true);
+		}
+
+		// The deal of the day's button of the city's top UI (PaySPromptionReward.Instance), in the table of the top UI's
+		// buttons: hidden until a deal is on, with its countdown.
+		private static void SalePromotion(GameObject parent)
+		{
+			// held hidden until its references are set, which its Awake reads
+			GameObject root = Build.Hidden(parent, "PaySPromptionReward");
+			PaySPromptionReward reward = root.AddComponent<PaySPromptionReward>();
+			reward.PayTable = root.AddComponent<UITable>();
+			reward.SalePromotionBtn = Build.Child(root, "SalePromotionBtn");
+			reward.TimeLabel = Build.Child<UILabel>(reward.SalePromotionBtn, "TimeLabel");
 			Build.Serialized(root);
 			root.SetActive(true);
 		}

@@ -260,43 +260,49 @@ public class AccountJobsTests
 		Game game = Game.Instance;
 		int deal = -1;
 		int bought = 0;
+		string cargo = null;
 		Game.OnS2CPromotion onDeal = id => deal = id;
 		Game.OnItemBuySuccess onBought = id => bought = id;
+		Game.OnS2CThroughArg onCargo = a => cargo = a;
 		game.S2CPromotionEvent += onDeal;
 		game.ItemBuySuccess += onBought;
+		game.S2CThroughArgEvent += onCargo;
 		try
 		{
-			// PaySPromptionReward's button opens the deal (each Sale row is the deal of some day) with its buy button
-			for (int i = 0; i < ExlDataMgr.SalePromotion.GetRowCount(); i++)
-			{
-				int id = (int)ExlDataMgr.SalePromotion.GetRowByIndex(i).GetRowField(ExlField_PaySPromotion.ID);
-				PaySalePromotionUI sale = (PaySalePromotionUI)WorldUIMain.Instance.OpenWindowsBase("Prefabs/Pay/PaySalePromotionUI", false);
-				sale.InitSPromotion(id);
-				Assert.Single(new[] { sale.PayBuyOneBtn, sale.PayBuyTwoBtn, sale.ResBuyBtnOnePriceBtn, sale.ResBuyBtnTwoPriceBtn }, b => b.activeSelf);
-				Assert.True(ExlField_PaySPromotion.GetSPCurrency(id) != 101 || sale.PayBuyOneBtn.GetComponent<UIButton>().isEnabled);
-				WorldUIMain.Instance.CloseWindowsBase();
-			}
-			// a deal that is not today's is refused, and today's is told again (Sale.tsv)
+			// the city's sale button, shown with the deal of the day (a Sale.tsv row) that came with the offers the city's
+			// top UI asked for as it started, opens it with its buy button
+			PaySPromptionReward button = PaySPromptionReward.Instance;
+			Assert.True(button.SalePromotionBtn.activeSelf);
+			button.SendMessage("OnClickRewardBtn");
+			Client.Settle();
+			PaySalePromotionUI sale = UnityEngine.Object.FindObjectOfType<PaySalePromotionUI>();
+			Assert.Single(new[] { sale.PayBuyOneBtn, sale.PayBuyTwoBtn, sale.ResBuyBtnOnePriceBtn, sale.ResBuyBtnTwoPriceBtn }, b => b.activeSelf);
+			// a deal that is not today's is refused, and today's is told again
 			Assert.Equal(9001, ItemsJobsTests.Refusal(() => GameSendMsg.SendC2SPromotionBuy(-1)));
 			Client.Pump(() => deal != -1);
 			int today = deal;
-			Assert.NotNull(ExlDataMgr.SalePromotion.GetRowById(today));
 			int currency = ExlField_PaySPromotion.GetSPCurrency(today);
 			int item = ExlField_PaySPromotion.GetSPItemId(today);
 			long gold = game.ClientRoleInfo.gold;
 			long oil = game.ClientRoleInfo.oil;
 			if (currency >= 100)
 			{
-				// sold for money: through the store only, where it ends unpaid
-				Assert.Equal(9001, ItemsJobsTests.Refusal(() => GameSendMsg.SendC2SPromotionBuy(today)));
+				// sold for money: its button goes through the store, where it ends unpaid, and the server does not sell it
+				sale.OnClickBuySPReward();
+				Client.Pump(() => cargo != null);
+				Client.Settle();
 				Assert.Equal(gold, game.ClientRoleInfo.gold);
+				Assert.Equal(9001, ItemsJobsTests.Refusal(() => GameSendMsg.SendC2SPromotionBuy(today)));
 				return;
 			}
-			// as PaySalePromotionUI.SendMessage: sold for its price, then no deal is left today
+			// sold for its price, then no deal is left today: the window closes and the city's button hides
 			int owned = Game.ItemsMgr.ItemOwnCount(item);
 			deal = -1;
-			GameSendMsg.SendC2SPromotionBuy(today);
+			sale.OnClickBuySPReward();
 			Client.Pump(() => deal == 0 && bought == item);
+			Client.Settle();
+			Assert.False(sale.gameObject.activeSelf);
+			Assert.False(button.SalePromotionBtn.activeSelf);
 			Assert.Equal(owned + ExlField_PaySPromotion.GetSPItemCount(today), Game.ItemsMgr.ItemOwnCount(item));
 			int price = ExlField_PaySPromotion.GetSPAmount(today);
 			Assert.Equal(currency == 1 ? gold - price : gold, game.ClientRoleInfo.gold);
@@ -305,8 +311,10 @@ public class AccountJobsTests
 		}
 		finally
 		{
+			WorldUIMain.Instance.CloseAllWindows();
 			game.S2CPromotionEvent -= onDeal;
 			game.ItemBuySuccess -= onBought;
+			game.S2CThroughArgEvent -= onCargo;
 		}
 	}
 

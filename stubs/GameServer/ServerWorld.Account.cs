@@ -112,6 +112,7 @@ namespace GameServerStandIn
 				reply.payReward.Add(PayReward(row.Key, row.Value, row.Key == MonthCardOffer ? MonthCard : 1));
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_CHARGE_PAY_REWARD, reply, reply.payReward.Count + " offers");
+			SendPromotion(c);
 		}
 
 		/// <summary>An offer of its PayReward row: its store id, price, old price factor, gold, items and texts.</summary>
@@ -163,7 +164,10 @@ namespace GameServerStandIn
 			return deals[(int)((day + role.RoleId) % deals.Count)];
 		}
 
-		/// <summary>S2C_PROMOTION: the role's deal of the day (at load end, and after each buy).</summary>
+		/// <summary>
+		/// S2C_PROMOTION: the role's deal of the day (with the offers, which a deal for money names, that the city's top
+		/// UI asks for as it starts; and after each buy).
+		/// </summary>
 		private void SendPromotion(ServerConnection c)
 		{
 			PBInt reply = new PBInt();

@@ -132,14 +132,13 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// After loading (LoginMain has built the quest lists from the table): the empire quests done
-		/// and not yet collected, the deal of the day and the day's activity (ServerWorld.LoadEnd calls it).
+		/// and not yet collected and the day's activity (ServerWorld.LoadEnd calls it).
 		/// </summary>
 		partial void LoadEndItems(ServerConnection c, ServerRole role);
 
 		partial void LoadEndItems(ServerConnection c, ServerRole role)
 		{
 			QuestsDone(c);
-			SendPromotion(c);
 			ActiveDaily(c);
 		}
 
