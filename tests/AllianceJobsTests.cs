@@ -743,8 +743,7 @@ public class AllianceJobsTests
 			WorldResInfo info = CityJobsTests.OpenSea(tile.x, tile.y);
 			Assert.True(info.ButtonTP[22].gameObject.activeSelf);
 			info.ClickAllianceBuildingBtn();
-			Client.Pump(() => LoginTests.MessageBox() != null && LoginTests.MessageBox().m_GoldOKBtn.gameObject.activeInHierarchy);
-			MessageBoxMgr box = LoginTests.MessageBox();
+			MessageBoxMgr box = LoginTests.MessageBox(ExlDataMgr.GetText((int)UIStringItemEnum.WORLD_ALLIANCE_BUILDING_NEWBUILD_TIPS));
 			Assert.Equal(GameCoinUtil.ToQianFenHaoString(cost), box.GoldLabel.text);
 			box.m_GoldOKBtn.SendMessage("OnClick");
 			Client.Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint.x == tile.x);

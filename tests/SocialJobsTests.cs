@@ -394,13 +394,15 @@ public class SocialJobsTests
 		S2CRsses map = WorldJobsTests.FindAround();
 		try
 		{
-			// PlayerAddAllianceSearchPanel: a name that fits nobody finds nobody
-			GameSendMsg.C2SSearchPlayer("No such captain");
+			// More's "add allies" (PlayerAddAllianceSearchPanel): a name that fits nobody finds nobody, which it tells; his
+			// name finds him
+			PlayerAddAllianceSearchPanel panel = (PlayerAddAllianceSearchPanel)WorldUIMain.Instance.OpenWindowsBase("Prefabs/PlayerAddAllianceSearchPanel/PlayerAddAllianceSearchPanel", false);
+			panel.PlayerInput.value = "No such captain";
+			panel.SendMessage("ClickFindPlayerBtn");
 			Client.Pump(() => found);
 			Assert.Empty(Game.AlliancesMgr.SendInvites);
+			Assert.True(panel.NoResult.activeSelf);
 			found = false;
-			// More's "add allies" finds him by name
-			PlayerAddAllianceSearchPanel panel = (PlayerAddAllianceSearchPanel)WorldUIMain.Instance.OpenWindowsBase("Prefabs/PlayerAddAllianceSearchPanel/PlayerAddAllianceSearchPanel", false);
 			panel.PlayerInput.value = ServerWorld.PartnerName;
 			panel.SendMessage("ClickFindPlayerBtn");
 			Client.Pump(() => found);
