@@ -131,8 +131,8 @@ namespace GameStart
 			WorldUIMain main = Build.Place(camera, Prefabs.WorldMainUIObj).GetComponent<WorldUIMain>();
 			QueueTime(main.TopRightTimeQueueObj);
 			LoginReward(main.TopCityUI);
-			FullScreen(main.TopCityUI);
-			SalePromotion(main.TopCityUI);
+			FullScreen(main.gameObject);
+			SalePromotion(main.gameObject);
 			TopCity(main.TopCityUI);
 			TopWorld(main.TopWorldUI);
 			Build.Serialized(Build.Child<UIMainMgr>(camera, "UIMainMgr").gameObject);
@@ -214,8 +214,8 @@ namespace GameStart
 			root.SetActive(true);
 		}
 
-		// The timed offer's button of the city's top UI (FullScreenReward._instance), in the table of the top UI's
-		// buttons: hidden until an offer is on, with its picture and countdown.
+		// The timed offer's button of the main UI (FullScreenReward._instance), in both views (WorldUIMain.OnSceneChange
+		// hides it in the world's, as its own showing does): hidden until an offer is on, with its picture and countdown.
 		private static void FullScreen(GameObject parent)
 		{
 			// held hidden until its references are set, which its OnEnable reads
@@ -229,8 +229,8 @@ namespace GameStart
 			root.SetActive(true);
 		}
 
-		// The deal of the day's button of the city's top UI (PaySPromptionReward.Instance), in the table of the top UI's
-		// buttons: hidden until a deal is on, with its countdown.
+		// The deal of the day's button of the main UI (PaySPromptionReward.Instance), in both views like the timed offer's:
+		// hidden until a deal is on, with its countdown.
 		private static void SalePromotion(GameObject parent)
 		{
 			// held hidden until its references are set, which its Awake reads

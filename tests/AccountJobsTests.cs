@@ -270,7 +270,7 @@ public class AccountJobsTests
 		try
 		{
 			// the city's sale button, shown with the deal of the day (a Sale.tsv row) that came with the offers the city's
-			// top UI asked for as it started, opens it with its buy button
+			// main UI asked for as it started, opens it with its buy button
 			PaySPromptionReward button = PaySPromptionReward.Instance;
 			Assert.True(button.SalePromotionBtn.activeSelf);
 			button.SendMessage("OnClickRewardBtn");

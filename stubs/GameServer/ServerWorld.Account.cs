@@ -165,7 +165,7 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// S2C_PROMOTION: the role's deal of the day (with the offers, which a deal for money names, that the city's top
+		/// S2C_PROMOTION: the role's deal of the day (with the offers, which a deal for money names, that the city's main
 		/// UI asks for as it starts; and after each buy).
 		/// </summary>
 		private void SendPromotion(ServerConnection c)
