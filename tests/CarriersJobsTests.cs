@@ -560,8 +560,12 @@ public class CarriersJobsTests
 		Client.LogIn();
 		// EquipMentRecipesListUI.EquipmentCombinItemUI
 		EquipMentMakingUI recipes = (EquipMentMakingUI)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/EquipMentUI/EquipMentMakingUI", 0);
+		// (the panel is kept between openings with the rows of its earlier ones)
+		int before = recipes.grid.GetComponentsInChildren<EquipMentMakingListUI>().Length;
 		recipes.InitEquipMentMaking(ExlDataMgr.EquipmentMake.GetRowById(Recipe).GetRowField(ExlField_EquipMentMaking.EquipTypeName).ToString());
-		EquipMentMakingListUI recipe = Assert.Single(recipes.grid.GetComponentsInChildren<EquipMentMakingListUI>());
+		EquipMentMakingListUI[] rows = recipes.grid.GetComponentsInChildren<EquipMentMakingListUI>();
+		Assert.Equal(before + 1, rows.Length);
+		EquipMentMakingListUI recipe = rows[rows.Length - 1];
 		Assert.Equal(ExlDataMgr.EquipmentMake.GetRowById(Recipe).GetRowField(ExlField_EquipMentMaking.EquipName).ToString(), recipe.TypeNameLab.text);
 		recipe.ClickCraftBtn();
 		Assert.Equal(Recipe, Game.EquipmentMgr.EquipInfoID);
