@@ -1298,7 +1298,7 @@ namespace GameStart
 			return root;
 		}
 
-		// The six ship slots of a fleet sent to a rally or an ally (grids 1 to 6, as the formations' grids), each with its
+		// The six ship slots of a fleet sent to a rally or an ally (grids 4 to 9, as the formations' grids), each with its
 		// icon, its back and its count.
 		private static WorldsupportShip[] ShipSlots(GameObject root)
 		{
@@ -1306,7 +1306,7 @@ namespace GameStart
 			for (int i = 0; i < slots.Length; i++)
 			{
 				slots[i] = Build.Child<WorldsupportShip>(root, "Ship" + (i + 1));
-				slots[i].GridID = i + 1;
+				slots[i].GridID = i + 4;
 				slots[i].Icon = Build.Child<UITexture>(slots[i].gameObject, "Icon");
 				slots[i].IconBack = Build.Child<UISprite>(slots[i].gameObject, "IconBack");
 				slots[i].Num = Build.Child<UILabel>(slots[i].gameObject, "Num");
@@ -1315,7 +1315,7 @@ namespace GameStart
 		}
 
 		// A row of a defence or rally (WarMassUI, WorldAllianceArmyUI): HallRallyItemList in its plainest form with its six
-		// grids (their number, ship icon, back, name and count) and its carrier's three plane slots.
+		// grids (their number, 4 to 9, ship icon, back, name and count) and its carrier's three plane slots.
 		private static GameObject BuildHallRallyItemList()
 		{
 			GameObject root = Build.Form(HallRallyItemList);
@@ -1329,7 +1329,7 @@ namespace GameStart
 			{
 				GameObject grid = Build.Child(root, "Grid" + (i + 1));
 				row.GridID[i] = Build.Child<UILabel>(grid, "GridID");
-				row.GridID[i].text = (i + 1).ToString();
+				row.GridID[i].text = (i + 4).ToString();
 				row.GridNum[i] = Build.Child<UILabel>(grid, "GridNum");
 				row.GridIcon[i] = Build.Child<UITexture>(grid, "GridIcon");
 				row.GridBG[i] = Build.Child<UISprite>(grid, "GridBG");
@@ -1654,12 +1654,14 @@ namespace GameStart
 		}
 
 		// The formation screen (DockFormationInfo): its plain form, with the carrier chooser as the file holds it: the
-		// carriers' grid, centred by its UICenterOnChild, in the scroll view's panel; the alert state's button; its six
-		// ship slots (grids 1 to 6, as the formations' grids), each with its back, icon, count and empty mark.
+		// carriers' grid, centred by its UICenterOnChild, in the scroll view's panel; the title in its bar, which the alert
+		// formation hides (AlertFormationID); the alert state's button; its six ship slots (grids 4 to 9, after the carrier's
+		// plane grids 1 to 3, as the client counts them), each with its back, icon, count and empty mark.
 		private static GameObject BuildDockFormationInfo()
 		{
 			GameObject root = Build.Form(DockFormationInfo);
 			DockFormationInfo info = root.GetComponent<DockFormationInfo>();
+			info.Title.transform.SetParent(Build.Child(root, "TitleBar").transform, false);
 			info.ChangStateBtn.AddComponent<UIButton>();
 			info.SV.gameObject.AddComponent<UIPanel>();
 			info.ACPartent.transform.SetParent(info.SV.transform, false);
@@ -1669,7 +1671,7 @@ namespace GameStart
 			for (int i = 0; i < info.FormationShips.Length; i++)
 			{
 				DockFormationShip slot = Build.Child<UISprite>(root, "Ship" + (i + 1)).gameObject.AddComponent<DockFormationShip>();
-				slot.GridID = i + 1;
+				slot.GridID = i + 4;
 				slot.FormatoinInfo = info;
 				slot.Icon = Build.Child<UITexture>(slot.gameObject, "Icon");
 				slot.Num = Build.Child<UILabel>(slot.gameObject, "Num");

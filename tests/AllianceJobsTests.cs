@@ -976,7 +976,7 @@ public class AllianceJobsTests
 		// second to gather: the partner joins it within its room (the war hall's RallyCapacity), and when it
 		// has set out the fight's attacking side holds both fleets, the partner's as a helper that takes its
 		// share of the losses and comes home with what is left
-		GameSendMsg.C2SForMationWarShip(16, new List<C2SFormationWarshipArrange> { new C2SFormationWarshipArrange { gridId = 1, warshipId = 1, num = 1 } });
+		GameSendMsg.C2SForMationWarShip(16, new List<C2SFormationWarshipArrange> { new C2SFormationWarshipArrange { gridId = 4, warshipId = 1, num = 1 } });
 		Client.Pump(() => Game.DockMgr.WarShipFormation.Exists(f => f.formationId == 16));
 		int partnerShips = ShipsAtHome(member.role_id);
 		WorldUnit pirate = World.TransformLandToUnit(Game.Instance.ClientRoleInfo.point.x - 3, Game.Instance.ClientRoleInfo.point.y - 3);

@@ -12,7 +12,7 @@ public class CarriersJobsTests
 {
 	// CVData: 10001 claimed twice or bought for gold, its pieces 70001 (the new role's bag 7), upgraded
 	// into 10002; 10003 sold for real money only; the harbour's premium carrier 10010
-	const int Carrier = 10001;
+	internal const int Carrier = 10001;
 	const int NextCarrier = 10002;
 	const int PaidCarrier = 10003;
 	const int PremiumCarrier = 10010;
@@ -26,7 +26,7 @@ public class CarriersJobsTests
 	const int Recipe = 20001;
 
 	/// <summary>Sends a claim, purchase or exchange as CVResearchList does and returns the new carrier.</summary>
-	static S2CAirCraftCarrier NewCarrier(System.Action send, int infoId)
+	internal static S2CAirCraftCarrier NewCarrier(System.Action send, int infoId)
 	{
 		int count = Game.CVMgr.CVInfoList.Count;
 		int got = 0;
@@ -270,6 +270,12 @@ public class CarriersJobsTests
 		Assert.Equal(GameCoinUtil.ToQianFenHaoString(max) + "/" + GameCoinUtil.ToQianFenHaoString(max), picker.Exp.text);
 		WorldUIMain.Instance.CloseAllUIPanel();
 		WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+		// in use in its fleet (CVSellMsgBox), taken out of it with the picker's OK on it
+		Assert.Equal(1, carrier.state);
+		Picker(15, carrier).ClickOKBtn();
+		LoginTests.MessageBox(ExlDataMgr.GetText(2163)).m_OkBtn.SendMessage("OnClick");
+		Client.Pump(() => carrier.state == 0 && Game.DockMgr.WarShipFormation.Find(f => f.formationId == 15).airCraft <= 0);
+		WorldUIMain.Instance.CloseAllUIPanel();
 
 		long gold = Game.Instance.ClientRoleInfo.gold;
 		int removed = 0;

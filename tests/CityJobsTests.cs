@@ -869,7 +869,7 @@ public class CityJobsTests
 		int destroyers = Game.BarrackMgr.GetShipNumById(destroyer);
 		int wounded = Game.HospitalMgr.GetCountByShipId(destroyer);
 		C2SFormationWarshipArrange fleet = new C2SFormationWarshipArrange();
-		fleet.gridId = 1;
+		fleet.gridId = 4;
 		fleet.warshipId = destroyer;
 		fleet.num = 4;
 		List<C2SFormationWarshipArrange> grids = new List<C2SFormationWarshipArrange> { fleet };
@@ -965,27 +965,57 @@ public class CityJobsTests
 	}
 
 	/// <summary>
-	/// Opens a formation's screen as its row in the dock does (DockFormationlist.OpenFormationInfo) and presses its
-	/// auto button, which the server answers with the formation filled.
+	/// Opens a formation's screen as its row in the dock does (DockFormationlist.OpenFormationInfo), once it has centred
+	/// its carrier (DockFormationInfo.InitPosition), which sets the auto button.
 	/// </summary>
-	internal static DockFormationInfo AutoAdd(int formationId)
+	static DockFormationInfo FormationScreen(int formationId)
 	{
 		S2CWarShipFormation formation = Game.DockMgr.WarShipFormation.Find(f => f.formationId == formationId);
 		DockFormationInfo screen = (DockFormationInfo)WorldUIMain.Instance.OpenWindowsBase("Prefabs/Dock/DockFormationInfo");
 		screen.InitFormationInfo(formation, formationId, false, false, Game.DockMgr.WarShipFormation.IndexOf(formation) + 1);
-		// once it has centred its carrier (DockFormationInfo.InitPosition), which sets the auto button
 		Client.Settle();
+		return screen;
+	}
+
+	/// <summary>Presses a formation's screen's auto button, which the server answers with the formation filled.</summary>
+	internal static DockFormationInfo AutoAdd(int formationId)
+	{
+		DockFormationInfo screen = FormationScreen(formationId);
+		Assert.True(screen.AutoBtn.isEnabled);
 		WorldJobsTests.Formation(formationId, screen.ClickAutoAdd);
 		return screen;
+	}
+
+	/// <summary>
+	/// The second fleet: formation 2 (which its cut makes) takes a carrier once, an idle one of the player's or else one
+	/// claimed (job 15), through its screen's carrier picker (DockFormationInfo.ClickCV, DockSelectAC's OK).
+	/// </summary>
+	internal static void SecondFleet()
+	{
+		WorldJobsTests.Formation(2, () => GameSendMsg.C2SAutoCutFormation(2));
+		if (Game.DockMgr.WarShipFormation.Find(f => f.formationId == 2).airCraft > 0)
+		{
+			return;
+		}
+		S2CAirCraftCarrier idle = Game.CVMgr.CVInfoList.Find(cv => cv.formationId == 0) ?? CarriersJobsTests.NewCarrier(() => GameSendMsg.C2SGetCV(CarriersJobsTests.Carrier), CarriersJobsTests.Carrier);
+		FormationScreen(2).ClickCV();
+		Client.Settle();
+		DockSelectAC picker = Object.FindObjectOfType<DockSelectAC>();
+		picker.CenterOnChild.CenterOn(picker.ACParent.GetComponentsInChildren<DockSelectACList>().First(r => r.ThisInfo.produceId == idle.produceId).transform);
+		Client.Settle();
+		picker.ClickOKBtn();
+		Client.Pump(() => Game.DockMgr.WarShipFormation.Find(f => f.formationId == 2).state == WarshipFormationState.WFS_READY && idle.formationId == 2);
+		WorldUIMain.Instance.CloseAllUIPanel();
 	}
 
 	[Fact]
 	public void Job13_TwoFleetsFilledByTheirAutoButtonsArrangingShipsAndTogglingAFormationUpdateTheDocksFormations()
 	{
 		Client.LogIn();
-		// the formations at home give back their ships, the second's cut as its auto button's second press does
+		// the formations at home give back their ships, the second's cut as its auto button's second press does; it
+		// takes a carrier from its screen's picker
 		WorldJobsTests.GiveBack(0);
-		WorldJobsTests.Formation(2, () => GameSendMsg.C2SAutoCutFormation(2));
+		SecondFleet();
 		// the new role's first formation holds its carrier, whose Command is the room of each grid
 		S2CAirCraftCarrier carrier = Game.CVMgr.CVInfoList.Find(cv => cv.produceId == Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1).airCraft);
 		int room = ExlField_CVData.GetCommandRealValue(carrier.infoId, carrier.level);
@@ -994,7 +1024,8 @@ public class CityJobsTests
 		int ships = first.ship.Sum(g => g.num);
 		Assert.All(first.ship, g => Assert.InRange(g.num, 0, room));
 		Assert.True(ships > 0);
-		Assert.Matches("^" + ships + @"(\+\d+)?/" + room * 6, Regex.Replace(screen.FormationNum.text, @"\[[0-9A-F]{6}\]|\[-\]", ""));
+		// the alert formation's count adds its standby (green) and garrison (blue) ships to its own
+		Assert.Matches("^" + ships + @"(\+\d+)*/" + room * 6, Regex.Replace(screen.FormationNum.text, @"\[[0-9A-F]{6}\]|\[-\]", ""));
 		Assert.Equal(ExlField_CVData.GetSpeedRealValue(carrier.infoId, carrier.level) + " " + ExlDataMgr.GetText(4901), screen.SpeedNum.text);
 		int load = ExlField_CVData.GetLoadRealValue(carrier.infoId, carrier.level) + first.ship.Sum(g => g.num * ExlField_Ship.GetShipLoad(g.warShipId));
 		Assert.Equal(load + " " + ExlDataMgr.GetText(4900), screen.LoadNum.text);
@@ -1021,7 +1052,7 @@ public class CityJobsTests
 			arranged = null;
 			// DockFormationInfo.ChangeShipInPrepareFormation: the edited grids
 			C2SFormationWarshipArrange grid = new C2SFormationWarshipArrange();
-			grid.gridId = 1;
+			grid.gridId = 4;
 			grid.warshipId = 1;
 			grid.num = 4;
 			GameSendMsg.C2SForMationWarShip(formationId, new List<C2SFormationWarshipArrange> { grid });
@@ -1032,18 +1063,18 @@ public class CityJobsTests
 			Game.Instance.OneFormation -= handler;
 		}
 		S2CWarShipFormation formation = Game.DockMgr.WarShipFormation.Find(f => f.formationId == formationId);
-		Assert.Equal(4, formation.ship.Find(s => s.gridId == 1).num);
-		Assert.Equal(1, formation.ship.Find(s => s.gridId == 1).warShipId);
+		Assert.Equal(4, formation.ship.Find(s => s.gridId == 4).num);
+		Assert.Equal(1, formation.ship.Find(s => s.gridId == 4).warShipId);
 
 		// more battleships than the barracks hold: refused, the formation stays
 		C2SFormationWarshipArrange tooMany = new C2SFormationWarshipArrange();
-		tooMany.gridId = 2;
+		tooMany.gridId = 5;
 		tooMany.warshipId = 1;
 		tooMany.num = Game.BarrackMgr.GetShipNumById(1);
 		GameSendMsg.C2SForMationWarShip(formationId, new List<C2SFormationWarshipArrange> { tooMany });
 		Client.Settle();
 		formation = Game.DockMgr.WarShipFormation.Find(f => f.formationId == formationId);
-		Assert.Equal(0, formation.ship.Find(s => s.gridId == 2).num);
+		Assert.Equal(0, formation.ship.Find(s => s.gridId == 5).num);
 
 		int state = formation.state;
 		PBIntKeyValue changed = null;

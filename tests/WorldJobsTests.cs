@@ -184,9 +184,10 @@ public class WorldJobsTests
 	public void Job49_TwoFleetsFilledByTheirAutoButtonsAreListedAsMarchingAtTheirSpeeds()
 	{
 		Client.LogIn();
-		// the first fleet (with the new role's carrier) and the second, filled by their screens' auto buttons
+		// the first fleet (with the new role's carrier) and the second (with the carrier its screen's picker gave it),
+		// filled by their screens' auto buttons
 		GiveBack(0);
-		Formation(2, () => GameSendMsg.C2SAutoCutFormation(2));
+		CityJobsTests.SecondFleet();
 		CityJobsTests.AutoAdd(1);
 		WorldUIMain.Instance.CloseWindowsBase();
 		CityJobsTests.AutoAdd(2);
@@ -211,9 +212,10 @@ public class WorldJobsTests
 		S2CAirCraftCarrier carrier = Game.CVMgr.CVInfoList.Find(cv => cv.produceId == formation.airCraft);
 		Assert.Equal(ExlField_CVData.GetSpeedRealValue(carrier.infoId, carrier.level) * float.Parse(ExlField_GameConfig.GetArg2(17)), listed.speed);
 		Assert.Equal(WorldMarchMgr.GetMoveTotalTime(new Vector2(city.x, city.y), new Vector2(target.x, target.y), listed.speed), listed.targetTime);
-		// the second at its slowest ship's (WorldSupportArmyUI)
+		// the second at its own carrier's
 		Assert.Equal(1, second.state);
-		Assert.Equal(second.troop.Min(t => ExlField_Ship.GetShipSpeed(t.key)) * float.Parse(ExlField_GameConfig.GetArg2(17)), second.speed);
+		S2CAirCraftCarrier secondCarrier = Game.CVMgr.CVInfoList.Find(cv => cv.produceId == Game.DockMgr.WarShipFormation.Find(f => f.formationId == 2).airCraft);
+		Assert.Equal(ExlField_CVData.GetSpeedRealValue(secondCarrier.infoId, secondCarrier.level) * float.Parse(ExlField_GameConfig.GetArg2(17)), second.speed);
 		// and the map draws it
 		Assert.Same(listed, World.Instance.GetCachedMarchByID(march.marchId));
 		// called home, both leave the list

@@ -1356,7 +1356,7 @@ namespace GameServerStandIn
 			reply.maxDefend = 5;
 			reply.role_name = role.Info.city_name;
 			// the asker's ships that can go (WorldUIMain tells the player when there are none)
-			int grid = 1;
+			int grid = FirstShipGrid;
 			foreach (S2CTroopInfo troop in c.Role.Troops.troops)
 			{
 				S2CGridWarShip ships = new S2CGridWarShip();
@@ -1384,7 +1384,7 @@ namespace GameServerStandIn
 			S2CDefendWarshipFormation reply = new S2CDefendWarshipFormation();
 			reply.roleId = role.RoleId;
 			reply.defendWarShipFormation = new S2CWarShipFormation();
-			int grid = 1;
+			int grid = FirstShipGrid;
 			foreach (S2CTroopInfo troop in role.Troops.troops)
 			{
 				S2CGridWarShip ships = new S2CGridWarShip();
@@ -1665,12 +1665,12 @@ namespace GameServerStandIn
 			}
 			// its fleet's grids (grid: ship id, which RallyDefendInfo's slots take): the kinds it holds, the
 			// one it sends first
-			march.ship.Add(GridShip(1, most.id));
+			march.ship.Add(GridShip(FirstShipGrid, most.id));
 			foreach (S2CTroopInfo troop in from.Troops.troops)
 			{
 				if (troop != most && troop.count > 0)
 				{
-					march.ship.Add(GridShip(march.ship.Count + 1, troop.id));
+					march.ship.Add(GridShip(FirstShipGrid + march.ship.Count, troop.id));
 				}
 			}
 			march.troop.Add(Troop(most.id, Math.Min(ships, most.count)));

@@ -29,6 +29,9 @@ namespace GameServerStandIn
 		// 3, 6, 9… destroyers; each class has its shipyard queue (QueueTimeType 7, 11, 12)
 		private static readonly int[] ShipyardQueues = { 7, 11, 12 };
 		private const int ShipClasses = 3;
+		// a formation's ship grids, 4 to 9, after its carrier's plane grids 1 to 3 (DockFormationInfo counts grids 4 to 9,
+		// ExlField_PirateData lays a fleet out on them)
+		private const int FirstShipGrid = 4;
 		private const int FormationGrids = 6;
 
 		partial void RegisterMilitary()
@@ -49,7 +52,6 @@ namespace GameServerStandIn
 			On(C2S_ActionEnumEnum.C2S_IS_FIRST_PEACE_TIME, FirstPeaceTime);
 			On<PBInt>(C2S_ActionEnumEnum.C2S_CHANGE_ALL_OUT, ChangeAllOut);
 			On<PBInt>(C2S_ActionEnumEnum.C2S_CHANGE_AUTO_DEFNED, ChangeAutoDefence);
-			On(C2S_ActionEnumEnum.C2S_GET_PREPARE, GetPrepare);
 		}
 
 		#region shipyards
@@ -560,10 +562,12 @@ namespace GameServerStandIn
 			}
 			S2CWarShipFormation added = new S2CWarShipFormation();
 			added.formationId = id;
-			for (int grid = 1; grid <= FormationGrids; grid++)
+			// laid out for the kinds of the barracks, empty: the auto button fills the kinds its grids hold (CanAdd)
+			for (int grid = FirstShipGrid; grid < FirstShipGrid + FormationGrids; grid++)
 			{
 				S2CGridWarShip ship = new S2CGridWarShip();
 				ship.gridId = grid;
+				ship.warShipId = grid - FirstShipGrid < role.Troops.troops.Count ? role.Troops.troops[grid - FirstShipGrid].id : 0;
 				added.ship.Add(ship);
 			}
 			role.Formations.Add(added);
@@ -593,7 +597,6 @@ namespace GameServerStandIn
 				ships += ship.num;
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_FORMATION_UPDATE, formation, "formation " + formation.formationId + ": " + ships + " ships, carrier " + formation.airCraft);
-			GetPrepare(c);
 		}
 
 		/// <summary>
@@ -641,12 +644,29 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// key the formation, value the carrier's produce id (-1: none).
+		/// key the formation, value the carrier's produce id (-1: none). A formation with a carrier is ready (one with
+		/// none free, DockFormationInfo's 0/0); the carrier is in use in it (DockSelectAC), the one it had and the
+		/// formation it leaves free.
 		/// </summary>
 		private void ArrangeCarrier(ServerConnection c, PBIntKeyValue msg)
 		{
 			S2CWarShipFormation formation = Formation(c.Role, msg.key);
-			formation.airCraft = msg.value;
+			S2CAirCraftCarrier carrier = c.Role.Carriers.Find(cv => cv.produceId == msg.value);
+			foreach (S2CAirCraftCarrier held in c.Role.Carriers.FindAll(cv => cv.produceId == formation.airCraft || cv == carrier))
+			{
+				S2CWarShipFormation left = c.Role.Formations.Find(f => f.formationId == held.formationId && f != formation);
+				if (left != null)
+				{
+					left.airCraft = -1;
+					left.state = WarshipFormationState.WFS_FREE;
+					SendFormation(c, left);
+				}
+				held.formationId = held == carrier ? formation.formationId : 0;
+				held.state = held == carrier ? 1 : 0;
+				c.Send(S2C_ActionEnumEnum.S2C_AIRCRAFTCARRIER_STATE_UPDATE, CarrierState(held), "carrier " + held.produceId + " in formation " + held.formationId);
+			}
+			formation.airCraft = carrier != null ? carrier.produceId : -1;
+			formation.state = carrier == null ? WarshipFormationState.WFS_FREE : Math.Max(formation.state, WarshipFormationState.WFS_READY);
 			SendFormation(c, formation);
 		}
 
@@ -709,9 +729,9 @@ namespace GameServerStandIn
 		private void AutoCutFormation(ServerConnection c, PBInt msg)
 		{
 			S2CWarShipFormation formation = Formation(c.Role, msg.value);
+			// its grids keep their kinds
 			foreach (S2CGridWarShip ship in formation.ship)
 			{
-				ship.warShipId = 0;
 				ship.num = 0;
 			}
 			SendFormation(c, formation);
@@ -768,23 +788,6 @@ namespace GameServerStandIn
 			PBInt reply = new PBInt();
 			reply.value = msg.value;
 			c.Send(S2C_ActionEnumEnum.S2C_CHANGE_AUTO_DEFNED, reply, "auto defence " + reply.value);
-		}
-
-		/// <summary>
-		/// The idle ships that stand by to relieve the guard (ship id → count): asked for, and told at login and
-		/// with each formation's change, as the auto button reads them (DockFormationInfo.CanAdd).
-		/// </summary>
-		private void GetPrepare(ServerConnection c)
-		{
-			PBIntMap reply = new PBIntMap();
-			foreach (S2CTroopInfo troop in c.Role.Troops.troops)
-			{
-				PBIntKeyValue kv = new PBIntKeyValue();
-				kv.key = troop.id;
-				kv.value = IdleShips(c.Role, troop.id, null);
-				reply.entry.Add(kv);
-			}
-			c.Send(S2C_ActionEnumEnum.S2C_GET_PREPARE, reply, reply.entry.Count + " kinds of ships");
 		}
 
 		#endregion

@@ -1941,7 +1941,7 @@ namespace GameServerStandIn
 				foreach (PBIntKeyValue troop in Defence(target))
 				{
 					S2CGridWarShip ship = new S2CGridWarShip();
-					ship.gridId = watch.ship.Count + 1;
+					ship.gridId = FirstShipGrid + watch.ship.Count;
 					ship.warShipId = troop.key;
 					ship.num = troop.value;
 					watch.ship.Add(ship);

@@ -387,7 +387,6 @@ namespace GameServerStandIn
 			PBInt alert = new PBInt();
 			alert.value = 1;
 			c.Send(S2C_ActionEnumEnum.S2C_DEFEND_UPDATE, alert, "alert formation 1");
-			GetPrepare(c);
 			List<PBMarchInfo> marches = new List<PBMarchInfo>(role.Marches.Values);
 			c.Send(S2C_ActionEnumEnum.S2C_PLAYER_MARCHES, marches, marches.Count + " marches");
 			c.Send(S2C_ActionEnumEnum.S2C_BOOKMARK_INFOS, role.BookMarks, role.BookMarks.Count + " bookmarks");
@@ -568,16 +567,6 @@ namespace GameServerStandIn
 			info.planeInfo = new PBHavePlaneInfo();
 			role.Info = info;
 			NewRoleCarriers(role);
-			// the dock's first formation, empty, ready with the role's carrier: the dock lists the formations the server
-			// sends (S2C_FORMATION_UNLOCK)
-			S2CWarShipFormation first = Formation(role, 1);
-			S2CAirCraftCarrier carrier = NewCarrier(role, FirstCarrier);
-			first.airCraft = carrier.produceId;
-			carrier.formationId = first.formationId;
-			// in use (CVSellMsgBox), as DockFormationInfo shows a formation's carrier
-			carrier.state = 1;
-			first.state = WarshipFormationState.WFS_READY;
-
 			role.City = new S2CMainCityInfo();
 			foreach (int type in CityBuildings)
 			{
@@ -687,6 +676,15 @@ namespace GameServerStandIn
 				role.Troops.troops.Add(troop);
 				role.Troops.troopsNum += troop.count;
 			}
+			// the dock's first formation, empty (laid out for its ships), ready with the role's carrier: the dock lists the
+			// formations the server sends (S2C_FORMATION_UNLOCK)
+			S2CWarShipFormation first = Formation(role, 1);
+			S2CAirCraftCarrier carrier = NewCarrier(role, FirstCarrier);
+			first.airCraft = carrier.produceId;
+			carrier.formationId = first.formationId;
+			// in use (CVSellMsgBox), as DockFormationInfo shows a formation's carrier
+			carrier.state = 1;
+			first.state = WarshipFormationState.WFS_READY;
 			// a few damaged ships, as after a battle
 			role.Wound = new S2CTroop();
 			S2CTroopInfo wound = new S2CTroopInfo();
