@@ -1242,7 +1242,8 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// Runs the march's next step after so many seconds of the marches' clock, in place of the one it had; on a
-		/// faster clock a step still lasts its first second, so that the screens see it.
+		/// faster clock a step still lasts its first second, so that the screens see it (a tile nearby is a second or
+		/// two away, the wonder more than a minute: no one clock serves both).
 		/// </summary>
 		private void NextStep(ServerConnection c, PBMarchInfo march, float seconds, Action step)
 		{
