@@ -466,9 +466,10 @@ public class CityJobsTests
 			Client.Settle();
 			main.SendMessage("ClickTimeHelp");
 			Client.Settle();
-			// (the ally has a row for each of its queues)
+			// (the ally has a row for each of its queues; a row the list takes again keeps the name of its first request)
 			string building = ExlField_Building.GetBuildingName(int.Parse(ally.info.Split(';')[1]));
-			AllianceTimeHelpList helpRow = Object.FindObjectsOfType<AllianceTimeHelpList>().First(r => r.name == "bAllianceHelp" + ally.role_id && r.Desc.text.Contains(building));
+			string allyName = ")" + Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id == ally.role_id).role_name;
+			AllianceTimeHelpList helpRow = Object.FindObjectsOfType<AllianceTimeHelpList>().First(r => r.Name.text.EndsWith(allyName) && r.Desc.text.Contains(building));
 			helpRow.SendMessage("ClickHelpBtn");
 			WorldUIMain.Instance.CloseAllUIPanel();
 			Client.Pump(() => ally.cur_help == helps + 1 && Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty] > today);
