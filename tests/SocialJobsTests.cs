@@ -728,7 +728,10 @@ public class SocialJobsTests
 		S2CMaillInfo report = null;
 		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.fightMail != null ? m : report;
 		Game.Instance.MailNewEvent += onMail;
-		PBMarchInfo march;
+		// its way home is short: it may be home before the replay is over
+		PBMarchInfo march = null, home = null;
+		Game.OnS2CPlayerMarchChange onHome = m => home = march != null && m.marchId == march.marchId && m.state == (int)MarchState.MILITARY_STATE_RETREAT_FINISH ? m : home;
+		Game.Instance.S2CPlayerMarchChangeEvt += onHome;
 		try
 		{
 			// the fleet of formation 5 against the pirate of PirateData 1 (10 ships)
@@ -765,7 +768,8 @@ public class SocialJobsTests
 		Client.Pump(() => Application.loadedLevelName == "BattleScene");
 		BackToTheCity();
 		// the fleet comes home with what is left of it
-		PBMarchInfo home = WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+		Client.Pump(() => home != null);
+		Game.Instance.S2CPlayerMarchChangeEvt -= onHome;
 		Assert.Equal(march.troop.Sum(t => t.value) - lost, home.troop.Sum(t => t.value));
 
 		// a fight nobody recorded is refused
