@@ -1242,7 +1242,8 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// Runs the march's next step after so many seconds of the marches' clock, in place of the one it had; on a
-		/// faster clock a step still lasts its first second, so that the screens see it.
+		/// faster clock a step still lasts its first second, so that the screens see it (a tile nearby is a second or
+		/// two away, the wonder more than a minute: no one clock serves both).
 		/// </summary>
 		private void NextStep(ServerConnection c, PBMarchInfo march, float seconds, Action step)
 		{
@@ -1941,7 +1942,7 @@ namespace GameServerStandIn
 				foreach (PBIntKeyValue troop in Defence(target))
 				{
 					S2CGridWarShip ship = new S2CGridWarShip();
-					ship.gridId = watch.ship.Count + 1;
+					ship.gridId = FirstShipGrid + watch.ship.Count;
 					ship.warShipId = troop.key;
 					ship.num = troop.value;
 					watch.ship.Add(ship);
