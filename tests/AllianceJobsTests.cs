@@ -783,7 +783,7 @@ public class AllianceJobsTests
 	private static List<PBArg3> Ships(int count)
 	{
 		PBArg3 ships = new PBArg3();
-		ships.arg1 = 1;
+		ships.arg1 = 4;
 		ships.arg2 = 1;
 		ships.arg3 = count;
 		return new List<PBArg3> { ships };
@@ -1084,10 +1084,28 @@ public class AllianceJobsTests
 		});
 		Assert.Equal(ships - 4, Game.BarrackMgr.GetShipNumById(shipId));
 		Assert.Contains(MarchList(() => GameSendMsg.EmbassyPlayerReinforces(ally.point.x, ally.point.y)), m => m.marchId == sent.marchId);
-		// past the room (what was left less the 4 sent) or past the ships in the city: refused
+		// the ally's defence screen again: the reinforcement's row shows its ship and count in the grid it was sent in
+		int grid = support.Ships[0].GridID;
+		army = null;
+		Game.Instance.DefendWarshipFormation += onDefence;
+		try
+		{
+			GameSendMsg.AllianceReinforceDetail(ally.role_id);
+			Client.Pump(() => army != null && army.GetComponentsInChildren<HallRallyItemList>().Length > 2);
+		}
+		finally
+		{
+			Game.Instance.DefendWarshipFormation -= onDefence;
+		}
+		HallRallyItemList row = Assert.Single(army.GetComponentsInChildren<HallRallyItemList>().Skip(2));
+		int slot = System.Array.FindIndex(row.GridID, g => g.text == grid.ToString());
+		Assert.Equal("4", row.GridNum[slot].text);
+		Assert.Equal(ExlField_Ship.GetShipName(shipId), row.ShipsDes[slot].des);
+		WorldUIMain.Instance.CloseAllUIPanel();
+		// past the room (what is left with the 4 sent) or past the ships in the city: refused
 		WorldUnit city = World.TransformLandToUnit(ally.point.x, ally.point.y);
 		System.Func<int, PBMarchInfo> send = count => WorldMarch(() => GameSendMsg.C2SMarch(WorldMarchEnum.Reinforce, city.x, city.y, member.role_id, member.user_id, 0, 0, Ships(count), 0, -1, null));
-		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => send(defence.reinforceCapacity - 4 + 1)));
+		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => send(defence.reinforceCapacity + 1)));
 		Assert.Equal(ErrorNotEnough, ItemsJobsTests.Refusal(() => send(Game.BarrackMgr.GetShipNumById(1) + 1)));
 		// called home, it brings its ships back
 		ComeHome(sent);
@@ -1325,6 +1343,7 @@ public class AllianceJobsTests
 			Game.Instance.HallWarAllianceMarches -= onMarches;
 		}
 		PBArg3 ships = new PBArg3();
+		ships.arg1 = 4;
 		ships.arg2 = 1;
 		ships.arg3 = 5;
 		WorldUnit rallyPoint = World.TransformLandToUnit(rally.origin.x, rally.origin.y);
@@ -1342,11 +1361,11 @@ public class AllianceJobsTests
 		{
 			Game.Instance.onS2CGetRallyTroops -= onTroops;
 		}
-		Assert.Contains(troops.troop, t => t.key == 1 && t.value == 5);
+		Assert.Contains(troops.troop, t => t.key == 4 && t.value == 5);
 		ships.arg3 = 4;
 		PBMarchInfo reinforcing = WorldMarch(() => GameSendMsg.C2SMarch(WorldMarchEnum.Reinforce, 0, 1, member.role_id, member.user_id, 0, 0, new List<PBArg3> { ships }));
 		PBMarchInfo stationed = WorldJobsTests.Until(reinforcing.marchId, 8);
-		Assert.Equal(4, stationed.troop.Find(t => t.key == 1).value);
+		Assert.Equal(4, stationed.troop.Find(t => t.key == 4).value);
 
 		WorldJobsTests.Until(helping.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil - 500, oil - 500 + 20);

@@ -1673,7 +1673,7 @@ namespace GameServerStandIn
 					march.ship.Add(GridShip(FirstShipGrid + march.ship.Count, troop.id));
 				}
 			}
-			march.troop.Add(Troop(most.id, Math.Min(ships, most.count)));
+			march.troop.Add(Troop(FirstShipGrid, Math.Min(ships, most.count)));
 			AddTroops(from.Troops, most.id, -Math.Min(ships, most.count));
 			from.Marches[march.marchId] = march;
 			from.MarchStart[march.marchId] = DateTime.UtcNow;

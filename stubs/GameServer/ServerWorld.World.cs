@@ -378,7 +378,8 @@ namespace GameServerStandIn
 			guard.origin = Point(partner.Info.point.x, partner.Info.point.y);
 			guard.target = Point(last.Rss.point.x, last.Rss.point.y);
 			guard.state = MarchGarrison;
-			guard.troop.Add(Troop(1, 10));
+			guard.ship.Add(GridShip(FirstShipGrid, 1));
+			guard.troop.Add(Troop(FirstShipGrid, 10));
 			AddTroops(partner.Troops, 1, -10);
 			partner.Marches[guard.marchId] = guard;
 			partner.MarchStart[guard.marchId] = DateTime.UtcNow;
@@ -406,7 +407,8 @@ namespace GameServerStandIn
 				camp.target = Point(partner.Info.point.x, partner.Info.point.y + 2);
 				camp.state = MarchStationed;
 				camp.targetTime = WayTime(camp);
-				camp.troop.Add(Troop(1, 10));
+				camp.ship.Add(GridShip(FirstShipGrid, 1));
+				camp.troop.Add(Troop(FirstShipGrid, 10));
 				AddTroops(partner.Troops, 1, -10);
 				partner.Marches[camp.marchId] = camp;
 				partner.MarchStart[camp.marchId] = DateTime.UtcNow;
@@ -506,17 +508,18 @@ namespace GameServerStandIn
 				Error(c, ErrorNotFound, "no pirate " + msg.pirateId + ": not sent");
 				return;
 			}
-			// its ships: the formation's or the ones chosen (ship: arg2 id, arg3 count), within the room of
-			// the rally it joins or the city it reinforces and of the barracks; they leave the barracks now and
-			// what is left of them comes back when it is home
-			List<PBIntKeyValue> ships = new List<PBIntKeyValue>();
+			// its ships by grid (troop: grid → count, ship: grid → ship id, as the screens read them): the formation's or
+			// the ones chosen (ship: arg1 grid, arg2 id, arg3 count), within the room of the rally it joins or the city it
+			// reinforces and of the barracks; they leave the barracks now and what is left of them comes back when it is home
+			PBMarchInfo march = new PBMarchInfo();
 			if (formation != null)
 			{
 				foreach (S2CGridWarShip ship in formation.ship)
 				{
 					if (ship.num > 0)
 					{
-						ships.Add(Troop(ship.warShipId, ship.num));
+						march.troop.Add(Troop(ship.gridId, ship.num));
+						march.ship.Add(GridShip(ship.gridId, ship.warShipId));
 					}
 				}
 			}
@@ -524,16 +527,12 @@ namespace GameServerStandIn
 			{
 				if (msg.troop.Count == 0 && ship.arg3 > 0)
 				{
-					ships.Add(Troop(ship.arg2, ship.arg3));
+					march.troop.Add(Troop(ship.arg1, ship.arg3));
+					march.ship.Add(GridShip(ship.arg1, ship.arg2));
 				}
 			}
-			Dictionary<int, int> counts = ShipCounts(ships);
-			int sent = 0;
-			foreach (int count in counts.Values)
-			{
-				sent += count;
-			}
-			if (!MayJoin(c, msg, sent))
+			Dictionary<int, int> counts = ShipCounts(ShipsById(march));
+			if (!MayJoin(c, msg, MarchTroopCount(march)))
 			{
 				return;
 			}
@@ -587,7 +586,6 @@ namespace GameServerStandIn
 				AddTroops(role.Troops, count.Key, -count.Value);
 				SendTroops(role, count.Key);
 			}
-			PBMarchInfo march = new PBMarchInfo();
 			march.marchId = _nextMarchId++;
 			march.marchType = msg.marchType;
 			march.origin = Point(role.Info.point.x, role.Info.point.y);
@@ -597,20 +595,8 @@ namespace GameServerStandIn
 			march.formationId = msg.formationId;
 			march.pirateId = msg.pirateId;
 			march.rallyId = msg.rallyId;
-			// its ships, and the repair's troop (the damaged ships it takes to the stronghold)
-			march.troop.AddRange(ships);
+			// a repair's troop: the damaged ships it takes to the stronghold, by ship id (AllianceTowerUI)
 			march.troop.AddRange(msg.troop);
-			// a formation's grids (grid: ship id), which the join screen (RallyDefendInfo) fills
-			if (formation != null)
-			{
-				foreach (S2CGridWarShip grid in formation.ship)
-				{
-					if (grid.num > 0)
-					{
-						march.ship.Add(GridShip(grid.gridId, grid.warShipId));
-					}
-				}
-			}
 			march.targetUserId = msg.targetUserId;
 			march.targetRoleId = msg.targetRoleId;
 			ServerRole target = RoleAt(msg.target.x, msg.target.y);
@@ -673,10 +659,11 @@ namespace GameServerStandIn
 		/// </summary>
 		partial void AllianceMarch(ServerConnection c, C2SMarch msg, PBMarchInfo march);
 
-		private static PBIntKeyValue Troop(int shipId, int count)
+		/// <summary>So many ships of a grid (a march's troop) or of a ship id (a fight's).</summary>
+		private static PBIntKeyValue Troop(int key, int count)
 		{
 			PBIntKeyValue troop = new PBIntKeyValue();
-			troop.key = shipId;
+			troop.key = key;
 			troop.value = count;
 			return troop;
 		}
@@ -719,7 +706,7 @@ namespace GameServerStandIn
 			S2CWarShipFormation formation = role.Formations.Find(f => f.formationId == march.formationId && f.airCraft > 0);
 			S2CAirCraftCarrier carrier = formation != null ? role.Carriers.Find(cv => cv.produceId == formation.airCraft) : null;
 			int speed = carrier != null ? CarrierValue(carrier, "Speed") : 0;
-			foreach (PBIntKeyValue ship in march.troop)
+			foreach (PBIntKeyValue ship in ShipsById(march))
 			{
 				int shipSpeed = ServerTables.Int("Ship", ship.key, "Speed");
 				if (carrier == null && ship.value > 0 && (speed == 0 || shipSpeed < speed))
@@ -1305,7 +1292,7 @@ namespace GameServerStandIn
 			// what is left of its ships is back in the barracks (a repair's troop was never of them)
 			if (march.marchType != (int)WorldMarchEnum.AllianceTowerRepair)
 			{
-				foreach (KeyValuePair<int, int> ships in ShipCounts(march.troop))
+				foreach (KeyValuePair<int, int> ships in ShipCounts(ShipsById(march)))
 				{
 					AddTroops(role.Troops, ships.Key, ships.Value);
 					SendTroops(role, ships.Key);
@@ -1366,6 +1353,21 @@ namespace GameServerStandIn
 				SendFormation(c, formation);
 				formation.mark = 0;
 			}
+		}
+
+		/// <summary>
+		/// A march's ships by ship id: its troop is by grid, the grid's ship id its ship's (a repair's, of no grid, by ship
+		/// id already).
+		/// </summary>
+		private static List<PBIntKeyValue> ShipsById(PBMarchInfo march)
+		{
+			List<PBIntKeyValue> ships = new List<PBIntKeyValue>();
+			foreach (PBIntKeyValue troop in march.troop)
+			{
+				PBIntKeyValue grid = march.ship.Find(s => s.key == troop.key);
+				ships.Add(Troop(grid != null ? grid.value : troop.key, troop.value));
+			}
+			return ships;
 		}
 
 		/// <summary>
@@ -1456,8 +1458,8 @@ namespace GameServerStandIn
 		#region battles and reports
 
 		/// <summary>
-		/// One side of a fight: its role (none for a pirate) and where it stands, its ship groups (troop
-		/// entries whose counts the fight lowers to what is left: a march's own, or copies of a city's
+		/// One side of a fight: its role (none for a pirate) and where it stands, its ship groups by ship id
+		/// (whose counts the fight lowers to what is left: its marches' troop by grid behind them, or a city's
 		/// barracks), its fleet's carrier and its helpers (the allies' fleets that fight with it, a side of
 		/// each role); the groups that fight (its own, then its helpers'), the health of each in the fight,
 		/// the ships it had and those sunk by id, and its team in the fight's record.
@@ -1468,6 +1470,7 @@ namespace GameServerStandIn
 			public int PirateId;
 			public PBPoint At;
 			public List<PBIntKeyValue> Ships;
+			public List<PBIntKeyValue> Troop = new List<PBIntKeyValue>();
 			public bool City;
 			public S2CAirCraftCarrier Carrier;
 			public List<BattleSide> Helpers = new List<BattleSide>();
@@ -1508,7 +1511,8 @@ namespace GameServerStandIn
 		/// </summary>
 		private BattleSide FleetSide(ServerRole role, PBMarchInfo march, PBPoint at)
 		{
-			BattleSide side = Side(role, 0, at, march.troop);
+			BattleSide side = Side(role, 0, at, new List<PBIntKeyValue>());
+			Muster(side, march);
 			S2CWarShipFormation formation = role.Formations.Find(f => f.formationId == march.formationId && f.airCraft > 0);
 			side.Carrier = formation != null ? role.Carriers.Find(cv => cv.produceId == formation.airCraft) : null;
 			foreach (PBMarchInfo joined in Joined(march))
@@ -1551,7 +1555,14 @@ namespace GameServerStandIn
 				side.Helpers.Add(helper);
 				side.Team.roleId.Add(role.RoleId);
 			}
-			helper.Ships.AddRange(march.troop);
+			Muster(helper, march);
+		}
+
+		/// <summary>A march's ships join a side's groups, by ship id, its troop behind them.</summary>
+		private static void Muster(BattleSide side, PBMarchInfo march)
+		{
+			side.Ships.AddRange(ShipsById(march));
+			side.Troop.AddRange(march.troop);
 		}
 
 		/// <summary>
@@ -1785,7 +1796,7 @@ namespace GameServerStandIn
 		/// <summary>
 		/// What a fight leaves a side with a role, and each of its helpers: of each kind of its ships sunk,
 		/// half (rounded up) are damaged and go to the dock's repair list and the rest are lost (a city's
-		/// leave its barracks, a fleet's are gone from its march already); its carrier keeps the health left
+		/// leave its barracks, a fleet's its marches' troop); its carrier keeps the health left
 		/// and gets its repair time (ServerWorld.Carriers' CarrierHit); and its role data that the Stats rows
 		/// rank (AttrIndex) counts the fight: won or lost, the ships and power its own groups sank and the ships it lost.
 		/// </summary>
@@ -1794,6 +1805,10 @@ namespace GameServerStandIn
 			foreach (BattleSide helper in side.Helpers)
 			{
 				FightLosses(helper, won);
+			}
+			for (int i = 0; i < side.Troop.Count; i++)
+			{
+				side.Troop[i].value = side.Ships[i].value;
 			}
 			ServerRole role = side.Role;
 			if (role == null)
@@ -2399,12 +2414,11 @@ namespace GameServerStandIn
 			if (enemies.Count > 0)
 			{
 				ServerRole holder = _roles[enemies[0].roleId];
-				List<PBIntKeyValue> defence = new List<PBIntKeyValue>();
+				BattleSide guards = Side(holder, 0, march.target, new List<PBIntKeyValue>());
 				foreach (PBMarchInfo guard in enemies)
 				{
-					defence.AddRange(guard.troop);
+					Muster(guards, guard);
 				}
-				BattleSide guards = Side(holder, 0, march.target, defence);
 				bool won;
 				int fightId = Battle(FleetSide(role, march, march.origin), guards, out won);
 				PBAttackVideo video = new PBAttackVideo();
