@@ -899,6 +899,7 @@ public class AllianceJobsTests
 	public void Job46_TheWarHallListsTheAlliancesRallies()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
+		WorldJobsTests.GiveBack(0);
 		S2CAllianceMarches marches = null;
 		Game.OnHallWarAllianceMarches onMarches = m => marches = m;
 		Game.Instance.HallWarAllianceMarches += onMarches;
@@ -1011,6 +1012,7 @@ public class AllianceJobsTests
 	public void Job47_AnAllysReinforcementSentHomeLeavesTheEmbassy()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
+		WorldJobsTests.GiveBack(0);
 		PBPoint home = Game.Instance.ClientRoleInfo.point;
 		PBMarchInfo reinforce = Assert.Single(MarchList(() => GameSendMsg.EmbassyPlayerReinforces(home.x, home.y)));
 		Assert.Equal(member.role_id, reinforce.roleId);
@@ -1318,6 +1320,7 @@ public class AllianceJobsTests
 	public void Job45To47_MarchesToAMemberCarryTheirResourcesAndShips()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
+		WorldJobsTests.GiveBack(0);
 		long oil = Game.Instance.ClientRoleInfo.oil;
 		// MarketplaceHelp: a ResourceHelp march of 500 oil to the member; the oil leaves now and stays with him (the rigs make a little meanwhile)
 		PBNeedResource help = new PBNeedResource();

@@ -703,6 +703,8 @@ public class CityJobsTests
 	public void Job9_UpgradingWarshipsMakesThemTheNextRankOfTheirClass()
 	{
 		Client.LogIn();
+		// the ships in the barracks: those in no formation
+		WorldJobsTests.GiveBack(0);
 		// the stand-in's ranks: cruiser 2, then 5
 		const int cruiser = 2;
 		const int nextCruiser = 5;
@@ -867,6 +869,7 @@ public class CityJobsTests
 		// sunk in the fight: half of them are damaged and on the dock's list, the rest lost, none come home
 		const int destroyer = 3;
 		PBRss partner = WorldJobsTests.FindAround().rsses.Find(r => r.type == (int)PBResType.RES_CITY && r.roleName == GameServerStandIn.ServerWorld.PartnerName);
+		WorldJobsTests.GiveBack(0);
 		int destroyers = Game.BarrackMgr.GetShipNumById(destroyer);
 		int wounded = Game.HospitalMgr.GetCountByShipId(destroyer);
 		C2SFormationWarshipArrange fleet = new C2SFormationWarshipArrange();
@@ -892,6 +895,7 @@ public class CityJobsTests
 		Assert.Equal(0, home.troop[0].value);
 		Assert.Equal(wounded + 2, Game.HospitalMgr.GetCountByShipId(destroyer));
 		Assert.Equal(destroyers - 4, Game.BarrackMgr.GetShipNumById(destroyer));
+		Assert.Equal(0, Game.DockMgr.WarShipFormation.Find(f => f.formationId == 13).ship.Find(g => g.gridId == 4).num);
 
 		Assert.NotEmpty(Game.HospitalMgr.WoundTroopInfo);
 		S2CTroopInfo damaged = Game.HospitalMgr.WoundTroopInfo[0];
@@ -1020,6 +1024,7 @@ public class CityJobsTests
 		// the new role's first formation holds its carrier, whose Command is the room of each grid
 		S2CAirCraftCarrier carrier = Game.CVMgr.CVInfoList.Find(cv => cv.produceId == Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1).airCraft);
 		int room = ExlField_CVData.GetCommandRealValue(carrier.infoId, carrier.level);
+		int idle = Game.BarrackMgr.BarrackInfo.Sum(t => t.count);
 		DockFormationInfo screen = AutoAdd(1);
 		S2CWarShipFormation first = Game.DockMgr.WarShipFormation.Find(f => f.formationId == 1);
 		int ships = first.ship.Sum(g => g.num);
@@ -1036,10 +1041,8 @@ public class CityJobsTests
 		WorldUIMain.Instance.CloseWindowsBase();
 		S2CWarShipFormation second = Game.DockMgr.WarShipFormation.Find(f => f.formationId == 2);
 		Assert.True(second.ship.Sum(g => g.num) > 0);
-		foreach (S2CTroopInfo kind in Game.BarrackMgr.BarrackInfo)
-		{
-			Assert.True(first.ship.Concat(second.ship).Where(g => g.warShipId == kind.id).Sum(g => g.num) <= kind.count);
-		}
+		// the barracks hold the ships in no formation
+		Assert.Equal(idle - ships - second.ship.Sum(g => g.num), Game.BarrackMgr.BarrackInfo.Sum(t => t.count));
 
 		const int formationId = 1;
 		S2CWarShipFormation arranged = null;
@@ -1071,7 +1074,7 @@ public class CityJobsTests
 		C2SFormationWarshipArrange tooMany = new C2SFormationWarshipArrange();
 		tooMany.gridId = 5;
 		tooMany.warshipId = 1;
-		tooMany.num = Game.BarrackMgr.GetShipNumById(1);
+		tooMany.num = Game.BarrackMgr.GetShipNumById(1) + 1;
 		GameSendMsg.C2SForMationWarShip(formationId, new List<C2SFormationWarshipArrange> { tooMany });
 		Client.Settle();
 		formation = Game.DockMgr.WarShipFormation.Find(f => f.formationId == formationId);
@@ -1193,15 +1196,18 @@ public class CityJobsTests
 	public void Job9_TappingTheShipyardOrTheBarracksOpensTheDockyardWithTheBarracksShipsAndTheirUpkeep()
 	{
 		Client.LogIn();
+		// the barracks hold the ships in no formation: 3 battleships arranged in a formation leave them
+		WorldJobsTests.GiveBack(0);
+		int battleships = Game.BarrackMgr.GetShipNumById(1);
+		WorldJobsTests.Formation(17, () => GameSendMsg.C2SForMationWarShip(17, new List<C2SFormationWarshipArrange> { new C2SFormationWarshipArrange { gridId = 4, warshipId = 1, num = 3 } }));
 		foreach (BuildingType building in new[] { BuildingType.shipyard, BuildingType.Barracks })
 		{
 			string[] shown = null;
 			Assert.DoesNotContain("Exception", Tapped<DockyardUI>((int)building, dockyard => shown = dockyard.InfoPanel.GetComponentsInChildren<UILabel>().Select(l => l.text).ToArray()));
 			// the info panel: a row for each class the barracks hold, with its count and its Troop row's upkeep
-			S2CTroopInfo battleships = Game.BarrackMgr.BarrackInfo.Find(t => t.id == 1);
 			ExlRow troop = ExlDataMgr.Troop.GetRowById(1);
-			Assert.Contains(troop.GetRowField(ExlField_Troop.TroopName) + ":(" + GameCoinUtil.ToQianFenHaoString(battleships.count) + ")", shown);
-			Assert.Contains(GameCoinUtil.ToQianFenHaoString(battleships.count * (int)troop.GetRowField(ExlField_Troop.Upkeep)), shown);
+			Assert.Contains(troop.GetRowField(ExlField_Troop.TroopName) + ":(" + GameCoinUtil.ToQianFenHaoString(battleships - 3) + ")", shown);
+			Assert.Contains(GameCoinUtil.ToQianFenHaoString((battleships - 3) * (int)troop.GetRowField(ExlField_Troop.Upkeep)), shown);
 		}
 	}
 

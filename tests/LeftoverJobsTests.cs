@@ -78,6 +78,8 @@ public class LeftoverJobsTests
 	public void DismissingShipsTakesThemFromTheBarracks()
 	{
 		Client.LogIn();
+		// the ships in the barracks: those in no formation
+		WorldJobsTests.GiveBack(0);
 		const int destroyer = 3;
 		int ships = Game.BarrackMgr.GetShipNumById(destroyer);
 		S2CTroopInfo updated = null;

@@ -417,12 +417,12 @@ public class SocialJobsTests
 			Assert.Equal(ServerWorld.PartnerName, profile.name);
 			Assert.NotEmpty(profile.role_datas);
 			// power as Game.GetTotalPower sums it: the ship counts of the role data (211-215), those of the barracks
-			// by class, in the search, on the profile and in the own top bar
+			// and formations by class, in the search, on the profile and in the own top bar
 			long ships = profile.role_datas.Where(d => d.type >= (int)RoleDataType.ROLE_DATA_CV_COUNT && d.type <= (int)RoleDataType.ROLE_DATA_DD_COUNT).Sum(d => d.data);
 			Assert.True(ships > 0);
 			Assert.Equal(ships, partner.power);
 			Assert.Equal(ships, profile.power);
-			Assert.Equal(Game.BarrackMgr.BarrackInfo.Sum(t => (long)t.count), Game.Instance.GetTotalPower());
+			Assert.Equal(Game.BarrackMgr.BarrackInfo.Sum(t => (long)t.count) + Game.DockMgr.GetAllWarShipFormationByID(), Game.Instance.GetTotalPower());
 			Client.Pump(() => WorldTopCity.Instance.PowerLab.text == GameCoinUtil.ToQianFenHaoString(Game.Instance.GetTotalPower()));
 			// his profile screen (WorldUIMain.OnProfile) and the map's window of his city show that power and his kills, the
 			// role data that the own profile shows (RoleAttrbute: AttrIndex.Stat_KILL_POWER)
@@ -485,8 +485,8 @@ public class SocialJobsTests
 			Assert.Equal(GameCoinUtil.ToQianFenHaoString(Game.Instance.RoleData[35 + i]), powers[i].text);
 			Assert.Equal((Game.RankingMgr.userRanking[35 + i] + 1).ToString(), places[i].text);
 		}
-		// the ships' power is the Power (Ship table) of those in the barracks
-		Assert.Equal(Game.BarrackMgr.BarrackInfo.Sum(t => t.count * long.Parse(ExlDataMgr.Ship.GetField(t.id, ExlField_Ship.Power).ToString())), Game.Instance.RoleData[37]);
+		// the ships' power is the Power (Ship table) of those in the barracks and formations
+		Assert.Equal(Game.BarrackMgr.BarrackInfo.Sum(t => (t.count + Game.DockMgr.GetAllWarShipFormationByID(t.id)) * long.Parse(ExlDataMgr.Ship.GetField(t.id, ExlField_Ship.Power).ToString())), Game.Instance.RoleData[37]);
 		Assert.True(Game.Instance.RoleData[35] > 0);
 		// its ship button guides to a shipyard, closing it (once its opening tween has put it on the panels' stack)
 		Client.Pump(() => WorldUIMain.Instance.uiPanelStack.Count > 0);

@@ -832,6 +832,8 @@ public class WorldJobsTests
 	public void Job53_APirateRaidStrikesTheCityAtItsTimeAndTheCityThatHoldsGetsItsDrops()
 	{
 		Client.LogIn();
+		// the city's defence: the ships in its barracks, none in a formation
+		GiveBack(0);
 		// the oil when the report comes, before the drops (the oil rigs make more while the raid is on its way)
 		long oil = 0;
 		S2CMaillInfo report = null;

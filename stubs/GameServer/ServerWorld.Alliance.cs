@@ -1369,7 +1369,7 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// What defends a member's city (WorldResInfo's ship-help button): its ships at home by grid (ship id
+		/// What defends a member's city (WorldResInfo's ship-help button): the ships in its barracks by grid (ship id
 		/// and count, as WorldSupportArmyUI's slots take them), its carrier and the room left for
 		/// reinforcements; then the fleets stationed there (the WorldAllianceArmyUI it opens lists them).
 		/// </summary>
@@ -1829,7 +1829,7 @@ namespace GameServerStandIn
 
 		private static long MemberPower(ServerRole role)
 		{
-			return role.Troops.troopsNum * 100L;
+			return (role.Troops.troopsNum + FormationShips(role, 0)) * 100L;
 		}
 
 		private static PBAllianceEvent AllianceEvent(int eventId, string name)

@@ -601,7 +601,7 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// Only the grids sent change (DockFormationInfo sends the edited ones); the formation holds
-		/// no more ships of a kind than the barracks do.
+		/// no more ships of a kind than the barracks and its own grids hold.
 		/// </summary>
 		private void ArrangeWarships(ServerConnection c, C2SWarshipArrange msg)
 		{
@@ -612,12 +612,11 @@ namespace GameServerStandIn
 			{
 				grids[grid.gridId] = grid;
 			}
+			List<S2CGridWarShip> arranged = new List<S2CGridWarShip>();
 			foreach (C2SFormationWarshipArrange arrange in msg.warshipId)
 			{
-				S2CGridWarShip grid = new S2CGridWarShip();
-				grid.warShipId = arrange.warshipId;
-				grid.num = arrange.num;
-				grids[arrange.gridId] = grid;
+				arranged.Add(NewGrid(arrange.gridId, arrange.warshipId, arrange.num));
+				grids[arrange.gridId] = arranged[arranged.Count - 1];
 			}
 			Dictionary<int, int> ships = new Dictionary<int, int>();
 			foreach (S2CGridWarShip grid in grids.Values)
@@ -628,19 +627,78 @@ namespace GameServerStandIn
 			}
 			foreach (C2SFormationWarshipArrange arrange in msg.warshipId)
 			{
-				if (arrange.num < 0 || (arrange.num > 0 && ships[arrange.warshipId] > TroopCount(c.Role.Troops, arrange.warshipId)))
+				if (arrange.num < 0 || (arrange.num > 0 && ships[arrange.warshipId] > TroopCount(c.Role.Troops, arrange.warshipId) + Held(formation, arrange.warshipId)))
 				{
-					Error(c, ErrorNotEnough, "formation " + msg.id + ": more ships " + arrange.warshipId + " than the barracks hold");
+					Error(c, ErrorNotEnough, "formation " + msg.id + ": more ships " + arrange.warshipId + " than the barracks and the formation hold");
 					return;
 				}
 			}
-			foreach (C2SFormationWarshipArrange arrange in msg.warshipId)
-			{
-				S2CGridWarShip ship = Grid(formation, arrange.gridId);
-				ship.warShipId = arrange.warshipId;
-				ship.num = arrange.num;
-			}
+			SetGrids(c.Role, formation, arranged);
 			SendFormation(c, formation);
+		}
+
+		private static S2CGridWarShip NewGrid(int gridId, int shipId, int num)
+		{
+			S2CGridWarShip grid = new S2CGridWarShip();
+			grid.gridId = gridId;
+			grid.warShipId = shipId;
+			grid.num = num;
+			return grid;
+		}
+
+		/// <summary>
+		/// A formation's grids take the ships given: the barracks hold the ships in no formation, so the ships the grids
+		/// held go back to them and those they take leave them; the barracks' new counts are sent.
+		/// </summary>
+		private static void SetGrids(ServerRole role, S2CWarShipFormation formation, List<S2CGridWarShip> grids)
+		{
+			HashSet<int> kinds = new HashSet<int>();
+			foreach (S2CGridWarShip set in grids)
+			{
+				S2CGridWarShip grid = Grid(formation, set.gridId);
+				AddTroops(role.Troops, grid.warShipId, grid.num);
+				kinds.Add(grid.warShipId);
+				grid.warShipId = set.warShipId;
+				grid.num = set.num;
+			}
+			foreach (S2CGridWarShip set in grids)
+			{
+				AddTroops(role.Troops, set.warShipId, -set.num);
+				kinds.Add(set.warShipId);
+			}
+			kinds.Remove(0);
+			foreach (int kind in kinds)
+			{
+				SendTroops(role, kind);
+			}
+		}
+
+		/// <summary>The ships of a kind in a formation's grids.</summary>
+		private static int Held(S2CWarShipFormation formation, int shipId)
+		{
+			int held = 0;
+			foreach (S2CGridWarShip grid in formation.ship)
+			{
+				held += grid.warShipId == shipId ? grid.num : 0;
+			}
+			return held;
+		}
+
+		/// <summary>
+		/// The ships of a kind (0: of every kind, as DockMgr.GetAllWarShipFormationByID counts them) in the role's
+		/// formations, at home or out, which the barracks do not hold.
+		/// </summary>
+		private static int FormationShips(ServerRole role, int shipId)
+		{
+			int ships = 0;
+			foreach (S2CWarShipFormation formation in role.Formations)
+			{
+				foreach (S2CGridWarShip grid in formation.ship)
+				{
+					ships += shipId == 0 || grid.warShipId == shipId ? grid.num : 0;
+				}
+			}
+			return ships;
 		}
 
 		/// <summary>
@@ -671,8 +729,8 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Fills the grids with the kinds of idle ships the barracks hold most of, one kind a grid, each grid
-		/// within the room its carrier gives (DockFormationInfo.SetNumAll: its Command a grid).
+		/// Fills the grids with the kinds of ships the barracks hold most of (with the formation's own back in them), one
+		/// kind a grid, each grid within the room its carrier gives (DockFormationInfo.SetNumAll: its Command a grid).
 		/// </summary>
 		private void AutoAddFormation(ServerConnection c, PBInt msg)
 		{
@@ -683,37 +741,18 @@ namespace GameServerStandIn
 			{
 				S2CTroopInfo idle = new S2CTroopInfo();
 				idle.id = troop.id;
-				idle.count = Math.Min(IdleShips(c.Role, troop.id, formation), carrier != null ? CarrierValue(carrier, "Command") : int.MaxValue);
+				idle.count = Math.Min(troop.count + Held(formation, troop.id), carrier != null ? CarrierValue(carrier, "Command") : int.MaxValue);
 				troops.Add(idle);
 			}
 			troops.RemoveAll(t => t.count <= 0);
 			troops.Sort((a, b) => b.count.CompareTo(a.count));
+			List<S2CGridWarShip> grids = new List<S2CGridWarShip>();
 			for (int i = 0; i < formation.ship.Count; i++)
 			{
-				formation.ship[i].warShipId = i < troops.Count ? troops[i].id : 0;
-				formation.ship[i].num = i < troops.Count ? troops[i].count : 0;
+				grids.Add(NewGrid(formation.ship[i].gridId, i < troops.Count ? troops[i].id : 0, i < troops.Count ? troops[i].count : 0));
 			}
+			SetGrids(c.Role, formation, grids);
 			SendFormation(c, formation);
-		}
-
-		/// <summary>
-		/// The ships of a kind in the barracks that no other formation at home holds (a formation that is out
-		/// took its ships out of the barracks).
-		/// </summary>
-		private static int IdleShips(ServerRole role, int shipId, S2CWarShipFormation except)
-		{
-			int idle = TroopCount(role.Troops, shipId);
-			foreach (S2CWarShipFormation other in role.Formations)
-			{
-				foreach (S2CGridWarShip grid in other.ship)
-				{
-					if (other != except && !role.FormationStatesBefore.ContainsKey(other.formationId) && grid.warShipId == shipId)
-					{
-						idle -= grid.num;
-					}
-				}
-			}
-			return idle;
 		}
 
 		/// <summary>
@@ -729,11 +768,8 @@ namespace GameServerStandIn
 		private void AutoCutFormation(ServerConnection c, PBInt msg)
 		{
 			S2CWarShipFormation formation = Formation(c.Role, msg.value);
-			// its grids keep their kinds
-			foreach (S2CGridWarShip ship in formation.ship)
-			{
-				ship.num = 0;
-			}
+			// its grids keep their kinds, their ships back in the barracks
+			SetGrids(c.Role, formation, formation.ship.ConvertAll(ship => NewGrid(ship.gridId, ship.warShipId, 0)));
 			SendFormation(c, formation);
 		}
 

@@ -317,7 +317,7 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Role data 211-215 (RoleDataType's ship counts): the ships in the role's barracks by their Ship row's
+		/// Role data 211-215 (RoleDataType's ship counts): the role's ships (in its barracks and formations) by their Ship row's
 		/// ShipType, 1 (battleships) as CA, 2 (cruisers) as CL, 3 (destroyers) as DD; no ship of the Ship table is of
 		/// the CV or SS class. Returns those that changed.
 		/// </summary>
@@ -329,7 +329,7 @@ namespace GameServerStandIn
 				int type = ServerTables.Int("Ship", troop.id, "ShipType");
 				if (type >= 1 && type <= 3)
 				{
-					counts[type + 1] += troop.count;
+					counts[type + 1] += troop.count + FormationShips(role, troop.id);
 				}
 			}
 			List<PBRoleData> changed = new List<PBRoleData>();
@@ -343,7 +343,7 @@ namespace GameServerStandIn
 		/// <summary>
 		/// The ship counts (ShipCounts) and the five powers of the power screen (PowerUI: role data 35-39), by the
 		/// tables' Power columns: of each building at its level (its upgrade table's row), each research at its level
-		/// (Skill), each ship in the barracks (Ship), each carrier at its level (CVLevel); the planes, in the hangar and
+		/// (Skill), each ship in the barracks and formations (Ship), each carrier at its level (CVLevel); the planes, in the hangar and
 		/// on the carriers, have no Power column and count one each. Returns those that changed.
 		/// </summary>
 		private static List<PBRoleData> RolePowers(ServerRole role)
@@ -368,7 +368,7 @@ namespace GameServerStandIn
 			long ships = 0;
 			foreach (S2CTroopInfo troop in role.Troops.troops)
 			{
-				ships += (long)troop.count * ServerTables.Int("Ship", troop.id, "Power");
+				ships += (long)(troop.count + FormationShips(role, troop.id)) * ServerTables.Int("Ship", troop.id, "Power");
 			}
 			long carriers = 0;
 			long planes = role.Planes.Count;

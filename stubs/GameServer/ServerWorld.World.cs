@@ -510,7 +510,8 @@ namespace GameServerStandIn
 			}
 			// its ships by grid (troop: grid → count, ship: grid → ship id, as the screens read them): the formation's or
 			// the ones chosen (ship: arg1 grid, arg2 id, arg3 count), within the room of the rally it joins or the city it
-			// reinforces and of the barracks; they leave the barracks now and what is left of them comes back when it is home
+			// reinforces; the ones chosen leave the barracks now and what is left of them comes back when it is home (a
+			// formation's stay in it)
 			PBMarchInfo march = new PBMarchInfo();
 			if (formation != null)
 			{
@@ -531,7 +532,7 @@ namespace GameServerStandIn
 					march.ship.Add(GridShip(ship.arg1, ship.arg2));
 				}
 			}
-			Dictionary<int, int> counts = ShipCounts(ShipsById(march));
+			Dictionary<int, int> counts = ShipCounts(formation == null ? ShipsById(march) : new List<PBIntKeyValue>());
 			if (!MayJoin(c, msg, MarchTroopCount(march)))
 			{
 				return;
@@ -1289,8 +1290,9 @@ namespace GameServerStandIn
 				AddResource(role, res.Key, res.Value);
 			}
 			role.MarchLoads.Remove(march.marchId);
-			// what is left of its ships is back in the barracks (a repair's troop was never of them)
-			if (march.marchType != (int)WorldMarchEnum.AllianceTowerRepair)
+			// what is left of its ships is back in the barracks, or in its formation (a repair's troop was never of them)
+			S2CWarShipFormation formation = march.formationId > 0 ? role.Formations.Find(f => f.formationId == march.formationId) : null;
+			if (march.marchType != (int)WorldMarchEnum.AllianceTowerRepair && formation == null)
 			{
 				foreach (KeyValuePair<int, int> ships in ShipCounts(ShipsById(march)))
 				{
@@ -1318,40 +1320,34 @@ namespace GameServerStandIn
 			if (role.FormationStatesBefore.TryGetValue(march.formationId, out before))
 			{
 				role.FormationStatesBefore.Remove(march.formationId);
-				S2CWarShipFormation formation = role.Formations.Find(f => f.formationId == march.formationId);
-				CutFormation(c, role, formation);
+				FleetHome(c, role, formation, march);
 				SendFormationState(c, formation, before);
 			}
 			SendMarch(c, march);
 		}
 
 		/// <summary>
-		/// A formation home from a fight holds no more ships of a kind than the barracks do (as
-		/// ArrangeWarships keeps it), its last grids cut first; the dock is told of the cut (mark 1).
+		/// A formation home holds what is left of its fleet: the ships its march lost are gone from its grids, and the
+		/// dock is told of the loss (mark 1), the role data of its ships (SendTroops) too.
 		/// </summary>
-		private void CutFormation(ServerConnection c, ServerRole role, S2CWarShipFormation formation)
+		private void FleetHome(ServerConnection c, ServerRole role, S2CWarShipFormation formation, PBMarchInfo march)
 		{
-			bool cut = false;
-			for (int i = formation.ship.Count - 1; i >= 0; i--)
+			bool lost = false;
+			foreach (PBIntKeyValue troop in march.troop)
 			{
-				S2CGridWarShip grid = formation.ship[i];
-				int held = 0;
-				foreach (S2CGridWarShip other in formation.ship)
-				{
-					held += other.warShipId == grid.warShipId ? other.num : 0;
-				}
-				int over = Math.Min(grid.num, held - TroopCount(role.Troops, grid.warShipId));
-				if (over > 0)
-				{
-					grid.num -= over;
-					cut = true;
-				}
+				S2CGridWarShip grid = Grid(formation, troop.key);
+				lost |= troop.value < grid.num;
+				grid.num = troop.value;
 			}
-			if (cut)
+			if (lost)
 			{
 				formation.mark = 1;
 				SendFormation(c, formation);
 				formation.mark = 0;
+				foreach (PBIntKeyValue ship in march.ship)
+				{
+					SendTroops(role, ship.value);
+				}
 			}
 		}
 
