@@ -405,7 +405,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(DockRepairList, BuildDockRepairList);
 			StandIn.RegisterPrefab("Prefabs/Factory/AirPlaneStarsPrefab", BuildAirPlaneStarsPrefab);
 			StandIn.RegisterPrefab("Prefabs/Factory/AirItemList", () => Dragged(Build.Form("Prefabs/Factory/AirItemList"), false));
-			StandIn.RegisterPrefab("Prefabs/Factory/AirMaterialList", () => Dragged(Build.Form("Prefabs/Factory/AirMaterialList"), false));
+			StandIn.RegisterPrefab("Prefabs/Factory/AirMaterialList", BuildAirMaterialList);
 			StandIn.RegisterPrefab("Prefabs/EquipMentUI/EquipItemList", () => Dragged(Build.Form("EquipItemList"), false));
 			StandIn.RegisterPrefab("Prefabs/EquipMentUI/EquipMentMakingItemListUI", () => Row("EquipMentMakingItemListUI", "EquipMentMakingListUI"));
 			StandIn.RegisterPrefab("Prefabs/Pay/AccountUI_bing", BuildAccountUIBing);
@@ -2923,6 +2923,15 @@ namespace GameStart
 			GameObject root = Build.Form(BuildingUpItemList);
 			root.GetComponent<global::BuildingUpItemList>().TopRequireGrid.AddComponent<UITable>();
 			return root;
+		}
+
+		// A material's row of the factory (AirMaterialList): its plain form dragging the list, and the radio button it takes
+		// from itself on Awake (AirPlaneUI.ShowMaterial selects one row), with the sprite that shows it selected.
+		private static GameObject BuildAirMaterialList()
+		{
+			GameObject row = Dragged(Build.Form("Prefabs/Factory/AirMaterialList"), false);
+			row.AddComponent<UIRadioButton>().target = Build.Child<UISprite>(row, "Selected");
+			return row;
 		}
 
 		// A plane's or chip's stars (PlaneStarsManager.AddPlanStars): the object placed under the row (parentObj), the grid

@@ -211,7 +211,7 @@ public class ScreensTests
 		(9, "Prefabs/Shipyard/DDShipyardUI", Panel, 0, c => ((ShipFactoryUI)c).Init(Building(BuildingType.DestoryShipFactory))),
 		(11, "Prefabs/LabImproved/LabImprovedUI", Panel, 0, c => ((StrengthenAcademyUI)c).Init(Building(BuildingType.ImprovedLab))),
 		(12, "Prefabs/Dock/DockUI", Panel, 0, c => ((DockUI)c).Init(Building(BuildingType.Dock))),
-		(17, "Prefabs/Factory/FactoryUI", Panel, 0, c => ((AirPlaneUI)c).Init(Building(BuildingType.AircraftFactory))),
+		(17, "Prefabs/Factory/FactoryUI", Panel, 0, c => { ((AirPlaneUI)c).Init(Building(BuildingType.AircraftFactory)); c.SendMessage("ClickAirMaterial"); }),
 		(10, "Prefabs/Shipyard/WarShipWeaponDetail", Windows, 0, c => ((WarShipWeaponDetail)c).InitOneSkill(false, ExlDataMgr.Unlock.GetRowById(4001), ExlDataMgr.ShipWeapon.GetRowById(4001), ExlDataMgr.Ship.GetRowById(10), 0)),
 		(4, "Prefabs/CityUI/BuildingRequirementUI ", Window, 0, c => ((BuildRequirementUI)c).Init(Building(BuildingType.Radar), BuildingCreateOrUpgradeState.ENormal, new BuildingInfo { BuildingType = (int)BuildingType.Radar })),
 		(44, "Prefabs/Alliance/AllianceTowerResOpt", Windows, 0, c => ((AllianceTowerResOpt)c).InitMarket()),
@@ -340,11 +340,12 @@ public class ScreensTests
 	}
 
 	// the screen whose button opens another (which it hands itself): opened and inited as its own entry does, then
-	// closed, its object kept
+	// closed once its opening has put it on the panels' stack, its object kept
 	static T Under<T>(Func<string, int, ComponentBase> open, string path, Action<T> init) where T : ComponentBase
 	{
 		T screen = (T)open(path, 0);
 		init(screen);
+		Client.Settle();
 		Close(open);
 		return screen;
 	}
