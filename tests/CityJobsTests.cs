@@ -416,7 +416,8 @@ public class CityJobsTests
 	public void Job7_AskingForHelpPutsTheQueueOnTheHelpListWhereAnAllyHelpsItAndHelpingAnAllyShortensTheirs()
 	{
 		Client.LogIn();
-		JoinAnAlliance();
+		// an alliance with an ally, who helps and builds (one the player leads alone has nobody to help)
+		AllianceJobsTests.NewAllianceWithMember();
 		C2SUpgrade upgrade = new C2SUpgrade();
 		upgrade.land_id = Radar;
 		upgrade.opt_type = (int)E_UPGRADE_OPT_TYPE.E_UPGRADE_OPT_TYPE_UPGRADE;
