@@ -244,22 +244,24 @@ public class CarriersJobsTests
 		S2CAirCraftCarrier carrier = BuyCarrier();
 		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SCureByMoney(carrier.produceId)));
 
-		// DockSelectAC puts it in a fleet (formation 15) that fights the pirate of PirateData 1: it takes the
+		// DockSelectAC puts it in a fleet (formation 20) that fights the pirate of PirateData 1: it takes the
 		// hits before the ships and gets the repair time CVMgr counts down (GameConfig 73: Arg1 health a second)
+		// (the highest fleet the tests use: the dock kept from an earlier opening adds rows only at its end, and the
+		// stand-in makes a fleet on its first use)
 		int max = ExlField_CVData.GetHpRealValue(Carrier, 1);
 		int perSecond = int.Parse(ExlField_GameConfig.GetArg1(73));
-		WorldJobsTests.FillFormation(15);
-		Picker(15, carrier).ClickOKBtn();
-		Client.Pump(() => Game.DockMgr.WarShipFormation.Find(f => f.formationId == 15).airCraft == carrier.produceId);
+		WorldJobsTests.FillFormation(20);
+		Picker(20, carrier).ClickOKBtn();
+		Client.Pump(() => Game.DockMgr.WarShipFormation.Find(f => f.formationId == 20).airCraft == carrier.produceId);
 		WorldUIMain.Instance.CloseAllUIPanel();
 		PBPoint city = Game.Instance.ClientRoleInfo.point;
-		PBMarchInfo march = WorldJobsTests.SendFleet(WorldMarchEnum.PVEAttack, 15, city.x + 3, city.y + 3, 1);
+		PBMarchInfo march = WorldJobsTests.SendFleet(WorldMarchEnum.PVEAttack, 20, city.x + 3, city.y + 3, 1);
 		Client.Pump(() => carrier.needTime > 0);
 		Assert.InRange(carrier.currentHp, 1, max - 1);
 		Assert.Equal((max - carrier.currentHp + perSecond - 1) / perSecond, carrier.needTime);
 		// the picker opened again: its repair button's CVCureBox, at once for Arg2 gold a started minute of it;
 		// the picker shows the carrier repaired
-		DockSelectAC picker = Picker(15, carrier);
+		DockSelectAC picker = Picker(20, carrier);
 		long paid = Game.Instance.ClientRoleInfo.gold;
 		picker.ClickAddExpBtn();
 		Object.FindObjectOfType<CVCureBox>().OnClickOkBtn();
@@ -272,9 +274,9 @@ public class CarriersJobsTests
 		WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 		// in use in its fleet (CVSellMsgBox), taken out of it with the picker's OK on it
 		Assert.Equal(1, carrier.state);
-		Picker(15, carrier).ClickOKBtn();
+		Picker(20, carrier).ClickOKBtn();
 		LoginTests.MessageBox(ExlDataMgr.GetText(2163)).m_OkBtn.SendMessage("OnClick");
-		Client.Pump(() => carrier.state == 0 && Game.DockMgr.WarShipFormation.Find(f => f.formationId == 15).airCraft <= 0);
+		Client.Pump(() => carrier.state == 0 && Game.DockMgr.WarShipFormation.Find(f => f.formationId == 20).airCraft <= 0);
 		WorldUIMain.Instance.CloseAllUIPanel();
 
 		long gold = Game.Instance.ClientRoleInfo.gold;
