@@ -602,7 +602,8 @@ public class SocialJobsTests
 			S2CRankingDetail ranking = Game.RankingMgr.rankDetail;
 			RankingDetailItemMsg[] rows = Object.FindObjectOfType<RankingDetailShow>().table.GetComponentsInChildren<RankingDetailItemMsg>();
 			Assert.Equal(Game.RankingMgr.RankerList.Count, rows.Length);
-			Assert.Contains(rows, r => r.propertyName.text.EndsWith(ServerWorld.PartnerName));
+			// (the leader's row: the list shows the first twenty, which the allies' fleets that fought raids may fill)
+			Assert.Contains(rows, r => r.propertyName.text.EndsWith(ranking.ranker[0].role_name));
 			WorldUIMain.Instance.CloseAllUIPanel();
 			Assert.Contains(ranking.ranker, r => r.role_name == ServerWorld.PartnerName);
 			Assert.Equal(Game.Instance.ClientRoleInfo.role_id, ranking.ranker[ranking.myRanking - 1].role_id);
