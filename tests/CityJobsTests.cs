@@ -132,10 +132,11 @@ public class CityJobsTests
 		// the city shows it on its land
 		Assert.Equal(OilRig, CityMainManager.Instance.BuildingList[FreeLand].Type);
 		// BuildingUpItemList's price, read from the building's own upgrade table: the gold of level 1's time (the resources are there)
+		// (its columns are those of the table last given to Init, which the city's screens give theirs in their frames)
+		Client.Settle();
 		ExlField_BuildingUpgradeCommon.Init((string)ExlDataMgr.Building.GetRowById(OilRig).GetRowField(ExlField_Building.Upgrade));
 		S2CBuildingInfo planned = new S2CBuildingInfo();
 		planned.type = OilRig;
-		Client.Settle();
 		Assert.Equal(gold - CityBuildNeedChecker.GetNeedQueueTimeGold(planned), game.ClientRoleInfo.gold);
 
 	}
