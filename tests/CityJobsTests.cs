@@ -132,10 +132,11 @@ public class CityJobsTests
 		// the city shows it on its land
 		Assert.Equal(OilRig, CityMainManager.Instance.BuildingList[FreeLand].Type);
 		// BuildingUpItemList's price, read from the building's own upgrade table: the gold of level 1's time (the resources are there)
+		// (its columns are those of the table last given to Init, which the city's screens give theirs in their frames)
+		Client.Settle();
 		ExlField_BuildingUpgradeCommon.Init((string)ExlDataMgr.Building.GetRowById(OilRig).GetRowField(ExlField_Building.Upgrade));
 		S2CBuildingInfo planned = new S2CBuildingInfo();
 		planned.type = OilRig;
-		Client.Settle();
 		Assert.Equal(gold - CityBuildNeedChecker.GetNeedQueueTimeGold(planned), game.ClientRoleInfo.gold);
 
 	}
@@ -416,7 +417,8 @@ public class CityJobsTests
 	public void Job7_AskingForHelpPutsTheQueueOnTheHelpListWhereAnAllyHelpsItAndHelpingAnAllyShortensTheirs()
 	{
 		Client.LogIn();
-		JoinAnAlliance();
+		// an alliance with an ally, who helps and builds (one the player leads alone has nobody to help)
+		AllianceJobsTests.NewAllianceWithMember();
 		C2SUpgrade upgrade = new C2SUpgrade();
 		upgrade.land_id = Radar;
 		upgrade.opt_type = (int)E_UPGRADE_OPT_TYPE.E_UPGRADE_OPT_TYPE_UPGRADE;
