@@ -754,6 +754,52 @@ public class AllianceJobsTests
 		Assert.Equal(gold - cost, Game.Instance.ClientRoleInfo.gold);
 	}
 
+	[Fact]
+	public void Job44_TheStrongholdsRepairBringsTheDamagedShipsItTookHomeWholeUpToItsRoom()
+	{
+		NewAllianceWithStronghold();
+		// 20 more damaged ships of one kind than the alliance's gift level repairs (GiftLv AllianceRepair)
+		const int ship = 2;
+		int room = ExlField_AllianceGiftLv.GetAllianceTowerRepair(Game.AlliancesMgr.AllianceInfo.gift_level);
+		int wounded = Game.AlliancesMgr.GetCountByShipId(ship);
+		GMCommon.Execute("addwound " + ship + " " + (room + 20));
+		Client.Pump(() => Game.AlliancesMgr.GetCountByShipId(ship) == wounded + room + 20);
+		int ships = Game.BarrackMgr.GetShipNumById(ship);
+		// AllianceTowerUI's repair tab: the ship's row adds as many as the room, the repair button sends them to the stronghold
+		AllianceTowerUI tower = FromMainUI<AllianceTowerUI>("ClickAllianceTower");
+		System.Array.Find(tower.GetComponentsInChildren<AllianceTowerRepairList>(), r => r.name == "RepairList" + (1000 - ship)).ClickAddToQueue();
+		PBMarchInfo sent = null;
+		bool home = false;
+		Game.OnS2CPlayerMarchChange onMarch = m =>
+		{
+			if (m.marchType == (int)WorldMarchEnum.AllianceTowerRepair)
+			{
+				sent = sent ?? m;
+				home |= m.state == (int)MarchState.MILITARY_STATE_RETREAT_FINISH;
+			}
+		};
+		Game.Instance.S2CPlayerMarchChangeEvt += onMarch;
+		try
+		{
+			CitySceneTests.KeepingTheMap(() =>
+			{
+				tower.OnClickToTower();
+				Client.Pump(() => home);
+				WorldUIMain.Instance.OnSceneChange();
+			});
+		}
+		finally
+		{
+			Game.Instance.S2CPlayerMarchChangeEvt -= onMarch;
+		}
+		Client.Settle();
+		Assert.Equal(ship, sent.troop.Single().key);
+		Assert.Equal(room, sent.troop.Single().value);
+		// home: those are whole in the barracks, the rest still damaged
+		Assert.Equal(ships + room, Game.BarrackMgr.GetShipNumById(ship));
+		Assert.Equal(wounded + 20, Game.AlliancesMgr.GetCountByShipId(ship));
+	}
+
 	/// <summary>A new alliance of the player's with a member, and its stronghold placed three tiles from the city.</summary>
 	private static PBPoint NewAllianceWithStronghold()
 	{

@@ -801,6 +801,11 @@ namespace GameServerStandIn
 						return;
 					}
 					break;
+				case WorldMarchEnum.AllianceTowerRepair:
+					Repair(role, march);
+					// repaired at the stronghold (AllianceTowerUI's repair state, which Return tells from a call back on the way), it turns home
+					Stay(c, march, (int)MarchState.MARCH_BATTLE);
+					break;
 				default:
 					if (wonder != null)
 					{
@@ -821,6 +826,24 @@ namespace GameServerStandIn
 			{
 				Return(c, march, WayTime(march));
 			}
+		}
+
+		/// <summary>
+		/// A repair at the stronghold: the damaged ships it took leave the damaged list (S2C_WOUND), repaired, as many as
+		/// the alliance's gift level's room (GiftLv AllianceRepair, AllianceTowerUI's RepairNumLab); its troop is what it
+		/// repaired, which joins the barracks when it is home (the rest stays damaged).
+		/// </summary>
+		private void Repair(ServerRole role, PBMarchInfo march)
+		{
+			int room = role.Alliance != null ? ServerTables.Int("GiftLv", role.Alliance.Info.gift_level, "AllianceRepair") : 0;
+			foreach (PBIntKeyValue ship in march.troop)
+			{
+				ship.value = Math.Min(Math.Min(ship.value, TroopCount(role.Wound, ship.key)), room);
+				room -= ship.value;
+				AddTroops(role.Wound, ship.key, -ship.value);
+			}
+			role.Wound.troops.RemoveAll(t => t.count == 0);
+			SocialSend(role, S2C_ActionEnumEnum.S2C_WOUND, role.Wound, role.Wound.troopsNum + " damaged ships after the stronghold's repair");
 		}
 
 		/// <summary>
@@ -1220,6 +1243,11 @@ namespace GameServerStandIn
 		private void Return(ServerConnection c, PBMarchInfo march, float seconds)
 		{
 			ServerRole role = _roles[march.roleId];
+			if (march.marchType == (int)WorldMarchEnum.AllianceTowerRepair && march.state == MarchMarching)
+			{
+				// called back before the stronghold: nothing repaired, its ships stay damaged
+				march.troop.Clear();
+			}
 			march.state = MarchReturning;
 			march.curTime = 0f;
 			march.targetTime = Math.Max(1f, seconds);
@@ -1290,9 +1318,9 @@ namespace GameServerStandIn
 				AddResource(role, res.Key, res.Value);
 			}
 			role.MarchLoads.Remove(march.marchId);
-			// what is left of its ships is back in the barracks, or in its formation (a repair's troop was never of them)
+			// what is left of its ships is back in the barracks (a repair's: the ships it repaired), or in its formation
 			S2CWarShipFormation formation = march.formationId > 0 ? role.Formations.Find(f => f.formationId == march.formationId) : null;
-			if (march.marchType != (int)WorldMarchEnum.AllianceTowerRepair && formation == null)
+			if (formation == null)
 			{
 				foreach (KeyValuePair<int, int> ships in ShipCounts(ShipsById(march)))
 				{
