@@ -16,7 +16,7 @@ public class CarriersJobsTests
 	const int NextCarrier = 10002;
 	const int PaidCarrier = 10003;
 	const int PremiumCarrier = 10010;
-	// PlaneMake 30001 and 30002 make PlaneData 20001 (grade 1), promoted up to 20005 (grade 5); Material 30101 (the new
+	// PlaneMake 30001 and 30002 make PlaneData 20001 (grade 2), promoted up to 20004 (grade 5); Material 30101 (the new
 	// role's bag 4)
 	const int Chip = 30001;
 	const int OtherChip = 30002;
@@ -457,7 +457,7 @@ public class CarriersJobsTests
 			Assert.True(window.QualityPanel.activeSelf);
 			return window.Airquality;
 		};
-		for (int next = 2; next <= 5; next++)
+		for (int next = 3; next <= 5; next++)
 		{
 			int materials = Materials();
 			// closes the window and sends the promotion
@@ -476,6 +476,29 @@ public class CarriersJobsTests
 			WorldUIMain.Instance.CloseWindowsBase();
 		}
 		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SPlaneQualityUp(plane.item_id)));
+	}
+
+	// job 18: a new plane's rebuild window (AirInfo.AirRemakeClick from the plane window's info tab) opens and marks its
+	// grade (State[grade - 2])
+	[Fact]
+	public void ANewPlanesRebuildWindowOpensAndMarksItsGrade()
+	{
+		Client.LogIn();
+		PBItem plane = MakePlane();
+		AirInfoUI window = (AirInfoUI)WorldUIMain.Instance.OpenWindowsBase("Prefabs/Factory/AirInfoUI", false);
+		try
+		{
+			window.InitAirInfoState(plane, ExlDataMgr.AirPlane.GetRowById(plane.plane.plane_id), 0);
+			window.Airinfo.AirRemakeClick();
+			AirRemakeUI remake = (AirRemakeUI)WorldUIMain.Instance.uiWindowsStack.Peek().MyComp;
+			Assert.True(remake.State[0].activeSelf);
+			Assert.Equal("Fighter", remake.Title.text);
+			remake.CloseBtn();
+		}
+		finally
+		{
+			WorldUIMain.Instance.CloseWindowsBase();
+		}
 	}
 
 	// job 18: a plane put on slot 1 of the carrier base's card (CVList's slot button, the deploy window's row and button)
