@@ -750,6 +750,11 @@ public class SocialJobsTests
 		Assert.Equal(ExlField_Mail.GetMailGroupId(11), report.group);
 		Assert.Equal(1, report.accessory.fightMail.attackOrdefen);
 		Assert.Equal(1, report.accessory.fightMail.defenser.leader.pirateId);
+		// the report's screen names the player's side the attacker
+		MailInfoWar war = (MailInfoWar)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Mail/MailInfoWar", 0);
+		war.InitMailInfoWar(report);
+		Assert.Equal(("Attacker", "Defender"), (war.MyFlagLabel.text, war.EnemyFlagLabel.text));
+		WorldUIMain.Instance.CloseLastUIPanel();
 		// MailInfoWar.ClickPlayBattleBtn
 		Game.S2CFightResult = null;
 		GameSendMsg.C2SShowFight(report.accessory.fightMail.fightId);
