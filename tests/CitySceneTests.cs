@@ -607,7 +607,7 @@ public class CitySceneTests
 		Assert.False(tips.SingleTipMUI.gameObject.activeSelf);
 		// texts of several values (the Cue row names a Translation row holding {0}, {1}, {2}), pushed as the code
 		// pushes them: CityBuildingMgr's locked plot and locked building, DockMgr's formation, AllianceJoinUI's base level
-		foreach ((string shown, int id, object[] values) in new[] { ("Building 2 needs Building 1 at level 3.", -20012, new object[] { 2, 1, 3 }), ("Requires Building 10 at level 4.", -120035, new object[] { 10, 4 }), ("Ships have left formation 2.", 240, new object[] { -1, 2, 101 }), ("Your carrier base must reach level 5 first.", -128006, new object[] { 19, 5 }) })
+		foreach ((string shown, int id, object[] values) in new[] { ("Dock needs Carrier Base at level 3.", -20012, new object[] { 2, 1, 3 }), ("Requires Nuclear Reactor at level 4.", -120035, new object[] { 10, 4 }), ("Ships have left formation 2.", 240, new object[] { -1, 2, 101 }), ("Your carrier base must reach level 5 first.", -128006, new object[] { 19, 5 }) })
 		{
 			Singleton<MessageTotalMgr>.Instance.PushMessage(id, false, values);
 			Client.Pump(() => Box() != null && Box().gameObject.activeInHierarchy && Box().ErrorLab.text == shown);
