@@ -94,10 +94,9 @@ public class RoleTitlePanel : ComponentBase
     {
         RoleOtherAttrbuteObj = attrbuteObj;
 
-        // Replaces the list without destroying the earlier rows, which stay under
-        // RoleTitleListParents.
         if (TitleList.Count > 0)
         {
+            NGUITools.DestroyChildren(RoleTitleListParents.transform);
             TitleList = new List<GameObject>();
         }
         GameObject temp = (GameObject)GameAssetCache.LoadPrefab("Prefabs/RoleAttrbutePrefab/RoleTitlePanelList");

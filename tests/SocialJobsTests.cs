@@ -15,21 +15,21 @@ public class SocialJobsTests
 	const int KingsFormation = 12;
 
 	/// <summary>The server's second role, found as ChatInvites finds a player (GetPlayerListInfo).</summary>
-	internal static PBPlayerInfo Partner()
+	internal static PBPlayerInfo Partner(string name = ServerWorld.PartnerName)
 	{
 		S2CPlayerInfoList found = null;
 		Game.OnS2CSearchFriend handler = info => found = info;
 		Game.Instance.SearchFriend += handler;
 		try
 		{
-			GameSendMsg.GetPlayerListInfo(ServerWorld.PartnerName);
+			GameSendMsg.GetPlayerListInfo(name);
 			Client.Pump(() => found != null);
 		}
 		finally
 		{
 			Game.Instance.SearchFriend -= handler;
 		}
-		return found.players.Single(p => p.role_name == ServerWorld.PartnerName);
+		return found.players.Single(p => p.role_name == name);
 	}
 
 	/// <summary>The main screen's chat bar opens the chat on a channel (its ClickWorld, ClickAlliance); the chat's send button sends the line.</summary>
@@ -684,14 +684,22 @@ public class SocialJobsTests
 			Assert.Equal(march.troop.Count, army.TweenParents.GetComponentsInChildren<EmbassyListTropInfo>().Length);
 			WorldUIMain.Instance.CloseUIWindow(0);
 
-			// the king grants a title of the table: the partner's profile (OnProfile), its title button, the
-			// title's row in RoleTitlePanel and the confirmation (text 1574 with the row's button word)
-			WorldUIMain.Instance.CloseAllUIPanel();
-			WorldUIMain.Instance.OnProfile(partner.role_id, partner.user_id);
-			RoleOtherAttrbute profile = UnityEngine.Object.FindObjectOfType<RoleOtherAttrbute>();
-			Client.Pump(() => profile.SetTitleBtn.gameObject.activeSelf);
-			profile.SendMessage("ClickTitlePanel");
-			RoleTitlePanelList row = UnityEngine.Object.FindObjectsOfType<RoleTitlePanelList>().First(r => r.TitleId == 201);
+			// the king grants a title of the table: a player's profile (OnProfile), its title button, the
+			// title's row in RoleTitlePanel and the confirmation (text 1574 with the row's button word);
+			// the panel is kept, opened first from Captain Hale's profile and then from the partner's
+			RoleTitlePanel panel = null;
+			foreach (PBPlayerInfo player in new[] { Partner("Captain Hale"), partner })
+			{
+				WorldUIMain.Instance.CloseAllUIPanel();
+				WorldUIMain.Instance.OnProfile(player.role_id, player.user_id);
+				RoleOtherAttrbute profile = UnityEngine.Object.FindObjectOfType<RoleOtherAttrbute>();
+				Client.Pump(() => profile.roleName.text == player.role_name && profile.SetTitleBtn.gameObject.activeSelf);
+				profile.SendMessage("ClickTitlePanel");
+				panel = UnityEngine.Object.FindObjectOfType<RoleTitlePanel>();
+			}
+			RoleTitlePanelList[] rows = panel.RoleTitleListParents.GetComponentsInChildren<RoleTitlePanelList>();
+			Assert.Equal(rows.Length, rows.Select(r => r.TitleId).Distinct().Count());
+			RoleTitlePanelList row = rows.First(r => r.TitleId == 201);
 			granted = -1;
 			row.ClickSetTitleBtn();
 			LoginTests.MessageBox(string.Format(ExlDataMgr.GetText(1574), row.TitleBtnLab.text)).m_OkBtn.SendMessage("OnClick");
