@@ -346,6 +346,7 @@ namespace GameStart
 			StandIn.RegisterPrefab("Prefabs/RoleAttrbutePrefab/RecourceList", BuildRecourceList);
 			StandIn.RegisterPrefab("Prefabs/RoleAttrbutePrefab/RecourceAttrbutrList", () => Row("RecourceAttrbutrList", "RoleAttrbuteList"));
 			StandIn.RegisterPrefab("Prefabs/SwitchServer/SwitchServerPanel", BuildSwitchServerPanel);
+			StandIn.RegisterPrefab("Prefabs/SwitchServer/SwitchServerList", BuildSwitchServerList);
 			StandIn.RegisterPrefab("Prefabs/More/BattleVolumeControlPanel", () => OnPanel(Row("BattleVolumeControlPanel", "BattleVolumeControl")));
 			StandIn.RegisterPrefab("Prefabs/Pay/PayPopupPayUI", BuildPayPopupPayUI);
 			StandIn.RegisterPrefab("Prefabs/Pay/PayRewardUISuccessList", () => Dragged(Row("PayRewardUISuccessList", "Paypackage_info"), false));
@@ -2354,6 +2355,15 @@ namespace GameStart
 			GameObject root = OnPanel(Build.Form("SwitchServerPanel"));
 			Build.Form("CommonUITitleSmall").transform.SetParent(root.transform, false);
 			Table(root, root.GetComponent<SwitchServerPanel>().ListParemt);
+			return root;
+		}
+
+		// A server's row (SwitchServerList): its plain form, the "has a role" marker saved hidden (Init shows it on a
+		// server where the player has a role).
+		private static GameObject BuildSwitchServerList()
+		{
+			GameObject root = Build.Form("SwitchServerList");
+			root.GetComponent<SwitchServerList>().ServerHaveRoleBg.SetActive(false);
 			return root;
 		}
 

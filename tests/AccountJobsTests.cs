@@ -60,6 +60,9 @@ public class AccountJobsTests
 		Assert.Equal(new[] { "S1", "S2" }, Array.ConvertAll(panel.ListParemt.GetComponentsInChildren<SwitchServerList>(), r => r.ServerIdLab.text).OrderBy(t => t));
 		Assert.True(ServerRow(panel, home).curServerFlagSpr.gameObject.activeSelf);
 		Assert.Equal(home.server_name, panel.CurServerNameLab.text);
+		// the "has a role" marker on the player's server only, not on the one it has never entered
+		Assert.True(ServerRow(panel, home).ServerHaveRoleBg.activeSelf);
+		Assert.False(ServerRow(panel, other).ServerHaveRoleBg.activeSelf);
 
 		// the other server's row asks in the box: Cancel stays, OK logs in again on it; then back the same way
 		try
