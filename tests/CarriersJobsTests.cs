@@ -331,6 +331,19 @@ public class CarriersJobsTests
 		S2CAirCraftCarrier carrier = BuyCarrier();
 		Assert.True(Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime <= 0);
 		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SUpGradeCV(carrier.produceId)));
+
+		// the premium carrier had (the GM console's addcv) closes its buy offer and opens its upgrade offer: the harbour's
+		// window sends the gold upgrade into 10011 (BuyType 1), which takes its gold and materials (30101 x1 x3)
+		NewCarrier(() => GMCommon.Execute("addcv " + PremiumCarrier), PremiumCarrier);
+		Client.Pump(() => Game.CVMgr.GoldCvStrctInfoC.GoldUpGradeTime > 0);
+		Assert.True(Game.CVMgr.GoldCvStrctInfoC.GoldBuyTime <= 0);
+		offer.GoldCv();
+		gold = Game.Instance.ClientRoleInfo.gold;
+		int materials = Materials();
+		Object.FindObjectOfType<CvGoldBuyItem>().ClickBuyBt();
+		Client.Pump(() => Game.CVMgr.CVInfoList.Exists(cv => cv.infoId == 10011));
+		Assert.Equal(gold - 100, Game.Instance.ClientRoleInfo.gold);
+		Assert.Equal(materials - 3, Materials());
 	}
 
 	// job 17: each chip the factory's shop lists (its shop tab, tapping the aircraft factory) at once for its gold, not

@@ -174,7 +174,7 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// A new carrier (NewCarrier) to the role; a premium carrier (BuyWay 3 or 4, which the harbour offers) with a next
-		/// carrier opens the upgrade offer.
+		/// carrier closes its buy offer and opens the upgrade offer.
 		/// </summary>
 		private void AddCarrier(ServerConnection c, int infoId)
 		{
@@ -182,6 +182,7 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_ADD_AIRCRAFTCARRIER_RESP, carrier, "carrier " + carrier.produceId + " (" + infoId + ")");
 			if (c.Role.CarrierOffer.qualityTime == 0 && ServerTables.Int("CVData", infoId, "BuyWay") >= 3 && ServerTables.Int("CVData", infoId, "NextCVID") != 0)
 			{
+				c.Role.CarrierOffer.buyTime = 0;
 				c.Role.CarrierOffer.qualityTime = NowSeconds() + CarrierOfferSeconds;
 				c.Send(S2C_ActionEnumEnum.S2C_BUY_UP_TIME_UPDATE, c.Role.CarrierOffer, "upgrade offer open until " + c.Role.CarrierOffer.qualityTime);
 			}
