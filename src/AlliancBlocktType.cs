@@ -1,5 +1,5 @@
 public enum AlliancBlocktType
 {
-	BLOCK,
-	BLOCK_REQ
+	BLOCK = 4,
+	BLOCK_REQ = 3
 }

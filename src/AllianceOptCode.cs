@@ -1,4 +1,4 @@
 public enum AllianceOptCode
 {
-	T_ACCEPT_INVITE
+	T_ACCEPT_INVITE = 11
 }

@@ -233,22 +233,37 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job40_TheBlockListsSearchesListThePlayersAndAlliancesFound()
+	public void Job40_TheBlockManagersRowsBlockAndUnblockAPlayerAndAnAlliance()
 	{
 		BeLeader();
-		// AllianceLimit's block list button (AllianceBlackManage asks for the blocked players), then its player search
+		// AllianceLimit's block list button (AllianceBlackManage asks for the blocked players), then its player search:
+		// the found row's button blocks the player, whom the blocked players' tab then lists, and whose row there unblocks him
 		FromMainUI<AllianceLimit>("ClickAllianceManage").SendMessage("ClickBlackManage");
 		Client.Settle();
 		AllianceBlackManage screen = UnityEngine.Object.FindObjectOfType<AllianceBlackManage>();
+		System.Func<AllianceManageInvitesList> player = () => screen.BlackPlayerParents.GetComponentsInChildren<AllianceManageInvitesList>().FirstOrDefault(r => r.RoleName.text.EndsWith(GameServerStandIn.ServerWorld.PartnerName));
 		screen.PlayerInput.value = GameServerStandIn.ServerWorld.PartnerName;
 		screen.SendMessage("ClickFindPlayerBtn");
-		Client.Pump(() => screen.BlackPlayerParents.GetComponentsInChildren<AllianceManageInvitesList>().Any(r => r.RoleName.text.EndsWith(GameServerStandIn.ServerWorld.PartnerName)));
-		// its alliances' tab (the blocked alliances), then its alliance search
+		Client.Pump(() => player() != null);
+		player().SendMessage("ClickOkBtn");
+		Client.Pump(() => !player().OkBtn.isEnabled);
+		screen.SendMessage("ClickBlackPlayer");
+		Client.Pump(() => player() != null && player().InvitesType == (int)AlliancBlocktType.BLOCK);
+		player().SendMessage("ClickOkBtn");
+		Client.Pump(() => player() == null);
+		// the same with its alliances' tab (the blocked alliances) and its alliance search
 		screen.SendMessage("ClickBlackAlliance");
 		Client.Settle();
+		System.Func<AllianceJoinList> alliance = () => screen.BlackAllianceParents.GetComponentsInChildren<AllianceJoinList>().FirstOrDefault(r => r.Name.text.StartsWith("(OPN)"));
 		screen.AllianceInput.value = "OPN";
 		screen.SendMessage("ClickFindAllianceBtn");
-		Client.Pump(() => screen.BlackAllianceParents.GetComponentsInChildren<AllianceJoinList>().Any(r => r.Name.text.StartsWith("(OPN)")));
+		Client.Pump(() => alliance() != null);
+		alliance().SendMessage("ClickJoinBtn");
+		Client.Pump(() => !alliance().JoinBtn.isEnabled);
+		screen.SendMessage("ClickBlackAlliance");
+		Client.Pump(() => alliance() != null && alliance().AllianListType == (int)AlliancBlocktType.BLOCK);
+		alliance().SendMessage("ClickJoinBtn");
+		Client.Pump(() => alliance() == null);
 		WorldUIMain.Instance.CloseAllUIPanel();
 	}
 
