@@ -124,6 +124,33 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
+	public void Job38_TheInvitationsTabListsTheInvitationAndAcceptingItJoins()
+	{
+		LeaveAnyAlliance();
+		// AllianceJoinUI's invitations tab lists the alliance that invited the new role; its row's accept button
+		AllianceJoinUI screen = JoinUI();
+		screen.SendMessage("ClickInvitesBtn");
+		AllianceJoinList row = null;
+		Client.Pump(() => (row = screen.InviteParents.GetComponentsInChildren<AllianceJoinList>().FirstOrDefault()) != null);
+		Assert.StartsWith("(CLS)", row.Name.text);
+		bool joined = false;
+		Game.OnS2CAllianceJoinOrCreate onJoin = () => joined = true;
+		Game.Instance.AllianceJoinOrCreate += onJoin;
+		try
+		{
+			row.SendMessage("ClickJoinBtn");
+			Client.Pump(() => joined);
+		}
+		finally
+		{
+			Game.Instance.AllianceJoinOrCreate -= onJoin;
+			WorldUIMain.Instance.CloseAllUIPanel();
+		}
+		Assert.Equal(row.Id, Game.AlliancesMgr.AllianceInfo.id);
+		Assert.True(Game.AlliancesMgr.isInMyAlliance(MyRoleId));
+	}
+
+	[Fact]
 	public void Job39_PromotingAMemberRaisesItsRank()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();

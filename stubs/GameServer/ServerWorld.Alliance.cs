@@ -3,8 +3,8 @@
 // stores (each kept for its load's time, GameConfig row 97, then carried home by its march), the
 // marketplace, the war hall's rallies and the embassy's reinforcements. Two alliances
 // led by partner roles (never connected) are there from the start: one open to all, one that takes
-// applications; a new alliance gets an application from a new partner role, and a new stronghold an idle
-// city of no alliance in its range to expel.
+// applications and invites each new role of a player; a new alliance gets an application from a new
+// partner role, and a new stronghold an idle city of no alliance in its range to expel.
 using System;
 using System.Collections.Generic;
 using System.Threading;
@@ -82,6 +82,8 @@ namespace GameServerStandIn
 		private long _nextAllianceId = 1000;
 		private int _nextAllianceMarchId = 900000;
 		private int _nextPartner = 1;
+		// the alliance that invites each new role of a player ("CLS")
+		private ServerAlliance _inviting;
 		// the timers that end the stores at their end times
 		private readonly List<Timer> _storeEnds = new List<Timer>();
 
@@ -132,6 +134,7 @@ namespace GameServerStandIn
 			NewOpenAlliance();
 			ServerAlliance closed = NewAlliance(NewPartner("Admiral Stone"), "Closed Harbour", "CLS", "2");
 			closed.Info.recruit_state = 0;
+			_inviting = closed;
 		}
 
 		/// <summary>
@@ -1486,6 +1489,14 @@ namespace GameServerStandIn
 			{
 				SetRoleData(c, AllianceJoinedKey, 1);
 			}
+		}
+
+		/// <summary>
+		/// A player's new role, in no alliance, is invited (the join screen's invitations tab lists it).
+		/// </summary>
+		private void InviteNewRole(ServerRole role)
+		{
+			_inviting.Invited.Add(role);
 		}
 
 		/// <summary>

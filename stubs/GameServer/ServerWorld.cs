@@ -265,7 +265,7 @@ namespace GameServerStandIn
 				account.LastServerId = ServerId;
 				account.Password = msg.auth_type == 2 ? msg.password : "";
 				_accounts.Add(name, account);
-				NewRole(account, ServerId);
+				InviteNewRole(NewRole(account, ServerId));
 				GameServer.Log(c, "new account " + account.UserId + " for \"" + name + "\"");
 			}
 			else if (msg.auth_type == 2 && account.Password != msg.password)
@@ -316,6 +316,7 @@ namespace GameServerStandIn
 				if (!c.Account.Roles.TryGetValue(serverId, out role))
 				{
 					role = NewRole(c.Account, serverId);
+					InviteNewRole(role);
 				}
 			}
 			role.Account.LastServerId = role.ServerId;
