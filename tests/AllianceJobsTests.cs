@@ -182,25 +182,38 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job39_TheSummaryStatsGetEveryStatOfTheAlliance()
+	public void Job39_TheSummaryStatsShowWhatTheMembersFought()
 	{
-		BeLeader();
+		NewAllianceWithMember();
+		Dictionary<string, long> before = SummaryStats();
+		// a pirate raid on the city (as in job 47), which it holds with the member's fleet stationed there: the
+		// statistics screen's rows (Stats rows of Show_Alliance 1) add the player's and the member's, a battle
+		// won each (row 1) and the ships each lost (row 4)
+		PBPoint home = Game.Instance.ClientRoleInfo.point;
+		S2CTeam defence = FightReport(0, () => GameSendMsg.C2SPointAndType(home.x + 3, home.y + 3, home.x, home.y, (int)(Game.GetServerTimeSeconds() / 1000), 1, 0, 1)).defenser;
+		Dictionary<string, long> after = SummaryStats();
+		Assert.Equal(before["AllianceStats001"] + 2, after["AllianceStats001"]);
+		Assert.Equal(before["AllianceStats004"] + defence.leader.lost.Sum(l => l.value) + Assert.Single(defence.helper).lost.Sum(l => l.value), after["AllianceStats004"]);
+		Assert.Equal(35, Game.AlliancesMgr.AllianceSummaryStats.Count);
+	}
+
+	/// <summary>The statistics screen's (AllianceMainUI's summary button) statistic rows, by name.</summary>
+	private static Dictionary<string, long> SummaryStats()
+	{
 		bool got = false;
 		Game.OnAllianceStatInfo onStats = () => got = true;
 		Game.Instance.AllianceStatInfo += onStats;
 		try
 		{
-			// AllianceSummaryStats.InitAllianceStatInfo
-			GameSendMsg.AllianceStatInfo(Game.AlliancesMgr.AllianceInfo.id, Game.Instance._ServerID);
+			AllianceSummaryStats screen = FromMainUI<AllianceSummaryStats>("ClickSummaryState");
 			Client.Pump(() => got);
+			return screen.UIGrideObj.GetComponentsInChildren<RoleAttrbuteList>().Where(r => r.name.StartsWith("AllianceStats00")).ToDictionary(r => r.name, r => long.Parse(r.AttrbuteNum.text.Replace(",", "")));
 		}
 		finally
 		{
 			Game.Instance.AllianceStatInfo -= onStats;
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
-		// the ratios 7, 13 and 35 of the screen read stats 1, 2, 9-12, 33 and 34
-		Assert.Equal(35, Game.AlliancesMgr.AllianceSummaryStats.Count);
-		Assert.Equal(0, Game.AlliancesMgr.AllianceSummaryStats[33]);
 	}
 
 	[Fact]

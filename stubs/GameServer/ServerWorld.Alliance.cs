@@ -648,12 +648,12 @@ namespace GameServerStandIn
 				AllianceRefuse(c, ErrorNotAllowed, "no such alliance");
 				return;
 			}
-			// the battle statistics by Stats row (StatsID 1-35): the stand-in's alliances have fought
-			// nothing yet, so each is 0 and none is ranked
+			// the battle statistics by Stats row (StatsID 1-35), each the sum of the members' own role data of
+			// that id; none is ranked
 			S2CAllianceStat reply = new S2CAllianceStat();
 			for (int id = 1; id <= 35; id++)
 			{
-				reply.stats.Add(StatData(id, 0));
+				reply.stats.Add(StatData(id, AllianceStat(alliance, id)));
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_STAT_INFO_RESP, reply, "alliance " + alliance.Info.id + " " + reply.stats.Count + " stats");
 		}
