@@ -124,6 +124,33 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
+	public void Job38_TheInvitationsTabListsTheInvitationAndAcceptingItJoins()
+	{
+		LeaveAnyAlliance();
+		// AllianceJoinUI's invitations tab lists the alliance that invited the new role; its row's accept button
+		AllianceJoinUI screen = JoinUI();
+		screen.SendMessage("ClickInvitesBtn");
+		AllianceJoinList row = null;
+		Client.Pump(() => (row = screen.InviteParents.GetComponentsInChildren<AllianceJoinList>().FirstOrDefault()) != null);
+		Assert.StartsWith("(CLS)", row.Name.text);
+		bool joined = false;
+		Game.OnS2CAllianceJoinOrCreate onJoin = () => joined = true;
+		Game.Instance.AllianceJoinOrCreate += onJoin;
+		try
+		{
+			row.SendMessage("ClickJoinBtn");
+			Client.Pump(() => joined);
+		}
+		finally
+		{
+			Game.Instance.AllianceJoinOrCreate -= onJoin;
+			WorldUIMain.Instance.CloseAllUIPanel();
+		}
+		Assert.Equal(row.Id, Game.AlliancesMgr.AllianceInfo.id);
+		Assert.True(Game.AlliancesMgr.isInMyAlliance(MyRoleId));
+	}
+
+	[Fact]
 	public void Job39_PromotingAMemberRaisesItsRank()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
@@ -155,25 +182,38 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job39_TheSummaryStatsGetEveryStatOfTheAlliance()
+	public void Job39_TheSummaryStatsShowWhatTheMembersFought()
 	{
-		BeLeader();
+		NewAllianceWithMember();
+		Dictionary<string, long> before = SummaryStats();
+		// a pirate raid on the city (as in job 47), which it holds with the member's fleet stationed there: the
+		// statistics screen's rows (Stats rows of Show_Alliance 1) add the player's and the member's, a battle
+		// won each (row 1) and the ships each lost (row 4)
+		PBPoint home = Game.Instance.ClientRoleInfo.point;
+		S2CTeam defence = FightReport(0, () => GameSendMsg.C2SPointAndType(home.x + 3, home.y + 3, home.x, home.y, (int)(Game.GetServerTimeSeconds() / 1000), 1, 0, 1)).defenser;
+		Dictionary<string, long> after = SummaryStats();
+		Assert.Equal(before["AllianceStats001"] + 2, after["AllianceStats001"]);
+		Assert.Equal(before["AllianceStats004"] + defence.leader.lost.Sum(l => l.value) + Assert.Single(defence.helper).lost.Sum(l => l.value), after["AllianceStats004"]);
+		Assert.Equal(35, Game.AlliancesMgr.AllianceSummaryStats.Count);
+	}
+
+	/// <summary>The statistics screen's (AllianceMainUI's summary button) statistic rows, by name.</summary>
+	private static Dictionary<string, long> SummaryStats()
+	{
 		bool got = false;
 		Game.OnAllianceStatInfo onStats = () => got = true;
 		Game.Instance.AllianceStatInfo += onStats;
 		try
 		{
-			// AllianceSummaryStats.InitAllianceStatInfo
-			GameSendMsg.AllianceStatInfo(Game.AlliancesMgr.AllianceInfo.id, Game.Instance._ServerID);
+			AllianceSummaryStats screen = FromMainUI<AllianceSummaryStats>("ClickSummaryState");
 			Client.Pump(() => got);
+			return screen.UIGrideObj.GetComponentsInChildren<RoleAttrbuteList>().Where(r => r.name.StartsWith("AllianceStats00")).ToDictionary(r => r.name, r => long.Parse(r.AttrbuteNum.text.Replace(",", "")));
 		}
 		finally
 		{
 			Game.Instance.AllianceStatInfo -= onStats;
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
-		// the ratios 7, 13 and 35 of the screen read stats 1, 2, 9-12, 33 and 34
-		Assert.Equal(35, Game.AlliancesMgr.AllianceSummaryStats.Count);
-		Assert.Equal(0, Game.AlliancesMgr.AllianceSummaryStats[33]);
 	}
 
 	[Fact]
@@ -233,22 +273,37 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job40_TheBlockListsSearchesListThePlayersAndAlliancesFound()
+	public void Job40_TheBlockManagersRowsBlockAndUnblockAPlayerAndAnAlliance()
 	{
 		BeLeader();
-		// AllianceLimit's block list button (AllianceBlackManage asks for the blocked players), then its player search
+		// AllianceLimit's block list button (AllianceBlackManage asks for the blocked players), then its player search:
+		// the found row's button blocks the player, whom the blocked players' tab then lists, and whose row there unblocks him
 		FromMainUI<AllianceLimit>("ClickAllianceManage").SendMessage("ClickBlackManage");
 		Client.Settle();
 		AllianceBlackManage screen = UnityEngine.Object.FindObjectOfType<AllianceBlackManage>();
+		System.Func<AllianceManageInvitesList> player = () => screen.BlackPlayerParents.GetComponentsInChildren<AllianceManageInvitesList>().FirstOrDefault(r => r.RoleName.text.EndsWith(GameServerStandIn.ServerWorld.PartnerName));
 		screen.PlayerInput.value = GameServerStandIn.ServerWorld.PartnerName;
 		screen.SendMessage("ClickFindPlayerBtn");
-		Client.Pump(() => screen.BlackPlayerParents.GetComponentsInChildren<AllianceManageInvitesList>().Any(r => r.RoleName.text.EndsWith(GameServerStandIn.ServerWorld.PartnerName)));
-		// its alliances' tab (the blocked alliances), then its alliance search
+		Client.Pump(() => player() != null);
+		player().SendMessage("ClickOkBtn");
+		Client.Pump(() => !player().OkBtn.isEnabled);
+		screen.SendMessage("ClickBlackPlayer");
+		Client.Pump(() => player() != null && player().InvitesType == (int)AlliancBlocktType.BLOCK);
+		player().SendMessage("ClickOkBtn");
+		Client.Pump(() => player() == null);
+		// the same with its alliances' tab (the blocked alliances) and its alliance search
 		screen.SendMessage("ClickBlackAlliance");
 		Client.Settle();
+		System.Func<AllianceJoinList> alliance = () => screen.BlackAllianceParents.GetComponentsInChildren<AllianceJoinList>().FirstOrDefault(r => r.Name.text.StartsWith("(OPN)"));
 		screen.AllianceInput.value = "OPN";
 		screen.SendMessage("ClickFindAllianceBtn");
-		Client.Pump(() => screen.BlackAllianceParents.GetComponentsInChildren<AllianceJoinList>().Any(r => r.Name.text.StartsWith("(OPN)")));
+		Client.Pump(() => alliance() != null);
+		alliance().SendMessage("ClickJoinBtn");
+		Client.Pump(() => !alliance().JoinBtn.isEnabled);
+		screen.SendMessage("ClickBlackAlliance");
+		Client.Pump(() => alliance() != null && alliance().AllianListType == (int)AlliancBlocktType.BLOCK);
+		alliance().SendMessage("ClickJoinBtn");
+		Client.Pump(() => alliance() == null);
 		WorldUIMain.Instance.CloseAllUIPanel();
 	}
 
