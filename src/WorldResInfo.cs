@@ -1866,8 +1866,8 @@ public class WorldResInfo : MonoBehaviour
             return;
         }
         WorldUnit wu = World.TransformLandToUnit(Res.point.x, Res.point.y);
-        // Scouting a city passes true. A protected junction or city target is refused before
-        // scouting. Plain land uses the tile indices and the cached level.
+        // Scouting the wonder (the king's city) passes true. A protected junction or city target
+        // is refused before scouting. Plain land uses the tile indices and the cached level.
         if ((myData.Data != null && myData.Data.landType == (int)WorldLandTypeEnum.CITY) || Res.type == (int)WorldLandTypeEnum.CITY)
         {
             WorldUIMain.Instance.OnWorldScout(wu.x, wu.y, true, Res.level, Res.roleId);

@@ -885,7 +885,7 @@ public class AllianceJobsTests
 	}
 
 	/// <summary>The map's circle of buttons on a city's tile (World.AddWorldRseInfoObj, as a tap on it opens it).</summary>
-	private static WorldResInfo CityInfo(PBRss city)
+	internal static WorldResInfo CityInfo(PBRss city)
 	{
 		World.Instance.GotoPositionByLand(city.point.x, city.point.y);
 		Client.Settle();

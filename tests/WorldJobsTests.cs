@@ -314,40 +314,69 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job49_ScoutingTheWonderCostsUranium()
+	public void Job49_EachScoutTakesThePriceItsScoutScreenShows()
 	{
 		Client.LogIn();
-		long before = Game.Instance.ClientRoleInfo.uranium;
+		// another's city (GameConfig 67: Arg1 + Arg2 x level) from the map city window's scout button, which a free march
+		// slot lets through (the dock's boost 55), and from its tile's circle
+		PBRss city = FindAround().rsses.Find(r => r.type == (int)PBResType.RES_CITY && r.roleId != Game.Instance.ClientRoleInfo.role_id && !Game.AlliancesMgr.isInMyAlliance(r.roleId));
+		int arg1 = int.Parse(ExlField_GameConfig.GetArg1(67));
+		int arg2 = int.Parse(ExlField_GameConfig.GetArg2(67));
+		WorldUIMain.Instance.WorldCityInfoLocal(new WorldLandData { res = city });
+		Assert.Equal(arg1 + arg2 * city.level, Scout(() => Object.FindObjectOfType<WorldLandCityUIInfo>().SendMessage("OnScout")));
+		WorldUIMain.Instance.CloseUIWindow(0);
+		S2CWonderInfo wonder = null;
 		S2CMaillInfo report = null;
-		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.watchMail != null ? m : report;
-		// the wonder's window's scout button (WorldLandWonderUI.OnScout) opens the scout window, priced for the wonder, and
-		// its button sends the scout
-		WorldUIMain.Instance.OnWorldScout(World.QijiPositionUnit.x, World.QijiPositionUnit.y, true, 1, 0);
+		Game.OnS2CShowWonderInfoDel onWonder = w => wonder = w;
+		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.watchMail != null && m.accessory.watchMail.is_wonder ? m : report;
+		Game.Instance.OnS2CShowWonderInfoEvt += onWonder;
+		Game.Instance.MailNewEvent += onMail;
+		try
+		{
+			CitySceneTests.KeepingTheMap(() =>
+			{
+				WorldUIMain.Instance.OnSceneChange();
+				Assert.Equal(arg1 + arg2 * city.level, Scout(AllianceJobsTests.CityInfo(city).OnScout));
+				// a landmark's circle (MinWonder 1 at (250, 1000)): by its level too
+				WorldResInfo landmark = AllianceJobsTests.CityInfo(new PBRss { point = new PBPoint { x = 250, y = 1000 } });
+				Assert.Equal((int)PBResType.RES_LITTLE_WONDER, World.Instance.data.res.type);
+				Assert.Equal(arg1 + arg2 * World.Instance.data.res.level, Scout(landmark.OnScout));
+				// the wonder's circle with its info (WorldUIMain.InitWonder): Arg3, and its scout reports the wonder
+				WorldUnit at = World.TransformUnitToLand(World.QijiPositionUnit.x, World.QijiPositionUnit.y);
+				WorldResInfo circle = AllianceJobsTests.CityInfo(new PBRss { point = new PBPoint { x = at.x, y = at.y } });
+				GameSendMsg.C2SShowWonderInfo();
+				Client.Pump(() => wonder != null);
+				Assert.Equal(ExlField_GameConfig.GetArg3(67), Scout(circle.OnScout).ToString());
+				WorldUIMain.Instance.OnSceneChange();
+			});
+			Client.Pump(() => report != null);
+		}
+		finally
+		{
+			Game.Instance.OnS2CShowWonderInfoEvt -= onWonder;
+			Game.Instance.MailNewEvent -= onMail;
+		}
+		// the map tile reads its type as the screens compare it (WorldArmSendFormationUI: 7 to 10 resources)
+		Assert.Equal((int)RssType.CITY, (int)PBResType.RES_CITY);
+		Assert.InRange((int)PBResType.RES_ELECTRIC, (int)RssType.RES, (int)RssType.GOLD);
+	}
+
+	/// <summary>A scout button pressed, and the scout screen's (WorldScoutUI.OnScout): the price it shows, which the scout took.</summary>
+	private static int Scout(System.Action press)
+	{
+		press();
+		Client.Settle();
 		if (Game.BufferMgr.IsMyCityInProtect())
 		{
 			LoginTests.MessageBox(ExlDataMgr.GetText(1226)).m_OkBtn.SendMessage("OnClick");
 		}
 		WorldScoutUI scout = Object.FindObjectOfType<WorldScoutUI>();
 		int cost = int.Parse(scout.Cost.text);
-		PBMarchInfo march = March(scout.OnScout);
-		Game.Instance.MailNewEvent += onMail;
-		try
-		{
-			// at the wonder it reports and turns home (6)
-			Client.Pump(() => report != null && Game.MyMarchListMgr.GetBattleMarchById(march.marchId).state == 6);
-		}
-		finally
-		{
-			Game.Instance.MailNewEvent -= onMail;
-		}
-		Assert.True(report.accessory.watchMail.is_wonder);
-		// the wonder's price is GameConfig 67's Arg3 (another's Arg1 + Arg2 x level); the reactor may have made a little since
-		Assert.Equal(ExlField_GameConfig.GetArg3(67), cost.ToString());
+		long before = Game.Instance.ClientRoleInfo.uranium;
+		Assert.Equal((int)WorldMarchEnum.Scout, March(scout.OnScout).marchType);
+		// the reactor may have made a little since
 		Assert.InRange(Game.Instance.ClientRoleInfo.uranium, before - cost, before - cost + 20);
-		Assert.Equal((int)WorldMarchEnum.Scout, Game.MyMarchListMgr.GetBattleMarchById(march.marchId).marchType);
-		// the map tile reads its type as the screens compare it (WorldArmSendFormationUI: 7 to 10 resources)
-		Assert.Equal((int)RssType.CITY, (int)PBResType.RES_CITY);
-		Assert.InRange((int)PBResType.RES_ELECTRIC, (int)RssType.RES, (int)RssType.GOLD);
+		return cost;
 	}
 
 	[Fact]

@@ -60,7 +60,7 @@ namespace GameServerStandIn
 		// a formation out with one of these is rallying (WFS_RALLY, as QueueTimeBattleUI.GoRally pairs them), else out
 		private static readonly int[] RallyingTypes = { (int)WorldMarchEnum.CityRally, (int)WorldMarchEnum.Reinforce, (int)WorldMarchEnum.PVERally, (int)WorldMarchEnum.QijiRally, (int)WorldMarchEnum.PVERallyJoin };
 		// a scout's uranium: base + per level of what it scouts (GameConfig row 67 Arg1, Arg2: WorldScoutUI), Arg3 for the
-		// wonder and the landmarks
+		// wonder (WorldLandWonderUI)
 		private const int ScoutConfig = 67;
 		// the seconds a march takes at least
 		private const float MarchMinSeconds = 1f;
@@ -549,7 +549,7 @@ namespace GameServerStandIn
 			{
 				PBRss scouted = RssAt(msg.target.x, msg.target.y);
 				int cost = ServerTables.Int("GameConfig", ScoutConfig, "Arg1") + ServerTables.Int("GameConfig", ScoutConfig, "Arg2") * (scouted != null ? scouted.level : 0);
-				if (scouted != null && (scouted.type == WonderType || scouted.type == LandmarkType))
+				if (scouted != null && scouted.type == WonderType)
 				{
 					cost = ServerTables.Int("GameConfig", ScoutConfig, "Arg3");
 				}
