@@ -370,6 +370,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(HallRallyItemList, BuildHallRallyItemList);
 			StandIn.RegisterPrefab("Prefabs/DockArti/MarketplaceUI", BuildMarketplaceUI);
 			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
+			StandIn.RegisterPrefab("Prefabs/CommonPrefab/CommonUITitleSmall", BuildCommonUITitleSmall);
 			StandIn.RegisterPrefab("Prefabs/Dock/DockSelectAC", BuildDockSelectAC);
 			StandIn.RegisterPrefab("Prefabs/FleetCard/FleetCardShipItem", BuildFleetCardShipItem);
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
@@ -2410,17 +2411,36 @@ namespace GameStart
 		}
 
 		// A screen's title bar (CommonUITitle): its plain form on the panel whose depth InitPowerUI sets, with the gold
-		// button (GoldUI: the gold's count and change, the collider its tap needs to open the shop).
+		// button (GoldUI: the gold's count and change, the collider its tap needs to open the shop) and the help button,
+		// hidden until InitStrategyId shows it.
 		private static GameObject BuildCommonUITitle()
 		{
 			GameObject root = Build.Form(CommonUITitle);
 			root.AddComponent<UIPanel>();
+			HelpButton(root).SetActive(false);
 			GoldUI gold = Build.Child<GoldUI>(root, "GoldUI");
 			gold.gameObject.AddComponent<BoxCollider>();
 			gold.MyGoldCount = Build.Child<UILabel>(gold.gameObject, "MyGoldCount");
 			gold.GoldUpdateLab = Build.Child<UILabel>(gold.gameObject, "GoldUpdateLab");
 			gold.GoldUpdateStateSpr = Build.Child<UISprite>(gold.gameObject, "GoldUpdateStateSpr");
 			return root;
+		}
+
+		// The small title bar (CommonUITitleSmall): its plain form with the help button.
+		private static GameObject BuildCommonUITitleSmall()
+		{
+			GameObject root = Build.Form("Prefabs/CommonPrefab/CommonUITitleSmall");
+			HelpButton(root);
+			return root;
+		}
+
+		// A title bar's help button: HelpStrategy, which opens the strategy guide at its title's topic, and the collider
+		// its tap needs.
+		private static GameObject HelpButton(GameObject title)
+		{
+			GameObject button = Build.Child<HelpStrategy>(title, "HelpBtn").gameObject;
+			button.AddComponent<BoxCollider>();
+			return button;
 		}
 
 		// The carrier picker (DockFormationInfo.ClickCV): its plain form, the carriers' grid in its horizontal scroll view

@@ -263,5 +263,7 @@ public class CommonUITitle : MonoBehaviour
     }
     public void InitStrategyId(bool isShowBtn = false, int strategyid = 0)
     {
+        StrategyId = strategyid;
+        GetComponentInChildren<HelpStrategy>(true).gameObject.SetActive(isShowBtn);
     }
 }

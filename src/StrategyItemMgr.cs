@@ -22,6 +22,7 @@ public class StrategyItemMgr : MonoBehaviour {
     /// </summary>
     public void Init(int selectId =0)
     {
+        NGUITools.DestroyChildren(StrategyTable.transform);
         ExlRow row = null;
         // Uses <= and a null check, so row ids from 0 to the row count inclusive are tried and
         // gaps are skipped.

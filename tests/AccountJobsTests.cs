@@ -656,7 +656,19 @@ public class AccountJobsTests
 	public void TheStrategyGuideShowsATopicsEntriesAndItsLinkToAnother()
 	{
 		Client.LogIn();
-		// a title's help button (HelpStrategy) opens the guide on its topic (on its first opening the guide's Start then shows it afresh)
+		// the oil rig's screen gives its title the topic of CityResourceBuildingUI (StrategyID.tsv: 1, Building) and shows
+		// its help button (HelpStrategy), which opens the guide at that topic, each topic listed once however often it opens
+		for (int opening = 0; opening < 2; opening++)
+		{
+			CityJobsTests.Tapped<ResourceBuildingMgr>(11, screen =>
+			{
+				screen.GetComponentInChildren<HelpStrategy>().SendMessage("OnClick");
+				StrategyUI shown = UnityEngine.Object.FindObjectOfType<StrategyUI>();
+				Assert.Equal("Building", shown.strategyDetailsMgr.DetailsNameLabel.text);
+				Client.Settle();
+				Assert.Equal(new[] { 1, 2 }, Array.ConvertAll(shown.strategyItemMgr.StrategyTable.GetComponentsInChildren<StrategyChildItem>(), t => t.StrategyChildItemID));
+			});
+		}
 		StrategyUI guide = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Strategy/StrategyPanel").GetComponent<StrategyUI>();
 		StrategyDetailsMgr details = guide.strategyDetailsMgr;
 		try
