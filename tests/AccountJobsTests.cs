@@ -582,7 +582,7 @@ public class AccountJobsTests
 	public void TheTutorialShowsItsStepsInTheCityAndSavesThemOnTheServer()
 	{
 		// Guide.tsv's guide 6: on entering the city, the adviser's two steps (GuideDetail 601, 602), shown by the
-		// city's guide layer in its adviser panel until the player clicks through them
+		// city's guide layer in its adviser panel until the player clicks through them, then its first moves (603-605)
 		const int Welcome = 6;
 		Client.LogIn();
 		Assert.True(Game.FreshmanGuideMgr.EnteredGameScene);
@@ -593,6 +593,11 @@ public class AccountJobsTests
 		Assert.Equal("Welcome aboard, Commander.", adviser.Des.text);
 		Assert.Equal("Adviser", adviser.title.text);
 		Assert.True(UIGuideMgr.gettype());
+		// of no alliance, as a new role
+		AllianceJobsTests.LeaveAnyAlliance();
+		S2CRoleCreateRss found = null;
+		Game.OnS2CGetARes handler = info => found = info;
+		Game.Instance.GetARes += handler;
 		ErrorSpy errors = ErrorSpy.Start();
 		try
 		{
@@ -601,52 +606,47 @@ public class AccountJobsTests
 			Assert.Equal("This harbour is yours to build.", adviser.Des.text);
 			adviser.ClickDown();
 			Client.Pump(() => panel.activeSelf && adviser.Des.text == "Upgrade your Carrier Base to open new buildings.");
-			// the last step's click ends the guide, saved as done
-			adviser.ClickDown();
-			Client.Pump(() => !panel.activeSelf);
-			Assert.False(UIGuideMgr.gettype());
-			Assert.True(Game.FreshmanGuideMgr.ifHappendByID(Welcome));
+			CitySceneTests.KeepingTheMap(() =>
+			{
+				// its click: 603 (DetailType 17, UIGuideMgr.FindRes) asks for a resource (FindResForGuide), whose answer
+				// (GetARes) puts the tile next to the city on the map, and the map and the guide's finger on it
+				adviser.ClickDown();
+				Client.Pump(() => found != null && !UIGuideMgr.Instance.Box.activeSelf);
+				PBPoint city = Game.Instance.ClientRoleInfo.point;
+				Assert.True(found.isSuccess);
+				Assert.InRange(found.rss.point.x, city.x + 2, city.x + 3);
+				Assert.Equal(city.y, found.rss.point.y);
+				WorldUnit unit = World.TransformLandToUnit(found.rss.point.x, found.rss.point.y);
+				Assert.Equal(unit.x, World.Instance.GetCurrentUnitX());
+				Assert.Equal(unit.y, World.Instance.GetCurrentUnitY());
+				Assert.NotNull(UnityEngine.Object.FindObjectOfType<PriateFinger>());
+				// the tile tapped (as CityJobsTests.OpenSea): its window (WorldResInfo.ShowRes) takes the guide to 604 (18,
+				// OccupyRes: the finger on the window's occupy button), whose press opens the fleets' window, taking it to
+				// its last step 605 (16, SendGoToCVP), which ends it
+				World.Instance.ShowEffectWhenMoveEnd(unit);
+				Client.Settle();
+				Assert.Equal(604, UIGuideMgr.Instance.GuidetailID);
+				UnityEngine.Object.FindObjectOfType<WorldResInfo>().OnOccupy();
+				Client.Pump(() => UIGuideMgr.Instance.GuidetailID == 605);
+				Assert.Equal(1, WorldUIMain.Instance.GetWindowCount());
+				Assert.False(UIGuideMgr.gettype());
+				Assert.True(Game.FreshmanGuideMgr.ifHappendByID(Welcome));
+				// 1.5 s on, the move of the city by its alliance's stronghold (GoToCVP), which a role of none is refused
+				Client.Pump(() => errors.Ids.Count > 0);
+				WorldUIMain.Instance.CloseAllWindows();
+			});
 
 			// the server takes only the steps its guides have
 			GameSendMsg.C2SAddNewGuide(Welcome, 700);
-			Client.Pump(() => errors.Ids.Count > 0);
+			Client.Pump(() => errors.Ids.Count > 1);
 		}
 		finally
 		{
 			errors.Stop();
+			Game.Instance.GetARes -= handler;
 		}
-		Assert.Equal(9007, Assert.Single(errors.Ids));
-
-		// a guide's resource (FindResForGuide; its answer ends the guide showing, so it comes after the welcome):
-		// UIGuideMgr.GetARes puts the tile on the map, and the map on it
-		S2CRoleCreateRss found = null;
-		CitySceneTests.KeepingTheMap(() =>
-		{
-			Game.OnS2CGetARes handler = info => found = info;
-			Game.Instance.GetARes += handler;
-			// within a guide's step, as UIGuideMgr.FindRes asks (its answer shows the step's tip on the tile when it is drawn)
-			UIGuideMgr.Instance.thisline = ExlDataMgr.GuideDetail.GetRowById(601);
-			try
-			{
-				GameSendMsg.FindResForGuide();
-				Client.Pump(() => found != null);
-			}
-			finally
-			{
-				Game.Instance.GetARes -= handler;
-				UIGuideMgr.Instance.thisline = null;
-			}
-			// a tile next to the city
-			PBPoint city = Game.Instance.ClientRoleInfo.point;
-			Assert.True(found.isSuccess);
-			Assert.Equal(city.x + 2, found.rss.point.x);
-			Assert.Equal(city.y, found.rss.point.y);
-			WorldUnit unit = World.TransformLandToUnit(found.rss.point.x, found.rss.point.y);
-			Assert.Equal(unit.x, World.Instance.GetCurrentUnitX());
-			Assert.Equal(unit.y, World.Instance.GetCurrentUnitY());
-		});
-		Assert.False(UIGuideMgr.Instance.Box.activeSelf);
-		// the tile is the world's: the guide's march (UIGuideMgr.OccupyRes) gathers there, then comes home
+		Assert.Equal(new[] { 9007, 9007 }, errors.Ids);
+		// the tile is the world's: a fleet sent there to occupy it (as the fleets' window sends one) gathers, then comes home
 		PBMarchInfo march = WorldJobsTests.SendFleet(WorldMarchEnum.OccupyRes, 13, found.rss.point.x, found.rss.point.y);
 		WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_CAMP);
 		WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);

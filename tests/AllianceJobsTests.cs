@@ -1269,7 +1269,7 @@ public class AllianceJobsTests
 	/// Out of any alliance: the leader disbands it (AllianceLeaveOrDismissS's second confirmation), a
 	/// member leaves it (its first).
 	/// </summary>
-	private static void LeaveAnyAlliance()
+	internal static void LeaveAnyAlliance()
 	{
 		Client.LogIn();
 		if (!Game.AlliancesMgr.AllianceState)

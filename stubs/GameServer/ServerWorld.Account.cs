@@ -292,9 +292,14 @@ namespace GameServerStandIn
 			{
 				return;
 			}
-			// a resource tile two land units east of the city, among the world's tiles from now on, unless
-			// something else stands there
-			c.Role.GuideTile = Point(c.Role.Info.point.x + 2, c.Role.Info.point.y);
+			// a resource tile two land units east of the city (three where that is a land point of the map's pirate bases,
+			// whose x + y is a multiple of 6), among the world's tiles from now on, unless something else stands there
+			int x = c.Role.Info.point.x + 2;
+			if ((x + c.Role.Info.point.y) % 6 == 0)
+			{
+				x++;
+			}
+			c.Role.GuideTile = Point(x, c.Role.Info.point.y);
 			S2CRoleCreateRss reply = new S2CRoleCreateRss();
 			PBRss tile = RssAt(c.Role.GuideTile.x, c.Role.GuideTile.y);
 			reply.isSuccess = tile != null && tile.type == ServerTables.Int("RssData", GuideTileRow, "WorldBuildingType");
