@@ -882,7 +882,16 @@ public class DockUI : ComponentBase
         if (info == null)
         { return; }
         int AllNumber = ExlField_DockUP.GetAllNumber(info.level);
-        for (int i = 0; i < Game.DockMgr.WarShipFormation.Count; i++)
+        // a row for each formation the dock's levels give (DockUP's boost 55), those the server has not sent locked
+        int rows = Game.DockMgr.WarShipFormation.Count;
+        for (int l = 0; l < ExlDataMgr.DockUP.GetRowCount(); l++)
+        {
+            ExlRow row = ExlDataMgr.DockUP.GetRowByIndex(l);
+            if ((int)row.GetRowField(ExlField_DockUP.Boosts_1) == 55) { rows = Mathf.Max(rows, (int)row.GetRowField(ExlField_DockUP.Num_1)); }
+            if ((int)row.GetRowField(ExlField_DockUP.Boosts_2) == 55) { rows = Mathf.Max(rows, (int)row.GetRowField(ExlField_DockUP.Num_2)); }
+            if ((int)row.GetRowField(ExlField_DockUP.Boosts_3) == 55) { rows = Mathf.Max(rows, (int)row.GetRowField(ExlField_DockUP.Num_3)); }
+        }
+        for (int i = 0; i < rows; i++)
         {
             GameObject go = null;
             if (i < Game.DockMgr.WarShipFormation.Count)
@@ -895,6 +904,13 @@ public class DockUI : ComponentBase
                 {
                     unitlist.OpenDetail();
                 }
+            }
+            else
+            {
+                go = NGUITools.AddChild(FormationParent, FormationList);
+                DockFormationlist unitlist = go.GetComponent<DockFormationlist>();
+                Dockformationlist.Add(unitlist);
+                unitlist.InitFormationList(null, false, false, i);
             }
             go.transform.localPosition = new Vector3(-640, -180 * i, 0);
         }

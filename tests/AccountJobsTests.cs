@@ -82,6 +82,37 @@ public class AccountJobsTests
 		Assert.Equal(roleId, Game.Instance.ClientRoleInfo.role_id);
 	}
 
+	/// <summary>
+	/// Plays on the other server's role, a new role as no other test changes it, logged in there and back as the server
+	/// list's row (its "S" + (id - 1000)) and its box's OK do.
+	/// </summary>
+	internal static void OnTheOtherServer(Action play)
+	{
+		long roleId = Game.Instance.ClientRoleInfo.role_id;
+		SwitchToTheOther();
+		try
+		{
+			play();
+		}
+		finally
+		{
+			SwitchToTheOther();
+			Game.Instance.IsOnClickSwtichServer = false;
+		}
+		Assert.Equal(roleId, Game.Instance.ClientRoleInfo.role_id);
+	}
+
+	private static void SwitchToTheOther()
+	{
+		string current = "S" + (Game.Instance.ClientRoleInfo.serverId - 1000);
+		SwitchServerList row = OpenServerList().ListParemt.GetComponentsInChildren<SwitchServerList>().First(r => r.ServerIdLab.text != current);
+		row.SendMessage("OnClick");
+		LoginTests.MessageBox(string.Format(ExlDataMgr.GetText(2000167), row.ServerNameLab.text)).m_OkBtn.SendMessage("OnClick");
+		Client.Pump(() => Application.loadedLevelName == "Login");
+		Client.Pump(() => Application.loadedLevelName == GamePlayerConfig.CitySceneName && Game.Instance.EnterGameState);
+		Client.Settle();
+	}
+
 	/// <summary>The settings' server entry (More row 19): the panel asks for the list and shows a row for each server.</summary>
 	private static SwitchServerPanel OpenServerList()
 	{

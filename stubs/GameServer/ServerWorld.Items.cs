@@ -668,8 +668,9 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// A building has reached a new level (ServerWorld.City calls it): its LevelupReward.tsv row's
-		/// items (an item -1 is an empty slot), and the empire quests it may have done, each of those that
-		/// ask this level of its type also as a changed quest (the quest bar, AjustQuest, refreshes on that).
+		/// items (an item -1 is an empty slot), the boosts and formations its level gives, and the empire quests it
+		/// may have done, each of those that ask this level of its type also as a changed quest (the quest bar,
+		/// AjustQuest, refreshes on that).
 		/// </summary>
 		private void BuildingLevelled(ServerConnection c, S2CBuildingInfo building)
 		{
@@ -688,6 +689,7 @@ namespace GameServerStandIn
 				}
 			}
 			SendBoosts(c);
+			UnlockFormations(c);
 			QuestsDone(c);
 			foreach (int id in ServerTables.Rows("EmpireQuest").Keys)
 			{

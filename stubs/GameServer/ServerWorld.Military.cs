@@ -574,6 +574,37 @@ namespace GameServerStandIn
 			return added;
 		}
 
+		/// <summary>
+		/// The formations the dock's level gives (its DockUP row's boost 55, the formations' count, which the dock's
+		/// formation list reads): those the role lacks are added, empty. Whether any was.
+		/// </summary>
+		private static bool DockFormations(ServerRole role)
+		{
+			int count;
+			BuildingBoosts(role).TryGetValue((int)BoostsEnum.OTHER_MARCH_SLOTS, out count);
+			int had = role.Formations.Count;
+			for (int id = 1; id <= count; id++)
+			{
+				Formation(role, id);
+			}
+			return role.Formations.Count > had;
+		}
+
+		/// <summary>
+		/// A building's new level: the formations a dock's gives are added and all of them sent (S2C_FORMATION_UNLOCK,
+		/// which the dock's list takes whole).
+		/// </summary>
+		private void UnlockFormations(ServerConnection c)
+		{
+			if (!DockFormations(c.Role))
+			{
+				return;
+			}
+			S2CRoleWarShipFormation formations = new S2CRoleWarShipFormation();
+			formations.formation.AddRange(c.Role.Formations);
+			c.Send(S2C_ActionEnumEnum.S2C_FORMATION_UNLOCK, formations, formations.formation.Count + " formations");
+		}
+
 		private static S2CGridWarShip Grid(S2CWarShipFormation formation, int gridId)
 		{
 			foreach (S2CGridWarShip ship in formation.ship)

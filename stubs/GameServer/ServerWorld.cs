@@ -676,8 +676,9 @@ namespace GameServerStandIn
 				role.Troops.troops.Add(troop);
 				role.Troops.troopsNum += troop.count;
 			}
-			// the dock's first formation, empty (laid out for its ships), ready with the role's carrier: the dock lists the
-			// formations the server sends (S2C_FORMATION_UNLOCK)
+			// the formations the dock's level gives, empty (laid out for its ships), the first ready with the role's carrier:
+			// the dock lists the formations the server sends (S2C_FORMATION_UNLOCK)
+			DockFormations(role);
 			S2CWarShipFormation first = Formation(role, 1);
 			S2CAirCraftCarrier carrier = NewCarrier(role, FirstCarrier);
 			first.airCraft = carrier.produceId;
