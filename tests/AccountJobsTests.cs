@@ -60,9 +60,9 @@ public class AccountJobsTests
 		Assert.Equal(new[] { "S1", "S2" }, Array.ConvertAll(panel.ListParemt.GetComponentsInChildren<SwitchServerList>(), r => r.ServerIdLab.text).OrderBy(t => t));
 		Assert.True(ServerRow(panel, home).curServerFlagSpr.gameObject.activeSelf);
 		Assert.Equal(home.server_name, panel.CurServerNameLab.text);
-		// the "has a role" marker on the player's server only, not on the one it has never entered
+		// the "has a role" marker only on the servers where the player has a role (the other one once a test entered it)
 		Assert.True(ServerRow(panel, home).ServerHaveRoleBg.activeSelf);
-		Assert.False(ServerRow(panel, other).ServerHaveRoleBg.activeSelf);
+		Assert.Equal(list.roles.Exists(r => r.server_id == other.server_id), ServerRow(panel, other).ServerHaveRoleBg.activeSelf);
 
 		// the other server's row asks in the box: Cancel stays, OK logs in again on it; then back the same way
 		try
