@@ -20,9 +20,14 @@ public class StrategyUI : MonoBehaviour
         closeButton = comTitle.GetComponentInChildren<UICloseButton>();
     }
 
+    private bool isInit;
+
     void Start()
     {
-        Init();
+        if (!isInit)
+        {
+            Init();
+        }
     }
 
     /// <summary>
@@ -30,6 +35,7 @@ public class StrategyUI : MonoBehaviour
     /// </summary>
     public void Init(int strategyId=0,bool isMainTo = false)
     {
+        isInit = true;
         //判断关闭后是否需要返回更多面板
         if (isMainTo)
         {

@@ -698,8 +698,8 @@ public class AccountJobsTests
 			{
 				screen.GetComponentInChildren<HelpStrategy>().SendMessage("OnClick");
 				StrategyUI shown = UnityEngine.Object.FindObjectOfType<StrategyUI>();
-				Assert.Equal("Building", shown.strategyDetailsMgr.DetailsNameLabel.text);
 				Client.Settle();
+				Assert.Equal("Building", shown.strategyDetailsMgr.DetailsNameLabel.text);
 				Assert.Equal(new[] { 1, 2 }, Array.ConvertAll(shown.strategyItemMgr.StrategyTable.GetComponentsInChildren<StrategyChildItem>(), t => t.StrategyChildItemID));
 			});
 		}
