@@ -32,18 +32,7 @@ public class AllianceJobsTests
 		AllianceJoinUI screen = JoinUI();
 		AllianceJoinList row = null;
 		Client.Pump(() => (row = screen.GetComponentsInChildren<AllianceJoinList>().FirstOrDefault(r => r.Id == open.id)) != null);
-		bool joined = false;
-		Game.OnS2CAllianceJoinOrCreate onJoin = () => joined = true;
-		Game.Instance.AllianceJoinOrCreate += onJoin;
-		try
-		{
-			row.SendMessage("ClickJoinBtn");
-			Client.Pump(() => joined);
-		}
-		finally
-		{
-			Game.Instance.AllianceJoinOrCreate -= onJoin;
-		}
+		PressJoin(row);
 		// the role has joined an alliance (role data 101, that AllianceJoinUI and the building read)
 		Assert.Equal(1, Game.Instance.RoleData[101]);
 		Assert.True(Game.AlliancesMgr.AllianceState);
@@ -133,6 +122,21 @@ public class AllianceJobsTests
 		AllianceJoinList row = null;
 		Client.Pump(() => (row = screen.InviteParents.GetComponentsInChildren<AllianceJoinList>().FirstOrDefault()) != null);
 		Assert.StartsWith("(CLS)", row.Name.text);
+		try
+		{
+			PressJoin(row);
+		}
+		finally
+		{
+			WorldUIMain.Instance.CloseAllUIPanel();
+		}
+		Assert.Equal(row.Id, Game.AlliancesMgr.AllianceInfo.id);
+		Assert.True(Game.AlliancesMgr.isInMyAlliance(MyRoleId));
+	}
+
+	/// <summary>An alliance row's join (or accept) button, until the role has joined.</summary>
+	private static void PressJoin(AllianceJoinList row)
+	{
 		bool joined = false;
 		Game.OnS2CAllianceJoinOrCreate onJoin = () => joined = true;
 		Game.Instance.AllianceJoinOrCreate += onJoin;
@@ -144,10 +148,7 @@ public class AllianceJobsTests
 		finally
 		{
 			Game.Instance.AllianceJoinOrCreate -= onJoin;
-			WorldUIMain.Instance.CloseAllUIPanel();
 		}
-		Assert.Equal(row.Id, Game.AlliancesMgr.AllianceInfo.id);
-		Assert.True(Game.AlliancesMgr.isInMyAlliance(MyRoleId));
 	}
 
 	[Fact]
