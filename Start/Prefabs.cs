@@ -436,6 +436,9 @@ namespace GameStart
 			StandIn.RegisterPrefab(MailInfoWar, BuildMailInfoWar);
 			StandIn.RegisterPrefab("Prefabs/Mail/MailInfoWarReward", () => Row("MailInfoWarReward", "MailRewardItem"));
 			StandIn.RegisterPrefab("Prefabs/Mail/MailInfoWarShipList", () => Row("MailInfoWarShipList", "MailInfoSpyOnShipInfoList"));
+			StandIn.RegisterPrefab("Prefabs/Mail/MailInfoSpyOnSuccess", BuildMailInfoSpyOnSuccess);
+			StandIn.RegisterPrefab("Prefabs/Mail/MailPlayerInboxMinMiracle", BuildMailPlayerInboxMinMiracle);
+			StandIn.RegisterPrefab("Prefabs/Mail/MailInfoOccupySuccess", BuildMailInfoOccupySuccess);
 			StandIn.RegisterPrefab(RoleOtherAttrbute, BuildRoleOtherAttrbute);
 			StandIn.RegisterPrefab("Prefabs/RoleAttrbutePrefab/RoleAttrbuteListOther", () => Row("RoleAttrbuteListOther", "RoleAttrbuteList"));
 			StandIn.RegisterPrefab(RoleTitlePanel, BuildRoleTitlePanel);
@@ -3229,6 +3232,32 @@ namespace GameStart
 			ui.MyLossParent.AddComponent<UITable>();
 			ui.EnemyLossParent.AddComponent<UITable>();
 			ui.BottomLossParent.AddComponent<UITable>();
+			return root;
+		}
+
+		// A scout report (MailInfoSpyOnSuccess): its plain form, the report a table in a scroll view.
+		private static GameObject BuildMailInfoSpyOnSuccess()
+		{
+			GameObject root = Build.Form("MailInfoSpyOnSuccess");
+			Table(root, root.GetComponent<MailInfoSpyOnSuccess>().ObjParent);
+			return root;
+		}
+
+		// A landmark's mail (MailPlayerInboxMinMiracle): its plain form, the mail a table in a scroll view, its lines a table.
+		private static GameObject BuildMailPlayerInboxMinMiracle()
+		{
+			GameObject root = Build.Form("MailPlayerInboxMinMiracle");
+			MailPlayerInboxMinMiracle ui = root.GetComponent<MailPlayerInboxMinMiracle>();
+			Table(root, ui.ObjTableParent);
+			ui.LabelTableParent.AddComponent<UITable>();
+			return root;
+		}
+
+		// An occupation's report (MailInfoOccupySuccess): its plain form, the fleets a table.
+		private static GameObject BuildMailInfoOccupySuccess()
+		{
+			GameObject root = Build.Form("MailInfoOccupySuccess");
+			root.GetComponent<MailInfoOccupySuccess>().TroopsListParents.AddComponent<UITable>();
 			return root;
 		}
 

@@ -31,8 +31,8 @@ using UnityEngine;
 ///     50204 S2C_CHARGE_PAY - no handler
 ///   only the chat rooms' block list would take them, and ChatMgr keeps none:
 ///     10365 S2C_CHATROOM_BLOCK_RESP, 10366 S2C_CHATROOM_UNBLOCK_RESP
-///   no MailMgr or mail screen method takes them (search, share, open a shared mail):
-///     10412 S2C_MAIL_SEARCH_RESP, 10416 S2C_MAIL_SHARE_RESP, 10418 S2C_MAIL_SHARE_OPEN_RESP
+///   no MailMgr or mail screen method takes it (search):
+///     10412 S2C_MAIL_SEARCH_RESP
 ///   the sentinel: 60051 MAX
 /// </summary>
 public class GameProcessMsg : IGameProcess_bw
@@ -448,6 +448,10 @@ public class GameProcessMsg : IGameProcess_bw
 			MailGroupCount(m);
 			Game.S2CMailInGroupCount();
 		});
+		// a mail shared to the alliance chat (the mail screens' share buttons): the busy cover closes
+		On(S2C_ActionEnumEnum.S2C_MAIL_SHARE_RESP, LittleLoading.Close);
+		// a shared mail, asked by its chat line's button (Chating.ClickMailBtn), opens as shared
+		On<S2CMaillInfo>(S2C_ActionEnumEnum.S2C_MAIL_SHARE_OPEN_RESP, m => Game.MailMgr.OpenMail(m, true));
 		#endregion
 
 		#region 书签

@@ -159,10 +159,11 @@ public class MailMgr
 	}
 
 	/// <summary>
-	/// 打开邮件后保存打开的信息, 未读变成已读时未读数减一
+	/// 打开邮件: 打开它的界面, 保存打开的信息, 未读变成已读时未读数减一
 	/// </summary>
 	public void ClickOpenMail(S2CMaillInfo mail)
 	{
+		OpenMail(mail, false);
 		MailGroupInfo info = GetGroupInfo(mail.group, mail.arg, false);
 		if (info == null)
 		{
@@ -179,6 +180,58 @@ public class MailMgr
 				info.GroupMail.mails[i] = mail;
 				return;
 			}
+		}
+	}
+
+	/// <summary>
+	/// 邮件的界面: 它带的战报, 侦查, 被侦查, 采集, 运输, 小奇迹的界面, 或它的类型(branch_type)的界面, 其余是信;
+	/// 分享的邮件(isShare)打开时没有删除, 分享按钮
+	/// </summary>
+	public void OpenMail(S2CMaillInfo mail, bool isShare)
+	{
+		S2CAccessory has = mail.accessory ?? new S2CAccessory();
+		int type = mail.branch_type;
+		string view = has.fightMail != null ? "MailInfoWar" : has.watchMail != null ? "MailInfoSpyOnSuccess"
+			: has.beWatch != null ? "MailInfoSpyOnFailure" : has.gath != null ? "MailInfoResourceCollection"
+			: has.transport != null ? "MailInfoTransport" : has.miniWonder != null ? "MailPlayerInboxMinMiracle"
+			: type == 13 || type == 14 || (type >= 22 && type <= 25) || type == 60 ? "MailInfoResource"
+			: type == 6 ? "MailInfoOccupySuccess" : "MailPlayerInbox";
+		ComponentBase ui = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Mail/" + view, 0);
+		if (ui is MailInfoWar)
+		{
+			((MailInfoWar)ui).InitMailInfoWar(mail, isShare);
+		}
+		else if (ui is MailInfoSpyOnSuccess)
+		{
+			((MailInfoSpyOnSuccess)ui).Init(mail, isShare);
+		}
+		else if (ui is MailInfoSpyOnFailure)
+		{
+			((MailInfoSpyOnFailure)ui).Init(mail);
+		}
+		else if (ui is MailInfoResourceCollection)
+		{
+			((MailInfoResourceCollection)ui).Init(mail);
+		}
+		else if (ui is MailInfoTransport)
+		{
+			((MailInfoTransport)ui).InitMailInfoResource(mail);
+		}
+		else if (ui is MailPlayerInboxMinMiracle)
+		{
+			((MailPlayerInboxMinMiracle)ui).InitMailPlayerInbox(mail);
+		}
+		else if (ui is MailInfoResource)
+		{
+			((MailInfoResource)ui).InitMailInfoResource(mail);
+		}
+		else if (ui is MailInfoOccupySuccess)
+		{
+			((MailInfoOccupySuccess)ui).InitS2CMailInfoResourceCollection(mail);
+		}
+		else if (ui is MailPlayerInbox)
+		{
+			((MailPlayerInbox)ui).InitMailPlayerInbox(mail);
 		}
 	}
 

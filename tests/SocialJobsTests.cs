@@ -368,6 +368,103 @@ public class SocialJobsTests
 		}
 	}
 
+	/// <summary>The mail that a request leaves, as the server sends it new.</summary>
+	static S2CMaillInfo NewMail(System.Func<S2CMaillInfo, bool> which, System.Action send)
+	{
+		S2CMaillInfo mail = null;
+		Game.OnMailNew onMail = m => mail = mail == null && which(m) ? m : mail;
+		Game.Instance.MailNewEvent += onMail;
+		try
+		{
+			send();
+			Client.Pump(() => mail != null);
+		}
+		finally
+		{
+			Game.Instance.MailNewEvent -= onMail;
+		}
+		return mail;
+	}
+
+	/// <summary>
+	/// A mail's row tapped (MailList.OnClick) in its group's list (MailUI, opened as the grouped screens test opens it):
+	/// the view that the opened mail opens.
+	/// </summary>
+	internal static T Tap<T>(S2CMaillInfo mail) where T : ComponentBase
+	{
+		MailUI list = (MailUI)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Mail/MailUI", 0);
+		list.Init((int)(mail.group >= (int)MailGroupType.PLAYER_GROUP ? MailEnum.InboxMail : MailEnum.ReportsMail), mail.group, mail.arg);
+		MailList row = null;
+		Client.Pump(() => (row = list.MailListParents.GetComponentsInChildren<MailList>().FirstOrDefault(r => r.MailId == mail.id)) != null);
+		row.SendMessage("OnClick");
+		T view = null;
+		Client.Pump(() => (view = Object.FindObjectOfType<T>()) != null);
+		return view;
+	}
+
+	[Fact]
+	public void Job32_ATappedReportOrLetterOpensItsOwnViewFilledFromIt()
+	{
+		Client.LogIn();
+		PBPoint city = Game.Instance.ClientRoleInfo.point;
+		try
+		{
+			// a letter to the partner: the writer's copy, in the thread with him
+			S2CMaillInfo letter = NewMail(m => m.content == "Bring the charts", () => GameSendMsg.MailSend((int)ChatChannel.CHAT_CHANNEL_PRIVATE, Partner().role_id, string.Empty, "Bring the charts"));
+			Assert.Equal("Bring the charts", Tap<MailPlayerInbox>(letter).MailDecLabel.text);
+			WorldUIMain.Instance.CloseAllUIPanel();
+			// a pirate's raid on the city (as ScreensTests raises one): the battle report names the pirate
+			S2CMaillInfo war = NewMail(m => m.accessory != null && m.accessory.fightMail != null, () => GameSendMsg.C2SPointAndType(city.x + 3, city.y + 3, city.x, city.y, (int)(Game.GetServerTimeSeconds() / 1000), 1, 0, 1));
+			Assert.Equal(ExlField_PirateData.GetPirateNameByID(war.accessory.fightMail.attacker.leader.pirateId), Tap<MailInfoWar>(war).EnemyNameLabel.text);
+			WorldUIMain.Instance.CloseAllUIPanel();
+			// a scout of another's city (WorldScoutUI.OnScout): the scout report names its holder and point
+			PBRss other = WorldJobsTests.FindAround().rsses.Find(r => r.type == (int)PBResType.RES_CITY && r.roleId != Game.Instance.ClientRoleInfo.role_id);
+			WorldUnit at = World.TransformLandToUnit(other.point.x, other.point.y);
+			S2CMaillInfo scout = NewMail(m => m.accessory != null && m.accessory.watchMail != null, () => GameSendMsg.C2SMarch(WorldMarchEnum.Scout, at.x, at.y, other.roleId, -1, 0, 0, null, 0, -1, null));
+			MailInfoSpyOnSuccess spy = Tap<MailInfoSpyOnSuccess>(scout);
+			Assert.Contains(scout.accessory.watchMail.name, spy.MailTitleLabel.text);
+			Assert.Equal(string.Format("At ({0}, {1})", other.point.x, other.point.y), spy.MailSubTitleLabel.text);
+		}
+		finally
+		{
+			WorldUIMain.Instance.CloseAllUIPanel();
+		}
+	}
+
+	[Fact]
+	public void Job32_ASharedReportShowsInAllianceChatAndItsButtonOpensIt()
+	{
+		AllianceJobsTests.BeLeader();
+		PBPoint city = Game.Instance.ClientRoleInfo.point;
+		S2CMaillInfo war = NewMail(m => m.accessory != null && m.accessory.fightMail != null, () => GameSendMsg.C2SPointAndType(city.x - 3, city.y + 3, city.x, city.y, (int)(Game.GetServerTimeSeconds() / 1000), 1, 0, 1));
+		PBChatMessage line = null;
+		Game.OnS2CChatUpdate onChat = m => line = m.mail_id == war.id ? m : line;
+		Game.Instance.ChatUpdate += onChat;
+		try
+		{
+			// the report's share button: a line of the alliance chat carrying the mail
+			Tap<MailInfoWar>(war).OnClickShareBtn();
+			Client.Pump(() => line != null);
+			Assert.Equal((int)EPBChatType.PBType_Alliance, line.type);
+			// the alliance chat (ChatUI.ClickAlliance closes the report) shows the line with its mail button
+			ChatUI.Instance.SendMessage("ClickAlliance");
+			Client.Settle();
+			Chating row = Object.FindObjectsOfType<Chating>().Single(c => c.MailBtn.activeSelf && c._time == line.time && c.Message.text == line.content);
+			Assert.Null(Object.FindObjectOfType<MailInfoWar>());
+			row.ClickMailBtn();
+			MailInfoWar shared = null;
+			Client.Pump(() => (shared = Object.FindObjectOfType<MailInfoWar>()) != null);
+			// opened as shared: no delete or share buttons
+			Assert.False(shared.BottomBtnPanel.activeSelf);
+			Assert.Equal(ExlField_PirateData.GetPirateNameByID(war.accessory.fightMail.attacker.leader.pirateId), shared.EnemyNameLabel.text);
+		}
+		finally
+		{
+			Game.Instance.ChatUpdate -= onChat;
+			WorldUIMain.Instance.CloseAllUIPanel();
+		}
+	}
+
 	/// <summary>Back to the city, as BattleUICtl's close does.</summary>
 	static void BackToTheCity()
 	{
@@ -759,10 +856,9 @@ public class SocialJobsTests
 		Assert.Equal(1, report.accessory.fightMail.attackOrdefen);
 		Assert.Equal(1, report.accessory.fightMail.defenser.leader.pirateId);
 		// the report's screen names the player's side the attacker
-		MailInfoWar war = (MailInfoWar)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Mail/MailInfoWar", 0);
-		war.InitMailInfoWar(report);
+		MailInfoWar war = Tap<MailInfoWar>(report);
 		Assert.Equal(("Attacker", "Defender"), (war.MyFlagLabel.text, war.EnemyFlagLabel.text));
-		WorldUIMain.Instance.CloseLastUIPanel();
+		WorldUIMain.Instance.CloseAllUIPanel();
 		// MailInfoWar.ClickPlayBattleBtn
 		Game.S2CFightResult = null;
 		GameSendMsg.C2SShowFight(report.accessory.fightMail.fightId);

@@ -53,6 +53,8 @@ namespace GameServerStandIn
 		private const int PowerData = 35;
 
 		private long _nextMailId = 1;
+		// (role id, mail id), the mail that role shared to its alliance's chat (C2S_MAIL_SHARE), which the line's button opens
+		private readonly Dictionary<KeyValuePair<long, long>, S2CMaillInfo> _sharedMails = new Dictionary<KeyValuePair<long, long>, S2CMaillInfo>();
 		// title id, role id of its holder
 		private readonly Dictionary<int, long> _titles = new Dictionary<int, long>();
 		// fight id, its script, for C2S_FIGHT_SCRIPT (the battles record them with SendFightReport)
@@ -109,6 +111,8 @@ namespace GameServerStandIn
 			On<C2SMailGroupLoad>(C2S_ActionEnumEnum.C2S_MAIL_GROUP_LOAD_MORE, MailGroupLoadMore);
 			On<PBIntKeyValue>(C2S_ActionEnumEnum.C2S_MAIL_LOAD_MORE, MailLoadMore);
 			On<PBLong>(C2S_ActionEnumEnum.C2S_MAIL_OPEN, MailOpen);
+			On<PBLong>(C2S_ActionEnumEnum.C2S_MAIL_SHARE, MailShare);
+			On<PBLongKeyValue>(C2S_ActionEnumEnum.C2S_MAIL_SHARE_OPEN, MailShareOpen);
 			On<PBInt>(C2S_ActionEnumEnum.C2S_MAIL_OPENALL, MailOpenAll);
 			On<C2SDeleteMail>(C2S_ActionEnumEnum.C2S_MAIL_DELETE, MailDelete);
 			On<PBInt>(C2S_ActionEnumEnum.C2S_MAIL_DElETEALL, MailDeleteAll);
@@ -1320,6 +1324,49 @@ namespace GameServerStandIn
 			}
 			mail.state = 1;
 			c.Send(S2C_ActionEnumEnum.S2C_MAIL_OPEN_RESP, mail, "mail " + mail.id);
+		}
+
+		/// <summary>
+		/// A mail shared to the alliance: a line of the alliance chat (its title, else its Mail row's type name) carrying
+		/// the mail's id, to each member as an alliance chat line is.
+		/// </summary>
+		private void MailShare(ServerConnection c, PBLong m)
+		{
+			ServerRole me = SocialMe(c);
+			S2CMaillInfo mail = me.MailBox.Find(x => x.id == m.value);
+			if (mail == null || me.Alliance == null)
+			{
+				Error(c, mail == null ? ErrorNotFound : ErrorNotAllowed, "mail " + m.value + " shared without it or an alliance");
+				return;
+			}
+			_sharedMails[new KeyValuePair<long, long>(me.RoleId, mail.id)] = mail;
+			PBChatMessage msg = ChatMessage(me, (int)EPBChatType.PBType_Alliance, string.IsNullOrEmpty(mail.title) ? ServerTables.Row("Mail", mail.branch_type)["MailTypeName"] : mail.title);
+			msg.mail_id = mail.id;
+			foreach (ServerRole role in me.Alliance.Members)
+			{
+				role.AllianceChat.Add(msg);
+				if (role != me && !SocialBlocks(role, me.RoleId))
+				{
+					SocialSend(role, S2C_ActionEnumEnum.S2C_CHAT_RESP, msg, "mail " + mail.id + " shared by " + me.RoleId);
+				}
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_CHAT_RESP, msg, "mail " + mail.id + " shared");
+			c.SendEmpty(S2C_ActionEnumEnum.S2C_MAIL_SHARE_RESP, "mail " + mail.id);
+		}
+
+		/// <summary>
+		/// key = the role who shared the mail, value = its id: the mail, as it was shared.
+		/// </summary>
+		private void MailShareOpen(ServerConnection c, PBLongKeyValue m)
+		{
+			SocialMe(c);
+			S2CMaillInfo mail;
+			if (!_sharedMails.TryGetValue(new KeyValuePair<long, long>(m.key, m.value), out mail))
+			{
+				Error(c, ErrorNotFound, "no mail " + m.value + " shared by " + m.key);
+				return;
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_MAIL_SHARE_OPEN_RESP, mail, "shared mail " + mail.id);
 		}
 
 		private void MailOpenAll(ServerConnection c, PBInt m)
