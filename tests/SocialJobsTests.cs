@@ -422,7 +422,7 @@ public class SocialJobsTests
 			WorldUnit at = World.TransformLandToUnit(other.point.x, other.point.y);
 			S2CMaillInfo scout = NewMail(m => m.accessory != null && m.accessory.watchMail != null, () => GameSendMsg.C2SMarch(WorldMarchEnum.Scout, at.x, at.y, other.roleId, -1, 0, 0, null, 0, -1, null));
 			MailInfoSpyOnSuccess spy = Tap<MailInfoSpyOnSuccess>(scout);
-			Assert.Contains(scout.accessory.watchMail.name, spy.MailTitleLabel.text);
+			Assert.EndsWith(other.roleName, spy.MailTitleLabel.text);
 			Assert.Equal(string.Format("At ({0}, {1})", other.point.x, other.point.y), spy.MailSubTitleLabel.text);
 		}
 		finally
