@@ -54,7 +54,7 @@ public class CarriersJobsTests
 	/// Sends a request the stand-in refuses and returns the text of the Cue row its error shows
 	/// (MessageTotalMgr.PushMessage: the error box).
 	/// </summary>
-	static string Refusal(System.Action send)
+	internal static string Refusal(System.Action send)
 	{
 		foreach (ErrorBox shown in Object.FindObjectsOfType<ErrorBox>())
 		{
@@ -66,7 +66,7 @@ public class CarriersJobsTests
 	}
 
 	/// <summary>The text of a refusal's Cue row.</summary>
-	static string Cue(int id)
+	internal static string Cue(int id)
 	{
 		return ExlDataMgr.GetTranslation(ExlDataMgr.Cue.GetRowById(id).GetRowField(ExlField_Cue.CueText).ToString());
 	}

@@ -368,6 +368,45 @@ public class SocialJobsTests
 		}
 	}
 
+	[Fact]
+	public void Job32_ABeatenPiratesSpoilsMailIsClaimedOnceFromItsView()
+	{
+		Client.LogIn();
+		PBPoint city = Game.Instance.ClientRoleInfo.point;
+		S2CMaillInfo spoils = null;
+		Game.OnMailNew onMail = m => spoils = m.have_reward ? m : spoils;
+		// its way home is short: it may be home before the claims are over
+		PBMarchInfo march = null, home = null;
+		Game.OnS2CPlayerMarchChange onHome = m => home = march != null && m.marchId == march.marchId && m.state == (int)MarchState.MILITARY_STATE_RETREAT_FINISH ? m : home;
+		Game.Instance.MailNewEvent += onMail;
+		Game.Instance.S2CPlayerMarchChangeEvt += onHome;
+		try
+		{
+			// the fleet of formation 15 beats the pirate of PirateData 1, which leaves an oil pack (DropItem1)
+			march = WorldJobsTests.SendFleet(WorldMarchEnum.PVEAttack, 15, city.x - 3, city.y - 3, 1);
+			Client.Pump(() => spoils != null);
+			PBReward pack = Assert.Single(spoils.accessory.rewards.rewards);
+			Assert.Equal((20001, 1), ((int)pack.arg1, pack.arg2));
+			MailPlayerInbox inbox = (MailPlayerInbox)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Mail/MailPlayerInbox", 0);
+			inbox.InitMailPlayerInbox(spoils);
+			Assert.Equal("Your fleet beat Raiders Lv1. Claim the spoils it left.", inbox.MailDecLabel.text);
+			// its claim button puts the oil pack in the bag once; a second claim is refused
+			int owned = Game.ItemsMgr.ItemOwnCount(20001);
+			inbox.OnClickGetBtn();
+			Client.Pump(() => !inbox.GetRewardBtn.isEnabled);
+			Assert.Equal(owned + 1, Game.ItemsMgr.ItemOwnCount(20001));
+			Assert.Equal(CarriersJobsTests.Cue(9005), CarriersJobsTests.Refusal(inbox.OnClickGetBtn));
+			Assert.Equal(owned + 1, Game.ItemsMgr.ItemOwnCount(20001));
+			WorldUIMain.Instance.CloseAllUIPanel();
+			Client.Pump(() => home != null);
+		}
+		finally
+		{
+			Game.Instance.MailNewEvent -= onMail;
+			Game.Instance.S2CPlayerMarchChangeEvt -= onHome;
+		}
+	}
+
 	/// <summary>Back to the city, as BattleUICtl's close does.</summary>
 	static void BackToTheCity()
 	{

@@ -1387,7 +1387,25 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// The mail's reward is taken (the mail becomes read and rewardless); a mail without one is refused.
+		/// A system mail of a Mail row's type (in that row's group) that carries rewards (items), for
+		/// MailDeliverReward to credit.
+		/// </summary>
+		private void SendRewardMail(ServerRole owner, int type, S2CActivityRewards rewards)
+		{
+			S2CMaillInfo mail = new S2CMaillInfo();
+			mail.id = _nextMailId++;
+			mail.branch_type = type;
+			mail.group = ServerTables.Int("Mail", type, "Group");
+			mail.time = SocialNow();
+			mail.have_reward = true;
+			mail.accessory = new S2CAccessory();
+			mail.accessory.rewards = rewards;
+			owner.MailBox.Insert(0, mail);
+			SocialSend(owner, S2C_ActionEnumEnum.S2C_MAIL_NEW_INFO, mail, "mail " + mail.id + " with " + rewards.rewards.Count + " rewards");
+		}
+
+		/// <summary>
+		/// The mail's rewards are credited (the mail becomes read and rewardless); a mail without one is refused.
 		/// </summary>
 		private void MailDeliverReward(ServerConnection c, PBLong m)
 		{
@@ -1398,6 +1416,7 @@ namespace GameServerStandIn
 				Error(c, ErrorClaim, "mail " + m.value + " has no reward");
 				return;
 			}
+			Give(c, mail.accessory.rewards.rewards);
 			mail.have_reward = false;
 			mail.state = 1;
 			c.SendEmpty(S2C_ActionEnumEnum.S2C_MAIL_DELIVER_REWARD_RESP, "mail " + m.value);

@@ -4,6 +4,7 @@
 // report by mail and come home; bookmarks, tracking, pirates and the wonders' wars.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Threading;
 using net_pb;
 
@@ -2283,7 +2284,35 @@ namespace GameServerStandIn
 				cd.point = Point(march.target.x, march.target.y);
 				cd.time = end;
 				SocialSend(role, S2C_ActionEnumEnum.S2C_GET_PIRATE_CD, cd, "pirate base at " + cd.point.x + "," + cd.point.y + " beaten until " + end);
+				S2CActivityRewards drops = new S2CActivityRewards();
+				drops.pirate = march.pirateId;
+				drops.rewards.AddRange(PirateDrops(pirate));
+				if (drops.rewards.Count > 0)
+				{
+					SendRewardMail(role, (int)MAIL_TYPE.PIRATE_REWARD_RESULT, drops);
+				}
 			}
+		}
+
+		/// <summary>
+		/// The items a beaten pirate leaves, as PirateUI shows them (PirateData DropItemN, NumN, ProN,
+		/// ',' lists): of each group whose chances (per mille) make 1000, its last item of a chance.
+		/// </summary>
+		private static List<PBReward> PirateDrops(Dictionary<string, string> pirate)
+		{
+			List<PBReward> drops = new List<PBReward>();
+			for (int i = 1; pirate.ContainsKey("DropItem" + i); i++)
+			{
+				string[] items = pirate["DropItem" + i].Split(',');
+				string[] nums = pirate["Num" + i].Split(',');
+				int[] pros = Array.ConvertAll(pirate["Pro" + i].Split(','), int.Parse);
+				int last = Array.FindLastIndex(pros, pro => pro != 0);
+				if (last >= 0 && pros.Sum() >= 1000 && int.Parse(items[last]) > 0)
+				{
+					drops.Add(Reward(int.Parse(items[last]), int.Parse(nums[last])));
+				}
+			}
+			return drops;
 		}
 
 		private void PirateCd(ServerConnection c, PBPoint msg)
