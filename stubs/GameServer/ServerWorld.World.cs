@@ -2265,7 +2265,7 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// A fleet at a pirate base fights the pirate of its PirateData row; a beaten base is on cooldown
-		/// for PirateCdSeconds.
+		/// for PirateCdSeconds, and its drops come by mail (Mail row 4) for the player to claim.
 		/// </summary>
 		private void PirateBattle(ServerConnection c, ServerRole role, PBMarchInfo march)
 		{
@@ -2307,7 +2307,7 @@ namespace GameServerStandIn
 				string[] nums = pirate["Num" + i].Split(',');
 				int[] pros = Array.ConvertAll(pirate["Pro" + i].Split(','), int.Parse);
 				int last = Array.FindLastIndex(pros, pro => pro != 0);
-				if (last >= 0 && pros.Sum() >= 1000 && int.Parse(items[last]) > 0)
+				if (pros.Sum() >= 1000 && int.Parse(items[last]) > 0)
 				{
 					drops.Add(Reward(int.Parse(items[last]), int.Parse(nums[last])));
 				}
