@@ -615,9 +615,9 @@ public class AccountJobsTests
 	[Fact]
 	public void TheTutorialShowsItsStepsInTheCityAndSavesThemOnTheServer()
 	{
-		// Guide.tsv's guide 6: on entering the city, the adviser's two steps (GuideDetail 601, 602), shown by the
-		// city's guide layer in its adviser panel until the player clicks through them, then its first moves (603-605)
-		const int Welcome = 6;
+		// Guide.tsv's guide 7: on entering the city, the adviser's two steps (GuideDetail 701, 702), shown by the
+		// city's guide layer in its adviser panel until the player clicks through them, then its first moves (703, 704)
+		const int Welcome = 7;
 		Client.LogIn();
 		Assert.True(Game.FreshmanGuideMgr.EnteredGameScene);
 		Client.Pump(() => UIGuideMgr.Instance.GuideMM != null && UIGuideMgr.Instance.GuideMM.activeSelf);
@@ -642,7 +642,7 @@ public class AccountJobsTests
 			Client.Pump(() => panel.activeSelf && adviser.Des.text == "Upgrade your Carrier Base to open new buildings.");
 			CitySceneTests.KeepingTheMap(() =>
 			{
-				// its click: 603 (DetailType 17, UIGuideMgr.FindRes) asks for a resource (FindResForGuide), whose answer
+				// its click: 703 (DetailType 17, UIGuideMgr.FindRes) asks for a resource (FindResForGuide), whose answer
 				// (GetARes) puts the tile next to the city on the map, and the map and the guide's finger on it
 				adviser.ClickDown();
 				Client.Pump(() => found != null && !UIGuideMgr.Instance.Box.activeSelf);
@@ -654,36 +654,47 @@ public class AccountJobsTests
 				Assert.Equal(unit.x, World.Instance.GetCurrentUnitX());
 				Assert.Equal(unit.y, World.Instance.GetCurrentUnitY());
 				Assert.NotNull(UnityEngine.Object.FindObjectOfType<PriateFinger>());
-				// the tile tapped (as CityJobsTests.OpenSea): its window (WorldResInfo.ShowRes) takes the guide to 604 (18,
-				// OccupyRes: the finger on the window's occupy button), whose press opens the fleets' window, taking it to
-				// its last step 605 (16, SendGoToCVP), which ends it
+				// the tile tapped (as CityJobsTests.OpenSea): its window (WorldResInfo.ShowRes) takes the guide to its last
+				// step 704 (18, OccupyRes), whose finger on the window's occupy button shows once the window has opened (its
+				// Delay); the button's press opens the fleets' window, which ends the guide (UIGuideMgr.FreshmanGuide)
 				World.Instance.ShowEffectWhenMoveEnd(unit);
 				Client.Settle();
-				Assert.Equal(604, UIGuideMgr.Instance.GuidetailID);
+				Assert.Equal(704, UIGuideMgr.Instance.GuidetailID);
+				Assert.NotNull(UnityEngine.Object.FindObjectOfType<PriateFinger>());
 				UnityEngine.Object.FindObjectOfType<WorldResInfo>().OnOccupy();
-				Client.Pump(() => UIGuideMgr.Instance.GuidetailID == 605);
+				Client.Pump(() => !UIGuideMgr.gettype());
 				Assert.Equal(1, WorldUIMain.Instance.GetWindowCount());
-				Assert.False(UIGuideMgr.gettype());
 				Assert.True(Game.FreshmanGuideMgr.ifHappendByID(Welcome));
-				// 1.5 s on, the move of the city by its alliance's stronghold (GoToCVP), which a role of none is refused
-				Client.Pump(() => errors.Ids.Count > 0);
+				float ended = Time.time;
+				Client.Pump(() => Time.time > ended + 2f);
 				WorldUIMain.Instance.CloseAllWindows();
 			});
 
 			// the server takes only the steps its guides have
+			int refused = errors.Ids.Count;
 			GameSendMsg.C2SAddNewGuide(Welcome, 700);
-			Client.Pump(() => errors.Ids.Count > 1);
+			Client.Pump(() => errors.Ids.Count > refused);
 		}
 		finally
 		{
 			errors.Stop();
 			Game.Instance.GetARes -= handler;
 		}
-		Assert.Equal(new[] { 9007, 9007 }, errors.Ids);
+		// no error box on the way: the one refusal is the step
+		Assert.Equal(new[] { 9007 }, errors.Ids);
 		// the tile is the world's: a fleet sent there to occupy it (as the fleets' window sends one) gathers, then comes home
 		PBMarchInfo march = WorldJobsTests.SendFleet(WorldMarchEnum.OccupyRes, 13, found.rss.point.x, found.rss.point.y);
 		WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_CAMP);
 		WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+
+		// the tutorial over, a member of an alliance with a stronghold (OPN's) is moved next to it by guide 14 (TouchType
+		// GoToCVP), whose check (FreshmanGuideMgr.JodgeGoToCVP) the city runs as its windows close (WorldUIMain.JudgeIfGuideFix)
+		CityJobsTests.JoinAnAlliance();
+		PBPoint tower = Game.AlliancesMgr.AllianceInfo.towerPoint;
+		WorldUIMain.Instance.CloseAllUIPanel();
+		Client.Pump(() => Game.Instance.ClientRoleInfo.point.x == tower.x + 2);
+		Assert.Equal(tower.y, Game.Instance.ClientRoleInfo.point.y);
+		Assert.True(Game.FreshmanGuideMgr.ifHappendByID(14));
 	}
 
 	[Fact]

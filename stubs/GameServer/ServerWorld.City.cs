@@ -969,8 +969,8 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// The tutorial's move (UIGuideMgr.SendGoToCVPMsg): the city goes next to its alliance's
-		/// stronghold (CVP).
+		/// The guide's move (UIGuideMgr.SendGoToCVPMsg, of the guide FreshmanGuideMgr.JodgeGoToCVP starts):
+		/// the city goes next to its alliance's stronghold (CVP).
 		/// </summary>
 		private void GuideTeleport(ServerConnection c)
 		{
