@@ -486,7 +486,8 @@ public class SocialJobsTests
 			Assert.Equal((20001, 1), ((int)pack.arg1, pack.arg2));
 			MailPlayerInbox inbox = Tap<MailPlayerInbox>(spoils);
 			Assert.Equal("Your fleet beat Raiders Lv1. Claim the spoils it left.", inbox.MailDecLabel.text);
-			// its claim button puts the oil pack in the bag once; a second claim is refused
+			// its claim button, open after the tap, puts the oil pack in the bag once; a second claim is refused
+			Assert.True(inbox.GetRewardBtn.isEnabled);
 			int owned = Game.ItemsMgr.ItemOwnCount(20001);
 			inbox.OnClickGetBtn();
 			Client.Pump(() => !inbox.GetRewardBtn.isEnabled);

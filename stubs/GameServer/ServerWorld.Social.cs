@@ -1322,7 +1322,8 @@ namespace GameServerStandIn
 				Error(c, ErrorNotFound, "no mail " + m.value);
 				return;
 			}
-			mail.state = 1;
+			// a mail's state 1 is read and, for one with a reward, claimed (MailPlayerInbox): its claim reads it
+			mail.state = mail.have_reward ? mail.state : 1;
 			c.Send(S2C_ActionEnumEnum.S2C_MAIL_OPEN_RESP, mail, "mail " + mail.id);
 		}
 
