@@ -609,13 +609,13 @@ public class DockUI : ComponentBase
         FormationAll.SetActive(true);
         FormationPic.SetActive(true);
         FormationBottom.SetActive(true);
-        // The first visit builds every formation row. Later visits add only the rows for
-        // formations added since then, matched by position in the list.
+        // The first visit builds every formation row. Later visits give the formations added since
+        // then their rows, matched by position in the list: a locked row takes its formation.
         if (FormationParent.transform.childCount == 0)
         {
             AddALlFormation();
         }
-        else if (Dockformationlist.Count != Game.DockMgr.WarShipFormation.Count)
+        else if (Dockformationlist.Count != Game.DockMgr.WarShipFormation.Count || Dockformationlist.Exists(r => r.Suo.activeSelf))
         {
             AddSomeFormation();
         }
@@ -925,6 +925,10 @@ public class DockUI : ComponentBase
         {
             if (i < Dockformationlist.Count)
             {
+                if (Dockformationlist[i].Suo.activeSelf)
+                {
+                    Dockformationlist[i].InitFormationList(Game.DockMgr.WarShipFormation[i], true, false, i);
+                }
                 continue;
             }
 

@@ -1161,29 +1161,23 @@ public class CityJobsTests
 	public void Job13_TheDocksSecondFormationIsLockedUntilTheDockLevelThatGivesItAndThenOpens()
 	{
 		Client.LogIn();
-		// the dock's rows as its building's tap opens it
-		System.Func<DockFormationlist> second = () =>
-		{
-			DockUI dock = (DockUI)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Dock/DockUI");
-			dock.Init(CityMainManager.Instance.BuildingList[(int)BuildingType.Dock].BuildingInfo);
-			Client.Settle();
-			return dock.FormationParent.GetComponentsInChildren<DockFormationlist>()[1];
-		};
 		// a new role (this one's fleets make formations on their first use): its dock at level 1 gives one formation, and
 		// level 2 two (DockUP's boost 55)
 		AccountJobsTests.OnTheOtherServer(() =>
 		{
-			DockFormationlist row = second();
+			// the dock as its building's tap opens it
+			DockUI dock = (DockUI)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Dock/DockUI");
+			dock.Init(CityMainManager.Instance.BuildingList[(int)BuildingType.Dock].BuildingInfo);
+			Client.Settle();
+			DockFormationlist row = dock.FormationParent.GetComponentsInChildren<DockFormationlist>()[1];
 			Assert.True(row.Suo.activeSelf);
 			Assert.Equal(string.Format(ExlDataMgr.GetText(2152), 2), row.Suo.GetComponentInChildren<UILabel>().text);
-			WorldUIMain.Instance.CloseAllUIPanel();
-			// the dock's gold upgrade (BuildingUpItemList's)
-			C2SUpgrade upgrade = new C2SUpgrade();
-			upgrade.land_id = CityMainManager.Instance.BuildingList[(int)BuildingType.Dock].BuildingInfo.id;
-			upgrade.opt_type = (int)QueueType.BUILD;
-			GameSendMsg.SendC2SUpgrade(upgrade);
+			// the dock's upgrade in time and its free finish, the dock open on its formations; then its formation tab
+			PBQueueTimeInfo queue = UpgradeInTime(CityMainManager.Instance.BuildingList[(int)BuildingType.Dock].BuildingInfo.id);
+			GameSendMsg.C2SQueueTimeSpeedUp(2, queue.type, queue.index, 0, queue.args.values[0], 1);
 			Client.Pump(() => Game.DockMgr.WarShipFormation.Count == 2);
-			row = second();
+			dock.ClickFormation();
+			Client.Settle();
 			Assert.False(row.Suo.activeSelf);
 			row.OpenDetail();
 			Assert.Equal(2, Object.FindObjectOfType<DockFormationInfo>().FormationID);
