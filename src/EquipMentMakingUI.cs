@@ -31,6 +31,14 @@ public class EquipMentMakingUI : ComponentBase {
 
      
 
+        // The panel is kept between openings: the earlier opening's title bar and rows go first.
+        NGUITools.DestroyChildren(grid.transform);
+        CommonUITitleSmall earlier = GetComponentInChildren<CommonUITitleSmall>();
+        if (earlier != null) {
+            earlier.transform.parent = null;
+            Destroy(earlier.gameObject);
+        }
+
         GameObject treasure = GameAssetCache.LoadPrefab("Prefabs/CommonPrefab/CommonUITitleSmall") as GameObject;
         CommonUITitleSmall commonsUITitleSmall = NGUITools.AddChild(this.gameObject, treasure).GetComponent<CommonUITitleSmall>();
         commonsUITitleSmall.Init(ExlDataMgr.GetText(3230), ExlField_StrategyId.GetUIToStrategyId("ForgeUI"));

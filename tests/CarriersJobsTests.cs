@@ -603,13 +603,15 @@ public class CarriersJobsTests
 	{
 		Client.LogIn();
 		// EquipMentRecipesListUI.EquipmentCombinItemUI
+		// (the panel is kept between openings: opened for another type first, it lists only the chosen type's recipe)
 		EquipMentMakingUI recipes = (EquipMentMakingUI)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/EquipMentUI/EquipMentMakingUI", 0);
-		// (the panel is kept between openings with the rows of its earlier ones)
-		int before = recipes.grid.GetComponentsInChildren<EquipMentMakingListUI>().Length;
+		recipes.InitEquipMentMaking(ExlDataMgr.EquipmentMake.GetRowById(Recipe + 1).GetRowField(ExlField_EquipMentMaking.EquipTypeName).ToString());
+		recipes = (EquipMentMakingUI)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/EquipMentUI/EquipMentMakingUI", 0);
 		recipes.InitEquipMentMaking(ExlDataMgr.EquipmentMake.GetRowById(Recipe).GetRowField(ExlField_EquipMentMaking.EquipTypeName).ToString());
 		EquipMentMakingListUI[] rows = recipes.grid.GetComponentsInChildren<EquipMentMakingListUI>();
-		Assert.Equal(before + 1, rows.Length);
-		EquipMentMakingListUI recipe = rows[rows.Length - 1];
+		Assert.Single(rows);
+		Assert.Single(recipes.GetComponentsInChildren<CommonUITitleSmall>());
+		EquipMentMakingListUI recipe = rows[0];
 		Assert.Equal(ExlDataMgr.EquipmentMake.GetRowById(Recipe).GetRowField(ExlField_EquipMentMaking.EquipName).ToString(), recipe.TypeNameLab.text);
 		recipe.ClickCraftBtn();
 		Assert.Equal(Recipe, Game.EquipmentMgr.EquipInfoID);
