@@ -55,8 +55,12 @@ public class AirRemakeUI : ComponentBase
         this.Ari_Row = Ari_Row;
         Title.text = ExlDataMgr.GetTranslation(Ari_Row.GetRowField(ExlField_AirPlane.PlaneName).ToString());
         // Grade is offset by 2 to index State, so grade 2 maps to slot 0; a grade below 2 gives a
-        // negative index and throws.
+        // negative index and throws. The kept window's earlier mark is hidden first.
         int quali = (int)Ari_Row.GetRowField(ExlField_AirPlane.PlaneQuality) -2 ;
+        foreach (GameObject mark in State)
+        {
+            mark.SetActive(false);
+        }
         if (quali < State.Length)
         {
             State[quali].SetActive(true);

@@ -444,7 +444,8 @@ public class CarriersJobsTests
 	}
 
 	// job 18: the factory raised to level 6 for gold (the promotion tab's requirement); from the plane window's promotion
-	// tab, each promotion takes the row's item and runs on the plane queue into its NextID, up to the top grade (5)
+	// tab, each promotion takes the row's item and runs on the plane queue into its NextID, up to the top grade (5); the
+	// kept rebuild window shows each grade's mark alone
 	[Fact]
 	public void PromotingAPlaneTurnsItIntoItsNextPlaneAtTheQueuesEndUpToTheTopGrade()
 	{
@@ -470,6 +471,19 @@ public class CarriersJobsTests
 			Assert.True(window.QualityPanel.activeSelf);
 			return window.Airquality;
 		};
+		// the info tab's rebuild button (AirInfo.AirRemakeClick): the kept rebuild window marks the plane's one grade
+		System.Func<int[]> marks = () =>
+		{
+			AirInfoUI window = (AirInfoUI)WorldUIMain.Instance.OpenWindowsBase("Prefabs/Factory/AirInfoUI", false);
+			window.InitAirInfoState(shown(), ExlDataMgr.AirPlane.GetRowById(shown().plane.plane_id), 0);
+			window.Airinfo.AirRemakeClick();
+			AirRemakeUI remake = (AirRemakeUI)WorldUIMain.Instance.uiWindowsStack.Peek().MyComp;
+			int[] on = Enumerable.Range(0, remake.State.Length).Where(i => remake.State[i].activeSelf).ToArray();
+			remake.CloseBtn();
+			WorldUIMain.Instance.CloseWindowsBase();
+			return on;
+		};
+		Assert.Equal(new[] { 0 }, marks());
 		for (int next = 3; next <= 5; next++)
 		{
 			int materials = Materials();
@@ -478,6 +492,7 @@ public class CarriersJobsTests
 			Client.Pump(() => Materials() == materials - 1);
 			FinishForgingQueue();
 			Client.Pump(() => (int)ExlDataMgr.AirPlane.GetRowById(shown().plane.plane_id).GetRowField(ExlField_AirPlane.PlaneQuality) == next);
+			Assert.Equal(new[] { next - 2 }, marks());
 		}
 		// the top grade has no next grade: the tab's button is off, and the stand-in refuses
 		try
