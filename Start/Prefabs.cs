@@ -400,6 +400,7 @@ namespace GameStart
 			StandIn.RegisterPrefab("Prefabs/QueueTimePrefab/QueueTimeBottomUI", () => Row("QueueTimeBottomUI", "QueueTimeBuildList"));
 			StandIn.RegisterPrefab("Prefabs/LabImproved/LabImprovedUI", BuildLabImprovedUI);
 			StandIn.RegisterPrefab(StrengthenSkillList, BuildStrengthenSkillList);
+			StandIn.RegisterPrefab("Prefabs/LabImproved/StrengthenOneSkill", BuildStrengthenOneSkill);
 			StandIn.RegisterPrefab("Prefabs/Factory/FactoryUI", BuildFactoryUI);
 			StandIn.RegisterPrefab(DockUI, BuildDockUI);
 			StandIn.RegisterPrefab("Prefabs/CityUI/BuildingRequirementItem", () => Row("BuildingRequirementItem", "CityBUildingRequireItemMgr"));
@@ -2837,6 +2838,31 @@ namespace GameStart
 			foreach (GameObject light in new[] { skill.LightTop, skill.LightLeft, skill.LightRight, skill.LightBottom })
 			{
 				light.AddComponent<UISprite>();
+			}
+			return root;
+		}
+
+		// A skill's research window (StrengthenOneSkill): its plain form with its seven cost rows (Need: the research
+		// queue's, three requirements, three resources), saved hidden as the window fills the first hidden one, each with its
+		// name, mark, icon and "get more" button (a label, its tap ClickGoTo).
+		private static GameObject BuildStrengthenOneSkill()
+		{
+			GameObject root = Build.Form("StrengthenOneSkill");
+			global::StrengthenOneSkill window = root.GetComponent<global::StrengthenOneSkill>();
+			window.Need = new LabRequireitem[7];
+			for (int i = 0; i < window.Need.Length; i++)
+			{
+				LabRequireitem row = Build.Hidden(root, "Need" + i).AddComponent<LabRequireitem>();
+				row.nameLabel = Build.Child<UILabel>(row.gameObject, "nameLabel");
+				row.gouchaSprite = Build.Child<UISprite>(row.gameObject, "gouchaSprite");
+				row.logo = Build.Child<UITexture>(row.gameObject, "logo");
+				row.getMoreBtn = Build.Child(row.gameObject, "getMoreBtn");
+				UIButtonMessage tap = row.getMoreBtn.AddComponent<UIButtonMessage>();
+				tap.target = row.gameObject;
+				tap.functionName = "ClickGoTo";
+				Build.Child<UILabel>(row.getMoreBtn, "Label");
+				row.OneSkill = window;
+				window.Need[i] = row;
 			}
 			return root;
 		}

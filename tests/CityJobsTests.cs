@@ -851,9 +851,23 @@ public class CityJobsTests
 		PBQueueTimeInfo queue = StartQueue(() => GameSendMsg.C2SSkillUp(0, 303), (int)QueueTimeType.QUEUE_SCIENCE);
 		try
 		{
-			// StrengthenOneSkill.ClickResearch for another skill
-			GameSendMsg.C2SSkillUp(0, 301);
-			Client.Settle();
+			// the academy's war skill 301 (its tab and its row's tap): its research window opens, its first row the running
+			// research (text 1611) and the others the next level's costs, its research button off
+			ExlRow next = Rows(ExlDataMgr.Skill).First(r => (int)r.GetRowField(ExlField_Skill.SkillID) == 301 && (int)r.GetRowField(ExlField_Skill.Skill_Lv) == Game.AcademyMgr.GetLevel(301) + 1);
+			Assert.DoesNotContain("Exception", Tapped<StrengthenAcademyUI>((int)BuildingType.ImprovedLab, academy =>
+			{
+				academy.ClickWarSkill();
+				Client.Settle();
+				academy.GetComponentsInChildren<StrengthenSkillList>().First(row => row.SkillId == 301).SendMessage("OnClick");
+				StrengthenOneSkill window = Object.FindObjectOfType<StrengthenOneSkill>();
+				string[] shown = window.Need.Where(row => row.gameObject.activeSelf).Select(row => row.nameLabel.text).ToArray();
+				Assert.Equal(ExlDataMgr.GetText(1611), shown[0]);
+				Assert.Contains(GameCoinUtil.ToQianFenHaoString(Game.LocalResMgr.GetLocalStone()) + "/" + GameCoinUtil.ToQianFenHaoString((int)next.GetRowField(ExlField_Skill.NeedOil)), shown);
+				Assert.Contains(GameCoinUtil.ToQianFenHaoString(Game.LocalResMgr.GetLocalWood()) + "/" + GameCoinUtil.ToQianFenHaoString((int)next.GetRowField(ExlField_Skill.NeedEnergy)), shown);
+				Assert.False(window.ResearchBtn.isEnabled);
+				// its research button
+				window.ClickResearch();
+			}));
 			Assert.Same(queue, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_SCIENCE));
 			Assert.Equal("303", queue.args.values[0]);
 		}
