@@ -259,6 +259,7 @@ public class DockUI : ComponentBase
         Singleton<Game>.Instance.OneFormationState += FormationChangState;
         Singleton<Game>.Instance.S2CPlayerMarchChangeEvt += Instance_S2CPlayerMarchChangeEvt;
         Singleton<Game>.Instance.MainCityDataEvt += BuildUpdate;
+        Singleton<Game>.Instance.AllFormation += AllFormationUpdate;
 
         Singleton<Game>.Instance.ShowEffect += ShowEffect;
         Singleton<Game>.Instance.ResetDockBtns += ResetBtns;
@@ -278,6 +279,7 @@ public class DockUI : ComponentBase
         Singleton<Game>.Instance.OneFormationState -= FormationChangState;
         Singleton<Game>.Instance.S2CPlayerMarchChangeEvt -= Instance_S2CPlayerMarchChangeEvt;
         Singleton<Game>.Instance.MainCityDataEvt -= BuildUpdate;
+        Singleton<Game>.Instance.AllFormation -= AllFormationUpdate;
 
         Singleton<Game>.Instance.ShowEffect -= ShowEffect;
         Singleton<Game>.Instance.ResetDockBtns -= ResetBtns;
@@ -308,6 +310,17 @@ public class DockUI : ComponentBase
             IsFristPeaceTime = false;
             SetAlertBtn(true);
             Game.FreshmanGuideMgr.judge(GuideTouchTypeEnum.Special);
+        }
+    }
+
+    /// <summary>
+    /// New formations (S2C_FORMATION_UNLOCK): the rows already built give them their locked rows.
+    /// </summary>
+    void AllFormationUpdate(S2CRoleWarShipFormation info)
+    {
+        if (FormationParent.transform.childCount != 0)
+        {
+            AddSomeFormation();
         }
     }
 

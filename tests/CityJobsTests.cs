@@ -1186,12 +1186,9 @@ public class CityJobsTests
 			DockFormationlist row = dock.FormationParent.GetComponentsInChildren<DockFormationlist>()[1];
 			Assert.True(row.Suo.activeSelf);
 			Assert.Equal(string.Format(ExlDataMgr.GetText(2152), 2), row.Suo.GetComponentInChildren<UILabel>().text);
-			// the dock's upgrade in time and its free finish, the dock open on its formations; then its formation tab
-			PBQueueTimeInfo queue = UpgradeInTime(CityMainManager.Instance.BuildingList[(int)BuildingType.Dock].BuildingInfo.id);
-			GameSendMsg.C2SQueueTimeSpeedUp(2, queue.type, queue.index, 0, queue.args.values[0], 1);
+			// the dock's level 2 (the GM console's buildlevel, as its upgrade's end gives it) while it is open on its formations
+			GMCommon.Execute("buildlevel " + (int)BuildingType.Dock + " 2");
 			Client.Pump(() => Game.DockMgr.WarShipFormation.Count == 2);
-			dock.ClickFormation();
-			Client.Settle();
 			Assert.False(row.Suo.activeSelf);
 			row.OpenDetail();
 			Assert.Equal(2, Object.FindObjectOfType<DockFormationInfo>().FormationID);

@@ -386,6 +386,7 @@ namespace GameServerStandIn
 					}
 					building.level = args[args.Count - 1];
 					c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " type " + building.type + " level " + building.level);
+					BuildingLevelled(c, building);
 					break;
 				case "addu":
 					AddTroops(role.Troops, args[0], args[1]);
