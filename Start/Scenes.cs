@@ -145,8 +145,9 @@ namespace GameStart
 			Build.Child<WorldBattleManager>(sceneRoot, "WorldBattleManager");
 		}
 
-		// The city's top bar (WorldTopCity.Instance): the commander's head, level, VIP and power with its change, and each
-		// resource's amount, change and the object its effects play under.
+		// The city's top bar (WorldTopCity.Instance): the commander's head, level, VIP and power with its change, each
+		// resource's amount, change and the object its effects play under, and the power button (PowerBtnUI) that opens the
+		// power screen.
 		private static void TopCity(GameObject parent)
 		{
 			WorldTopCity top = Build.Child<WorldTopCity>(parent, "WorldTopCity");
@@ -173,6 +174,7 @@ namespace GameStart
 			top.MyUranium = Build.Child<UILabel>(top.UraniumObj, "MyUranium");
 			top.UraniumUpdateLab = Build.Child<UILabel>(top.UraniumObj, "UraniumUpdateLab");
 			top.UraniumUpdateStateSpr = Build.Child<UISprite>(top.UraniumObj, "UraniumUpdateStateSpr");
+			Build.Child<PowerBtnUI>(top.gameObject, "PowerBtn").gameObject.AddComponent<BoxCollider>();
 			Build.Serialized(top.gameObject);
 		}
 

@@ -467,8 +467,10 @@ public class SocialJobsTests
 		PowerUI screen;
 		try
 		{
-			// PowerBtnUI.OnClick: the power screen asks for the role's places as it opens (C2SSendUserRanking)
-			screen = (PowerUI)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/PowerUp/PowerUI");
+			// the city's top bar's power button (PowerBtnUI.OnClick): the power screen asks for the role's places as it opens
+			// (C2SSendUserRanking)
+			WorldTopCity.Instance.GetComponentInChildren<PowerBtnUI>().SendMessage("OnClick");
+			screen = Object.FindObjectOfType<PowerUI>();
 			Client.Pump(() => ranked);
 		}
 		finally
