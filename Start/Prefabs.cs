@@ -429,6 +429,8 @@ namespace GameStart
 			StandIn.RegisterPrefab("Prefabs/Base/CVAirDeployPanel", BuildCVAirDeployPanel);
 			StandIn.RegisterPrefab("Prefabs/CityUI/BuildingRequirementUI ", BuildBuildingRequirementUI);
 			StandIn.RegisterPrefab(ChatCreatRoom, BuildChatCreatRoom);
+			StandIn.RegisterPrefab("Prefabs/Chat/ChatJoinRoom", BuildChatJoinRoom);
+			StandIn.RegisterPrefab("Prefabs/Chat/ChatEditWelcome", BuildChatEditWelcome);
 			StandIn.RegisterPrefab(MailUI, BuildMailUI);
 			StandIn.RegisterPrefab(MailPlayerInboxPlayer, BuildMailPlayerInboxPlayer);
 			StandIn.RegisterPrefab(MailPlayerInbox, BuildMailPlayerInbox);
@@ -3122,6 +3124,22 @@ namespace GameStart
 		{
 			GameObject root = Build.Form(ChatCreatRoom);
 			root.GetComponent<ChatCreatRoom>().chattitle.AddComponent<ChatTitle>();
+			return root;
+		}
+
+		// The chat room's joining (ChatJoinRoom): its plain form with the title bar (ChatTitle) it inits.
+		private static GameObject BuildChatJoinRoom()
+		{
+			GameObject root = Build.Form("Prefabs/Chat/ChatJoinRoom");
+			root.GetComponent<ChatJoinRoom>().chattitle.AddComponent<ChatTitle>();
+			return root;
+		}
+
+		// A chat room's welcome (ChatEditWelcome): its plain form with the title bar (ChatTitle) it inits.
+		private static GameObject BuildChatEditWelcome()
+		{
+			GameObject root = Build.Form("Prefabs/Chat/ChatEditWelcome");
+			root.GetComponent<ChatEditWelcome>().chattitle.AddComponent<ChatTitle>();
 			return root;
 		}
 

@@ -4,7 +4,7 @@ using net_pb;
 
 /// <summary>
 /// Chat screen with three tabs: world (kingdom) and alliance show their channel's messages and send
-/// into it; the chat room tab shows the contacts and rooms (ChatManage).
+/// into it; the chat room tab shows the contacts and rooms (ChatManage) and opens a room's creation and joining.
 /// </summary>
 public class ChatRoom : ComponentBase
 {
@@ -49,6 +49,26 @@ public class ChatRoom : ComponentBase
                 manage.InitChatManage(gameObject);
             }
         }
+    }
+
+    void ClickCreatRoom()
+    {
+        var UIObj = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Chat/ChatCreatRoom", 0);
+        if (UIObj == null)
+        {
+            return;
+        }
+        ((ChatCreatRoom)UIObj).Init(gameObject);
+    }
+
+    void ClickJoinRoom()
+    {
+        var UIObj = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Chat/ChatJoinRoom", 0);
+        if (UIObj == null)
+        {
+            return;
+        }
+        ((ChatJoinRoom)UIObj).Init(gameObject);
     }
 
     void ShowChannel(int type, List<PBChatMessage> list)

@@ -4,7 +4,7 @@ using net_pb;
 
 /// <summary>
 /// Conversation with one friend (type 4) or one chat room: the title shows the name and online
-/// state, the list the messages kept for it, and the input sends to it.
+/// state, the list the messages kept for it, and the input sends to it; a room's welcome is edited from it.
 /// </summary>
 public class ChatRoomChat : ComponentBase
 {
@@ -107,6 +107,16 @@ public class ChatRoomChat : ComponentBase
         {
             table.Reposition();
         }
+    }
+
+    void ClickEditWelcome()
+    {
+        var UIObj = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Chat/ChatEditWelcome", 0);
+        if (UIObj == null)
+        {
+            return;
+        }
+        ((ChatEditWelcome)UIObj).InitEditWelcome(chatroom, id);
     }
 
     void ClickSend()

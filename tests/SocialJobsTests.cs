@@ -82,10 +82,18 @@ public class SocialJobsTests
 		Game.OnS2CChatRoomMessageUpdate lines = info => record = info;
 		Game.Instance.ChatRoomUpdate += update;
 		Game.Instance.ChatRoomMessageUpdate += lines;
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		System.IO.TextWriter console = System.Console.Error;
+		System.Console.SetError(log);
 		try
 		{
-			// ChatCreatRoom.ClickCreat: the player owns the new room
-			GameSendMsg.C2SChatCreatRoom(name, "Ahoy");
+			// the chat bar's room button, the room tab's create button and ChatCreatRoom's: the player owns the new room
+			ChatUI.Instance.ClickChatroom();
+			Object.FindObjectOfType<ChatRoom>().SendMessage("ClickCreatRoom");
+			ChatCreatRoom create = Object.FindObjectOfType<ChatCreatRoom>();
+			create.input1.value = name;
+			create.input2.value = "Ahoy";
+			create.SendMessage("ClickCreat");
 			Client.Pump(() => updated != null);
 			S2CChatRoomInfo own = Game.ChatMgr.ChatRooms[updated.chatRoom_id];
 			Assert.Equal(name, own.name);
@@ -94,9 +102,15 @@ public class SocialJobsTests
 			Assert.Equal(9008, ItemsJobsTests.Refusal(() => GameSendMsg.C2SChatCreatRoom("", "Ahoy")));
 			Assert.Equal(9002, ItemsJobsTests.Refusal(() => GameSendMsg.C2SChatCreatRoom(name, "Ahoy")));
 
-			// ChatEditWelcome.ClickRename
+			// the room's chat (opened as ChatContact opens a friend's), its welcome button and ChatEditWelcome's
 			updated = null;
-			GameSendMsg.C2SChatRoomWelcome(own.chatRoom_id, "Fair winds");
+			ChatUI.Instance.ClickChatroom();
+			ChatRoomChat room = (ChatRoomChat)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Chat/ChatRoomChat", 0);
+			room.InitChatRoom(Object.FindObjectOfType<ChatRoom>().gameObject, (int)EPBChatType.PBType_Peer, own.name, own.chatRoom_id, own.welcome, 0, string.Empty);
+			room.SendMessage("ClickEditWelcome");
+			ChatEditWelcome welcome = Object.FindObjectOfType<ChatEditWelcome>();
+			welcome.input.value = "Fair winds";
+			welcome.SendMessage("ClickRename");
 			Client.Pump(() => updated != null);
 			Assert.Equal("Fair winds", Game.ChatMgr.ChatRooms[own.chatRoom_id].welcome);
 
@@ -106,8 +120,12 @@ public class SocialJobsTests
 			Client.Settle();
 			Assert.Null(updated);
 
-			// ChatJoinRoom.ClickJoin: another role's room, as a user
-			GameSendMsg.C2SChatJointRoom(ServerWorld.PartnerRoomName);
+			// the room tab's join button and ChatJoinRoom's: another role's room, as a user
+			ChatUI.Instance.ClickChatroom();
+			Object.FindObjectOfType<ChatRoom>().SendMessage("ClickJoinRoom");
+			ChatJoinRoom join = Object.FindObjectOfType<ChatJoinRoom>();
+			join.input.value = ServerWorld.PartnerRoomName;
+			join.SendMessage("ClickJoin");
 			Client.Pump(() => updated != null);
 			S2CChatRoomInfo joined = Game.ChatMgr.ChatRooms[updated.chatRoom_id];
 			Assert.Equal("Welcome aboard, sailors.", joined.welcome);
@@ -126,9 +144,12 @@ public class SocialJobsTests
 		}
 		finally
 		{
+			System.Console.SetError(console);
 			Game.Instance.ChatRoomUpdate -= update;
 			Game.Instance.ChatRoomMessageUpdate -= lines;
 		}
+		// the screens opened with no exception (their title bars, ChatTitle, inited)
+		Assert.DoesNotContain("Exception", log.ToString());
 		PBChatMessage announcement = record.message.Last(x => x.display_type == 1 && x.role_id == Game.Instance.ClientRoleInfo.role_id);
 		Assert.Equal(Game.Instance.ClientRoleInfo.city_name + " joined the chat room.", Chating.getContent(announcement));
 		Assert.Equal("Hello harbour", record.message.Last().content);
