@@ -196,6 +196,25 @@ public class AllianceJobsTests
 		Assert.Equal(before["AllianceStats001"] + 2, after["AllianceStats001"]);
 		Assert.Equal(before["AllianceStats004"] + defence.leader.lost.Sum(l => l.value) + Assert.Single(defence.helper).lost.Sum(l => l.value), after["AllianceStats004"]);
 		Assert.Equal(35, Game.AlliancesMgr.AllianceSummaryStats.Count);
+		// the rank rows (Stats rows of Alliance_Rank 1: battles won, power destroyed) show the alliance's place in
+		// the alliances' ranking of that statistic
+		bool detail = false;
+		Game.OnS2CRankingDetailDel onDetail = () => detail = true;
+		Game.Instance.OnS2CRankingDetailEvt += onDetail;
+		try
+		{
+			foreach ((string row, int stat) in new[] { ("AllianceStats101", 1), ("AllianceStats102", 9) })
+			{
+				detail = false;
+				GameSendMsg.C2SSendRankingDetail(2, stat);
+				Client.Pump(() => detail);
+				Assert.Equal(Game.RankingMgr.rankDetail.myRanking, after[row]);
+			}
+		}
+		finally
+		{
+			Game.Instance.OnS2CRankingDetailEvt -= onDetail;
+		}
 	}
 
 	/// <summary>The statistics screen's (AllianceMainUI's summary button) statistic rows, by name.</summary>
@@ -208,7 +227,7 @@ public class AllianceJobsTests
 		{
 			AllianceSummaryStats screen = FromMainUI<AllianceSummaryStats>("ClickSummaryState");
 			Client.Pump(() => got);
-			return screen.UIGrideObj.GetComponentsInChildren<RoleAttrbuteList>().Where(r => r.name.StartsWith("AllianceStats00")).ToDictionary(r => r.name, r => long.Parse(r.AttrbuteNum.text.Replace(",", "")));
+			return screen.UIGrideObj.GetComponentsInChildren<RoleAttrbuteList>().Where(r => r.name.StartsWith("AllianceStats")).ToDictionary(r => r.name, r => long.Parse(r.AttrbuteNum.text.Replace(",", "")));
 		}
 		finally
 		{

@@ -649,11 +649,21 @@ namespace GameServerStandIn
 				return;
 			}
 			// the battle statistics by Stats row (StatsID 1-35), each the sum of the members' own role data of
-			// that id; none is ranked
+			// that id; and its place (from 0) among the alliances in each statistic the Stats table ranks alliances by
 			S2CAllianceStat reply = new S2CAllianceStat();
 			for (int id = 1; id <= 35; id++)
 			{
 				reply.stats.Add(StatData(id, AllianceStat(alliance, id)));
+			}
+			foreach (int row in ServerTables.Rows("Stats").Keys)
+			{
+				if (ServerTables.Int("Stats", row, RankColumn(0)) == 1)
+				{
+					PBIntKeyValue rank = new PBIntKeyValue();
+					rank.key = ServerTables.Int("Stats", row, "StatsID");
+					rank.value = RankedAlliances(rank.key).IndexOf(alliance);
+					reply.rankings.Add(rank);
+				}
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_STAT_INFO_RESP, reply, "alliance " + alliance.Info.id + " " + reply.stats.Count + " stats");
 		}
