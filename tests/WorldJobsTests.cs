@@ -805,7 +805,27 @@ public class WorldJobsTests
 	public void Job54_ALandmarkHeldByAnotherIsWonInABattleThatGivesAVideoAndPoints()
 	{
 		Client.LogIn();
-		// the Partner's 10 battleships hold landmark 3 (MinWonder: 262, 1050)
+		// the Partner's 10 battleships hold landmark 3 (MinWonder: 262, 1050): its circle's scout button, which names the
+		// holder, sends the scout to the landmark
+		PBMarchInfo scout = null;
+		Game.OnS2CPlayerMarchChange onScout = m => scout = m.marchType == (int)WorldMarchEnum.Scout ? m : scout;
+		Game.Instance.S2CPlayerMarchChangeEvt += onScout;
+		try
+		{
+			CitySceneTests.KeepingTheMap(() =>
+			{
+				WorldUIMain.Instance.OnSceneChange();
+				WorldResInfo landmark = AllianceJobsTests.CityInfo(new PBRss { point = new PBPoint { x = 262, y = 1050 } });
+				Assert.Equal(GameServerStandIn.ServerWorld.PartnerName, World.Instance.data.res.roleName);
+				Scout(landmark.OnScout);
+				WorldUIMain.Instance.OnSceneChange();
+			});
+		}
+		finally
+		{
+			Game.Instance.S2CPlayerMarchChangeEvt -= onScout;
+		}
+		Assert.Equal((262, 1050), (scout.target.x, scout.target.y));
 		int points = 0;
 		Game.OnS2CWONDER_SEE_SCORE onScore = s => points = s.value;
 		Game.Instance.S2CWONDER_SEE_SCORE_Event += onScore;

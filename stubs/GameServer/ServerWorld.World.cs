@@ -59,6 +59,8 @@ namespace GameServerStandIn
 		private static readonly int[] RallyTypes = { (int)WorldMarchEnum.CityRally, (int)WorldMarchEnum.PVERally, (int)WorldMarchEnum.QijiRally };
 		// a formation out with one of these is rallying (WFS_RALLY, as QueueTimeBattleUI.GoRally pairs them), else out
 		private static readonly int[] RallyingTypes = { (int)WorldMarchEnum.CityRally, (int)WorldMarchEnum.Reinforce, (int)WorldMarchEnum.PVERally, (int)WorldMarchEnum.QijiRally, (int)WorldMarchEnum.PVERallyJoin };
+		// a march with one of these goes to the ally (or rally leader) it names, at its city
+		private static readonly int[] AllyTypes = { (int)WorldMarchEnum.ResourceHelp, (int)WorldMarchEnum.Reinforce, (int)WorldMarchEnum.CityRallyJoin, (int)WorldMarchEnum.PVERallyJoin };
 		// a scout's uranium: base + per level of what it scouts (GameConfig row 67 Arg1, Arg2: WorldScoutUI), Arg3 for the
 		// wonder (WorldLandWonderUI)
 		private const int ScoutConfig = 67;
@@ -601,7 +603,7 @@ namespace GameServerStandIn
 			march.targetUserId = msg.targetUserId;
 			march.targetRoleId = msg.targetRoleId;
 			ServerRole target = RoleAt(msg.target.x, msg.target.y);
-			if (target == null && msg.targetRoleId > 0)
+			if (target == null && msg.targetRoleId > 0 && Array.IndexOf(AllyTypes, msg.marchType) >= 0)
 			{
 				// a help sent to an ally goes to its city
 				_roles.TryGetValue(msg.targetRoleId, out target);
