@@ -1,4 +1,5 @@
 public enum ItemUseAction
 {
-	SPEED_BUILDING
+	// the building speed-up box (ItemBox.SpeedUpBuilding)
+	SPEED_BUILDING = 3
 }

@@ -124,6 +124,50 @@ public class ItemsJobsTests
 		Assert.True(running.end_time > Game.GetServerTimeSeconds() / 1000);
 	}
 
+	// jobs 6, 17, 18: the item windows the screens' buttons open list their ItemBox row's items, and a row's button takes
+	// one: a plate into the plane materials, a part into the weapon parts, a resource pack bought and used at once
+	[Fact]
+	public void EachItemBoxListsItsItemsAndARowsButtonTakesOne()
+	{
+		Client.LogIn();
+		// a requirement row of the upgrade and unlock screens, whose get-more button opens the box
+		CityBUildingRequireItemMgr need = NGUITools.AddChild(WorldUIMain.Instance.CenterCityUI, (UnityEngine.GameObject)GameAssetCache.LoadPrefab("Prefabs/CityUI/BuildingRequirementItem")).GetComponent<CityBUildingRequireItemMgr>();
+		(ItemBox Box, System.Action Open, int Item, System.Func<long> Count, long Gain)[] boxes =
+		{
+			// the plane screen's item button (as the plane window's level-up and promotion tabs with too few materials)
+			(ItemBox.PlaneItem, () => { CityMainManager.Instance.BuildingList[(int)BuildingType.AircraftFactory].SendMessage("OnBuildingClicked"); Client.Settle(); ((AirPlaneUI)WorldUIMain.Instance.uiPanelStack.Peek().MyComp).BuyItems(); }, 30101, () => Game.AirPlaneMgr.GetAirMaterialNum(30101), 1),
+			(ItemBox.ResourcesWood, () => { need.InitResoureceRequire(ResourceType.EWood, 1); need.SendMessage("GetMoreRes"); }, 20501, () => Game.Instance.ClientRoleInfo.electric, 10000),
+			(ItemBox.ResourcesSilver, () => { need.InitResoureceRequire(ResourceType.ESilver, 1); need.SendMessage("GetMoreRes"); }, 20601, () => Game.Instance.ClientRoleInfo.uranium, 10000),
+			(ItemBox.RallyBooks, () => { need.InitItemRequire(4102, 5, ResourceType.RallyBook); need.SendMessage("GetMoreRes"); }, 4102, () => Game.BarrackMgr.ItemOwnCount(4102), 1),
+			// the building speed-up window's button: listed only
+			(ItemBox.SpeedUpBuilding, () => WorldUIMain.Instance.OpenUIWindowBase("Prefabs/CityUI/BuildingSpeedUpUI", ActiveHideType.EAllHide).SendMessage("OnSpeedUp"), 0, null, 0)
+		};
+		try
+		{
+			foreach ((ItemBox box, System.Action open, int item, System.Func<long> count, long gain) in boxes)
+			{
+				open();
+				Client.Settle();
+				ItemCommon window = UnityEngine.Object.FindObjectOfType<ItemCommon>();
+				ExlRow row = ExlDataMgr.ItemBox.GetRowById((int)box);
+				Assert.Equal(ExlField_ItemBox.GetItemBoxName((int)box), window.Title.text);
+				Assert.Equal(row.GetRowField(ExlField_ItemBox.TypeOrID).ToString().Split(',').Select(int.Parse), window.ItemParents.GetComponentsInChildren<ItemInfo>().Select(i => i.ItemId));
+				if (count != null)
+				{
+					long before = count();
+					window.ItemParents.GetComponentsInChildren<ItemInfo>().Single(i => i.ItemId == item).SendMessage("ClickItemBtn");
+					Client.Pump(() => count() == before + gain);
+				}
+				WorldUIMain.Instance.CloseAllUIPanel();
+				Client.Settle();
+			}
+		}
+		finally
+		{
+			UnityEngine.Object.Destroy(need.gameObject);
+		}
+	}
+
 	[Fact]
 	public void ASupplyChestBoughtAndUsedOpensIntoItsChestRow()
 	{

@@ -40,20 +40,27 @@ namespace GameServerStandIn
 		private enum ItemEffect
 		{
 			Oil,
+			Electricity,
+			Uranium,
 			VipPoint,
 			VipTime,
 			Boost,
 			Chip,
 			Chest,
 			// spent by the request that needs it (demolishing a building, moving the city, recalling, tracking, a march's speed-up,
-			// renaming)
-			Spent
+			// renaming, a queue's speed-up, a plane's experience)
+			Spent,
+			// bought into the plane materials' bag (ServerWorld.Equipment) or the weapon parts' (ServerWorld.Military)
+			Material,
+			Part
 		}
 
 		// item id -> effect (the rows of Assets/Resources/Data/Item.tsv with these ids; the amount is Arg1)
 		private static readonly Dictionary<int, ItemEffect> Catalogue = new Dictionary<int, ItemEffect>
 		{
 			{ 20001, ItemEffect.Oil },
+			{ 20501, ItemEffect.Electricity },
+			{ 20601, ItemEffect.Uranium },
 			{ 20101, ItemEffect.VipPoint },
 			{ 20102, ItemEffect.VipTime },
 			{ 20201, ItemEffect.Boost },
@@ -65,7 +72,14 @@ namespace GameServerStandIn
 			{ 150, ItemEffect.Spent },
 			{ 151, ItemEffect.Spent },
 			{ 19, ItemEffect.Spent },
-			{ 20, ItemEffect.Spent }
+			{ 20, ItemEffect.Spent },
+			{ 21911, ItemEffect.Spent },
+			{ 21912, ItemEffect.Spent },
+			{ 40001, ItemEffect.Spent },
+			{ 30101, ItemEffect.Material },
+			{ 30102, ItemEffect.Material },
+			{ 4101, ItemEffect.Part },
+			{ 4102, ItemEffect.Part }
 		};
 
 		// the item the online gift, the gift codes and the daily missions hand out
@@ -168,7 +182,18 @@ namespace GameServerStandIn
 		{
 			if (Buy(c, msg.value))
 			{
-				AddItem(c, msg.value, 1);
+				if (Catalogue[msg.value] == ItemEffect.Material)
+				{
+					SetBagCount(c, c.Role.Materials, BagMaterial, msg.value, BagCount(c.Role.Materials, msg.value) + 1);
+				}
+				else if (Catalogue[msg.value] == ItemEffect.Part)
+				{
+					AddWeaponParts(c, msg.value, 1);
+				}
+				else
+				{
+					AddItem(c, msg.value, 1);
+				}
 				PBInt reply = new PBInt();
 				reply.value = msg.value;
 				c.Send(S2C_ActionEnumEnum.S2C_BUY_MALL_RESP, reply, "bought " + msg.value);
@@ -266,6 +291,12 @@ namespace GameServerStandIn
 					oil.key = info.oil;
 					oil.value = 1;
 					c.Send(S2C_ActionEnumEnum.S2C_OIL_RESP, oil, "oil " + info.oil);
+					break;
+				case ItemEffect.Electricity:
+					AddRes(c, 0, amount, 0, 1);
+					break;
+				case ItemEffect.Uranium:
+					AddRes(c, 0, 0, amount, 1);
 					break;
 				case ItemEffect.Chip:
 					info.chip += amount;
