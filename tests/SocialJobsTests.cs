@@ -712,6 +712,29 @@ public class SocialJobsTests
 			titles = null;
 			GameSendMsg.C2SGetTitles();
 			Client.Pump(() => titles != null);
+
+			// the king's confirmations from a player's profile (its title button, then a title's slot): the partner's own
+			// title given to Captain Hale (7016), the partner's title removed (7014), a free title given (7015); each profile
+			// after another player's, so that its name tells its answer has come
+			PBPlayerInfo hale = Partner("Captain Hale");
+			string admiral = ExlField_Title.GetTitleName(101);
+			foreach ((PBPlayerInfo player, int slot, string[] named) in new[] { (hale, 101, new[] { partner.role_name, admiral, hale.role_name }), (partner, 101, new[] { admiral }), (partner, 102, new[] { ExlField_Title.GetTitleName(102) }) })
+			{
+				WorldUIMain.Instance.CloseAllUIPanel();
+				WorldUIMain.Instance.OnProfile(player.role_id, player.user_id);
+				RoleOtherAttrbute profile = UnityEngine.Object.FindObjectOfType<RoleOtherAttrbute>();
+				Client.Pump(() => profile.roleName.text == player.role_name);
+				profile.SetTitleName();
+				MiracleSinglePre slotRow = null;
+				Client.Pump(() => (slotRow = UnityEngine.Object.FindObjectsOfType<MiracleSinglePre>().FirstOrDefault(r => r.miracleSingInfo != null && r.miracleSingInfo.titleId == slot)) != null);
+				slotRow.OnClicks();
+				Client.Pump(() => LoginTests.MessageBox() != null && LoginTests.MessageBox().Box.activeInHierarchy);
+				MessageBoxMgr box = LoginTests.MessageBox();
+				Assert.All(named, name => Assert.Contains(name, box.Message));
+				box.m_CancelBtn.SendMessage("OnClick");
+				Client.Pump(() => !box.Box.activeInHierarchy);
+			}
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
 		finally
 		{
