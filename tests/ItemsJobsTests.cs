@@ -406,6 +406,15 @@ public class ItemsJobsTests
 		}
 		string fourth = ExlDataMgr.GetTranslation((string)ExlDataMgr.EmpireQuest.GetRowById(reactor + 1).GetRowField(ExlField_EmpireQuest.EmpireQuestDescription));
 		Client.Pump(() => bar.QuestLab.text == fourth);
+		// each building quest names its building as the city does (its Building row's name)
+		for (int i = 0; i <= ExlDataMgr.EmpireQuest.GetRowCount(); i++)
+		{
+			ExlRow row = ExlDataMgr.EmpireQuest.GetRowByIndex(i);
+			if (row != null && (int)row.GetRowField(ExlField_EmpireQuest.EmpireQuestType) == 1002)
+			{
+				Assert.Contains(ExlField_Building.GetBuildingName(int.Parse(row.GetRowField(ExlField_EmpireQuest.Arg1).ToString())), ExlDataMgr.GetTranslation((string)row.GetRowField(ExlField_EmpireQuest.EmpireQuestDescription)));
+			}
+		}
 	}
 
 	static void Collect(int quest, System.Action deliver = null)
