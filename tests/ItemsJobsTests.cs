@@ -724,8 +724,8 @@ public class ItemsJobsTests
 	[Fact]
 	public void AnItemThatIsNotSoldIsRefusedWhetherBoughtOrBoughtAndUsed()
 	{
-		// the steel plate of Item.tsv is not sold (IFSell 0)
-		const int NotSold = 30101;
+		// the ruby of Item.tsv is not sold (IFSell 0)
+		const int NotSold = 50101;
 		long gold = 0;
 		// "The shop doesn't sell that item."
 		Assert.Equal(9009, Refusal(() => { gold = Game.Instance.ClientRoleInfo.gold; GameSendMsg.C2SItemBuy(NotSold); }));
