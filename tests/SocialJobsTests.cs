@@ -659,6 +659,7 @@ public class SocialJobsTests
 		Game.OnSetTitleSuccess set = id => granted = id;
 		Game.OnGetTitleInfo get = info => titles = info;
 		PBMarchInfo march = null;
+		Game.OnMiracleTitleList onList = null;
 		Game.Instance.SetTitleSuccess += set;
 		Game.Instance.GetTitleInfo += get;
 		try
@@ -717,6 +718,9 @@ public class SocialJobsTests
 			// title given to Captain Hale (7016), the partner's title removed (7014), a free title given (7015); each profile
 			// after another player's, so that its name tells its answer has come
 			PBPlayerInfo hale = Partner("Captain Hale");
+			bool listed = false;
+			onList = () => listed = true;
+			Game.Instance.OnMiracleTitleListEvt += onList;
 			string admiral = ExlField_Title.GetTitleName(101);
 			foreach ((PBPlayerInfo player, int slot, string[] named) in new[] { (hale, 101, new[] { partner.role_name, admiral, hale.role_name }), (partner, 101, new[] { admiral }), (partner, 102, new[] { ExlField_Title.GetTitleName(102) }) })
 			{
@@ -724,13 +728,13 @@ public class SocialJobsTests
 				WorldUIMain.Instance.OnProfile(player.role_id, player.user_id);
 				RoleOtherAttrbute profile = UnityEngine.Object.FindObjectOfType<RoleOtherAttrbute>();
 				Client.Pump(() => profile.roleName.text == player.role_name);
+				// its slots refilled from the titles' reply
+				listed = false;
 				profile.SetTitleName();
-				MiracleSinglePre slotRow = null;
-				Client.Pump(() => (slotRow = UnityEngine.Object.FindObjectsOfType<MiracleSinglePre>().FirstOrDefault(r => r.miracleSingInfo != null && r.miracleSingInfo.titleId == slot)) != null);
-				slotRow.OnClicks();
-				Client.Pump(() => LoginTests.MessageBox() != null && LoginTests.MessageBox().Box.activeInHierarchy);
-				MessageBoxMgr box = LoginTests.MessageBox();
-				Assert.All(named, name => Assert.Contains(name, box.Message));
+				Client.Pump(() => listed);
+				UnityEngine.Object.FindObjectsOfType<MiracleSinglePre>().First(r => r.miracleSingInfo != null && r.miracleSingInfo.titleId == slot).OnClicks();
+				MessageBoxMgr box = null;
+				Client.Pump(() => (box = LoginTests.MessageBox()) != null && box.Box.activeInHierarchy && named.All(box.Message.Contains));
 				box.m_CancelBtn.SendMessage("OnClick");
 				Client.Pump(() => !box.Box.activeInHierarchy);
 			}
@@ -740,6 +744,7 @@ public class SocialJobsTests
 		{
 			Game.Instance.SetTitleSuccess -= set;
 			Game.Instance.GetTitleInfo -= get;
+			Game.Instance.OnMiracleTitleListEvt -= onList;
 			// the fleet leaves the wonder empty again
 			if (march != null)
 			{
