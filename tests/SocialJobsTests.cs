@@ -818,6 +818,7 @@ public class SocialJobsTests
 		Game.OnSetTitleSuccess set = id => granted = id;
 		Game.OnGetTitleInfo get = info => titles = info;
 		PBMarchInfo march = null;
+		Game.OnMiracleTitleList onList = null;
 		Game.Instance.SetTitleSuccess += set;
 		Game.Instance.GetTitleInfo += get;
 		try
@@ -871,11 +872,38 @@ public class SocialJobsTests
 			titles = null;
 			GameSendMsg.C2SGetTitles();
 			Client.Pump(() => titles != null);
+
+			// the king's confirmations from a player's profile (its title button, then a title's slot): the partner's own
+			// title given to Captain Hale (7016), the partner's title removed (7014), a free title given (7015); each profile
+			// after another player's, so that its name tells its answer has come
+			PBPlayerInfo hale = Partner("Captain Hale");
+			bool listed = false;
+			onList = () => listed = true;
+			Game.Instance.OnMiracleTitleListEvt += onList;
+			string admiral = ExlField_Title.GetTitleName(101);
+			foreach ((PBPlayerInfo player, int slot, string[] named) in new[] { (hale, 101, new[] { partner.role_name, admiral, hale.role_name }), (partner, 101, new[] { admiral }), (partner, 102, new[] { ExlField_Title.GetTitleName(102) }) })
+			{
+				WorldUIMain.Instance.CloseAllUIPanel();
+				WorldUIMain.Instance.OnProfile(player.role_id, player.user_id);
+				RoleOtherAttrbute profile = UnityEngine.Object.FindObjectOfType<RoleOtherAttrbute>();
+				Client.Pump(() => profile.roleName.text == player.role_name);
+				// its slots refilled from the titles' reply
+				listed = false;
+				profile.SetTitleName();
+				Client.Pump(() => listed);
+				UnityEngine.Object.FindObjectsOfType<MiracleSinglePre>().First(r => r.miracleSingInfo != null && r.miracleSingInfo.titleId == slot).OnClicks();
+				MessageBoxMgr box = null;
+				Client.Pump(() => (box = LoginTests.MessageBox()) != null && box.Box.activeInHierarchy && named.All(box.Message.Contains));
+				box.m_CancelBtn.SendMessage("OnClick");
+				Client.Pump(() => !box.Box.activeInHierarchy);
+			}
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
 		finally
 		{
 			Game.Instance.SetTitleSuccess -= set;
 			Game.Instance.GetTitleInfo -= get;
+			Game.Instance.OnMiracleTitleListEvt -= onList;
 			// the fleet leaves the wonder empty again
 			if (march != null)
 			{
