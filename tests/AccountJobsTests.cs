@@ -691,10 +691,15 @@ public class AccountJobsTests
 
 		// the tutorial over, a member of an alliance with a stronghold (OPN's) is moved next to it by guide 14 (TouchType
 		// GoToCVP), whose check (FreshmanGuideMgr.JodgeGoToCVP) the city runs as its windows close (WorldUIMain.JudgeIfGuideFix)
-		// (and no ally's ships stationed in the city: those earlier tests left are sent home from the embassy)
+		// (and no ally's ships stationed in the city: the embassy's list, then those earlier tests left sent home from it)
 		CityJobsTests.JoinAnAlliance();
 		PBPoint tower = Game.AlliancesMgr.AllianceInfo.towerPoint;
+		PBPoint home = Game.Instance.ClientRoleInfo.point;
+		GameSendMsg.EmbassyPlayerReinforces(home.x, home.y);
+		Client.Settle();
 		Game.DockMgr.TroopsListList.ForEach(m => GameSendMsg.EmbassySendOneHome(m.marchId));
+		Client.Settle();
+		GameSendMsg.EmbassyPlayerReinforces(home.x, home.y);
 		Client.Pump(() => Game.DockMgr.GetAllReinforcesArmy(0) == 0);
 		WorldUIMain.Instance.CloseAllUIPanel();
 		Client.Pump(() => Game.Instance.ClientRoleInfo.point.x == tower.x + 2);
