@@ -491,18 +491,14 @@ public class SocialJobsTests
 	{
 		Client.LogIn();
 		PBPoint city = Game.Instance.ClientRoleInfo.point;
-		S2CMaillInfo spoils = null;
-		Game.OnMailNew onMail = m => spoils = m.have_reward ? m : spoils;
 		// its way home is short: it may be home before the claims are over
 		PBMarchInfo march = null, home = null;
 		Game.OnS2CPlayerMarchChange onHome = m => home = march != null && m.marchId == march.marchId && m.state == (int)MarchState.MILITARY_STATE_RETREAT_FINISH ? m : home;
-		Game.Instance.MailNewEvent += onMail;
 		Game.Instance.S2CPlayerMarchChangeEvt += onHome;
 		try
 		{
 			// the fleet of formation 15 beats the pirate of PirateData 1, which leaves an oil pack (DropItem1)
-			march = WorldJobsTests.SendFleet(WorldMarchEnum.PVEAttack, 15, city.x - 3, city.y - 3, 1);
-			Client.Pump(() => spoils != null);
+			S2CMaillInfo spoils = NewMail(m => m.have_reward, () => march = WorldJobsTests.SendFleet(WorldMarchEnum.PVEAttack, 15, city.x - 3, city.y - 3, 1));
 			PBReward pack = Assert.Single(spoils.accessory.rewards.rewards);
 			Assert.Equal((20001, 1), ((int)pack.arg1, pack.arg2));
 			MailPlayerInbox inbox = Tap<MailPlayerInbox>(spoils);
@@ -520,7 +516,6 @@ public class SocialJobsTests
 		}
 		finally
 		{
-			Game.Instance.MailNewEvent -= onMail;
 			Game.Instance.S2CPlayerMarchChangeEvt -= onHome;
 		}
 	}
