@@ -380,7 +380,10 @@ public class CarriersJobsTests
 		GameSendMsg.C2SSendComBinAirItem(Chip, 0);
 		Client.Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null);
 		Assert.Equal(Chip, QueueTimeUI.ChipIdOfQueueTimeMakePlane());
-		Client.Pump(() => Game.Instance.ClientRoleInfo.uranium == uranium - (int)ExlDataMgr.AirPlaneMake.GetRowById(Chip).GetRowField(ExlField_AirPlaneMake.NeedUranium));
+		// (the uranium mines' output meanwhile aside)
+		long cost = (int)ExlDataMgr.AirPlaneMake.GetRowById(Chip).GetRowField(ExlField_AirPlaneMake.NeedUranium);
+		Client.Pump(() => Game.Instance.ClientRoleInfo.uranium <= uranium - cost + cost / 2);
+		Assert.InRange(Game.Instance.ClientRoleInfo.uranium, uranium - cost, uranium - cost + cost / 2);
 		Assert.DoesNotContain(Game.AirPlaneMgr.AirChipList, chip => chip.item_id == Chip && chip.num > 0);
 		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SSendComBinAirItem(Chip, 1)));
 
@@ -427,7 +430,8 @@ public class CarriersJobsTests
 			Client.Settle();
 			Assert.Equal(2, changed.plane.level);
 			Assert.Equal(materials - 3, Materials());
-			Assert.Equal(uranium - (int)ExlDataMgr.PlaneLevel.GetRowById(1).GetRowField(ExlField_PlaneLevel.NeedUranium), Game.Instance.ClientRoleInfo.uranium);
+			long cost = (int)ExlDataMgr.PlaneLevel.GetRowById(1).GetRowField(ExlField_PlaneLevel.NeedUranium);
+			Assert.InRange(Game.Instance.ClientRoleInfo.uranium, uranium - cost, uranium - cost + cost / 2);
 
 			// an oil pack is no exp item
 			Assert.Equal(Cue(9004), Refusal(() => GameSendMsg.C2SExpItemUSe(plane.item_id, 20001)));
@@ -583,7 +587,9 @@ public class CarriersJobsTests
 			long uranium = Game.Instance.ClientRoleInfo.uranium;
 			GameSendMsg.SendC2S_EQUIP_CONBINE(Recipe, 0);
 			Client.Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null);
-			Client.Pump(() => Game.Instance.ClientRoleInfo.uranium == uranium - int.Parse(ExlDataMgr.EquipmentMake.GetRowById(Recipe).GetRowField(ExlField_EquipMentMaking.NeedSilver).ToString()));
+			long cost = int.Parse(ExlDataMgr.EquipmentMake.GetRowById(Recipe).GetRowField(ExlField_EquipMentMaking.NeedSilver).ToString());
+			Client.Pump(() => Game.Instance.ClientRoleInfo.uranium <= uranium - cost + cost / 2);
+			Assert.InRange(Game.Instance.ClientRoleInfo.uranium, uranium - cost, uranium - cost + cost / 2);
 			Assert.Null(queued);
 			FinishForgingQueue();
 			Client.Pump(() => queued != null);
