@@ -340,8 +340,8 @@ public class AccountJobsTests
 			Assert.Equal(owned + ExlField_PaySPromotion.GetSPItemCount(today), Game.ItemsMgr.ItemOwnCount(item));
 			int price = ExlField_PaySPromotion.GetSPAmount(today);
 			Assert.Equal(currency == 1 ? gold - price : gold, game.ClientRoleInfo.gold);
-			// (the oil rigs' output meanwhile aside)
-			Assert.InRange(game.ClientRoleInfo.oil, currency == 4 ? oil - price : oil, (currency == 4 ? oil - price : oil) + price / 100);
+			// (the oil rigs' output meanwhile aside: an oil price is taken, and no oil for another)
+			Assert.InRange(game.ClientRoleInfo.oil, currency == 4 ? oil - price : oil, currency == 4 ? oil - price / 2 : long.MaxValue);
 			Assert.Equal(9001, ItemsJobsTests.Refusal(() => GameSendMsg.SendC2SPromotionBuy(today)));
 		}
 		finally

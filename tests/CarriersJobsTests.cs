@@ -219,15 +219,18 @@ public class CarriersJobsTests
 		Assert.Equal(resets - 1, Game.ItemsMgr.ItemOwnCount(14));
 	}
 
-	/// <summary>The dock (as its building's tap opens it), a formation's row and its carrier button
-	/// (DockFormationInfo.ClickCV): the carrier picker, centred on the carrier.</summary>
+	/// <summary>The dock (as its building's tap opens it), the formation's window as its row's tap opens it
+	/// (DockFormationlist.OpenFormationInfo; a dock kept from an earlier opening keeps its rows' formations where they
+	/// stood) and its carrier button (DockFormationInfo.ClickCV): the carrier picker, centred on the carrier.</summary>
 	static DockSelectAC Picker(int formationId, S2CAirCraftCarrier carrier)
 	{
 		DockUI dock = (DockUI)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Dock/DockUI");
 		dock.Init(CityMainManager.Instance.BuildingList[(int)BuildingType.Dock].BuildingInfo);
 		Client.Settle();
-		dock.FormationParent.GetComponentsInChildren<DockFormationlist>()[Game.DockMgr.WarShipFormation.FindIndex(f => f.formationId == formationId)].OpenDetail();
-		Object.FindObjectOfType<DockFormationInfo>().ClickCV();
+		int index = Game.DockMgr.WarShipFormation.FindIndex(f => f.formationId == formationId);
+		DockFormationInfo window = (DockFormationInfo)WorldUIMain.Instance.OpenWindowsBase("Prefabs/Dock/DockFormationInfo");
+		window.InitFormationInfo(Game.DockMgr.WarShipFormation[index], formationId, false, false, index + 1);
+		window.ClickCV();
 		Client.Settle();
 		DockSelectAC picker = Object.FindObjectOfType<DockSelectAC>();
 		picker.CenterOnChild.CenterOn(picker.ACParent.GetComponentsInChildren<DockSelectACList>().First(r => r.ThisInfo.produceId == carrier.produceId).transform);
@@ -246,8 +249,7 @@ public class CarriersJobsTests
 
 		// DockSelectAC puts it in a fleet (formation 20) that fights the pirate of PirateData 1: it takes the
 		// hits before the ships and gets the repair time CVMgr counts down (GameConfig 73: Arg1 health a second)
-		// (the highest fleet the tests use: the dock kept from an earlier opening adds rows only at its end, and the
-		// stand-in makes a fleet on its first use)
+		// (the highest fleet the tests use, which the stand-in makes on its first use)
 		int max = ExlField_CVData.GetHpRealValue(Carrier, 1);
 		int perSecond = int.Parse(ExlField_GameConfig.GetArg1(73));
 		WorldJobsTests.FillFormation(20);

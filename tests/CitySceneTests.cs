@@ -311,6 +311,12 @@ public class CitySceneTests
 		Assert.Equal(48, fleet.BBShipParent.transform.childCount);
 		Assert.Equal(48, fleet.CCShipParent.transform.childCount);
 		Assert.Equal(48, fleet.DDShipParent.transform.childCount);
+		// earlier tests' fights leave battleships wounded, which the layout takes off those at home: as many more and
+		// three come home, as the GM console gives them
+		int ships = Game.BarrackMgr.GetShipNumById(1);
+		int more = Game.HospitalMgr.WoundTroopInfo.Where(w => w.id == 1).Sum(w => w.count) + 3;
+		GMCommon.Execute("addu 1 " + more);
+		Client.Pump(() => Game.BarrackMgr.GetShipNumById(1) == ships + more);
 		// laid out again as the shipyard does when ships are built: the battleships at home, by rank from the strongest
 		fleet.InitShip((int)ELIST_ShipType.BAT);
 		List<int> shown = new List<int>();
