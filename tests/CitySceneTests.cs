@@ -157,9 +157,9 @@ public class CitySceneTests
 				}
 			}
 			Assert.True(row.commQueue.gameObject.activeSelf);
-			Client.Pump(() => row.commQueue.timeLab.text != "");
-			int left = started.endTime - (int)(Game.GetServerTimeSeconds() / 1000);
-			Assert.Contains(row.commQueue.timeLab.text, new[] { left.ToSmartTimeFormatString(), (left + 1).ToSmartTimeFormatString() });
+			// (the row of the slot may still show an earlier queue's time until its next second)
+			System.Func<int> left = () => started.endTime - (int)(Game.GetServerTimeSeconds() / 1000);
+			Client.Pump(() => row.commQueue.timeLab.text == left().ToSmartTimeFormatString() || row.commQueue.timeLab.text == (left() + 1).ToSmartTimeFormatString());
 			Assert.Equal(ExlField_SlotsType.GetSlotsShowType(started.type), row.commQueue.labName.text);
 			int running = Game.QueTimeMgr.QueueTimeList.FindAll(q => q.type == (int)QueueTimeType.QUEUE_BUILDING).Count;
 			Assert.Equal(running + "/2", ui.CityTimeBT.cityTimeBtn[0]._Text.text);
