@@ -815,6 +815,13 @@ public class AllianceJobsTests
 		CitySceneTests.KeepingTheMap(() =>
 		{
 			WorldUIMain.Instance.OnSceneChange();
+			// the placed stronghold stands on its tile, drawn as the WorldBuilding row of its type, and its circle gives the owner its buttons
+			WorldResInfo stronghold = CityInfo(new PBRss { point = placed });
+			Assert.Equal((int)PBResType.RES_ALLIANCE_BUILDING, Land(placed).res.type);
+			Assert.Equal(Game.AlliancesMgr.AllianceInfo.id, Land(placed).res.allianceId);
+			Assert.Equal(ExlDataMgr.WorldBuilding.GetRowById(3).GetRowField(ExlField_WorldBuilding.Res), Land(placed).worldLandObj.ResTexture);
+			Assert.True(new[] { 23, 24, 25 }.All(i => stronghold.ButtonTP[i].gameObject.activeSelf));
+			Assert.False(stronghold.ButtonTP[22].gameObject.activeSelf);
 			WorldResInfo info = CityJobsTests.OpenSea(tile.x, tile.y);
 			Assert.True(info.ButtonTP[22].gameObject.activeSelf);
 			info.ClickAllianceBuildingBtn();
@@ -826,6 +833,9 @@ public class AllianceJobsTests
 		});
 		Client.Settle();
 		Assert.Equal(tile.y, Game.AlliancesMgr.AllianceInfo.towerPoint.y);
+		// its tile moved with it
+		Assert.Equal((int)PBResType.RES_ALLIANCE_BUILDING, Land(tile).res.type);
+		Assert.NotEqual((int)PBResType.RES_ALLIANCE_BUILDING, Land(placed).res.type);
 		Assert.Equal(gold - cost, Game.Instance.ClientRoleInfo.gold);
 	}
 
@@ -1003,6 +1013,13 @@ public class AllianceJobsTests
 			}
 		});
 		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil - load, oil - load + 20);
+	}
+
+	/// <summary>The map's tile at a land point.</summary>
+	private static WorldLandData Land(PBPoint point)
+	{
+		WorldUnit tile = World.TransformLandToUnit(point.x, point.y);
+		return World.Instance.GetWorldLandData(tile.x, tile.y);
 	}
 
 	/// <summary>The map's circle of buttons on a city's tile (World.AddWorldRseInfoObj, as a tap on it opens it).</summary>

@@ -446,6 +446,10 @@ namespace GameServerStandIn
 					}
 					_alliances.Remove(alliance);
 					c.SendEmpty(S2C_ActionEnumEnum.S2C_ALLIANCE_DISMISS_RESP, "disbanded " + alliance.Info.id);
+					if (alliance.Info.towerPoint != null)
+					{
+						ShowWorldRssInfo(c, alliance.Info.towerPoint);
+					}
 					break;
 				case OptGift:
 					AllianceGift(c, msg);
@@ -462,8 +466,15 @@ namespace GameServerStandIn
 					{
 						return;
 					}
+					PBPoint before = alliance.Info.towerPoint;
 					alliance.Info.towerPoint = msg.towerPoint;
 					c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_TOWER_CHANGEPOINT_NOTICE, msg.towerPoint, msg.towerPoint.x + "," + msg.towerPoint.y);
+					// the map hears of the stronghold's tile and of the one it left
+					ShowWorldRssInfo(c, msg.towerPoint);
+					if (before != null)
+					{
+						ShowWorldRssInfo(c, before);
+					}
 					SettleIntruder(alliance);
 					break;
 				default:

@@ -192,8 +192,8 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// What stands on the sea: every role's city, its resource tiles and its camps, the great
-		/// wonder and the landmarks.
+		/// What stands on the sea: every role's city, each alliance's stronghold, the roles' resource
+		/// tiles and camps, the great wonder and the landmarks.
 		/// </summary>
 		private List<PBRss> WorldRsses()
 		{
@@ -202,6 +202,13 @@ namespace GameServerStandIn
 			foreach (ServerRole role in _roles.Values)
 			{
 				rsses.Add(CityRss(role));
+			}
+			foreach (ServerAlliance alliance in _alliances)
+			{
+				if (alliance.Info.towerPoint != null)
+				{
+					rsses.Add(TowerRss(alliance));
+				}
 			}
 			foreach (ServerRole role in _roles.Values)
 			{
@@ -304,6 +311,22 @@ namespace GameServerStandIn
 				rss.allianceName = role.Alliance.Info.name;
 				rss.allianceTag = role.Alliance.Info.tag;
 			}
+			return rss;
+		}
+
+		/// <summary>
+		/// An alliance's stronghold: WorldLandObj names it by the alliance's tag and name at its gift level,
+		/// WorldResInfo gives the alliance's own members its buttons.
+		/// </summary>
+		private static PBRss TowerRss(ServerAlliance alliance)
+		{
+			PBRss rss = new PBRss();
+			rss.point = Point(alliance.Info.towerPoint.x, alliance.Info.towerPoint.y);
+			rss.type = (int)PBResType.RES_ALLIANCE_BUILDING;
+			rss.level = alliance.Info.gift_level;
+			rss.allianceId = alliance.Info.id;
+			rss.allianceName = alliance.Info.name;
+			rss.allianceTag = alliance.Info.tag;
 			return rss;
 		}
 
