@@ -2502,11 +2502,13 @@ namespace GameStart
 		}
 
 		// The chat screen (ChatRoom): its plain form, with the row it clones for each line (ChatingItem, saved inactive)
-		// the plain form of a Chating.
+		// the plain form of a Chating, and the grid of the player's rooms (RoomsParent) in the room tab.
 		private static GameObject BuildChatRoom()
 		{
 			GameObject root = Build.Form(ChatRoom);
 			ChatRoom chat = root.GetComponent<ChatRoom>();
+			chat.RoomsParent.transform.SetParent(chat.ChatRoomPanel.transform, false);
+			chat.RoomsParent.AddComponent<UIGrid>();
 			Object.DestroyImmediate(chat.ChatingItem);
 			chat.ChatingItem = Build.Form("Prefabs/Chat/Chating");
 			chat.ChatingItem.transform.SetParent(root.transform, false);

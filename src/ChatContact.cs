@@ -17,6 +17,9 @@ public class ChatContact : MonoBehaviour
     private int Weidu=0;    
     public UISprite weiduBG;
     GameObject chatroom;
+    //4: a friend, 3: a chat room (id its id)
+    int chatType = 4;
+    string welcome = string.Empty;
     private int ZaiXian = 0;
     private Color zaixian = new Color(60 / 255f, 22 / 255f, 14 / 255f, 1f);
     private Color buzaixian = new Color(120 / 255f, 112 / 255f, 101 / 255f, 1f);
@@ -61,6 +64,14 @@ public class ChatContact : MonoBehaviour
         id = info.role_id;
         power.text = GameCoinUtil.ToQianFenHaoString(info.power).ToString();
         ShowWeidu();
+    }
+    public void InitRoom(GameObject cr, net_pb.S2CChatRoomInfo info)
+    {
+        chatroom = cr;
+        chatType = 3;
+        id = info.chatRoom_id;
+        _name.text = info.name;
+        welcome = info.welcome;
     }
     void ChatUpdate(net_pb.PBChatMessage info)
     {
@@ -141,7 +152,7 @@ public class ChatContact : MonoBehaviour
             return;
         }
 
-        Game.ChatMgr.type = 4;//设置聊天类型
+        Game.ChatMgr.type = chatType;//设置聊天类型
         Game.ChatMgr.ID = id;//设置聊天对象Id
         if (Game.ChatMgr.Count.ContainsKey(id))
         {
@@ -164,6 +175,6 @@ public class ChatContact : MonoBehaviour
         }
         ChatRoomChat Script = (ChatRoomChat)UIObj;
 
-        Script.InitChatRoom(chatroom, 4, _name.text, id, string.Empty, ZaiXian, string.Empty);
+        Script.InitChatRoom(chatroom, chatType, _name.text, id, welcome, ZaiXian, string.Empty);
     }
 }

@@ -4,7 +4,8 @@ using net_pb;
 
 /// <summary>
 /// Chat screen with three tabs: world (kingdom) and alliance show their channel's messages and send
-/// into it; the chat room tab shows the contacts and rooms (ChatManage) and opens a room's creation and joining.
+/// into it; the chat room tab shows the contacts (ChatManage) and the player's rooms (a ChatContact row each, opening
+/// the room's chat) and opens a room's creation and joining.
 /// </summary>
 public class ChatRoom : ComponentBase
 {
@@ -14,17 +15,29 @@ public class ChatRoom : ComponentBase
     public UIScrollView scrollview;
     public GameObject ChatingItem;
     public UIInput input;
+    public GameObject RoomsParent;
 
     int curType = (int)EPBChatType.PBType_Kingdom;
+    GameObject ChatContactPrefab;
+
+    void Awake()
+    {
+        ChatContactPrefab = (GameObject)GameAssetCache.LoadPrefab("Prefabs/Chat/ChatContact", false, true, true);
+    }
 
     void OnEnable()
     {
         Game.Instance.ChatUpdate += ChatUpdate;
+        Game.Instance.ChatRoomUpdate += ChatRoomUpdate;
+        Game.Instance.ChatRoomDeleteUpdate += ChatRoomDeleteUpdate;
+        ShowRooms();
     }
 
     void OnDisable()
     {
         Game.Instance.ChatUpdate -= ChatUpdate;
+        Game.Instance.ChatRoomUpdate -= ChatRoomUpdate;
+        Game.Instance.ChatRoomDeleteUpdate -= ChatRoomDeleteUpdate;
     }
 
     public void ClickKingdom()
@@ -90,6 +103,31 @@ public class ChatRoom : ComponentBase
             }
         }
         Reposition();
+    }
+
+    void ChatRoomUpdate(S2CChatRoomInfo info)
+    {
+        ShowRooms();
+    }
+
+    void ChatRoomDeleteUpdate(PBLong info)
+    {
+        ShowRooms();
+    }
+
+    void ShowRooms()
+    {
+        if (RoomsParent == null)
+        {
+            return;
+        }
+        NGUITools.ClearChildren(RoomsParent.transform, false);
+        foreach (S2CChatRoomInfo info in Game.ChatMgr.ChatRooms.Values)
+        {
+            GameObject item = NGUITools.AddChild(RoomsParent, ChatContactPrefab);
+            item.GetComponent<ChatContact>().InitRoom(gameObject, info);
+        }
+        RoomsParent.GetComponent<UIGrid>().Reposition();
     }
 
     void ChatUpdate(PBChatMessage info)

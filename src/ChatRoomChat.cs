@@ -3,8 +3,9 @@ using System.Collections.Generic;
 using net_pb;
 
 /// <summary>
-/// Conversation with one friend (type 4) or one chat room: the title shows the name and online
-/// state, the list the messages kept for it, and the input sends to it; a room's welcome is edited from it.
+/// Conversation with one friend (type 4) or one chat room (type 3): the title shows the name and online
+/// state, the list the messages kept for the friend or the room's record asked of the server, and the input
+/// sends to it; a room's welcome is shown as it changes and is edited from it.
 /// </summary>
 public class ChatRoomChat : ComponentBase
 {
@@ -24,11 +25,15 @@ public class ChatRoomChat : ComponentBase
     void OnEnable()
     {
         Game.Instance.ChatUpdate += ChatUpdate;
+        Game.Instance.ChatRoomMessageUpdate += ChatRoomMessageUpdate;
+        Game.Instance.ChatRoomUpdate += ChatRoomUpdate;
     }
 
     void OnDisable()
     {
         Game.Instance.ChatUpdate -= ChatUpdate;
+        Game.Instance.ChatRoomMessageUpdate -= ChatRoomMessageUpdate;
+        Game.Instance.ChatRoomUpdate -= ChatRoomUpdate;
     }
 
     /// <summary>
@@ -69,14 +74,40 @@ public class ChatRoomChat : ComponentBase
             }
         }
         Reposition();
+        if (type == (int)EPBChatType.PBType_Peer)
+        {
+            GameSendMsg.C2SChatRoomRecord(id, 50);//the last lines, as many as ChatMgr keeps of a channel
+        }
     }
 
     void ChatUpdate(PBChatMessage info)
     {
-        if (type == 4 && (info.role_id == id || info.chatToRole == id))
+        if ((type == 4 && (info.role_id == id || info.chatToRole == id)) || (type == (int)EPBChatType.PBType_Peer && info.type == type && info.chatRoomId == id))
         {
             AddChating(info);
             Reposition();
+        }
+    }
+
+    void ChatRoomMessageUpdate(S2CChatRoomRecord info)
+    {
+        if (type != (int)EPBChatType.PBType_Peer || info.chatRoom_id != id || ListParent == null)
+        {
+            return;
+        }
+        NGUITools.ClearChildren(ListParent.transform, false);
+        foreach (PBChatMessage message in info.message)
+        {
+            AddChating(message);
+        }
+        Reposition();
+    }
+
+    void ChatRoomUpdate(S2CChatRoomInfo info)
+    {
+        if (type == (int)EPBChatType.PBType_Peer && info.chatRoom_id == id && WelcomeLabel != null)
+        {
+            WelcomeLabel.text = info.welcome;
         }
     }
 

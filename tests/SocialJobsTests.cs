@@ -77,11 +77,16 @@ public class SocialJobsTests
 		Client.LogIn();
 		string name = "Room " + Game.Instance.ClientRoleInfo.role_id % 1000;
 		S2CChatRoomInfo updated = null;
-		S2CChatRoomRecord record = null;
 		Game.OnS2CChatRoomUpdate update = info => updated = info;
-		Game.OnS2CChatRoomMessageUpdate lines = info => record = info;
 		Game.Instance.ChatRoomUpdate += update;
-		Game.Instance.ChatRoomMessageUpdate += lines;
+		// the chat bar's room button lists the player's rooms in the room tab; a room's row opens its chat, which asks its lines
+		ChatRoomChat OpenRoom(string room)
+		{
+			ChatUI.Instance.ClickChatroom();
+			Object.FindObjectOfType<ChatRoom>().RoomsParent.GetComponentsInChildren<ChatContact>().Single(x => x._name.text == room).SendMessage("OnClick");
+			return Object.FindObjectOfType<ChatRoomChat>();
+		}
+		bool Shows(ChatRoomChat room, string line) => room.ListParent.GetComponentsInChildren<Chating>().Any(x => x.Message.text == line);
 		System.IO.StringWriter log = new System.IO.StringWriter();
 		System.IO.TextWriter console = System.Console.Error;
 		System.Console.SetError(log);
@@ -102,17 +107,14 @@ public class SocialJobsTests
 			Assert.Equal(9008, ItemsJobsTests.Refusal(() => GameSendMsg.C2SChatCreatRoom("", "Ahoy")));
 			Assert.Equal(9002, ItemsJobsTests.Refusal(() => GameSendMsg.C2SChatCreatRoom(name, "Ahoy")));
 
-			// the room's chat (opened as ChatContact opens a friend's), its welcome button and ChatEditWelcome's
-			updated = null;
-			ChatUI.Instance.ClickChatroom();
-			ChatRoomChat room = (ChatRoomChat)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Chat/ChatRoomChat", 0);
-			room.InitChatRoom(Object.FindObjectOfType<ChatRoom>().gameObject, (int)EPBChatType.PBType_Peer, own.name, own.chatRoom_id, own.welcome, 0, string.Empty);
+			// the room's chat from its row, its welcome button and ChatEditWelcome's: the chat shows the new welcome
+			ChatRoomChat room = OpenRoom(name);
+			Assert.Equal("Ahoy", room.WelcomeLabel.text);
 			room.SendMessage("ClickEditWelcome");
 			ChatEditWelcome welcome = Object.FindObjectOfType<ChatEditWelcome>();
 			welcome.input.value = "Fair winds";
 			welcome.SendMessage("ClickRename");
-			Client.Pump(() => updated != null);
-			Assert.Equal("Fair winds", Game.ChatMgr.ChatRooms[own.chatRoom_id].welcome);
+			Client.Pump(() => room.WelcomeLabel.text == "Fair winds");
 
 			// the welcome of a room that does not exist is refused
 			updated = null;
@@ -137,22 +139,22 @@ public class SocialJobsTests
 			Assert.Null(updated);
 			Assert.Equal("Welcome aboard, sailors.", Game.ChatMgr.ChatRooms[joined.chatRoom_id].welcome);
 
-			// ChatRoomChat.ClickSend, then the room's record: the join announcement and the line
-			GameSendMsg.C2SChatSend((int)EPBChatType.PBType_Peer, "Hello harbour", joined.chatRoom_id);
-			GameSendMsg.C2SChatRoomRecord(joined.chatRoom_id, 10);
-			Client.Pump(() => record != null);
+			// the joined room's row opens its chat with its earlier lines (the join announcement); a line sent shows in it
+			room = OpenRoom(ServerWorld.PartnerRoomName);
+			Client.Pump(() => Shows(room, Game.Instance.ClientRoleInfo.city_name + " joined the chat room."));
+			room.input.value = "Hello harbour";
+			room.SendMessage("ClickSend");
+			Client.Pump(() => Shows(room, "Hello harbour"));
+			// the room created first is still listed
+			Assert.Equal("Fair winds", OpenRoom(name).WelcomeLabel.text);
 		}
 		finally
 		{
 			System.Console.SetError(console);
 			Game.Instance.ChatRoomUpdate -= update;
-			Game.Instance.ChatRoomMessageUpdate -= lines;
 		}
 		// the screens opened with no exception (their title bars, ChatTitle, inited)
 		Assert.DoesNotContain("Exception", log.ToString());
-		PBChatMessage announcement = record.message.Last(x => x.display_type == 1 && x.role_id == Game.Instance.ClientRoleInfo.role_id);
-		Assert.Equal(Game.Instance.ClientRoleInfo.city_name + " joined the chat room.", Chating.getContent(announcement));
-		Assert.Equal("Hello harbour", record.message.Last().content);
 	}
 
 	[Fact]
