@@ -84,6 +84,14 @@ public class MailMgr
 	}
 
 	/// <summary>
+	/// 服务器给过邮件数的组
+	/// </summary>
+	public List<MailGroupKey> GetGroupCountKeys()
+	{
+		return new List<MailGroupKey>(mGroupCount.Keys);
+	}
+
+	/// <summary>
 	/// 这组的未读数
 	/// </summary>
 	public int GetGroupNotCountByType(int groupId, long argId)

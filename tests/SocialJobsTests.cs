@@ -408,15 +408,30 @@ public class SocialJobsTests
 	}
 
 	/// <summary>
-	/// A mail's row tapped (MailList.OnClick) in its group's list (MailUI, opened as the grouped screens test opens it):
+	/// The mail groups screen opened as the bar's mail tab opens it (TabBarController.OnClick): its row of a group, once
+	/// listed.
+	/// </summary>
+	internal static MailGroupItem GroupRow(int group, long arg)
+	{
+		WorldUIMain.Instance.CloseAllUIPanel();
+		MailGroupUI groups = (MailGroupUI)WorldUIMain.Instance.OpenMainFuncUIPanelBase("Prefabs/Mail/MailGroupUI");
+		groups.InitUI();
+		GameObject row = null;
+		Client.Pump(() => groups.GroupItemList.TryGetValue(new MailGroupKey(group, arg), out row));
+		// its opening over, as before a player's tap
+		Client.Settle();
+		return row.GetComponent<MailGroupItem>();
+	}
+
+	/// <summary>
+	/// A mail's row tapped (MailList.OnClick) in its group's list (MailUI, opened by its group's row in the groups screen):
 	/// the view that the opened mail opens.
 	/// </summary>
 	internal static T Tap<T>(S2CMaillInfo mail) where T : ComponentBase
 	{
-		MailUI list = (MailUI)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Mail/MailUI", 0);
-		list.Init((int)(mail.group >= (int)MailGroupType.PLAYER_GROUP ? MailEnum.InboxMail : MailEnum.ReportsMail), mail.group, mail.arg);
+		GroupRow(mail.group, mail.arg).SendMessage("OnClick");
 		MailList row = null;
-		Client.Pump(() => (row = list.MailListParents.GetComponentsInChildren<MailList>().FirstOrDefault(r => r.MailId == mail.id)) != null);
+		Client.Pump(() => (row = MailUI.Instance.MailListParents.GetComponentsInChildren<MailList>().FirstOrDefault(r => r.MailId == mail.id)) != null);
 		row.SendMessage("OnClick");
 		T view = null;
 		Client.Pump(() => (view = Object.FindObjectOfType<T>()) != null);
@@ -432,10 +447,17 @@ public class SocialJobsTests
 		{
 			// a letter to the partner: the writer's copy, in the thread with him
 			S2CMaillInfo letter = NewMail(m => m.content == "Bring the charts", () => GameSendMsg.MailSend((int)ChatChannel.CHAT_CHANNEL_PRIVATE, Partner().role_id, string.Empty, "Bring the charts"));
+			// the mail tab's groups screen lists the thread by its group's name with its count, one more for a new letter
+			MailGroupItem thread = GroupRow(letter.group, letter.arg);
+			Assert.Equal("Players", thread.GroupNameLab.text);
+			int letters = int.Parse(thread.CountLab.text);
+			NewMail(m => m.content == "And the compass", () => GameSendMsg.MailSend((int)ChatChannel.CHAT_CHANNEL_PRIVATE, Partner().role_id, string.Empty, "And the compass"));
+			Assert.Equal((letters + 1).ToString(), thread.CountLab.text);
 			Assert.Equal("Bring the charts", Tap<MailPlayerInbox>(letter).MailDecLabel.text);
 			WorldUIMain.Instance.CloseAllUIPanel();
 			// a pirate's raid on the city (as ScreensTests raises one): the battle report names the pirate
 			S2CMaillInfo war = NewMail(m => m.accessory != null && m.accessory.fightMail != null, () => GameSendMsg.C2SPointAndType(city.x + 3, city.y + 3, city.x, city.y, (int)(Game.GetServerTimeSeconds() / 1000), 1, 0, 1));
+			Assert.Equal("Battle reports", GroupRow(war.group, war.arg).GroupNameLab.text);
 			Assert.Equal(ExlField_PirateData.GetPirateNameByID(war.accessory.fightMail.attacker.leader.pirateId), Tap<MailInfoWar>(war).EnemyNameLabel.text);
 			WorldUIMain.Instance.CloseAllUIPanel();
 			// a scout of another's city (WorldScoutUI.OnScout): the scout report names its holder and point
