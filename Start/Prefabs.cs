@@ -2602,7 +2602,7 @@ namespace GameStart
 
 		// The items window of a box (ItemCommon.InitItemCommon, as a boost row's click opens it): the table of ItemList
 		// rows under its scroll view, the three resource tabs (stone, wood, silver) each with its number's
-		// background and resource sprite, and the speed-up box's march.
+		// background, resource sprite and label (Game.ChangResItemRadioButton colours it), and the speed-up box's march.
 		private static GameObject BuildItemCommon()
 		{
 			GameObject root = Build.Form("ItemCommon");
@@ -2616,6 +2616,7 @@ namespace GameStart
 				ui.RadionBtn[i] = Build.Child<UIRadioButton>(ui.ItemTypeBtnPanel, "RadionBtn" + i);
 				ui.NumBg[i] = Build.Child<UISprite>(ui.RadionBtn[i].gameObject, "NumBg");
 				ui.ResSpr[i] = Build.Child<UISprite>(ui.RadionBtn[i].gameObject, "ResSpr");
+				Build.Child<UILabel>(ui.RadionBtn[i].gameObject, "Label");
 			}
 			QueueTimeMarchInItem march = ui.QueuetimeObj.AddComponent<QueueTimeMarchInItem>();
 			march.queueSlider = Build.Child<UISlider>(ui.QueuetimeObj, "queueSlider");

@@ -124,8 +124,9 @@ public class ItemsJobsTests
 		Assert.True(running.end_time > Game.GetServerTimeSeconds() / 1000);
 	}
 
-	// jobs 6, 17, 18: the item windows the screens' buttons open list their ItemBox row's items, and a row's button takes
-	// one: a plate into the plane materials, a part into the weapon parts, a resource pack bought and used at once
+	// jobs 6, 17, 18, 21: the item windows the screens' buttons open list their ItemBox row's items, and a row's button
+	// takes one: a plate into the plane materials, a part into the weapon parts, a resource pack bought and used at once;
+	// the resources' window marks its box's tab and switches tabs (ItemCommon's tab buttons), with no exception logged
 	[Fact]
 	public void EachItemBoxListsItsItemsAndARowsButtonTakesOne()
 	{
@@ -142,6 +143,9 @@ public class ItemsJobsTests
 			// the building speed-up window's button: listed only
 			(ItemBox.SpeedUpBuilding, () => WorldUIMain.Instance.OpenUIWindowBase("Prefabs/CityUI/BuildingSpeedUpUI", ActiveHideType.EAllHide).SendMessage("OnSpeedUp"), 0, null, 0)
 		};
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		System.IO.TextWriter console = System.Console.Error;
+		System.Console.SetError(log);
 		try
 		{
 			foreach ((ItemBox box, System.Action open, int item, System.Func<long> count, long gain) in boxes)
@@ -149,6 +153,16 @@ public class ItemsJobsTests
 				open();
 				Client.Settle();
 				ItemCommon window = UnityEngine.Object.FindObjectOfType<ItemCommon>();
+				if (box == ItemBox.ResourcesWood)
+				{
+					// the marked tab's label is white (Game.ChangResItemRadioButton), the others' not
+					System.Func<int> marked = () => System.Array.FindIndex(window.RadionBtn, b => b.GetComponentInChildren<UILabel>().color == UnityEngine.Color.white);
+					Assert.Equal(1, marked());
+					window.SendMessage("ClickSilverBtn");
+					Assert.Equal(2, marked());
+					window.SendMessage("ClickWoodBtn");
+					Assert.Equal(1, marked());
+				}
 				ExlRow row = ExlDataMgr.ItemBox.GetRowById((int)box);
 				Assert.Equal(ExlField_ItemBox.GetItemBoxName((int)box), window.Title.text);
 				Assert.Equal(row.GetRowField(ExlField_ItemBox.TypeOrID).ToString().Split(',').Select(int.Parse), window.ItemParents.GetComponentsInChildren<ItemInfo>().Select(i => i.ItemId));
@@ -164,8 +178,10 @@ public class ItemsJobsTests
 		}
 		finally
 		{
+			System.Console.SetError(console);
 			UnityEngine.Object.Destroy(need.gameObject);
 		}
+		Assert.DoesNotContain("Exception", log.ToString());
 	}
 
 	[Fact]
