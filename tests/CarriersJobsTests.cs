@@ -619,45 +619,57 @@ public class CarriersJobsTests
 	}
 
 	// job 19: a category's recipe list (numbered as net_pb.EquipInfoId, which it listed none of before) lists its
-	// recipe, whose button hands it to the forge; the forge's gold button forges it for the gold it shows, and the forge
-	// lists the owned gear (EquipmentComBinUI read each piece's info as null)
+	// recipe, whose button hands it to the forge, while a building is upgraded (only a forging queue stops it); the
+	// forge's gold button forges it for the gold it shows, and the forge lists the owned gear (EquipmentComBinUI read
+	// each piece's info as null)
 	[Fact]
 	public void TheForgeListsItsRecipesAndForgesTheChosenOne()
 	{
 		Client.LogIn();
-		// EquipMentRecipesListUI.EquipmentCombinItemUI
-		// (the panel is kept between openings: opened for another type first, it lists only the chosen type's recipe)
-		EquipMentMakingUI recipes = (EquipMentMakingUI)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/EquipMentUI/EquipMentMakingUI", 0);
-		recipes.InitEquipMentMaking(ExlDataMgr.EquipmentMake.GetRowById(Recipe + 1).GetRowField(ExlField_EquipMentMaking.EquipTypeName).ToString());
-		recipes = (EquipMentMakingUI)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/EquipMentUI/EquipMentMakingUI", 0);
-		recipes.InitEquipMentMaking(ExlDataMgr.EquipmentMake.GetRowById(Recipe).GetRowField(ExlField_EquipMentMaking.EquipTypeName).ToString());
-		EquipMentMakingListUI[] rows = recipes.grid.GetComponentsInChildren<EquipMentMakingListUI>();
-		Assert.Single(rows);
-		Assert.Single(recipes.GetComponentsInChildren<CommonUITitleSmall>());
-		EquipMentMakingListUI recipe = rows[0];
-		Assert.Equal(ExlDataMgr.EquipmentMake.GetRowById(Recipe).GetRowField(ExlField_EquipMentMaking.EquipName).ToString(), recipe.TypeNameLab.text);
-		recipe.ClickCraftBtn();
-		Assert.Equal(Recipe, Game.EquipmentMgr.EquipInfoID);
-		// nothing in src opens the forge: its prefab's plain form, added to the city's UI as a screen is
-		EquipmentComBinUI screen = NGUITools.AddChild(WorldUIMain.Instance.CenterCityUI, (GameObject)GameAssetCache.LoadPrefab("Prefabs/EquipMentUI/EquipmentComBinUI")).GetComponent<EquipmentComBinUI>();
-		PBItem forged = null;
-		Game.OnEquipmentAdd add = item => forged = item;
-		Game.Instance.EquipmentAdd += add;
+		// a building upgraded meanwhile (its building queue)
+		PBQueueTimeInfo upgrade = CityJobsTests.UpgradeInTime((int)BuildingType.Radar);
 		try
 		{
-			Assert.True(screen.LeftBtn.isEnabled);
-			long gold = Game.Instance.ClientRoleInfo.gold - int.Parse(screen.JinBiMoneyLab.text);
-			screen.ClickNowCraft();
-			Client.Pump(() => forged != null);
-			Client.Settle();
-			Assert.Equal(Recipe, forged.equip_info.equip_id);
-			Assert.Equal(gold, Game.Instance.ClientRoleInfo.gold);
-			Assert.Equal(Game.EquipmentMgr.EquipmentList.Count, screen.grid.GetComponentsInChildren<EquipItemList>().Length);
+			// EquipMentRecipesListUI.EquipmentCombinItemUI
+			// (the panel is kept between openings: opened for another type first, it lists only the chosen type's recipe)
+			EquipMentMakingUI recipes = (EquipMentMakingUI)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/EquipMentUI/EquipMentMakingUI", 0);
+			recipes.InitEquipMentMaking(ExlDataMgr.EquipmentMake.GetRowById(Recipe + 1).GetRowField(ExlField_EquipMentMaking.EquipTypeName).ToString());
+			recipes.grid.GetComponentsInChildren<EquipMentMakingListUI>()[0].ClickCraftBtn();
+			Assert.Equal(Recipe + 1, Game.EquipmentMgr.EquipInfoID);
+			recipes = (EquipMentMakingUI)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/EquipMentUI/EquipMentMakingUI", 0);
+			recipes.InitEquipMentMaking(ExlDataMgr.EquipmentMake.GetRowById(Recipe).GetRowField(ExlField_EquipMentMaking.EquipTypeName).ToString());
+			EquipMentMakingListUI[] rows = recipes.grid.GetComponentsInChildren<EquipMentMakingListUI>();
+			Assert.Single(rows);
+			Assert.Single(recipes.GetComponentsInChildren<CommonUITitleSmall>());
+			EquipMentMakingListUI recipe = rows[0];
+			Assert.Equal(ExlDataMgr.EquipmentMake.GetRowById(Recipe).GetRowField(ExlField_EquipMentMaking.EquipName).ToString(), recipe.TypeNameLab.text);
+			recipe.ClickCraftBtn();
+			Assert.Equal(Recipe, Game.EquipmentMgr.EquipInfoID);
+			// nothing in src opens the forge: its prefab's plain form, added to the city's UI as a screen is
+			EquipmentComBinUI screen = NGUITools.AddChild(WorldUIMain.Instance.CenterCityUI, (GameObject)GameAssetCache.LoadPrefab("Prefabs/EquipMentUI/EquipmentComBinUI")).GetComponent<EquipmentComBinUI>();
+			PBItem forged = null;
+			Game.OnEquipmentAdd add = item => forged = item;
+			Game.Instance.EquipmentAdd += add;
+			try
+			{
+				Assert.True(screen.LeftBtn.isEnabled);
+				long gold = Game.Instance.ClientRoleInfo.gold - int.Parse(screen.JinBiMoneyLab.text);
+				screen.ClickNowCraft();
+				Client.Pump(() => forged != null);
+				Client.Settle();
+				Assert.Equal(Recipe, forged.equip_info.equip_id);
+				Assert.Equal(gold, Game.Instance.ClientRoleInfo.gold);
+				Assert.Equal(Game.EquipmentMgr.EquipmentList.Count, screen.grid.GetComponentsInChildren<EquipItemList>().Length);
+			}
+			finally
+			{
+				Game.Instance.EquipmentAdd -= add;
+				Object.DestroyImmediate(screen.gameObject);
+			}
 		}
 		finally
 		{
-			Game.Instance.EquipmentAdd -= add;
-			Object.DestroyImmediate(screen.gameObject);
+			CityJobsTests.CancelQueue(upgrade);
 		}
 	}
 

@@ -286,8 +286,9 @@ namespace net_pb {
 
     [ProtoContract(Name=@"EnumAsset")]
     public enum EnumAsset {
+        // a queue's type (EquipMentMakingListUI): the forging queue, QueueTimeType.QUEUE_FORGING
         [ProtoEnum(Name=@"ET_EquipmentMaking")]
-        ET_EquipmentMaking = 1,
+        ET_EquipmentMaking = 9,
     }
 
     [ProtoContract(Name=@"EnumQualityType")]
