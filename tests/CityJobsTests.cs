@@ -51,15 +51,25 @@ public class CityJobsTests
 		return started;
 	}
 
-	/// <summary>CommonBuildingUpUIMgr's upgrade in time: pumps until its building queue has come.</summary>
-	static PBQueueTimeInfo UpgradeInTime(int landId)
+	/// <summary>
+	/// The upgrade button (CommonBuildingUpUIMgr.OnRightButtonClick) of a building's upgrade list, as the building's
+	/// screen adds it (BuildingUpItemList): the upgrade in time, whose queue the client runs itself while the base is
+	/// below GameConfig row 104's level; pumps until the building queue of its land is there.
+	/// </summary>
+	internal static PBQueueTimeInfo UpgradeInTime(int landId)
 	{
-		C2SUpgrade upgrade = new C2SUpgrade();
-		upgrade.land_id = landId;
-		upgrade.opt_type = (int)E_UPGRADE_OPT_TYPE.E_UPGRADE_OPT_TYPE_UPGRADE;
-		GameSendMsg.SendC2SUpgrade(upgrade);
+		BuildingUpItemList list = NGUITools.AddChild(WorldUIMain.Instance.CenterCityUI, (GameObject)GameAssetCache.LoadPrefab("Prefabs/CityUI/BuildingUpItemList")).GetComponent<BuildingUpItemList>();
 		System.Predicate<PBQueueTimeInfo> ofLand = q => q.type == (int)QueueTimeType.QUEUE_BUILDING && q.args.values[0] == landId.ToString();
-		Client.Pump(() => Game.QueTimeMgr.QueueTimeList.Exists(ofLand));
+		try
+		{
+			list.Init(Land(landId), BuildingCreateOrUpgradeState.EUpgrade);
+			list.BuildingUI.OnRightButtonClick();
+			Client.Pump(() => Game.QueTimeMgr.QueueTimeList.Exists(ofLand));
+		}
+		finally
+		{
+			Object.DestroyImmediate(list.gameObject);
+		}
 		return Game.QueTimeMgr.QueueTimeList.Find(ofLand);
 	}
 
@@ -71,7 +81,7 @@ public class CityJobsTests
 	}
 
 	/// <summary>Cancels a queue (CommQueueTime's cancel) and pumps until it has gone.</summary>
-	static void CancelQueue(PBQueueTimeInfo queue)
+	internal static void CancelQueue(PBQueueTimeInfo queue)
 	{
 		bool gone = false;
 		Game.OnQueueTimeFinish handler = t => gone |= (int)t == queue.type;
@@ -168,10 +178,7 @@ public class CityJobsTests
 	{
 		Client.LogIn();
 		int level = Land(Radar).level;
-		C2SUpgrade upgrade = new C2SUpgrade();
-		upgrade.land_id = Radar;
-		upgrade.opt_type = (int)E_UPGRADE_OPT_TYPE.E_UPGRADE_OPT_TYPE_UPGRADE;
-		PBQueueTimeInfo queue = StartQueue(() => GameSendMsg.SendC2SUpgrade(upgrade), (int)QueueTimeType.QUEUE_BUILDING);
+		PBQueueTimeInfo queue = UpgradeInTime(Radar);
 		try
 		{
 			// args: land, building type, target level, building slot (CommQueueTime, QueueTimeMgr)
@@ -276,10 +283,7 @@ public class CityJobsTests
 		PBQueueTimeInfo queue = null;
 		try
 		{
-			C2SUpgrade upgrade = new C2SUpgrade();
-			upgrade.land_id = Storehouse;
-			upgrade.opt_type = (int)E_UPGRADE_OPT_TYPE.E_UPGRADE_OPT_TYPE_UPGRADE;
-			queue = StartQueue(() => GameSendMsg.SendC2SUpgrade(upgrade), (int)QueueTimeType.QUEUE_BUILDING);
+			queue = UpgradeInTime(Storehouse);
 			Client.Pump(() => updates >= 2);
 		}
 		finally
@@ -377,21 +381,19 @@ public class CityJobsTests
 		Assert.Equal(1, Game.AcademyMgr.GetLevel(skill));
 		Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_SCIENCE));
 
-		// two building queues finished in turn, by the one-hour speed-up and by the free finish: the client's
-		// building queues are the server's, and a third upgrade goes up
+		// two building queues finished in turn, by the one-hour speed-up and by the free finish: the client runs
+		// its building queues itself, one a building, the server's for the same buildings, and a third upgrade goes up
 		int villa = Land(Villa).level;
 		int marketplace = Land(Marketplace).level;
 		PBQueueTimeInfo first = UpgradeInTime(Villa);
 		PBQueueTimeInfo second = UpgradeInTime(Marketplace);
 		GameSendMsg.C2SQueueTimeSpeedUp(1, first.type, first.index, HourSpeedUpItem, first.args.values[0], 1);
 		Client.Pump(() => Land(Villa).level == villa + 1);
-		// the third takes the building slot (args 3) that the first left
 		PBQueueTimeInfo third = UpgradeInTime(Radar);
-		Assert.Equal(first.args.values[3], third.args.values[3]);
 		GameSendMsg.C2SQueueTimeSpeedUp(2, second.type, second.index, 0, second.args.values[0], 1);
 		Client.Pump(() => Land(Marketplace).level == marketplace + 1);
 		Client.Settle();
-		System.Func<IEnumerable<PBQueueTimeInfo>, string> building = queues => string.Join(" ", queues.Where(q => q.type == (int)QueueTimeType.QUEUE_BUILDING).Select(q => q.index + ":" + q.args.values[0]).OrderBy(s => s));
+		System.Func<IEnumerable<PBQueueTimeInfo>, string> building = queues => string.Join(" ", queues.Where(q => q.type == (int)QueueTimeType.QUEUE_BUILDING).Select(q => q.args.values[0]).OrderBy(s => s));
 		Assert.Equal(building(OnTheServer(Game.Instance.ClientRoleInfo.role_id).Queues.ToArray()), building(Game.QueTimeMgr.QueueTimeList));
 		CancelQueue(third);
 	}
@@ -403,10 +405,7 @@ public class CityJobsTests
 		Game game = Game.Instance;
 		long oil = game.ClientRoleInfo.oil;
 		int level = Land(Radar).level;
-		C2SUpgrade upgrade = new C2SUpgrade();
-		upgrade.land_id = Radar;
-		upgrade.opt_type = (int)E_UPGRADE_OPT_TYPE.E_UPGRADE_OPT_TYPE_UPGRADE;
-		PBQueueTimeInfo queue = StartQueue(() => GameSendMsg.SendC2SUpgrade(upgrade), (int)QueueTimeType.QUEUE_BUILDING);
+		PBQueueTimeInfo queue = UpgradeInTime(Radar);
 		CancelQueue(queue);
 		Client.Pump(() => game.ClientRoleInfo.oil >= oil);
 		Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BUILDING));
@@ -419,10 +418,8 @@ public class CityJobsTests
 		Client.LogIn();
 		// an alliance with an ally, who helps and builds (one the player leads alone has nobody to help)
 		AllianceJobsTests.NewAllianceWithMember();
-		C2SUpgrade upgrade = new C2SUpgrade();
-		upgrade.land_id = Radar;
-		upgrade.opt_type = (int)E_UPGRADE_OPT_TYPE.E_UPGRADE_OPT_TYPE_UPGRADE;
-		PBQueueTimeInfo queue = StartQueue(() => GameSendMsg.SendC2SUpgrade(upgrade), (int)QueueTimeType.QUEUE_BUILDING);
+		// a research (the new city's building queues are the client's own, with no help)
+		PBQueueTimeInfo queue = StartQueue(() => GameSendMsg.C2SSkillUp(0, 303), (int)QueueTimeType.QUEUE_SCIENCE);
 		try
 		{
 			PBAllianceHelpInfo listed = null;
@@ -434,7 +431,7 @@ public class CityJobsTests
 				// CommQueueTime's help button: speed type 3
 				helped = StartQueue(() => GameSendMsg.C2SQueueTimeSpeedUp(3, queue.type, queue.index, 0, queue.args.values[0], 1), queue.type);
 				// an ally helps: its help shows on the list, and the queue is a minute shorter
-				Client.Pump(() => listed != null && listed.cur_help == 1 && Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BUILDING).endTime == queue.endTime - 60);
+				Client.Pump(() => listed != null && listed.cur_help == 1 && Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_SCIENCE).endTime == queue.endTime - 60);
 			}
 			finally
 			{
@@ -451,7 +448,7 @@ public class CityJobsTests
 			GameSendMsg.C2SQueueTimeSpeedUp(3, queue.type, queue.index, 0, queue.args.values[0], 1);
 			Client.Settle();
 			Assert.Equal(1, listed.cur_help);
-			Assert.Equal(queue.endTime - 60, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BUILDING).endTime);
+			Assert.Equal(queue.endTime - 60, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_SCIENCE).endTime);
 
 			// a partner member's building going up is on the list: the help on it counts there and in the day's help
 			// loyalty, and the ally's queue is a minute shorter

@@ -95,7 +95,7 @@ public class CitySceneTests
 		Client.Settle();
 		Assert.Equal(gold - price, game.ClientRoleInfo.gold);
 
-		// an upgrade in time, an item's speed-up of its queue, then its free finish
+		// an upgrade in time (the building's upgrade button), an item's speed-up of its queue, then its free finish
 		level = Land(ResearchAcademy).level;
 		PBQueueTimeInfo queue = null;
 		QueueTimeType finished = QueueTimeType.QUEUE_NULL;
@@ -105,20 +105,16 @@ public class CitySceneTests
 		game.QueueTimeFinish += onFinish;
 		try
 		{
-			upgrade = new C2SUpgrade();
-			upgrade.land_id = ResearchAcademy;
-			upgrade.opt_type = (int)E_UPGRADE_OPT_TYPE.E_UPGRADE_OPT_TYPE_UPGRADE;
-			GameSendMsg.SendC2SUpgrade(upgrade);
-			Client.Pump(() => queue != null);
-			int endTime = queue.endTime;
-			PBQueueTimeInfo started = queue;
+			PBQueueTimeInfo started = CityJobsTests.UpgradeInTime(ResearchAcademy);
+			int endTime = started.endTime;
 			QueueShowsInThePanel(started);
 			queue = null;
-			Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(1, started.type, started.index, SpeedUpItem, "0", 1));
+			// (QueueTimeSpeedUp's buttons: a building queue's land with it)
+			Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(1, started.type, started.index, SpeedUpItem, started.args.values[0], 1));
 			Client.Pump(() => queue != null);
 			Assert.Equal(endTime - ExlField_Item.GetItemArg1(SpeedUpItem), queue.endTime);
 
-			Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(2, queue.type, queue.index, 0, "0", 1));
+			Assert.True(GameSendMsg.C2SQueueTimeSpeedUp(2, queue.type, queue.index, 0, queue.args.values[0], 1));
 			Client.Pump(() => finished == QueueTimeType.QUEUE_BUILDING && Land(ResearchAcademy).level == level + 1);
 		}
 		finally
@@ -134,7 +130,8 @@ public class CitySceneTests
 	/// <summary>
 	/// The building queue button of the city's time queues (CityTimeBt tag 1), tapped by a role without VIP (whose
 	/// free time would finish the queue instead): its panel slides in with the queue's row, its name and time left, and
-	/// the button counts the building queues running.
+	/// the button counts the building queues running: one row for the build, whose queue the client runs itself while
+	/// the base is below GameConfig row 104's level (the server keeps its own to itself).
 	/// </summary>
 	static void QueueShowsInThePanel(PBQueueTimeInfo started)
 	{
@@ -161,6 +158,8 @@ public class CitySceneTests
 			System.Func<int> left = () => started.endTime - (int)(Game.GetServerTimeSeconds() / 1000);
 			Client.Pump(() => row.commQueue.timeLab.text == left().ToSmartTimeFormatString() || row.commQueue.timeLab.text == (left() + 1).ToSmartTimeFormatString());
 			Assert.Equal(ExlField_SlotsType.GetSlotsShowType(started.type), row.commQueue.labName.text);
+			Client.Settle();
+			Assert.Single(Game.QueTimeMgr.QueueTimeList, q => q.type == started.type && q.args.values[0] == started.args.values[0]);
 			int running = Game.QueTimeMgr.QueueTimeList.FindAll(q => q.type == (int)QueueTimeType.QUEUE_BUILDING).Count;
 			Assert.Equal(running + "/2", ui.CityTimeBT.cityTimeBtn[0]._Text.text);
 			Assert.True(ui.CityTimeBT.cityTimeBtn[0].IsShow);

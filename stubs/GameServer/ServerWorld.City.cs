@@ -22,6 +22,8 @@ namespace GameServerStandIn
 		public Timer Production;
 		// the timers that end the queues at their time
 		public Dictionary<PBQueueTimeInfo, Timer> QueueEnds = new Dictionary<PBQueueTimeInfo, Timer>();
+		// the building queues the client runs itself (its own queue, index below 0): this one is not sent to it
+		public HashSet<PBQueueTimeInfo> ClientRuns = new HashSet<PBQueueTimeInfo>();
 		// the loyalty helping allies' queues has earned on the day HelpDay (days since 1970)
 		public int HelpLoyaltyToday;
 		public int HelpDay;
@@ -467,7 +469,16 @@ namespace GameServerStandIn
 			queue.args = new PBStrings();
 			queue.args.values.AddRange(args);
 			c.Role.Queues.Add(queue);
-			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_INFO, queue, QueueName(queue) + " ends in " + seconds + " s");
+			// a building or upgrade in time while the base is below GameConfig row 104's Arg1: the client has put
+			// its own queue for it (ClientControlMgr.AddBuildingQueue) and tells its speed-ups and end (the _FAKE messages)
+			if (type == QueueBuilding && SelfControlled(c.Role, type))
+			{
+				c.Role.ClientRuns.Add(queue);
+			}
+			else
+			{
+				c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_INFO, queue, QueueName(queue) + " ends in " + seconds + " s");
+			}
 			EndAt(c, queue);
 			return queue;
 		}
@@ -569,7 +580,10 @@ namespace GameServerStandIn
 				return;
 			}
 			EndAt(c, queue);
-			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_UPDATE, queue, QueueName(queue) + " ends in " + (queue.endTime - Now()) + " s");
+			if (!c.Role.ClientRuns.Contains(queue))
+			{
+				c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_UPDATE, queue, QueueName(queue) + " ends in " + (queue.endTime - Now()) + " s");
+			}
 		}
 
 		private void QueueOver(ServerConnection c, PBQueueTimeInfo msg)
@@ -621,7 +635,10 @@ namespace GameServerStandIn
 			StopQueueEnd(c.Role, queue);
 			EndAllianceHelp(c, queue);
 			queue.endTime = Now();
-			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_DELETE, queue, QueueName(queue) + " finished");
+			if (!c.Role.ClientRuns.Remove(queue))
+			{
+				c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_DELETE, queue, QueueName(queue) + " finished");
+			}
 		}
 
 		private void QueueDelete(ServerConnection c, PBQueueTimeInfo msg)
@@ -649,7 +666,10 @@ namespace GameServerStandIn
 			c.Role.Queues.Remove(queue);
 			StopQueueEnd(c.Role, queue);
 			EndAllianceHelp(c, queue);
-			c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_DELETE, queue, QueueName(queue) + " cancelled");
+			if (!c.Role.ClientRuns.Remove(queue))
+			{
+				c.Send(S2C_ActionEnumEnum.S2C_TIME_QUEUE_DELETE, queue, QueueName(queue) + " cancelled");
+			}
 		}
 
 		/// <summary>
@@ -702,6 +722,8 @@ namespace GameServerStandIn
 		{
 			PBQueueTimeInfoList reply = new PBQueueTimeInfoList();
 			reply.queueTimeList.AddRange(c.Role.Queues);
+			// the client's list is now the server's
+			c.Role.ClientRuns.Clear();
 			c.Send(S2C_ActionEnumEnum.S2C_RELOAD_TIME_QUEUE, reply, reply.queueTimeList.Count + " queues");
 		}
 
