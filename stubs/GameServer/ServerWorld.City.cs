@@ -22,7 +22,7 @@ namespace GameServerStandIn
 		public Timer Production;
 		// the timers that end the queues at their time
 		public Dictionary<PBQueueTimeInfo, Timer> QueueEnds = new Dictionary<PBQueueTimeInfo, Timer>();
-		// the building queues the client runs itself (its own queue, index below 0): this one is not sent to it
+		// the building queues the client runs itself (its own, index below 0): the stand-in's of them are not sent to it
 		public HashSet<PBQueueTimeInfo> ClientRuns = new HashSet<PBQueueTimeInfo>();
 		// the loyalty helping allies' queues has earned on the day HelpDay (days since 1970)
 		public int HelpLoyaltyToday;

@@ -397,6 +397,7 @@ namespace GameServerStandIn
 			enter.roleInfo = role.Info;
 			enter.timeQueue = new PBQueueTimeInfoList();
 			enter.timeQueue.queueTimeList.AddRange(role.Queues);
+			// the client's list is now the server's
 			role.ClientRuns.Clear();
 			enter.onlineReward = OnlineGift(role);
 			enter.wound = role.Wound;
