@@ -398,6 +398,7 @@ namespace GameStart
 			}
 			StandIn.RegisterPrefab(ShipFactoryList, BuildShipFactoryList);
 			StandIn.RegisterPrefab("Prefabs/QueueTimePrefab/QueueTimeBottomUI", () => Row("QueueTimeBottomUI", "QueueTimeBuildList"));
+			StandIn.RegisterPrefab("Prefabs/QueueTimePrefab/CreateBuildTimeUI", () => Row("CreateBuildTimeUI", "QueueTimeBuildList"));
 			StandIn.RegisterPrefab("Prefabs/LabImproved/LabImprovedUI", BuildLabImprovedUI);
 			StandIn.RegisterPrefab(StrengthenSkillList, BuildStrengthenSkillList);
 			StandIn.RegisterPrefab("Prefabs/LabImproved/StrengthenOneSkill", BuildStrengthenOneSkill);

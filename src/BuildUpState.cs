@@ -1,4 +1,4 @@
 public enum BuildUpState
 {
-	ENotIdleToOpenQueneTime
+	ENotIdleToOpenQueneTime = 3
 }

@@ -66,9 +66,9 @@ public class CityBuildNeedChecker
         if(line == null)
             return 0;
         
-        // Returns 0 when a building or item is missing, 1 when ready, 2 when resources are short,
-        // and otherwise the queue-busy state. Building and item failures return at once; all
-        // resources are checked before the queue result is used.
+        // Returns 0 when a building or item is missing, 1 when no queue is free (gold only), 2 when
+        // resources are short, and 3 when resources are enough and a queue is free. Building and
+        // item failures return at once; all resources are checked before the queue result is used.
         int buildingID = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedBuilding);
         int buildingLv = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedBuildingLv);
         if (!CheckNeedBuilding(buildingID, buildingLv))
@@ -115,7 +115,7 @@ public class CityBuildNeedChecker
         {
             return 2;
         }
-        // Reached only when resources are enough but the queue check says a queue time is needed.
+        // Reached only when resources are enough and a queue is free: both buttons on.
         return (int)BuildUpState.ENotIdleToOpenQueneTime;
 
     }

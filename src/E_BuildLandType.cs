@@ -1,4 +1,4 @@
 public enum E_BuildLandType
 {
-	E_BUILDLAND_TYPE_STATIC
+	E_BUILDLAND_TYPE_STATIC = 3
 }

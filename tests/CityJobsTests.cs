@@ -163,28 +163,71 @@ public class CityJobsTests
 		Assert.Equal(gold, Game.Instance.ClientRoleInfo.gold);
 	}
 
+	/// <summary>Cancels the building queues of a land (CommQueueTime's cancel) and pumps until they have gone and the
+	/// land is at rest (state 3).</summary>
+	static void CancelBuilding(int landId)
+	{
+		System.Predicate<PBQueueTimeInfo> ofLand = q => q.type == (int)QueueTimeType.QUEUE_BUILDING && q.args.values[0] == landId.ToString();
+		foreach (PBQueueTimeInfo queue in Game.QueTimeMgr.QueueTimeList.FindAll(ofLand))
+		{
+			GameSendMsg.C2SQueueTimeDelete(queue);
+		}
+		Client.Pump(() => !Game.QueTimeMgr.QueueTimeList.Exists(ofLand) && Land(landId).state == 3);
+	}
+
 	[Fact]
 	public void Job4_UpgradingABuildingRunsItsBuildingQueueToTheNextLevel()
 	{
 		Client.LogIn();
 		int level = Land(Radar).level;
-		C2SUpgrade upgrade = new C2SUpgrade();
-		upgrade.land_id = Radar;
-		upgrade.opt_type = (int)E_UPGRADE_OPT_TYPE.E_UPGRADE_OPT_TYPE_UPGRADE;
-		PBQueueTimeInfo queue = StartQueue(() => GameSendMsg.SendC2SUpgrade(upgrade), (int)QueueTimeType.QUEUE_BUILDING);
+		// no building queue runs (another test's may still end)
+		Client.Pump(() => !Game.QueTimeMgr.QueueTimeList.Exists(q => q.type == (int)QueueTimeType.QUEUE_BUILDING));
+		PBQueueTimeInfo queue = null;
 		try
 		{
+			// the radar's screen (its tap), its upgrade tab: with a queue free and the resources there, its gold upgrade
+			// and its upgrade both on; the upgrade is pressed, and the tab shows the queue's timer
+			Assert.DoesNotContain("Exception", Tapped<WatchTowerMain>(Radar, radar =>
+			{
+				radar.OnUpdateShow();
+				BuildingUpItemList list = radar.GetComponentInChildren<BuildingUpItemList>();
+				Assert.True(list.BuildingUI.leftBtnObj.isEnabled);
+				Assert.True(list.BuildingUI.rightBtnObj.isEnabled);
+				queue = StartQueue(list.BuildingUI.OnRightButtonClick, (int)QueueTimeType.QUEUE_BUILDING);
+				Client.Pump(() => list.GetComponentInChildren<QueueTimeBuildList>() != null);
+			}));
 			// args: land, building type, target level, building slot (CommQueueTime, QueueTimeMgr)
 			Assert.Equal(Radar.ToString(), queue.args.values[0]);
 			Assert.Equal((level + 1).ToString(), queue.args.values[2]);
-			Assert.Same(queue, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_BUILDING));
 			Assert.True(queue.endTime > Game.GetServerTimeSeconds() / 1000);
+			// being upgraded (state 2) at its level until the queue ends
+			Client.Pump(() => Land(Radar).state == 2);
 			Assert.Equal(level, Land(Radar).level);
 		}
 		finally
 		{
-			CancelQueue(queue);
+			CancelBuilding(Radar);
 		}
+
+		// the academy's screen (its tap) with its upgrade tab open while the resources change (BuildingUpItemList marks
+		// its building at rest): its title's Remove opens the demolition window
+		Assert.DoesNotContain("Exception", Tapped<StrengthenAcademyUI>((int)BuildingType.ImprovedLab, academy =>
+		{
+			academy.ClickUpBtn();
+			int changes = 0;
+			Game.ResourceUpdate handler = t => changes++;
+			Game.Instance.OnResourceUpdate += handler;
+			try
+			{
+				Client.Pump(() => changes > 0);
+			}
+			finally
+			{
+				Game.Instance.OnResourceUpdate -= handler;
+			}
+			academy.GetComponentInChildren<CommonUITitle>().SendMessage("OnRemove");
+			Assert.IsType<BuildingDeconstructUI>(WorldUIMain.Instance.winObj.MyComp);
+		}));
 	}
 
 	[Fact]
@@ -1351,29 +1394,41 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job4_AnEmptyPlotsListLeadsToTheChosenBuildingsRequirementWindowWhoseGoldBuildPutsItOnThePlot()
+	public void Job4_AnEmptyPlotsListLeadsToTheChosenBuildingsRequirementWindowWhoseBuildRunsItsQueueWithItsTimer()
 	{
 		Client.LogIn();
 		// a free plot of the city's space type, tapped (CityBuildingMgr.OnSpaceClicked): the list of what it may hold
 		CityBuildingMgr plot = CityMainManager.Instance.BuildingList.Values.First(p => p.BuildingInfo != null && p.BuildingInfo.is_empty && p.BuildingInfo.unlock == 1 && (int)ExlDataMgr.CitySpace.GetRowById(p.ID).GetRowField(ExlField_CitySpace.SpaceType) == 1);
-		plot.SendMessage("OnSpaceClicked");
-		CityBuildingListUIMgr list = (CityBuildingListUIMgr)WorldUIMain.Instance.winObj.MyComp;
-		string oilRig = list.BuildingNumberList.Find(b => b.BuildingType == OilRig).BuildingName;
-		// the oil rig's row, clicked: its requirement window, whose gold build is pressed
-		list.grid.GetComponentsInChildren<CityBuildingItemUIMgr>().First(r => r.nameLabel.text == oilRig).SendMessage("OnClick");
-		BuildRequirementUI requirement = (BuildRequirementUI)WorldUIMain.Instance.winObj.MyComp;
-		long gold = Game.Instance.ClientRoleInfo.gold;
-		requirement.BuildingUI.OnLeftButtonClick();
+		// no building queue runs (another test's may still end)
+		Client.Pump(() => !Game.QueTimeMgr.QueueTimeList.Exists(q => q.type == (int)QueueTimeType.QUEUE_BUILDING));
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		System.IO.TextWriter console = System.Console.Error;
+		System.Console.SetError(log);
 		try
 		{
-			Client.Pump(() => Land(plot.ID).type == OilRig && Land(plot.ID).level == 1 && Game.Instance.ClientRoleInfo.gold < gold);
+			plot.SendMessage("OnSpaceClicked");
+			CityBuildingListUIMgr list = (CityBuildingListUIMgr)WorldUIMain.Instance.winObj.MyComp;
+			string oilRig = list.BuildingNumberList.Find(b => b.BuildingType == OilRig).BuildingName;
+			// the oil rig's row, clicked: its requirement window, with a queue free and the resources there, its gold
+			// build and its build both on; the build is pressed
+			list.grid.GetComponentsInChildren<CityBuildingItemUIMgr>().First(r => r.nameLabel.text == oilRig).SendMessage("OnClick");
+			BuildRequirementUI requirement = (BuildRequirementUI)WorldUIMain.Instance.winObj.MyComp;
+			Assert.True(requirement.BuildingUI.leftBtnObj.isEnabled);
+			Assert.True(requirement.BuildingUI.rightBtnObj.isEnabled);
+			requirement.BuildingUI.OnRightButtonClick();
+			// the new rig is level 1 being built (state 2) while its queue runs, and the window shows the queue's timer
+			Client.Pump(() => Land(plot.ID).type == OilRig && Land(plot.ID).level == 1 && Land(plot.ID).state == 2 && requirement.GetComponentInChildren<QueueTimeBuildList>() != null);
+			Client.Settle();
+			Assert.Equal(OilRig, CityMainManager.Instance.BuildingList[plot.ID].Type);
 		}
 		finally
 		{
-			C2SDestroy destroy = new C2SDestroy();
-			destroy.land_id = plot.ID;
-			GameSendMsg.SendC2SDestroy(destroy);
-			Client.Pump(() => Land(plot.ID).is_empty);
+			System.Console.SetError(console);
+			WorldUIMain.Instance.CloseAllUIPanel();
+			CancelBuilding(plot.ID);
 		}
+		// the city's buildings took each update with no exception (no upgrade row for a level 0 rig), and the plot is free again
+		Assert.DoesNotContain("Exception", log.ToString());
+		Assert.True(Land(plot.ID).is_empty);
 	}
 }

@@ -44,6 +44,9 @@ namespace GameServerStandIn
 		// make every ProductionSeconds
 		private static readonly int[] ResourceBuildings = { 11, 12, 10 };
 		private const int ProductionSeconds = 2;
+		// a building's state (E_BuildLandType, CityBuildingMgr): at rest, or being built or upgraded
+		private const int BuildingAtRest = 3;
+		private const int BuildingGoingUp = 2;
 
 		partial void RegisterCity()
 		{
@@ -166,6 +169,7 @@ namespace GameServerStandIn
 					AddItem(c, item, -owned);
 				}
 				building.level = level;
+				building.state = BuildingAtRest;
 				c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " type " + building.type + " level " + level);
 				BuildingLevelled(c, building);
 				return true;
@@ -189,6 +193,9 @@ namespace GameServerStandIn
 			{
 				slot++;
 			}
+			// a new building is level 1 while its queue runs
+			building.level = Math.Max(building.level, 1);
+			building.state = BuildingGoingUp;
 			c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " type " + building.type + " building");
 			AddQueue(c, QueueBuilding, seconds, building.id.ToString(), building.type.ToString(), level.ToString(), slot.ToString());
 			return true;
@@ -271,6 +278,15 @@ namespace GameServerStandIn
 			c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " unlocked");
 		}
 
+		/// <summary>
+		/// The level a building stands at: a new one (level 1 while its first queue runs) has none yet.
+		/// </summary>
+		private static int BuiltLevel(ServerRole role, S2CBuildingInfo building)
+		{
+			PBQueueTimeInfo queue = FakeQueue(role, QueueBuilding, building.id);
+			return queue != null && queue.args.values[2] == "1" ? 0 : building.level;
+		}
+
 		private static S2CBuildingInfo Building(ServerRole role, int landId)
 		{
 			foreach (S2CBuildingInfo building in role.City.building_info)
@@ -337,7 +353,7 @@ namespace GameServerStandIn
 			foreach (S2CBuildingInfo building in role.City.building_info)
 			{
 				string table = UpgradeTable(building.type);
-				for (int i = 1; building.level > 0 && i <= 3; i++)
+				for (int i = 1; BuiltLevel(role, building) > 0 && i <= 3; i++)
 				{
 					int id = ServerTables.Int(table, building.level, "Boosts_" + i);
 					if (id > 0)
@@ -370,7 +386,7 @@ namespace GameServerStandIn
 					string table = ServerTables.Row("Building", ResourceBuildings[i])["Upgrade"];
 					foreach (S2CBuildingInfo building in role.City.building_info)
 					{
-						if (building.type == ResourceBuildings[i] && building.level > 0)
+						if (building.type == ResourceBuildings[i] && BuiltLevel(role, building) > 0)
 						{
 							role.Produced[i] += ServerTables.Int(table, building.level, "HourlyIncome") * ProductionSeconds / 3600.0;
 						}
@@ -601,6 +617,7 @@ namespace GameServerStandIn
 				if (building != null)
 				{
 					building.level = int.Parse(args[2]);
+					building.state = BuildingAtRest;
 					c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " type " + building.type + " level " + building.level);
 					BuildingLevelled(c, building);
 				}
@@ -639,11 +656,16 @@ namespace GameServerStandIn
 				string table = UpgradeTable(int.Parse(queue.args.values[1]));
 				AddRes(c, ServerTables.Int(table, level, "NeedNum_2"), ServerTables.Int(table, level, "NeedNum_1"), ServerTables.Int(table, level, "NeedNum_3"), 0);
 				S2CBuildingInfo building = Building(c.Role, int.Parse(queue.args.values[0]));
-				if (building != null && building.level == 0)
+				if (building != null)
 				{
-					building.type = 0;
-					building.is_empty = true;
-					c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + " free again");
+					building.state = BuildingAtRest;
+					if (level == 1)
+					{
+						building.type = 0;
+						building.level = 0;
+						building.is_empty = true;
+					}
+					c.Send(S2C_ActionEnumEnum.S2C_BUILDING_INFO, building, "land " + building.id + (building.is_empty ? " free again" : " at rest"));
 				}
 			}
 			c.Role.Queues.Remove(queue);

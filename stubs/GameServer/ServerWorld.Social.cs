@@ -358,7 +358,7 @@ namespace GameServerStandIn
 			{
 				if (!building.is_empty)
 				{
-					buildings += ServerTables.Int(UpgradeTable(building.type), building.level, "Power");
+					buildings += ServerTables.Int(UpgradeTable(building.type), BuiltLevel(role, building), "Power");
 				}
 			}
 			long research = 0;

@@ -576,7 +576,7 @@ namespace GameServerStandIn
 				building.type = type;
 				building.level = 1;
 				building.unlock = 1;
-				building.state = 0;
+				building.state = BuildingAtRest;
 				role.City.building_info.Add(building);
 			}
 			// the other lands of the city (cityspace) are empty, locked where the land names a building it needs
