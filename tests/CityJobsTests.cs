@@ -805,23 +805,33 @@ public class CityJobsTests
 		Client.LogIn();
 		const int skill = 302;
 		int level = Game.AcademyMgr.GetLevel(skill);
-		int time = 0;
-		foreach (ExlRow row in Rows(ExlDataMgr.Skill))
-		{
-			if ((int)row.GetRowField(ExlField_Skill.SkillID) == skill && (int)row.GetRowField(ExlField_Skill.Skill_Lv) == level + 1)
-			{
-				time = (int)row.GetRowField(ExlField_Skill.OriginalTime);
-			}
-		}
+		ExlRow next = Rows(ExlDataMgr.Skill).First(r => (int)r.GetRowField(ExlField_Skill.SkillID) == skill && (int)r.GetRowField(ExlField_Skill.Skill_Lv) == level + 1);
+		ExlRow now = Rows(ExlDataMgr.Skill).FirstOrDefault(r => (int)r.GetRowField(ExlField_Skill.SkillID) == skill && (int)r.GetRowField(ExlField_Skill.Skill_Lv) == level);
+		int time = (int)next.GetRowField(ExlField_Skill.OriginalTime);
+		int boostId = (int)next.GetRowField(ExlField_Skill.BonusID);
+		int gain = (int)next.GetRowField(ExlField_Skill.BonusNum) - (now == null ? 0 : (int)now.GetRowField(ExlField_Skill.BonusNum));
+		int boost = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(boostId);
 		long gold = Game.Instance.ClientRoleInfo.gold;
 		int researched = 0;
 		Game.OnS2CAcademySkillUpdate handler = id => researched = id;
 		Game.Instance.AcademySkillUpdate += handler;
 		try
 		{
-			// StrengthenOneSkill.ClickImmediatelyBtn2
-			GameSendMsg.C2SSkillUp(1, skill);
+			// the academy's war skill 302: its research window names the boost the next level raises and by how much,
+			// and its research-at-once button
+			Assert.DoesNotContain("Exception", Tapped<StrengthenAcademyUI>((int)BuildingType.ImprovedLab, academy =>
+			{
+				academy.ClickWarSkill();
+				Client.Settle();
+				academy.GetComponentsInChildren<StrengthenSkillList>().First(row => row.SkillId == skill).SendMessage("OnClick");
+				StrengthenOneSkill window = Object.FindObjectOfType<StrengthenOneSkill>();
+				Assert.Equal("Fleet attack", window.GetAddOnLabel.text);
+				Assert.True(gain > 0);
+				Assert.Equal("+" + gain / 100.0f + "%", window.GetAddOn.text);
+				window.ClickImmediatelyBtn();
+			}));
 			Client.Pump(() => researched != 0);
+			Client.Settle();
 		}
 		finally
 		{
@@ -829,8 +839,9 @@ public class CityJobsTests
 		}
 		Assert.Equal(skill, researched);
 		Assert.Equal(level + 1, Game.AcademyMgr.GetLevel(skill));
+		// the role's boost (the role screen's boost tab, RoleAttrbuteList) rises by the level's bonus
+		Assert.Equal(boost + gain, Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(boostId));
 		// StrengthenOneSkill.SetNeedGold: the gold of the level's time (oil and electricity are enough)
-		Client.Settle();
 		Assert.Equal(gold - ExlField_ItemInstantCost.GetCostGold(CostTypes.TIME, time), Game.Instance.ClientRoleInfo.gold);
 	}
 

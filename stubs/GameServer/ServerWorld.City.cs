@@ -3,7 +3,7 @@
 // the alliance for help, which a partner member gives, help allies: a partner member keeps a building
 // going up on the help list, and helping earns loyalty up to a day's cap), what the resource buildings
 // produce over time (their upgrade tables' HourlyIncome), the boosts the buildings' levels give (Boosts_n
-// of Num_n) and moving the city on the world map. A level
+// of Num_n) and the research levels' (BonusID of BonusNum), and moving the city on the world map. A level
 // takes what the building's upgrade table shows for it (BuildingUpItemList: the building required, the
 // item, electricity, oil, uranium and time, or all of it in gold as CityBuildNeedChecker prices it);
 // demolishing and moving take the items the screens show (Item.tsv), or the demolition item's price in gold.
@@ -311,11 +311,22 @@ namespace GameServerStandIn
 		/// <summary>
 		/// The role's boosts (S2C_BOOST_RESP, its COMMON ones): what its buildings' levels give, each
 		/// level's Boosts_1..3 of Num_1..3 in the building's upgrade table, summed (the storehouse's
-		/// protected resources, boost 53, which StoreHouseUI and RoleRecourceList show).
+		/// protected resources, boost 53, which StoreHouseUI and RoleRecourceList show), and what its
+		/// research gives, each learned skill's Skill row at its level's BonusID of BonusNum.
 		/// </summary>
 		private void SendBoosts(ServerConnection c)
 		{
 			Dictionary<int, int> sums = BuildingBoosts(c.Role);
+			foreach (Dictionary<string, string> row in ServerTables.Rows("Skill").Values)
+			{
+				if (row["Skill_Lv"] == SkillLevel(c.Role, int.Parse(row["SkillID"])).ToString())
+				{
+					int id = int.Parse(row["BonusID"]);
+					int sum;
+					sums.TryGetValue(id, out sum);
+					sums[id] = sum + int.Parse(row["BonusNum"]);
+				}
+			}
 			S2CBoosts common = new S2CBoosts();
 			common.type = (int)RoleBoostsType.COMMON;
 			foreach (KeyValuePair<int, int> sum in sums)
@@ -325,7 +336,7 @@ namespace GameServerStandIn
 				boost.count = sum.Value;
 				common.boosts_count.Add(boost);
 			}
-			c.Send(S2C_ActionEnumEnum.S2C_BOOST_RESP, new List<S2CBoosts> { common }, sums.Count + " boosts of the buildings");
+			c.Send(S2C_ActionEnumEnum.S2C_BOOST_RESP, new List<S2CBoosts> { common }, sums.Count + " boosts of the buildings and research");
 		}
 
 		/// <summary>

@@ -474,6 +474,7 @@ namespace GameServerStandIn
 			kv.value = level;
 			c.Send(S2C_ActionEnumEnum.S2C_RESEARCH_SKILL_UPDATE, kv, "skill " + skill + " level " + level);
 			c.SendEmpty(S2C_ActionEnumEnum.S2C_RESEARCH_SKILL_UPDATE_OPT_OK, null);
+			SendBoosts(c);
 		}
 
 		#endregion
