@@ -262,6 +262,12 @@ public class WorldJobsTests
 		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil + 4000, oil + 4000 + 20);
 		Assert.Equal(4000, report.accessory.gath.rewards.reward[0].arg1);
 		Assert.Equal(MyCity.y - 4, report.accessory.gath.point.y);
+		// the report tapped in its group's list: its title (Mail row 5's heading), its point and its load
+		MailInfoResourceCollection view = SocialJobsTests.Tap<MailInfoResourceCollection>(report);
+		Assert.Equal("Gathered at Oil field", view.MailTitleLab.text);
+		Assert.EndsWith("(" + MyCity.x + ", " + (MyCity.y - 4) + ").", view.MailDescLab.text);
+		Assert.Equal("+4,000", view.ResNum.text);
+		WorldUIMain.Instance.CloseAllUIPanel();
 	}
 
 	[Fact]

@@ -1947,12 +1947,14 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A scout or gathering report as a new mail of the role's report groups (a battle's: SendFightReport).
+		/// A scout or gathering report as a new mail of the role's report groups (a battle's: SendFightReport);
+		/// a gathering's title is "name;building type" (MailInfoResourceCollection, MailList).
 		/// </summary>
-		private void ReportMail(ServerConnection c, ServerRole role, S2CWatchMail watch, S2CResourceGath gath)
+		private void ReportMail(ServerConnection c, ServerRole role, S2CWatchMail watch, S2CResourceGath gath, string title)
 		{
 			S2CMaillInfo mail = new S2CMaillInfo();
 			mail.id = _nextMailId++;
+			mail.title = title;
 			mail.group = gath != null ? (int)MailGroupType.GATH_GROUP : (int)MailGroupType.MARCH_GROUP;
 			mail.time = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 			mail.from = role.Info.city_name;
@@ -1990,7 +1992,7 @@ namespace GameServerStandIn
 					watch.ship.Add(ship);
 				}
 			}
-			ReportMail(c, role, watch, null);
+			ReportMail(c, role, watch, null, string.Empty);
 		}
 
 		private void GatherReport(ServerConnection c, ServerRole role, PBMarchInfo march, PBRss tile, long amount)
@@ -2004,7 +2006,7 @@ namespace GameServerStandIn
 			reward.type = TileResources[tile.type - (int)RssType.RES];
 			reward.arg1 = (int)amount;
 			gath.rewards.reward.Add(reward);
-			ReportMail(c, role, null, gath);
+			ReportMail(c, role, null, gath, ServerTables.Row("RssData", TileRow(tile))["Info"] + ";" + tile.type);
 		}
 
 		/// <summary>
