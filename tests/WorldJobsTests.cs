@@ -438,6 +438,8 @@ public class WorldJobsTests
 			WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/WorldUI/WorldMarchsUI", 0);
 			Client.Settle();
 			WorldMarchItemUI row = Object.FindObjectsOfType<WorldMarchItemUI>().Single(r => r.Btn1.GetComponent<UIButtonMessage>().functionName == "OnRecall");
+			// the row names the march's state (WorldUIMain.GetMarchTypeName: 1 marching)
+			Assert.Equal("Marching", row.Name.text);
 			row.SendMessage("OnSpeedUp");
 			ItemCommon items = Object.FindObjectOfType<ItemCommon>();
 			PBMarchInfo listed = Game.MyMarchListMgr.GetBattleMarchById(march.marchId);
@@ -456,6 +458,7 @@ public class WorldJobsTests
 			Client.Settle();
 			recall.SendMessage("ClickUseItem");
 			Client.Pump(() => changed != null);
+			Assert.Equal("Returning", row.Name.text);
 		}
 		finally
 		{
