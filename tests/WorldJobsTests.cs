@@ -333,10 +333,13 @@ public class WorldJobsTests
 		WorldUIMain.Instance.CloseUIWindow(0);
 		S2CWonderInfo wonder = null;
 		S2CMaillInfo report = null;
+		S2CMaillInfo landmarkReport = null;
 		Game.OnS2CShowWonderInfoDel onWonder = w => wonder = w;
 		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.watchMail != null && m.accessory.watchMail.is_wonder ? m : report;
+		Game.OnMailNew onLandmark = m => landmarkReport = m.accessory != null && m.accessory.watchMail != null && m.accessory.watchMail.point.x == 250 && m.accessory.watchMail.point.y == 1000 ? m : landmarkReport;
 		Game.Instance.OnS2CShowWonderInfoEvt += onWonder;
 		Game.Instance.MailNewEvent += onMail;
+		Game.Instance.MailNewEvent += onLandmark;
 		try
 		{
 			CitySceneTests.KeepingTheMap(() =>
@@ -355,13 +358,17 @@ public class WorldJobsTests
 				Assert.Equal(ExlField_GameConfig.GetArg3(67), Scout(circle.OnScout).ToString());
 				WorldUIMain.Instance.OnSceneChange();
 			});
-			Client.Pump(() => report != null);
+			Client.Pump(() => report != null && landmarkReport != null);
 		}
 		finally
 		{
 			Game.Instance.OnS2CShowWonderInfoEvt -= onWonder;
 			Game.Instance.MailNewEvent -= onMail;
+			Game.Instance.MailNewEvent -= onLandmark;
 		}
+		// the landmark's report (not the great wonder's, which shows text 1399 for its point) tapped in its group's list
+		Assert.Equal("At (250, 1000)", SocialJobsTests.Tap<MailInfoSpyOnSuccess>(landmarkReport).MailSubTitleLabel.text);
+		WorldUIMain.Instance.CloseAllUIPanel();
 		// the map tile reads its type as the screens compare it (WorldArmSendFormationUI: 7 to 10 resources)
 		Assert.Equal((int)RssType.CITY, (int)PBResType.RES_CITY);
 		Assert.InRange((int)PBResType.RES_ELECTRIC, (int)RssType.RES, (int)RssType.GOLD);

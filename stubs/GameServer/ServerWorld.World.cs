@@ -1974,7 +1974,7 @@ namespace GameServerStandIn
 			S2CWatchMail watch = new S2CWatchMail();
 			watch.point = Point(march.target.x, march.target.y);
 			watch.watch_level = 1;
-			watch.is_wonder = wonder != null;
+			watch.is_wonder = wonder != null && wonder.Id == GreatWonder;
 			PBRss rss = RssAt(march.target.x, march.target.y);
 			if (rss != null)
 			{
