@@ -485,6 +485,12 @@ public class ItemsJobsTests
 			Assert.Equal(9005, Refusal(() => GameSendMsg.C2SDeliverMission(mission.type, mission.id)));
 			Client.Pump(() => ended && Game.QuestMgr.dailyMissionList.Find(m => m.id == mission.id).state == 2);
 			Assert.True(watch.Elapsed.TotalSeconds >= changed.time - 1);
+			// done, its row's start button (QuestItemMgr.OnStartBtnClick) is refused: "That can't be done now."
+			QuestMainUIMgr panel = (QuestMainUIMgr)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Quest/QuestMainPanel", OpenPanelMode.MODE_CENTER);
+			panel.OnDailyQuestBtnClick();
+			Client.Settle();
+			Assert.Equal(CarriersJobsTests.Cue(9001), CarriersJobsTests.Refusal(panel.GetComponentsInChildren<QuestItemMgr>().First(row => row.QuestId == mission.id).OnStartBtnClick));
+			WorldUIMain.Instance.CloseLastUIPanel();
 			changed = null;
 			GameSendMsg.C2SDeliverMission(mission.type, mission.id);
 			Client.Pump(() => changed != null);

@@ -763,14 +763,14 @@ namespace GameServerStandIn
 			S2CDailyMissionInfo mission = DailyMission(c.Role, msg.missionId);
 			if (mission == null || mission.state != 0)
 			{
-				Error(c, ErrorClaim, "mission " + msg.missionId + " cannot start");
+				Error(c, ErrorNotAllowed, "mission " + msg.missionId + " cannot start");
 				return;
 			}
 			foreach (S2CDailyMissionInfo other in all.info)
 			{
 				if (other.type == mission.type && other.state == 1)
 				{
-					Error(c, ErrorClaim, "a mission of type " + mission.type + " is running");
+					Error(c, ErrorNotAllowed, "a mission of type " + mission.type + " is running");
 					return;
 				}
 			}
