@@ -262,6 +262,12 @@ public class WorldJobsTests
 		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil + 4000, oil + 4000 + 20);
 		Assert.Equal(4000, report.accessory.gath.rewards.reward[0].arg1);
 		Assert.Equal(MyCity.y - 4, report.accessory.gath.point.y);
+		// the report tapped in its group's list: its title (Mail row 5's heading), its point and its load
+		MailInfoResourceCollection view = SocialJobsTests.Tap<MailInfoResourceCollection>(report);
+		Assert.Equal("Gathered at Oil field", view.MailTitleLab.text);
+		Assert.EndsWith("(" + MyCity.x + ", " + (MyCity.y - 4) + ").", view.MailDescLab.text);
+		Assert.Equal("+4,000", view.ResNum.text);
+		WorldUIMain.Instance.CloseAllUIPanel();
 	}
 
 	[Fact]
@@ -327,10 +333,13 @@ public class WorldJobsTests
 		WorldUIMain.Instance.CloseUIWindow(0);
 		S2CWonderInfo wonder = null;
 		S2CMaillInfo report = null;
+		S2CMaillInfo landmarkReport = null;
 		Game.OnS2CShowWonderInfoDel onWonder = w => wonder = w;
 		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.watchMail != null && m.accessory.watchMail.is_wonder ? m : report;
+		Game.OnMailNew onLandmark = m => landmarkReport = m.accessory != null && m.accessory.watchMail != null && m.accessory.watchMail.point.x == 250 && m.accessory.watchMail.point.y == 1000 ? m : landmarkReport;
 		Game.Instance.OnS2CShowWonderInfoEvt += onWonder;
 		Game.Instance.MailNewEvent += onMail;
+		Game.Instance.MailNewEvent += onLandmark;
 		try
 		{
 			CitySceneTests.KeepingTheMap(() =>
@@ -349,13 +358,17 @@ public class WorldJobsTests
 				Assert.Equal(ExlField_GameConfig.GetArg3(67), Scout(circle.OnScout).ToString());
 				WorldUIMain.Instance.OnSceneChange();
 			});
-			Client.Pump(() => report != null);
+			Client.Pump(() => report != null && landmarkReport != null);
 		}
 		finally
 		{
 			Game.Instance.OnS2CShowWonderInfoEvt -= onWonder;
 			Game.Instance.MailNewEvent -= onMail;
+			Game.Instance.MailNewEvent -= onLandmark;
 		}
+		// the landmark's report (not the great wonder's, which shows text 1399 for its point) tapped in its group's list
+		Assert.Equal("At (250, 1000)", SocialJobsTests.Tap<MailInfoSpyOnSuccess>(landmarkReport).MailSubTitleLabel.text);
+		WorldUIMain.Instance.CloseAllUIPanel();
 		// the map tile reads its type as the screens compare it (WorldArmSendFormationUI: 7 to 10 resources)
 		Assert.Equal((int)RssType.CITY, (int)PBResType.RES_CITY);
 		Assert.InRange((int)PBResType.RES_ELECTRIC, (int)RssType.RES, (int)RssType.GOLD);
@@ -432,6 +445,8 @@ public class WorldJobsTests
 			WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/WorldUI/WorldMarchsUI", 0);
 			Client.Settle();
 			WorldMarchItemUI row = Object.FindObjectsOfType<WorldMarchItemUI>().Single(r => r.Btn1.GetComponent<UIButtonMessage>().functionName == "OnRecall");
+			// the row names the march's state (WorldUIMain.GetMarchTypeName: 1 marching)
+			Assert.Equal("Marching", row.Name.text);
 			row.SendMessage("OnSpeedUp");
 			ItemCommon items = Object.FindObjectOfType<ItemCommon>();
 			PBMarchInfo listed = Game.MyMarchListMgr.GetBattleMarchById(march.marchId);
@@ -450,6 +465,7 @@ public class WorldJobsTests
 			Client.Settle();
 			recall.SendMessage("ClickUseItem");
 			Client.Pump(() => changed != null);
+			Assert.Equal("Returning", row.Name.text);
 		}
 		finally
 		{
