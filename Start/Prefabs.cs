@@ -266,6 +266,7 @@ namespace GameStart
 			StandIn.RegisterPrefab("Prefabs/Chat/ChatBlockUser", () => BesideComponentBase("ChatBlockUser"));
 			StandIn.RegisterPrefab("Prefabs/Activity/ActivityHistroyDetail", BuildActivityHistroyDetail);
 			StandIn.RegisterPrefab(PirateFindUI, BuildPirateFindUI);
+			StandIn.RegisterPrefab(PirateUI, BuildPirateUI);
 			StandIn.RegisterPrefab(QuestMainPanel, BuildQuestMainPanel);
 			StandIn.RegisterPrefab(WorldLandPrefab, BuildWorldLandPrefab);
 			StandIn.RegisterPrefab(DockFormationlist, BuildDockFormationlist);
@@ -1556,6 +1557,20 @@ namespace GameStart
 			return root;
 		}
 
+		public const string PirateUI = "Prefabs/Pirate/PirateUI";
+
+		// A pirate base's window (PirateUI): its plain form, each resource's amount on the plate that InitAwake hides.
+		private static GameObject BuildPirateUI()
+		{
+			GameObject root = Build.Form(PirateUI);
+			global::PirateUI pirate = root.GetComponent<global::PirateUI>();
+			foreach (UILabel amount in new[] { pirate.OilLabel, pirate.EleLabel, pirate.ULabel })
+			{
+				amount.transform.SetParent(Build.Child(root, amount.name + "Plate").transform, false);
+			}
+			return root;
+		}
+
 		public const string QuestMainPanel = "Prefabs/Quest/QuestMainPanel";
 
 		// The quests' panel (QuestMainUIMgr) with its four tabs (Buttons: empire, daily, alliance, VIP), each a radio
@@ -1578,12 +1593,14 @@ namespace GameStart
 		}
 
 		// A tile of the world map (World.GetFreeLandObj): the root World places, and under it the land's plane
-		// (WorldLandObj with its renderer), its base and deep-sea planes and the plate of its level.
+		// (WorldLandObj with its renderer, and the collider a tap on it hits), its base and deep-sea planes and the plate
+		// of its level.
 		private static GameObject BuildWorldLandPrefab()
 		{
 			GameObject root = new GameObject("WorldLandPrefab");
 			GameObject plane = Build.Child(root, "Land");
 			plane.AddComponent<MeshRenderer>();
+			plane.AddComponent<BoxCollider>();
 			WorldLandObj land = plane.AddComponent<WorldLandObj>();
 			land.BaseChild = Build.Hidden(plane, "BaseChild");
 			land.BaseChild.AddComponent<MeshRenderer>();

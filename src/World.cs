@@ -334,6 +334,12 @@ public class World : MonoBehaviour
         if (land.worldLandObj != null)
         {
             land.worldLandObj.SetTexture(land);
+            // a tile still blinking (it was gone to before the server told what stands there)
+            // opens the circle of what does
+            if (land.xIndex == WorldLandObj.BlinkX && land.yIndex == WorldLandObj.BlinkY)
+            {
+                land.worldLandObj.PlayBlinkEffect();
+            }
         }
     }
 
@@ -774,9 +780,14 @@ public class World : MonoBehaviour
         }
         else
         {
-            _Moving = false;
+            // A jump shows its tiles at once and ends on the next frame, after its caller has set
+            // the blink of the tile gone to (WorldLandObj.SetBlinkEffect).
+            _MoveFrom = to;
+            _MoveTo = to;
+            _MoveTotalTime = 0f;
+            _Moving = true;
             ColliderObj.transform.localPosition = to;
-            OnMoveEnd();
+            DisplayWorld();
         }
     }
 
@@ -840,6 +851,11 @@ public class World : MonoBehaviour
             _RequestY = GetCurrentUnitY();
             WorldUnit center = TransformUnitToLand(_RequestX, _RequestY);
             GameSendMsg.GetWorldBuildLandData(center.x, center.y, DisplayRangeX / 2 + 1, DisplayRangeY, ServerId);
+        }
+        // the tile gone to blinks: the wanted list's, or the one whose blink the mover set
+        if (_EffectUnit == null && WorldLandObj.BlinkX == GetCurrentUnitX() && WorldLandObj.BlinkY == GetCurrentUnitY())
+        {
+            _EffectUnit = new WorldUnit(WorldLandObj.BlinkX, WorldLandObj.BlinkY);
         }
         if (_EffectUnit != null)
         {

@@ -45,7 +45,7 @@ public class WorldLandData
     {
         if (worldLandObj != null)
         {
-            worldLandObj.OnClick();
+            worldLandObj.PlayClickEffect();
         }
     }
 
@@ -56,7 +56,7 @@ public class WorldLandData
     {
         if (worldLandObj != null)
         {
-            worldLandObj.OnClick();
+            worldLandObj.PlayClickEffect();
         }
     }
 

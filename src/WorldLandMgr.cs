@@ -57,7 +57,26 @@ public class WorldLandObj : MonoBehaviour
 
     net_pb.PBRss _MinMiracle = null;
 
+    /// <summary>
+    /// A tap on the tile flashes it; a pirate base (stronghold land with nothing standing on it)
+    /// opens its window, any other tile is gone to with the blink, whose end opens its circle
+    /// (OpenCircle).
+    /// </summary>
     public void OnClick()
+    {
+        PlayClickEffect();
+        if (worldLandData.res == null && worldLandData.Data != null && worldLandData.Data.landType == ExlField_WorldLand.Stronghold)
+        {
+            ComponentBase panel = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Pirate/PirateUI");
+            (panel as PirateUI).InitPirate(worldLandData);
+        }
+        else
+        {
+            World.Instance.GotoPositionByUnit(worldLandData.xIndex, worldLandData.yIndex, true, true);
+        }
+    }
+
+    public void PlayClickEffect()
     {
         // Overlay sits at z -0.01 so it draws in front of the tile; the blink overlay below uses
         // -1.
@@ -89,6 +108,14 @@ public class WorldLandObj : MonoBehaviour
         }
     
     }
+
+    /// <summary>
+    /// Ends the blink: Invoke calls only a method without parameters.
+    /// </summary>
+    public void SetBlinkEffect()
+    {
+        SetBlinkEffect(-1, -1);
+    }
     
     public void PlayBlinkEffect()
     {
@@ -104,13 +131,13 @@ public class WorldLandObj : MonoBehaviour
     }
 
     /// <summary>
-    /// Stronghold tiles end the blink at once. Tiles with a building end it after one pass. Bare
-    /// tiles re-arm SetBlinkEffect via Invoke; that call uses the defaults (-1,-1), so BlinkIndex
-    /// resets to 0 and the count never reaches 2 from here.
+    /// Pirate bases (stronghold land with nothing standing on it) end the blink at once. Tiles with
+    /// a building end it after one pass. Bare tiles keep it for a second pass within a second
+    /// (World plays it again when the server tells what stands there), then Invoke ends it.
     /// </summary>
     void OpenCircle()
     {
-        if(worldLandData.Data != null && worldLandData.Data.landType == ExlField_WorldLand.Stronghold)
+        if(worldLandData.res == null && worldLandData.Data != null && worldLandData.Data.landType == ExlField_WorldLand.Stronghold)
         {
             SetBlinkEffect(-1,-1);
         }

@@ -644,7 +644,7 @@ public class AccountJobsTests
 			CitySceneTests.KeepingTheMap(() =>
 			{
 				// its click: 703 (DetailType 17, UIGuideMgr.FindRes) asks for a resource (FindResForGuide), whose answer
-				// (GetARes) puts the tile next to the city on the map, and the map and the guide's finger on it
+				// (GetARes) puts the tile next to the city on the map, and the map on it
 				adviser.ClickDown();
 				Client.Pump(() => found != null && !UIGuideMgr.Instance.Box.activeSelf);
 				PBPoint city = Game.Instance.ClientRoleInfo.point;
@@ -654,13 +654,11 @@ public class AccountJobsTests
 				WorldUnit unit = World.TransformLandToUnit(found.rss.point.x, found.rss.point.y);
 				Assert.Equal(unit.x, World.Instance.GetCurrentUnitX());
 				Assert.Equal(unit.y, World.Instance.GetCurrentUnitY());
-				Assert.NotNull(UnityEngine.Object.FindObjectOfType<PriateFinger>());
-				// the tile tapped (as CityJobsTests.OpenSea): its window (WorldResInfo.ShowRes) takes the guide to its last
-				// step 704 (18, OccupyRes), whose finger on the window's occupy button shows once the window has opened (its
-				// Delay); the button's press opens the fleets' window, which ends the guide (UIGuideMgr.FreshmanGuide)
-				World.Instance.ShowEffectWhenMoveEnd(unit);
+				// the move's blink opens the tile's circle (WorldResInfo.ShowRes), which takes the guide to its last step 704
+				// (18, OccupyRes), whose finger on the circle's occupy button shows once the circle has opened (its Delay); the
+				// button's press opens the fleets' window, which ends the guide (UIGuideMgr.FreshmanGuide)
+				Client.Pump(() => UIGuideMgr.Instance.GuidetailID == 704);
 				Client.Settle();
-				Assert.Equal(704, UIGuideMgr.Instance.GuidetailID);
 				Assert.NotNull(UnityEngine.Object.FindObjectOfType<PriateFinger>());
 				UnityEngine.Object.FindObjectOfType<WorldResInfo>().OnOccupy();
 				Client.Pump(() => !UIGuideMgr.gettype());

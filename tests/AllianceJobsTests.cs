@@ -1005,15 +1005,10 @@ public class AllianceJobsTests
 		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil - load, oil - load + 20);
 	}
 
-	/// <summary>The map's circle of buttons on a city's tile (World.AddWorldRseInfoObj, as a tap on it opens it).</summary>
+	/// <summary>The map's circle of buttons on a city's tile, as a tap on it opens it.</summary>
 	internal static WorldResInfo CityInfo(PBRss city)
 	{
-		World.Instance.GotoPositionByLand(city.point.x, city.point.y);
-		Client.Settle();
-		WorldUnit tile = World.TransformLandToUnit(city.point.x, city.point.y);
-		WorldLandData land = World.Instance.GetWorldLandData(tile.x, tile.y);
-		World.Instance.AddWorldRseInfoObj(land, land.res);
-		return UnityEngine.Object.FindObjectOfType<WorldResInfo>();
+		return CityJobsTests.TapTile(city.point.x, city.point.y);
 	}
 
 	[Fact]

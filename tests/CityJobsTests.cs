@@ -528,16 +528,27 @@ public class CityJobsTests
 	}
 
 	/// <summary>
-	/// An open-sea tile's window as a tapped tile opens it (WorldLandObj.OpenCircle, once the map is there), at the tile.
+	/// A tap on the map's tile at a land point once the map shows it (the engine's tap on its collider: WorldLandObj.OnClick),
+	/// and the frames until the map has gone to it and it has blinked, which opens its circle.
 	/// </summary>
-	internal static WorldResInfo OpenSea(int x, int y)
+	internal static WorldResInfo TapTile(int x, int y)
 	{
 		World.Instance.GotoPositionByLand(x, y);
 		Client.Settle();
 		WorldUnit tile = World.TransformLandToUnit(x, y);
-		World.Instance.ShowEffectWhenMoveEnd(tile);
-		Client.Settle();
-		WorldResInfo info = Object.FindObjectOfType<WorldResInfo>();
+		WorldLandObj land = World.Instance.GetWorldLandData(tile.x, tile.y).worldLandObj;
+		Assert.NotNull(land.GetComponent<Collider>());
+		GameObject blink = land.BlinkObj;
+		land.SendMessage("OnClick");
+		Client.Pump(() => (object)land.BlinkObj != blink);
+		return Object.FindObjectOfType<WorldResInfo>();
+	}
+
+	/// <summary>An open-sea tile's window as a tap on it opens it, at the tile.</summary>
+	internal static WorldResInfo OpenSea(int x, int y)
+	{
+		WorldResInfo info = TapTile(x, y);
+		WorldUnit tile = World.TransformLandToUnit(x, y);
 		WorldUnit view = World.TransformUnitToViewUnit(tile.x, tile.y);
 		Assert.Equal("(" + view.x + "," + view.y + ")", info.LocationLabel.text);
 		return info;

@@ -526,6 +526,20 @@ public class CitySceneTests
 				WorldUnit unit = World.TransformViewUnitToUnit(300, 400);
 				Assert.Equal(unit.x, World.Instance.GetCurrentUnitX());
 				Assert.Equal(unit.y, World.Instance.GetCurrentUnitY());
+				// the point's blink at the move's end opens its circle: open sea, whose buttons offer the move there
+				WorldResInfo circle = null;
+				Client.Pump(() => (circle = UnityEngine.Object.FindObjectOfType<WorldResInfo>()) != null && circle.LocationLabel.text == "(300,400)");
+				Assert.True(circle.ButtonTP[15].gameObject.activeSelf);
+				// another's city searched: the circle of the city, once the server has told what stands there
+				PBRss city = WorldJobsTests.FindAround().rsses.Find(r => r.type == (int)PBResType.RES_CITY && r.roleId != Game.Instance.ClientRoleInfo.role_id);
+				WorldUnit at = World.TransformLandToViewUnit(city.point.x, city.point.y);
+				WorldUIMain.Instance.SendMessage("OnSearch");
+				search.xInput.value = at.x.ToString();
+				search.yInput.value = at.y.ToString();
+				search.SendMessage("OnGoto");
+				Client.Pump(() => World.Instance.data.res != null && World.Instance.data.res.roleId == city.roleId);
+				Assert.Equal("(" + at.x + "," + at.y + ")", circle.LocationLabel.text);
+				Assert.False(circle.ButtonTP[15].gameObject.activeSelf);
 			}
 			finally
 			{

@@ -149,12 +149,12 @@ public class WorldJobsTests
 			WorldLandObj cityTile = World.Instance.GetWorldLandData(tile.x, tile.y).worldLandObj;
 			Assert.True(cityTile.isMyCity);
 			Assert.Equal("land:1pos : " + MyCity.x + "#" + MyCity.y, cityTile.name);
-			// the oil field's window (QueueTimeMarchInfo's, as a march there is tapped): its amount
-			WorldUnit oilTile = World.TransformLandToUnit(MyCity.x, MyCity.y - 4);
-			WorldUIMain.Instance.WorldResInfoLocal(World.Instance.GetWorldLandData(oilTile.x, oilTile.y));
-			WorldLandResUIInfo oilInfo = Object.FindObjectOfType<WorldLandResUIInfo>();
-			Assert.Equal("4,000", oilInfo.Quantity.text);
-			oilInfo.FinishWindow();
+			// the oil field's circle, as a tap on it opens it: its amount and the two buttons of a free field (ShowRes: occupy, 7,
+			// and 16) with their arrows (0, 1)
+			WorldResInfo oilInfo = CityJobsTests.TapTile(MyCity.x, MyCity.y - 4);
+			Assert.Equal("4,000", oilInfo.ResNum.text);
+			Assert.Equal(new[] { 0, 1, 7, 16 }, Enumerable.Range(0, oilInfo.ButtonTP.Length).Where(i => oilInfo.ButtonTP[i].gameObject.activeSelf));
+			World.Instance.CloseLandInfoCircle();
 			// the minimap (the world's minimap button) marks the player's city; its close button, once it has faded in
 			WorldUIMain.Instance.SendMessage("OnLittleDiTu");
 			Client.Pump(() => WorldLittleDiTuUI.Instance != null && !WorldLittleDiTuUI.Instance.TA.enabled && WorldLittleDiTuUI.Instance._BiaoJiParent.GetComponentsInChildren<UISprite>().Any(s => s.spriteName == WorldLittleDiTuUI.YourselfSprite));
@@ -682,8 +682,8 @@ public class WorldJobsTests
 		// in the world view a base's tile (Start's layout: x + y a multiple of 6) saves its pirate's level and count
 		int bx = MyCity.x + 3, by = MyCity.y + 9 - (MyCity.x + MyCity.y + 12) % 6;
 		WorldUnit bu = World.TransformLandToUnit(bx, by);
-		S2CFightMail report = null;
-		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.fightMail != null && m.accessory.fightMail.defenser.leader.point.x == bx && m.accessory.fightMail.defenser.leader.point.y == by ? m.accessory.fightMail : report;
+		S2CMaillInfo report = null;
+		Game.OnMailNew onMail = m => report = m.accessory != null && m.accessory.fightMail != null && m.accessory.fightMail.defenser.leader.point.x == bx && m.accessory.fightMail.defenser.leader.point.y == by ? m : report;
 		Game.Instance.MailNewEvent += onMail;
 		PirateData pirate = null;
 		try
@@ -701,14 +701,14 @@ public class WorldJobsTests
 				Assert.All(wanted, r => Assert.Equal(ExlField_PirateData.GetPirateNameByID(r.PirateFindId), r.Title.text + " Lv" + r.FindPirateLevel));
 				WorldUIMain.Instance.CloseAllWindows();
 				pirate = Game.PirateMgr.GetADictionary("Pirate" + bu.x + bu.y);
-				// PirateUI.OnAttack (its Res: type 11 at the base): the fleets' list, formation 20's row, its formation screen's OK
+				// a tap on the base opens its window (PirateUI) at the base, whose attack button (its Res: type 11 at the base)
+				// opens the fleets' list: formation 20's row, its formation screen's OK
 				FillFormation(20);
-				PBRss rss = new PBRss();
-				rss.type = (int)RssType.THRONE;
-				rss.point = new PBPoint();
-				rss.point.x = bx;
-				rss.point.y = by;
-				WorldUIMain.Instance.OnWorldAttack(rss, bu.x, bu.y);
+				World.Instance.GetWorldLandData(bu.x, bu.y).worldLandObj.SendMessage("OnClick");
+				PirateUI window = Object.FindObjectOfType<PirateUI>();
+				WorldUnit view = World.TransformUnitToViewUnit(bu.x, bu.y);
+				Assert.Equal("(" + view.x + "," + view.y + ")", window.PirateLocation.text);
+				window.OnAttack();
 				string row = "Formation" + (Game.DockMgr.WarShipFormation.FindIndex(f => f.formationId == 20) + 1);
 				Object.FindObjectOfType<WorldArmSendFormationUI>().GetComponentsInChildren<DockFormationlist>().First(r => r.name == row).OpenDetail();
 				Client.Settle();
@@ -726,7 +726,9 @@ public class WorldJobsTests
 		Assert.InRange(pirate.Level, 1, 5);
 		Assert.Equal((int)WorldMarchEnum.PVEAttack, sent.marchType);
 		Assert.Equal(pirate.Level + pirate.num * 21, sent.pirateId);
-		Assert.Equal(sent.pirateId, report.defenser.leader.pirateId);
+		Assert.Equal(sent.pirateId, report.accessory.fightMail.defenser.leader.pirateId);
+		// a won battle's report (Mail row 11)
+		Assert.Equal(11, report.branch_type);
 	}
 
 	[Fact]
