@@ -545,7 +545,8 @@ namespace GameStart
 		}
 
 		// The city's main UI: WorldUIMain with the bars, panels, lights and anchors that its Awake, OnEnable, Start and
-		// OnSceneChange read, and the bottom bar (WorldBottomCity) with what its OnEnable refreshes and its quest bar.
+		// OnSceneChange read, and the bottom bar (WorldBottomCity) with what its OnEnable refreshes, its quest bar and its
+		// buttons.
 		private static GameObject BuildWorldMainUIObj()
 		{
 			GameObject root = new GameObject("WorldMainUIObj");
@@ -597,7 +598,31 @@ namespace GameStart
 			bottom.ChatTips = Build.Child(bottom.gameObject, "ChatTips");
 			bottom.DisPosition = Build.Child(bottom.gameObject, "DisPosition");
 			bottom.DisLabel = Build.Child<UILabel>(bottom.DisPosition, "DisLabel");
+			// the bar's buttons (FunctionBtn), labelled in FuntionLabel's order: the items, mail and settings tabs and the
+			// alliance button
+			UIRadioButton alliance = BarButton(bottom, "AllianceBtn", 2);
+			alliance.gameObject.AddComponent<AllianceClickUI>();
+			bottom.FunctionBtn = new[] { BarTab(bottom, "ItemBtn", 1, ItemUI), alliance, BarTab(bottom, "MailBtn", 3, "Prefabs/Mail/MailGroupUI"), BarTab(bottom, "MoreBtn", 4, "Prefabs/More/MorePanel") };
 			return Build.Serialized(root);
+		}
+
+		// A button of the bottom bar: a radio button with its sprite and label (FuntionLabel[label]), and the collider that
+		// its click turns off and RadioBtnState on again.
+		private static UIRadioButton BarButton(WorldBottomCity bottom, string name, int label)
+		{
+			UIRadioButton button = Build.Child<UIRadioButton>(bottom.gameObject, name);
+			button.target = button.gameObject.AddComponent<UISprite>();
+			button.gameObject.AddComponent<BoxCollider>();
+			bottom.FuntionLabel[label] = Build.Child<UILabel>(button.gameObject, "Label");
+			return button;
+		}
+
+		// A tab of the bottom bar, whose TabBarController opens the screen of path.
+		private static UIRadioButton BarTab(WorldBottomCity bottom, string name, int label, string path)
+		{
+			UIRadioButton tab = BarButton(bottom, name, label);
+			tab.gameObject.AddComponent<TabBarController>().UIPrefabPath = path;
+			return tab;
 		}
 
 		// The main screen's chat bar, active (ChatUI: its Awake subscribes to the chat, its Start fills it): the world

@@ -68,4 +68,30 @@ public static class Client
 		Pump(() => Game.GetServerTimeSeconds() > 1000000000000L);
 		Settle();
 	}
+
+	/// <summary>
+	/// The city's bottom bar's button (WorldBottomCity.FunctionBtn): the tab whose TabBarController opens path, or with
+	/// null the alliance button (AllianceClickUI).
+	/// </summary>
+	public static UIRadioButton BarButton(string path)
+	{
+		UIRadioButton button = Array.Find(WorldUIMain.Instance.BottomUI.FunctionBtn, b => path == null ? b.GetComponent<AllianceClickUI>() != null
+			: b.GetComponent<TabBarController>() != null && b.GetComponent<TabBarController>().UIPrefabPath == path);
+		Assert.NotNull(button);
+		return button;
+	}
+
+	/// <summary>
+	/// A tap on that button, with no screen open, as a player taps it (it takes the tap while its collider is on); the
+	/// screen it opened.
+	/// </summary>
+	public static ComponentBase PressBar(string path)
+	{
+		WorldUIMain.Instance.CloseAllUIPanel();
+		UIRadioButton button = BarButton(path);
+		Assert.True(button.GetComponent<BoxCollider>().enabled);
+		button.SendMessage("OnClick");
+		Assert.False(button.GetComponent<BoxCollider>().enabled);
+		return WorldUIMain.Instance.uiPanelStack.Peek().MyComp;
+	}
 }

@@ -76,8 +76,31 @@ public class ItemsJobsTests
 			Assert.Equal(owned + 1, Game.ItemsMgr.ItemOwnCount(item));
 			Assert.Equal(gold - price, game.ClientRoleInfo.gold);
 		}
-		// the bag's resources tab (ItemGroup 2 in Item.tsv)
-		Assert.Contains(Game.ItemsMgr.ResourcesItem, item => item.item_id == OilPack);
+		// the bar's items tab opens the bag (ItemUI) on its special tab (ItemGroup 1 in Item.tsv), with the rename card,
+		// and its resources tab (ItemGroup 2) with the oil pack: each of the role's items of the tab, with its count
+		ItemUI bag = (ItemUI)Client.PressBar("Prefabs/Items/ItemUI");
+		Shows(bag, Game.ItemsMgr.SpecialItem, 20);
+		bag.SendMessage("ClickResourItemBtn");
+		Shows(bag, Game.ItemsMgr.ResourcesItem, OilPack);
+
+		// closed by its close button (UICloseButton), the tab takes a tap again (RadioBtnState), which opens the bag again
+		WorldUIMain.Instance.CloseLastUIPanel();
+		UnityEngine.BoxCollider tab = Client.BarButton("Prefabs/Items/ItemUI").GetComponent<UnityEngine.BoxCollider>();
+		Client.Pump(() => tab.enabled);
+		tab.SendMessage("OnClick");
+		Assert.Same(bag, WorldUIMain.Instance.uiPanelStack.Peek().MyComp);
+		Assert.False(tab.enabled);
+		Shows(bag, Game.ItemsMgr.SpecialItem, 20);
+		WorldUIMain.Instance.CloseAllUIPanel();
+	}
+
+	/// <summary>The bag's tiles, once filled: a tile for each of the items, the item's with its count.</summary>
+	private static void Shows(ItemUI bag, List<PBItem> items, int item)
+	{
+		Client.Pump(() => bag.ItemParents.GetComponentsInChildren<ItemInfoItem>().Length == items.Count);
+		ItemInfoItem[] tiles = bag.ItemParents.GetComponentsInChildren<ItemInfoItem>();
+		Assert.Equal(items.Select(i => i.item_id).OrderBy(id => id), tiles.Select(t => t.ItemId).OrderBy(id => id));
+		Assert.Equal(Game.ItemsMgr.ItemOwnCount(item).ToString(), tiles.Single(t => t.ItemId == item).OwnNum.text);
 	}
 
 	[Fact]
