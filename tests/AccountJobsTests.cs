@@ -448,7 +448,8 @@ public class AccountJobsTests
 		Client.Pump(() => game.RoleData.ContainsKey(BattleTip) && game.RoleData[BattleTip] == 0);
 
 		// the settings' battle tip entry (More row 14) opens its window
-		BattleVolumeControl control = (BattleVolumeControl)WorldUIMain.Instance.OpenWindowsBase("Prefabs/More/BattleVolumeControlPanel", false);
+		MoreEntry(14).SendMessage("OnClick");
+		BattleVolumeControl control = UnityEngine.Object.FindObjectOfType<BattleVolumeControl>();
 		try
 		{
 			Assert.Equal("LM-zhaomukaiguan_huidi", control.StateBgSpr.spriteName);
@@ -476,7 +477,8 @@ public class AccountJobsTests
 		try
 		{
 			// the settings' push entry (More row 12): one item per row, titled from it (each opening adds a set)
-			PushNotificationPanel panel = (PushNotificationPanel)WorldUIMain.Instance.OpenWindowsBase("Prefabs/PushNotificationPrefab/PushNotificationPanel", false);
+			MoreEntry(12).SendMessage("OnClick");
+			PushNotificationPanel panel = UnityEngine.Object.FindObjectOfType<PushNotificationPanel>();
 			PushNotificationItem[] items = panel.PushItemParent.GetComponentsInChildren<PushNotificationItem>()[^types.GetRowCount()..];
 			for (int i = 0; i < items.Length; i++)
 			{
@@ -515,7 +517,8 @@ public class AccountJobsTests
 		Client.LogIn();
 		BackSoundMgr sound = BackSoundMgr.Instance;
 		// the settings' music entry (More row 13) opens its window
-		MusicVolumeControlPanel control = (MusicVolumeControlPanel)WorldUIMain.Instance.OpenWindowsBase("Prefabs/MusicVolumeControl/MusicVolumeControlPanel", false);
+		MoreEntry(13).SendMessage("OnClick");
+		MusicVolumeControlPanel control = UnityEngine.Object.FindObjectOfType<MusicVolumeControlPanel>();
 		try
 		{
 			int before = sound.BgState;
@@ -600,12 +603,10 @@ public class AccountJobsTests
 		Assert.Equal(9007, Assert.Single(errors.Ids));
 	}
 
-	/// <summary>The settings menu as the bottom bar's More tab opens it (TabBarController), and its entry of a More row.</summary>
+	/// <summary>The settings menu that the bottom bar's More tab opens (TabBarController), and its entry of a More row.</summary>
 	internal static SetItemValue MoreEntry(int id)
 	{
-		WorldUIMain.Instance.CloseAllUIPanel();
-		MoreUI menu = (MoreUI)WorldUIMain.Instance.OpenMainFuncUIPanelBase("Prefabs/More/MorePanel");
-		menu.InitUI();
+		MoreUI menu = (MoreUI)Client.PressBar("Prefabs/More/MorePanel");
 		string name = ExlDataMgr.GetTranslation(ExlField_More.GetName(id));
 		Client.Pump(() => Array.Exists(menu.table.GetComponentsInChildren<SetItemValue>(), e => e.desc.text == name));
 		// its opening done
