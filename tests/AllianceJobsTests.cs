@@ -28,7 +28,7 @@ public class AllianceJobsTests
 	{
 		LeaveAnyAlliance();
 		PBAlliance open = FindInList("OPN");
-		// the alliance building opens AllianceJoinUI, which lists the alliances; the open one's row's join button
+		// the bar's alliance button opens AllianceJoinUI, which lists the alliances; the open one's row's join button
 		AllianceJoinUI screen = JoinUI();
 		AllianceJoinList row = null;
 		Client.Pump(() => (row = screen.GetComponentsInChildren<AllianceJoinList>().FirstOrDefault(r => r.Id == open.id)) != null);
@@ -42,6 +42,9 @@ public class AllianceJobsTests
 		// stronghold's list the leader's store that AllianceTowerUI and AllianceMainUI show to help
 		Client.Pump(() => Game.AlliancesMgr.SelfRank == 1);
 		Client.Pump(() => Game.AlliancesMgr.AllianceResOptInfoList.Exists(st => st.roleId == open.role_id));
+		// in an alliance, the bar's alliance button opens the alliance's screen
+		Assert.IsType<AllianceMainUI>(Client.PressBar(null));
+		WorldUIMain.Instance.CloseAllUIPanel();
 	}
 
 	[Fact]
@@ -594,18 +597,22 @@ public class AllianceJobsTests
 		Assert.Equal(9009, ItemsJobsTests.Refusal(() => GameSendMsg.C2SAllianceBuyItem(30101)));
 	}
 
-	/// <summary>AllianceJoinUI opened as the alliance building opens it for a player in no alliance (CityBuildingMgr).</summary>
+	/// <summary>
+	/// AllianceJoinUI as the bottom bar's alliance button (AllianceClickUI) opens it for a player in no alliance, with
+	/// the join tip on it, which its button closes.
+	/// </summary>
 	private static AllianceJoinUI JoinUI()
 	{
-		WorldUIMain.Instance.CloseAllUIPanel();
-		return (AllianceJoinUI)WorldUIMain.Instance.OpenMainFuncUIPanelBase("Prefabs/Alliance/AllianceJoinUI");
+		AllianceJoinUI screen = (AllianceJoinUI)Client.PressBar(null);
+		Assert.Equal(ExlDataMgr.GetText(1072), AllianceJoinTipUI.Instance.JoinBtnLabel.text);
+		AllianceJoinTipUI.Instance.OnClickJoinBtn();
+		return screen;
 	}
 
-	/// <summary>The screen that AllianceMainUI's button opens, the main screen opened as the alliance building opens it.</summary>
+	/// <summary>The screen that AllianceMainUI's button opens, the main screen that the bar's alliance button opens.</summary>
 	private static T FromMainUI<T>(string button) where T : UnityEngine.Component
 	{
-		WorldUIMain.Instance.CloseAllUIPanel();
-		ComponentBase main = WorldUIMain.Instance.OpenMainFuncUIPanelBase("Prefabs/Alliance/AllianceMainUI");
+		AllianceMainUI main = (AllianceMainUI)Client.PressBar(null);
 		Client.Settle();
 		main.SendMessage(button);
 		Client.Settle();

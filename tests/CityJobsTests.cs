@@ -461,10 +461,9 @@ public class CityJobsTests
 			int helps = ally.cur_help;
 			long loyalty = Game.Instance.ClientRoleInfo.loyalty;
 			int today = Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty];
-			// AllianceMainUI's help button opens the list (AllianceTimeHelp), whose row of the ally names the building,
-			// and its help button sends the help
-			WorldUIMain.Instance.CloseAllUIPanel();
-			ComponentBase main = WorldUIMain.Instance.OpenMainFuncUIPanelBase("Prefabs/Alliance/AllianceMainUI");
+			// AllianceMainUI's help button (the bar's alliance button opens it) opens the list (AllianceTimeHelp), whose
+			// row of the ally names the building, and its help button sends the help
+			ComponentBase main = Client.PressBar(null);
 			Client.Settle();
 			main.SendMessage("ClickTimeHelp");
 			Client.Settle();
@@ -480,7 +479,7 @@ public class CityJobsTests
 
 			// the list's help-all (AllianceTimeHelp) helps each request left once: a second, with nothing left to help, is
 			// refused, and takes no more off the ally's queue nor gives loyalty
-			main = WorldUIMain.Instance.OpenMainFuncUIPanelBase("Prefabs/Alliance/AllianceMainUI");
+			main = Client.PressBar(null);
 			Client.Settle();
 			main.SendMessage("ClickTimeHelp");
 			Client.Settle();

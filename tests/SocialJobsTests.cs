@@ -308,6 +308,8 @@ public class SocialJobsTests
 	public void Job32_AMailSentToAPlayerStandsInTheThreadWithHim()
 	{
 		Client.LogIn();
+		// the bar's mail tab opens the mail groups screen
+		Client.BarButton("Prefabs/Mail/MailGroupUI");
 		PBPlayerInfo partner = Partner();
 		S2CMaillInfo sent = null;
 		bool listed = false;
@@ -366,9 +368,10 @@ public class SocialJobsTests
 			GameSendMsg.MailSend((int)ChatChannel.CHAT_CHANNEL_ALLIANCE, 0, string.Empty, "All hands to the harbour");
 			Client.Pump(() => sent != null);
 
-			// AllianceClickUI opens the alliance thread before the alliance screen
-			GameSendMsg.MailGroupOpen((int)PBMailGroupType.EMailGroupAlliance, Game.AlliancesMgr.AllianceInfo.id);
+			// the bar's alliance button (AllianceClickUI) opens the alliance thread before the alliance screen
+			Assert.IsType<AllianceMainUI>(Client.PressBar(null));
 			Client.Pump(() => listed);
+			WorldUIMain.Instance.CloseAllUIPanel();
 			List<S2CMaillInfo> thread = Game.MailMgr.MailGroupList[new MailGroupKey((int)MailGroupType.PLAYER_ALLIANCE_GROUP, Game.AlliancesMgr.AllianceInfo.id)].GroupMail.mails;
 			Assert.Equal("All hands to the harbour", thread[0].content);
 		}
