@@ -598,11 +598,15 @@ namespace GameStart
 			bottom.ChatTips = Build.Child(bottom.gameObject, "ChatTips");
 			bottom.DisPosition = Build.Child(bottom.gameObject, "DisPosition");
 			bottom.DisLabel = Build.Child<UILabel>(bottom.DisPosition, "DisLabel");
-			// the bar's buttons (FunctionBtn), labelled in FuntionLabel's order: the items, mail and settings tabs and the
-			// alliance button
+			// the bar's buttons (FunctionBtn) in FuntionLabel's order: the items tab, the alliance button, the mail groups'
+			// and the settings' tabs
 			UIRadioButton alliance = BarButton(bottom, "AllianceBtn", 2);
 			alliance.gameObject.AddComponent<AllianceClickUI>();
-			bottom.FunctionBtn = new[] { BarTab(bottom, "ItemBtn", 1, ItemUI), alliance, BarTab(bottom, "MailBtn", 3, "Prefabs/Mail/MailGroupUI"), BarTab(bottom, "MoreBtn", 4, "Prefabs/More/MorePanel") };
+			bottom.FunctionBtn = new[]
+			{
+				BarTab(bottom, "ItemBtn", 1, ItemUI), alliance, BarTab(bottom, "MailBtn", 3, "Prefabs/Mail/MailGroupUI"),
+				BarTab(bottom, "MoreBtn", 4, "Prefabs/More/MorePanel")
+			};
 			return Build.Serialized(root);
 		}
 
