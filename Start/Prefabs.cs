@@ -405,6 +405,7 @@ namespace GameStart
 			StandIn.RegisterPrefab("Prefabs/Factory/FactoryUI", BuildFactoryUI);
 			StandIn.RegisterPrefab(DockUI, BuildDockUI);
 			StandIn.RegisterPrefab("Prefabs/CityUI/BuildingRequirementItem", () => Row("BuildingRequirementItem", "CityBUildingRequireItemMgr"));
+			StandIn.RegisterPrefab("Prefabs/CityUI/BuildingRequirementList", BuildBuildingRequirementList);
 			StandIn.RegisterPrefab(BuildingUpItemList, BuildBuildingUpItemList);
 			StandIn.RegisterPrefab(DockRepairList, BuildDockRepairList);
 			StandIn.RegisterPrefab("Prefabs/Factory/AirPlaneStarsPrefab", BuildAirPlaneStarsPrefab);
@@ -2987,6 +2988,21 @@ namespace GameStart
 		{
 			GameObject root = Build.Form(BuildingUpItemList);
 			root.GetComponent<global::BuildingUpItemList>().TopRequireGrid.AddComponent<UITable>();
+			return root;
+		}
+
+		// A building's upgrade list (its title's Upgrade, WorldUIMain.OpenBuildRequireUI): CityBuildingRequirementUIMgr beside
+		// the plain ComponentBase that WorldUIMain takes, its grid a table in its scroll view, and the description's
+		// background and label.
+		private static GameObject BuildBuildingRequirementList()
+		{
+			GameObject root = OnPanel(Row("BuildingRequirementList", "CityBuildingRequirementUIMgr"));
+			root.AddComponent<ComponentBase>();
+			CityBuildingRequirementUIMgr list = root.GetComponent<CityBuildingRequirementUIMgr>();
+			list.grid.transform.SetParent(list.ScrollView.transform, false);
+			list.grid.AddComponent<UITable>();
+			list.Des.AddComponent<UISprite>();
+			Build.Child<UILabel>(list.Des, "Label");
 			return root;
 		}
 

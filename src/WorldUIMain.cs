@@ -1143,9 +1143,40 @@ public class WorldUIMain : MonoBehaviour
 		return _CurrComponenBase;
 	}
 
+	/// <summary>
+	/// Opens a new instance of the prefab as a common panel, the way OpenCommonUIPanelBase opens a
+	/// path's, so CloseLastUIPanel closes it. The string overload has already done the path checks.
+	/// </summary>
 	public GameObject OpenCommonUIPanel(GameObject prefab, int openEffectType = 0)
 	{
-		return  null;
+		CloseUIWindow(0);
+		if (!Instance.isWorldUIView)
+		{
+			Instance.OnView();
+		}
+		BackPanel.Open();
+
+		GameObject go = NGUITools.AddChild(CenterCityUI, prefab);
+		_CurrComponenBase = go.GetComponentInChildren<ComponentBase>();
+		_NewComponenBase = _CurrComponenBase;
+		if (uiPanelStack.Count == 0 || openEffectType == 1)
+		{
+			this.TweenState(_CurrComponenBase, 1);
+		}
+		else
+		{
+			uiPanelStack.Peek().MyComp.gameObject.SetActive(false);
+			uiPanelStack.Push(new BtnData(_CurrComponenBase, BtnData.OpenUIType.TypePanel));
+			BackPanel.Close();
+		}
+
+		BottomUI.AjustQuestView(!isInWorld);
+		isUIPanelOpen = true;
+		chatui.setchatips(false);
+		BackSoundMgr.Instance.SoundRes.PlayOneShot(GameAssetCache.LoadAudioClip("Musics/gnmusic/tanchuang"));
+
+		GL.Clear(false, true, Color.clear);
+		return go;
 	}
 
 	public GameObject OpenCommonUIPanel(string path, int openEffectType = 0)
