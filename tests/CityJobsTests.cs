@@ -238,6 +238,18 @@ public class CityJobsTests
 			academy.GetComponentInChildren<CommonUITitle>().SendMessage("OnRemove");
 			Assert.IsType<BuildingDeconstructUI>(WorldUIMain.Instance.winObj.MyComp);
 		}));
+		// its title's Upgrade opens the upgrade list (CityBuildingRequirementUIMgr) over the screen, which closes back to
+		// the screen (the list's rows, read from the upgrade tables, still throw: not checked here)
+		Tapped<StrengthenAcademyUI>((int)BuildingType.ImprovedLab, academy =>
+		{
+			academy.GetComponentInChildren<CommonUITitle>().SendMessage("OnUpgrade");
+			Client.Settle();
+			Assert.NotNull(WorldUIMain.Instance.uiPanelStack.Peek().MyComp.GetComponent<CityBuildingRequirementUIMgr>());
+			Assert.False(academy.gameObject.activeSelf);
+			WorldUIMain.Instance.CloseLastUIPanel();
+			Client.Settle();
+			Assert.True(academy.gameObject.activeSelf);
+		});
 	}
 
 	[Fact]
