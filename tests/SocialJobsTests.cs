@@ -310,8 +310,6 @@ public class SocialJobsTests
 	public void Job32_AMailSentToAPlayerStandsInTheThreadWithHim()
 	{
 		Client.LogIn();
-		// the bar's mail tab opens the mail groups screen
-		Client.BarButton("Prefabs/Mail/MailGroupUI");
 		PBPlayerInfo partner = Partner();
 		S2CMaillInfo sent = null;
 		bool listed = false;
@@ -413,14 +411,11 @@ public class SocialJobsTests
 	}
 
 	/// <summary>
-	/// The mail groups screen opened as the bar's mail tab opens it (TabBarController.OnClick): its row of a group, once
-	/// listed.
+	/// The mail groups screen opened by the bar's mail tab (TabBarController.OnClick): its row of a group, once listed.
 	/// </summary>
 	internal static MailGroupItem GroupRow(int group, long arg)
 	{
-		WorldUIMain.Instance.CloseAllUIPanel();
-		MailGroupUI groups = (MailGroupUI)WorldUIMain.Instance.OpenMainFuncUIPanelBase("Prefabs/Mail/MailGroupUI");
-		groups.InitUI();
+		MailGroupUI groups = (MailGroupUI)Client.PressBar("Prefabs/Mail/MailGroupUI");
 		GameObject row = null;
 		Client.Pump(() => groups.GroupItemList.TryGetValue(new MailGroupKey(group, arg), out row));
 		// its opening over, as before a player's tap
