@@ -238,18 +238,21 @@ public class CityJobsTests
 			academy.GetComponentInChildren<CommonUITitle>().SendMessage("OnRemove");
 			Assert.IsType<BuildingDeconstructUI>(WorldUIMain.Instance.winObj.MyComp);
 		}));
-		// its title's Upgrade opens the upgrade list (CityBuildingRequirementUIMgr) over the screen, which closes back to
-		// the screen (the list's rows, read from the upgrade tables, still throw: not checked here)
-		Tapped<StrengthenAcademyUI>((int)BuildingType.ImprovedLab, academy =>
+		// its title's Upgrade opens the upgrade list (CityBuildingRequirementUIMgr) over the screen, with the next level's
+		// rows read from LabImprovedUP at AcademyUP's columns (its oil among them), and closes back to the screen
+		ExlField_BuildingUpgradeCommon.Init("LabImprovedUP");
+		ExlRow next = ExlDataMgr.GetDataByName("LabImprovedUP").GetRowById(Land((int)BuildingType.ImprovedLab).level + 1);
+		Assert.DoesNotContain("Exception", Tapped<StrengthenAcademyUI>((int)BuildingType.ImprovedLab, academy =>
 		{
 			academy.GetComponentInChildren<CommonUITitle>().SendMessage("OnUpgrade");
 			Client.Settle();
-			Assert.NotNull(WorldUIMain.Instance.uiPanelStack.Peek().MyComp.GetComponent<CityBuildingRequirementUIMgr>());
+			CityBuildingRequirementUIMgr list = WorldUIMain.Instance.uiPanelStack.Peek().MyComp.GetComponent<CityBuildingRequirementUIMgr>();
+			Assert.Contains(list.grid.GetComponentsInChildren<CityBUildingRequireItemMgr>(), row => row.nameLabel.text.EndsWith("/" + GameCoinUtil.ToQianFenHaoString((int)next.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_2))));
 			Assert.False(academy.gameObject.activeSelf);
 			WorldUIMain.Instance.CloseLastUIPanel();
 			Client.Settle();
 			Assert.True(academy.gameObject.activeSelf);
-		});
+		}));
 	}
 
 	[Fact]
