@@ -193,7 +193,9 @@ public class ItemsJobsTests
 				{
 					long before = count();
 					window.ItemParents.GetComponentsInChildren<ItemInfo>().Single(i => i.ItemId == item).SendMessage("ClickItemBtn");
-					Client.Pump(() => count() == before + gain);
+					// the resources' mines and plants may add theirs meanwhile
+					Client.Pump(() => count() >= before + gain);
+					Assert.InRange(count(), before + gain, before + gain + gain / 2);
 				}
 				WorldUIMain.Instance.CloseAllUIPanel();
 				Client.Settle();
