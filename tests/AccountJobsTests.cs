@@ -119,7 +119,8 @@ public class AccountJobsTests
 	/// <summary>The settings' server entry (More row 19): the panel asks for the list and shows a row for each server.</summary>
 	private static SwitchServerPanel OpenServerList()
 	{
-		SwitchServerPanel panel = (SwitchServerPanel)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/SwitchServer/SwitchServerPanel", 0);
+		MoreEntry(19).SendMessage("OnClick");
+		SwitchServerPanel panel = (SwitchServerPanel)WorldUIMain.Instance.uiPanelStack.Peek().MyComp;
 		Client.Pump(() => panel.ListParemt.transform.childCount > 0);
 		return panel;
 	}

@@ -772,7 +772,8 @@ public class AllianceJobsTests
 		PBPoint tile = NewAllianceWithStronghold();
 		// WorldResInfo on the city two tiles from the stronghold: another force's, which it asks about
 		PBRss city = null;
-		Game.OnS2CLandResChange onTile = r => city = r;
+		// (the stronghold's own tile may still be told of)
+		Game.OnS2CLandResChange onTile = r => city = r.point.x == tile.x && r.point.y == tile.y + 2 ? r : city;
 		Game.Instance.S2CLandResChangeEvt += onTile;
 		S2COtherForceTowerAttr attr = null;
 		Game.OnJudgeKickOutFromTower onAttr = a => attr = a;

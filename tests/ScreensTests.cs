@@ -287,7 +287,7 @@ public class ScreensTests
 	static net_pb.PBRss Tile(int x, int y)
 	{
 		net_pb.PBRss tile = null;
-		Game.OnS2CLandResChange got = r => tile = r;
+		Game.OnS2CLandResChange got = r => tile = r.point.x == x && r.point.y == y ? r : tile;
 		Game.Instance.S2CLandResChangeEvt += got;
 		GameSendMsg.GetWorldBuildLandInfo(x, y);
 		Client.Pump(() => tile != null);
