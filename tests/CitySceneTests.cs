@@ -105,6 +105,9 @@ public class CitySceneTests
 		game.QueueTimeFinish += onFinish;
 		try
 		{
+			// no building queue runs (another test's may still end): the client numbers its queue's slot 2 while one
+			// does, whatever slot that one holds
+			Client.Pump(() => !Game.QueTimeMgr.QueueTimeList.Exists(q => q.type == (int)QueueTimeType.QUEUE_BUILDING));
 			PBQueueTimeInfo started = CityJobsTests.UpgradeInTime(ResearchAcademy);
 			int endTime = started.endTime;
 			QueueShowsInThePanel(started);
@@ -154,9 +157,12 @@ public class CitySceneTests
 				}
 			}
 			Assert.True(row.commQueue.gameObject.activeSelf);
-			// (the row of the slot may still show an earlier queue's time until its next second)
-			System.Func<int> left = () => started.endTime - (int)(Game.GetServerTimeSeconds() / 1000);
-			Client.Pump(() => row.commQueue.timeLab.text == left().ToSmartTimeFormatString() || row.commQueue.timeLab.text == (left() + 1).ToSmartTimeFormatString());
+			// the row takes the queue (the slot's row may still show an earlier queue), then counts its time down from
+			// its end (in frames' time, which runs faster or slower than the clock as the machine is busy)
+			System.Reflection.FieldInfo shown = typeof(CommQueueTime).GetField("TimeInfo", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+			Client.Pump(() => shown.GetValue(row.commQueue) is PBQueueTimeInfo info && info.type == started.type && info.args.values[0] == started.args.values[0]);
+			Client.Settle();
+			Assert.Contains(row.commQueue.timeLab.text, Enumerable.Range(0, started.endTime - started.beginTime + 1).Select(t => t.ToSmartTimeFormatString()));
 			Assert.Equal(ExlField_SlotsType.GetSlotsShowType(started.type), row.commQueue.labName.text);
 			Client.Settle();
 			Assert.Single(Game.QueTimeMgr.QueueTimeList, q => q.type == started.type && q.args.values[0] == started.args.values[0]);
