@@ -1,6 +1,8 @@
 // The start: what Unity does for this game and no more. It registers with the Unity stand-in a builder for each
 // scene the game loads on its way to the city and for each prefab that path instantiates and drives, loads the
-// first scene and runs the player loop until the game quits or the process is stopped.
+// first scene and runs the player loop until the game quits or the process is stopped. Each line typed on the
+// console is typed into the game (StandIn.Type).
+using System;
 using System.Diagnostics;
 using System.Threading;
 using UnityEngine;
@@ -21,6 +23,13 @@ namespace GameStart
 		{
 			Register();
 			Application.LoadLevel(FirstScene);
+			new Thread(() =>
+			{
+				for (string line = Console.ReadLine(); line != null; line = Console.ReadLine())
+				{
+					StandIn.Type(line);
+				}
+			}) { IsBackground = true }.Start();
 			Stopwatch clock = Stopwatch.StartNew();
 			double last = -FrameTime;
 			bool entered = false;

@@ -32,8 +32,8 @@ namespace GameStart
 			new GameObject("StartToLogin").AddComponent<StartToLogin>();
 		}
 
-		// The Global object first (LoginMain.OnEnable reads Global.Instance), then the UI with LoginMain, found by
-		// that name in Global.BeginInitGame.
+		// The Global object first (LoginMain.OnEnable reads Global.Instance) with the GM console (ChatWindow), then the
+		// UI with LoginMain, found by that name in Global.BeginInitGame.
 		public static void BuildLogin()
 		{
 			GameObject global = new GameObject("Global");
@@ -43,6 +43,7 @@ namespace GameStart
 			global.AddComponent<LocalPushManager>();
 			global.AddComponent<FunPlus_SDK>();
 			global.AddComponent<BundleDownLoadControl>();
+			global.AddComponent<ChatWindow>();
 			Build.Serialized(global);
 
 			GameObject camera = Build.UIRoot();

@@ -787,25 +787,28 @@ public class AccountJobsTests
 		ErrorSpy errors = ErrorSpy.Start();
 		try
 		{
-			// the console's "!command" lines, as ChatWindow hands them to GMCommon
-			GMCommon.Execute("addgold 250");
+			// the GM console (ChatWindow on Global): the backquote key opens it, and a line typed into its text field
+			// with "!" before it runs as a command
+			StandIn.Type("`");
+			Client.Pump(() => Global.Instance.GetComponent<ChatWindow>().m_bShowInput);
+			StandIn.Type("!addgold 250");
 			Client.Pump(() => game.ClientRoleInfo.gold == gold + 250);
-			GMCommon.Execute("getitem " + OilPack + " 2");
+			StandIn.Type("!getitem " + OilPack + " 2");
 			Client.Pump(() => Game.ItemsMgr.ItemOwnCount(OilPack) == packs + 2);
-			GMCommon.Execute("addu " + Battleship + " 3");
+			StandIn.Type("!addu " + Battleship + " 3");
 			Client.Pump(() => Game.BarrackMgr.GetShipNumById(Battleship) == ships + 3);
 			int wounded = Game.HospitalMgr.WoundNum;
 			long loyalty = game.ClientRoleInfo.loyalty;
-			GMCommon.Execute("addwound " + Battleship + " 2");
+			StandIn.Type("!addwound " + Battleship + " 2");
 			Client.Pump(() => Game.HospitalMgr.WoundNum == wounded + 2);
-			GMCommon.Execute("addloyalty 40");
+			StandIn.Type("!addloyalty 40");
 			Client.Pump(() => game.ClientRoleInfo.loyalty == loyalty + 40);
 
 			// the broadcast notice runs in the client's banner
-			GMCommon.Execute("notice Restart 1 0.1");
+			StandIn.Type("!notice Restart 1 0.1");
 			Client.Pump(() => CitySceneTests.Banner() == "Restart");
 
-			GMCommon.Execute("addgold lots");
+			StandIn.Type("!addgold lots");
 			Client.Pump(() => errors.Ids.Count > 0);
 		}
 		finally

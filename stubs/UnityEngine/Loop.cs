@@ -1,8 +1,9 @@
-// Stand-in for the Unity engine: the player loop (Awake/OnEnable/Start/Update/LateUpdate/OnDisable/OnDestroy
-// called by name, coroutines, Invoke, end-of-frame Destroy, scene loading), Time, the yield instructions,
+// Stand-in for the Unity engine: the player loop (Awake/OnEnable/Start/Update/LateUpdate/OnGUI/OnDisable/OnDestroy
+// called by name, the typed lines of StandIn.Type, coroutines, Invoke, end-of-frame Destroy, scene loading), Time, the yield instructions,
 // and Instantiate's cloning. StandIn.Step drives one frame.
 using System;
 using System.Collections;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -932,8 +933,31 @@ namespace UnityEngine
 			}
 		}
 
+		// the lines of StandIn.Type, one a frame
+		internal static readonly ConcurrentQueue<string> s_Lines = new ConcurrentQueue<string>();
+
+		// OnGUI once for each event: the typed text's keys and its Return, then the repaint
+		private static void RunGUI(string text)
+		{
+			if (text != null)
+			{
+				GUI.s_Typed = text;
+				Event.current = new Event { type = EventType.KeyDown };
+				CallEach("OnGUI");
+				GUI.s_Typed = null;
+				Event.current = Event.KeyboardEvent("return");
+				CallEach("OnGUI");
+			}
+			Event.current = new Event { type = EventType.Repaint };
+			CallEach("OnGUI");
+			Event.current = null;
+		}
+
 		internal static void Step(float deltaTime)
 		{
+			string line;
+			s_Lines.TryDequeue(out line);
+			Input.s_KeyUp = line == "`" ? line : null;
 			Time.s_FrameCount++;
 			Time.s_DeltaTime = deltaTime * Time.timeScale;
 			Time.s_Time += Time.s_DeltaTime;
@@ -947,6 +971,7 @@ namespace UnityEngine
 			CallEach("LateUpdate");
 			// nothing is drawn, but the frame's render callback still comes
 			CallEach("OnRenderObject");
+			RunGUI(line == "`" ? null : line);
 			RunCoroutines(true);
 			ProcessDestroys();
 			if (s_PendingScene != null)
@@ -1031,6 +1056,8 @@ namespace UnityEngine
 			s_Scenes.Clear();
 			s_PendingScene = null;
 			s_LoadedScene = "";
+			s_Lines.Clear();
+			GUI.s_Focused = null;
 			s_BuildingAsset = 0;
 			s_BuildingScene = 0;
 			Time.Reset();

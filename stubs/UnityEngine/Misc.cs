@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: Debug (to the console), Application (paths in the working directory,
-// scene loading), PlayerPrefs (kept in a file), Screen, SystemInfo, Input (nothing pressed), the immediate
-// GUI (draws nothing), GL, the Android bridge (absent), SceneManagement and the Grayscale image effect.
+// scene loading), PlayerPrefs (kept in a file), Screen, SystemInfo, Input (no mouse or touch; the keys
+// of StandIn.Type), the immediate GUI (draws nothing; its text field takes typed text), GL, the Android bridge (absent), SceneManagement and the Grayscale image effect.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -459,9 +459,11 @@ namespace UnityEngine
 		Mouse2 = 325
 	}
 
-	// No input device: nothing is pressed or touched.
+	// No mouse or touch: nothing is touched; the keyboard is StandIn.Type's, whose backquote is released for one frame.
 	public sealed class Input
 	{
+		internal static string s_KeyUp;
+
 		public static Vector3 mousePosition
 		{
 			get { return Vector3.zero; }
@@ -509,7 +511,7 @@ namespace UnityEngine
 
 		public static bool GetKeyUp(string name)
 		{
-			return false;
+			return name == s_KeyUp;
 		}
 	}
 
@@ -590,10 +592,19 @@ namespace UnityEngine
 	{
 	}
 
-	// The immediate GUI draws nothing and reports no click.
+	// The immediate GUI draws nothing and reports no click. A line of StandIn.Type goes into the focused text field;
+	// with none focused, into the first one drawn, which takes the focus (selecting its text, as Unity's one-line
+	// field does on taking it, so the line replaces that text).
 	public class GUI
 	{
 		private static GUISkin s_Skin;
+
+		// the typed text no text field has taken yet, the focused field's name (null: none), the next control's name
+		internal static string s_Typed;
+
+		internal static string s_Focused;
+
+		internal static string s_NextName;
 
 		public static GUISkin skin
 		{
@@ -623,11 +634,12 @@ namespace UnityEngine
 
 		public static void SetNextControlName(string name)
 		{
+			s_NextName = name;
 		}
 
 		public static string GetNameOfFocusedControl()
 		{
-			return "";
+			return s_Focused ?? "";
 		}
 	}
 
@@ -652,6 +664,18 @@ namespace UnityEngine
 
 		public static string TextField(string text, params GUILayoutOption[] options)
 		{
+			string name = GUI.s_NextName ?? "";
+			GUI.s_NextName = null;
+			if (GUI.s_Typed != null && GUI.s_Focused == null)
+			{
+				GUI.s_Focused = name;
+				text = "";
+			}
+			if (GUI.s_Typed != null && GUI.s_Focused == name)
+			{
+				text += GUI.s_Typed;
+				GUI.s_Typed = null;
+			}
 			return text;
 		}
 

@@ -12,9 +12,11 @@
 // - ResourcesPath: the folder Resources.Load reads (default: the first Assets/Resources found walking up from
 //   the working directory, then from AppContext.BaseDirectory).
 // - Step(deltaTime): runs one frame: advances Time, runs pending Starts, Update, async operations, Invokes,
-//   coroutines, LateUpdate, end-of-frame coroutines, Destroys, then a requested scene load.
+//   coroutines, LateUpdate, OnGUI, end-of-frame coroutines, Destroys, then a requested scene load.
+// - Type(line): a line typed on the keyboard, from any thread; each frame takes one: "`" is the backquote key,
+//   released in that frame (Input.GetKeyUp), other text goes into the focused text field of OnGUI, then Return.
 // - QuitRequested: set by Application.Quit.
-// - Reset(): destroys every object and clears scenes, prefab registrations, loaded resources and time.
+// - Reset(): destroys every object and clears scenes, prefab registrations, loaded resources, typed lines and time.
 using System;
 using System.IO;
 
@@ -70,6 +72,11 @@ namespace UnityEngine
 		{
 			Resources.s_PrefabBuilders[path] = build;
 			Resources.s_Loaded.Remove(path);
+		}
+
+		public static void Type(string line)
+		{
+			Loop.s_Lines.Enqueue(line);
 		}
 
 		public static void Step(float deltaTime)
