@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using Funplus;
 using net_pb;
 using UnityEngine;
 using Xunit;
@@ -142,10 +143,10 @@ public class AccountJobsTests
 	}
 
 	[Fact]
-	public void TheAccountScreenShowsTheBindStateAndBindingThroughTheSdkIsNotAvailable()
+	public void TheAccountScreenShowsTheBindStateAndItsBindWindowBindsThroughTheSdk()
 	{
 		Client.LogIn();
-		// the state the login gave (bound once the account was switched: SwitchingAccount...)
+		// the state the login gave (bound once an account was bound or switched to)
 		int bound = Game.Instance.IsBind;
 		int bind = -1;
 		Game.OnBindAccount handler = b => bind = b;
@@ -160,19 +161,15 @@ public class AccountJobsTests
 			Assert.Equal(bound, bind);
 			Assert.Equal(bound == 0, screen.bindBtn.isEnabled);
 
-			// its bind window's buttons ask the SDK, which answers "not available": nothing more is bound, so the
-			// server's state stays when the screen opens again
+			// its bind window's button binds through the SDK, which tells the server (1), whose answer reaches the screen
 			screen.ClickBindAccount();
 			BindAccountUI window = UnityEngine.Object.FindObjectOfType<BindAccountUI>();
-			window.ClickGooglePlus();
+			bind = -1;
+			screen.bindBtn.isEnabled = true;
 			window.ClickFacebook();
-			window.ClickEmail();
+			Client.Pump(() => bind != -1);
 			window.ClickCloseBtn();
 			screen.ClickNewGame();
-			bind = -1;
-			screen.gameObject.SetActive(false);
-			screen.gameObject.SetActive(true);
-			Client.Pump(() => bind != -1);
 		}
 		finally
 		{
@@ -182,8 +179,8 @@ public class AccountJobsTests
 				UnityEngine.Object.DestroyImmediate(screen.gameObject);
 			}
 		}
-		Assert.Equal(bound, bind);
-		Assert.Equal(bound == 0, screen.bindBtn.isEnabled);
+		Assert.Equal(1, bind);
+		Assert.False(screen.bindBtn.isEnabled);
 	}
 
 	/// <summary>
@@ -196,15 +193,30 @@ public class AccountJobsTests
 	}
 
 	[Fact]
-	public void SwitchingAccountSignsInAgainAndTheBoundAccountCanLogOutFromTheLoginScreen()
+	public void TheAccountRowsUserCentreBindsAnAccountAndSignsInWithAnotherAndTheBoundAccountCanLogOut()
 	{
 		Client.LogIn();
 		Game game = Game.Instance;
 		long roleId = game.ClientRoleInfo.role_id;
-		// the SDK signs out and in again: the new sign-in is bound (99, an express account) and the game logs in again
-		Opened<AccountUI>("Prefabs/Pay/AccountUI").ClickSwitchAccount();
+		int bind = -1;
+		Game.OnBindAccount handler = b => bind = b;
+		game.OnBindAccountEvent += handler;
+		try
+		{
+			// the settings' Account row (More row 10) shows the SDK's user centre, whose bind tells the server (1)
+			MoreEntry(10).SendMessage("OnClick");
+			FunplusAccount.Instance.ChooseInUserCenter("Bind Google");
+			Client.Pump(() => bind != -1);
+		}
+		finally
+		{
+			game.OnBindAccountEvent -= handler;
+		}
+		Assert.Equal(1, bind);
+		// signing in with another kind closes it: the server is told the kind (3, e-mail) and the game logs in again
+		FunplusAccount.Instance.ChooseInUserCenter("Sign in with e-mail");
 		EnterAgain();
-		Assert.Equal(99, game.IsBind);
+		Assert.Equal(3, game.IsBind);
 		Assert.Equal(roleId, game.ClientRoleInfo.role_id);
 
 		// a bound account's login screen offers to log out, which takes it through the login again

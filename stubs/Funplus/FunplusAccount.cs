@@ -1,6 +1,7 @@
-// Stand-in for Funplus.FunplusAccount (the publisher's sign-in SDK): an express sign-in gives a session for this device
-// (an id made from this machine, a fresh key); a log-out signs in again as the SDK's sign-in window does once closed;
-// binding other accounts and the user center are not available.
+// Stand-in for Funplus.FunplusAccount (the publisher's sign-in SDK): a sign-in of any kind (express, Google, Facebook,
+// e-mail) gives a session of that kind for this device (an id made from this machine, a fresh key), and so does a bind;
+// a log-out signs in again as the SDK's sign-in window does once closed; the user center is a list of choices (sign in
+// with or bind Google, Facebook, e-mail; close) that ChooseInUserCenter presses, each with the SDK's callbacks.
 using System;
 using System.Security.Cryptography;
 using System.Text;
@@ -39,6 +40,13 @@ namespace Funplus
 		private IDelegate _delegate;
 
 		private FunplusSession _session;
+
+		// the user center's choices: sign in with, then bind, each of UserCenterKinds in its order; then close
+		private static readonly string[] UserCenterChoices = { "Sign in with Google", "Sign in with Facebook", "Sign in with e-mail", "Bind Google", "Bind Facebook", "Bind e-mail", "Close" };
+
+		private static readonly FunplusAccountType[] UserCenterKinds = { FunplusAccountType.FPAccountTypeGooglePlus, FunplusAccountType.FPAccountTypeFacebook, FunplusAccountType.FPAccountTypeEmail };
+
+		private bool _userCenterShown;
 
 		public static FunplusAccount Instance
 		{
@@ -83,18 +91,10 @@ namespace Funplus
 		}
 
 		/// <summary>
-		/// An express login succeeds with the device's id and a new session key; the social and email kinds are not available.
+		/// A login of any kind succeeds with the device's id and a new session key.
 		/// </summary>
 		public void Login(FunplusAccountType type)
 		{
-			if (type != FunplusAccountType.FPAccountTypeExpress)
-			{
-				if (_delegate != null)
-				{
-					_delegate.OnLoginError(new FunplusError(FunplusError.NotAvailable, "login with " + type + " is not available"));
-				}
-				return;
-			}
 			_session = new FunplusSession(DeviceFpid(), Guid.NewGuid().ToString("N"), type);
 			if (_delegate != null)
 			{
@@ -108,29 +108,78 @@ namespace Funplus
 		/// </summary>
 		public void Logout()
 		{
+			SignInAgain(FunplusAccountType.FPAccountTypeExpress);
+		}
+
+		/// <summary>
+		/// The session ends and the user center (if shown) closes, each with its callback, then a login of that kind.
+		/// </summary>
+		private void SignInAgain(FunplusAccountType type)
+		{
 			_session = null;
+			_userCenterShown = false;
 			if (_delegate != null)
 			{
 				_delegate.OnLogout();
 				_delegate.OnCloseUserCenter();
 			}
-			Login(FunplusAccountType.FPAccountTypeExpress);
+			Login(type);
 		}
 
+		/// <summary>
+		/// The account of that kind is bound to this device's id: the session becomes one of that kind.
+		/// </summary>
 		public void BindAccount(FunplusAccountType type)
 		{
+			_session = new FunplusSession(DeviceFpid(), Guid.NewGuid().ToString("N"), type);
 			if (_delegate != null)
 			{
-				_delegate.OnBindAccountError(new FunplusError(FunplusError.NotAvailable, "binding " + type + " is not available"));
+				_delegate.OnBindAccountSuccess(_session);
 			}
 		}
 
 		/// <summary>
-		/// There is no user center to show, so nothing opens and nothing closes.
+		/// Shows the user center: its choices are logged, and ChooseInUserCenter presses one.
 		/// </summary>
 		public void ShowUserCenter()
 		{
-			UnityEngine.Debug.Log("FunplusAccount.ShowUserCenter: the user center is not available");
+			_userCenterShown = true;
+			UnityEngine.Debug.Log("FunplusAccount.ShowUserCenter: signed in with " + (_session == null ? "nothing" : _session.GetAccountType().ToString())
+				+ "; choices: " + string.Join(", ", UserCenterChoices));
+		}
+
+		/// <summary>
+		/// Presses a choice of the shown user center by its name: "Sign in with <kind>" closes it and signs in with that
+		/// kind, "Bind <kind>" binds that kind (the center stays), "Close" closes it.
+		/// </summary>
+		public void ChooseInUserCenter(string choice)
+		{
+			if (!_userCenterShown)
+			{
+				UnityEngine.Debug.Log("FunplusAccount.ChooseInUserCenter: the user center is not shown");
+				return;
+			}
+			int i = Array.IndexOf(UserCenterChoices, choice);
+			if (i < 0)
+			{
+				UnityEngine.Debug.Log("FunplusAccount.ChooseInUserCenter: no choice '" + choice + "'");
+			}
+			else if (i < UserCenterKinds.Length)
+			{
+				SignInAgain(UserCenterKinds[i]);
+			}
+			else if (i < 2 * UserCenterKinds.Length)
+			{
+				BindAccount(UserCenterKinds[i - UserCenterKinds.Length]);
+			}
+			else
+			{
+				_userCenterShown = false;
+				if (_delegate != null)
+				{
+					_delegate.OnCloseUserCenter();
+				}
+			}
 		}
 
 		/// <summary>

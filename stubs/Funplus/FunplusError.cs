@@ -3,7 +3,7 @@ namespace Funplus
 {
 	public class FunplusError
 	{
-		/// <summary>The code of every service that the stand-in does not offer (binding, user center, purchase).</summary>
+		/// <summary>The code of every service that the stand-in does not offer (purchase).</summary>
 		public const long NotAvailable = 9999;
 
 		public long ErrorCode;
