@@ -548,8 +548,8 @@ namespace GameStart
 		}
 
 		// The city's main UI: WorldUIMain with the bars, panels, lights and anchors that its Awake, OnEnable, Start and
-		// OnSceneChange read, and the bottom bar (WorldBottomCity) with what its OnEnable refreshes, its quest bar and its
-		// buttons.
+		// OnSceneChange read, the boosts button it shows (BufferBtns), and the bottom bar (WorldBottomCity) with what its
+		// OnEnable refreshes, its quest bar and its buttons.
 		private static GameObject BuildWorldMainUIObj()
 		{
 			GameObject root = new GameObject("WorldMainUIObj");
@@ -560,6 +560,7 @@ namespace GameStart
 			Stopped(ui.TopWorldPanel.AddComponent<TweenPosition>());
 			ui.TopWorldUI = Build.Child(ui.TopWorldPanel, "TopWorldUI");
 			ui.TopCityUI = Build.Child(root, "TopCityUI");
+			ui.BufferBtns = new[] { BoostsButton(ui.TopCityUI) };
 			ui.TopRight = Build.Child(root, "TopRight");
 			ui.TopRightTimeQueueObj = Build.Child(ui.TopRight, "TimeQueue");
 			ui.ServerTimeLabel = Build.Child<UILabel>(ui.TopRight, "ServerTimeLabel");
@@ -601,16 +602,32 @@ namespace GameStart
 			bottom.ChatTips = Build.Child(bottom.gameObject, "ChatTips");
 			bottom.DisPosition = Build.Child(bottom.gameObject, "DisPosition");
 			bottom.DisLabel = Build.Child<UILabel>(bottom.DisPosition, "DisLabel");
-			// the bar's buttons (FunctionBtn) in FuntionLabel's order: the items tab, the alliance button, the mail groups'
-			// and the settings' tabs
+			// the bar's buttons (FunctionBtn) in FuntionLabel's order: the quests' and the items tabs, the alliance button,
+			// the mail groups' and the settings' tabs, the events button
 			UIRadioButton alliance = BarButton(bottom, "AllianceBtn", 2);
 			alliance.gameObject.AddComponent<AllianceClickUI>();
+			UIRadioButton events = BarButton(bottom, "EventsBtn", 5);
+			events.gameObject.AddComponent<ActivityEnterUI>();
 			bottom.FunctionBtn = new[]
 			{
-				BarTab(bottom, "ItemBtn", 1, ItemUI), alliance, BarTab(bottom, "MailBtn", 3, "Prefabs/Mail/MailGroupUI"),
-				BarTab(bottom, "MoreBtn", 4, "Prefabs/More/MorePanel")
+				BarTab(bottom, "QuestBtn", 0, QuestMainPanel), BarTab(bottom, "ItemBtn", 1, ItemUI), alliance,
+				BarTab(bottom, "MailBtn", 3, "Prefabs/Mail/MailGroupUI"), BarTab(bottom, "MoreBtn", 4, "Prefabs/More/MorePanel"), events
 			};
 			return Build.Serialized(root);
+		}
+
+		// The boosts button of the city's top UI (BufferBtnState), shown by WorldUIMain from the base level of GameConfig
+		// 116: the shown boost's icon with the fade that swaps it, its frame and countdown, the plain sprite of none.
+		private static GameObject BoostsButton(GameObject parent)
+		{
+			BufferBtnState button = Build.Child<BufferBtnState>(parent, "BufferBtn");
+			button.gameObject.AddComponent<BoxCollider>();
+			button.Tex = Build.Child<UITexture>(button.gameObject, "Tex");
+			button.TColor = Stopped(button.Tex.gameObject.AddComponent<TweenColor>());
+			button.NormolSp = Build.Child<UISprite>(button.gameObject, "NormolSp");
+			button.KuangSpr = Build.Child<UISprite>(button.gameObject, "KuangSpr");
+			button.ProBarLbl = Build.Child<UILabel>(button.gameObject, "ProBarLbl");
+			return button.gameObject;
 		}
 
 		// A button of the bottom bar: a radio button with its sprite and label (FuntionLabel[label]), and the collider that

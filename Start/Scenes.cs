@@ -180,7 +180,7 @@ namespace GameStart
 
 		// The world view's top bar (WorldTop.Instance, once it has started in the world view): each resource's amount and
 		// the object its effects play under, and the pirate search button (PirateFindBtn) with its finger and effect,
-		// hidden until it is unlocked.
+		// hidden until it is unlocked; beside it the marches' button.
 		private static void TopWorld(GameObject parent)
 		{
 			WorldTop top = Build.Child<WorldTop>(parent, "WorldTop");
@@ -194,6 +194,14 @@ namespace GameStart
 			top.FindPirateBtn.Finger = Build.Hidden(top.FindPirateBtn.gameObject, "Finger");
 			top.FindPirateBtn.Effect = Build.Hidden(top.FindPirateBtn.gameObject, "Effect");
 			Build.Serialized(top.gameObject);
+			// the marches' button (WorldMarchTipsUI, its click sent to OnBtnClick) with the count of the player's marches
+			WorldMarchTipsUI marches = Build.Child<WorldMarchTipsUI>(parent, "WorldMarchTipsUI");
+			marches.gameObject.AddComponent<BoxCollider>();
+			marches.gameObject.AddComponent<UIButtonMessage>().functionName = "OnBtnClick";
+			marches.MarchIcon = Build.Child<UISprite>(marches.gameObject, "MarchIcon");
+			marches.NumLab = Build.Child<UILabel>(marches.gameObject, "NumLab");
+			marches.IconKuang = Build.Child(marches.gameObject, "IconKuang");
+			marches.NumTips = Build.Child(marches.gameObject, "NumTips");
 		}
 
 		// The daily login reward's button of the city's top UI (LoginRewardBtn.Instance): its collider, the next reward's

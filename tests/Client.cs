@@ -94,4 +94,61 @@ public static class Client
 		Assert.False(button.GetComponent<BoxCollider>().enabled);
 		return WorldUIMain.Instance.uiPanelStack.Peek().MyComp;
 	}
+
+	/// <summary>
+	/// A tap on the bar's events button (ActivityEnterUI) with no screen open; the events screen, once it is on the
+	/// panels' stack.
+	/// </summary>
+	public static ActivityUI PressEvents()
+	{
+		WorldUIMain.Instance.CloseAllUIPanel();
+		Array.Find(WorldUIMain.Instance.BottomUI.FunctionBtn, b => b.GetComponent<ActivityEnterUI>() != null).SendMessage("OnClick");
+		Pump(() => WorldUIMain.Instance.uiPanelStack.Count > 0 && WorldUIMain.Instance.uiPanelStack.Peek().MyComp is ActivityUI);
+		return (ActivityUI)WorldUIMain.Instance.uiPanelStack.Peek().MyComp;
+	}
+
+	/// <summary>
+	/// A tap on the city's boosts button (BufferBtnState, held in WorldUIMain.BufferBtns), shown, with no screen open; the
+	/// boosts window.
+	/// </summary>
+	public static BufferUI PressBoosts()
+	{
+		WorldUIMain.Instance.CloseAllUIPanel();
+		GameObject button = Array.Find(WorldUIMain.Instance.BufferBtns, b => b.GetComponent<BufferBtnState>() != null);
+		Assert.True(button.activeInHierarchy);
+		button.SendMessage("OnClick");
+		return UnityEngine.Object.FindObjectOfType<BufferUI>();
+	}
+
+	/// <summary>
+	/// In the world view (the main button's switch from the city with no screen open), a tap on the world's marches button
+	/// (WorldMarchTipsUI); show is given the marches' list once its rows are there; then back to the city with no screen
+	/// open and the map where it was.
+	/// </summary>
+	public static void InTheMarchesList(Action<WorldMarchsUI> show)
+	{
+		CitySceneTests.KeepingTheMap(() =>
+		{
+			WorldUIMain.Instance.CloseAllUIPanel();
+			WorldUIMain.Instance.OnSceneChange();
+			try
+			{
+				WorldMarchTipsUI button = WorldUIMain.Instance.TopWorldUI.GetComponentInChildren<WorldMarchTipsUI>();
+				// its badge counts the marches, hidden with none
+				int count = Game.MyMarchListMgr.MyBattleMarchInfoList.Count;
+				Assert.True(count == 0 ? !button.NumLab.gameObject.activeSelf : button.NumLab.text == count.ToString());
+				button.SendMessage("OnClick");
+				WorldMarchsUI list = null;
+				Pump(() => WorldUIMain.Instance.uiPanelStack.Count > 0
+					&& (list = WorldUIMain.Instance.uiPanelStack.Peek().MyComp.GetComponent<WorldMarchsUI>()) != null
+					&& list.Grid.GetComponentsInChildren<WorldMarchItemUI>().Length == Game.MyMarchListMgr.MyBattleMarchInfoList.Count);
+				show(list);
+			}
+			finally
+			{
+				WorldUIMain.Instance.CloseAllUIPanel();
+				WorldUIMain.Instance.OnSceneChange();
+			}
+		});
+	}
 }

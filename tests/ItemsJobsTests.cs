@@ -119,11 +119,12 @@ public class ItemsJobsTests
 		game.BuffUpdate += buff;
 		try
 		{
-			// the attack boost's row of the boosts window (BufferItem.OnClick) opens the items of its box, whose row's
-			// button buys the boost when none is owned, then uses it
-			ItemCommon window = (ItemCommon)WorldUIMain.Instance.OpenUIWindowBase("Prefabs/Items/ItemCommon");
-			window.InitItemCommon((int)ExlDataMgr.Buff.GetRowById(1).GetRowField(ExlField_Buff.ItemBox), null, null);
-			ItemInfo row = window.GetComponentInChildren<ItemInfo>();
+			// the city's boosts button opens the boosts window, whose attack boost's row (BufferItem.OnClick) opens the items
+			// of its box, whose row's button buys the boost when none is owned, then uses it
+			string title = ExlDataMgr.GetTranslation(ExlDataMgr.Buff.GetRowById(1).GetRowField(ExlField_Buff.Title).ToString());
+			BufferItem attack = Client.PressBoosts().BufferUIRoot.GetComponentsInChildren<BufferItem>().Single(b => b.title.text == title);
+			attack.SendMessage("OnClick");
+			ItemInfo row = UnityEngine.Object.FindObjectOfType<ItemCommon>().GetComponentInChildren<ItemInfo>();
 			if (Game.ItemsMgr.ItemOwnCount(Boost) == 0)
 			{
 				row.SendMessage("ClickItemBtn");
@@ -135,12 +136,16 @@ public class ItemsJobsTests
 			Client.Pump(() => used != 0 && updated);
 			Assert.Equal(owned - 1, Game.ItemsMgr.ItemOwnCount(Boost));
 			WorldUIMain.Instance.CloseUIWindow(0);
+			// the boosts window's row counts the running boost down
+			string boostLabel = ExlDataMgr.GetText(1036);
+			Client.Pump(() => attack.slider.activeSelf && attack.ProBarLbl.text.StartsWith(boostLabel) && attack.ProBarLbl.text != boostLabel + DateTimeExtend.ToSmartTimeFormatString(0));
 		}
 		finally
 		{
 			game.ItemBuySuccess -= buy;
 			game.ItemUseSuccess -= use;
 			game.BuffUpdate -= buff;
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
 		Assert.Equal(Boost, used);
 		PBBoostsLimitCount running = BufferMgr.itemUserBuff[Boost];
@@ -429,16 +434,17 @@ public class ItemsJobsTests
 		Assert.Equal(9005, Refusal(() => GameSendMsg.C2SDeliverMission(1, reactor)));
 		Assert.DoesNotContain(Game.QuestMgr.EmpireQuestFinished, q => q.id == reactor);
 
-		// the reactor raised, its quest collected from its row of the quests' panel (the reply names the quest's group,
-		// whose row the panel refreshes); the bar goes on to the chain's next quest
+		// the reactor raised, its quest collected from its row of the quests' panel, which the bottom bar's Quests button
+		// opens on its empire tab (the reply names the quest's group, whose row the panel refreshes); the bar goes on to
+		// the chain's next quest
 		upgrade.land_id = 10;
 		Game.ClientNetWork.SendNetMessage<C2SUpgrade>(C2S_ActionEnumEnum.C2S_UPGRADE, upgrade);
 		Client.Pump(() => Game.QuestMgr.EmpireQuestFinished.Exists(q => q.id == reactor));
-		QuestMainUIMgr quests = (QuestMainUIMgr)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Quest/QuestMainPanel", OpenPanelMode.MODE_CENTER);
-		Client.Settle();
+		QuestMainUIMgr quests = (QuestMainUIMgr)Client.PressBar("Prefabs/Quest/QuestMainPanel");
 		try
 		{
-			quests.OnEmpireQuestBtnClick();
+			Assert.True(quests.EmpireQuest.gameObject.activeSelf && !quests.DailyQuest.gameObject.activeSelf);
+			Client.Pump(() => quests.EmpireQuest.GetComponentsInChildren<EmpireQuestItemMgr>().Any(row => row.mQuest.id == reactor));
 			Collect(reactor, quests.EmpireQuest.GetComponentsInChildren<EmpireQuestItemMgr>().First(row => row.mQuest.id == reactor).OnCollectBtnClick);
 		}
 		finally
@@ -498,12 +504,13 @@ public class ItemsJobsTests
 		{
 			GameSendMsg.C2SDailyMissionRefresh(0, 0);
 			Client.Pump(() => listed);
-			// the quests' panel's daily tab, whose refresh button (DailyQuestListMgr.OnChangeBtnClick) opens the window of its
-			// item (15), none owned, whose tap pays the item's Cost in gold for a new list, refused when the gold is short
+			// the quests' panel (the bottom bar's Quests button), its daily tab, whose refresh button
+			// (DailyQuestListMgr.OnChangeBtnClick) opens the window of its item (15), none owned, whose tap pays the item's
+			// Cost in gold for a new list, refused when the gold is short
 			List<int> old = Game.QuestMgr.dailyMissionList.ConvertAll(m => m.id);
 			long gold = game.ClientRoleInfo.gold;
 			CitySceneTests.WithNoGoldOnTheServer(() => Assert.Equal(-10100, Refusal(() => GameSendMsg.C2SDailyMissionRefresh(1, 2))));
-			QuestMainUIMgr quests = (QuestMainUIMgr)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Quest/QuestMainPanel", OpenPanelMode.MODE_CENTER);
+			QuestMainUIMgr quests = (QuestMainUIMgr)Client.PressBar("Prefabs/Quest/QuestMainPanel");
 			quests.OnDailyQuestBtnClick();
 			quests.DailyQuest.OnChangeBtnClick();
 			ItemSingle window = UnityEngine.Object.FindObjectOfType<ItemSingle>();
@@ -527,9 +534,9 @@ public class ItemsJobsTests
 			Client.Pump(() => ended && Game.QuestMgr.dailyMissionList.Find(m => m.id == mission.id).state == 2);
 			Assert.True(watch.Elapsed.TotalSeconds >= changed.time - 1);
 			// done, its row's start button (QuestItemMgr.OnStartBtnClick) is refused: "That can't be done now."
-			QuestMainUIMgr panel = (QuestMainUIMgr)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Quest/QuestMainPanel", OpenPanelMode.MODE_CENTER);
+			QuestMainUIMgr panel = (QuestMainUIMgr)Client.PressBar("Prefabs/Quest/QuestMainPanel");
 			panel.OnDailyQuestBtnClick();
-			Client.Settle();
+			Client.Pump(() => panel.GetComponentsInChildren<QuestItemMgr>().Any(row => row.QuestId == mission.id));
 			Assert.Equal(CarriersJobsTests.Cue(9001), CarriersJobsTests.Refusal(panel.GetComponentsInChildren<QuestItemMgr>().First(row => row.QuestId == mission.id).OnStartBtnClick));
 			WorldUIMain.Instance.CloseLastUIPanel();
 			changed = null;
@@ -631,12 +638,15 @@ public class ItemsJobsTests
 	}
 
 	[Fact]
-	public void Job26_TheEventsBoatOpensTheEventsWhoseDetailAndRankingShowThePointsAnItemEarns()
+	public void Job26_TheEventsButtonAndBoatOpenTheEventsWhoseDetailAndRankingShowThePointsAnItemEarns()
 	{
 		// Event.tsv 1: the player's (Object 1) Supply Drive; PtData 1: 10 points an item used
 		Client.LogIn();
 		Game game = Game.Instance;
-		// the boat's tap asks the events' time and opens the events, the player's in its slot
+		// the bottom bar's Events button opens the events at once, the player's in its slot
+		Assert.Equal(1, (int)Client.PressEvents().Activity1.GetComponent<ActivityItem>().line.GetRowField(ExlField_Event.ID));
+		WorldUIMain.Instance.CloseAllUIPanel();
+		// the boat's tap asks the events' time and opens them too
 		CityMainManager.Instance.BuildingList[(int)BuildingType.PvpActivity].SendMessage("OnBuildingClicked");
 		Client.Pump(() => WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<ActivityUI>() != null);
 		ActivityItem slot = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<ActivityUI>().Activity1.GetComponent<ActivityItem>();

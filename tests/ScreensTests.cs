@@ -5,9 +5,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Each job's screens, from the city: opened the way their button opens them (the WorldUIMain call with its
-/// caller's path and arguments, then the init its caller calls), a few frames stepped, closed the way the game
-/// closes them; no exception logged (the Unity stand-in logs those of Awake, Update and coroutines with
+/// Each job's screens, from the city: opened by a press of their placed button, or the way their button opens them
+/// (the WorldUIMain call with its caller's path and arguments, then the init its caller calls), a few frames stepped,
+/// closed the way the game closes them; no exception logged (the Unity stand-in logs those of Awake, Update and coroutines with
 /// Debug.LogException, to the error console).
 /// </summary>
 public class ScreensTests
@@ -22,6 +22,16 @@ public class ScreensTests
 	static readonly Func<string, int, ComponentBase> Panel = (path, effect) => Ui.OpenCommonUIPanelBase(path, effect);
 	static readonly Func<string, int, ComponentBase> MainPanel = (path, none) => Ui.OpenMainFuncUIPanelBase(path);
 	static readonly Func<string, int, ComponentBase> Windows = (path, upShow) => Ui.OpenWindowsBase(path, upShow != 0);
+	// the placed buttons that open their screens: the bottom bar's tab of path and its events button, the city's boosts
+	// button, the world's marches button (in the world view, and back)
+	static readonly Func<string, int, ComponentBase> Bar = (path, none) => Client.PressBar(path);
+	static readonly Func<string, int, ComponentBase> Events = (path, none) => Client.PressEvents();
+	static readonly Func<string, int, ComponentBase> Boosts = (path, none) => Client.PressBoosts();
+	static readonly Func<string, int, ComponentBase> Marches = (path, none) =>
+	{
+		Client.InTheMarchesList(list => Client.Settle());
+		return null;
+	};
 
 	static void Close(Func<string, int, ComponentBase> open)
 	{
@@ -29,11 +39,11 @@ public class ScreensTests
 		{
 			Ui.CloseUIWindow(0);
 		}
-		else if (open == Windows)
+		else if (open == Windows || open == Boosts)
 		{
 			Ui.CloseWindowsBase();
 		}
-		else
+		else if (open != Marches)
 		{
 			Ui.CloseLastUIPanel();
 		}
@@ -130,10 +140,10 @@ public class ScreensTests
 		(11, "Prefabs/LabImproved/StrengthenOneSkill", Window, (int)EUIWidthType.EUIWIDTH_STANDARD, c => { StrengthenAcademyUI academy = Under<StrengthenAcademyUI>(Panel, "Prefabs/LabImproved/LabImprovedUI", a => a.Init(Building(BuildingType.ImprovedLab))); ((StrengthenOneSkill)Window("Prefabs/LabImproved/StrengthenOneSkill", (int)EUIWidthType.EUIWIDTH_STANDARD)).InitOneSkill(academy, ExlDataMgr.GetTranslation(ExlDataMgr.SkillType.GetRowById(302).GetRowField(ExlField_SkillType.SkillName).ToString()), 302, Game.AcademyMgr.GetLevel(302), null); }),
 		(10, "Prefabs/Shipyard/WarShipWeaponDetailActive", Windows, 0, c => ((WarShipWeaponDetail)c).InitOneSkill(true, ExlDataMgr.Unlock.GetRowById(4001), ExlDataMgr.ShipWeapon.GetRowById(4001), ExlDataMgr.Ship.GetRowById(10), 0)),
 		(52, "Prefabs/Radar/RadarLevelDiffPanel", Window, 0, c => ((RadarLevelDiffPanel)c).RadarLevelDiffPanelInit(Track(), 5, "")),
-		(26, "Prefabs/Activity/ActivityUI", Panel, 0, c => ((ActivityUI)c).InitEvent()),
+		(26, "Prefabs/Activity/ActivityUI", Events, 0, c => { }),
 		(2, "Prefabs/SwitchServer/SwitchServerPanel", Panel, 0, c => { }),
 		(7, "Prefabs/Alliance/AllianceTimeHelp", Panel, 0, c => { }),
-		(21, "Prefabs/BufferUI/BufferUI", Windows, 0, c => { }),
+		(21, "Prefabs/BufferUI/BufferUI", Boosts, 0, c => { }),
 		(23, "Prefabs/Lottery/LotteryUI", Panel, 0, c => ((LotteryUI)c).InitLottery()),
 		(28, "Prefabs/Pay/PayUIS", Panel, 0, c => { }),
 		(31, "Prefabs/Chat/ChatPendingInvites", Panel, 0, c => { }),
@@ -225,13 +235,13 @@ public class ScreensTests
 		(47, "Prefabs/WorldUI/WorldSupportShipDetail", Windows, 0, c => { WorldSupportArmyUI ui = SupportArmy(); WorldsupportShip ship = ui.Ships[0]; ((WorldSupportShipDetail)c).InitSupportArmy(ui, ship, ship.ShipId, ship.All, ship.Count, ship.GridID); Ui.CloseUIWindow(0); }),
 		(54, "Prefabs/WorldUI/WorldWonderUI", Panel, 0, c => ((WorldWonder)c).InitRoleTitlePanel(Ui.gameObject)),
 		(54, "Prefabs/WorldUI/WorldWonderViewArmyUI", Window, 0, c => { Ui.CloseUIWindow(0); net_pb.S2CMarches got = null; Game.OnS2CWonderMarchsDel on = m => got = m; Game.Instance.OnS2CWonderMarchsEvt += on; GameSendMsg.C2SGetWonderMarchs(); Client.Pump(() => got != null); Game.Instance.OnS2CWonderMarchsEvt -= on; }),
-		(50, "Prefabs/WorldUI/WorldMarchsUI", Panel, 0, c => { }),
+		(50, "Prefabs/WorldUI/WorldMarchsUI", Marches, 0, c => { }),
 		(52, "Prefabs/Radar/WatchTowerMain", Panel, 0, c => ((WatchTowerMain)c).Init(Game.CityMgr.BuildingInfoWithType(BuildingType.Radar)[0])),
 		(21, "Prefabs/Items/ItemCommon", Window, 0, c => ((ItemCommon)c).InitItemCommon((int)ExlDataMgr.Buff.GetRowById(1).GetRowField(ExlField_Buff.ItemBox), null, null)),
 		(21, "Prefabs/Items/ItemUI", MainPanel, 0, c => c.InitUI()),
 		(22, "Prefabs/LoginReward/LoginRewardUI", Windows, 0, c => ((LoginRewardUI)c).InitLoginRewardUI()),
-		(24, "Prefabs/Quest/QuestMainPanel", Panel, OpenPanelMode.MODE_CENTER, c => ((QuestMainUIMgr)c).OnEmpireQuestBtnClick()),
-		(25, "Prefabs/Quest/QuestMainPanel", Panel, OpenPanelMode.MODE_CENTER, c => ((QuestMainUIMgr)c).OnDailyQuestBtnClick()),
+		(24, "Prefabs/Quest/QuestMainPanel", Bar, 0, c => { }),
+		(25, "Prefabs/Quest/QuestMainPanel", Bar, 0, c => ((QuestMainUIMgr)c).OnDailyQuestBtnClick()),
 		(27, "Prefabs/VIP/VIPUI", Panel, 0, c => ((VIPUI)c).InitVIP()),
 		(29, "Prefabs/Pay/PaySalePromotionUI", Windows, 0, c => ((PaySalePromotionUI)c).InitSPromotion((int)ExlDataMgr.SalePromotion.GetRowByIndex(0).GetRowField(ExlField_PaySPromotion.ID))),
 		(29, "Prefabs/Pay/PayMonthRewardUI", Windows, 0, c => ((PayMonthRewardUI)c).InitData(Game.PayMsg.PayMonthRewardList[0])),

@@ -440,38 +440,38 @@ public class WorldJobsTests
 			Assert.Equal(9010, ItemsJobsTests.Refusal(() => GameSendMsg.C2SMarchSpeedUp(march.marchId, 150)));
 			Client.Settle();
 			Assert.Null(changed);
-			// the marches' list (WorldMarchTipsUI's button): the march's row, whose speed-up opens the box's items with the
+			// the marches' list (the world's marches button): the march's row, whose speed-up opens the box's items with the
 			// march's time left, and the speed-up the box offers cuts it by its Arg1 (50 %)
-			WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/WorldUI/WorldMarchsUI", 0);
-			Client.Settle();
-			WorldMarchItemUI row = Object.FindObjectsOfType<WorldMarchItemUI>().Single(r => r.Btn1.GetComponent<UIButtonMessage>().functionName == "OnRecall");
-			// the row names the march's state (WorldUIMain.GetMarchTypeName: 1 marching)
-			Assert.Equal("Marching", row.Name.text);
-			row.SendMessage("OnSpeedUp");
-			ItemCommon items = Object.FindObjectOfType<ItemCommon>();
-			PBMarchInfo listed = Game.MyMarchListMgr.GetBattleMarchById(march.marchId);
-			UILabel left = items.QueuetimeObj.GetComponent<QueueTimeMarchInItem>().timeLab;
-			Client.Pump(() => listed.curTime > 0 && left.text == DateTimeExtend.ToSmartTimeFormatString((int)(listed.targetTime - listed.curTime)));
-			items.GetComponentsInChildren<ItemInfo>().Single(i => i.ItemId == 151).SendMessage("ClickItemBtn");
-			Client.Pump(() => changed != null);
-			WorldUIMain.Instance.CloseUIWindow(0);
-			Assert.Equal(1, changed.state);
-			Assert.True(changed.targetTime < way * 0.75f);
-			Assert.Equal(speedUps - 1, Game.ItemsMgr.ItemOwnCount(151));
-			// its recall, for the recall item's Cost in gold (ItemSingle's buy mode), turns it home from where it is
-			changed = null;
-			row.Btn1.SendMessage("OnClick");
-			ItemSingle recall = Object.FindObjectOfType<ItemSingle>();
-			Client.Settle();
-			recall.SendMessage("ClickUseItem");
-			Client.Pump(() => changed != null);
-			Assert.Equal("Returning", row.Name.text);
+			Client.InTheMarchesList(list =>
+			{
+				WorldMarchItemUI row = list.Grid.GetComponentsInChildren<WorldMarchItemUI>().Single(r => r.Btn1.GetComponent<UIButtonMessage>().functionName == "OnRecall");
+				// the row names the march's state (WorldUIMain.GetMarchTypeName: 1 marching)
+				Assert.Equal("Marching", row.Name.text);
+				row.SendMessage("OnSpeedUp");
+				ItemCommon items = Object.FindObjectOfType<ItemCommon>();
+				PBMarchInfo listed = Game.MyMarchListMgr.GetBattleMarchById(march.marchId);
+				UILabel left = items.QueuetimeObj.GetComponent<QueueTimeMarchInItem>().timeLab;
+				Client.Pump(() => listed.curTime > 0 && left.text == DateTimeExtend.ToSmartTimeFormatString((int)(listed.targetTime - listed.curTime)));
+				items.GetComponentsInChildren<ItemInfo>().Single(i => i.ItemId == 151).SendMessage("ClickItemBtn");
+				Client.Pump(() => changed != null);
+				WorldUIMain.Instance.CloseUIWindow(0);
+				Assert.Equal(1, changed.state);
+				Assert.True(changed.targetTime < way * 0.75f);
+				Assert.Equal(speedUps - 1, Game.ItemsMgr.ItemOwnCount(151));
+				// its recall, for the recall item's Cost in gold (ItemSingle's buy mode), turns it home from where it is
+				changed = null;
+				row.Btn1.SendMessage("OnClick");
+				ItemSingle recall = Object.FindObjectOfType<ItemSingle>();
+				Client.Settle();
+				recall.SendMessage("ClickUseItem");
+				Client.Pump(() => changed != null);
+				Assert.Equal("Returning", row.Name.text);
+			});
 		}
 		finally
 		{
 			Game.Instance.S2CPlayerMarchChangeEvt -= onChange;
 		}
-		WorldUIMain.Instance.CloseLastUIPanel();
 		Assert.Equal(6, changed.state);
 		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 	}
@@ -512,12 +512,12 @@ public class WorldJobsTests
 		// the rally's own troops first (a partner of the player's alliance may have joined it)
 		Assert.Equal(rally.troop.Select(t => t.key + ":" + t.value), troops.troop.Take(rally.troop.Count).Select(t => t.key + ":" + t.value));
 		Assert.Equal("2", Game.MyMarchListMgr.GetBattleMarchById(rally.marchId).icon);
-		// the marches' list (WorldMarchTipsUI's button): the rally's row and its cancel button
-		WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/WorldUI/WorldMarchsUI", 0);
-		Client.Settle();
-		Object.FindObjectsOfType<WorldMarchItemUI>().Single(r => r.Btn1.GetComponent<UIButtonMessage>().functionName == "OnRallyCancel").Btn1.SendMessage("OnClick");
-		Until(rally.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
-		WorldUIMain.Instance.CloseLastUIPanel();
+		// the marches' list (the world's marches button): the rally's row and its cancel button
+		Client.InTheMarchesList(list =>
+		{
+			list.Grid.GetComponentsInChildren<WorldMarchItemUI>().Single(r => r.Btn1.GetComponent<UIButtonMessage>().functionName == "OnRallyCancel").Btn1.SendMessage("OnClick");
+			Until(rally.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+		});
 	}
 
 	[Fact]
