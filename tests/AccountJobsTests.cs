@@ -686,7 +686,7 @@ public class AccountJobsTests
 		Assert.Single(errors.Ids, id => id == 9007);
 		// the tile is the world's: a fleet sent there to occupy it (as the fleets' window sends one) gathers, then comes home
 		PBMarchInfo march = WorldJobsTests.SendFleet(WorldMarchEnum.OccupyRes, 13, found.rss.point.x, found.rss.point.y);
-		WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_CAMP);
+		WorldJobsTests.Until(march.marchId, (int)PBMarchState.MARCH_GATHER);
 		WorldJobsTests.Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 
 		// the tutorial over, a member of an alliance with a stronghold (OPN's) is moved next to it by guide 14 (TouchType

@@ -239,16 +239,21 @@ public class WorldJobsTests
 		{
 			PBMarchInfo march = SendFleet(WorldMarchEnum.OccupyRes, 2, MyCity.x, MyCity.y - 4);
 			Assert.NotEmpty(march.troop);
-			PBMarchInfo gathering = Until(march.marchId, 4);
+			PBMarchInfo gathering = Until(march.marchId, 5);
 			Assert.Equal(gathering, Game.MyMarchListMgr.GetBattleMarchById(march.marchId));
+			// the march queue's row (MarchQueueMore reads a gather march's 5) names its state, its tile and what it gathers
+			WorldUnit field = World.TransformLandToUnit(MyCity.x, MyCity.y - 4);
+			field = World.TransformUnitToViewUnit(field.x, field.y);
+			MarchQueueMore row = QueueTimeBattleUI.Instance.queueTimeCpanel.GetComponentsInChildren<MarchQueueMore>(true).Single(r => r.gameObject.activeSelf && r.TargetPoint.text == "X:" + field.x + " Y:" + field.y);
+			Assert.Equal(("Occupying", "Oil Field Lv.1", 4000f), (row.labName.text, row.TargetLab.text, gathering.getCount));
 			// the formation is out: it is not sent again
 			PBMarchInfo other = null;
 			Game.OnS2CPlayerMarchChange onOther = m => other = m.marchId != march.marchId && (m.formationId == 2 || m.formationId == 99) ? m : other;
 			Game.Instance.S2CPlayerMarchChangeEvt += onOther;
 			WorldUnit tile = World.TransformLandToUnit(MyCity.x, MyCity.y + 4);
+			// nor is a formation never filled: "This fleet has no ships."
+			Assert.Equal(9020, ItemsJobsTests.Refusal(() => GameSendMsg.C2SMarch(WorldMarchEnum.OccupyRes, tile.x, tile.y, -1, -1, 99)));
 			GameSendMsg.C2SMarch(WorldMarchEnum.OccupyRes, tile.x, tile.y, -1, -1, 2);
-			// nor is a formation never filled
-			GameSendMsg.C2SMarch(WorldMarchEnum.OccupyRes, tile.x, tile.y, -1, -1, 99);
 			Client.Settle();
 			Game.Instance.S2CPlayerMarchChangeEvt -= onOther;
 			Assert.Null(other);

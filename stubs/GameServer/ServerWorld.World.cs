@@ -43,11 +43,12 @@ namespace GameServerStandIn
 
 	public partial class ServerWorld
 	{
-		// the client's march states (WorldMarchMgr.WorldMarchExecute): 1 marching, 2 scouting, 4 gathering,
-		// 5 stationed on land, 6 returning, 8 stationed with an ally or at a wonder, 11 a rally on its way
+		// the client's march states as MarchQueueMore reads them for each march type: 1 marching, 2 scouting, 4 camped
+		// (types 1 and 4: a resource attack holds the tile it won), 5 occupying (types 2 and 5: stationed on land, gathering),
+		// 6 returning, 8 stationed with an ally or at a wonder, 11 a rally on its way
 		private const int MarchMarching = 1;
 		private const int MarchScouting = 2;
-		private const int MarchGathering = (int)MarchState.MILITARY_STATE_CAMP;
+		private const int MarchCamped = (int)MarchState.MILITARY_STATE_CAMP;
 		private const int MarchStationed = 5;
 		private const int MarchReturning = 6;
 		private const int MarchGarrison = (int)MarchState.MILITARY_STATE_GARRISON;
@@ -215,7 +216,7 @@ namespace GameServerStandIn
 				rsses.AddRange(Tiles(role, rsses));
 				foreach (PBMarchInfo march in role.Marches.Values)
 				{
-					if (march.state == MarchStationed)
+					if (march.state == MarchStationed && march.marchType == (int)WorldMarchEnum.OccupyLand)
 					{
 						rsses.Add(CampRss(role, march));
 					}
@@ -517,7 +518,7 @@ namespace GameServerStandIn
 				formation = role.Formations.Find(f => f.formationId == msg.formationId);
 				if (formation == null || !formation.ship.Exists(s => s.num > 0))
 				{
-					Error(c, ErrorNotFound, "no ships in formation " + msg.formationId + ": not sent");
+					Error(c, ErrorNoShips, "no ships in formation " + msg.formationId + ": not sent");
 					return;
 				}
 				foreach (PBMarchInfo other in role.Marches.Values)
@@ -641,6 +642,13 @@ namespace GameServerStandIn
 				march.targetRoleId = target.RoleId;
 				march.targetUserId = target.Account.UserId;
 				march.targetRoleName = target.Info.city_name;
+			}
+			// the tile the march queue names as its target, with its level (MarchQueueMore.SetTargetLabel)
+			PBRss targetRss = RssAt(march.target.x, march.target.y);
+			if (targetRss != null)
+			{
+				march.targetRssType = targetRss.type;
+				march.targetRssLevel = targetRss.level;
 			}
 			march.curTime = 0f;
 			march.createTime = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds();
@@ -919,7 +927,8 @@ namespace GameServerStandIn
 			long amount = (long)tile.leftCount;
 			float seconds = Math.Max(1f, amount / (float)ServerTables.Int("RssData", row, "GatherSpeed"));
 			_tileMarch[key] = march;
-			march.state = MarchGathering;
+			march.state = march.marchType == (int)WorldMarchEnum.OccupyRes ? MarchStationed : MarchCamped;
+			march.getCount = amount;
 			march.curTime = 0f;
 			march.targetTime = seconds;
 			role.MarchStart[march.marchId] = DateTime.UtcNow;
@@ -1069,11 +1078,12 @@ namespace GameServerStandIn
 		/// </summary>
 		private void LeaveTile(ServerRole role, PBMarchInfo march)
 		{
-			if (march.state != MarchGathering)
+			long key = Key(march.target.x, march.target.y);
+			PBMarchInfo gathering;
+			if (!_tileMarch.TryGetValue(key, out gathering) || gathering != march)
 			{
 				return;
 			}
-			long key = Key(march.target.x, march.target.y);
 			PBRss tile = RssAt(march.target.x, march.target.y);
 			float part = Elapsed(role, march) / march.targetTime;
 			long amount = (long)(tile.leftCount * part);
@@ -1095,7 +1105,7 @@ namespace GameServerStandIn
 				}
 				foreach (PBMarchInfo march in other.Marches.Values)
 				{
-					if ((march.state == MarchGathering || march.state == MarchStationed) && march.target.x == point.x && march.target.y == point.y)
+					if ((march.state == MarchCamped || march.state == MarchStationed) && march.target.x == point.x && march.target.y == point.y)
 					{
 						return march;
 					}

@@ -74,6 +74,7 @@ namespace GameServerStandIn
 		private const int ErrorNoName = 9008;
 		private const int ErrorNotSold = 9009;
 		private const int ErrorNoSpeedUp = 9010;
+		private const int ErrorNoShips = 9020;
 		private const int ErrorGold = -10100;
 		private const int ErrorLoyalty = -10110;
 		private const int ErrorNoAllianceName = -120000;
