@@ -527,6 +527,11 @@ public class World : MonoBehaviour
         {
             info.InitResInfo(land, res);
         }
+        // the wonder's buttons come with its info (WorldUIMain.InitWonder)
+        if (res != null && res.type == (int)RssType.QIJI)
+        {
+            GameSendMsg.C2SShowWonderInfo();
+        }
     }
 
     /// <summary>

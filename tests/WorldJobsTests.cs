@@ -83,7 +83,7 @@ public class WorldJobsTests
 	}
 
 	/// <summary>
-	/// Earns the rewards of landmark 1 (MinWonder: a tracking item 150 and two speed-ups 151) with the
+	/// Earns the rewards of landmark 9 (MinWonder: a tracking item 150 and two speed-ups 151) with the
 	/// fleet of formation 7, which then comes home.
 	/// </summary>
 	private static void EarnLandmarkRewards()
@@ -351,14 +351,13 @@ public class WorldJobsTests
 			{
 				WorldUIMain.Instance.OnSceneChange();
 				Assert.Equal(arg1 + arg2 * city.level, Scout(AllianceJobsTests.CityInfo(city).OnScout));
-				// a landmark's circle (MinWonder 1 at (250, 1000)): by its level too
+				// a landmark's circle (MinWonder 9 at (250, 1000)): by its level too
 				WorldResInfo landmark = AllianceJobsTests.CityInfo(new PBRss { point = new PBPoint { x = 250, y = 1000 } });
 				Assert.Equal((int)PBResType.RES_LITTLE_WONDER, World.Instance.data.res.type);
 				Assert.Equal(arg1 + arg2 * World.Instance.data.res.level, Scout(landmark.OnScout));
 				// the wonder's circle with its info (WorldUIMain.InitWonder): Arg3, and its scout reports the wonder
 				WorldUnit at = World.TransformUnitToLand(World.QijiPositionUnit.x, World.QijiPositionUnit.y);
 				WorldResInfo circle = AllianceJobsTests.CityInfo(new PBRss { point = new PBPoint { x = at.x, y = at.y } });
-				GameSendMsg.C2SShowWonderInfo();
 				Client.Pump(() => wonder != null);
 				Assert.Equal(ExlField_GameConfig.GetArg3(67), Scout(circle.OnScout).ToString());
 				WorldUIMain.Instance.OnSceneChange();
@@ -767,8 +766,18 @@ public class WorldJobsTests
 		Game.Instance.OnS2CMiracleWarMarchStateNoActionEvt += onNoWar;
 		try
 		{
-			GameSendMsg.C2SShowWonderInfo();
-			Client.Pump(() => wonder != null);
+			// a tap on the wonder's tile asks for its info, with which its circle shows its four buttons (ShowWonder: 11, 18, 19
+			// and 20) with their arrows (0 to 3)
+			CitySceneTests.KeepingTheMap(() =>
+			{
+				WorldUIMain.Instance.OnSceneChange();
+				WorldUnit at = World.TransformUnitToLand(World.QijiPositionUnit.x, World.QijiPositionUnit.y);
+				WorldResInfo circle = CityJobsTests.TapTile(at.x, at.y);
+				Client.Pump(() => wonder != null);
+				Assert.Equal(new[] { 0, 1, 2, 3, 11, 18, 19, 20 }, Enumerable.Range(0, circle.ButtonTP.Length).Where(i => circle.ButtonTP[i].gameObject.activeSelf));
+				World.Instance.CloseLandInfoCircle();
+				WorldUIMain.Instance.OnSceneChange();
+			});
 			// a scout on its way does not attack
 			March(() => GameSendMsg.C2SMarch(WorldMarchEnum.Scout, World.QijiPositionUnit.x, World.QijiPositionUnit.y, 0, -1, 0, 0, null, 0, -1, null));
 			GameSendMsg.C2S_OPEN_WONDER_WAR(0);
@@ -795,7 +804,17 @@ public class WorldJobsTests
 	public void Job54_AFleetAtALandmarkHoldsItAndShowsInThatLandmarksWarOnly()
 	{
 		Client.LogIn();
-		// MinWonder 1 stands at (250, 1000)
+		// MinWonder 9 stands at (250, 1000): its circle's rewards button (WorldResInfo.OnLittleWonder) opens its rewards, which
+		// name it as WorldBuilding's row of its id does
+		CitySceneTests.KeepingTheMap(() =>
+		{
+			WorldUIMain.Instance.OnSceneChange();
+			CityJobsTests.TapTile(250, 1000).OnLittleWonder();
+			Client.Pump(() => Object.FindObjectOfType<MinMiracleReward>() != null);
+			Assert.Equal("Landmark", Object.FindObjectOfType<MinMiracleReward>().mirHeard.minMiracleName.text);
+			WorldUIMain.Instance.CloseAllUIPanel();
+			WorldUIMain.Instance.OnSceneChange();
+		});
 		PBMarchInfo march = SendFleet(WorldMarchEnum.LittleWonder, 6, 250, 1000);
 		Until(march.marchId, 8);
 		bool marches = false;
@@ -803,16 +822,16 @@ public class WorldJobsTests
 		Game.Instance.OnS2CMiracleWarMarchEvt += onMarches;
 		try
 		{
-			GameSendMsg.C2S_OPEN_WONDER_WAR(1);
+			GameSendMsg.C2S_OPEN_WONDER_WAR(9);
 			Client.Pump(() => marches);
 			Assert.Single(Game.MiracleMgr.GuardList);
 			marches = false;
-			GameSendMsg.C2S_OPEN_WONDER_WAR(3);
+			GameSendMsg.C2S_OPEN_WONDER_WAR(11);
 			Client.Pump(() => marches);
 			Assert.DoesNotContain(Game.MiracleMgr.GuardList, g => g.MriacleMarch.marchId == march.marchId);
-			// no landmark 2
+			// no landmark 10
 			marches = false;
-			GameSendMsg.C2S_OPEN_WONDER_WAR(2);
+			GameSendMsg.C2S_OPEN_WONDER_WAR(10);
 			Client.Settle();
 			Assert.False(marches);
 		}
@@ -828,7 +847,7 @@ public class WorldJobsTests
 	public void Job54_ALandmarkHeldByAnotherIsWonInABattleThatGivesAVideoAndPoints()
 	{
 		Client.LogIn();
-		// the Partner's 10 battleships hold landmark 3 (MinWonder: 262, 1050): its circle's scout button, which names the
+		// the Partner's 10 battleships hold landmark 11 (MinWonder: 262, 1050): its circle's scout button, which names the
 		// holder, sends the scout to the landmark
 		PBMarchInfo scout = null;
 		Game.OnS2CPlayerMarchChange onScout = m => scout = m.marchType == (int)WorldMarchEnum.Scout ? m : scout;
@@ -859,7 +878,7 @@ public class WorldJobsTests
 			bool marches = false;
 			Game.OnS2CMiracleWarMarch onMarches = m => marches = true;
 			Game.Instance.OnS2CMiracleWarMarchEvt += onMarches;
-			GameSendMsg.C2S_OPEN_WONDER_WAR(3);
+			GameSendMsg.C2S_OPEN_WONDER_WAR(11);
 			Client.Pump(() => marches);
 			Game.Instance.OnS2CMiracleWarMarchEvt -= onMarches;
 			Assert.Contains(Game.MiracleMgr.ActionList, a => a.MriacleMarch.marchId == march.marchId);
@@ -867,7 +886,7 @@ public class WorldJobsTests
 			Until(march.marchId, 8);
 			// MiracleHistoryUI: the battle is the landmark's video; MiracleReward: the ships beaten are points
 			Game.MiracleMgr.AttackVideoList = null;
-			GameSendMsg.C2S_GET_WONDER_WAR_VIDEOS(3);
+			GameSendMsg.C2S_GET_WONDER_WAR_VIDEOS(11);
 			Client.Pump(() => Game.MiracleMgr.AttackVideoList != null);
 			// the wonder's reward panel, as WorldMiralceUI's reward button opens it
 			MiracleReward reward = (MiracleReward)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Miracle/MiracleRewardUI", 0);
@@ -891,9 +910,9 @@ public class WorldJobsTests
 		Assert.Equal(Game.Instance.ClientRoleInfo.city_name, video.attacker);
 		Assert.Equal(GameServerStandIn.ServerWorld.PartnerName, video.defender);
 		Assert.Equal(10, points);
-		// landmark 1 has seen no battle
+		// landmark 9 has seen no battle
 		Game.MiracleMgr.AttackVideoList = null;
-		GameSendMsg.C2S_GET_WONDER_WAR_VIDEOS(1);
+		GameSendMsg.C2S_GET_WONDER_WAR_VIDEOS(9);
 		Client.Pump(() => Game.MiracleMgr.AttackVideoList != null);
 		Assert.Empty(Game.MiracleMgr.AttackVideoList);
 		GameSendMsg.C2SMarchGoHome(march.marchId);
