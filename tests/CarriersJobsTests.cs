@@ -348,8 +348,9 @@ public class CarriersJobsTests
 		Assert.Equal(materials - 3, Materials());
 	}
 
-	// job 17: each chip the factory's shop lists (its shop tab, tapping the aircraft factory) at once for its gold, not
-	// without it, or on the plane queue for a chip and uranium, then collected
+	// job 17: a chip of the factory's chip tab (its rows: the new role's chips of each PlaneMake row) made on the plane
+	// queue for its uranium from the chip's window, then collected; each chip the factory's shop lists (its shop tab,
+	// tapping the aircraft factory) at once for its gold, not without it; a scrapped plane gives its chip back
 	[Fact]
 	public void APlaneIsMadeAtOnceForGoldOrOnThePlaneQueueAndThenCollected()
 	{
@@ -360,33 +361,30 @@ public class CarriersJobsTests
 		// the shop tab's button
 		factory.SendMessage("ClickAirShop");
 		int[] shop = factory.GameGrids[3].GetComponentsInChildren<AirChipItemList>().Select(chip => chip.ItemId).ToArray();
-		WorldUIMain.Instance.CloseLastUIPanel();
-		Client.Settle();
 		Assert.Equal(new[] { Chip, OtherChip }, shop);
-		long gold = Game.Instance.ClientRoleInfo.gold;
-		int materials = Materials();
-		PBItem plane = MakePlane();
-		Assert.Equal(Plane, plane.plane.plane_id);
-		Assert.Contains(Game.AirPlaneMgr.AirPlaneList, item => item.item_id == plane.item_id);
-		Assert.Equal(gold - ExlField_Item.GetItemCost(Chip), Game.Instance.ClientRoleInfo.gold);
-		Assert.Equal(materials - 3, Materials());
-		gold = Game.Instance.ClientRoleInfo.gold;
-		Assert.Equal(Plane, MakePlane(OtherChip).plane.plane_id);
-		Assert.Equal(gold - ExlField_Item.GetItemCost(OtherChip), Game.Instance.ClientRoleInfo.gold);
-		CitySceneTests.WithNoGoldOnTheServer(() => Assert.Equal(Cue(-10100), Refusal(() => GameSendMsg.C2SSendComBinAirItem(Chip, 1))));
-
-		// scrapping gives the chip back, which goes on the queue
-		GameSendMsg.C2SSendBreakAirItem(plane.item_id);
-		Client.Pump(() => Game.AirPlaneMgr.AirChipList.Exists(chip => chip.item_id == Chip && chip.num == 1));
+		// the chip tab's button; the chip's row opens its window, whose make button sends it to the plane queue (after
+		// the question asked when the hangar has a plane of its type)
+		factory.ClickAirChip();
+		AirChipItemList row = factory.GameGrids[1].GetComponentsInChildren<AirChipItemList>().First(chip => chip.ItemId == Chip);
+		System.Func<int> held = () => Game.AirPlaneMgr.AirChipList.Where(chip => chip.item_id == Chip).Sum(chip => chip.num);
+		int chips = held();
+		Assert.Equal(chips.ToString(), row.chipNum.text);
 		long uranium = Game.Instance.ClientRoleInfo.uranium;
-		GameSendMsg.C2SSendComBinAirItem(Chip, 0);
+		row.SendMessage("OnClick");
+		Object.FindObjectOfType<AirChipMakeUI>().AirMakeClick();
+		if (LoginTests.MessageBox() != null && LoginTests.MessageBox().Box.activeInHierarchy)
+		{
+			LoginTests.MessageBox().m_OkBtn.SendMessage("OnClick");
+		}
 		Client.Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null);
+		WorldUIMain.Instance.CloseAllUIPanel();
+		Client.Settle();
 		Assert.Equal(Chip, QueueTimeUI.ChipIdOfQueueTimeMakePlane());
 		// (the uranium mines' output meanwhile aside)
 		long cost = (int)ExlDataMgr.AirPlaneMake.GetRowById(Chip).GetRowField(ExlField_AirPlaneMake.NeedUranium);
 		Client.Pump(() => Game.Instance.ClientRoleInfo.uranium <= uranium - cost + cost / 2);
 		Assert.InRange(Game.Instance.ClientRoleInfo.uranium, uranium - cost, uranium - cost + cost / 2);
-		Assert.DoesNotContain(Game.AirPlaneMgr.AirChipList, chip => chip.item_id == Chip && chip.num > 0);
+		Client.Pump(() => held() == chips - 1);
 		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SSendComBinAirItem(Chip, 1)));
 
 		int got = 0;
@@ -407,6 +405,23 @@ public class CarriersJobsTests
 		Assert.Contains(Game.AirPlaneMgr.AirPlaneList, item => item.item_id == made);
 		// AirPlaneUI.ClickGetPlane with nothing left to collect
 		Assert.Equal(Cue(9005), Refusal(() => GameSendMsg.C2SGetPlane()));
+
+		long gold = Game.Instance.ClientRoleInfo.gold;
+		int materials = Materials();
+		PBItem plane = MakePlane();
+		Assert.Equal(Plane, plane.plane.plane_id);
+		Assert.Contains(Game.AirPlaneMgr.AirPlaneList, item => item.item_id == plane.item_id);
+		Assert.Equal(gold - ExlField_Item.GetItemCost(Chip), Game.Instance.ClientRoleInfo.gold);
+		Assert.Equal(materials - 3, Materials());
+		gold = Game.Instance.ClientRoleInfo.gold;
+		Assert.Equal(Plane, MakePlane(OtherChip).plane.plane_id);
+		Assert.Equal(gold - ExlField_Item.GetItemCost(OtherChip), Game.Instance.ClientRoleInfo.gold);
+		CitySceneTests.WithNoGoldOnTheServer(() => Assert.Equal(Cue(-10100), Refusal(() => GameSendMsg.C2SSendComBinAirItem(Chip, 1))));
+
+		// scrapping gives the chip back
+		chips = held();
+		GameSendMsg.C2SSendBreakAirItem(plane.item_id);
+		Client.Pump(() => held() == chips + 1);
 	}
 
 	// job 18: a level from the level-up tab's button (its three material slots, which held one before) for the PlaneLevel

@@ -72,12 +72,17 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// What a new role holds for the carrier and plane screens: a few skill resets and plane exp items.
+		/// What a new role holds for the carrier and plane screens: a few skill resets, plane exp items and chips of
+		/// each plane the factory makes (PlaneMake), which its chip tab lists.
 		/// </summary>
 		private static void NewRoleCarriers(ServerRole role)
 		{
 			role.Items[CarrierSkillResetItem] = 5;
 			role.Items[PlaneExpItem] = 5;
+			foreach (int chip in ServerTables.Rows("PlaneMake").Keys)
+			{
+				role.PlaneChips[chip] = 3;
+			}
 			role.CarrierOffer.buyTime = NowSeconds() + CarrierOfferSeconds;
 		}
 
