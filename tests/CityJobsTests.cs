@@ -213,6 +213,19 @@ public class CityJobsTests
 			// being upgraded (state 2) at its level until the queue ends
 			Client.Pump(() => Land(Radar).state == 2);
 			Assert.Equal(level, Land(Radar).level);
+			// with no queue time bought, no second: the storehouse's upgrade tab shows the queue busy with its upgrade
+			// off, and the upgrade sent anyway is refused as busy
+			Assert.DoesNotContain("Exception", Tapped<StoreHouseUI>(Storehouse, screen =>
+			{
+				screen.SendMessage("ClickUpgrade");
+				BuildingUpItemList list = screen.GetComponentInChildren<BuildingUpItemList>();
+				Assert.False(list.BuildingUI.rightBtnObj.isEnabled);
+				Assert.Contains(list.GetComponentsInChildren<CityBUildingRequireItemMgr>(), row => row.nameLabel.text == ExlDataMgr.GetText(1114));
+			}));
+			C2SUpgrade upgrade = new C2SUpgrade();
+			upgrade.land_id = Storehouse;
+			upgrade.opt_type = (int)E_UPGRADE_OPT_TYPE.E_UPGRADE_OPT_TYPE_UPGRADE;
+			Assert.Equal(CarriersJobsTests.Cue(9114), CarriersJobsTests.Refusal(() => GameSendMsg.SendC2SUpgrade(upgrade)));
 		}
 		finally
 		{
@@ -442,17 +455,18 @@ public class CityJobsTests
 		Assert.Equal(1, Game.AcademyMgr.GetLevel(skill));
 		Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_SCIENCE));
 
-		// two building queues finished in turn, by the one-hour speed-up and by the free finish: the client runs
-		// its building queues itself, one a building, the server's for the same buildings, and a third upgrade goes up
+		// two building queues finished in turn (one at a time: the role has bought no queue time for a second), by the
+		// one-hour speed-up and by the free finish: the client runs its building queues itself, one a building, the
+		// server's for the same buildings, and a third upgrade goes up
 		int villa = Land(Villa).level;
 		int marketplace = Land(Marketplace).level;
 		PBQueueTimeInfo first = UpgradeInTime(Villa);
-		PBQueueTimeInfo second = UpgradeInTime(Marketplace);
 		GameSendMsg.C2SQueueTimeSpeedUp(1, first.type, first.index, HourSpeedUpItem, first.args.values[0], 1);
 		Client.Pump(() => Land(Villa).level == villa + 1);
-		PBQueueTimeInfo third = UpgradeInTime(Radar);
+		PBQueueTimeInfo second = UpgradeInTime(Marketplace);
 		GameSendMsg.C2SQueueTimeSpeedUp(2, second.type, second.index, 0, second.args.values[0], 1);
 		Client.Pump(() => Land(Marketplace).level == marketplace + 1);
+		PBQueueTimeInfo third = UpgradeInTime(Radar);
 		Client.Settle();
 		System.Func<IEnumerable<PBQueueTimeInfo>, string> building = queues => string.Join(" ", queues.Where(q => q.type == (int)QueueTimeType.QUEUE_BUILDING).Select(q => q.args.values[0]).OrderBy(s => s));
 		Assert.Equal(building(OnTheServer(Game.Instance.ClientRoleInfo.role_id).Queues.ToArray()), building(Game.QueTimeMgr.QueueTimeList));

@@ -49,6 +49,8 @@ namespace GameServerStandIn
 		// a building's state (E_BuildLandType, CityBuildingMgr): at rest, or being built or upgraded
 		private const int BuildingAtRest = 3;
 		private const int BuildingGoingUp = 2;
+		// the refusal of a building queue when the role's are all busy
+		private const int ErrorQueueBusy = 9114;
 
 		partial void RegisterCity()
 		{
@@ -176,6 +178,14 @@ namespace GameServerStandIn
 				BuildingLevelled(c, building);
 				return true;
 			}
+			// the building slot (args[3]) as the client counts them (CityBuildNeedChecker.CheckNeedQueueTime): 1 the role's
+			// own, 2 a second only while bought queue time (role data ITEM_TIME, s since 1970) runs
+			int slot = c.Role.Queues.Exists(q => q.type == QueueBuilding && q.args.values[3] == "1") ? 2 : 1;
+			if (slot == 2 && (RoleData(c.Role, (int)net_pb.RoleData.ITEM_TIME) <= Now() || c.Role.Queues.Exists(q => q.type == QueueBuilding && q.args.values[3] == "2")))
+			{
+				Error(c, ErrorQueueBusy, "the building queues are busy: land " + building.id + " waits");
+				return false;
+			}
 			if (owned < items)
 			{
 				Error(c, ErrorItem, "item " + item + ": " + owned + " of " + items);
@@ -188,12 +198,6 @@ namespace GameServerStandIn
 			if (items > 0)
 			{
 				AddItem(c, item, -items);
-			}
-			// the first building slot no running queue holds
-			int slot = 1;
-			while (c.Role.Queues.Exists(q => q.type == QueueBuilding && q.args.values[3] == slot.ToString()))
-			{
-				slot++;
 			}
 			// a new building is level 1 while its queue runs
 			building.level = Math.Max(building.level, 1);
