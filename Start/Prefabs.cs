@@ -377,6 +377,11 @@ namespace GameStart
 			StandIn.RegisterPrefab("Prefabs/FleetCard/FleetCardShipItem", BuildFleetCardShipItem);
 			StandIn.RegisterPrefab(PayUIS, BuildPayUIS);
 			StandIn.RegisterPrefab(PayList, BuildPayList);
+			// the shop's offer pages (PayAcvitityList): a page (PayActivity) with its rewards' table and a row per reward, and
+			// a dot for each page (PayUIS.GetFreePayChange), whose texture marks the page shown
+			StandIn.RegisterPrefab("Prefabs/Pay/PayActivity", BuildPayActivity);
+			StandIn.RegisterPrefab("Prefabs/Pay/Pay_Package", () => Row("Pay_Package", "Paypackage_info"));
+			StandIn.RegisterPrefab("Prefabs/Pay/Pay_change", () => Build.Child<UITexture>(null, "Pay_change").gameObject);
 			StandIn.RegisterPrefab("Prefabs/Pay/PaySalePromotionUI", BuildPaySalePromotionUI);
 			StandIn.RegisterPrefab(ItemCommon, BuildItemCommon);
 			StandIn.RegisterPrefab(ItemUI, BuildItemUI);
@@ -2610,6 +2615,13 @@ namespace GameStart
 			pack.button = Build.Child<UIButton>(root, "button");
 			pack.topImg = Build.Child(root, "topImg");
 			return Build.Serialized(root);
+		}
+
+		private static GameObject BuildPayActivity()
+		{
+			GameObject root = Build.Form("PayActivity");
+			root.GetComponent<PayActivity>().ItemParents.AddComponent<UITable>();
+			return root;
 		}
 
 		// The deal of the day (PaySPromptionReward's button): its plain form, the buy button that a limit reached disables.

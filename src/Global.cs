@@ -81,6 +81,8 @@ public class Global : MonoBehaviour {
 		if (funPlus != null) {
 			funPlus.InitSdk();
 		}
+		// the pay bridge's handlers of the charge counts and the offers' condition times
+		SdkforWin.init();
 		
 		
 		BeginInitGame();

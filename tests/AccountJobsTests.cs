@@ -258,7 +258,9 @@ public class AccountJobsTests
 			Assert.True(shop.gameObject.activeInHierarchy);
 			payInfo[] packs = shop.ItemParents.GetComponentsInChildren<payInfo>();
 			Assert.Equal(new[] { "500 G", "1,100 G" }, Array.ConvertAll(packs, p => p.moneyCount_Label.text));
-			Assert.Equal(new[] { "4.99", "9.99" }, Array.ConvertAll(packs, p => p.payForMoney.text));
+			Assert.Equal(new[] { "US$4.99", "US$9.99" }, Array.ConvertAll(packs, p => p.payForMoney.text));
+			// above them, a page for each offer the store sells (PayAcvitityList)
+			Assert.Equal(ExlDataMgr.PayReward.GetRowCount(), shop.pal.actPranet.GetComponentsInChildren<PayActivity>().Length);
 			// each pack's check lets the purchase go on to the store, which ends it unpaid
 			for (int i = 0; i < packs.Length; i++)
 			{
@@ -414,15 +416,15 @@ public class AccountJobsTests
 				Assert.Equal(row.GetRowField(ExlField_PayReward.Reward_text).ToString(), offer.rewardText);
 			});
 			Assert.Contains(Game.PayMsg.PayRewardList, r => r.id == fullScreen);
-			Assert.Equal(fullScreen, FullScreenReward._instance.payID);
-			Assert.True(FullScreenReward._instance.rewardBtn.activeSelf);
 			S2CPayReward card = Assert.Single(Game.PayMsg.PayMonthRewardList);
 			Assert.Equal(3, card.specialGoods);
+			// the button offers the monthly card (its condition met, in its hours) in the full-screen offer's place
+			Assert.Equal(card.id, FullScreenReward._instance.payID);
+			Assert.True(FullScreenReward._instance.rewardBtn.activeSelf);
 
-			// the card's window, opened as the timed offer's button opens it (FullScreenReward.OnClickRewardBtn): its pay
-			// button sends the card to the store, which ends the purchase unpaid
-			PayMonthRewardUI window = (PayMonthRewardUI)WorldUIMain.Instance.OpenWindowsBase("Prefabs/Pay/PayMonthRewardUI", false);
-			window.InitData(card);
+			// the button opens the card's window: its pay button sends the card to the store, which ends the purchase unpaid
+			FullScreenReward._instance.SendMessage("OnClickRewardBtn");
+			PayMonthRewardUI window = UnityEngine.Object.FindObjectOfType<PayMonthRewardUI>();
 			window.OnClickPayBtn();
 			Client.Pump(() => cargo != null);
 			Client.Settle();
@@ -827,9 +829,10 @@ public class AccountJobsTests
 		game.S2CThroughArgEvent += onCargo;
 		try
 		{
-			// the city's offer button (FullScreenReward.OnClickRewardBtn): the offer with a row per item it gives
+			// the city's offer button (FullScreenReward.OnClickRewardBtn) with the server's full-screen offer (PayReward 2001,
+			// shown when no monthly card is offered): the offer with a row per item it gives
 			FullScreenPop screen = (FullScreenPop)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Pay/PayPopupPayUIFullScreen", 0);
-			screen.InitData(FullScreenReward._instance.payID);
+			screen.InitData(2001);
 			Assert.Equal(2, screen.ItemParents.GetComponentsInChildren<Paypackage_info>().Length);
 			Assert.Equal("US$10.00", screen.oldPriceText.text);
 			// its pay button: the server's check lets it go on to the store, which ends it unpaid

@@ -312,7 +312,7 @@ public class CarriersJobsTests
 		offer.GoldCv();
 		CvGoldBuyItem window = Object.FindObjectOfType<CvGoldBuyItem>();
 		Assert.Equal(ExlField_CVData.GetName(PremiumCarrier), window.CvNameTex.text);
-		Assert.Equal("$" + ExlDataMgr.PayReward.GetRowById(3).GetRowField(ExlField_PayReward.Pay), window.BuyCvBtTex.text);
+		Assert.Equal("US$" + ExlDataMgr.PayReward.GetRowById(2003).GetRowField(ExlField_PayReward.Pay), window.BuyCvBtTex.text);
 		long gold = Game.Instance.ClientRoleInfo.gold;
 		string cargo = null;
 		Game.OnS2CThroughArg onCargo = a => cargo = a;

@@ -1,5 +1,6 @@
-// Stand-in for Funplus.FunplusPayment (the publisher's billing SDK): the store has no products and every purchase ends
-// unpaid through OnPurchaseError. Only a test, by calling PayForTest itself, can report a purchase as paid.
+// Stand-in for Funplus.FunplusPayment (the publisher's billing SDK): the store's products are the Goods_ID of the Pay
+// and PayReward tables at their Pay, and every purchase ends unpaid through OnPurchaseError. Only a test, by calling
+// PayForTest itself, can report a purchase as paid.
 using System.Collections.Generic;
 
 namespace Funplus
@@ -38,13 +39,24 @@ namespace Funplus
 		}
 
 		/// <summary>
-		/// The store answers with an empty product list.
+		/// The store answers with its products: the gold packs (Pay) and the offers (PayReward).
 		/// </summary>
 		public void StartHelper()
 		{
 			if (_delegate != null)
 			{
-				_delegate.OnInitializeSuccess(new List<FunplusProduct>());
+				List<FunplusProduct> products = new List<FunplusProduct>();
+				for (int i = 0; i < ExlDataMgr.Pay.GetRowCount(); i++)
+				{
+					ExlRow row = ExlDataMgr.Pay.GetRowByIndex(i);
+					products.Add(new FunplusProduct(row.GetRowField(ExlField_Pay.Goods_ID).ToString(), row.GetRowField(ExlField_Pay.Pay).ToString()));
+				}
+				for (int i = 0; i < ExlDataMgr.PayReward.GetRowCount(); i++)
+				{
+					ExlRow row = ExlDataMgr.PayReward.GetRowByIndex(i);
+					products.Add(new FunplusProduct(row.GetRowField(ExlField_PayReward.Goods_ID).ToString(), row.GetRowField(ExlField_PayReward.Pay).ToString()));
+				}
+				_delegate.OnInitializeSuccess(products);
 			}
 		}
 

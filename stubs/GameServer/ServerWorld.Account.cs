@@ -15,15 +15,18 @@ namespace GameServerStandIn
 		public int NextThroughCargo = 1;
 		// the guide's resource tile next to the city, once asked for (RoleCreateRss)
 		public PBPoint GuideTile;
+		// when the condition of each conditional offer was first met (PayReward id -> s since 1970)
+		public Dictionary<int, int> OfferConditionsMet = new Dictionary<int, int>();
 	}
 
 	public partial class ServerWorld
 	{
 		// S2CPayReward.specialGoods of a monthly card (PayMgr)
 		private const int MonthCard = 3;
-		// the offers on sale (their PayReward rows): a limited-time offer and a monthly card
-		private const int LimitedOffer = 1;
-		private const int MonthCardOffer = 2;
+		// the offers on sale (their PayReward rows, numbered 2000 above the Pay rows' ids as ExlField_PayReward reads them):
+		// a limited-time offer and a monthly card
+		private const int LimitedOffer = 2001;
+		private const int MonthCardOffer = 2002;
 		// the RssData row of the tile the guide's first gathering finds next to the city
 		private const int GuideTileRow = 1;
 		// the GM commands (GMCommon's list) that change what this world keeps, with the numbers each needs
@@ -107,15 +110,51 @@ namespace GameServerStandIn
 		private void ChargeInfo(ServerConnection c)
 		{
 			S2CPayRewards reply = new S2CPayRewards();
+			// S2C_CHARGE_TIME_INIT: when each conditional offer's condition was met, from which its Reward_hour runs
+			// (FullScreenReward.isAvailable)
+			List<PBIntKeyValue> met = new List<PBIntKeyValue>();
 			foreach (KeyValuePair<int, Dictionary<string, string>> row in ServerTables.Rows("PayReward"))
 			{
 				reply.payReward.Add(PayReward(row.Key, row.Value, row.Key == MonthCardOffer ? MonthCard : 1));
+				if (!c.Role.OfferConditionsMet.ContainsKey(row.Key) && OfferCondition(c.Role, int.Parse(row.Value["Reward_cnd"])) >= int.Parse(row.Value["Reward_cndnum"]))
+				{
+					c.Role.OfferConditionsMet[row.Key] = NowSeconds();
+				}
 			}
+			foreach (KeyValuePair<int, int> time in c.Role.OfferConditionsMet)
+			{
+				PBIntKeyValue offer = new PBIntKeyValue();
+				offer.key = time.Key;
+				offer.value = time.Value;
+				met.Add(offer);
+			}
+			c.Send(S2C_ActionEnumEnum.S2C_CHARGE_TIME_INIT, met, met.Count + " offers' conditions met");
 			c.Send(S2C_ActionEnumEnum.S2C_CHARGE_PAY_REWARD, reply, reply.payReward.Count + " offers");
 			SendPromotion(c);
 		}
 
-		/// <summary>An offer of its PayReward row: its store id, price, old price factor, gold, items and texts.</summary>
+		/// <summary>
+		/// What an offer's condition (Reward_cnd, as FullScreenReward.CheckCND reads it) measures against its Reward_cndnum:
+		/// 1 the power, 2 the base's level, 3-5 role data 39, 38, 35; -1 for no condition.
+		/// </summary>
+		private static long OfferCondition(ServerRole role, int condition)
+		{
+			switch (condition)
+			{
+				case 1:
+					return SocialPower(role);
+				case 2:
+					return Building(role, 1).level;
+				case 3:
+				case 4:
+				case 5:
+					return RoleData(role, new[] { 39, 38, 35 }[condition - 3]);
+				default:
+					return -1;
+			}
+		}
+
+		/// <summary>An offer of its PayReward row: its store id, price, old price factor, gold, items, texts and condition.</summary>
 		private static S2CPayReward PayReward(int id, Dictionary<string, string> row, int specialGoods)
 		{
 			S2CPayReward reward = new S2CPayReward();
@@ -130,6 +169,12 @@ namespace GameServerStandIn
 			// the items it gives besides the gold (id:count, comma-separated)
 			reward.reward = row["Reward"];
 			reward.rewardLimit = 1;
+			// the condition that offers it (Reward_cnd 0 none) and for how many hours from when it was met; Reward_special 1
+			// marks a monthly card the offer button may show (FullScreenReward.CheckSpecial)
+			reward.rewardCnd = int.Parse(row["Reward_cnd"]);
+			reward.rewardCndnum = int.Parse(row["Reward_cndnum"]);
+			reward.rewardHour = int.Parse(row["Reward_hour"]);
+			reward.rewardSpecial = int.Parse(row["Reward_special"]);
 			// the sale and call-to-action texts the offer screens show (Texts ids, 0 for none)
 			reward.rewardStatus = row["Reward_status"];
 			reward.rewardText = row["Reward_text"];
