@@ -22,12 +22,18 @@ public class ScreensTests
 	static readonly Func<string, int, ComponentBase> Panel = (path, effect) => Ui.OpenCommonUIPanelBase(path, effect);
 	static readonly Func<string, int, ComponentBase> MainPanel = (path, none) => Ui.OpenMainFuncUIPanelBase(path);
 	static readonly Func<string, int, ComponentBase> Windows = (path, upShow) => Ui.OpenWindowsBase(path, upShow != 0);
+	// the settings menu's entry of a More row (SetItemValue.OnClick), which opens and inits the screen
+	static readonly Func<string, int, ComponentBase> More = (path, row) => { AccountJobsTests.MoreEntry(row).SendMessage("OnClick"); return null; };
 
 	static void Close(Func<string, int, ComponentBase> open)
 	{
 		if (open == Window)
 		{
 			Ui.CloseUIWindow(0);
+		}
+		else if (open == More)
+		{
+			Ui.CloseAllUIPanel();
 		}
 		else if (open == Windows)
 		{
@@ -75,11 +81,11 @@ public class ScreensTests
 		(14, "Prefabs/Dock/DockRedLightAlert", Windows, 0, c => ((DockRedLightAlert)c).InitDockRedLightAlert()),
 		(16, "Prefabs/Base/CvGoldBuyItem", Windows, 0, c => ((CvGoldBuyItem)c).CvGoldInit(Game.CVMgr.nowID, Game.CVMgr.isUPdate)),
 		(19, "Prefabs/EquipMentUI/EquipMentMakingUI", Panel, 0, c => ((EquipMentMakingUI)c).InitEquipMentMaking((string)ExlDataMgr.EquipmentMake.GetRowByIndex(0).GetRowField(ExlField_EquipMentMaking.EquipTypeName))),
-		(22, "Prefabs/ExchangeCode/ExchangeCodeUI", Windows, 0, c => { }),
+		(22, "Prefabs/ExchangeCode/ExchangeCodeUI", More, 17, c => { }),
 		(31, "Prefabs/Chat/ChatManage", Panel, 0, c => ((ChatManage)c).InitChatManage(null)),
-		(31, "Prefabs/Chat/ChatBlockManage", Windows, 0, c => ((ChatBlockManage)c).Init()),
-		(36, "Prefabs/Ranking/RankingPanel", Panel, 0, c => c.GetComponent<RankingUI>().Init()),
-		(34, "Prefabs/PlayerAddAllianceSearchPanel/PlayerAddAllianceSearchPanel", Windows, 0, c => { }),
+		(31, "Prefabs/Chat/ChatBlockManage", More, 11, c => { }),
+		(36, "Prefabs/Ranking/RankingPanel", More, 2, c => { }),
+		(34, "Prefabs/PlayerAddAllianceSearchPanel/PlayerAddAllianceSearchPanel", More, 9, c => { }),
 		(35, "Prefabs/Base/StrongholdChangeName", Window, 0, c => { }),
 		(40, "Prefabs/Alliance/AllianceManageInvite", Panel, 0, c => { }),
 		(41, "Prefabs/Alliance/AllianceChangeName", Windows, 0, c => { }),
@@ -137,7 +143,7 @@ public class ScreensTests
 		(23, "Prefabs/Lottery/LotteryUI", Panel, 0, c => ((LotteryUI)c).InitLottery()),
 		(28, "Prefabs/Pay/PayUIS", Panel, 0, c => { }),
 		(31, "Prefabs/Chat/ChatPendingInvites", Panel, 0, c => { }),
-		(35, "Prefabs/RoleAttrbutePrefab/RoleAttrbute", Panel, 0, c => { }),
+		(35, "Prefabs/RoleAttrbutePrefab/RoleAttrbute", More, 1, c => { }),
 		(35, "Prefabs/PowerUp/PowerUI", Panel, 0, c => { }),
 		(38, "Prefabs/Alliance/AllianceJoinUI", MainPanel, 0, c => { }),
 		(39, "Prefabs/Alliance/AllianceMainUI", MainPanel, 0, c => { }),

@@ -568,9 +568,10 @@ public class SocialJobsTests
 		S2CRsses map = WorldJobsTests.FindAround();
 		try
 		{
-			// More's "add allies" (PlayerAddAllianceSearchPanel): a name that fits nobody finds nobody, which it tells; his
-			// name finds him
-			PlayerAddAllianceSearchPanel panel = (PlayerAddAllianceSearchPanel)WorldUIMain.Instance.OpenWindowsBase("Prefabs/PlayerAddAllianceSearchPanel/PlayerAddAllianceSearchPanel", false);
+			// the settings menu's search (More 9, PlayerAddAllianceSearchPanel): a name that fits nobody finds nobody, which it
+			// tells; his name finds him
+			AccountJobsTests.MoreEntry(9).SendMessage("OnClick");
+			PlayerAddAllianceSearchPanel panel = Object.FindObjectOfType<PlayerAddAllianceSearchPanel>();
 			panel.PlayerInput.value = "No such captain";
 			panel.SendMessage("ClickFindPlayerBtn");
 			Client.Pump(() => found);
@@ -623,6 +624,7 @@ public class SocialJobsTests
 			Game.Instance.playerList -= search;
 			Game.Instance.OtherRoleDateInfo -= view;
 			Game.Instance.OtherRoleHeroInfo -= viewHero;
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
 		Assert.Equal(ServerWorld.PartnerName, hero.name);
 		Assert.True(hero.level >= 1);
@@ -676,7 +678,7 @@ public class SocialJobsTests
 		Client.LogIn();
 		string name = "Renamed" + Game.Instance.ClientRoleInfo.role_id % 1000;
 		int cost = ExlField_Item.GetItemCost(19);
-		// the profile (the More screen's first button) and its edit button, the rename screen (StrongholdChangeName):
+		// the profile (the settings menu's More 1) and its edit button, the rename screen (StrongholdChangeName):
 		// its button checks the name, then offers the rename item (19) in ItemSingle, whose use sends the rename; the
 		// rename closes the profile
 		RoleAttrbute profile = null;
@@ -684,8 +686,8 @@ public class SocialJobsTests
 		{
 			if (profile == null || !profile.gameObject.activeInHierarchy)
 			{
-				Game.Instance.IsAllianceToAttr = false;
-				profile = (RoleAttrbute)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/RoleAttrbutePrefab/RoleAttrbute", 0);
+				AccountJobsTests.MoreEntry(1).SendMessage("OnClick");
+				profile = Object.FindObjectOfType<RoleAttrbute>();
 				Client.Settle();
 			}
 			profile.EditNaBtn();
@@ -760,10 +762,9 @@ public class SocialJobsTests
 			Assert.Equal(won + 1, Game.Instance.RoleData[(int)AttrIndex.Stat_NEW_KILL]);
 			Assert.Equal(destroyed + 10, Game.Instance.RoleData[(int)AttrIndex.Stat_KILL_NUM]);
 
-			// More's ranking button (RankingUI.Init)
-			Game.RankingMgr.IsOpenRank = true;
-			RankingUI board = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Ranking/RankingPanel", 0).GetComponent<RankingUI>();
-			board.Init();
+			// the settings menu's rankings (More 2, RankingUI.Init)
+			AccountJobsTests.MoreEntry(2).SendMessage("OnClick");
+			RankingUI board = Object.FindObjectOfType<RankingUI>();
 			Client.Pump(() => players && alliances);
 			Client.Settle();
 			// the Stats rows ranked in each tab (If_Rank, Alliance_Rank): players, then alliances
