@@ -480,6 +480,22 @@ public class ItemsJobsTests
 		Assert.Equal(owned + (int)ExlDataMgr.EmpireQuest.GetRowById(quest).GetRowField(ExlField_EmpireQuest.Num), Game.ItemsMgr.ItemOwnCount(item));
 	}
 
+	/// <summary>
+	/// The quests' panel as the city's idle task slot of a type (SlotsCount group 4: 3 daily, 4 alliance, 5 VIP missions)
+	/// opens it on that type's tab: the task queue button (CityTimeBt tag 4) lists the slots, which it does while no queue
+	/// runs; the slot's button is CityFreeTime.GotoClick.
+	/// </summary>
+	static QuestMainUIMgr QuestsFromTheTaskSlot(int type)
+	{
+		CityTimeBt queues = QueueTimeUI.Instance.CityTimeBT;
+		Client.Pump(() => Game.QueTimeMgr.QueueTimeList.Count == 0);
+		queues.ClickBtn("4");
+		CityFreeTime slot = queues.cityTimeInfoControl._Obj[3].GetComponentsInChildren<QueueTimeCity>(true).Single(s => s.TypeInfo == type).cityFree;
+		QueueTimeUI.Instance.AllClose();
+		slot.GotoClick();
+		return UnityEngine.Object.FindObjectOfType<QuestMainUIMgr>();
+	}
+
 	[Fact]
 	public void ADailyMissionRunsForItsTimeEndsOnItsOwnAndIsCollectedFromItsList()
 	{
@@ -498,13 +514,14 @@ public class ItemsJobsTests
 		{
 			GameSendMsg.C2SDailyMissionRefresh(0, 0);
 			Client.Pump(() => listed);
-			// the quests' panel's daily tab, whose refresh button (DailyQuestListMgr.OnChangeBtnClick) opens the window of its
-			// item (15), none owned, whose tap pays the item's Cost in gold for a new list, refused when the gold is short
+			// the quests' panel's daily tab (the city's idle daily task slot's button), whose refresh button
+			// (DailyQuestListMgr.OnChangeBtnClick) opens the window of its item (15), none owned, whose tap pays the item's
+			// Cost in gold for a new list, refused when the gold is short
 			List<int> old = Game.QuestMgr.dailyMissionList.ConvertAll(m => m.id);
 			long gold = game.ClientRoleInfo.gold;
 			CitySceneTests.WithNoGoldOnTheServer(() => Assert.Equal(-10100, Refusal(() => GameSendMsg.C2SDailyMissionRefresh(1, 2))));
-			QuestMainUIMgr quests = (QuestMainUIMgr)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Quest/QuestMainPanel", OpenPanelMode.MODE_CENTER);
-			quests.OnDailyQuestBtnClick();
+			QuestMainUIMgr quests = QuestsFromTheTaskSlot(3);
+			Assert.True(quests.DailyQuest.gameObject.activeSelf);
 			quests.DailyQuest.OnChangeBtnClick();
 			ItemSingle window = UnityEngine.Object.FindObjectOfType<ItemSingle>();
 			Assert.Equal("Daily Mission Refresh", window.ItemName.text);
@@ -527,8 +544,7 @@ public class ItemsJobsTests
 			Client.Pump(() => ended && Game.QuestMgr.dailyMissionList.Find(m => m.id == mission.id).state == 2);
 			Assert.True(watch.Elapsed.TotalSeconds >= changed.time - 1);
 			// done, its row's start button (QuestItemMgr.OnStartBtnClick) is refused: "That can't be done now."
-			QuestMainUIMgr panel = (QuestMainUIMgr)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Quest/QuestMainPanel", OpenPanelMode.MODE_CENTER);
-			panel.OnDailyQuestBtnClick();
+			QuestMainUIMgr panel = QuestsFromTheTaskSlot(3);
 			Client.Settle();
 			Assert.Equal(CarriersJobsTests.Cue(9001), CarriersJobsTests.Refusal(panel.GetComponentsInChildren<QuestItemMgr>().First(row => row.QuestId == mission.id).OnStartBtnClick));
 			WorldUIMain.Instance.CloseLastUIPanel();
