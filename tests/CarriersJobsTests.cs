@@ -496,6 +496,13 @@ public class CarriersJobsTests
 			// closes the window and sends the promotion
 			promotionTab().ClickAdvanceBtn();
 			Client.Pump(() => Materials() == materials - 1);
+			if (next == 3)
+			{
+				// the factory's screen (its tap) shows the promotion's queue in its bottom row (SlotsType 9's third text)
+				CityMainManager.Instance.BuildingList[(int)BuildingType.AircraftFactory].SendMessage("OnBuildingClicked");
+				Client.Pump(() => Object.FindObjectOfType<AirPlaneUI>() is AirPlaneUI factory && factory.TimeBottomObj.GetComponentInChildren<QueueTimeBuildList>() is QueueTimeBuildList row && row.labName.text == "Promoting");
+				WorldUIMain.Instance.CloseAllUIPanel();
+			}
 			FinishForgingQueue();
 			Client.Pump(() => (int)ExlDataMgr.AirPlane.GetRowById(shown().plane.plane_id).GetRowField(ExlField_AirPlane.PlaneQuality) == next);
 			Assert.Equal(new[] { next - 2 }, marks());

@@ -164,6 +164,8 @@ public class CitySceneTests
 			Client.Settle();
 			Assert.Contains(row.commQueue.timeLab.text, Enumerable.Range(0, started.endTime - started.beginTime + 1).Select(t => t.ToSmartTimeFormatString()));
 			Assert.Equal(ExlField_SlotsType.GetSlotsShowType(started.type), row.commQueue.labName.text);
+			// every three seconds it turns to the building and its level (SlotsType 1's ShowInfo)
+			Client.Pump(() => row.commQueue.labName.text == ExlField_Building.GetBuildingName(int.Parse(started.args.values[1])) + " to level " + started.args.values[2]);
 			Client.Settle();
 			Assert.Single(Game.QueTimeMgr.QueueTimeList, q => q.type == started.type && q.args.values[0] == started.args.values[0]);
 			int running = Game.QueTimeMgr.QueueTimeList.FindAll(q => q.type == (int)QueueTimeType.QUEUE_BUILDING).Count;
