@@ -485,7 +485,7 @@ public class ItemsJobsTests
 	/// opens it on that type's tab: the task queue button (CityTimeBt tag 4) lists the slots, which it does while no queue
 	/// runs; the slot's button is CityFreeTime.GotoClick.
 	/// </summary>
-	static QuestMainUIMgr QuestsFromTheTaskSlot(int type)
+	internal static QuestMainUIMgr QuestsFromTheTaskSlot(int type)
 	{
 		CityTimeBt queues = QueueTimeUI.Instance.CityTimeBT;
 		Client.Pump(() => Game.QueTimeMgr.QueueTimeList.Count == 0);

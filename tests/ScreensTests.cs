@@ -237,7 +237,7 @@ public class ScreensTests
 		(21, "Prefabs/Items/ItemUI", MainPanel, 0, c => c.InitUI()),
 		(22, "Prefabs/LoginReward/LoginRewardUI", Windows, 0, c => ((LoginRewardUI)c).InitLoginRewardUI()),
 		(24, "Prefabs/Quest/QuestMainPanel", Panel, OpenPanelMode.MODE_CENTER, c => ((QuestMainUIMgr)c).OnEmpireQuestBtnClick()),
-		(25, "Prefabs/Quest/QuestMainPanel", Panel, OpenPanelMode.MODE_CENTER, c => ((QuestMainUIMgr)c).OnDailyQuestBtnClick()),
+		(25, "Prefabs/Quest/QuestMainPanel", (path, type) => ItemsJobsTests.QuestsFromTheTaskSlot(type), 3, c => { }),
 		(27, "Prefabs/VIP/VIPUI", Panel, 0, c => ((VIPUI)c).InitVIP()),
 		(29, "Prefabs/Pay/PaySalePromotionUI", Windows, 0, c => ((PaySalePromotionUI)c).InitSPromotion((int)ExlDataMgr.SalePromotion.GetRowByIndex(0).GetRowField(ExlField_PaySPromotion.ID))),
 		(29, "Prefabs/Pay/PayMonthRewardUI", Windows, 0, c => ((PayMonthRewardUI)c).InitData(Game.PayMsg.PayMonthRewardList[0])),
