@@ -498,9 +498,11 @@ public class CarriersJobsTests
 			Client.Pump(() => Materials() == materials - 1);
 			if (next == 3)
 			{
-				// the factory's screen (its tap) shows the promotion's queue in its bottom row (SlotsType 9's third text)
+				// the factory's screen (its tap) shows the promotion's queue in its bottom row (SlotsType 9's third text),
+				// closed once its opening has put it on the panels' stack
 				CityMainManager.Instance.BuildingList[(int)BuildingType.AircraftFactory].SendMessage("OnBuildingClicked");
-				Client.Pump(() => Object.FindObjectOfType<AirPlaneUI>() is AirPlaneUI factory && factory.TimeBottomObj.GetComponentInChildren<QueueTimeBuildList>() is QueueTimeBuildList row && row.labName.text == "Promoting");
+				Client.Pump(() => WorldUIMain.Instance.uiPanelStack.Count > 0 && WorldUIMain.Instance.uiPanelStack.Peek().MyComp is AirPlaneUI factory
+					&& factory.TimeBottomObj.GetComponentInChildren<QueueTimeBuildList>() is QueueTimeBuildList row && row.labName.text == "Promoting");
 				WorldUIMain.Instance.CloseAllUIPanel();
 			}
 			FinishForgingQueue();

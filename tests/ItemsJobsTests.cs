@@ -493,7 +493,9 @@ public class ItemsJobsTests
 		CityFreeTime slot = queues.cityTimeInfoControl._Obj[3].GetComponentsInChildren<QueueTimeCity>(true).Single(s => s.TypeInfo == type).cityFree;
 		QueueTimeUI.Instance.AllClose();
 		slot.GotoClick();
-		return UnityEngine.Object.FindObjectOfType<QuestMainUIMgr>();
+		// once its opening has put it on the panels' stack
+		Client.Pump(() => WorldUIMain.Instance.uiPanelStack.Count > 0 && WorldUIMain.Instance.uiPanelStack.Peek().MyComp is QuestMainUIMgr);
+		return (QuestMainUIMgr)WorldUIMain.Instance.uiPanelStack.Peek().MyComp;
 	}
 
 	[Fact]
