@@ -486,6 +486,24 @@ public class ItemsJobsTests
 		Assert.Equal(owned + (int)ExlDataMgr.EmpireQuest.GetRowById(quest).GetRowField(ExlField_EmpireQuest.Num), Game.ItemsMgr.ItemOwnCount(item));
 	}
 
+	/// <summary>
+	/// The quests' panel as the city's idle task slot of a type (SlotsCount group 4: 3 daily, 4 alliance, 5 VIP missions)
+	/// opens it on that type's tab: the task queue button (CityTimeBt tag 4) lists the slots, which it does while no queue
+	/// runs; the slot's button is CityFreeTime.GotoClick.
+	/// </summary>
+	internal static QuestMainUIMgr QuestsFromTheTaskSlot(int type)
+	{
+		CityTimeBt queues = QueueTimeUI.Instance.CityTimeBT;
+		Client.Pump(() => Game.QueTimeMgr.QueueTimeList.Count == 0);
+		queues.ClickBtn("4");
+		CityFreeTime slot = queues.cityTimeInfoControl._Obj[3].GetComponentsInChildren<QueueTimeCity>(true).Single(s => s.TypeInfo == type).cityFree;
+		QueueTimeUI.Instance.AllClose();
+		slot.GotoClick();
+		// once its opening has put it on the panels' stack
+		Client.Pump(() => WorldUIMain.Instance.uiPanelStack.Count > 0 && WorldUIMain.Instance.uiPanelStack.Peek().MyComp is QuestMainUIMgr);
+		return (QuestMainUIMgr)WorldUIMain.Instance.uiPanelStack.Peek().MyComp;
+	}
+
 	[Fact]
 	public void ADailyMissionRunsForItsTimeEndsOnItsOwnAndIsCollectedFromItsList()
 	{
@@ -504,14 +522,14 @@ public class ItemsJobsTests
 		{
 			GameSendMsg.C2SDailyMissionRefresh(0, 0);
 			Client.Pump(() => listed);
-			// the quests' panel (the bottom bar's Quests button), its daily tab, whose refresh button
+			// the quests' panel's daily tab (the city's idle daily task slot's button), whose refresh button
 			// (DailyQuestListMgr.OnChangeBtnClick) opens the window of its item (15), none owned, whose tap pays the item's
 			// Cost in gold for a new list, refused when the gold is short
 			List<int> old = Game.QuestMgr.dailyMissionList.ConvertAll(m => m.id);
 			long gold = game.ClientRoleInfo.gold;
 			CitySceneTests.WithNoGoldOnTheServer(() => Assert.Equal(-10100, Refusal(() => GameSendMsg.C2SDailyMissionRefresh(1, 2))));
-			QuestMainUIMgr quests = (QuestMainUIMgr)Client.PressBar("Prefabs/Quest/QuestMainPanel");
-			quests.OnDailyQuestBtnClick();
+			QuestMainUIMgr quests = QuestsFromTheTaskSlot(3);
+			Assert.True(quests.DailyQuest.gameObject.activeSelf);
 			quests.DailyQuest.OnChangeBtnClick();
 			ItemSingle window = UnityEngine.Object.FindObjectOfType<ItemSingle>();
 			Assert.Equal("Daily Mission Refresh", window.ItemName.text);

@@ -32,12 +32,18 @@ public class ScreensTests
 		Client.InTheMarchesList(list => Client.Settle());
 		return null;
 	};
+	// the settings menu's entry of a More row (SetItemValue.OnClick), which opens and inits the screen
+	static readonly Func<string, int, ComponentBase> More = (path, row) => { AccountJobsTests.MoreEntry(row).SendMessage("OnClick"); return null; };
 
 	static void Close(Func<string, int, ComponentBase> open)
 	{
 		if (open == Window)
 		{
 			Ui.CloseUIWindow(0);
+		}
+		else if (open == More)
+		{
+			Ui.CloseAllUIPanel();
 		}
 		else if (open == Windows || open == Boosts)
 		{
@@ -85,11 +91,11 @@ public class ScreensTests
 		(14, "Prefabs/Dock/DockRedLightAlert", Windows, 0, c => ((DockRedLightAlert)c).InitDockRedLightAlert()),
 		(16, "Prefabs/Base/CvGoldBuyItem", Windows, 0, c => ((CvGoldBuyItem)c).CvGoldInit(Game.CVMgr.nowID, Game.CVMgr.isUPdate)),
 		(19, "Prefabs/EquipMentUI/EquipMentMakingUI", Panel, 0, c => ((EquipMentMakingUI)c).InitEquipMentMaking((string)ExlDataMgr.EquipmentMake.GetRowByIndex(0).GetRowField(ExlField_EquipMentMaking.EquipTypeName))),
-		(22, "Prefabs/ExchangeCode/ExchangeCodeUI", Windows, 0, c => { }),
+		(22, "Prefabs/ExchangeCode/ExchangeCodeUI", More, 17, c => { }),
 		(31, "Prefabs/Chat/ChatManage", Panel, 0, c => ((ChatManage)c).InitChatManage(null)),
-		(31, "Prefabs/Chat/ChatBlockManage", Windows, 0, c => ((ChatBlockManage)c).Init()),
-		(36, "Prefabs/Ranking/RankingPanel", Panel, 0, c => c.GetComponent<RankingUI>().Init()),
-		(34, "Prefabs/PlayerAddAllianceSearchPanel/PlayerAddAllianceSearchPanel", Windows, 0, c => { }),
+		(31, "Prefabs/Chat/ChatBlockManage", More, 11, c => { }),
+		(36, "Prefabs/Ranking/RankingPanel", More, 2, c => { }),
+		(34, "Prefabs/PlayerAddAllianceSearchPanel/PlayerAddAllianceSearchPanel", More, 9, c => { }),
 		(35, "Prefabs/Base/StrongholdChangeName", Window, 0, c => { }),
 		(40, "Prefabs/Alliance/AllianceManageInvite", Panel, 0, c => { }),
 		(41, "Prefabs/Alliance/AllianceChangeName", Windows, 0, c => { }),
@@ -147,7 +153,7 @@ public class ScreensTests
 		(23, "Prefabs/Lottery/LotteryUI", Panel, 0, c => ((LotteryUI)c).InitLottery()),
 		(28, "Prefabs/Pay/PayUIS", Panel, 0, c => { }),
 		(31, "Prefabs/Chat/ChatPendingInvites", Panel, 0, c => { }),
-		(35, "Prefabs/RoleAttrbutePrefab/RoleAttrbute", Panel, 0, c => { }),
+		(35, "Prefabs/RoleAttrbutePrefab/RoleAttrbute", More, 1, c => { }),
 		(35, "Prefabs/PowerUp/PowerUI", Panel, 0, c => { }),
 		(38, "Prefabs/Alliance/AllianceJoinUI", MainPanel, 0, c => { }),
 		(39, "Prefabs/Alliance/AllianceMainUI", MainPanel, 0, c => { }),
@@ -241,7 +247,7 @@ public class ScreensTests
 		(21, "Prefabs/Items/ItemUI", MainPanel, 0, c => c.InitUI()),
 		(22, "Prefabs/LoginReward/LoginRewardUI", Windows, 0, c => ((LoginRewardUI)c).InitLoginRewardUI()),
 		(24, "Prefabs/Quest/QuestMainPanel", Bar, 0, c => { }),
-		(25, "Prefabs/Quest/QuestMainPanel", Bar, 0, c => ((QuestMainUIMgr)c).OnDailyQuestBtnClick()),
+		(25, "Prefabs/Quest/QuestMainPanel", (path, type) => ItemsJobsTests.QuestsFromTheTaskSlot(type), 3, c => { }),
 		(27, "Prefabs/VIP/VIPUI", Panel, 0, c => ((VIPUI)c).InitVIP()),
 		(29, "Prefabs/Pay/PaySalePromotionUI", Windows, 0, c => ((PaySalePromotionUI)c).InitSPromotion((int)ExlDataMgr.SalePromotion.GetRowByIndex(0).GetRowField(ExlField_PaySPromotion.ID))),
 		(29, "Prefabs/Pay/PayMonthRewardUI", Windows, 0, c => ((PayMonthRewardUI)c).InitData(Game.PayMsg.PayMonthRewardList[0])),
