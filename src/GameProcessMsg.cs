@@ -760,8 +760,16 @@ public class GameProcessMsg : IGameProcess_bw
 			Game.DockMgr.EmbassyReinforcesSuccess(m);
 			Game.S2CEmbassyReinforcesSuccess(m);
 		});
-		On<PBInt>(S2C_ActionEnumEnum.S2C_SEND_REINFORCE_HOME, m => Game.S2CEmbassySendOneSuccess(m.value));
-		On(S2C_ActionEnumEnum.S2C_SEND_ALL_REINFORCES_HOME, Game.S2CEmbassySendAllSuccess);
+		On<PBInt>(S2C_ActionEnumEnum.S2C_SEND_REINFORCE_HOME, m =>
+		{
+			Game.DockMgr.SendOneHome(m.value);
+			Game.S2CEmbassySendOneSuccess(m.value);
+		});
+		On(S2C_ActionEnumEnum.S2C_SEND_ALL_REINFORCES_HOME, () =>
+		{
+			new List<PBMarchInfo>(Game.DockMgr.TroopsListList).ForEach(m => Game.DockMgr.SendOneHome(m.marchId));
+			Game.S2CEmbassySendAllSuccess();
+		});
 		On<S2CAllianceMarches>(S2C_ActionEnumEnum.S2C_ALLIANCE_MARCHES, Game.S2CHallWarAllianceMarches);
 		On<List<PBMarchInfo>>(S2C_ActionEnumEnum.S2C_RALLY_MARCHES, Game.S2CEmbassyReinforcesSuccess);
 		On(S2C_ActionEnumEnum.S2C_CITY_BEGIN_ATTACK, Game.S2CCityWarBegin);

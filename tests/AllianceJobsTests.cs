@@ -1170,8 +1170,16 @@ public class AllianceJobsTests
 		Game.Instance.EmbassySendOneSuccess += onHome;
 		try
 		{
-			GameSendMsg.EmbassySendOneHome(reinforce.marchId);
-			Client.Pump(() => sentHome != 0);
+			// the dock's support tab lists it; its row's send-back button, confirmed, sends it home, and the row goes at once
+			Assert.DoesNotContain("Exception", CityJobsTests.Tapped<DockUI>((int)BuildingType.Dock, dock =>
+			{
+				dock.ClickAlertAgainst();
+				Client.Pump(() => Supports(dock).Length == 1);
+				Supports(dock)[0].ClickSendBack();
+				LoginTests.MessageBox(ExlDataMgr.GetText(2188)).m_OkBtn.SendMessage("OnClick");
+				Client.Pump(() => sentHome != 0);
+				Assert.Empty(Supports(dock));
+			}));
 		}
 		finally
 		{
@@ -1253,6 +1261,29 @@ public class AllianceJobsTests
 		// called home, it brings its ships back
 		ComeHome(sent);
 		Assert.Equal(ships, Game.BarrackMgr.GetShipNumById(shipId));
+
+		// a new ally's fleet stationed in the city: sent home with all the others, it leaves the dock's list at once
+		NewAllianceWithMember();
+		Assert.Single(MarchList(() => GameSendMsg.EmbassyPlayerReinforces(home.x, home.y)));
+		bool allHome = false;
+		Game.OnEmbassySendAllSuccess onAll = () => allHome = true;
+		Game.Instance.EmbassySendAllSuccess += onAll;
+		try
+		{
+			GameSendMsg.EmbassySendAllHome();
+			Client.Pump(() => allHome);
+		}
+		finally
+		{
+			Game.Instance.EmbassySendAllSuccess -= onAll;
+		}
+		Assert.Empty(Game.DockMgr.TroopsListList);
+	}
+
+	/// <summary>The dock's support tab's rows: the allies' fleets stationed in the city, each with its send-back button.</summary>
+	private static DockAlertprepare[] Supports(DockUI dock)
+	{
+		return dock.AlertParent.GetComponentsInChildren<DockAlertprepare>().Where(r => r.SendBackBtn.gameObject.activeSelf).ToArray();
 	}
 
 	/// <summary>The marches of a list the screen asks for (WarMassUI's of a rally, EmbassyUI's of the city).</summary>
