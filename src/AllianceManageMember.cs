@@ -28,11 +28,9 @@ public class AllianceManageMember : ComponentBase
         gameObject.GetComponentInChildren<CommonUITitleSmall>().Init(ExlDataMgr.GetText(161), 0, false);
     }
 
-    void Start()
+    void OnEnable()
     {
 
-        // Subscribed in Start but removed in OnDisable, so after a disable and re-enable these
-        // handlers are no longer attached.
         Singleton<Game>.Instance.AllianceChangeMember += AllianceChangeMemberRefresh;
         Singleton<Game>.Instance.AllianceChangeLeaderSuccess += ChangeLeaderSuccess;
         Singleton<Game>.Instance.AllianceChangeRank += AllianceChangeRankSuccess;
@@ -132,6 +130,7 @@ public class AllianceManageMember : ComponentBase
     public void InitAllianceManageMember(int type)
     {
         ManageType = type;
+        NGUITools.ClearChildren(ManageParents.transform);
 
         // MyRank must be set before the rows are built, because every row's button check compares
         // against it.

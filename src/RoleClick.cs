@@ -1,7 +1,7 @@
 public enum RoleClick
 {
-	DeleteRow,
-	UpRank,
+	DeleteRow = -1,
 	DownRank,
+	UpRank,
 	ChangeLeader
 }

@@ -155,26 +155,62 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job39_PromotingAMemberRaisesItsRank()
+	public void Job39_PromotingDemotingRemovingAndMakingLeaderDoWhatTheirRowsSay()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
 		List<S2CAllianceRankChange> changes = null;
 		Game.OnAllianceChangeRank onRank = list => changes = list;
 		Game.Instance.AllianceChangeRank += onRank;
-		// AllianceMainUI's manage button, AllianceLimit's promote button, then the member's row's button in AllianceManageMember
-		FromMainUI<AllianceLimit>("ClickAllianceManage").SendMessage("ClickUpRoleRank");
-		AllianceManageMemberList row = UnityEngine.Object.FindObjectsOfType<AllianceManageMemberList>().First(r => r.RoleId == member.role_id);
 		try
 		{
-			row.SendMessage("ClickChangeBtn");
+			// promote, then demote, each from its own list
+			ManageRow("ClickUpRoleRank").SendMessage("ClickChangeBtn");
 			Client.Pump(() => changes != null);
+			Assert.Equal(member.role_id, changes[0].role_id);
+			Assert.Equal(2, Game.AlliancesMgr.GetRankByRoleID(member.role_id));
+			changes = null;
+			ManageRow("ClickDownRoleRank").SendMessage("ClickChangeBtn");
+			Client.Pump(() => changes != null);
+			Assert.Equal(1, Game.AlliancesMgr.GetRankByRoleID(member.role_id));
 		}
 		finally
 		{
 			Game.Instance.AllianceChangeRank -= onRank;
 		}
-		Assert.Equal(member.role_id, changes[0].role_id);
-		Assert.Equal(2, Game.AlliancesMgr.GetRankByRoleID(member.role_id));
+		// the remove row, confirmed, expels the member, whose row leaves the list
+		AllianceManageMemberList row = ManageRow("ClickDeleteRole");
+		row.SendMessage("ClickChangeBtn");
+		LoginTests.MessageBox(string.Format(ExlDataMgr.GetText(31), member.role_name)).m_OkBtn.SendMessage("OnClick");
+		Client.Pump(() => row == null);
+		Assert.False(Game.AlliancesMgr.isInMyAlliance(member.role_id));
+		WorldUIMain.Instance.CloseAllUIPanel();
+		// a new member: the make-leader row hands it the alliance
+		member = NewAllianceWithMember();
+		bool handed = false;
+		Game.OnAllianceChangeLeaderSuccess onLeader = () => handed = true;
+		Game.Instance.AllianceChangeLeaderSuccess += onLeader;
+		try
+		{
+			ManageRow("ClickTransterLeader").SendMessage("ClickChangeBtn");
+			Client.Pump(() => handed);
+		}
+		finally
+		{
+			Game.Instance.AllianceChangeLeaderSuccess -= onLeader;
+			WorldUIMain.Instance.CloseAllUIPanel();
+		}
+		Assert.Equal(member.role_id, Game.AlliancesMgr.AllianceInfo.role_id);
+	}
+
+	/// <summary>
+	/// AllianceMainUI's manage button, one of AllianceLimit's buttons, then the one row (the member's) of the
+	/// AllianceManageMember list it opens.
+	/// </summary>
+	private static AllianceManageMemberList ManageRow(string button)
+	{
+		WorldUIMain.Instance.CloseAllUIPanel();
+		FromMainUI<AllianceLimit>("ClickAllianceManage").SendMessage(button);
+		return Assert.Single(UnityEngine.Object.FindObjectOfType<AllianceManageMember>().ManageParents.GetComponentsInChildren<AllianceManageMemberList>());
 	}
 
 	[Fact]
