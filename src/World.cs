@@ -330,7 +330,7 @@ public class World : MonoBehaviour
         {
             return;
         }
-        land.res = rss;
+        land.res = rss.type == 0 ? null : rss;
         if (land.worldLandObj != null)
         {
             land.worldLandObj.SetTexture(land);

@@ -873,13 +873,19 @@ public class AllianceJobsTests
 			Assert.Equal(GameCoinUtil.ToQianFenHaoString(cost), box.GoldLabel.text);
 			box.m_GoldOKBtn.SendMessage("OnClick");
 			Client.Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint.x == tile.x);
+			// the tile it left, told of as empty, is empty land: its circle offers the build and move-city buttons (tapped
+			// once the blink of the tile tapped before has ended, whose end would end this one's too)
+			Client.Pump(() => Land(placed).res == null && !UnityEngine.Object.FindObjectsOfType<WorldLandObj>().Any(o => o.IsInvoking("SetBlinkEffect")));
+			WorldResInfo left = CityJobsTests.OpenSea(placed.x, placed.y);
+			Assert.True(left.ButtonTP[22].gameObject.activeSelf && left.ButtonTP[15].gameObject.activeSelf);
+			left.CloseWorldResAndFalse();
+			Client.Pump(() => !left.gameObject.activeSelf);
 			WorldUIMain.Instance.OnSceneChange();
 		});
 		Client.Settle();
 		Assert.Equal(tile.y, Game.AlliancesMgr.AllianceInfo.towerPoint.y);
 		// its tile moved with it
 		Assert.Equal((int)PBResType.RES_ALLIANCE_BUILDING, Land(tile).res.type);
-		Assert.NotEqual((int)PBResType.RES_ALLIANCE_BUILDING, Land(placed).res.type);
 		Assert.Equal(gold - cost, Game.Instance.ClientRoleInfo.gold);
 	}
 
