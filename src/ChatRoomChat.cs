@@ -82,7 +82,7 @@ public class ChatRoomChat : ComponentBase
 
     void ChatUpdate(PBChatMessage info)
     {
-        if ((type == 4 && (info.role_id == id || info.chatToRole == id)) || (type == (int)EPBChatType.PBType_Peer && info.type == type && info.chatRoomId == id))
+        if ((type == 4 && info.type == type && (info.role_id == id || info.chatToRole == id)) || (type == (int)EPBChatType.PBType_Peer && info.type == type && info.chatRoomId == id))
         {
             AddChating(info);
             Reposition();

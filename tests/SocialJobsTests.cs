@@ -256,9 +256,23 @@ public class SocialJobsTests
 			Assert.Equal(partner.role_id, befriended.role_id);
 			Assert.DoesNotContain(Game.FriendMgr.YaoqingList, a => a.invite_id == partner.role_id);
 			Assert.Contains(Game.FriendMgr.FriendList, f => f.role_id == partner.role_id);
+			// the chat bar's friends button lists the friend, whose row opens the friend's chat: it shows the private lines
+			// (one sent from it), not the friend's lines of other channels (one of the kingdom's)
+			ChatUI.Instance.ClickContact();
+			Object.FindObjectOfType<ChatManage>().ContactsParent.GetComponentsInChildren<ChatContact>().First(r => r.id == partner.role_id).SendMessage("OnClick");
+			ChatRoomChat chat = Object.FindObjectOfType<ChatRoomChat>();
+			System.Func<string, bool> shows = line => chat.ListParent.GetComponentsInChildren<Chating>().Any(x => x.Message.text == line);
+			chat.input.value = "Ahoy, friend";
+			chat.SendMessage("ClickSend");
+			Client.Pump(() => shows("Ahoy, friend"));
+			PBChatMessage kingdom = new PBChatMessage { type = (int)EPBChatType.PBType_Kingdom, role_id = partner.role_id, role_name = partner.role_name, content = "Fair winds, all", display_type = (int)EPBChatDisplayType.Text };
+			CitySceneTests.Role().SocialConnection.Send(S2C_ActionEnumEnum.S2C_CHAT_RESP, kingdom, "the friend's kingdom line");
+			Client.Pump(() => Game.ChatMgr.KingdomChatList.Exists(m => m.content == kingdom.content));
+			Assert.False(shows(kingdom.content));
 		}
 		finally
 		{
+			WorldUIMain.Instance.CloseAllUIPanel();
 			if (befriended != null)
 			{
 				GameSendMsg.C2SFriendDelete(partner.role_id);
