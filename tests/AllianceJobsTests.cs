@@ -1204,9 +1204,10 @@ public class AllianceJobsTests
 		S2CFightHelper helper = Assert.Single(FightReport(0, () => GameSendMsg.C2SPointAndType(home.x + 3, home.y + 3, home.x, home.y, (int)(Game.GetServerTimeSeconds() / 1000), 1, 0, 1)).defenser.helper);
 		Assert.Equal(member.role_id, helper.roleId);
 		Assert.Equal(reinforce.troop.Sum(t => t.value), helper.total.Sum(t => t.value));
+		// (the ally's city's defence comes with that city's list, which the dock takes too: the player's city's is asked after it)
+		int allyShips = ShipsAtHome(member.role_id);
 		reinforce = Assert.Single(MarchList(() => GameSendMsg.EmbassyPlayerReinforces(home.x, home.y)));
 		Assert.Equal(helper.total.Sum(t => t.value) - helper.lost.Sum(l => l.value), reinforce.troop.Sum(t => t.value));
-		int allyShips = ShipsAtHome(member.role_id);
 		int sentHome = 0;
 		Game.OnEmbassySendOneSuccess onHome = id => sentHome = id;
 		Game.Instance.EmbassySendOneSuccess += onHome;
