@@ -184,7 +184,8 @@ public class AllianceJobsTests
 		Client.Pump(() => row == null);
 		Assert.False(Game.AlliancesMgr.isInMyAlliance(member.role_id));
 		WorldUIMain.Instance.CloseAllUIPanel();
-		// a new member: the make-leader row hands it the alliance
+		// a new member: the make-leader row hands it the alliance, but a king's (as the wonder's test leaves the player)
+		// it keeps, which the row's box says
 		member = NewAllianceWithMember();
 		bool handed = false;
 		Game.OnAllianceChangeLeaderSuccess onLeader = () => handed = true;
@@ -192,6 +193,12 @@ public class AllianceJobsTests
 		try
 		{
 			ManageRow("ClickTransterLeader").SendMessage("ClickChangeBtn");
+			if (Game.Instance.ClientRoleInfo.title == (int)ProWorldTitle.KING)
+			{
+				LoginTests.MessageBox(ExlDataMgr.GetText(185)).m_OkBtn.SendMessage("OnClick");
+				Client.Pump(() => LoginTests.MessageBox() == null);
+				return;
+			}
 			Client.Pump(() => handed);
 		}
 		finally
