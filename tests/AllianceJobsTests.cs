@@ -155,26 +155,69 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job39_PromotingAMemberRaisesItsRank()
+	public void Job39_PromotingDemotingRemovingAndMakingLeaderDoWhatTheirRowsSay()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
 		List<S2CAllianceRankChange> changes = null;
 		Game.OnAllianceChangeRank onRank = list => changes = list;
 		Game.Instance.AllianceChangeRank += onRank;
-		// AllianceMainUI's manage button, AllianceLimit's promote button, then the member's row's button in AllianceManageMember
-		FromMainUI<AllianceLimit>("ClickAllianceManage").SendMessage("ClickUpRoleRank");
-		AllianceManageMemberList row = UnityEngine.Object.FindObjectsOfType<AllianceManageMemberList>().First(r => r.RoleId == member.role_id);
 		try
 		{
-			row.SendMessage("ClickChangeBtn");
+			// promote, then demote, each from its own list
+			ManageRow("ClickUpRoleRank").SendMessage("ClickChangeBtn");
 			Client.Pump(() => changes != null);
+			Assert.Equal(member.role_id, changes[0].role_id);
+			Assert.Equal(2, Game.AlliancesMgr.GetRankByRoleID(member.role_id));
+			changes = null;
+			ManageRow("ClickDownRoleRank").SendMessage("ClickChangeBtn");
+			Client.Pump(() => changes != null);
+			Assert.Equal(1, Game.AlliancesMgr.GetRankByRoleID(member.role_id));
 		}
 		finally
 		{
 			Game.Instance.AllianceChangeRank -= onRank;
 		}
-		Assert.Equal(member.role_id, changes[0].role_id);
-		Assert.Equal(2, Game.AlliancesMgr.GetRankByRoleID(member.role_id));
+		// the remove row, confirmed, expels the member, whose row leaves the list
+		AllianceManageMemberList row = ManageRow("ClickDeleteRole");
+		row.SendMessage("ClickChangeBtn");
+		LoginTests.MessageBox(string.Format(ExlDataMgr.GetText(31), member.role_name)).m_OkBtn.SendMessage("OnClick");
+		Client.Pump(() => row == null);
+		Assert.False(Game.AlliancesMgr.isInMyAlliance(member.role_id));
+		WorldUIMain.Instance.CloseAllUIPanel();
+		// a new member: the make-leader row hands it the alliance, but a king's (as the wonder's test leaves the player)
+		// it keeps, which the row's box says
+		member = NewAllianceWithMember();
+		bool handed = false;
+		Game.OnAllianceChangeLeaderSuccess onLeader = () => handed = true;
+		Game.Instance.AllianceChangeLeaderSuccess += onLeader;
+		try
+		{
+			ManageRow("ClickTransterLeader").SendMessage("ClickChangeBtn");
+			if (Game.Instance.ClientRoleInfo.title == (int)ProWorldTitle.KING)
+			{
+				LoginTests.MessageBox(ExlDataMgr.GetText(185)).m_OkBtn.SendMessage("OnClick");
+				Client.Pump(() => LoginTests.MessageBox() == null);
+				return;
+			}
+			Client.Pump(() => handed);
+		}
+		finally
+		{
+			Game.Instance.AllianceChangeLeaderSuccess -= onLeader;
+			WorldUIMain.Instance.CloseAllUIPanel();
+		}
+		Assert.Equal(member.role_id, Game.AlliancesMgr.AllianceInfo.role_id);
+	}
+
+	/// <summary>
+	/// AllianceMainUI's manage button, one of AllianceLimit's buttons, then the one row (the member's) of the
+	/// AllianceManageMember list it opens.
+	/// </summary>
+	private static AllianceManageMemberList ManageRow(string button)
+	{
+		WorldUIMain.Instance.CloseAllUIPanel();
+		FromMainUI<AllianceLimit>("ClickAllianceManage").SendMessage(button);
+		return Assert.Single(UnityEngine.Object.FindObjectOfType<AllianceManageMember>().ManageParents.GetComponentsInChildren<AllianceManageMemberList>());
 	}
 
 	[Fact]
@@ -837,13 +880,19 @@ public class AllianceJobsTests
 			Assert.Equal(GameCoinUtil.ToQianFenHaoString(cost), box.GoldLabel.text);
 			box.m_GoldOKBtn.SendMessage("OnClick");
 			Client.Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint.x == tile.x);
+			// the tile it left, told of as empty, is empty land: its circle offers the build and move-city buttons (tapped
+			// once the blink of the tile tapped before has ended, whose end would end this one's too)
+			Client.Pump(() => Land(placed).res == null && !UnityEngine.Object.FindObjectsOfType<WorldLandObj>().Any(o => o.IsInvoking("SetBlinkEffect")));
+			WorldResInfo left = CityJobsTests.OpenSea(placed.x, placed.y);
+			Assert.True(left.ButtonTP[22].gameObject.activeSelf && left.ButtonTP[15].gameObject.activeSelf);
+			left.CloseWorldResAndFalse();
+			Client.Pump(() => !left.gameObject.activeSelf);
 			WorldUIMain.Instance.OnSceneChange();
 		});
 		Client.Settle();
 		Assert.Equal(tile.y, Game.AlliancesMgr.AllianceInfo.towerPoint.y);
 		// its tile moved with it
 		Assert.Equal((int)PBResType.RES_ALLIANCE_BUILDING, Land(tile).res.type);
-		Assert.NotEqual((int)PBResType.RES_ALLIANCE_BUILDING, Land(placed).res.type);
 		Assert.Equal(gold - cost, Game.Instance.ClientRoleInfo.gold);
 	}
 
@@ -1162,16 +1211,25 @@ public class AllianceJobsTests
 		S2CFightHelper helper = Assert.Single(FightReport(0, () => GameSendMsg.C2SPointAndType(home.x + 3, home.y + 3, home.x, home.y, (int)(Game.GetServerTimeSeconds() / 1000), 1, 0, 1)).defenser.helper);
 		Assert.Equal(member.role_id, helper.roleId);
 		Assert.Equal(reinforce.troop.Sum(t => t.value), helper.total.Sum(t => t.value));
+		// (the ally's city's defence comes with that city's list, which the dock takes too: the player's city's is asked after it)
+		int allyShips = ShipsAtHome(member.role_id);
 		reinforce = Assert.Single(MarchList(() => GameSendMsg.EmbassyPlayerReinforces(home.x, home.y)));
 		Assert.Equal(helper.total.Sum(t => t.value) - helper.lost.Sum(l => l.value), reinforce.troop.Sum(t => t.value));
-		int allyShips = ShipsAtHome(member.role_id);
 		int sentHome = 0;
 		Game.OnEmbassySendOneSuccess onHome = id => sentHome = id;
 		Game.Instance.EmbassySendOneSuccess += onHome;
 		try
 		{
-			GameSendMsg.EmbassySendOneHome(reinforce.marchId);
-			Client.Pump(() => sentHome != 0);
+			// the dock's support tab lists it; its row's send-back button, confirmed, sends it home, and the row goes at once
+			Assert.DoesNotContain("Exception", CityJobsTests.Tapped<DockUI>((int)BuildingType.Dock, dock =>
+			{
+				dock.ClickAlertAgainst();
+				Client.Pump(() => Supports(dock).Length == 1);
+				Supports(dock)[0].ClickSendBack();
+				LoginTests.MessageBox(ExlDataMgr.GetText(2188)).m_OkBtn.SendMessage("OnClick");
+				Client.Pump(() => sentHome != 0);
+				Assert.Empty(Supports(dock));
+			}));
 		}
 		finally
 		{
@@ -1253,6 +1311,29 @@ public class AllianceJobsTests
 		// called home, it brings its ships back
 		ComeHome(sent);
 		Assert.Equal(ships, Game.BarrackMgr.GetShipNumById(shipId));
+
+		// a new ally's fleet stationed in the city: sent home with all the others, it leaves the dock's list at once
+		NewAllianceWithMember();
+		Assert.Single(MarchList(() => GameSendMsg.EmbassyPlayerReinforces(home.x, home.y)));
+		bool allHome = false;
+		Game.OnEmbassySendAllSuccess onAll = () => allHome = true;
+		Game.Instance.EmbassySendAllSuccess += onAll;
+		try
+		{
+			GameSendMsg.EmbassySendAllHome();
+			Client.Pump(() => allHome);
+		}
+		finally
+		{
+			Game.Instance.EmbassySendAllSuccess -= onAll;
+		}
+		Assert.Empty(Game.DockMgr.TroopsListList);
+	}
+
+	/// <summary>The dock's support tab's rows: the allies' fleets stationed in the city, each with its send-back button.</summary>
+	private static DockAlertprepare[] Supports(DockUI dock)
+	{
+		return dock.AlertParent.GetComponentsInChildren<DockAlertprepare>().Where(r => r.SendBackBtn.gameObject.activeSelf).ToArray();
 	}
 
 	/// <summary>The marches of a list the screen asks for (WarMassUI's of a rally, EmbassyUI's of the city).</summary>
