@@ -249,11 +249,11 @@ public class AccountJobsTests
 			// the shop as the gold button of a screen's title bar (the warship lab's) opens it (GoldUI.OnClick): an
 			// entry for each pack of the Pay table
 			CityMainManager.Instance.BuildingList[(int)BuildingType.WarshipLab].SendMessage("OnBuildingClicked");
-			Client.Settle();
+			Client.Opened();
 			GoldUI button = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<CommonUITitle>().GetComponentInChildren<GoldUI>();
 			Assert.Equal(GameCoinUtil.CoinFormat_new(gold), button.MyGoldCount.text);
 			button.SendMessage("OnClick");
-			Client.Settle();
+			Client.Pump(() => PayUIS.Instance != null && PayUIS.Instance.ItemParents.GetComponentsInChildren<payInfo>().Length > 0);
 			PayUIS shop = PayUIS.Instance;
 			Assert.True(shop.gameObject.activeInHierarchy);
 			payInfo[] packs = shop.ItemParents.GetComponentsInChildren<payInfo>();
@@ -307,7 +307,7 @@ public class AccountJobsTests
 			// the city's sale button, shown with the deal of the day (a Sale.tsv row) that came with the offers the city's
 			// main UI asked for as it started, opens it with its buy button
 			PaySPromptionReward button = PaySPromptionReward.Instance;
-			Assert.True(button.SalePromotionBtn.activeSelf);
+			Client.Pump(() => button.SalePromotionBtn.activeSelf);
 			button.SendMessage("OnClickRewardBtn");
 			Client.Settle();
 			PaySalePromotionUI sale = UnityEngine.Object.FindObjectOfType<PaySalePromotionUI>();
@@ -571,7 +571,7 @@ public class AccountJobsTests
 			{
 				ExlRow row = ExlDataMgr.Language.GetRowById(id);
 				MoreEntry(16).SendMessage("OnClick");
-				Client.Settle();
+				Client.Pump(() => UnityEngine.Object.FindObjectOfType<LanguageUI>() != null);
 				SetItemValue_Language[] entries = UnityEngine.Object.FindObjectOfType<LanguageUI>().table.GetComponentsInChildren<SetItemValue_Language>();
 				Assert.Equal(3, entries.Length);
 				Array.Find(entries, e => e.desc.text == row.GetRowField(ExlField_Language.LanguageName).ToString()).SendMessage("OnClick");
@@ -611,7 +611,7 @@ public class AccountJobsTests
 		string name = ExlDataMgr.GetTranslation(ExlField_More.GetName(id));
 		Client.Pump(() => Array.Exists(menu.table.GetComponentsInChildren<SetItemValue>(), e => e.desc.text == name));
 		// its opening done
-		Client.Settle();
+		Client.Opened();
 		return Array.Find(menu.table.GetComponentsInChildren<SetItemValue>(), e => e.desc.text == name);
 	}
 
@@ -660,7 +660,7 @@ public class AccountJobsTests
 				// (18, OccupyRes), whose finger on the circle's occupy button shows once the circle has opened (its Delay); the
 				// button's press opens the fleets' window, which ends the guide (UIGuideMgr.FreshmanGuide)
 				Client.Pump(() => UIGuideMgr.Instance.GuidetailID == 704);
-				Client.Settle();
+				Client.Pump(() => UnityEngine.Object.FindObjectOfType<PriateFinger>() != null);
 				Assert.NotNull(UnityEngine.Object.FindObjectOfType<PriateFinger>());
 				UnityEngine.Object.FindObjectOfType<WorldResInfo>().OnOccupy();
 				Client.Pump(() => !UIGuideMgr.gettype());
@@ -695,8 +695,13 @@ public class AccountJobsTests
 		CityJobsTests.JoinAnAlliance();
 		PBPoint tower = Game.AlliancesMgr.AllianceInfo.towerPoint;
 		PBPoint home = Game.Instance.ClientRoleInfo.point;
+		bool listed = false;
+		Game.OnS2CGetAllReinforcesArmy onList = () => listed = true;
+		Game.Instance.GetReinforcesArmy += onList;
 		GameSendMsg.EmbassyPlayerReinforces(home.x, home.y);
-		Client.Settle();
+		// (the client takes the list once its dock has opened)
+		Client.Pump(() => listed || DockUI.IsFristInDock);
+		Game.Instance.GetReinforcesArmy -= onList;
 		Game.DockMgr.TroopsListList.ForEach(m => GameSendMsg.EmbassySendOneHome(m.marchId));
 		Client.Settle();
 		GameSendMsg.EmbassyPlayerReinforces(home.x, home.y);

@@ -245,9 +245,13 @@ public class AllianceJobsTests
 		LeaveAnyAlliance();
 		CreateAlliance("Test Fleet " + (++_created));
 		// AllianceMainUI's applicants button: AllianceManageApplicants asks for the applications and lists them
+		bool listed = false;
+		Game.OnAllianceApplyListResp onList = () => listed = true;
+		Game.Instance.AllianceApplyListResp += onList;
 		AllianceManageApplicants screen = FromMainUI<AllianceManageApplicants>("ClickApplicantBtn");
 		AllianceManageInvitesList row = null;
-		Client.Pump(() => (row = screen.GetComponentsInChildren<AllianceManageInvitesList>().FirstOrDefault()) != null);
+		Client.Pump(() => listed && (row = screen.GetComponentsInChildren<AllianceManageInvitesList>().FirstOrDefault()) != null);
+		Game.Instance.AllianceApplyListResp -= onList;
 		PBPlayerInfo applicant = Game.AlliancesMgr.ApplicantsInvites.Find(a => a.role_id == row.RoleId);
 		S2CAllianceOperate reply = null;
 		bool memberChanged = false;
@@ -302,7 +306,7 @@ public class AllianceJobsTests
 		// AllianceLimit's block list button (AllianceBlackManage asks for the blocked players), then its player search:
 		// the found row's button blocks the player, whom the blocked players' tab then lists, and whose row there unblocks him
 		FromMainUI<AllianceLimit>("ClickAllianceManage").SendMessage("ClickBlackManage");
-		Client.Settle();
+		Client.Pump(() => UnityEngine.Object.FindObjectOfType<AllianceBlackManage>() != null);
 		AllianceBlackManage screen = UnityEngine.Object.FindObjectOfType<AllianceBlackManage>();
 		System.Func<AllianceManageInvitesList> player = () => screen.BlackPlayerParents.GetComponentsInChildren<AllianceManageInvitesList>().FirstOrDefault(r => r.RoleName.text.EndsWith(GameServerStandIn.ServerWorld.PartnerName));
 		screen.PlayerInput.value = GameServerStandIn.ServerWorld.PartnerName;
@@ -412,7 +416,7 @@ public class AllianceJobsTests
 		{
 			// AllianceLimit's colour button, the colour's swatch (its label: "R,G,B,ColorID"), then AllianceChangeColor's button
 			FromMainUI<AllianceLimit>("ClickAllianceManage").SendMessage("ClickChangeColor");
-			Client.Settle();
+			Client.Pump(() => UnityEngine.Object.FindObjectsOfType<AllianceSelectIconSingle>().Any(s => s.Name.text.EndsWith("," + color)));
 			AllianceChangeColor screen = UnityEngine.Object.FindObjectOfType<AllianceChangeColor>();
 			screen.SendMessage("ClickSelectIcon", screen.GetComponentsInChildren<AllianceSelectIconSingle>().Select(s => s.Name.text).Single(n => n.EndsWith("," + color)));
 			screen.SendMessage("ClickChangeColorBtn");
@@ -524,7 +528,7 @@ public class AllianceJobsTests
 		// AllianceMainUI's comments button opens the board, its button the input screen, whose button posts
 		AllianceLeaveMessage board = FromMainUI<AllianceLeaveMessage>("ClickComments");
 		board.SendMessage("ClickInputLeaveMessage");
-		Client.Settle();
+		Client.Pump(() => UnityEngine.Object.FindObjectOfType<AllianceLeaveMessageInput>() != null);
 		AllianceLeaveMessageInput input = UnityEngine.Object.FindObjectOfType<AllianceLeaveMessageInput>();
 		input.LeaveMessageInput.value = "Fair winds";
 		try
@@ -613,9 +617,9 @@ public class AllianceJobsTests
 	private static T FromMainUI<T>(string button) where T : UnityEngine.Component
 	{
 		AllianceMainUI main = (AllianceMainUI)Client.PressBar(null);
-		Client.Settle();
+		Client.Opened();
 		main.SendMessage(button);
-		Client.Settle();
+		Client.Pump(() => UnityEngine.Object.FindObjectOfType<T>() != null);
 		return UnityEngine.Object.FindObjectOfType<T>();
 	}
 
@@ -839,7 +843,8 @@ public class AllianceJobsTests
 			Client.Pump(() => Game.AlliancesMgr.AllianceInfo.towerPoint.x == tile.x);
 			WorldUIMain.Instance.OnSceneChange();
 		});
-		Client.Settle();
+		// the map hears of the two tiles after the move
+		Client.Pump(() => Land(tile).res != null && Land(tile).res.type == (int)PBResType.RES_ALLIANCE_BUILDING && Land(placed).res.type != (int)PBResType.RES_ALLIANCE_BUILDING);
 		Assert.Equal(tile.y, Game.AlliancesMgr.AllianceInfo.towerPoint.y);
 		// its tile moved with it
 		Assert.Equal((int)PBResType.RES_ALLIANCE_BUILDING, Land(tile).res.type);
@@ -1105,7 +1110,7 @@ public class AllianceJobsTests
 		Assert.Equal(ships[1] - 2, Game.BarrackMgr.GetShipNumById(ids[1]));
 		// past the rally's room (rallyTroopCapacity less what joined) or past the ships in the city: refused
 		WorldUnit origin = World.TransformLandToUnit(rally.origin.x, rally.origin.y);
-		System.Func<int, PBMarchInfo> join = count => WorldMarch(() => GameSendMsg.C2SMarch(WorldMarchEnum.PVERallyJoin, origin.x, origin.y, rally.roleId, -1, 0, rally.pirateId, Ships(count), 0, rally.rallyId));
+		System.Action<int> join = count => GameSendMsg.C2SMarch(WorldMarchEnum.PVERallyJoin, origin.x, origin.y, rally.roleId, -1, 0, rally.pirateId, Ships(count), 0, rally.rallyId);
 		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => join(rally.rallyTroopCapacity - 5 + 1)));
 		Assert.Equal(ErrorNotEnough, ItemsJobsTests.Refusal(() => join(Game.BarrackMgr.GetShipNumById(1) + 1)));
 		// WarMassUI's list of the rally's marches; called home, the join brings its ships back
@@ -1247,7 +1252,7 @@ public class AllianceJobsTests
 		WorldUIMain.Instance.CloseAllUIPanel();
 		// past the room (what is left with the 4 sent) or past the ships in the city: refused
 		WorldUnit city = World.TransformLandToUnit(ally.point.x, ally.point.y);
-		System.Func<int, PBMarchInfo> send = count => WorldMarch(() => GameSendMsg.C2SMarch(WorldMarchEnum.Reinforce, city.x, city.y, member.role_id, member.user_id, 0, 0, Ships(count), 0, -1, null));
+		System.Action<int> send = count => GameSendMsg.C2SMarch(WorldMarchEnum.Reinforce, city.x, city.y, member.role_id, member.user_id, 0, 0, Ships(count), 0, -1, null);
 		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => send(defence.reinforceCapacity + 1)));
 		Assert.Equal(ErrorNotEnough, ItemsJobsTests.Refusal(() => send(Game.BarrackMgr.GetShipNumById(1) + 1)));
 		// called home, it brings its ships back
@@ -1471,7 +1476,7 @@ public class AllianceJobsTests
 		Assert.InRange(Game.Instance.ClientRoleInfo.oil, oil - 500, oil - 500 + 20);
 		// more than the city holds is not sent
 		help.value = oil * 10;
-		Assert.Null(WorldMarch(() => GameSendMsg.C2SMarch(WorldMarchEnum.ResourceHelp, 0, 1, member.role_id, member.user_id, 0, 0, null, 0, -1, new List<PBNeedResource> { help })));
+		Assert.Equal(ErrorNotEnough, ItemsJobsTests.Refusal(() => GameSendMsg.C2SMarch(WorldMarchEnum.ResourceHelp, 0, 1, member.role_id, member.user_id, 0, 0, null, 0, -1, new List<PBNeedResource> { help })));
 
 		// RallyDefendInfo: the ships chosen join the member's rally (war hall) and reinforce his city (embassy)
 		PBMarchInfo rally = null;
@@ -1516,7 +1521,7 @@ public class AllianceJobsTests
 		ComeHome(joined, reinforcing);
 	}
 
-	/// <summary>The new march the server reports for a request, or null when it sends none.</summary>
+	/// <summary>The new march the server reports for a request.</summary>
 	private static PBMarchInfo WorldMarch(System.Action send)
 	{
 		PBMarchInfo sent = null;
@@ -1525,7 +1530,7 @@ public class AllianceJobsTests
 		try
 		{
 			send();
-			Client.Settle();
+			Client.Pump(() => sent != null);
 		}
 		finally
 		{
@@ -1544,7 +1549,7 @@ public class AllianceJobsTests
 			Assert.Contains(screen.GetComponentsInChildren<MarketplaceList>(), r => r.AroleId == member.role_id);
 			// its information button: a header, then a row of help capacity and tax per level, the building's own marked
 			screen.SendMessage("ClickMarketplaceInformation");
-			Client.Settle();
+			Client.Pump(() => UnityEngine.Object.FindObjectOfType<InformationUI>() != null);
 			// (the window keeps the rows of its earlier fills: this one's are the last)
 			CommonInfoList[] rows = UnityEngine.Object.FindObjectOfType<InformationUI>().GetComponentsInChildren<CommonInfoList>().Reverse().Take(ExlDataMgr.MarketPlaceUP.GetRowCount() + 1).ToArray();
 			Assert.Equal(level.ToString(), rows.Single(r => r.ChangedBg.activeSelf).GetComponentInChildren<UILabel>().text);

@@ -548,7 +548,7 @@ public class CarriersJobsTests
 		}
 		PBItem plane = MakePlane();
 		CityMainManager.Instance.BuildingList[(int)BuildingType.CVBase].SendMessage("OnBuildingClicked");
-		Client.Settle();
+		Client.Pump(() => WorldUIMain.Instance.uiPanelStack.Count > 0);
 		CVList card = ((CVBaseUI)WorldUIMain.Instance.uiPanelStack.Peek().MyComp).CVListObj1;
 		try
 		{

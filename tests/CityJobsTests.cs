@@ -245,7 +245,7 @@ public class CityJobsTests
 		Assert.DoesNotContain("Exception", Tapped<StrengthenAcademyUI>((int)BuildingType.ImprovedLab, academy =>
 		{
 			academy.GetComponentInChildren<CommonUITitle>().SendMessage("OnUpgrade");
-			Client.Settle();
+			Client.Pump(() => WorldUIMain.Instance.uiPanelStack.Count > 0 && WorldUIMain.Instance.uiPanelStack.Peek().MyComp.GetComponent<CityBuildingRequirementUIMgr>() != null);
 			CityBuildingRequirementUIMgr list = WorldUIMain.Instance.uiPanelStack.Peek().MyComp.GetComponent<CityBuildingRequirementUIMgr>();
 			Assert.Contains(list.grid.GetComponentsInChildren<CityBUildingRequireItemMgr>(), row => row.nameLabel.text.EndsWith("/" + GameCoinUtil.ToQianFenHaoString((int)next.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_2))));
 			Assert.False(academy.gameObject.activeSelf);
@@ -417,7 +417,7 @@ public class CityJobsTests
 		int seconds = ExlField_Item.GetItemArg1(SpeedUpItem);
 		Assert.Equal(endTime - seconds, spedUp.endTime);
 		Assert.Equal(endTime - seconds, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_SCIENCE).endTime);
-		Client.Settle();
+		Client.Pump(() => Game.Instance.ClientRoleInfo.gold == gold - ExlField_Item.GetItemCost(SpeedUpItem));
 		Assert.Equal(gold - ExlField_Item.GetItemCost(SpeedUpItem), Game.Instance.ClientRoleInfo.gold);
 
 		// the free finish (speed type 2): the new city's research queue is one the client runs itself (ClientControlMgr)
@@ -431,7 +431,7 @@ public class CityJobsTests
 		{
 			Assert.True(Game.ClientControlMgr.IsSelfControlByLv());
 			GameSendMsg.C2SQueueTimeSpeedUp(2, queue.type, queue.index, 0, "0", 1);
-			Client.Pump(() => finished != QueueTimeType.QUEUE_NULL && researched != 0);
+			Client.Pump(() => finished != QueueTimeType.QUEUE_NULL && researched != 0 && Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_SCIENCE) == null);
 		}
 		finally
 		{
@@ -453,8 +453,8 @@ public class CityJobsTests
 		PBQueueTimeInfo third = UpgradeInTime(Radar);
 		GameSendMsg.C2SQueueTimeSpeedUp(2, second.type, second.index, 0, second.args.values[0], 1);
 		Client.Pump(() => Land(Marketplace).level == marketplace + 1);
-		Client.Settle();
 		System.Func<IEnumerable<PBQueueTimeInfo>, string> building = queues => string.Join(" ", queues.Where(q => q.type == (int)QueueTimeType.QUEUE_BUILDING).Select(q => q.args.values[0]).OrderBy(s => s));
+		Client.Pump(() => building(OnTheServer(Game.Instance.ClientRoleInfo.role_id).Queues.ToArray()) == building(Game.QueTimeMgr.QueueTimeList));
 		Assert.Equal(building(OnTheServer(Game.Instance.ClientRoleInfo.role_id).Queues.ToArray()), building(Game.QueTimeMgr.QueueTimeList));
 		CancelQueue(third);
 	}
@@ -522,9 +522,9 @@ public class CityJobsTests
 			// AllianceMainUI's help button (the bar's alliance button opens it) opens the list (AllianceTimeHelp), whose
 			// row of the ally names the building, and its help button sends the help
 			ComponentBase main = Client.PressBar(null);
-			Client.Settle();
+			Client.Opened();
 			main.SendMessage("ClickTimeHelp");
-			Client.Settle();
+			Client.Pump(() => Object.FindObjectOfType<AllianceTimeHelp>() != null);
 			// (the ally has a row for each of its queues; a row the list takes again keeps the name of its first request)
 			string building = ExlField_Building.GetBuildingName(int.Parse(ally.info.Split(';')[1]));
 			string allyName = ")" + Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id == ally.role_id).role_name;
@@ -538,9 +538,9 @@ public class CityJobsTests
 			// the list's help-all (AllianceTimeHelp) helps each request left once: a second, with nothing left to help, is
 			// refused, and takes no more off the ally's queue nor gives loyalty
 			main = Client.PressBar(null);
-			Client.Settle();
+			Client.Opened();
 			main.SendMessage("ClickTimeHelp");
-			Client.Settle();
+			Client.Pump(() => Object.FindObjectOfType<AllianceTimeHelp>() != null);
 			AllianceTimeHelp helpList = Object.FindObjectOfType<AllianceTimeHelp>();
 			helpList.SendMessage("ClickHelpAll");
 			Client.Settle();
@@ -622,7 +622,7 @@ public class CityJobsTests
 			WorldResInfo info = OpenSea(x, y);
 			Assert.True(info.ButtonTP[15].gameObject.activeSelf);
 			info.OnTeleport();
-			Client.Settle();
+			Client.Pump(() => Worldteleport.Instance != null);
 			Worldteleport panel = Worldteleport.Instance;
 			Assert.True(panel.OkBtn.isEnabled);
 			shown(panel);
@@ -890,7 +890,7 @@ public class CityJobsTests
 			Assert.DoesNotContain("Exception", Tapped<StrengthenAcademyUI>((int)BuildingType.ImprovedLab, academy =>
 			{
 				academy.ClickWarSkill();
-				Client.Settle();
+				Client.Pump(() => academy.GetComponentsInChildren<StrengthenSkillList>().Any(row => row.SkillId == skill));
 				academy.GetComponentsInChildren<StrengthenSkillList>().First(row => row.SkillId == skill).SendMessage("OnClick");
 				StrengthenOneSkill window = Object.FindObjectOfType<StrengthenOneSkill>();
 				Assert.Equal("Fleet attack", window.GetAddOnLabel.text);
@@ -899,7 +899,8 @@ public class CityJobsTests
 				window.ClickImmediatelyBtn();
 			}));
 			Client.Pump(() => researched != 0);
-			Client.Settle();
+			// the role's boosts come after the skill
+			Client.Pump(() => Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(boostId) == boost + gain);
 		}
 		finally
 		{
@@ -936,7 +937,7 @@ public class CityJobsTests
 			Assert.DoesNotContain("Exception", Tapped<StrengthenAcademyUI>((int)BuildingType.ImprovedLab, academy =>
 			{
 				academy.ClickWarSkill();
-				Client.Settle();
+				Client.Pump(() => academy.GetComponentsInChildren<StrengthenSkillList>().Any(row => row.SkillId == 301));
 				academy.GetComponentsInChildren<StrengthenSkillList>().First(row => row.SkillId == 301).SendMessage("OnClick");
 				StrengthenOneSkill window = Object.FindObjectOfType<StrengthenOneSkill>();
 				string[] shown = window.Need.Where(row => row.gameObject.activeSelf).Select(row => row.nameLabel.text).ToArray();
@@ -1073,7 +1074,7 @@ public class CityJobsTests
 		S2CWarShipFormation formation = Game.DockMgr.WarShipFormation.Find(f => f.formationId == formationId);
 		DockFormationInfo screen = (DockFormationInfo)WorldUIMain.Instance.OpenWindowsBase("Prefabs/Dock/DockFormationInfo");
 		screen.InitFormationInfo(formation, formationId, false, false, Game.DockMgr.WarShipFormation.IndexOf(formation) + 1);
-		Client.Settle();
+		Client.Pump(() => !screen.IsInvoking("InitPosition"));
 		return screen;
 	}
 
@@ -1099,7 +1100,7 @@ public class CityJobsTests
 		}
 		S2CAirCraftCarrier idle = Game.CVMgr.CVInfoList.Find(cv => cv.formationId == 0) ?? CarriersJobsTests.NewCarrier(() => GameSendMsg.C2SGetCV(CarriersJobsTests.Carrier), CarriersJobsTests.Carrier);
 		FormationScreen(2).ClickCV();
-		Client.Settle();
+		Client.Pump(() => Object.FindObjectOfType<DockSelectAC>() != null && !Object.FindObjectOfType<DockSelectAC>().IsInvoking("InitPosition"));
 		DockSelectAC picker = Object.FindObjectOfType<DockSelectAC>();
 		picker.CenterOnChild.CenterOn(picker.ACParent.GetComponentsInChildren<DockSelectACList>().First(r => r.ThisInfo.produceId == idle.produceId).transform);
 		Client.Settle();
@@ -1382,7 +1383,9 @@ public class CityJobsTests
 		try
 		{
 			CityMainManager.Instance.BuildingList[type].SendMessage("OnBuildingClicked");
-			Client.Settle();
+			// its opening, and the screen's own timers (as the yard's centring), over, as before a player's tap
+			Client.Opened();
+			Client.Pump(() => !WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<T>().IsInvoking());
 			press(WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<T>());
 			Client.Settle();
 		}

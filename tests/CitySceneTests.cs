@@ -300,7 +300,7 @@ public class CitySceneTests
 			WorldUIMain.Instance.MoveCloud();
 			Client.Pump(() => WorldUIMain.Instance.isInWorld && !CloudTweenUI.Instance.gameObject.activeSelf);
 			// the player's next tap, after the clouds' last timer
-			Client.Settle();
+			Client.Pump(() => !CloudTweenUI.Instance.IsInvoking("CloudTweenOver2"));
 			WorldUIMain.Instance.MoveCloud();
 			Client.Pump(() => !WorldUIMain.Instance.isInWorld && !CloudTweenUI.Instance.gameObject.activeSelf);
 		});

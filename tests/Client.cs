@@ -41,6 +41,16 @@ public static class Client
 		Pump(() => DateTime.UtcNow > end);
 	}
 
+	/// <summary>
+	/// Steps until the screens' openings are done, as before a player's next tap: WorldUIMain.TweenSubBegin's wait of two
+	/// frames, counted in its indexx, which TweenState sets to 0.
+	/// </summary>
+	public static void Opened()
+	{
+		System.Reflection.FieldInfo frames = typeof(WorldUIMain).GetField("indexx", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+		Pump(() => (int)frames.GetValue(WorldUIMain.Instance) >= 2);
+	}
+
 	public static void LogIn()
 	{
 		if (Server != null)

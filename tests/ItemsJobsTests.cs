@@ -159,7 +159,7 @@ public class ItemsJobsTests
 		(ItemBox Box, System.Action Open, int Item, System.Func<long> Count, long Gain)[] boxes =
 		{
 			// the plane screen's item button (as the plane window's level-up and promotion tabs with too few materials)
-			(ItemBox.PlaneItem, () => { CityMainManager.Instance.BuildingList[(int)BuildingType.AircraftFactory].SendMessage("OnBuildingClicked"); Client.Settle(); ((AirPlaneUI)WorldUIMain.Instance.uiPanelStack.Peek().MyComp).BuyItems(); }, 30101, () => Game.AirPlaneMgr.GetAirMaterialNum(30101), 1),
+			(ItemBox.PlaneItem, () => { CityMainManager.Instance.BuildingList[(int)BuildingType.AircraftFactory].SendMessage("OnBuildingClicked"); Client.Pump(() => WorldUIMain.Instance.uiPanelStack.Count > 0); ((AirPlaneUI)WorldUIMain.Instance.uiPanelStack.Peek().MyComp).BuyItems(); }, 30101, () => Game.AirPlaneMgr.GetAirMaterialNum(30101), 1),
 			(ItemBox.ResourcesWood, () => { need.InitResoureceRequire(ResourceType.EWood, 1); need.SendMessage("GetMoreRes"); }, 20501, () => Game.Instance.ClientRoleInfo.electric, 10000),
 			(ItemBox.ResourcesSilver, () => { need.InitResoureceRequire(ResourceType.ESilver, 1); need.SendMessage("GetMoreRes"); }, 20601, () => Game.Instance.ClientRoleInfo.uranium, 10000),
 			(ItemBox.RallyBooks, () => { need.InitItemRequire(4102, 5, ResourceType.RallyBook); need.SendMessage("GetMoreRes"); }, 4102, () => Game.BarrackMgr.ItemOwnCount(4102), 1),
@@ -435,7 +435,7 @@ public class ItemsJobsTests
 		Game.ClientNetWork.SendNetMessage<C2SUpgrade>(C2S_ActionEnumEnum.C2S_UPGRADE, upgrade);
 		Client.Pump(() => Game.QuestMgr.EmpireQuestFinished.Exists(q => q.id == reactor));
 		QuestMainUIMgr quests = (QuestMainUIMgr)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Quest/QuestMainPanel", OpenPanelMode.MODE_CENTER);
-		Client.Settle();
+		Client.Opened();
 		try
 		{
 			quests.OnEmpireQuestBtnClick();

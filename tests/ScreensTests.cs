@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using GameServerStandIn;
 using UnityEngine;
 using Xunit;
@@ -131,7 +132,7 @@ public class ScreensTests
 		(10, "Prefabs/Shipyard/WarShipWeaponDetailActive", Windows, 0, c => ((WarShipWeaponDetail)c).InitOneSkill(true, ExlDataMgr.Unlock.GetRowById(4001), ExlDataMgr.ShipWeapon.GetRowById(4001), ExlDataMgr.Ship.GetRowById(10), 0)),
 		(52, "Prefabs/Radar/RadarLevelDiffPanel", Window, 0, c => ((RadarLevelDiffPanel)c).RadarLevelDiffPanelInit(Track(), 5, "")),
 		(26, "Prefabs/Activity/ActivityUI", Panel, 0, c => ((ActivityUI)c).InitEvent()),
-		(2, "Prefabs/SwitchServer/SwitchServerPanel", Panel, 0, c => { }),
+		(2, "Prefabs/SwitchServer/SwitchServerPanel", Panel, 0, c => Client.Pump(() => ((SwitchServerPanel)c).ListParemt.transform.childCount > 0)),
 		(7, "Prefabs/Alliance/AllianceTimeHelp", Panel, 0, c => { }),
 		(21, "Prefabs/BufferUI/BufferUI", Windows, 0, c => { }),
 		(23, "Prefabs/Lottery/LotteryUI", Panel, 0, c => ((LotteryUI)c).InitLottery()),
@@ -345,7 +346,7 @@ public class ScreensTests
 	{
 		T screen = (T)open(path, 0);
 		init(screen);
-		Client.Settle();
+		Client.Pump(() => Ui.uiPanelStack.Any(b => b.MyComp == screen) || Ui.uiWindowsStack.Any(b => b.MyComp == screen));
 		Close(open);
 		return screen;
 	}

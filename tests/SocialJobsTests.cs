@@ -419,7 +419,7 @@ public class SocialJobsTests
 		GameObject row = null;
 		Client.Pump(() => groups.GroupItemList.TryGetValue(new MailGroupKey(group, arg), out row));
 		// its opening over, as before a player's tap
-		Client.Settle();
+		Client.Opened();
 		return row.GetComponent<MailGroupItem>();
 	}
 
@@ -602,9 +602,10 @@ public class SocialJobsTests
 			// role data that the own profile shows (RoleAttrbute: AttrIndex.Stat_KILL_POWER)
 			string kills = GameCoinUtil.ToQianFenHaoString(profile.role_datas.Single(d => d.type == (int)AttrIndex.Stat_KILL_POWER).data);
 			Assert.Equal(kills, GameCoinUtil.ToQianFenHaoString(profile.kills));
+			profile = null;
 			WorldUIMain.Instance.OnProfile(partner.role_id, partner.user_id);
 			RoleOtherAttrbute shown = Object.FindObjectOfType<RoleOtherAttrbute>();
-			Client.Pump(() => shown.powerLab.text == GameCoinUtil.ToQianFenHaoString(ships) && shown.killsLab.text == kills);
+			Client.Pump(() => profile != null && shown.powerLab.text == GameCoinUtil.ToQianFenHaoString(ships) && shown.killsLab.text == kills);
 			WorldUIMain.Instance.CloseWindowsBase();
 			WorldUIMain.Instance.WorldCityInfoLocal(new WorldLandData { res = map.rsses.Find(r => r.type == (int)PBResType.RES_CITY && r.roleId == partner.role_id) });
 			WorldLandCityUIInfo city = Object.FindObjectOfType<WorldLandCityUIInfo>();
@@ -644,6 +645,7 @@ public class SocialJobsTests
 			// the city's top bar's power button (PowerBtnUI.OnClick): the power screen asks for the role's places as it opens
 			// (C2SSendUserRanking)
 			WorldTopCity.Instance.GetComponentInChildren<PowerBtnUI>().SendMessage("OnClick");
+			Client.Pump(() => Object.FindObjectOfType<PowerUI>() != null);
 			screen = Object.FindObjectOfType<PowerUI>();
 			Client.Pump(() => ranked);
 		}
@@ -686,7 +688,7 @@ public class SocialJobsTests
 			{
 				Game.Instance.IsAllianceToAttr = false;
 				profile = (RoleAttrbute)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/RoleAttrbutePrefab/RoleAttrbute", 0);
-				Client.Settle();
+				Client.Opened();
 			}
 			profile.EditNaBtn();
 			return Object.FindObjectOfType<StrongholdChangeName>();
@@ -704,7 +706,7 @@ public class SocialJobsTests
 			Client.Pump(() => checkedName);
 			Object.FindObjectOfType<ItemSingle>().SendMessage("ClickUseItem");
 			Client.Pump(() => Game.Instance.ClientRoleInfo.city_name == newName);
-			Client.Settle();
+			Client.Pump(() => profile.roleName.text == newName);
 			Assert.Equal(newName, profile.roleName.text);
 		};
 		try

@@ -305,7 +305,8 @@ public class WorldJobsTests
 	internal static S2CRsses FindAround()
 	{
 		S2CRsses around = null;
-		Game.OnS2CWorldLandResDataDel onData = r => around = r;
+		// (the reply around the city, not one the map asked for elsewhere)
+		Game.OnS2CWorldLandResDataDel onData = r => around = r.rsses.Exists(rss => rss.roleId == Game.Instance.ClientRoleInfo.role_id && rss.type == (int)PBResType.RES_CITY) ? r : around;
 		Game.Instance.S2CWorldLandResDataEvt += onData;
 		try
 		{
@@ -378,7 +379,8 @@ public class WorldJobsTests
 	private static int Scout(System.Action press)
 	{
 		press();
-		Client.Settle();
+		// the circle's closing tween ends before the screen (or the protection's confirmation) opens
+		Client.Pump(() => Object.FindObjectOfType<WorldScoutUI>() != null || (LoginTests.MessageBox() != null && LoginTests.MessageBox().Box.activeInHierarchy));
 		if (Game.BufferMgr.IsMyCityInProtect())
 		{
 			LoginTests.MessageBox(ExlDataMgr.GetText(1226)).m_OkBtn.SendMessage("OnClick");
@@ -443,7 +445,7 @@ public class WorldJobsTests
 			// the marches' list (WorldMarchTipsUI's button): the march's row, whose speed-up opens the box's items with the
 			// march's time left, and the speed-up the box offers cuts it by its Arg1 (50 %)
 			WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/WorldUI/WorldMarchsUI", 0);
-			Client.Settle();
+			Client.Opened();
 			WorldMarchItemUI row = Object.FindObjectsOfType<WorldMarchItemUI>().Single(r => r.Btn1.GetComponent<UIButtonMessage>().functionName == "OnRecall");
 			// the row names the march's state (WorldUIMain.GetMarchTypeName: 1 marching)
 			Assert.Equal("Marching", row.Name.text);
@@ -514,7 +516,7 @@ public class WorldJobsTests
 		Assert.Equal("2", Game.MyMarchListMgr.GetBattleMarchById(rally.marchId).icon);
 		// the marches' list (WorldMarchTipsUI's button): the rally's row and its cancel button
 		WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/WorldUI/WorldMarchsUI", 0);
-		Client.Settle();
+		Client.Opened();
 		Object.FindObjectsOfType<WorldMarchItemUI>().Single(r => r.Btn1.GetComponent<UIButtonMessage>().functionName == "OnRallyCancel").Btn1.SendMessage("OnClick");
 		Until(rally.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 		WorldUIMain.Instance.CloseLastUIPanel();
@@ -658,7 +660,7 @@ public class WorldJobsTests
 		// the radar's screen, opened as the radar's building opens it (its Building row's prefab), lists the track
 		WatchTowerMain radar = (WatchTowerMain)WorldUIMain.Instance.OpenCommonUIPanelBase(ExlField_Building.GetBuildingPrefabsStr((int)BuildingType.Radar), 0);
 		radar.Init(Game.CityMgr.BuildingInfoWithType(BuildingType.Radar)[0]);
-		Client.Settle();
+		Client.Pump(() => radar.Grid.GetComponentsInChildren<WatchTowerItem>().Length > 0);
 		Assert.NotEmpty(radar.Grid.GetComponentsInChildren<WatchTowerItem>());
 		WorldUIMain.Instance.CloseLastUIPanel();
 	}
@@ -727,7 +729,7 @@ public class WorldJobsTests
 				window.OnAttack();
 				string row = "Formation" + (Game.DockMgr.WarShipFormation.FindIndex(f => f.formationId == 20) + 1);
 				Object.FindObjectOfType<WorldArmSendFormationUI>().GetComponentsInChildren<DockFormationlist>().First(r => r.name == row).OpenDetail();
-				Client.Settle();
+				Client.Pump(() => !Object.FindObjectOfType<DockFormationInfo>().IsInvoking("InitPosition"));
 				Object.FindObjectOfType<DockFormationInfo>().IfSendArmy();
 				// the fight's report comes, and the fleet home (what it lost leaves its formation)
 				Client.Pump(() => report != null && sent != null && sent.state == (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
@@ -869,7 +871,7 @@ public class WorldJobsTests
 			reward.MiracleStrct = true;
 			reward.StartInit();
 			Client.Pump(() => points > 0);
-			Client.Settle();
+			Client.Pump(() => reward.TablePointWay.GetComponentsInChildren<ActivityGetWayList>().Length > 0);
 			// it lists the way to earn points (IntegralData) and the points: 10 ships beaten at 1 point each
 			ActivityGetWayList way = Assert.Single(reward.TablePointWay.GetComponentsInChildren<ActivityGetWayList>());
 			Assert.Equal("Beat an enemy ship at a wonder or landmark", way.TitleLabel.text);
