@@ -310,7 +310,8 @@ public class WorldJobsTests
 	internal static S2CRsses FindAround()
 	{
 		S2CRsses around = null;
-		Game.OnS2CWorldLandResDataDel onData = r => around = r;
+		// (the reply around the city, not one the map asked for elsewhere)
+		Game.OnS2CWorldLandResDataDel onData = r => around = r.rsses.Exists(rss => rss.roleId == Game.Instance.ClientRoleInfo.role_id && rss.type == (int)PBResType.RES_CITY) ? r : around;
 		Game.Instance.S2CWorldLandResDataEvt += onData;
 		try
 		{
@@ -382,7 +383,8 @@ public class WorldJobsTests
 	private static int Scout(System.Action press)
 	{
 		press();
-		Client.Settle();
+		// the circle's closing tween ends before the screen (or the protection's confirmation) opens
+		Client.Pump(() => Object.FindObjectOfType<WorldScoutUI>() != null || (LoginTests.MessageBox() != null && LoginTests.MessageBox().Box.activeInHierarchy));
 		if (Game.BufferMgr.IsMyCityInProtect())
 		{
 			LoginTests.MessageBox(ExlDataMgr.GetText(1226)).m_OkBtn.SendMessage("OnClick");
@@ -662,7 +664,7 @@ public class WorldJobsTests
 		// the radar's screen, opened as the radar's building opens it (its Building row's prefab), lists the track
 		WatchTowerMain radar = (WatchTowerMain)WorldUIMain.Instance.OpenCommonUIPanelBase(ExlField_Building.GetBuildingPrefabsStr((int)BuildingType.Radar), 0);
 		radar.Init(Game.CityMgr.BuildingInfoWithType(BuildingType.Radar)[0]);
-		Client.Settle();
+		Client.Pump(() => radar.Grid.GetComponentsInChildren<WatchTowerItem>().Length > 0);
 		Assert.NotEmpty(radar.Grid.GetComponentsInChildren<WatchTowerItem>());
 		WorldUIMain.Instance.CloseLastUIPanel();
 	}
@@ -731,7 +733,7 @@ public class WorldJobsTests
 				window.OnAttack();
 				string row = "Formation" + (Game.DockMgr.WarShipFormation.FindIndex(f => f.formationId == 20) + 1);
 				Object.FindObjectOfType<WorldArmSendFormationUI>().GetComponentsInChildren<DockFormationlist>().First(r => r.name == row).OpenDetail();
-				Client.Settle();
+				Client.Pump(() => !Object.FindObjectOfType<DockFormationInfo>().IsInvoking("InitPosition"));
 				Object.FindObjectOfType<DockFormationInfo>().IfSendArmy();
 				// the fight's report comes, and the fleet home (what it lost leaves its formation)
 				Client.Pump(() => report != null && sent != null && sent.state == (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
@@ -893,7 +895,7 @@ public class WorldJobsTests
 			reward.MiracleStrct = true;
 			reward.StartInit();
 			Client.Pump(() => points > 0);
-			Client.Settle();
+			Client.Pump(() => reward.TablePointWay.GetComponentsInChildren<ActivityGetWayList>().Length > 0);
 			// it lists the way to earn points (IntegralData) and the points: 10 ships beaten at 1 point each
 			ActivityGetWayList way = Assert.Single(reward.TablePointWay.GetComponentsInChildren<ActivityGetWayList>());
 			Assert.Equal("Beat an enemy ship at a wonder or landmark", way.TitleLabel.text);
