@@ -894,7 +894,7 @@ public class AllianceJobsTests
 			WorldUIMain.Instance.OnSceneChange();
 		});
 		// the map hears of the two tiles after the move
-		Client.Pump(() => Land(tile).res != null && Land(tile).res.type == (int)PBResType.RES_ALLIANCE_BUILDING && Land(placed).res.type != (int)PBResType.RES_ALLIANCE_BUILDING);
+		Client.Pump(() => Land(tile).res != null && Land(tile).res.type == (int)PBResType.RES_ALLIANCE_BUILDING && Land(placed).res == null);
 		Assert.Equal(tile.y, Game.AlliancesMgr.AllianceInfo.towerPoint.y);
 		// its tile moved with it
 		Assert.Equal((int)PBResType.RES_ALLIANCE_BUILDING, Land(tile).res.type);

@@ -139,8 +139,10 @@ public static class Client
 	{
 		CitySceneTests.KeepingTheMap(() =>
 		{
+			Opened();
 			WorldUIMain.Instance.CloseAllUIPanel();
 			WorldUIMain.Instance.OnSceneChange();
+			Assert.True(WorldUIMain.Instance.isInWorld);
 			try
 			{
 				WorldMarchTipsUI button = WorldUIMain.Instance.TopWorldUI.GetComponentInChildren<WorldMarchTipsUI>();
