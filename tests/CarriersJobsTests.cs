@@ -231,10 +231,20 @@ public class CarriersJobsTests
 		DockFormationInfo window = (DockFormationInfo)WorldUIMain.Instance.OpenWindowsBase("Prefabs/Dock/DockFormationInfo");
 		window.InitFormationInfo(Game.DockMgr.WarShipFormation[index], formationId, false, false, index + 1);
 		window.ClickCV();
-		Client.Settle();
-		DockSelectAC picker = Object.FindObjectOfType<DockSelectAC>();
+		return PickerOn(carrier);
+	}
+
+	/// <summary>
+	/// The carrier picker a formation screen's carrier button opened, once its own centring (InitPosition) is over,
+	/// dragged to the carrier's row until it shows that carrier (InitAC, when the centring ends).
+	/// </summary>
+	internal static DockSelectAC PickerOn(S2CAirCraftCarrier carrier)
+	{
+		DockSelectAC picker = null;
+		Client.Pump(() => (picker = Object.FindObjectOfType<DockSelectAC>()) != null && !picker.IsInvoking("InitPosition"));
 		picker.CenterOnChild.CenterOn(picker.ACParent.GetComponentsInChildren<DockSelectACList>().First(r => r.ThisInfo.produceId == carrier.produceId).transform);
-		Client.Settle();
+		System.Reflection.FieldInfo shown = typeof(DockSelectAC).GetField("thisAirCraftCarrier", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+		Client.Pump(() => shown.GetValue(picker) is S2CAirCraftCarrier cv && cv.produceId == carrier.produceId);
 		return picker;
 	}
 
@@ -372,11 +382,13 @@ public class CarriersJobsTests
 		long uranium = Game.Instance.ClientRoleInfo.uranium;
 		row.SendMessage("OnClick");
 		Object.FindObjectOfType<AirChipMakeUI>().AirMakeClick();
-		if (LoginTests.MessageBox() != null && LoginTests.MessageBox().Box.activeInHierarchy)
+		System.Func<bool> queued = () => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null;
+		Client.Pump(() => queued() || (LoginTests.MessageBox() != null && LoginTests.MessageBox().Box.activeInHierarchy));
+		if (!queued())
 		{
 			LoginTests.MessageBox().m_OkBtn.SendMessage("OnClick");
 		}
-		Client.Pump(() => Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_FORGING) != null);
+		Client.Pump(queued);
 		WorldUIMain.Instance.CloseAllUIPanel();
 		Client.Settle();
 		Assert.Equal(Chip, QueueTimeUI.ChipIdOfQueueTimeMakePlane());

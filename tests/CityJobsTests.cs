@@ -606,6 +606,8 @@ public class CityJobsTests
 	{
 		World.Instance.GotoPositionByLand(x, y);
 		Client.Settle();
+		// an earlier tap's blink on bare land over (its Invoke would end this tap's blink before it shows)
+		Client.Pump(() => !Object.FindObjectsOfType<WorldLandObj>().Any(o => o.IsInvoking("SetBlinkEffect")));
 		WorldUnit tile = World.TransformLandToUnit(x, y);
 		WorldLandObj land = World.Instance.GetWorldLandData(tile.x, tile.y).worldLandObj;
 		Assert.NotNull(land.GetComponent<Collider>());
@@ -1114,11 +1116,7 @@ public class CityJobsTests
 		}
 		S2CAirCraftCarrier idle = Game.CVMgr.CVInfoList.Find(cv => cv.formationId == 0) ?? CarriersJobsTests.NewCarrier(() => GameSendMsg.C2SGetCV(CarriersJobsTests.Carrier), CarriersJobsTests.Carrier);
 		FormationScreen(2).ClickCV();
-		Client.Pump(() => Object.FindObjectOfType<DockSelectAC>() != null && !Object.FindObjectOfType<DockSelectAC>().IsInvoking("InitPosition"));
-		DockSelectAC picker = Object.FindObjectOfType<DockSelectAC>();
-		picker.CenterOnChild.CenterOn(picker.ACParent.GetComponentsInChildren<DockSelectACList>().First(r => r.ThisInfo.produceId == idle.produceId).transform);
-		Client.Settle();
-		picker.ClickOKBtn();
+		CarriersJobsTests.PickerOn(idle).ClickOKBtn();
 		Client.Pump(() => Game.DockMgr.WarShipFormation.Find(f => f.formationId == 2).state == WarshipFormationState.WFS_READY && idle.formationId == 2);
 		WorldUIMain.Instance.CloseAllUIPanel();
 	}

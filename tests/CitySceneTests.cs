@@ -62,12 +62,19 @@ public class CitySceneTests
 		Vector3 pos = World.Instance.ColliderObj.transform.localPosition;
 		System.Reflection.FieldInfo kingAsked = typeof(WorldUIMain).GetField("SendForKingID", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
 		object asked = kingAsked.GetValue(WorldUIMain.Instance);
+		bool inWorld = WorldUIMain.Instance.isInWorld;
 		try
 		{
 			move();
 		}
 		finally
 		{
+			// back in the city, as the main button takes a player there (its first press only closes what is open)
+			if (WorldUIMain.Instance.isInWorld && !inWorld)
+			{
+				WorldUIMain.Instance.CloseAllUIPanel();
+				WorldUIMain.Instance.OnSceneChange();
+			}
 			World.Instance.GotoPixelPosition(-pos.x, -pos.y);
 			kingAsked.SetValue(WorldUIMain.Instance, asked);
 			Client.Settle();

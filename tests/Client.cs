@@ -43,12 +43,14 @@ public static class Client
 
 	/// <summary>
 	/// Steps until the screens' openings are done, as before a player's next tap: WorldUIMain.TweenSubBegin's wait of two
-	/// frames, counted in its indexx, which TweenState sets to 0.
+	/// frames, counted in its indexx, which TweenState sets to 0 (a frame on, an opening under way has counted 1, and
+	/// 0 is left only where none was ever started).
 	/// </summary>
 	public static void Opened()
 	{
 		System.Reflection.FieldInfo frames = typeof(WorldUIMain).GetField("indexx", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
-		Pump(() => (int)frames.GetValue(WorldUIMain.Instance) >= 2);
+		StandIn.Step(1f / 30f);
+		Pump(() => (int)frames.GetValue(WorldUIMain.Instance) != 1);
 	}
 
 	public static void LogIn()

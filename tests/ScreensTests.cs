@@ -213,7 +213,8 @@ public class ScreensTests
 		(3, "Prefabs/LoginPrefab/LoginSubmit", Window, 0, c => { }),
 		(28, "Prefabs/Pay/PayPopupPayUI", Window, 0, c => { }),
 		(29, "Prefabs/Pay/PayPopupPayUI", Windows, 0, c => ((Pay_ToPopup)c).PayGetChargeActivityResp(Game.PayMsg.GetPayRewardById(FullScreenReward._instance.payID), "US$" + Game.PayMsg.GetPayRewardById(FullScreenReward._instance.payID).pay)),
-		(29, "Prefabs/Pay/PayPopupPayUIFullScreen", Panel, 0, c => ((FullScreenPop)c).InitData(FullScreenReward._instance.payID)),
+		// the full-screen offer (the month card opens its own window, FullScreenReward.OnClickRewardBtn)
+		(29, "Prefabs/Pay/PayPopupPayUIFullScreen", Panel, 0, c => ((FullScreenPop)c).InitData(2001)),
 		(37, "Prefabs/RoleAttrbutePrefab/RoleTitlePanel", Panel, 0, c => ((RoleTitlePanel)c).InitRoleTitlePanel(null, 0, SocialJobsTests.Partner().user_id, SocialJobsTests.Partner().role_id, ServerWorld.PartnerName)),
 		(37, "Prefabs/Miracle/MiracleNameUI", Panel, 0, c => { }),
 		(4, "Prefabs/CityUI/BuildingDeconstructUI", Window, 0, c => ((BuildingDeconstructUI)c).Init(Building(BuildingType.Radar))),
