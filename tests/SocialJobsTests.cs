@@ -446,10 +446,21 @@ public class SocialJobsTests
 		GroupRow(mail.group, mail.arg).SendMessage("OnClick");
 		MailList row = null;
 		Client.Pump(() => (row = MailUI.Instance.MailListParents.GetComponentsInChildren<MailList>().FirstOrDefault(r => r.MailId == mail.id)) != null);
-		row.SendMessage("OnClick");
-		T view = null;
-		Client.Pump(() => (view = Object.FindObjectOfType<T>()) != null);
-		return view;
+		bool opened = false;
+		Game.OnMailOpen onOpen = m => opened = opened || m.id == mail.id;
+		Game.Instance.MailOpen += onOpen;
+		try
+		{
+			row.SendMessage("OnClick");
+			Client.Pump(() => opened);
+		}
+		finally
+		{
+			Game.Instance.MailOpen -= onOpen;
+		}
+		// the view the reply opened (MailMgr.OpenMail), once its opening is over (an earlier view may still be shown)
+		Client.Opened();
+		return (T)WorldUIMain.Instance.uiPanelStack.Peek().MyComp;
 	}
 
 	[Fact]
