@@ -138,6 +138,8 @@ public class AccountJobsTests
 		LoginTests.MessageBox(string.Format(ExlDataMgr.GetText(2000167), server.server_name)).m_OkBtn.SendMessage("OnClick");
 		Client.Pump(() => Application.loadedLevelName == "Login");
 		Client.Pump(() => Application.loadedLevelName == GamePlayerConfig.CitySceneName && Game.Instance.EnterGameState);
+		// the game's clock the server's again from the heartbeat's answer, as after the first login (the offers' times)
+		Client.Pump(() => Game.GetServerTimeSeconds() > 1000000000000L);
 		Client.Settle();
 		Assert.Equal(server.server_id, Game.Instance.ClientRoleInfo.serverId);
 	}
@@ -230,7 +232,8 @@ public class AccountJobsTests
 	}
 
 	/// <summary>
-	/// From the Login scene back to the city: a bound account's login waits on its enter button.
+	/// From the Login scene back to the city: a bound account's login waits on its enter button; then the game's clock
+	/// is the server's again (the heartbeat's answer, as after the first login).
 	/// </summary>
 	private static void EnterAgain()
 	{
@@ -238,6 +241,7 @@ public class AccountJobsTests
 		Client.Pump(() => UnityEngine.Object.FindObjectOfType<LoginUI>() != null && UnityEngine.Object.FindObjectOfType<LoginUI>().LoginEnterGameUI.activeSelf);
 		UnityEngine.Object.FindObjectOfType<LoginUI>().OnClickEnterGame();
 		Client.Pump(() => Application.loadedLevelName == GamePlayerConfig.CitySceneName && Game.Instance.EnterGameState);
+		Client.Pump(() => Game.GetServerTimeSeconds() > 1000000000000L);
 		Client.Settle();
 	}
 
@@ -260,6 +264,8 @@ public class AccountJobsTests
 		{
 			// the shop as the gold button of a screen's title bar (the warship lab's) opens it (GoldUI.OnClick): an
 			// entry for each pack of the Pay table
+			// (the offers the shop lists: the server's, asked for as the city's offer button shows, FullScreenReward.OnEnable)
+			Client.Pump(() => Game.PayMsg.PayRewardList.Count == ExlDataMgr.PayReward.GetRowCount());
 			CityMainManager.Instance.BuildingList[(int)BuildingType.WarshipLab].SendMessage("OnBuildingClicked");
 			Client.Opened();
 			GoldUI button = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<CommonUITitle>().GetComponentInChildren<GoldUI>();
