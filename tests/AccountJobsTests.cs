@@ -262,10 +262,10 @@ public class AccountJobsTests
 		game.GoldUpdate += onGold;
 		try
 		{
-			// the shop as the gold button of a screen's title bar (the warship lab's) opens it (GoldUI.OnClick): an
-			// entry for each pack of the Pay table
 			// (the offers the shop lists: the server's, asked for as the city's offer button shows, FullScreenReward.OnEnable)
 			Client.Pump(() => Game.PayMsg.PayRewardList.Count == ExlDataMgr.PayReward.GetRowCount());
+			// the shop as the gold button of a screen's title bar (the warship lab's) opens it (GoldUI.OnClick): an
+			// entry for each pack of the Pay table
 			CityMainManager.Instance.BuildingList[(int)BuildingType.WarshipLab].SendMessage("OnBuildingClicked");
 			Client.Opened();
 			GoldUI button = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<CommonUITitle>().GetComponentInChildren<GoldUI>();
