@@ -433,7 +433,7 @@ public class CityJobsTests
 		Client.Pump(() => Game.Instance.ClientRoleInfo.gold == gold - ExlField_Item.GetItemCost(SpeedUpItem));
 		Assert.Equal(gold - ExlField_Item.GetItemCost(SpeedUpItem), Game.Instance.ClientRoleInfo.gold);
 
-		// the free finish (speed type 2): the new city's research queue is one the client runs itself (ClientControlMgr)
+		// a second speed-up covers the rest: the research is done (the client runs no research queue itself)
 		QueueTimeType finished = QueueTimeType.QUEUE_NULL;
 		int researched = 0;
 		Game.OnQueueTimeFinish onFinish = t => { if (t == QueueTimeType.QUEUE_SCIENCE) finished = t; };
@@ -442,8 +442,7 @@ public class CityJobsTests
 		Game.Instance.AcademySkillUpdate += onSkill;
 		try
 		{
-			Assert.True(Game.ClientControlMgr.IsSelfControlByLv());
-			GameSendMsg.C2SQueueTimeSpeedUp(2, queue.type, queue.index, 0, "0", 1);
+			GameSendMsg.C2SQueueTimeSpeedUp(1, queue.type, queue.index, SpeedUpItem, "0", 1);
 			Client.Pump(() => finished != QueueTimeType.QUEUE_NULL && researched != 0 && Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_SCIENCE) == null);
 		}
 		finally
@@ -734,31 +733,38 @@ public class CityJobsTests
 	public void Job9_BuildingWarshipsInTheShipyardTakesTheirResourcesAndRunsItsQueue()
 	{
 		Client.LogIn();
-		const int destroyer = 3;
-		ExlRow row = ExlDataMgr.Ship.GetRowById(destroyer);
+		const int cruiser = 2;
+		ExlRow row = ExlDataMgr.Ship.GetRowById(cruiser);
 		long electric = Game.Instance.ClientRoleInfo.electric;
-		// enough ships that the queue outlasts the VIP free time (a test may have left VIP on)
-		int count = 4 + Game.VIPMgr.GetVIPLimit(VIPEnum.FREE_TIME) / (int)row.GetRowField(ExlField_Ship.MakeShipSpeed);
-		// SoldierOK's build: the last argument 0
-		PBQueueTimeInfo queue = StartQueue(() => GameSendMsg.C2STroopBuild(destroyer, count, 0), (int)QueueTimeType.QUEUE_DDSHIP);
-		try
+		int ships = System.Math.Max(0, Game.BarrackMgr.GetShipNumById(cruiser));
+		PBQueueTimeInfo queue = null;
+		// the cruisers' yard's make of a tenth of its slider: below GameConfig 104's base level the client runs its queue
+		// itself, the yard's (11), which the server keeps to itself
+		Assert.True(Game.ClientControlMgr.IsSelfControlByLv());
+		Assert.DoesNotContain("Exception", Tapped<ShipFactoryUI>((int)BuildingType.CruiserShipFactory, yard =>
 		{
-			Assert.Equal(count * (int)row.GetRowField(ExlField_Ship.MakeShipSpeed), queue.endTime - queue.beginTime);
-			Assert.Equal(destroyer.ToString(), queue.args.values[1]);
-			long cost = count * (int)row.GetRowField(ExlField_Ship.NeedEnergy);
-			Assert.InRange(Game.Instance.ClientRoleInfo.electric, electric - cost, electric - cost + 20);
+			yard.ShipUnLockPanel.MakeShipSlider.value = 0.1f;
+			yard.ShipUnLockPanel.SliderChangeValue();
+			queue = StartQueue(yard.ShipUnLockPanel.OnClickMakeBtn, (int)QueueTimeType.QUEUE_CCSHIP);
+			Assert.True(yard.QueueTimeBottom.gameObject.activeSelf);
+		}));
+		int count = int.Parse(queue.args.values[2]);
+		Assert.Equal(count * (int)row.GetRowField(ExlField_Ship.MakeShipSpeed), queue.endTime - queue.beginTime);
+		Assert.Equal(cruiser.ToString(), queue.args.values[1]);
+		long cost = count * (int)row.GetRowField(ExlField_Ship.NeedEnergy);
+		Client.Pump(() => Game.Instance.ClientRoleInfo.electric <= electric - cost + 20);
+		Assert.InRange(Game.Instance.ClientRoleInfo.electric, electric - cost, electric - cost + 20);
 
-			// the free finish beyond the VIP free time (a shipyard queue is the server's), and an item that is no speed-up: refused
-			GameSendMsg.C2SQueueTimeSpeedUp((int)OperationalType.SU_FINISH, queue.type, queue.index, 0, "0", 1);
-			GameSendMsg.C2SQueueTimeSpeedUp(1, queue.type, queue.index, (int)EITEMID.SCROLLTELEPORT, "0", 1);
-			Client.Settle();
-			Assert.Same(queue, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_DDSHIP));
-			Assert.Equal(queue.beginTime + count * (int)row.GetRowField(ExlField_Ship.MakeShipSpeed), queue.endTime);
-		}
-		finally
-		{
-			CancelQueue(queue);
-		}
+		// the lab and the queues' research tab open while it runs (no research row of it)
+		Assert.DoesNotContain("Exception", Tapped<StrengthenAcademyUI>((int)BuildingType.ImprovedLab, academy => { }));
+		QueueTimeUI.Instance.CityTimeBT.ClickBtn("2");
+		Client.Pump(() => QueueTimeUI.Instance.isClick2);
+		QueueTimeUI.Instance.CityTimeBT.ClickBtn("2");
+		Assert.Single(Game.QueTimeMgr.QueueTimeList, q => q.type == (int)QueueTimeType.QUEUE_CCSHIP);
+		// its free finish puts the ships in the barracks, and no row of it is left
+		GameSendMsg.C2SQueueTimeSpeedUp((int)OperationalType.SU_FINISH, queue.type, queue.index, 0, "0", 1);
+		Client.Pump(() => Game.BarrackMgr.GetShipNumById(cruiser) == ships + count);
+		Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_CCSHIP));
 	}
 
 	[Fact]
@@ -775,12 +781,6 @@ public class CityJobsTests
 			yard.ShipUnLockPanel.SliderChangeValue();
 			queue = StartQueue(yard.ShipUnLockPanel.OnClickMakeBtn, (int)QueueTimeType.QUEUE_BBSHIP);
 		}));
-		// (below GameConfig 104's base level the client also keeps a queue of its own, which is let go)
-		PBQueueTimeInfo own = Game.ClientControlMgr.FindSelfQueueByTypeAndArg((int)PBQueueType.SpecialSoldierQueue);
-		if (own != null)
-		{
-			Game.ClientControlMgr.DeleteQueue(own);
-		}
 		CancelQueue(queue);
 		Assert.Equal(batch.ToString(), queue.args.values[2]);
 	}

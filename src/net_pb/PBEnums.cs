@@ -208,16 +208,20 @@ namespace net_pb {
         marchQijiRally = 9,
     }
 
+    /// <summary>
+    /// The queues the client runs itself (ClientControlMgr): building 1, and a make's shipyard queue by ShipId % 3 as
+    /// QueueTimeType numbers it: 1 battleships (7), 2 cruisers (11), 0 destroyers (12).
+    /// </summary>
     [ProtoContract(Name=@"PBQueueType")]
     public enum PBQueueType {
         [ProtoEnum(Name=@"BuildingQueue")]
         BuildingQueue = 1,
         [ProtoEnum(Name=@"EquipQueue")]
-        EquipQueue = 2,
+        EquipQueue = 11,
         [ProtoEnum(Name=@"CVMakeQueue")]
-        CVMakeQueue = 24,
+        CVMakeQueue = 12,
         [ProtoEnum(Name=@"SpecialSoldierQueue")]
-        SpecialSoldierQueue = 25,
+        SpecialSoldierQueue = 7,
     }
 
     /// <summary>

@@ -22,7 +22,7 @@ namespace GameServerStandIn
 		public Timer Production;
 		// the timers that end the queues at their time
 		public Dictionary<PBQueueTimeInfo, Timer> QueueEnds = new Dictionary<PBQueueTimeInfo, Timer>();
-		// the building queues the client runs itself (its own, index below 0): the stand-in's of them are not sent to it
+		// the building and ship make queues the client runs itself (its own, index below 0): the stand-in's of them are not sent to it
 		public HashSet<PBQueueTimeInfo> ClientRuns = new HashSet<PBQueueTimeInfo>();
 		// the loyalty helping allies' queues has earned on the day HelpDay (days since 1970)
 		public int HelpLoyaltyToday;
@@ -219,13 +219,13 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// A queue the client runs itself while the base is below GameConfig row 104's Arg1
-		/// (ClientControlMgr: building 1, research 2, carriers 24, special ships 25): it finishes it
-		/// for free whenever it likes.
+		/// (ClientControlMgr: building 1, the shipyards 7, 11 and 12): it finishes it for free whenever it
+		/// likes.
 		/// </summary>
 		private static bool SelfControlled(ServerRole role, int type)
 		{
 			S2CBuildingInfo bas = role.City.building_info.Find(b => b.type == (int)BuildingType.CVBase);
-			return (type == 1 || type == 2 || type == 24 || type == 25) && bas != null && bas.level < ServerTables.Int("GameConfig", 104, "Arg1");
+			return (type == 1 || Array.IndexOf(ShipyardQueues, type) >= 0) && bas != null && bas.level < ServerTables.Int("GameConfig", 104, "Arg1");
 		}
 
 		/// <summary>
@@ -500,9 +500,10 @@ namespace GameServerStandIn
 			queue.args = new PBStrings();
 			queue.args.values.AddRange(args);
 			c.Role.Queues.Add(queue);
-			// a building or upgrade in time while the base is below GameConfig row 104's Arg1: the client has put
-			// its own queue for it (ClientControlMgr.AddBuildingQueue) and tells its speed-ups and end (the _FAKE messages)
-			if (type == QueueBuilding && SelfControlled(c.Role, type))
+			// a building or upgrade in time, or a ship make (args 2), while the base is below GameConfig row 104's Arg1:
+			// the client has put its own queue for it (ClientControlMgr.AddBuildingQueue, AddMakeShipsQueue) and tells
+			// its speed-ups and end (the _FAKE messages)
+			if ((type == QueueBuilding || args[0] == "2") && SelfControlled(c.Role, type))
 			{
 				c.Role.ClientRuns.Add(queue);
 			}
