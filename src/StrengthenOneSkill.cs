@@ -177,6 +177,8 @@ public class StrengthenOneSkill : ComponentBase {
 		Bg.spriteName = GameAssetCache.GetQualityBg(qua);
 		BgFrame.spriteName = GameAssetCache.GetQualityFrame(qua);
 
+		// The window is reused and a level-0 skill has no row of its level: the last skill's row must not stay.
+		ThisLine = null;
 		// The loop uses <= because the last index can come back null and is skipped.
 		for(int i = 0; i <= ExlDataMgr.Skill.GetRowCount(); i++)
 		{	

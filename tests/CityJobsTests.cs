@@ -928,6 +928,19 @@ public class CityJobsTests
 		Assert.Equal(boost + gain, Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(boostId));
 		// StrengthenOneSkill.SetNeedGold: the gold of the level's time (oil and electricity are enough)
 		Assert.Equal(gold - ExlField_ItemInstantCost.GetCostGold(CostTypes.TIME, time), Game.Instance.ClientRoleInfo.gold);
+		// the window, kept, opened on 302 and then on a level-0 skill shows no bonus now
+		Assert.DoesNotContain("Exception", Tapped<StrengthenAcademyUI>((int)BuildingType.ImprovedLab, academy =>
+		{
+			academy.ClickWarSkill();
+			Client.Pump(() => academy.GetComponentsInChildren<StrengthenSkillList>().Any(row => row.SkillId == skill));
+			academy.GetComponentsInChildren<StrengthenSkillList>().First(row => row.SkillId == skill).SendMessage("OnClick");
+			StrengthenOneSkill window = Object.FindObjectOfType<StrengthenOneSkill>();
+			Client.Opened();
+			window.Close();
+			academy.GetComponentsInChildren<StrengthenSkillList>().First(row => Game.AcademyMgr.GetLevel(row.SkillId) == 0).SendMessage("OnClick");
+			Assert.Same(window, Object.FindObjectOfType<StrengthenOneSkill>());
+			Assert.Equal(ExlDataMgr.GetText(1620) + " 0%", window.ThisRank.text);
+		}));
 	}
 
 	static List<ExlRow> Rows(ExlData data)
