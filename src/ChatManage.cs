@@ -61,6 +61,11 @@ public class ChatManage : ComponentBase
 
     public void InitChatManage(GameObject cr = null)
     {
+        // The panel is kept between openings: the last opening's rows go before the friends are listed again.
+        foreach (GameObject row in FriendList)
+        {
+            Destroy(row);
+        }
         FriendList.Clear();
         online = 0;
         AllFriend = 0;

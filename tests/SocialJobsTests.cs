@@ -257,8 +257,12 @@ public class SocialJobsTests
 			Assert.DoesNotContain(Game.FriendMgr.YaoqingList, a => a.invite_id == partner.role_id);
 			Assert.Contains(Game.FriendMgr.FriendList, f => f.role_id == partner.role_id);
 			// the chat bar's friends button lists the friend, whose row opens the friend's chat: it shows the private lines
-			// (one sent from it), not the friend's lines of other channels (one of the kingdom's)
+			// (one sent from it), not the friend's lines of other channels (one of the kingdom's); pressed again, its kept
+			// screen lists him once
 			ChatUI.Instance.ClickContact();
+			Client.Opened();
+			ChatUI.Instance.ClickContact();
+			Client.Pump(() => Object.FindObjectOfType<ChatManage>().ContactsParent.GetComponentsInChildren<ChatContact>().Count(r => r.id == partner.role_id) == 1);
 			Object.FindObjectOfType<ChatManage>().ContactsParent.GetComponentsInChildren<ChatContact>().First(r => r.id == partner.role_id).SendMessage("OnClick");
 			ChatRoomChat chat = Object.FindObjectOfType<ChatRoomChat>();
 			System.Func<string, bool> shows = line => chat.ListParent.GetComponentsInChildren<Chating>().Any(x => x.Message.text == line);
