@@ -606,7 +606,7 @@ public class GameProcessMsg : IGameProcess_bw
 			}
 			else
 			{
-				Game.AlliancesMgr.AllianceHelpTimeOtherAdd(m);
+				Game.AlliancesMgr.AllianceDeleteHelpInfo(m);
 			}
 		});
 		On<S2CAllianceHelpTime>(S2C_ActionEnumEnum.S2C_ALLIANCE_NOTICE_DEL_TIME_QUEUE_RESP, m => Game.AlliancesMgr.AllianceDeleteHelpInfo(m));

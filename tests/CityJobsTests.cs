@@ -525,12 +525,11 @@ public class CityJobsTests
 			Assert.Equal(1, listed.cur_help);
 			Assert.Equal(queue.endTime - 60, Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_SCIENCE).endTime);
 
-			// a partner member's building going up is on the list: the help on it counts there and in the day's help
-			// loyalty, and the ally's queue is a minute shorter
+			// a partner member's building going up is on the list: the help on it takes it off the list and counts in the
+			// day's help loyalty, and the ally's queue is a minute shorter
 			PBAllianceHelpInfo ally = Game.AlliancesMgr.AllianceInfo.helps.Find(h => h.role_id != listed.role_id);
 			PBQueueTimeInfo allysQueue = OnTheServer(ally.role_id).Queues.Find(q => q.type == ally.queue_type && q.index == ally.queue_index);
 			int allyEnd = allysQueue.endTime;
-			int helps = ally.cur_help;
 			long loyalty = Game.Instance.ClientRoleInfo.loyalty;
 			int today = Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty];
 			// AllianceMainUI's help button (the bar's alliance button opens it) opens the list (AllianceTimeHelp), whose
@@ -545,7 +544,7 @@ public class CityJobsTests
 			AllianceTimeHelpList helpRow = Object.FindObjectsOfType<AllianceTimeHelpList>().First(r => r.Name.text.EndsWith(allyName) && r.Desc.text.Contains(building));
 			helpRow.SendMessage("ClickHelpBtn");
 			WorldUIMain.Instance.CloseAllUIPanel();
-			Client.Pump(() => ally.cur_help == helps + 1 && Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty] > today);
+			Client.Pump(() => !Game.AlliancesMgr.AllianceInfo.helps.Contains(ally) && Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty] > today);
 			Assert.Equal(allyEnd - 60, allysQueue.endTime);
 			Assert.Equal(today + Game.Instance.ClientRoleInfo.loyalty - loyalty, Game.DayCountMgr.DayCount[(int)DayCountEnum.AllianceHelpLoyalty]);
 
