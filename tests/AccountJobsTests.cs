@@ -586,8 +586,9 @@ public class AccountJobsTests
 		{
 			// the settings menu's language entry (More row 16) opens the language screen, an entry for each of the table's
 			// rows; a click chooses one, and the Update_GD loader fetches its text pack from the download address the
-			// server gave; the menu's entry then shows the chosen language's flag
-			foreach ((int id, string commander, string headquarters) in new[] { (3, "Kommandant", "Hauptquartier"), (1, "Commander", "Headquarters") })
+			// server gave; the menu's entry then shows the chosen language's flag; the bottom bar shows the pack's words, and
+			// the menu's title, which the pack does not translate, the game's own
+			foreach ((int id, string commander, string headquarters, string mail) in new[] { (3, "Kommandant", "Hauptquartier", "Post"), (2, "指挥官", "司令部", "邮件"), (1, "Commander", "Headquarters", "Mail") })
 			{
 				ExlRow row = ExlDataMgr.Language.GetRowById(id);
 				MoreEntry(16).SendMessage("OnClick");
@@ -604,6 +605,8 @@ public class AccountJobsTests
 				Assert.Equal(commander, label.text);
 				Assert.Equal(headquarters + " 3", ExlDataMgr.GetTranslation("{2} 3"));
 				Assert.Equal(row.GetRowField(ExlField_Language.IconRes).ToString().Split('/')[2], MoreEntry(16).image.mainTexture.name);
+				Assert.Equal(mail, WorldUIMain.Instance.BottomUI.FuntionLabel[3].text);
+				Assert.Equal("More", UnityEngine.Object.FindObjectOfType<MoreUI>().GetComponentInChildren<CommonUITitleSmall>().TitleLab.text);
 			}
 			Client.Settle();
 

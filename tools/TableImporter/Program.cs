@@ -38,7 +38,7 @@ public static class TableImporter
 
 	// The CDN stand-in stubs/Cdn: a text pack for each language of the Language table, in the folder that the language
 	// screen asks for (its SystemName in lowercase). textdata.ab holds Data/Texts and Data/Translation, built from the
-	// folder's own <Table>.tsv or, where it has none, from the game's own table; textdataMD5.ab names textdata.ab's MD5
+	// game's own table with the rows of the folder's own <Table>.tsv over it; textdataMD5.ab names textdata.ab's MD5
 	// in the "file$md5" line that Loadddd reads. Both are bundles as the Unity stand-in reads them (zip archives).
 	private static void WritePacks(string dataDir)
 	{
@@ -51,12 +51,26 @@ public static class TableImporter
 			List<KeyValuePair<string, byte[]>> tables = new List<KeyValuePair<string, byte[]>>();
 			foreach (string table in new[] { "Texts", "Translation" })
 			{
+				ExlData exl = ReadTable(Path.Combine(dataDir, table + ".tsv"));
 				string source = Path.Combine(dir, table + ".tsv");
-				if (!File.Exists(source))
+				if (File.Exists(source))
 				{
-					source = Path.Combine(dataDir, table + ".tsv");
+					List<ExlRow> rows = new List<ExlRow>(exl.RowList);
+					foreach (ExlRow row in ReadTable(source).RowList)
+					{
+						int at = rows.FindIndex(r => r.FieldList[0].Equals(row.FieldList[0]));
+						if (at < 0)
+						{
+							rows.Add(row);
+						}
+						else
+						{
+							rows[at] = row;
+						}
+					}
+					exl.RowList = rows.ToArray();
 				}
-				tables.Add(new KeyValuePair<string, byte[]>("Data/" + table + ".asset", Encoding.UTF8.GetBytes(AssetText(table, ReadTable(source)))));
+				tables.Add(new KeyValuePair<string, byte[]>("Data/" + table + ".asset", Encoding.UTF8.GetBytes(AssetText(table, exl))));
 			}
 			byte[] pack = Zip(tables);
 			File.WriteAllBytes(Path.Combine(dir, "textdata.ab"), pack);
