@@ -497,7 +497,10 @@ public class ItemsJobsTests
 		CityTimeBt queues = QueueTimeUI.Instance.CityTimeBT;
 		Client.Pump(() => Game.QueTimeMgr.QueueTimeList.Count == 0);
 		queues.ClickBtn("4");
-		CityFreeTime slot = queues.cityTimeInfoControl._Obj[3].GetComponentsInChildren<QueueTimeCity>(true).Single(s => s.TypeInfo == type).cityFree;
+		QueueTimeCity[] slots = queues.cityTimeInfoControl._Obj[3].GetComponentsInChildren<QueueTimeCity>(true);
+		// each idle slot names its mission
+		Assert.Equal(new[] { "No daily mission is running.", "No alliance mission is running.", "No VIP mission is running." }, slots.OrderBy(s => s.TypeInfo).Select(s => s.cityFree._BuildingText.text));
+		CityFreeTime slot = slots.Single(s => s.TypeInfo == type).cityFree;
 		QueueTimeUI.Instance.AllClose();
 		slot.GotoClick();
 		// once its opening has put it on the panels' stack
