@@ -458,6 +458,11 @@ public class WorldJobsTests
 				PBMarchInfo listed = Game.MyMarchListMgr.GetBattleMarchById(march.marchId);
 				UILabel left = items.QueuetimeObj.GetComponent<QueueTimeMarchInItem>().timeLab;
 				Client.Pump(() => listed.curTime > 0 && left.text == DateTimeExtend.ToSmartTimeFormatString((int)(listed.targetTime - listed.curTime)));
+				// it names the march and, in turn, where it goes (its queue's SlotsType row)
+				UILabel name = items.QueuetimeObj.GetComponent<QueueTimeMarchInItem>().labName;
+				WorldUnit to = World.TransformLandToViewUnit(listed.target.x, listed.target.y);
+				Client.Pump(() => name.text == "Marching");
+				Client.Pump(() => name.text == "To (" + to.x + ", " + to.y + ")");
 				items.GetComponentsInChildren<ItemInfo>().Single(i => i.ItemId == 151).SendMessage("ClickItemBtn");
 				Client.Pump(() => changed != null);
 				WorldUIMain.Instance.CloseUIWindow(0);
