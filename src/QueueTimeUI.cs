@@ -28,8 +28,8 @@ public class QueueTimeUI : MonoBehaviour
 	public bool isClick5;
 	public bool isClick6;
 
-	//免费加速开始的时间(秒)
-	public long freenscount;
+	//第二个建筑队列可用到的时间(秒): 购买的队列时间(QueueTimeMgr.ItemTime)
+	public long freenscount { get { return Game.QueTimeMgr.ItemTime; } }
 	//两个建筑队列是否在免费加速
 	public bool freeBtone;
 	public bool freeBttwo;

@@ -256,9 +256,9 @@ namespace net_pb {
 
     [ProtoContract(Name=@"RoleData")]
     public enum RoleData {
-        // a role data key, as E_DataKey's
+        // a role data key, as E_DataKey's: the bought building queue time's end, the login's RoleDataType.ROLE_DATA_QUEUE_END_TIME
         [ProtoEnum(Name=@"ITEM_TIME")]
-        ITEM_TIME = 219,
+        ITEM_TIME = 210,
     }
 
     [ProtoContract(Name=@"S2C_AirCraftCarrier_Fleet_State")]
