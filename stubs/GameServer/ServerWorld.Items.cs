@@ -52,7 +52,9 @@ namespace GameServerStandIn
 			Spent,
 			// bought into the plane materials' bag (ServerWorld.Equipment) or the weapon parts' (ServerWorld.Military)
 			Material,
-			Part
+			Part,
+			// the second building queue's time (role data ITEM_TIME, s since 1970), Arg1 seconds from now or from its end
+			QueueTime
 		}
 
 		// item id -> effect (the rows of Assets/Resources/Data/Item.tsv with these ids; the amount is Arg1)
@@ -79,7 +81,8 @@ namespace GameServerStandIn
 			{ 30101, ItemEffect.Material },
 			{ 30102, ItemEffect.Material },
 			{ 4101, ItemEffect.Part },
-			{ 4102, ItemEffect.Part }
+			{ 4102, ItemEffect.Part },
+			{ 195, ItemEffect.QueueTime }
 		};
 
 		// the item the online gift, the gift codes and the daily missions hand out
@@ -340,6 +343,9 @@ namespace GameServerStandIn
 					boost.end_time = Math.Max(boost.end_time, start) + amount;
 					boost.count = 1;
 					SendBoost(c, boost);
+					break;
+				case ItemEffect.QueueTime:
+					SetRoleData(c, (int)net_pb.RoleData.ITEM_TIME, Math.Max(RoleData(c.Role, (int)net_pb.RoleData.ITEM_TIME), NowSeconds()) + amount);
 					break;
 			}
 		}
