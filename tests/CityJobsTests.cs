@@ -185,6 +185,35 @@ public class CityJobsTests
 		Client.Pump(() => !Game.QueTimeMgr.QueueTimeList.Exists(ofLand) && Land(landId).state == 3);
 	}
 
+	/// <summary>
+	/// Presses on the second building queue's slot (SlotsCount group 1's 2) while the building queue button of the city's
+	/// time queues (CityTimeBt tag 1) lists it, then folds it with a second tap; the taps by a role without VIP (whose
+	/// free time would finish the running queue instead).
+	/// </summary>
+	static void OnTheSecondBuildingSlot(System.Action<CityFreeTime> press)
+	{
+		QueueTimeUI ui = QueueTimeUI.Instance;
+		PBRoleInfo role = Game.Instance.ClientRoleInfo;
+		long vip = role.vip_expire_time;
+		role.vip_expire_time = 0;
+		try
+		{
+			// each tap once the button's tween is over (a tap at its place slides the panel in, one out of it folds it)
+			System.Func<bool> still = () => ui.CityTimeBT.cityTimeBtn[0].GetComponent<TweenPosition>()?.enabled != true;
+			Client.Pump(still);
+			ui.CityTimeBT.ClickBtn("1");
+			Assert.True(ui.isClick1);
+			Client.Pump(still);
+			press(ui.CityTimeBT.cityTimeInfoControl._Obj[0].GetComponentsInChildren<QueueTimeCity>().Single(s => s.TypeInfo == 2).cityFree);
+			Client.Pump(still);
+			ui.CityTimeBT.ClickBtn("1");
+		}
+		finally
+		{
+			role.vip_expire_time = vip;
+		}
+	}
+
 	[Fact]
 	public void Job4_UpgradingABuildingRunsItsBuildingQueueToTheNextLevel()
 	{
@@ -226,11 +255,41 @@ public class CityJobsTests
 			upgrade.land_id = Storehouse;
 			upgrade.opt_type = (int)E_UPGRADE_OPT_TYPE.E_UPGRADE_OPT_TYPE_UPGRADE;
 			Assert.Equal(CarriersJobsTests.Cue(9114), CarriersJobsTests.Refusal(() => GameSendMsg.SendC2SUpgrade(upgrade)));
+			// the second building queue's slot offers item 195 ("Use"), whose window buys and uses it for its Cost: the
+			// queue time it gives (Arg1 s) counts down in the slot, and while it runs the storehouse's upgrade goes up too
+			long gold = Game.Instance.ClientRoleInfo.gold;
+			OnTheSecondBuildingSlot(slot =>
+			{
+				Assert.Equal(ExlDataMgr.GetText(6003), slot._BtnLab.text);
+				slot.GotoClick();
+			});
+			UnityEngine.Object.FindObjectOfType<ItemSingle>().SendMessage("ClickUseItem");
+			Client.Pump(() => Game.QueTimeMgr.ItemTime > Game.GetServerTimeSeconds() / 1000);
+			Assert.Equal(gold - (int)ExlDataMgr.Item.GetField(195, ExlField_Item.Cost), Game.Instance.ClientRoleInfo.gold);
+			OnTheSecondBuildingSlot(slot =>
+			{
+				Client.Pump(() => slot._BuildingText.text.StartsWith("[7BCFFF]"));
+				Assert.Contains(slot._BuildingText.text, Enumerable.Range(0, ExlField_Item.GetItemArg1(195) + 1).Select(t => "[7BCFFF]" + ExlDataMgr.GetText(6004) + " [-]" + t.ToDayHourMinuteSecondString()));
+			});
+			Assert.DoesNotContain("Exception", Tapped<StoreHouseUI>(Storehouse, screen =>
+			{
+				screen.SendMessage("ClickUpgrade");
+				BuildingUpItemList list = screen.GetComponentInChildren<BuildingUpItemList>();
+				Assert.True(list.BuildingUI.rightBtnObj.isEnabled);
+				list.BuildingUI.OnRightButtonClick();
+				Client.Pump(() => Land(Storehouse).state == 2);
+			}));
+			Assert.Equal(2, Game.QueTimeMgr.GetBuildingTimeInfo(QueueTimeType.QUEUE_BUILDING).Count);
 		}
 		finally
 		{
 			CancelBuilding(Radar);
+			CancelBuilding(Storehouse);
 		}
+		// a login again (to the other server and back) reads the queue time from the role data its use set
+		long end = Game.QueTimeMgr.ItemTime;
+		AccountJobsTests.OnTheOtherServer(() => { });
+		Assert.Equal(end, Game.QueTimeMgr.ItemTime);
 
 		// the academy's screen (its tap) with its upgrade tab open while the resources change (BuildingUpItemList marks
 		// its building at rest): its title's Remove opens the demolition window
