@@ -702,7 +702,8 @@ public class SocialJobsTests
 	[Fact]
 	public void Job35_ACheckedNameBecomesTheCommandersName()
 	{
-		Client.LogIn();
+		// the leader of an alliance, whose search row and info name its leader
+		AllianceJobsTests.BeLeader();
 		string name = "Renamed" + Game.Instance.ClientRoleInfo.role_id % 1000;
 		int cost = ExlField_Item.GetItemCost(19);
 		// the profile (the settings menu's More 1) and its edit button, the rename screen (StrongholdChangeName):
@@ -756,6 +757,20 @@ public class SocialJobsTests
 			rename(name + "B");
 			Assert.Equal(gold - cost, Game.Instance.ClientRoleInfo.gold);
 			CitySceneTests.WithNoGoldOnTheServer(() => Assert.Equal(-10100, ItemsJobsTests.Refusal(() => GameSendMsg.C2SChangeName(name + "C"))));
+
+			// job 34: the settings menu's search (More 9), its alliance tab: his alliance's row names him by his new name,
+			// and so does its tap's info screen (AllianceInformation)
+			PBAlliance mine = Game.AlliancesMgr.AllianceInfo;
+			AccountJobsTests.MoreEntry(9).SendMessage("OnClick");
+			PlayerAddAllianceSearchPanel search = Object.FindObjectOfType<PlayerAddAllianceSearchPanel>();
+			search.SendMessage("ClickAlliance");
+			search.AllianceInput.value = mine.name;
+			search.SendMessage("ClickFindAllianceBtn");
+			AllianceItem row = null;
+			Client.Pump(() => (row = search.AllianceParents.GetComponentsInChildren<AllianceItem>().FirstOrDefault(r => r.AllianceName.text == "(" + mine.tag + ")" + mine.name)) != null);
+			Assert.Equal(name + "B", row.AllianceLeader.text);
+			row.SendMessage("OnClick");
+			Client.Pump(() => Object.FindObjectOfType<AllianceInformation>()?.LeaderLab.text == name + "B");
 		}
 		finally
 		{

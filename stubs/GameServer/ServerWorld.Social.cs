@@ -1598,6 +1598,10 @@ namespace GameServerStandIn
 			}
 			me.Info.city_name = m.value;
 			me.Info.change_name_count++;
+			if (me.Alliance != null && me.Alliance.Info.role_id == me.RoleId)
+			{
+				me.Alliance.Info.role_name = m.value;
+			}
 			PBLongStringKeyValue notice = new PBLongStringKeyValue();
 			notice.key = me.RoleId;
 			notice.value = m.value;
