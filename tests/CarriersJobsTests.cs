@@ -572,8 +572,8 @@ public class CarriersJobsTests
 	}
 
 	// job 18: a plane put on slot 1 of the carrier base's card (CVList's slot button, the deploy window's row and button)
-	// leaves the hangar and shows in the slot (the stand-in numbered its grids otherwise and refused); one no longer in
-	// the hangar is refused
+	// leaves the hangar and shows in the slot (the stand-in numbered its grids otherwise and refused); picked for another
+	// slot, it moves there (the stand-in had refused it as not in the hangar)
 	[Fact]
 	public void APlaneDeployedOnACarriersSlotLeavesTheHangarAndShowsThere()
 	{
@@ -595,15 +595,22 @@ public class CarriersJobsTests
 			CVPlaneDeployUI.Instance.PlaneParentTable.transform.Find("plane" + row).SendMessage("OnClick");
 			CVPlaneDeployUI.Instance.OnClickOkBtn();
 			Client.Pump(() => !card.Plane1_Null.activeSelf && Game.CVMgr.CVInfoList.First(cv => cv.produceId == card.CVProduceId).battlePlane.First(g => g.gridId == 1).info?.produce_id == plane.item_id);
+			Assert.Equal(ExlDataMgr.GetText(2000173) + plane.plane.level, card.Plane1_Lv.text);
+			Assert.DoesNotContain(Game.AirPlaneMgr.AirPlaneList, item => item.item_id == plane.item_id);
+			Assert.Contains(AirPlaneMgr.GetPlaneOnAC(), item => item.plane.produce_id == plane.item_id);
+
+			// slot 2's deploy list offers it too (BasePlaneSort)
+			card.OnClickDeplayPlaneBtn2();
+			Client.Pump(() => !CVPlaneDeployUI.Instance.IsInvoking("InitCenterOn"));
+			row = Game.AirPlaneMgr.BasePlaneSort().FindIndex(item => item.item_id == plane.item_id) + 1;
+			CVPlaneDeployUI.Instance.PlaneParentTable.transform.Find("plane" + row).SendMessage("OnClick");
+			CVPlaneDeployUI.Instance.OnClickOkBtn();
+			Client.Pump(() => card.Plane1_Null.activeSelf && !card.Plane2_Null.activeSelf && Game.CVMgr.CVInfoList.First(cv => cv.produceId == card.CVProduceId).battlePlane.First(g => g.gridId == 2).info?.produce_id == plane.item_id);
 		}
 		finally
 		{
 			WorldUIMain.Instance.CloseLastUIPanel();
 		}
-		Assert.Equal(ExlDataMgr.GetText(2000173) + plane.plane.level, card.Plane1_Lv.text);
-		Assert.DoesNotContain(Game.AirPlaneMgr.AirPlaneList, item => item.item_id == plane.item_id);
-		Assert.Contains(AirPlaneMgr.GetPlaneOnAC(), item => item.plane.produce_id == plane.item_id);
-		Assert.Equal(Cue(9007), Refusal(() => GameSendMsg.C2SArrangePlane(card.CVProduceId, 2, plane.item_id)));
 	}
 
 	// job 19: forged at once or on the forging queue for the recipe's materials; advanced gear stays listed

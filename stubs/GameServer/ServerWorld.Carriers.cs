@@ -916,8 +916,8 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// Puts a hangar plane on a carrier's grid (a plane already there goes back to the hangar),
-		/// or with plane 0 takes the grid's plane back to the hangar.
+		/// Puts a hangar plane, or one from another grid (that grid emptied), on a carrier's grid (a plane already
+		/// there goes back to the hangar), or with plane 0 takes the grid's plane back to the hangar.
 		/// </summary>
 		private void ArrangePlane(ServerConnection c, C2SBattlePlaneArrange msg)
 		{
@@ -935,10 +935,12 @@ namespace GameServerStandIn
 				}
 			}
 			PBItem plane = null;
+			S2CBattlePlaneArrange from = null;
 			if (msg.battlePlaneId != 0)
 			{
-				plane = HangarPlane(c, msg.battlePlaneId);
-				if (plane == null)
+				from = PlaneGrid(c, msg.battlePlaneId);
+				plane = from == null ? HangarPlane(c, msg.battlePlaneId) : null;
+				if (plane == null && from == null)
 				{
 					return;
 				}
@@ -947,6 +949,13 @@ namespace GameServerStandIn
 			{
 				Error(c, ErrorNotFound, "carrier " + carrier.produceId + " has no grid " + msg.gridId);
 				return;
+			}
+			PBPlaneInfo moved = null;
+			if (from != null)
+			{
+				moved = from.info.info;
+				from.info.info = null;
+				c.Send(S2C_ActionEnumEnum.S2C_ARRANGE_BATTLEPLANE_CANCEL_RESP, from, "plane " + moved.produce_id + " leaves carrier " + from.airCraftCarrierId + " grid " + from.info.gridId);
 			}
 			if (grid.info != null)
 			{
@@ -957,7 +966,7 @@ namespace GameServerStandIn
 				c.Role.Planes.Add(back);
 				c.Send(S2C_ActionEnumEnum.S2C_BATTLE_PLANE_ADD, back, "plane " + back.item_id + " back in the hangar");
 			}
-			grid.info = null;
+			grid.info = moved;
 			if (plane != null)
 			{
 				c.Role.Planes.Remove(plane);
@@ -969,8 +978,29 @@ namespace GameServerStandIn
 			S2CBattlePlaneArrange reply = new S2CBattlePlaneArrange();
 			reply.airCraftCarrierId = carrier.produceId;
 			reply.info = grid;
-			c.Send(plane != null ? S2C_ActionEnumEnum.S2C_ARRANGE_BATTLEPLANE_RESP : S2C_ActionEnumEnum.S2C_ARRANGE_BATTLEPLANE_CANCEL_RESP, reply,
+			c.Send(grid.info != null ? S2C_ActionEnumEnum.S2C_ARRANGE_BATTLEPLANE_RESP : S2C_ActionEnumEnum.S2C_ARRANGE_BATTLEPLANE_CANCEL_RESP, reply,
 				"carrier " + carrier.produceId + " grid " + grid.gridId + " plane " + msg.battlePlaneId);
+		}
+
+		/// <summary>
+		/// The grid a plane is on, as the reply that empties it; null for a plane not on a carrier.
+		/// </summary>
+		private static S2CBattlePlaneArrange PlaneGrid(ServerConnection c, int produceId)
+		{
+			foreach (S2CAirCraftCarrier carrier in c.Role.Carriers)
+			{
+				foreach (PBIntPlaneInfo grid in carrier.battlePlane)
+				{
+					if (grid.info != null && grid.info.produce_id == produceId)
+					{
+						S2CBattlePlaneArrange reply = new S2CBattlePlaneArrange();
+						reply.airCraftCarrierId = carrier.produceId;
+						reply.info = grid;
+						return reply;
+					}
+				}
+			}
+			return null;
 		}
 
 		private static PBItem HangarPlane(ServerConnection c, int produceId)
