@@ -1598,9 +1598,13 @@ namespace GameServerStandIn
 			}
 			me.Info.city_name = m.value;
 			me.Info.change_name_count++;
-			if (me.Alliance != null && me.Alliance.Info.role_id == me.RoleId)
+			if (me.Alliance != null)
 			{
-				me.Alliance.Info.role_name = m.value;
+				me.Alliance.Info.members.Find(x => x.role_id == me.RoleId).role_name = m.value;
+				if (me.Alliance.Info.role_id == me.RoleId)
+				{
+					me.Alliance.Info.role_name = m.value;
+				}
 			}
 			PBLongStringKeyValue notice = new PBLongStringKeyValue();
 			notice.key = me.RoleId;
