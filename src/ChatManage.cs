@@ -64,7 +64,7 @@ public class ChatManage : ComponentBase
         // The panel is kept between openings: the last opening's rows go before the friends are listed again.
         foreach (GameObject row in FriendList)
         {
-            Destroy(row);
+            NGUITools.Destroy(row);
         }
         FriendList.Clear();
         online = 0;

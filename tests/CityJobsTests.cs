@@ -185,6 +185,55 @@ public class CityJobsTests
 		Client.Pump(() => !Game.QueTimeMgr.QueueTimeList.Exists(ofLand) && Land(landId).state == 3);
 	}
 
+	[Fact]
+	public void Jobs6_9_11_17_TheIdleQueueSlotsSayWhetherTheirBuildingStandsAndTheirButtonsOpenIt()
+	{
+		Client.LogIn();
+		CityTimeBt queues = QueueTimeUI.Instance.CityTimeBT;
+		// the slots of the making queues (the yards and the plane factory, listed in CityTimeInfoControl._Obj[1] by
+		// CityTimeBt tag 3, QUEUE_EQUIPMENT) and of the research queue (_Obj[2], tag 2, QUEUE_SCIENCE), listed while no
+		// queue runs
+		System.Func<string, int, CityFreeTime> slot = (tag, type) =>
+		{
+			Client.Pump(() => Game.QueTimeMgr.QueueTimeList.Count == 0);
+			queues.ClickBtn(tag);
+			CityFreeTime free = queues.cityTimeInfoControl._Obj[tag == "3" ? 1 : 2].GetComponentsInChildren<QueueTimeCity>(true).Single(s => s.TypeInfo == type).cityFree;
+			QueueTimeUI.Instance.AllClose();
+			return free;
+		};
+		foreach ((string tag, int type, string idle, System.Func<ComponentBase, bool> opened) in new (string, int, string, System.Func<ComponentBase, bool>)[]
+		{
+			("3", 7, "The battleship yard is idle.", c => c is ShipFactoryUI),
+			("3", 11, "The cruiser yard is idle.", c => c is ShipFactoryUI),
+			("3", 12, "The destroyer yard is idle.", c => c is ShipFactoryUI),
+			("3", 9, "The plane factory is idle.", c => c is AirPlaneUI),
+			("2", 2, "The research lab is idle.", c => c is StrengthenAcademyUI),
+		})
+		{
+			CityFreeTime free = slot(tag, type);
+			Assert.Equal(idle, free._BuildingText.text);
+			Assert.Equal("Go", free._BtnLab.text);
+			Assert.True(free.BtnSpeed.gameObject.activeSelf);
+			free.GotoClick();
+			Client.Pump(() => WorldUIMain.Instance.uiPanelStack.Count > 0 && opened(WorldUIMain.Instance.uiPanelStack.Peek().MyComp));
+			Client.Opened();
+			WorldUIMain.Instance.CloseAllUIPanel();
+		}
+		// before the destroyer yard stands, its slot says so and offers no button
+		S2CBuildingInfo yard = Game.CityMgr.MainCityInfo.building_info.Single(b => b.type == (int)BuildingType.DestoryShipFactory);
+		yard.unlock = 0;
+		try
+		{
+			CityFreeTime free = slot("3", 12);
+			Assert.Equal("Build the destroyer yard first.", free._BuildingText.text);
+			Assert.False(free.BtnSpeed.gameObject.activeSelf);
+		}
+		finally
+		{
+			yard.unlock = 1;
+		}
+	}
+
 	/// <summary>
 	/// Presses on the second building queue's slot (SlotsCount group 1's 2) while the building queue button of the city's
 	/// time queues (CityTimeBt tag 1) lists it, then folds it with a second tap; the taps by a role without VIP (whose

@@ -257,12 +257,17 @@ public class SocialJobsTests
 			Assert.DoesNotContain(Game.FriendMgr.YaoqingList, a => a.invite_id == partner.role_id);
 			Assert.Contains(Game.FriendMgr.FriendList, f => f.role_id == partner.role_id);
 			// the chat bar's friends button lists the friend, whose row opens the friend's chat: it shows the private lines
-			// (one sent from it), not the friend's lines of other channels (one of the kingdom's); pressed again, its kept
-			// screen lists him once
-			ChatUI.Instance.ClickContact();
-			Client.Opened();
-			ChatUI.Instance.ClickContact();
-			Client.Pump(() => Object.FindObjectOfType<ChatManage>().ContactsParent.GetComponentsInChildren<ChatContact>().Count(r => r.id == partner.role_id) == 1);
+			// (one sent from it), not the friend's lines of other channels (one of the kingdom's); pressed a second and a
+			// third time, its kept screen lists each friend once, from the grid's first cell on
+			for (int press = 0; press < 3; press++)
+			{
+				ChatUI.Instance.ClickContact();
+				Client.Opened();
+			}
+			UIGrid grid = Object.FindObjectOfType<ChatManage>().ContactsParent.GetComponent<UIGrid>();
+			Assert.Equal(Enumerable.Range(0, Game.FriendMgr.FriendList.Count).Select(cell => grid.cellWidth * cell),
+				grid.GetComponentsInChildren<ChatContact>().Select(r => r.transform.localPosition.x).OrderBy(x => x));
+			Assert.Equal(1, grid.GetComponentsInChildren<ChatContact>().Count(r => r.id == partner.role_id));
 			Object.FindObjectOfType<ChatManage>().ContactsParent.GetComponentsInChildren<ChatContact>().First(r => r.id == partner.role_id).SendMessage("OnClick");
 			ChatRoomChat chat = Object.FindObjectOfType<ChatRoomChat>();
 			System.Func<string, bool> shows = line => chat.ListParent.GetComponentsInChildren<Chating>().Any(x => x.Message.text == line);

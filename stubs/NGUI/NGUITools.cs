@@ -69,6 +69,18 @@ public static class NGUITools
 		ClearChildren(t, false);
 	}
 
+	// Takes the object off its parent now, so that a grid repositioned in the same frame no longer counts it, and
+	// destroys it at the end of the frame.
+	public static void Destroy(Object obj)
+	{
+		GameObject go = obj as GameObject;
+		if (go != null)
+		{
+			go.transform.parent = null;
+		}
+		Object.Destroy(obj);
+	}
+
 	// The camera that draws the layer: a UICamera's first, then any camera.
 	public static Camera FindCameraForLayer(int layer)
 	{
