@@ -576,19 +576,20 @@ public class AccountJobsTests
 		string dir = Game.CheckVersionMgr.LanguageDir;
 		// a label of a screen that shows Texts row 1555 and follows the language
 		GameObject text = new GameObject("AutoText");
+		UnityEngine.Object.DontDestroyOnLoad(text);
 		text.SetActive(false);
 		UILabel label = text.AddComponent<UILabel>();
 		text.AddComponent<AutoText>().index = 1555;
 		text.SetActive(true);
 		Assert.Equal("Commander", label.text);
-		ErrorSpy errors = ErrorSpy.Start();
+		ErrorSpy errors = null;
 		try
 		{
 			// the settings menu's language entry (More row 16) opens the language screen, an entry for each of the table's
 			// rows; a click chooses one, and the Update_GD loader fetches its text pack from the download address the
 			// server gave; the menu's entry then shows the chosen language's flag; the bottom bar shows the pack's words, and
 			// the menu's title, which the pack does not translate, the game's own
-			foreach ((int id, string commander, string headquarters, string mail) in new[] { (3, "Kommandant", "Hauptquartier", "Post"), (2, "指挥官", "司令部", "邮件"), (1, "Commander", "Headquarters", "Mail") })
+			void Choose(int id, string commander, string headquarters, string mail)
 			{
 				ExlRow row = ExlDataMgr.Language.GetRowById(id);
 				MoreEntry(16).SendMessage("OnClick");
@@ -608,15 +609,29 @@ public class AccountJobsTests
 				Assert.Equal(mail, WorldUIMain.Instance.BottomUI.FuntionLabel[3].text);
 				Assert.Equal("More", UnityEngine.Object.FindObjectOfType<MoreUI>().GetComponentInChildren<CommonUITitleSmall>().TitleLab.text);
 			}
+			// the chosen language is the game's at each login, on the other server and back (each login's update check
+			// applies the saved language's cached pack), and at the program's next start
+			void Kept(string mail)
+			{
+				OnTheOtherServer(() => Assert.Equal(mail, WorldUIMain.Instance.BottomUI.FuntionLabel[3].text));
+				Assert.Equal(mail, WorldUIMain.Instance.BottomUI.FuntionLabel[3].text);
+				Assert.Equal(mail, Client.Restarted()[3]);
+			}
+			Choose(3, "Kommandant", "Hauptquartier", "Post");
+			Kept("Post");
+			Choose(2, "指挥官", "司令部", "邮件");
+			Choose(1, "Commander", "Headquarters", "Mail");
+			Kept("Mail");
 			Client.Settle();
 
 			// the server takes only the languages the table offers
+			errors = ErrorSpy.Start();
 			GameSendMsg.C2S_UPDATE_LANGUAGE("Klingon");
 			Client.Pump(() => errors.Ids.Count > 0);
 		}
 		finally
 		{
-			errors.Stop();
+			errors?.Stop();
 			WorldUIMain.Instance.CloseAllUIPanel();
 			UnityEngine.Object.DestroyImmediate(text);
 			PlayerPrefs.SetString("SystemLanguage", saved);

@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Runtime.Loader;
 using UnityEngine;
 using Xunit;
 
@@ -59,12 +61,50 @@ public static class Client
 		{
 			return;
 		}
+		// the run's own device: its PlayerPrefs and the text packs the game downloads (Application.persistentDataPath)
+		// in a new folder
+		Directory.SetCurrentDirectory(Directory.CreateTempSubdirectory("game-tests-device-").FullName);
+		Boot();
+	}
+
+	/// <summary>
+	/// The program started again on this run's device: the game's, the start's, the stand-ins' and these tests' own
+	/// assemblies loaded anew in a load context of their own (their statics as at a start), booted against a GameServer
+	/// stand-in of their own into the city; the labels of the city's bottom bar.
+	/// </summary>
+	public static string[] Restarted()
+	{
+		Assembly tests = new Restart().LoadFromAssemblyPath(typeof(Client).Assembly.Location);
+		return (string[])tests.GetType(nameof(Client)).GetMethod(nameof(BottomBarAfterBoot)).Invoke(null, null);
+	}
+
+	public static string[] BottomBarAfterBoot()
+	{
+		Boot();
+		string[] labels = Array.ConvertAll(WorldUIMain.Instance.BottomUI.FuntionLabel, l => l.text);
+		Server.Stop();
+		return labels;
+	}
+
+	sealed class Restart : AssemblyLoadContext
+	{
+		protected override Assembly Load(AssemblyName name)
+		{
+			string own = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
+			return Array.IndexOf(new[] { "Assembly-CSharp", "UnityEngine", "NGUI", "Start", "GameServer", "Game.Tests" }, name.Name) >= 0 ? LoadFromAssemblyPath(own) : null;
+		}
+	}
+
+	static void Boot()
+	{
 		// the marches' clock fifty times faster, so that a way across the sea takes seconds
 		Server = new GameServerStandIn.GameServer(0, 50f);
 		Server.Start();
-		// the shipped settings and tables, with the server's port in IpConfig
-		string root = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+		// the shipped settings, tables and package files (StreamingAssets), with the server's port in IpConfig
+		string assets = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+		string root = Path.Combine(assets, "Resources");
 		Directory.CreateDirectory(Path.Combine(root, "ClientConfig"));
+		Directory.CreateSymbolicLink(Path.Combine(assets, "StreamingAssets"), Path.Combine(RepoResources(), "..", "StreamingAssets"));
 		Directory.CreateSymbolicLink(Path.Combine(root, "Data"), Path.Combine(RepoResources(), "Data"));
 		foreach (string file in Directory.GetFiles(Path.Combine(RepoResources(), "ClientConfig")))
 		{

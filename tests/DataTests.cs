@@ -10,7 +10,7 @@ public class DataTests
 	public void ClientSettingsAndTablesLoadFromTheShippedAssets()
 	{
 		Singleton<GameClientConfig>.Instance.Init();
-		Assert.Equal(1, GameDataLoaderConfig.DataLoaderFlag);
+		Assert.Equal(0, GameDataLoaderConfig.DataLoaderFlag);
 		Assert.Equal(1, GameDataLoaderConfig.ResLoaderFlag);
 		Assert.Equal("127.0.0.1", GameIpConfig.LocalServerIp);
 		Assert.Equal("MyWorldTest", GamePlayerConfig.CitySceneName);

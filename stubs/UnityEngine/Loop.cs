@@ -260,9 +260,12 @@ namespace UnityEngine
 			return received;
 		}
 
+		// The assemblies of this engine's own load context first (a program started again in a context of its own).
 		internal static Type FindType(string name)
 		{
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+			List<Assembly> assemblies = new List<Assembly>(System.Runtime.Loader.AssemblyLoadContext.GetLoadContext(typeof(Messages).Assembly).Assemblies);
+			assemblies.AddRange(AppDomain.CurrentDomain.GetAssemblies());
+			foreach (Assembly a in assemblies)
 			{
 				Type t = a.GetType(name, false);
 				if (t != null)
@@ -270,7 +273,7 @@ namespace UnityEngine
 					return t;
 				}
 			}
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+			foreach (Assembly a in assemblies)
 			{
 				Type[] types;
 				try

@@ -78,6 +78,15 @@ public static class TableImporter
 			File.WriteAllBytes(Path.Combine(dir, "textdataMD5.ab"), Zip(new List<KeyValuePair<string, byte[]>> { new KeyValuePair<string, byte[]>("textdataMD5.txt", Encoding.UTF8.GetBytes("textdata.ab$" + md5 + "\n")) }));
 			Console.WriteLine("language pack " + Path.GetFileName(dir) + ": " + md5);
 		}
+		// The package's own lists, which the first start moves to its cache (Loadddd.MoveStreamingAssetToCache): the data
+		// bundles it ships and their MD5s (none: its tables are in Resources, its text packs on the CDN) and the resource
+		// bundles' dependencies (none); the CDN's dependency list, which each download fetches with what it downloads.
+		byte[] none = Zip(new List<KeyValuePair<string, byte[]>> { new KeyValuePair<string, byte[]>("list.txt", new byte[0]) });
+		string package = Path.GetFullPath(Path.Combine(dataDir, "..", "..", "StreamingAssets"));
+		Directory.CreateDirectory(package);
+		File.WriteAllBytes(Path.Combine(package, "dataMD5.ab"), none);
+		File.WriteAllBytes(Path.Combine(package, "bundleDepend.ab"), none);
+		File.WriteAllBytes(Path.Combine(cdn, "bundleDepend.ab"), none);
 	}
 
 	private static byte[] Zip(List<KeyValuePair<string, byte[]>> entries)
