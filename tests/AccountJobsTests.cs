@@ -112,8 +112,20 @@ public class AccountJobsTests
 		SwitchServerList row = OpenServerList().ListParemt.GetComponentsInChildren<SwitchServerList>().First(r => r.ServerIdLab.text != current);
 		row.SendMessage("OnClick");
 		LoginTests.MessageBox(string.Format(ExlDataMgr.GetText(2000167), row.ServerNameLab.text)).m_OkBtn.SendMessage("OnClick");
+		InTheCityAgain();
+	}
+
+	/// <summary>
+	/// The login again into the city; the game's clock the server's again from the heartbeat's answer, as after the first
+	/// login (the offers' times), the heartbeat armed anew as the switch's start arms it (ClearLocalData_bw): one sent
+	/// while the login changed connections is never answered.
+	/// </summary>
+	private static void InTheCityAgain()
+	{
 		Client.Pump(() => Application.loadedLevelName == "Login");
 		Client.Pump(() => Application.loadedLevelName == GamePlayerConfig.CitySceneName && Game.Instance.EnterGameState);
+		Global.Instance.GamePing();
+		Client.Pump(() => Game.GetServerTimeSeconds() > 1000000000000L);
 		Client.Settle();
 	}
 
@@ -136,11 +148,7 @@ public class AccountJobsTests
 	{
 		row.SendMessage("OnClick");
 		LoginTests.MessageBox(string.Format(ExlDataMgr.GetText(2000167), server.server_name)).m_OkBtn.SendMessage("OnClick");
-		Client.Pump(() => Application.loadedLevelName == "Login");
-		Client.Pump(() => Application.loadedLevelName == GamePlayerConfig.CitySceneName && Game.Instance.EnterGameState);
-		// the game's clock the server's again from the heartbeat's answer, as after the first login (the offers' times)
-		Client.Pump(() => Game.GetServerTimeSeconds() > 1000000000000L);
-		Client.Settle();
+		InTheCityAgain();
 		Assert.Equal(server.server_id, Game.Instance.ClientRoleInfo.serverId);
 	}
 
