@@ -58,8 +58,7 @@ public static class NGUITools
 			}
 			else
 			{
-				child.transform.parent = null;
-				Object.Destroy(child);
+				Destroy(child);
 			}
 		}
 	}
