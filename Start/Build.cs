@@ -67,6 +67,20 @@ namespace GameStart
 			return go;
 		}
 
+		// A button as its prefab holds it: a collider that takes the tap and a UIButtonMessage that sends the tap to
+		// function on target.
+		public static GameObject Pressed(GameObject go, GameObject target, string function)
+		{
+			if (go.GetComponent<Collider>() == null)
+			{
+				go.AddComponent<BoxCollider>();
+			}
+			UIButtonMessage message = go.AddComponent<UIButtonMessage>();
+			message.target = target;
+			message.functionName = function;
+			return go;
+		}
+
 		// The plainest working form of a prefab with no builder of its own: an object named like the prefab, in the
 		// UI layer, holding the game's MonoBehaviour of the prefab's name, with a child named like each object field
 		// that it leaves null (a project component made so gets its own fields the same way), then Serialized.

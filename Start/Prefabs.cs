@@ -573,6 +573,8 @@ namespace GameStart
 			ui.MenuView = Build.Child(root, "MenuView");
 			Stopped(ui.MenuView.AddComponent<TweenPosition>());
 			ui.MainBtnSprite = Build.Child<UISprite>(root, "MainBtnSprite");
+			// the main button: to the world behind the clouds and back
+			Build.Pressed(ui.MainBtnSprite.gameObject, root, "MoveCloud");
 			ui.RedLight = Build.Child(root, "RedLight");
 			ui.RedLight.AddComponent<UIAnimationCtrl>();
 			ui.GreenLight = Build.Child(root, "GreenLight");

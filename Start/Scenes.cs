@@ -197,8 +197,7 @@ namespace GameStart
 			Build.Serialized(top.gameObject);
 			// the marches' button (WorldMarchTipsUI, its click sent to OnBtnClick) with the count of the player's marches
 			WorldMarchTipsUI marches = Build.Child<WorldMarchTipsUI>(parent, "WorldMarchTipsUI");
-			marches.gameObject.AddComponent<BoxCollider>();
-			marches.gameObject.AddComponent<UIButtonMessage>().functionName = "OnBtnClick";
+			Build.Pressed(marches.gameObject, null, "OnBtnClick");
 			marches.MarchIcon = Build.Child<UISprite>(marches.gameObject, "MarchIcon");
 			marches.NumLab = Build.Child<UILabel>(marches.gameObject, "NumLab");
 			marches.IconKuang = Build.Child(marches.gameObject, "IconKuang");

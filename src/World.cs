@@ -207,6 +207,10 @@ public class World : MonoBehaviour
     {
         // the pirate bases' levels are drawn for the city's carrier base (PirateRnd)
         Game.PirateMgr.InitStrongHoldLevel();
+        // the first entry into the world shows the player's city, where GotoMyPosition takes the map
+        PBPoint city = Singleton<Game>.Instance.ClientRoleInfo.point;
+        WorldUnit pixel = TransformLandToPixel(city.x, city.y);
+        ColliderObj.transform.localPosition = new Vector3(-pixel.x, -pixel.y, ColliderObj.transform.localPosition.z);
         Game.Instance.S2CWorldKingIDEvt += OnWorldKingID;
         Game.Instance.S2CPlayerMarchChangeEvt += OnPlayerMarchChange;
         Game.Instance.S2CWorldLandResDataEvt += OnLandResChange;

@@ -306,12 +306,13 @@ public class CitySceneTests
 		Client.LogIn();
 		KeepingTheMap(() =>
 		{
-			WorldUIMain.Instance.MoveCloud();
-			Client.Pump(() => WorldUIMain.Instance.isInWorld && !CloudTweenUI.Instance.gameObject.activeSelf);
-			// the player's next tap, after the clouds' last timer
-			Client.Pump(() => !CloudTweenUI.Instance.IsInvoking("CloudTweenOver2"));
-			WorldUIMain.Instance.MoveCloud();
-			Client.Pump(() => !WorldUIMain.Instance.isInWorld && !CloudTweenUI.Instance.gameObject.activeSelf);
+			Client.PressMain();
+			// the map where the tests found it: the player's city, where the first entry shows it
+			WorldUnit city = World.TransformLandToUnit(Game.Instance.ClientRoleInfo.point.x, Game.Instance.ClientRoleInfo.point.y);
+			Assert.Equal(city.x, World.Instance.GetCurrentUnitX());
+			Assert.Equal(city.y, World.Instance.GetCurrentUnitY());
+			Client.PressMain();
+			Assert.False(WorldUIMain.Instance.isInWorld);
 		});
 	}
 

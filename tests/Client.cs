@@ -121,6 +121,26 @@ public static class Client
 		Settle();
 	}
 
+	/// <summary>A player's tap on a button the start placed: it takes the tap while it is shown and its collider is on.</summary>
+	public static void Press(GameObject button)
+	{
+		Assert.True(button.activeInHierarchy, button.name + " is not shown");
+		Assert.True(button.GetComponent<Collider>().enabled, button.name + " takes no tap");
+		button.SendMessage("OnClick");
+	}
+
+	/// <summary>
+	/// A press of the main button (WorldUIMain.MainBtnSprite), with no screen open: from the city to the world behind the
+	/// clouds, or back; it returns once the switch and the clouds' last timer are over, as before the player's next tap.
+	/// </summary>
+	public static void PressMain()
+	{
+		bool inWorld = WorldUIMain.Instance.isInWorld;
+		Assert.False(WorldUIMain.Instance.getPanelOpen());
+		Press(WorldUIMain.Instance.MainBtnSprite.gameObject);
+		Pump(() => WorldUIMain.Instance.isInWorld != inWorld && !CloudTweenUI.Instance.gameObject.activeSelf && !CloudTweenUI.Instance.IsInvoking("CloudTweenOver2"));
+	}
+
 	/// <summary>
 	/// The city's bottom bar's button (WorldBottomCity.FunctionBtn): the tab whose TabBarController opens path, or with
 	/// null the alliance button (AllianceClickUI).
