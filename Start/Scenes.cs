@@ -33,18 +33,22 @@ namespace GameStart
 		}
 
 		// The Global object first (LoginMain.OnEnable reads Global.Instance) with the GM console (ChatWindow), then the
-		// UI with LoginMain, found by that name in Global.BeginInitGame.
+		// UI with LoginMain, found by that name in Global.BeginInitGame. Global keeps itself (DontDestroyOnLoad): it is
+		// built at the first load only, and at a later login LoginMain.OnEnable starts the login on the kept one.
 		public static void BuildLogin()
 		{
-			GameObject global = new GameObject("Global");
-			global.AddComponent<Global>();
-			global.AddComponent<GameFps>();
-			global.AddComponent<BackSoundMgr>();
-			global.AddComponent<LocalPushManager>();
-			global.AddComponent<FunPlus_SDK>();
-			global.AddComponent<BundleDownLoadControl>();
-			global.AddComponent<ChatWindow>();
-			Build.Serialized(global);
+			if (Global.Instance == null)
+			{
+				GameObject global = new GameObject("Global");
+				global.AddComponent<Global>();
+				global.AddComponent<GameFps>();
+				global.AddComponent<BackSoundMgr>();
+				global.AddComponent<LocalPushManager>();
+				global.AddComponent<FunPlus_SDK>();
+				global.AddComponent<BundleDownLoadControl>();
+				global.AddComponent<ChatWindow>();
+				Build.Serialized(global);
+			}
 
 			GameObject camera = Build.UIRoot();
 			Build.Place(camera, Prefabs.LoginMain);

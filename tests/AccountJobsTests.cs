@@ -127,6 +127,40 @@ public class AccountJobsTests
 		Global.Instance.GamePing();
 		Client.Pump(() => Game.GetServerTimeSeconds() > 1000000000000L);
 		Client.Settle();
+		OneGlobalKept();
+	}
+
+	/// <summary>
+	/// After a login again: one Global kept (the start builds it at the first login), so the game's clock, which each
+	/// Global's Update advances, runs at the server's pace: a frame stepped adds its own time once (the countdowns read
+	/// it), save in a frame where the heartbeat's answer set the clock anew.
+	/// </summary>
+	private static void OneGlobalKept()
+	{
+		Assert.Single(UnityEngine.Object.FindObjectsOfType<Global>());
+		bool synced = false;
+		int paced = 0;
+		Game.OnS2CGetServerTimes_bw handler = t => synced = true;
+		Game.Instance.ServerTimes += handler;
+		try
+		{
+			for (int frame = 0; frame < 10; frame++)
+			{
+				synced = false;
+				long before = Game.GetServerTimeSeconds();
+				StandIn.Step(0.1f);
+				if (!synced)
+				{
+					Assert.Equal((long)(Time.deltaTime * 1000), Game.GetServerTimeSeconds() - before);
+					paced++;
+				}
+			}
+		}
+		finally
+		{
+			Game.Instance.ServerTimes -= handler;
+		}
+		Assert.True(paced >= 9);
 	}
 
 	/// <summary>The settings' server entry (More row 19): the panel asks for the list and shows a row for each server.</summary>
@@ -251,6 +285,7 @@ public class AccountJobsTests
 		Client.Pump(() => Application.loadedLevelName == GamePlayerConfig.CitySceneName && Game.Instance.EnterGameState);
 		Client.Pump(() => Game.GetServerTimeSeconds() > 1000000000000L);
 		Client.Settle();
+		OneGlobalKept();
 	}
 
 	[Fact]
