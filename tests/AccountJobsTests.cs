@@ -116,26 +116,25 @@ public class AccountJobsTests
 	}
 
 	/// <summary>
-	/// The login again into the city; the game's clock the server's again from the heartbeat's answer, as after the first
-	/// login (the offers' times), the heartbeat armed anew as the switch's start arms it (ClearLocalData_bw): one sent
-	/// while the login changed connections is never answered.
+	/// The login again into the city; the game's clock the server's again from the login's answers, as after the first
+	/// login (the offers' times).
 	/// </summary>
 	private static void InTheCityAgain()
 	{
 		Client.Pump(() => Application.loadedLevelName == "Login");
 		Client.Pump(() => Application.loadedLevelName == GamePlayerConfig.CitySceneName && Game.Instance.EnterGameState);
-		Global.Instance.GamePing();
 		Client.Pump(() => Game.GetServerTimeSeconds() > 1000000000000L);
 		Client.Settle();
-		OneGlobalKept();
+		OneGlobalKeptAndTheOfferShown();
 	}
 
 	/// <summary>
 	/// After a login again: one Global kept (the start builds it at the first login), so the game's clock, which each
 	/// Global's Update advances, runs at the server's pace: a frame stepped adds its own time once (the countdowns read
-	/// it), save in a frame where the heartbeat's answer set the clock anew.
+	/// it), save in a frame where the heartbeat's answer set the clock anew; and the city's timed offer button shows an
+	/// offer the stand-in holds, judged on that clock from the login's answers on, with no one asking for the offers again.
 	/// </summary>
-	private static void OneGlobalKept()
+	private static void OneGlobalKeptAndTheOfferShown()
 	{
 		Assert.Single(UnityEngine.Object.FindObjectsOfType<Global>());
 		bool synced = false;
@@ -161,6 +160,8 @@ public class AccountJobsTests
 			Game.Instance.ServerTimes -= handler;
 		}
 		Assert.True(paced >= 9);
+		Client.Pump(() => FullScreenReward._instance != null && FullScreenReward._instance.rewardBtn.activeSelf);
+		Assert.NotNull(Game.PayMsg.GetPayRewardById(FullScreenReward._instance.payID));
 	}
 
 	/// <summary>The settings' server entry (More row 19): the panel asks for the list and shows a row for each server.</summary>
@@ -275,7 +276,7 @@ public class AccountJobsTests
 
 	/// <summary>
 	/// From the Login scene back to the city: a bound account's login waits on its enter button; then the game's clock
-	/// is the server's again (the heartbeat's answer, as after the first login).
+	/// is the server's again (the login's answers, as after the first login).
 	/// </summary>
 	private static void EnterAgain()
 	{
@@ -285,7 +286,7 @@ public class AccountJobsTests
 		Client.Pump(() => Application.loadedLevelName == GamePlayerConfig.CitySceneName && Game.Instance.EnterGameState);
 		Client.Pump(() => Game.GetServerTimeSeconds() > 1000000000000L);
 		Client.Settle();
-		OneGlobalKept();
+		OneGlobalKeptAndTheOfferShown();
 	}
 
 	[Fact]
@@ -462,6 +463,8 @@ public class AccountJobsTests
 		game.S2CThroughArgEvent += onCargo;
 		try
 		{
+			// shown from the city's own asking at the login (FullScreenReward.OnEnable), the offers judged on the server's clock
+			Client.Pump(() => FullScreenReward._instance.rewardBtn.activeSelf);
 			GameSendMsg.C2SGetPayRewards();
 			Client.Pump(() => fullScreen != -1);
 			// each offer is its PayReward row: store id, price, old price factor (the screens show price times it) and gold

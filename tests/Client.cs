@@ -116,7 +116,7 @@ public static class Client
 		GameStart.Program.Register();
 		Application.LoadLevel(GameStart.Program.FirstScene);
 		Pump(() => Application.loadedLevelName == GamePlayerConfig.CitySceneName && Singleton<Game>.Instance.EnterGameState);
-		// the game's clock is the server's from the heartbeat's first answer on (Global.Update, 5 s in the city)
+		// the game's clock is the server's from the login's answers on (the server sends it with them)
 		Pump(() => Game.GetServerTimeSeconds() > 1000000000000L);
 		Settle();
 	}

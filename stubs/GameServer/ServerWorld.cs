@@ -355,6 +355,9 @@ namespace GameServerStandIn
 			_lastRole = role;
 			role.Language = msg.language;
 
+			// the server's clock first, as the heartbeat's answer gives it (key: this machine's ticks at the send, which the
+			// client shares), so that the city and the offers that come after read the server's time from the start
+			c.Send(S2C_ActionEnumEnum.S2C_GET_SERVER_TIME_SERVER, ServerTime(DateTime.UtcNow.Ticks), "the server's clock with the login");
 			// what the city reads, before the enter-game reply that takes the client to it
 			c.Send(S2C_ActionEnumEnum.S2C_MAIN_CITY_INFO, role.City, role.City.building_info.Count + " buildings");
 			RolePowers(role);
