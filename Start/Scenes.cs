@@ -210,7 +210,8 @@ namespace GameStart
 		{
 			// held hidden until its references are set, which its Awake reads
 			GameObject root = Build.Hidden(parent, "LoginRewardBtn");
-			root.AddComponent<BoxCollider>();
+			// its tap opens the login rewards' window
+			Build.Pressed(root, null, "ClickLoginReward");
 			LoginRewardBtn button = root.AddComponent<LoginRewardBtn>();
 			button.Ts = root.AddComponent<TweenScale>();
 			button.Effectobj = Build.Child(root, "Effectobj");
@@ -233,6 +234,8 @@ namespace GameStart
 			FullScreenReward reward = root.AddComponent<FullScreenReward>();
 			reward.PayTable = root.AddComponent<UITable>();
 			reward.rewardBtn = Build.Hidden(root, "rewardBtn");
+			// its tap opens the offer's window
+			Build.Pressed(reward.rewardBtn, root, "OnClickRewardBtn");
 			reward.btnImg = Build.Child<UITexture>(reward.rewardBtn, "btnImg");
 			reward.timeText = Build.Child<UILabel>(reward.rewardBtn, "timeText");
 			Build.Serialized(root);
@@ -248,6 +251,8 @@ namespace GameStart
 			PaySPromptionReward reward = root.AddComponent<PaySPromptionReward>();
 			reward.PayTable = root.AddComponent<UITable>();
 			reward.SalePromotionBtn = Build.Child(root, "SalePromotionBtn");
+			// its tap opens the deal's window
+			Build.Pressed(reward.SalePromotionBtn, root, "OnClickRewardBtn");
 			reward.TimeLabel = Build.Child<UILabel>(reward.SalePromotionBtn, "TimeLabel");
 			Build.Serialized(root);
 			root.SetActive(true);
@@ -270,7 +275,10 @@ namespace GameStart
 				// at rest where CityTimeBt.ResetBtPostion puts it (x 20, 80 apart), where a tap pops it out
 				CityTimeBtn button = Build.Child<CityTimeBtn>(buttons.gameObject, "Btn" + (i + 1));
 				button.transform.localPosition = new Vector3(20, -35 - 80 * i, 0);
+				// its tap goes to CityTimeBt.ClickBtn with the button's tag, "1" to "5", as its UIButton's onClick holds it
 				button.gameObject.AddComponent<BoxCollider>();
+				string tag = (i + 1).ToString();
+				EventDelegate.Add(button.gameObject.AddComponent<UIButton>().onClick, () => buttons.ClickBtn(tag));
 				button._Text = Build.Child<UILabel>(button.gameObject, "_Text");
 				button._LineSpr = Build.Child<UISlider>(button.gameObject, "_LineSpr");
 				button._UpPic = Build.Child<UISprite>(button.gameObject, "_UpPic");

@@ -336,7 +336,7 @@ public class AccountJobsTests
 			// main UI asked for as it started, opens it with its buy button
 			PaySPromptionReward button = PaySPromptionReward.Instance;
 			Client.Pump(() => button.SalePromotionBtn.activeSelf);
-			button.SendMessage("OnClickRewardBtn");
+			Client.Press(button.SalePromotionBtn);
 			Client.Settle();
 			PaySalePromotionUI sale = UnityEngine.Object.FindObjectOfType<PaySalePromotionUI>();
 			Assert.Single(new[] { sale.PayBuyOneBtn, sale.PayBuyTwoBtn, sale.ResBuyBtnOnePriceBtn, sale.ResBuyBtnTwoPriceBtn }, b => b.activeSelf);
@@ -449,7 +449,7 @@ public class AccountJobsTests
 			Assert.True(FullScreenReward._instance.rewardBtn.activeSelf);
 
 			// the button opens the card's window: its pay button sends the card to the store, which ends the purchase unpaid
-			FullScreenReward._instance.SendMessage("OnClickRewardBtn");
+			Client.Press(FullScreenReward._instance.rewardBtn);
 			PayMonthRewardUI window = UnityEngine.Object.FindObjectOfType<PayMonthRewardUI>();
 			window.OnClickPayBtn();
 			Client.Pump(() => cargo != null);

@@ -196,7 +196,7 @@ public class CityJobsTests
 		System.Func<string, int, CityFreeTime> slot = (tag, type) =>
 		{
 			Client.Pump(() => Game.QueTimeMgr.QueueTimeList.Count == 0);
-			queues.ClickBtn(tag);
+			Client.Press(queues.cityTimeBtn[int.Parse(tag) - 1].gameObject);
 			CityFreeTime free = queues.cityTimeInfoControl._Obj[tag == "3" ? 1 : 2].GetComponentsInChildren<QueueTimeCity>(true).Single(s => s.TypeInfo == type).cityFree;
 			QueueTimeUI.Instance.AllClose();
 			return free;
@@ -250,12 +250,12 @@ public class CityJobsTests
 			// each tap once the button's tween is over (a tap at its place slides the panel in, one out of it folds it)
 			System.Func<bool> still = () => ui.CityTimeBT.cityTimeBtn[0].GetComponent<TweenPosition>()?.enabled != true;
 			Client.Pump(still);
-			ui.CityTimeBT.ClickBtn("1");
+			Client.Press(ui.CityTimeBT.cityTimeBtn[0].gameObject);
 			Assert.True(ui.isClick1);
 			Client.Pump(still);
 			press(ui.CityTimeBT.cityTimeInfoControl._Obj[0].GetComponentsInChildren<QueueTimeCity>().Single(s => s.TypeInfo == 2).cityFree);
 			Client.Pump(still);
-			ui.CityTimeBT.ClickBtn("1");
+			Client.Press(ui.CityTimeBT.cityTimeBtn[0].gameObject);
 		}
 		finally
 		{
@@ -864,9 +864,9 @@ public class CityJobsTests
 
 		// the lab and the queues' research tab open while it runs (no research row of it)
 		Assert.DoesNotContain("Exception", Tapped<StrengthenAcademyUI>((int)BuildingType.ImprovedLab, academy => { }));
-		QueueTimeUI.Instance.CityTimeBT.ClickBtn("2");
+		Client.Press(QueueTimeUI.Instance.CityTimeBT.cityTimeBtn[1].gameObject);
 		Client.Pump(() => QueueTimeUI.Instance.isClick2);
-		QueueTimeUI.Instance.CityTimeBT.ClickBtn("2");
+		Client.Press(QueueTimeUI.Instance.CityTimeBT.cityTimeBtn[1].gameObject);
 		Assert.Single(Game.QueTimeMgr.QueueTimeList, q => q.type == (int)QueueTimeType.QUEUE_CCSHIP);
 		// its free finish puts the ships in the barracks, and no row of it is left
 		GameSendMsg.C2SQueueTimeSpeedUp((int)OperationalType.SU_FINISH, queue.type, queue.index, 0, "0", 1);

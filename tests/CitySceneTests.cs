@@ -152,7 +152,7 @@ public class CitySceneTests
 		role.vip_expire_time = 0;
 		try
 		{
-			ui.CityTimeBT.ClickBtn("1");
+			Client.Press(ui.CityTimeBT.cityTimeBtn[0].gameObject);
 			Client.Pump(() => ui.isClick1);
 			Assert.True(ui.CityTimeBT.cityTimeInfoControl.cityTimePan[0].gameObject.activeSelf);
 			QueueTimeCity row = null;
@@ -179,7 +179,7 @@ public class CitySceneTests
 			Assert.Equal(running + "/2", ui.CityTimeBT.cityTimeBtn[0]._Text.text);
 			Assert.True(ui.CityTimeBT.cityTimeBtn[0].IsShow);
 			// a second tap folds it
-			ui.CityTimeBT.ClickBtn("1");
+			Client.Press(ui.CityTimeBT.cityTimeBtn[0].gameObject);
 			Assert.False(ui.isClick1);
 		}
 		finally
@@ -256,6 +256,10 @@ public class CitySceneTests
 			scout.OnScout();
 			Client.Pump(() => march != null);
 			Assert.Equal(time, DateTimeExtend.ToMinuteSecondString((int)march.targetTime));
+			// the city queues' march button (CityTimeBt tag 5) lays the player's marches out in the march queue anew
+			// (QueueTimeUI.InitMarchInfoTime), the city queues' panels folded
+			Client.Press(QueueTimeUI.Instance.CityTimeBT.cityTimeBtn[4].gameObject);
+			Assert.False(QueueTimeUI.Instance.CityTimeBT.cityTimeInfoControl.cityTimePan[4].gameObject.activeSelf);
 			QueueTimeBattleButtonUI button = queue.BattleButtonUIList[0];
 			Assert.True(button.gameObject.activeSelf);
 			MarchQueueMore row = MarchRow(queue, tile);
@@ -388,7 +392,7 @@ public class CitySceneTests
 			Assert.True(button.SevenDay.activeSelf);
 
 			// its tap opens the window with a row a day, the first to claim; the row's tap claims it
-			button.ClickLoginReward();
+			Client.Press(button.gameObject);
 			Client.Settle();
 			LoginRewardUI window = WorldUIMain.Instance.CenterCityUI.GetComponentInChildren<LoginRewardUI>();
 			LoginRewardItem[] days = window.table.GetComponentsInChildren<LoginRewardItem>();

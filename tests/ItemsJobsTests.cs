@@ -496,7 +496,7 @@ public class ItemsJobsTests
 	{
 		CityTimeBt queues = QueueTimeUI.Instance.CityTimeBT;
 		Client.Pump(() => Game.QueTimeMgr.QueueTimeList.Count == 0);
-		queues.ClickBtn("4");
+		Client.Press(queues.cityTimeBtn[3].gameObject);
 		QueueTimeCity[] slots = queues.cityTimeInfoControl._Obj[3].GetComponentsInChildren<QueueTimeCity>(true);
 		// each idle slot names its mission
 		Assert.Equal(new[] { "No daily mission is running.", "No alliance mission is running.", "No VIP mission is running." }, slots.OrderBy(s => s.TypeInfo).Select(s => s.cityFree._BuildingText.text));
