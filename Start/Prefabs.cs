@@ -2797,16 +2797,17 @@ namespace GameStart
 			return Build.Serialized(root);
 		}
 
-		// A march's row (WorldMarchItemUI): its buttons send what Init binds them to.
+		// A march's row (WorldMarchItemUI): its first button sends what Init binds it to; the others its troops, the way to
+		// the march on the map and its speed-up.
 		private static GameObject BuildWorldMarchItem()
 		{
 			GameObject row = Dragged(Row("WorldMarchItem", "WorldMarchItemUI"), false);
 			WorldMarchItemUI item = row.GetComponent<WorldMarchItemUI>();
-			foreach (GameObject button in new[] { item.Btn1, item.Btn2, item.Btn3, item.Btn4 })
-			{
-				button.AddComponent<BoxCollider>();
-				button.AddComponent<UIButtonMessage>();
-			}
+			item.Btn1.AddComponent<BoxCollider>();
+			item.Btn1.AddComponent<UIButtonMessage>();
+			Build.Pressed(item.Btn2, row, "OnTroops");
+			Build.Pressed(item.Btn3, row, "OnGoto");
+			Build.Pressed(item.Btn4, row, "OnSpeedUp");
 			return row;
 		}
 

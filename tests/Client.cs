@@ -203,15 +203,14 @@ public static class Client
 		{
 			Opened();
 			WorldUIMain.Instance.CloseAllUIPanel();
-			WorldUIMain.Instance.OnSceneChange();
-			Assert.True(WorldUIMain.Instance.isInWorld);
+			PressMain();
 			try
 			{
 				WorldMarchTipsUI button = WorldUIMain.Instance.TopWorldUI.GetComponentInChildren<WorldMarchTipsUI>();
 				// its badge counts the marches, hidden with none
 				int count = Game.MyMarchListMgr.MyBattleMarchInfoList.Count;
 				Assert.True(count == 0 ? !button.NumLab.gameObject.activeSelf : button.NumLab.text == count.ToString());
-				button.SendMessage("OnClick");
+				Press(button.gameObject);
 				WorldMarchsUI list = null;
 				Pump(() => WorldUIMain.Instance.uiPanelStack.Count > 0
 					&& (list = WorldUIMain.Instance.uiPanelStack.Peek().MyComp.GetComponent<WorldMarchsUI>()) != null
@@ -221,7 +220,7 @@ public static class Client
 			finally
 			{
 				WorldUIMain.Instance.CloseAllUIPanel();
-				WorldUIMain.Instance.OnSceneChange();
+				PressMain();
 			}
 		});
 	}

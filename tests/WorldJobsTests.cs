@@ -453,7 +453,7 @@ public class WorldJobsTests
 				WorldMarchItemUI row = list.Grid.GetComponentsInChildren<WorldMarchItemUI>().Single(r => r.Btn1.GetComponent<UIButtonMessage>().functionName == "OnRecall");
 				// the row names the march's state (WorldUIMain.GetMarchTypeName: 1 marching)
 				Assert.Equal("Marching", row.Name.text);
-				row.SendMessage("OnSpeedUp");
+				Client.Press(row.Btn4);
 				ItemCommon items = Object.FindObjectOfType<ItemCommon>();
 				PBMarchInfo listed = Game.MyMarchListMgr.GetBattleMarchById(march.marchId);
 				UILabel left = items.QueuetimeObj.GetComponent<QueueTimeMarchInItem>().timeLab;
@@ -477,6 +477,12 @@ public class WorldJobsTests
 				recall.SendMessage("ClickUseItem");
 				Client.Pump(() => changed != null);
 				Assert.Equal("Returning", row.Name.text);
+				// its way to the march: the list closes and the map comes to where the march is on it
+				Vector3 at = World.Instance.GetWorldMarchMgr(march.marchId).MarchGotoPosition;
+				WorldUnit there = World.TransfromPixelToUnit(at.x, at.y);
+				Client.Press(row.Btn3);
+				Assert.Empty(WorldUIMain.Instance.uiPanelStack);
+				Client.Pump(() => System.Math.Abs(World.Instance.GetCurrentUnitX() - there.x) <= 1 && System.Math.Abs(World.Instance.GetCurrentUnitY() - there.y) <= 1);
 			});
 		}
 		finally
@@ -498,16 +504,11 @@ public class WorldJobsTests
 		// WorldMarchItemUI reads a waiting rally (7) of PBMarchType.marchCityRally: troops from the server, cancel button
 		Assert.Equal((int)PBMarchType.marchCityRally, rally.marchType);
 		Assert.Equal(7, rally.state);
-		PBMarchInfo troops = null;
-		Game.OnS2CGetRallyTroops onTroops = m => troops = m;
 		PBMarchInfo changed = null;
 		Game.OnS2CPlayerMarchChange onChange = m => changed = m.marchId == rally.marchId ? m : changed;
-		Game.Instance.onS2CGetRallyTroops += onTroops;
 		Game.Instance.S2CPlayerMarchChangeEvt += onChange;
 		try
 		{
-			GameSendMsg.SendGetRallyTroops(rally.rallyId);
-			Client.Pump(() => troops != null);
 			// WorldMyMarchSelectItem: a special icon of MarchIcon; one with no row is refused
 			GameSendMsg.C2SSETMARCHICON(rally.marchId.ToString(), "99");
 			Client.Settle();
@@ -517,18 +518,32 @@ public class WorldJobsTests
 		}
 		finally
 		{
-			Game.Instance.onS2CGetRallyTroops -= onTroops;
 			Game.Instance.S2CPlayerMarchChangeEvt -= onChange;
+		}
+		Assert.Equal("2", Game.MyMarchListMgr.GetBattleMarchById(rally.marchId).icon);
+		// the marches' list (the world's marches button): the rally's row, whose troops button shows the troops the server
+		// tells for the rally, and its cancel button
+		PBMarchInfo troops = null;
+		Game.OnS2CGetRallyTroops onTroops = m => troops = m;
+		Game.Instance.onS2CGetRallyTroops += onTroops;
+		try
+		{
+			Client.InTheMarchesList(list =>
+			{
+				WorldMarchItemUI row = list.Grid.GetComponentsInChildren<WorldMarchItemUI>().Single(r => r.Btn1.GetComponent<UIButtonMessage>().functionName == "OnRallyCancel");
+				Client.Press(row.Btn2);
+				Client.Pump(() => troops != null && Object.FindObjectOfType<CmWinMainUI>() != null);
+				WorldUIMain.Instance.CloseUIWindow(0);
+				Client.Press(row.Btn1);
+				Until(rally.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+			});
+		}
+		finally
+		{
+			Game.Instance.onS2CGetRallyTroops -= onTroops;
 		}
 		// the rally's own troops first (a partner of the player's alliance may have joined it)
 		Assert.Equal(rally.troop.Select(t => t.key + ":" + t.value), troops.troop.Take(rally.troop.Count).Select(t => t.key + ":" + t.value));
-		Assert.Equal("2", Game.MyMarchListMgr.GetBattleMarchById(rally.marchId).icon);
-		// the marches' list (the world's marches button): the rally's row and its cancel button
-		Client.InTheMarchesList(list =>
-		{
-			list.Grid.GetComponentsInChildren<WorldMarchItemUI>().Single(r => r.Btn1.GetComponent<UIButtonMessage>().functionName == "OnRallyCancel").Btn1.SendMessage("OnClick");
-			Until(rally.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
-		});
 	}
 
 	[Fact]
