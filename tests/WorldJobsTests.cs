@@ -471,7 +471,7 @@ public class WorldJobsTests
 				Assert.Equal(speedUps - 1, Game.ItemsMgr.ItemOwnCount(151));
 				// its recall, for the recall item's Cost in gold (ItemSingle's buy mode), turns it home from where it is
 				changed = null;
-				row.Btn1.SendMessage("OnClick");
+				Client.Press(row.Btn1);
 				ItemSingle recall = Object.FindObjectOfType<ItemSingle>();
 				Client.Settle();
 				recall.SendMessage("ClickUseItem");
