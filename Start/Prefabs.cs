@@ -659,6 +659,8 @@ namespace GameStart
 		// The main screen's chat bar, active (ChatUI: its Awake subscribes to the chat, its Start fills it): the world
 		// and alliance panels its centring moves between (in a scroll view, each marked with its channel) with their
 		// last two lines, the channels' flags, the button's label, and the unread and on-line counters with their icons.
+		// Its presses go to ChatUI: a panel's opens the chat on its channel, the channel button (with its label) switches
+		// the panel shown, the chat rooms' button opens the rooms, the contacts' icon the friends.
 		private static ChatUI ChatBar(GameObject parent)
 		{
 			ChatUI chat = Build.Child<ChatUI>(parent, "ChatUI");
@@ -667,26 +669,30 @@ namespace GameStart
 			chat.uiCenterOnChild = Build.Child<UICenterOnChild>(view, "Grid");
 			chat.KingdomPanel = Build.Child(chat.uiCenterOnChild.gameObject, "KingdomPanel");
 			chat.KingdomPanel.AddComponent<ChatMsgPanelType>().PanelType = 1;
+			Build.Pressed(chat.KingdomPanel, chat.gameObject, "ClickWorld");
 			chat.KingdomMessage1 = Build.Child<UILabel>(chat.KingdomPanel, "KingdomMessage1");
 			chat.KingdomMessage2 = Build.Child<UILabel>(chat.KingdomPanel, "KingdomMessage2");
 			chat.AlliancePanel = Build.Child(chat.uiCenterOnChild.gameObject, "AlliancePanel");
 			chat.AlliancePanel.AddComponent<ChatMsgPanelType>().PanelType = 2;
+			Build.Pressed(chat.AlliancePanel, chat.gameObject, "ClickAlliance");
 			chat.AllianceMessage1 = Build.Child<UILabel>(chat.AlliancePanel, "AllianceMessage1");
 			chat.AllianceMessage2 = Build.Child<UILabel>(chat.AlliancePanel, "AllianceMessage2");
 			chat.KingdomFlag = Build.Child<UISprite>(chat.gameObject, "KingdomFlag");
 			chat.AllianceFlag = Build.Child<UISprite>(chat.gameObject, "AllianceFlag");
-			chat.BtnLabel = Build.Child<UILabel>(chat.gameObject, "BtnLabel");
+			GameObject channel = Build.Pressed(Build.Child(chat.gameObject, "ChannelBtn"), chat.gameObject, "ClickAllianceOrWorldBtn");
+			chat.BtnLabel = Build.Child<UILabel>(channel, "BtnLabel");
+			Build.Pressed(Build.Child(chat.gameObject, "ChatRoomBtn"), chat.gameObject, "ClickChatroom");
 			chat.MessageNum = Build.Child<UILabel>(chat.gameObject, "MessageNum");
 			chat.Messageicon = Build.Child(chat.gameObject, "Messageicon");
 			chat.MessageAnimation = Build.Hidden(chat.gameObject, "MessageAnimation");
 			chat.OnLineNum = Build.Child<UILabel>(chat.gameObject, "OnLineNum");
-			chat.ContactIcon = Build.Child(chat.gameObject, "ContactIcon");
+			chat.ContactIcon = Build.Pressed(Build.Child(chat.gameObject, "ContactIcon"), chat.gameObject, "ClickContact");
 			chat.ContactAnimation = Build.Hidden(chat.gameObject, "ContactAnimation");
 			return chat;
 		}
 
 		// The quest bar of the bottom bar (AjustQuest.Instance): the recommended quest's text and box, its finger, the
-		// marks and colours of a quest to collect, and the tweens that flip it.
+		// marks and colours of a quest to collect, and the tweens that flip it; its box takes the press (ClickQuest).
 		private static void QuestBar(GameObject bar)
 		{
 			AjustQuest quest = bar.AddComponent<AjustQuest>();
@@ -695,6 +701,7 @@ namespace GameStart
 			quest.AllTs = Stopped(bar.AddComponent<TweenScale>());
 			quest.QuestLab = Build.Child<UILabel>(quest.ScaleObj, "QuestLab");
 			quest.QuestBox = bar.AddComponent<BoxCollider>();
+			Build.Pressed(bar, null, "ClickQuest");
 			quest.ThisFinger = Build.Child(bar, "ThisFinger");
 			quest.Effect = Build.Child(bar, "Effect");
 			quest.EffectScale = Build.Child(quest.Effect, "EffectScale");

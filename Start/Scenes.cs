@@ -148,14 +148,17 @@ namespace GameStart
 
 		// The city's top bar (WorldTopCity.Instance): the commander's head, level, VIP and power with its change, each
 		// resource's amount, change and the object its effects play under, and the power button (PowerBtnUI) that opens the
-		// power screen.
+		// power screen. The head's press opens the commander's profile (ClickHeroObj), the VIP badge's the VIP screen
+		// (ClickVIPBtn).
 		private static void TopCity(GameObject parent)
 		{
 			WorldTopCity top = Build.Child<WorldTopCity>(parent, "WorldTopCity");
 			top.MyHeadImg = Build.Child<UITexture>(top.gameObject, "MyHeadImg");
+			Build.Pressed(top.MyHeadImg.gameObject, top.gameObject, "ClickHeroObj");
 			top.HeroLevel = Build.Child<UILabel>(top.gameObject, "HeroLevel");
 			top.HeroSkillEffect = Build.Hidden(top.gameObject, "HeroSkillEffect");
 			top.VipLevel = Build.Child<UISprite>(top.gameObject, "VipLevel");
+			Build.Pressed(top.VipLevel.gameObject, top.gameObject, "ClickVIPBtn");
 			top.VipTitle = Build.Child<UISprite>(top.gameObject, "VipTitle");
 			top.VipBg1 = Build.Child<UISprite>(top.gameObject, "VipBg1");
 			top.VipBg2 = Build.Child<UISprite>(top.gameObject, "VipBg2");

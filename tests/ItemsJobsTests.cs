@@ -430,7 +430,7 @@ public class ItemsJobsTests
 		// the quest bar offers to collect it, and its tap collects it
 		string offered = ExlDataMgr.GetTranslation((string)ExlDataMgr.EmpireQuest.GetRowById(shipyard).GetRowField(ExlField_EmpireQuest.EmpireQuestDescription));
 		Client.Pump(() => bar.Collection.activeSelf && bar.QuestLab.text == offered);
-		Collect(shipyard, bar.ClickQuest);
+		Collect(shipyard, () => Client.Press(bar.gameObject));
 		Assert.Equal(9005, Refusal(() => GameSendMsg.C2SDeliverMission(1, reactor)));
 		Assert.DoesNotContain(Game.QuestMgr.EmpireQuestFinished, q => q.id == reactor);
 
@@ -783,6 +783,19 @@ public class ItemsJobsTests
 		Assert.True(game.ClientRoleInfo.vip_level >= 2);
 		// points not owned cannot be used
 		Assert.Equal(9004, Refusal(() => GameSendMsg.C2SItemUSe(VipPoints, 1000)));
+		// the city's top bar's VIP badge opens the VIP screen (WorldTopCity.ClickVIPBtn) on the level and its points
+		Client.Press(WorldTopCity.Instance.VipLevel.gameObject);
+		try
+		{
+			Client.Opened();
+			VIPUI vip = UnityEngine.Object.FindObjectOfType<VIPUI>();
+			Assert.Equal("VIP " + game.ClientRoleInfo.vip_level, vip.ThisLevelLabel.text);
+			Assert.Equal("(" + GameCoinUtil.ToQianFenHaoString(game.ClientRoleInfo.vip_point) + ")", vip.ThisPointLable.text);
+		}
+		finally
+		{
+			WorldUIMain.Instance.CloseAllUIPanel();
+		}
 	}
 
 	/// <summary>The highest row of VIPLimit whose NeedPt the points reach (VIPUI reads the rows so).</summary>

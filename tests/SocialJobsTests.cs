@@ -32,15 +32,34 @@ public class SocialJobsTests
 		return found.players.Single(p => p.role_name == name);
 	}
 
-	/// <summary>The main screen's chat bar opens the chat on a channel (its ClickWorld, ClickAlliance); the chat's send button sends the line.</summary>
-	static void SendFromTheChat(string channel, string line)
+	/// <summary>A button of the main screen's chat bar (ChatUI) by its name: the channel button, the chat rooms' button.</summary>
+	static GameObject ChatBarButton(string name)
+	{
+		return ChatUI.Instance.transform.Find(name).gameObject;
+	}
+
+	/// <summary>
+	/// A press of the chat bar's panel of a channel (KingdomPanel, AlliancePanel), which opens the chat on that channel; a
+	/// panel that the channel button hid is shown again by pressing it.
+	/// </summary>
+	static void PressChatPanel(GameObject panel)
+	{
+		for (int press = 0; press < 2 && !panel.activeInHierarchy; press++)
+		{
+			Client.Press(ChatBarButton("ChannelBtn"));
+		}
+		Client.Press(panel);
+	}
+
+	/// <summary>The main screen's chat bar opens the chat on a channel (a press of its panel); the chat's send button sends the line.</summary>
+	static void SendFromTheChat(GameObject panel, string line)
 	{
 		PBChatMessage got = null;
 		Game.OnS2CChatUpdate handler = info => got = info;
 		Game.Instance.ChatUpdate += handler;
 		try
 		{
-			ChatUI.Instance.SendMessage(channel);
+			PressChatPanel(panel);
 			ChatRoom chat = Object.FindObjectOfType<ChatRoom>();
 			chat.input.value = line;
 			chat.SendMessage("ClickSend");
@@ -58,10 +77,21 @@ public class SocialJobsTests
 		AllianceJobsTests.BeLeader();
 		string name = Game.Instance.ClientRoleInfo.city_name;
 		// each line shows as its channel's last in the main screen's chat bar
-		SendFromTheChat("ClickWorld", "Fair winds to the kingdom");
+		SendFromTheChat(ChatUI.Instance.KingdomPanel, "Fair winds to the kingdom");
 		Assert.EndsWith(name + ": Fair winds to the kingdom", ChatUI.Instance.KingdomMessage2.text);
-		SendFromTheChat("ClickAlliance", "All hands on deck");
+		SendFromTheChat(ChatUI.Instance.AlliancePanel, "All hands on deck");
 		Assert.EndsWith(name + ": All hands on deck", ChatUI.Instance.AllianceMessage2.text);
+		WorldUIMain.Instance.CloseAllUIPanel();
+		// the channel button shows one channel's panel, then the other's, its label naming the channel shown
+		GameObject channel = ChatBarButton("ChannelBtn");
+		Client.Press(channel);
+		bool kingdom = ChatUI.Instance.KingdomPanel.activeSelf;
+		Assert.NotEqual(kingdom, ChatUI.Instance.AlliancePanel.activeSelf);
+		Assert.Equal(ExlDataMgr.GetText(kingdom ? 1844 : 1845), ChatUI.Instance.BtnLabel.text);
+		Client.Press(channel);
+		Assert.Equal(!kingdom, ChatUI.Instance.KingdomPanel.activeSelf);
+		Assert.Equal(kingdom, ChatUI.Instance.AlliancePanel.activeSelf);
+		Assert.Equal(ExlDataMgr.GetText(kingdom ? 1845 : 1844), ChatUI.Instance.BtnLabel.text);
 		PBChatMessage last = Game.ChatMgr.KingdomChatList.Last();
 		Assert.Equal("Fair winds to the kingdom", last.content);
 		Assert.Equal(Game.Instance.ClientRoleInfo.role_id, last.role_id);
@@ -79,10 +109,10 @@ public class SocialJobsTests
 		S2CChatRoomInfo updated = null;
 		Game.OnS2CChatRoomUpdate update = info => updated = info;
 		Game.Instance.ChatRoomUpdate += update;
-		// the chat bar's room button lists the player's rooms in the room tab; a room's row opens its chat, which asks its lines
+		// the chat bar's rooms' button lists the player's rooms in the room tab; a room's row opens its chat, which asks its lines
 		ChatRoomChat OpenRoom(string room)
 		{
-			ChatUI.Instance.ClickChatroom();
+			Client.Press(ChatBarButton("ChatRoomBtn"));
 			Object.FindObjectOfType<ChatRoom>().RoomsParent.GetComponentsInChildren<ChatContact>().Single(x => x._name.text == room).SendMessage("OnClick");
 			return Object.FindObjectOfType<ChatRoomChat>();
 		}
@@ -93,7 +123,7 @@ public class SocialJobsTests
 		try
 		{
 			// the chat bar's room button, the room tab's create button and ChatCreatRoom's: the player owns the new room
-			ChatUI.Instance.ClickChatroom();
+			Client.Press(ChatBarButton("ChatRoomBtn"));
 			Object.FindObjectOfType<ChatRoom>().SendMessage("ClickCreatRoom");
 			ChatCreatRoom create = Object.FindObjectOfType<ChatCreatRoom>();
 			create.input1.value = name;
@@ -123,7 +153,7 @@ public class SocialJobsTests
 			Assert.Null(updated);
 
 			// the room tab's join button and ChatJoinRoom's: another role's room, as a user
-			ChatUI.Instance.ClickChatroom();
+			Client.Press(ChatBarButton("ChatRoomBtn"));
 			Object.FindObjectOfType<ChatRoom>().SendMessage("ClickJoinRoom");
 			ChatJoinRoom join = Object.FindObjectOfType<ChatJoinRoom>();
 			join.input.value = ServerWorld.PartnerRoomName;
@@ -168,7 +198,7 @@ public class SocialJobsTests
 		try
 		{
 			// the chat bar's friends button, the friends' invite button: the search lists the player found, whose row invites him
-			ChatUI.Instance.ClickContact();
+			Client.Press(ChatUI.Instance.ContactIcon);
 			Object.FindObjectOfType<ChatManage>().SendMessage("ClickInvite");
 			ChatInvites search = Object.FindObjectOfType<ChatInvites>();
 			search.input.value = ServerWorld.PartnerName;
@@ -261,7 +291,7 @@ public class SocialJobsTests
 			// third time, its kept screen lists each friend once, from the grid's first cell on
 			for (int press = 0; press < 3; press++)
 			{
-				ChatUI.Instance.ClickContact();
+				Client.Press(ChatUI.Instance.ContactIcon);
 				Client.Opened();
 			}
 			UIGrid grid = Object.FindObjectOfType<ChatManage>().ContactsParent.GetComponent<UIGrid>();
@@ -523,8 +553,8 @@ public class SocialJobsTests
 			Tap<MailInfoWar>(war).OnClickShareBtn();
 			Client.Pump(() => line != null);
 			Assert.Equal((int)EPBChatType.PBType_Alliance, line.type);
-			// the alliance chat (ChatUI.ClickAlliance closes the report) shows the line with its mail button
-			ChatUI.Instance.SendMessage("ClickAlliance");
+			// the alliance chat (the chat bar's alliance panel, ChatUI.ClickAlliance, closes the report) shows the line with its mail button
+			PressChatPanel(ChatUI.Instance.AlliancePanel);
 			Client.Settle();
 			Chating row = Object.FindObjectsOfType<Chating>().Single(c => c.MailBtn.activeSelf && c._time == line.time && c.Message.text == line.content);
 			Assert.Null(Object.FindObjectOfType<MailInfoWar>());
@@ -787,6 +817,17 @@ public class SocialJobsTests
 			WorldUIMain.Instance.CloseAllUIPanel();
 		}
 		Assert.Equal(name + "B", Game.Instance.ClientRoleInfo.city_name);
+		// the city's top bar's head opens the profile (WorldTopCity.ClickHeroObj) under the new name
+		Client.Press(WorldTopCity.Instance.MyHeadImg.gameObject);
+		try
+		{
+			Client.Opened();
+			Assert.Equal(name + "B", Object.FindObjectOfType<RoleAttrbute>().roleName.text);
+		}
+		finally
+		{
+			WorldUIMain.Instance.CloseAllUIPanel();
+		}
 	}
 
 	[Fact]
