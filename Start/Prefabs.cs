@@ -687,7 +687,8 @@ namespace GameStart
 			chat.MessageAnimation = Build.Hidden(chat.gameObject, "MessageAnimation");
 			chat.OnLineNum = Build.Child<UILabel>(chat.gameObject, "OnLineNum");
 			chat.ContactIcon = Build.Pressed(Build.Child(chat.gameObject, "ContactIcon"), chat.gameObject, "ClickContact");
-			chat.ContactAnimation = Build.Hidden(chat.gameObject, "ContactAnimation");
+			// the contacts' icon while a friend is on line, in the icon's place
+			chat.ContactAnimation = Build.Pressed(Build.Hidden(chat.gameObject, "ContactAnimation"), chat.gameObject, "ClickContact");
 			return chat;
 		}
 

@@ -126,6 +126,10 @@ public class AccountJobsTests
 		Client.Pump(() => Game.GetServerTimeSeconds() > 1000000000000L);
 		Client.Settle();
 		OneGlobalKeptAndTheOfferShown();
+		// the new city's map stands on the role's city, which the world's first entry shows
+		WorldUnit city = World.TransformLandToUnit(Game.Instance.ClientRoleInfo.point.x, Game.Instance.ClientRoleInfo.point.y);
+		Assert.Equal(city.x, World.Instance.GetCurrentUnitX());
+		Assert.Equal(city.y, World.Instance.GetCurrentUnitY());
 	}
 
 	/// <summary>

@@ -311,10 +311,6 @@ public class CitySceneTests
 		KeepingTheMap(() =>
 		{
 			Client.PressMain();
-			// the map where the tests found it: the player's city, where the first entry shows it
-			WorldUnit city = World.TransformLandToUnit(Game.Instance.ClientRoleInfo.point.x, Game.Instance.ClientRoleInfo.point.y);
-			Assert.Equal(city.x, World.Instance.GetCurrentUnitX());
-			Assert.Equal(city.y, World.Instance.GetCurrentUnitY());
 			Client.PressMain();
 			Assert.False(WorldUIMain.Instance.isInWorld);
 		});
