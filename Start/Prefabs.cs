@@ -564,6 +564,13 @@ namespace GameStart
 			ui.TopWorldPanel = Build.Child(root, "TopWorldPanel");
 			Stopped(ui.TopWorldPanel.AddComponent<TweenPosition>());
 			ui.TopWorldUI = Build.Child(ui.TopWorldPanel, "TopWorldUI");
+			// the world view's top buttons: the search for a point, the bookmarks, the wonder, home (the player's city) and
+			// the minimap
+			Build.Pressed(Build.Child(ui.TopWorldUI, "SearchBtn"), root, "OnSearch");
+			Build.Pressed(Build.Child(ui.TopWorldUI, "BookmarksBtn"), root, "OnCollectList");
+			Build.Pressed(Build.Child(ui.TopWorldUI, "WonderBtn"), root, "OnGotoQiji");
+			Build.Pressed(Build.Child(ui.TopWorldUI, "HomeBtn"), root, "OnGotoMyPositionInWorld");
+			Build.Pressed(Build.Child(ui.TopWorldUI, "MinimapBtn"), root, "OnLittleDiTu");
 			ui.TopCityUI = Build.Child(root, "TopCityUI");
 			ui.BufferBtns = new[] { BoostsButton(ui.TopCityUI) };
 			ui.TopRight = Build.Child(root, "TopRight");
@@ -575,7 +582,8 @@ namespace GameStart
 			ui.MainBtnSprite = Build.Child<UISprite>(root, "MainBtnSprite");
 			// the main button: to the world behind the clouds and back
 			Build.Pressed(ui.MainBtnSprite.gameObject, root, "MoveCloud");
-			ui.RedLight = Build.Child(root, "RedLight");
+			// the radar's red light, shown while the city is threatened: its press opens the alert or the tip
+			ui.RedLight = Build.Pressed(Build.Child(root, "RedLight"), root, "ClickRedLight");
 			ui.RedLight.AddComponent<UIAnimationCtrl>();
 			ui.GreenLight = Build.Child(root, "GreenLight");
 			ui.GreenLight.AddComponent<UIAnimationCtrl>();
@@ -607,7 +615,8 @@ namespace GameStart
 			bottom.WorldPositionLabY = Build.Child<UILabel>(bottom.WorldPosition, "WorldPositionLabY");
 			bottom.PositionBg = Build.Child<UISprite>(bottom.WorldPosition, "PositionBg");
 			bottom.ChatTips = Build.Child(bottom.gameObject, "ChatTips");
-			bottom.DisPosition = Build.Child(bottom.gameObject, "DisPosition");
+			// the arrow to the player's city, shown in the world view away from it: its press takes the map there
+			bottom.DisPosition = Build.Pressed(Build.Child(bottom.gameObject, "DisPosition"), bottom.gameObject, "ClickDistance");
 			bottom.DisLabel = Build.Child<UILabel>(bottom.DisPosition, "DisLabel");
 			// the bar's buttons (FunctionBtn) in FuntionLabel's order: the quests' and the items tabs, the alliance button,
 			// the mail groups' and the settings' tabs, the events button

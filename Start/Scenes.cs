@@ -180,8 +180,8 @@ namespace GameStart
 		}
 
 		// The world view's top bar (WorldTop.Instance, once it has started in the world view): each resource's amount and
-		// the object its effects play under, and the pirate search button (PirateFindBtn) with its finger and effect,
-		// hidden until it is unlocked; beside it the marches' button.
+		// the object its effects play under, and the pirate search button (PirateFindBtn, its press sent to ClickFindPirate)
+		// with its finger and effect, hidden until it is unlocked; beside it the marches' button.
 		private static void TopWorld(GameObject parent)
 		{
 			WorldTop top = Build.Child<WorldTop>(parent, "WorldTop");
@@ -191,7 +191,7 @@ namespace GameStart
 			top.MyElectricity = Build.Child<UILabel>(top.ElectricObj, "MyElectricity");
 			top.UraniumObj = Build.Child(top.gameObject, "UraniumObj");
 			top.MyUrainum = Build.Child<UILabel>(top.UraniumObj, "MyUrainum");
-			top.FindPirateBtn = Build.Hidden(top.gameObject, "FindPirateBtn").AddComponent<PirateFindBtn>();
+			top.FindPirateBtn = Build.Pressed(Build.Hidden(top.gameObject, "FindPirateBtn"), null, "ClickFindPirate").AddComponent<PirateFindBtn>();
 			top.FindPirateBtn.Finger = Build.Hidden(top.FindPirateBtn.gameObject, "Finger");
 			top.FindPirateBtn.Effect = Build.Hidden(top.FindPirateBtn.gameObject, "Effect");
 			Build.Serialized(top.gameObject);

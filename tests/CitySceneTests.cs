@@ -285,7 +285,7 @@ public class CitySceneTests
 		Client.LogIn();
 		KeepingTheMap(() =>
 		{
-			WorldUIMain.Instance.OnSceneChange();
+			Client.PressMain();
 			Client.Pump(() => WorldTop.Instance != null && WorldTop.Instance.gameObject.activeInHierarchy);
 			WorldTop top = WorldTop.Instance;
 			long oil = Game.LocalResMgr.GetLocalStone();
@@ -294,7 +294,7 @@ public class CitySceneTests
 			Client.Pump(() => top.MyOil.text == GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalStone())
 				&& top.MyElectricity.text == GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalWood())
 				&& top.MyUrainum.text == GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalSilver()));
-			WorldUIMain.Instance.OnSceneChange();
+			Client.PressMain();
 		});
 		Assert.False(WorldUIMain.Instance.isInWorld);
 		Assert.False(WorldTop.Instance.gameObject.activeInHierarchy);
@@ -498,9 +498,9 @@ public class CitySceneTests
 		{
 			KeepingTheMap(() =>
 			{
-				WorldUIMain.Instance.OnSceneChange();
+				Client.PressMain();
 				Client.Pump(() => Game.PirateMgr.PirateList.Count > 0);
-				WorldUIMain.Instance.OnSceneChange();
+				Client.PressMain();
 			});
 		}
 		finally
@@ -513,57 +513,63 @@ public class CitySceneTests
 		Assert.All(Game.PirateMgr.PirateList, p => Assert.Equal(6, Math.Max(Math.Abs(p.x - city.x), Math.Abs(p.y - city.y))));
 	}
 
+	/// <summary>A button of the world view's top UI (WorldUIMain.TopWorldUI): SearchBtn, BookmarksBtn, WonderBtn, HomeBtn, MinimapBtn.</summary>
+	internal static GameObject TopWorldButton(string name)
+	{
+		return WorldUIMain.Instance.TopWorldUI.transform.Find(name).gameObject;
+	}
+
 	[Fact]
-	public void Job48_ASearchJumpMovesTheMapToThePointAndClosesItsWindow()
+	public void Job48_ASearchJumpMovesTheMapToThePointAndHomeAndTheWonderButtonsToTheirs()
 	{
 		Client.LogIn();
-		WorldUIMain.Instance.SendMessage("OnSearch");
-		WorldSearchUI search = WorldUIMain.Instance.GetComponentInChildren<WorldSearchUI>();
-		Assert.NotNull(search);
 		KeepingTheMap(() =>
 		{
-			try
-			{
-				// the window's own refusals: not a number, out of the map
-				search.xInput.value = "x";
-				search.yInput.value = "1";
-				Refused(() => search.SendMessage("OnGoto"), -127015);
-				search.xInput.value = "0";
-				Refused(() => search.SendMessage("OnGoto"), -127016);
-				Assert.True(search.gameObject.activeSelf);
+			Client.PressMain();
+			Client.Press(TopWorldButton("SearchBtn"));
+			WorldSearchUI search = WorldUIMain.Instance.GetComponentInChildren<WorldSearchUI>();
+			Assert.NotNull(search);
+			// the window's own refusals: not a number, out of the map
+			search.xInput.value = "x";
+			search.yInput.value = "1";
+			Refused(() => search.SendMessage("OnGoto"), -127015);
+			search.xInput.value = "0";
+			Refused(() => search.SendMessage("OnGoto"), -127016);
+			Assert.True(search.gameObject.activeSelf);
 
-				search.xInput.value = "300";
-				search.yInput.value = "400";
-				search.SendMessage("OnGoto");
-				Client.Settle();
-				Assert.False(search.gameObject.activeSelf);
-				Assert.True(WorldUIMain.Instance.isInWorld);
-				WorldUnit unit = World.TransformViewUnitToUnit(300, 400);
-				Assert.Equal(unit.x, World.Instance.GetCurrentUnitX());
-				Assert.Equal(unit.y, World.Instance.GetCurrentUnitY());
-				// the point's blink at the move's end opens its circle: open sea, whose buttons offer the move there
-				WorldResInfo circle = null;
-				Client.Pump(() => (circle = UnityEngine.Object.FindObjectOfType<WorldResInfo>()) != null && circle.LocationLabel.text == "(300,400)");
-				Assert.True(circle.ButtonTP[15].gameObject.activeSelf);
-				// another's city searched: the circle of the city, once the server has told what stands there
-				PBRss city = WorldJobsTests.FindAround().rsses.Find(r => r.type == (int)PBResType.RES_CITY && r.roleId != Game.Instance.ClientRoleInfo.role_id);
-				WorldUnit at = World.TransformLandToViewUnit(city.point.x, city.point.y);
-				WorldUIMain.Instance.SendMessage("OnSearch");
-				search.xInput.value = at.x.ToString();
-				search.yInput.value = at.y.ToString();
-				search.SendMessage("OnGoto");
-				Client.Pump(() => World.Instance.data.res != null && World.Instance.data.res.roleId == city.roleId);
-				Assert.Equal("(" + at.x + "," + at.y + ")", circle.LocationLabel.text);
-				Assert.False(circle.ButtonTP[15].gameObject.activeSelf);
-			}
-			finally
-			{
-				if (WorldUIMain.Instance.isInWorld)
-				{
-					WorldUIMain.Instance.OnSceneChange();
-				}
-			}
+			search.xInput.value = "300";
+			search.yInput.value = "400";
+			search.SendMessage("OnGoto");
+			Client.Settle();
+			Assert.False(search.gameObject.activeSelf);
+			Assert.True(WorldUIMain.Instance.isInWorld);
+			WorldUnit unit = World.TransformViewUnitToUnit(300, 400);
+			Assert.Equal(unit.x, World.Instance.GetCurrentUnitX());
+			Assert.Equal(unit.y, World.Instance.GetCurrentUnitY());
+			// the point's blink at the move's end opens its circle: open sea, whose buttons offer the move there
+			WorldResInfo circle = null;
+			Client.Pump(() => (circle = UnityEngine.Object.FindObjectOfType<WorldResInfo>()) != null && circle.LocationLabel.text == "(300,400)");
+			Assert.True(circle.ButtonTP[15].gameObject.activeSelf);
+			// another's city searched: the circle of the city, once the server has told what stands there
+			PBRss city = WorldJobsTests.FindAround().rsses.Find(r => r.type == (int)PBResType.RES_CITY && r.roleId != Game.Instance.ClientRoleInfo.role_id);
+			WorldUnit at = World.TransformLandToViewUnit(city.point.x, city.point.y);
+			Client.Press(TopWorldButton("SearchBtn"));
+			search.xInput.value = at.x.ToString();
+			search.yInput.value = at.y.ToString();
+			search.SendMessage("OnGoto");
+			Client.Pump(() => World.Instance.data.res != null && World.Instance.data.res.roleId == city.roleId);
+			Assert.Equal("(" + at.x + "," + at.y + ")", circle.LocationLabel.text);
+			Assert.False(circle.ButtonTP[15].gameObject.activeSelf);
+			World.Instance.CloseLandInfoCircle();
+			// the home button: the map back at the player's city; the wonder's: at the wonder
+			WorldUnit home = World.TransformLandToUnit(Game.Instance.ClientRoleInfo.point.x, Game.Instance.ClientRoleInfo.point.y);
+			Client.Press(TopWorldButton("HomeBtn"));
+			Client.Pump(() => World.Instance.GetCurrentUnitX() == home.x && World.Instance.GetCurrentUnitY() == home.y);
+			Client.Press(TopWorldButton("WonderBtn"));
+			Client.Pump(() => World.Instance.GetCurrentUnitX() == World.QijiPositionUnit.x && World.Instance.GetCurrentUnitY() == World.QijiPositionUnit.y);
+			Client.PressMain();
 		});
+		Assert.False(WorldUIMain.Instance.isInWorld);
 	}
 
 

@@ -129,40 +129,43 @@ public class WorldJobsTests
 		Game.Instance.S2CWorldLandResDataEvt += onData;
 		try
 		{
-			// from the city with no panel open (the main button would first close one), the main button takes the player
-			// to the world, the bottom bar's button to the city on it
-			WorldUIMain.Instance.CloseAllUIPanel();
-			WorldUIMain.Instance.OnSceneChange();
-			Assert.True(WorldUIMain.Instance.isInWorld);
-			WorldUIMain.Instance.BottomUI.ClickDistance();
-			Client.Pump(() => kingAsked && city != null && oil != null);
-			Assert.Equal(tile.x, World.Instance.GetCurrentUnitX());
-			Assert.Equal(tile.y, World.Instance.GetCurrentUnitY());
-			// every tile around the camera has its land object (Prefabs/World/WorldLandPrefab), drawn for its land
-			for (int x = tile.x - World.Instance.DisplayRangeX; x <= tile.x + World.Instance.DisplayRangeX; x++)
+			CitySceneTests.KeepingTheMap(() =>
 			{
-				for (int y = tile.y - World.Instance.DisplayRangeY; y <= tile.y + World.Instance.DisplayRangeY; y++)
+				// from the city with no panel open (the main button would first close one), the main button takes the player
+				// to the world at the city; away from it, the arrow to the city (the bottom bar's DisPosition) back to it
+				WorldUIMain.Instance.CloseAllUIPanel();
+				Client.PressMain();
+				Assert.True(WorldUIMain.Instance.isInWorld);
+				World.Instance.GotoPositionByLand(MyCity.x + 20, MyCity.y);
+				Client.Pump(() => WorldUIMain.Instance.BottomUI.DisPosition.activeInHierarchy);
+				Client.Press(WorldUIMain.Instance.BottomUI.DisPosition);
+				Client.Pump(() => kingAsked && city != null && oil != null && World.Instance.GetCurrentUnitX() == tile.x && World.Instance.GetCurrentUnitY() == tile.y);
+				// every tile around the camera has its land object (Prefabs/World/WorldLandPrefab), drawn for its land
+				for (int x = tile.x - World.Instance.DisplayRangeX; x <= tile.x + World.Instance.DisplayRangeX; x++)
 				{
-					Assert.True(((x ^ y) & 1) != 0 || World.Instance.GetWorldLandData(x, y).worldLandObj != null);
+					for (int y = tile.y - World.Instance.DisplayRangeY; y <= tile.y + World.Instance.DisplayRangeY; y++)
+					{
+						Assert.True(((x ^ y) & 1) != 0 || World.Instance.GetWorldLandData(x, y).worldLandObj != null);
+					}
 				}
-			}
-			WorldLandObj cityTile = World.Instance.GetWorldLandData(tile.x, tile.y).worldLandObj;
-			Assert.True(cityTile.isMyCity);
-			Assert.Equal("land:1pos : " + MyCity.x + "#" + MyCity.y, cityTile.name);
-			// the oil field's circle, as a tap on it opens it: its amount and the two buttons of a free field (ShowRes: occupy, 7,
-			// and 16) with their arrows (0, 1)
-			WorldResInfo oilInfo = CityJobsTests.TapTile(MyCity.x, MyCity.y - 4);
-			Assert.Equal("4,000", oilInfo.ResNum.text);
-			Assert.Equal(new[] { 0, 1, 7, 16 }, Enumerable.Range(0, oilInfo.ButtonTP.Length).Where(i => oilInfo.ButtonTP[i].gameObject.activeSelf));
-			World.Instance.CloseLandInfoCircle();
-			// the minimap (the world's minimap button) marks the player's city; its close button, once it has faded in
-			WorldUIMain.Instance.SendMessage("OnLittleDiTu");
-			Client.Pump(() => WorldLittleDiTuUI.Instance != null && !WorldLittleDiTuUI.Instance.TA.enabled && WorldLittleDiTuUI.Instance._BiaoJiParent.GetComponentsInChildren<UISprite>().Any(s => s.spriteName == WorldLittleDiTuUI.YourselfSprite));
-			WorldLittleDiTuUI.Instance.Close();
-			Client.Pump(() => WorldLittleDiTuUI.Instance == null);
-			// and back to the city (the server is told)
-			WorldUIMain.Instance.OnSceneChange();
-			Client.Settle();
+				WorldLandObj cityTile = World.Instance.GetWorldLandData(tile.x, tile.y).worldLandObj;
+				Assert.True(cityTile.isMyCity);
+				Assert.Equal("land:1pos : " + MyCity.x + "#" + MyCity.y, cityTile.name);
+				// the oil field's circle, as a tap on it opens it: its amount and the two buttons of a free field (ShowRes: occupy, 7,
+				// and 16) with their arrows (0, 1)
+				WorldResInfo oilInfo = CityJobsTests.TapTile(MyCity.x, MyCity.y - 4);
+				Assert.Equal("4,000", oilInfo.ResNum.text);
+				Assert.Equal(new[] { 0, 1, 7, 16 }, Enumerable.Range(0, oilInfo.ButtonTP.Length).Where(i => oilInfo.ButtonTP[i].gameObject.activeSelf));
+				World.Instance.CloseLandInfoCircle();
+				// the minimap (the world's minimap button) marks the player's city; its close button, once it has faded in
+				Client.Press(CitySceneTests.TopWorldButton("MinimapBtn"));
+				Client.Pump(() => WorldLittleDiTuUI.Instance != null && !WorldLittleDiTuUI.Instance.TA.enabled && WorldLittleDiTuUI.Instance._BiaoJiParent.GetComponentsInChildren<UISprite>().Any(s => s.spriteName == WorldLittleDiTuUI.YourselfSprite));
+				WorldLittleDiTuUI.Instance.Close();
+				Client.Pump(() => WorldLittleDiTuUI.Instance == null);
+				// and back to the city (the server is told)
+				Client.PressMain();
+				Client.Settle();
+			});
 		}
 		finally
 		{
@@ -350,7 +353,7 @@ public class WorldJobsTests
 		{
 			CitySceneTests.KeepingTheMap(() =>
 			{
-				WorldUIMain.Instance.OnSceneChange();
+				Client.PressMain();
 				Assert.Equal(arg1 + arg2 * city.level, Scout(AllianceJobsTests.CityInfo(city).OnScout));
 				// a landmark's circle (MinWonder 9 at (250, 1000)): by its level too
 				WorldResInfo landmark = AllianceJobsTests.CityInfo(new PBRss { point = new PBPoint { x = 250, y = 1000 } });
@@ -361,7 +364,7 @@ public class WorldJobsTests
 				WorldResInfo circle = AllianceJobsTests.CityInfo(new PBRss { point = new PBPoint { x = at.x, y = at.y } });
 				Client.Pump(() => wonder != null);
 				Assert.Equal(ExlField_GameConfig.GetArg3(67), Scout(circle.OnScout).ToString());
-				WorldUIMain.Instance.OnSceneChange();
+				Client.PressMain();
 			});
 			Client.Pump(() => report != null && landmarkReport != null);
 		}
@@ -549,6 +552,15 @@ public class WorldJobsTests
 			GameSendMsg.C2SBookMarkAdd("Home", 1, MyCity.x, MyCity.y);
 			Client.Pump(() => added != null);
 			Assert.Contains(Game.BookMarkMgr.bookMarkInfoList, m => m.id == added.id && m.name == "Home" && m.point.x == MyCity.x);
+			// the world view's bookmarks button lists it
+			CitySceneTests.KeepingTheMap(() =>
+			{
+				Client.PressMain();
+				Client.Press(CitySceneTests.TopWorldButton("BookmarksBtn"));
+				Client.Pump(() => Object.FindObjectsOfType<WorldCollectItemUI>().Any(r => r.Name.text == "Home"));
+				WorldUIMain.Instance.CloseUIWindow(0);
+				Client.PressMain();
+			});
 
 			GameSendMsg.C2SBookMarkEdit(added.id, "Harbour", 2, MyCity.x, MyCity.y);
 			Client.Pump(() => edited != null);
@@ -717,12 +729,12 @@ public class WorldJobsTests
 		{
 			CitySceneTests.KeepingTheMap(() =>
 			{
-				WorldUIMain.Instance.OnSceneChange();
+				Client.PressMain();
 				World.Instance.GotoPositionByLand(bx, by);
 				Client.Settle();
 				Assert.Equal("land:11pos : " + bx + "#" + by, World.Instance.GetWorldLandData(bu.x, bu.y).worldLandObj.name);
 				// the wanted list (WorldTop's pirate search button): each row names its pirate (its PirateData name less the level)
-				WorldTop.Instance.FindPirateBtn.ClickFindPirate();
+				Client.Press(WorldTop.Instance.FindPirateBtn.gameObject);
 				PirateFindItem[] wanted = Object.FindObjectsOfType<PirateFindItem>();
 				Assert.NotEmpty(wanted);
 				Assert.All(wanted, r => Assert.Equal(ExlField_PirateData.GetPirateNameByID(r.PirateFindId), r.Title.text + " Lv" + r.FindPirateLevel));
@@ -742,7 +754,7 @@ public class WorldJobsTests
 				Object.FindObjectOfType<DockFormationInfo>().IfSendArmy();
 				// the fight's report comes, and the fleet home (what it lost leaves its formation)
 				Client.Pump(() => report != null && sent != null && sent.state == (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
-				WorldUIMain.Instance.OnSceneChange();
+				Client.PressMain();
 			});
 		}
 		finally
@@ -777,13 +789,13 @@ public class WorldJobsTests
 			// and 20) with their arrows (0 to 3)
 			CitySceneTests.KeepingTheMap(() =>
 			{
-				WorldUIMain.Instance.OnSceneChange();
+				Client.PressMain();
 				WorldUnit at = World.TransformUnitToLand(World.QijiPositionUnit.x, World.QijiPositionUnit.y);
 				WorldResInfo circle = CityJobsTests.TapTile(at.x, at.y);
 				Client.Pump(() => wonder != null);
 				Assert.Equal(new[] { 0, 1, 2, 3, 11, 18, 19, 20 }, Enumerable.Range(0, circle.ButtonTP.Length).Where(i => circle.ButtonTP[i].gameObject.activeSelf));
 				World.Instance.CloseLandInfoCircle();
-				WorldUIMain.Instance.OnSceneChange();
+				Client.PressMain();
 			});
 			// a scout on its way does not attack
 			March(() => GameSendMsg.C2SMarch(WorldMarchEnum.Scout, World.QijiPositionUnit.x, World.QijiPositionUnit.y, 0, -1, 0, 0, null, 0, -1, null));
@@ -815,12 +827,12 @@ public class WorldJobsTests
 		// name it as WorldBuilding's row of its id does
 		CitySceneTests.KeepingTheMap(() =>
 		{
-			WorldUIMain.Instance.OnSceneChange();
+			Client.PressMain();
 			CityJobsTests.TapTile(250, 1000).OnLittleWonder();
 			Client.Pump(() => Object.FindObjectOfType<MinMiracleReward>() != null);
 			Assert.Equal("Landmark", Object.FindObjectOfType<MinMiracleReward>().mirHeard.minMiracleName.text);
 			WorldUIMain.Instance.CloseAllUIPanel();
-			WorldUIMain.Instance.OnSceneChange();
+			Client.PressMain();
 		});
 		PBMarchInfo march = SendFleet(WorldMarchEnum.LittleWonder, 6, 250, 1000);
 		Until(march.marchId, 8);
@@ -863,11 +875,11 @@ public class WorldJobsTests
 		{
 			CitySceneTests.KeepingTheMap(() =>
 			{
-				WorldUIMain.Instance.OnSceneChange();
+				Client.PressMain();
 				WorldResInfo landmark = AllianceJobsTests.CityInfo(new PBRss { point = new PBPoint { x = 262, y = 1050 } });
 				Assert.Equal(GameServerStandIn.ServerWorld.PartnerName, World.Instance.data.res.roleName);
 				Scout(landmark.OnScout);
-				WorldUIMain.Instance.OnSceneChange();
+				Client.PressMain();
 			});
 		}
 		finally
@@ -943,11 +955,23 @@ public class WorldJobsTests
 				oil = Game.Instance.ClientRoleInfo.oil;
 			}
 		};
+		// the bases around the city, which the client knows once the world's first entry in the tutorial asked for them
+		// (PirateMgr.SendToGetPirates): a raid is shown only then
+		if (Game.PirateMgr.PirateList.Count == 0)
+		{
+			GameSendMsg.C2SGetPirates(6);
+			Client.Pump(() => Game.PirateMgr.PirateList.Count > 0);
+		}
 		Game.Instance.MailNewEvent += onMail;
 		try
 		{
 			// PirateMgr: a level 1 base of the first faction (PirateData 1: 10 battleships) sets out
 			GameSendMsg.C2SPointAndType(MyCity.x + 3, MyCity.y + 3, MyCity.x, MyCity.y, (int)(Game.GetServerTimeSeconds() / 1000), 1, 0, 1);
+			// the radar's red light while it comes: its press opens the alert
+			Client.Pump(() => WorldUIMain.Instance.RedLight.activeInHierarchy);
+			Client.Press(WorldUIMain.Instance.RedLight);
+			Assert.NotNull(Object.FindObjectOfType<DockRedLightAlert>());
+			WorldUIMain.Instance.CloseAllWindows();
 			Client.Pump(() => report != null);
 		}
 		finally
