@@ -869,7 +869,7 @@ public class AllianceJobsTests
 		// the tile's window's stronghold button, and its confirmation's gold button
 		CitySceneTests.KeepingTheMap(() =>
 		{
-			WorldUIMain.Instance.OnSceneChange();
+			Client.PressMain();
 			// the placed stronghold stands on its tile, drawn as the WorldBuilding row of its type, and its circle gives the owner its buttons
 			WorldResInfo stronghold = CityInfo(new PBRss { point = placed });
 			Assert.Equal((int)PBResType.RES_ALLIANCE_BUILDING, Land(placed).res.type);
@@ -891,7 +891,7 @@ public class AllianceJobsTests
 			Assert.True(left.ButtonTP[22].gameObject.activeSelf && left.ButtonTP[15].gameObject.activeSelf);
 			left.CloseWorldResAndFalse();
 			Client.Pump(() => !left.gameObject.activeSelf);
-			WorldUIMain.Instance.OnSceneChange();
+			Client.PressMain();
 		});
 		// the map hears of the two tiles after the move
 		Client.Pump(() => Land(tile).res != null && Land(tile).res.type == (int)PBResType.RES_ALLIANCE_BUILDING && Land(placed).res == null);
@@ -1051,7 +1051,7 @@ public class AllianceJobsTests
 		int load = 0;
 		CitySceneTests.KeepingTheMap(() =>
 		{
-			WorldUIMain.Instance.OnSceneChange();
+			Client.PressMain();
 			// the ally's resource help opens TrafficResouHelp, whose sliders span the marketplaces' load (boost 50):
 			// a twentieth of it in oil, sent
 			CityInfo(ally).OnSuppotRes();

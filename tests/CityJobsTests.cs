@@ -781,7 +781,7 @@ public class CityJobsTests
 		int price = 0;
 		CitySceneTests.KeepingTheMap(() =>
 		{
-			WorldUIMain.Instance.OnSceneChange();
+			Client.PressMain();
 			// without the item the panel offers it for its Item row's Cost, which the move takes
 			Assert.Equal(150, Relocate(150, 160, panel =>
 			{
@@ -795,7 +795,7 @@ public class CityJobsTests
 			BuyItem(item);
 			gold = Game.Instance.ClientRoleInfo.gold;
 			Assert.Equal(151, Relocate(151, 160, panel => Assert.True(panel.TransObj.activeSelf)).rss.point.x);
-			WorldUIMain.Instance.OnSceneChange();
+			Client.PressMain();
 		});
 		Assert.Equal(151, Game.Instance.ClientRoleInfo.point.x);
 		Assert.Equal(160, Game.Instance.ClientRoleInfo.point.y);

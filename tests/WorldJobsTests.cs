@@ -470,7 +470,8 @@ public class WorldJobsTests
 				Client.Pump(() => changed != null);
 				WorldUIMain.Instance.CloseUIWindow(0);
 				Assert.Equal(1, changed.state);
-				Assert.True(changed.targetTime < way * 0.75f);
+				// the rest of the way from where it was sped up takes half the time
+				Assert.InRange(changed.targetTime - changed.curTime, (way - changed.curTime) / 2 - way / 100, (way - changed.curTime) / 2 + way / 100);
 				Assert.Equal(speedUps - 1, Game.ItemsMgr.ItemOwnCount(151));
 				// its recall, for the recall item's Cost in gold (ItemSingle's buy mode), turns it home from where it is
 				changed = null;
@@ -545,8 +546,9 @@ public class WorldJobsTests
 		{
 			Game.Instance.onS2CGetRallyTroops -= onTroops;
 		}
-		// the rally's own troops first (a partner of the player's alliance may have joined it)
-		Assert.Equal(rally.troop.Select(t => t.key + ":" + t.value), troops.troop.Take(rally.troop.Count).Select(t => t.key + ":" + t.value));
+		// the rally's own troops among them (a partner of the player's alliance may have joined it; the window sorts them
+		// by ship)
+		Assert.All(rally.troop, t => Assert.Contains(troops.troop, r => r.key == t.key && r.value == t.value));
 	}
 
 	[Fact]
