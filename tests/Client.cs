@@ -136,7 +136,9 @@ public static class Client
 	public static void PressMain()
 	{
 		bool inWorld = WorldUIMain.Instance.isInWorld;
-		Assert.False(WorldUIMain.Instance.getPanelOpen());
+		// a screen's closing under way (its tween) ends first, as before the player's next tap
+		Assert.Empty(WorldUIMain.Instance.uiPanelStack);
+		Pump(() => !WorldUIMain.Instance.getPanelOpen());
 		Press(WorldUIMain.Instance.MainBtnSprite.gameObject);
 		Pump(() => WorldUIMain.Instance.isInWorld != inWorld && !CloudTweenUI.Instance.gameObject.activeSelf && !CloudTweenUI.Instance.IsInvoking("CloudTweenOver2"));
 	}
