@@ -848,6 +848,8 @@ public class WorldJobsTests
 			CityJobsTests.TapTile(250, 1000).OnLittleWonder();
 			Client.Pump(() => Object.FindObjectOfType<MinMiracleReward>() != null);
 			Assert.Equal("Landmark", Object.FindObjectOfType<MinMiracleReward>().mirHeard.minMiracleName.text);
+			// closed once its opening is over (a screen still opening is put on the panels' stack after the close)
+			Client.Opened();
 			WorldUIMain.Instance.CloseAllUIPanel();
 			Client.PressMain();
 		});
