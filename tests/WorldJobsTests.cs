@@ -848,8 +848,8 @@ public class WorldJobsTests
 			CityJobsTests.TapTile(250, 1000).OnLittleWonder();
 			Client.Pump(() => Object.FindObjectOfType<MinMiracleReward>() != null);
 			Assert.Equal("Landmark", Object.FindObjectOfType<MinMiracleReward>().mirHeard.minMiracleName.text);
-			// closed once its opening is over (a screen still opening is put on the panels' stack after the close)
-			Client.Opened();
+			// closed once its opening's tween has put it on the panels' stack (one still opening would go there after the close)
+			Client.Pump(() => WorldUIMain.Instance.uiPanelStack.Count > 0);
 			WorldUIMain.Instance.CloseAllUIPanel();
 			Client.PressMain();
 		});
@@ -938,6 +938,7 @@ public class WorldJobsTests
 			Assert.Equal("1", way.CountLabel.text);
 			Assert.Equal("10", reward.labelPointNum.text);
 			Assert.Equal("100", reward.pointItemList[4].labelTargetPoint.text);
+			Client.Pump(() => WorldUIMain.Instance.uiPanelStack.Count > 0 && WorldUIMain.Instance.uiPanelStack.Peek().MyComp == reward);
 			WorldUIMain.Instance.CloseLastUIPanel();
 		}
 		finally
