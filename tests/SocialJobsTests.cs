@@ -192,33 +192,21 @@ public class SocialJobsTests
 	{
 		Client.LogIn();
 		PBPlayerInfo partner = Partner();
-		bool updated = false;
-		Game.OnS2CFriendYaoqingUpdate handler = () => updated = true;
-		Game.Instance.FriendYaoqingUpdate += handler;
-		try
-		{
-			// the chat bar's friends button, the friends' invite button: the search lists the player found, whose row invites him
-			Client.Press(ChatUI.Instance.ContactIcon);
-			Object.FindObjectOfType<ChatManage>().SendMessage("ClickInvite");
-			ChatInvites search = Object.FindObjectOfType<ChatInvites>();
-			search.input.value = ServerWorld.PartnerName;
-			search.SendMessage("ClickSearch");
-			ChatSearchResult row = null;
-			Client.Pump(() => (row = search.ListParent.GetComponentsInChildren<ChatSearchResult>().FirstOrDefault(r => r.des.text.EndsWith(ServerWorld.PartnerName))) != null);
-			row.SendMessage("ClickInvite");
-			Client.Pump(() => updated);
-			WorldUIMain.Instance.CloseAllUIPanel();
-			Assert.Contains(Game.FriendMgr.YaoqingList, a => a.invite_id == partner.role_id && a.name == ServerWorld.PartnerName);
+		// the chat bar's friends button, the friends' invite button: the search lists the player found, whose row invites him
+		// (the list is waited for itself: the friends' screen's own lists raise its update too)
+		Client.Press(ChatUI.Instance.ContactIcon);
+		Object.FindObjectOfType<ChatManage>().SendMessage("ClickInvite");
+		ChatInvites search = Object.FindObjectOfType<ChatInvites>();
+		search.input.value = ServerWorld.PartnerName;
+		search.SendMessage("ClickSearch");
+		ChatSearchResult row = null;
+		Client.Pump(() => (row = search.ListParent.GetComponentsInChildren<ChatSearchResult>().FirstOrDefault(r => r.des.text.EndsWith(ServerWorld.PartnerName))) != null);
+		row.SendMessage("ClickInvite");
+		Client.Pump(() => Game.FriendMgr.YaoqingList.Exists(a => a.invite_id == partner.role_id && a.name == ServerWorld.PartnerName));
+		WorldUIMain.Instance.CloseAllUIPanel();
 
-			updated = false;
-			GameSendMsg.C2SFriendRevoke(partner.role_id);
-			Client.Pump(() => updated);
-			Assert.DoesNotContain(Game.FriendMgr.YaoqingList, a => a.invite_id == partner.role_id);
-		}
-		finally
-		{
-			Game.Instance.FriendYaoqingUpdate -= handler;
-		}
+		GameSendMsg.C2SFriendRevoke(partner.role_id);
+		Client.Pump(() => !Game.FriendMgr.YaoqingList.Exists(a => a.invite_id == partner.role_id));
 	}
 
 	[Fact]
