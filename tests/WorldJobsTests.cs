@@ -396,8 +396,8 @@ public class WorldJobsTests
 		int cost = int.Parse(scout.Cost.text);
 		long before = Game.Instance.ClientRoleInfo.uranium;
 		Assert.Equal((int)WorldMarchEnum.Scout, March(scout.OnScout).marchType);
-		// the reactor may have made a little since
-		Assert.InRange(Game.Instance.ClientRoleInfo.uranium, before - cost, before - cost + 20);
+		// the price taken once (the reactor may have made a little since, less than a price)
+		Assert.InRange(Game.Instance.ClientRoleInfo.uranium, before - cost, before - 1);
 		return cost;
 	}
 
