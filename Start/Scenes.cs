@@ -349,7 +349,10 @@ namespace GameStart
 			{
 				QueueTimeBattleButtonUI button = Build.Child<QueueTimeBattleButtonUI>(battle.MarchScrollView.gameObject, "BattleBtn" + (i + 1));
 				button.transform.localPosition = new Vector3(20, rest[i], 0);
+				// its tap goes to QueueTimeBattleUI.OnClickButton with the button's number, "1" to "6", as the prefab's message held it
 				button.gameObject.AddComponent<BoxCollider>();
+				string tag = (i + 1).ToString();
+				EventDelegate.Add(button.gameObject.AddComponent<UIButton>().onClick, () => battle.OnClickButton(tag));
 				button.BtUpdateSilder = Build.Child<UISlider>(button.gameObject, "BtUpdateSilder");
 				button.IsClickIcon = Build.Hidden(button.gameObject, "IsClickIcon");
 				button.SpriteIcon = Build.Child<UISprite>(button.gameObject, "SpriteIcon");

@@ -1132,7 +1132,20 @@ public class AllianceJobsTests
 		EnsureWorld();
 		Assert.Equal(3, rally.ship.Count);
 		List<PBMarchInfo> marchesOfRally = MarchList(() => GameSendMsg.HallOfWarRallyMarches(rally.rallyId), m => m.rallyId == rally.rallyId);
+		// with no ship chosen, its OK is refused (9020), and the player reads why
 		RallyDefendInfo screen = (RallyDefendInfo)WorldUIMain.Instance.OpenUIWindowBase("Prefabs/DockArti/RallyDefendInfo", 0);
+		screen.Init(rally, null, rally.troop, 0, 0, marchesOfRally);
+		CitySceneTests.KeepingTheMap(() =>
+		{
+			screen.ClickAddOK();
+			LoginTests.MessageBox(ExlDataMgr.GetText(2834) + rally.pirateId % 21 + ExlDataMgr.GetText(2835)).m_OkBtn.SendMessage("OnClick");
+			Client.Pump(() => UnityEngine.Object.FindObjectsOfType<ErrorBox>().Any(box => box.ErrorLab.text == CarriersJobsTests.Cue(9020)));
+			if (WorldUIMain.Instance.isInWorld)
+			{
+				WorldUIMain.Instance.OnSceneChange();
+			}
+		});
+		screen = (RallyDefendInfo)WorldUIMain.Instance.OpenUIWindowBase("Prefabs/DockArti/RallyDefendInfo", 0);
 		screen.Init(rally, null, rally.troop, 0, 0, marchesOfRally);
 		Assert.Equal(rally.ship.Select(g => g.value), screen.Ships.Take(3).Select(s => s.ShipId));
 		Assert.False(screen.OkBtn.isEnabled);
@@ -1157,6 +1170,13 @@ public class AllianceJobsTests
 		Assert.Equal((int)WorldMarchEnum.PVERallyJoin, joined.marchType);
 		Assert.Equal(ships[0] - 3, Game.BarrackMgr.GetShipNumById(ids[0]));
 		Assert.Equal(ships[1] - 2, Game.BarrackMgr.GetShipNumById(ids[1]));
+		// the war hall's row of the rally: its leader's ships and the 5 joined, over its limit (its leader's room a grid,
+		// 6 grids) and the hall's room
+		string count;
+		float wait;
+		rally = HallRally(out wait, out count);
+		Assert.True(rally.command > 0);
+		Assert.Equal(rally.troop.Sum(t => t.value) + "[0F87DA]+5[FFFFFF]/" + rally.command * 6 + "[0F87DA]+" + rally.rallyTroopCapacity * 6, count);
 		// past the rally's room (rallyTroopCapacity less what joined) or past the ships in the city: refused
 		WorldUnit origin = World.TransformLandToUnit(rally.origin.x, rally.origin.y);
 		System.Action<int> join = count => GameSendMsg.C2SMarch(WorldMarchEnum.PVERallyJoin, origin.x, origin.y, rally.roleId, -1, 0, rally.pirateId, Ships(count), 0, rally.rallyId);
@@ -1307,6 +1327,19 @@ public class AllianceJobsTests
 		int slot = System.Array.FindIndex(row.GridID, g => g.text == grid.ToString());
 		Assert.Equal("4", row.GridNum[slot].text);
 		Assert.Equal(ExlField_Ship.GetShipName(shipId), row.ShipsDes[slot].des);
+		// its reinforce again, its count taken back to none: its OK is refused (9020), and the player reads why
+		army.ClickReinForce();
+		support = UnityEngine.Object.FindObjectOfType<WorldSupportArmyUI>();
+		support.Ships[0].SetNum(0);
+		Assert.False(support.OkBtn.isEnabled);
+		CitySceneTests.KeepingTheMap(() =>
+		{
+			Assert.Equal(CarriersJobsTests.Cue(9020), CarriersJobsTests.Refusal(support.ClickAddOK));
+			if (WorldUIMain.Instance.isInWorld)
+			{
+				WorldUIMain.Instance.OnSceneChange();
+			}
+		});
 		WorldUIMain.Instance.CloseAllUIPanel();
 		// past the room (what is left with the 4 sent) or past the ships in the city: refused
 		WorldUnit city = World.TransformLandToUnit(ally.point.x, ally.point.y);
@@ -1639,7 +1672,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job46_TheWarHallsTapListsTheMembersRally()
+	public void Job46_TheWarHallsTapListsTheMembersRallyWithItsWaitAtEachOpening()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
 		WarItemList[] rows = null;
@@ -1651,5 +1684,45 @@ public class AllianceJobsTests
 		});
 		Assert.DoesNotContain("Exception", log);
 		Assert.EndsWith(member.role_name, Assert.Single(rows).RallyOwnerLab.text);
+		// opened again a minute of the server's time later, its row's wait is a minute shorter
+		string count;
+		float first;
+		float wait;
+		HallRally(out first, out count);
+		Client.Pump(() =>
+		{
+			HallRally(out wait, out count);
+			return wait <= first - 60;
+		});
+	}
+
+	/// <summary>
+	/// The war hall opened by a tap on its building: its one rally as the hall's reply held it, and its row's wait
+	/// (WarItemList's count down) and ships' count.
+	/// </summary>
+	private static PBMarchInfo HallRally(out float wait, out string count)
+	{
+		S2CAllianceMarches marches = null;
+		float shown = 0;
+		string label = null;
+		Game.OnHallWarAllianceMarches onMarches = m => marches = m;
+		Game.Instance.HallWarAllianceMarches += onMarches;
+		try
+		{
+			Assert.DoesNotContain("Exception", CityJobsTests.Tapped<HallOfWarUI>((int)BuildingType.ArmTower, hall =>
+			{
+				Client.Pump(() => marches != null && hall.GetComponentInChildren<WarItemList>() != null);
+				WarItemList row = Assert.Single(hall.GetComponentsInChildren<WarItemList>());
+				shown = (float)typeof(WarItemList).GetField("TimeSecond", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(row);
+				label = row.RallyCountLab.text;
+			}));
+		}
+		finally
+		{
+			Game.Instance.HallWarAllianceMarches -= onMarches;
+		}
+		wait = shown;
+		count = label;
+		return Assert.Single(marches.rally_marches);
 	}
 }

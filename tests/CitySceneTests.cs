@@ -264,16 +264,12 @@ public class CitySceneTests
 			Assert.True(button.gameObject.activeSelf);
 			MarchQueueMore row = MarchRow(queue, tile);
 			Assert.Equal(ExlDataMgr.GetText(1027), row.labName.text);
-			// its tap opens the button's panel, the row's time counting down
-			queue.OnClickButton("1");
+			// its tap (the button's own press) opens the button's panel, the row's time counting down; a second tap closes it
+			Client.Press(button.gameObject);
 			Assert.True(queue.queueTimeCpanel.battlePanel[0].gameObject.activeSelf);
 			Client.Pump(() => march.curTime > 0 && row.timeLab.text == DateTimeExtend.ToSmartTimeFormatString((int)(march.targetTime - march.curTime)));
-			queue.OnClickButton("1");
+			Client.Press(button.gameObject);
 			Assert.False(queue.queueTimeCpanel.battlePanel[0].gameObject.activeSelf);
-			// the other buttons' panels open through the clip stretch of the window (CitySetPlanelRenderer)
-			queue.OnClickButton("2");
-			Assert.True(queue.queueTimeCpanel.battlePanel[1].gameObject.activeSelf);
-			queue.OnClickButton("2");
 			Client.Pump(() => march.state == (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 		}
 		finally

@@ -1095,6 +1095,11 @@ namespace GameServerStandIn
 			{
 				room = EmbassyRoom - Stationed(target);
 			}
+			if (ships == 0 && (msg.marchType == 12 || msg.marchType == 21 || msg.marchType == 7))
+			{
+				AllianceRefuse(c, ErrorNoShips, "no ships chosen: not sent");
+				return false;
+			}
 			if (ships > room)
 			{
 				AllianceRefuse(c, ErrorNotAllowed, ships + " ships for a room of " + room + ": not sent");
@@ -1251,14 +1256,23 @@ namespace GameServerStandIn
 			S2CAllianceMarches reply = new S2CAllianceMarches();
 			if (c.Role.Alliance != null)
 			{
-				// the rallies (a rally's id is its first march's); rally_troops the ships of all their marches
+				// the rallies (a rally's id is its first march's), each at its time now and with its leader's room a grid (the
+				// Command of its carrier, the one of its formation if it has one); rally_troops the ships of each march that
+				// joined one, keyed by the rally's id
 				foreach (PBMarchInfo march in c.Role.Alliance.Rallies)
 				{
+					ServerRole leader = _roles[march.roleId];
 					if (march.rallyId == march.marchId)
 					{
+						march.curTime = Elapsed(leader, march);
+						S2CAirCraftCarrier carrier = leader.Carriers.Find(cv => cv.formationId == march.formationId) ?? leader.Carriers.Find(cv => true);
+						march.command = carrier != null ? CarrierValue(carrier, "Command") : 0;
 						reply.rally_marches.Add(march);
 					}
-					reply.rally_troops.AddRange(march.troop);
+					else
+					{
+						reply.rally_troops.Add(Troop(march.rallyId, MarchTroopCount(march)));
+					}
 				}
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_MARCHES, reply, reply.rally_marches.Count + " rallies");
@@ -1632,7 +1646,8 @@ namespace GameServerStandIn
 					rally.pirateId = 1;
 					rally.state = MarchWaiting;
 					rally.rallyTroopCapacity = 300;
-					rally.targetTime = AllianceNow() + ActivitySeconds;
+					rally.curTime = 0f;
+					rally.targetTime = ActivitySeconds;
 					alliance.Rallies.Add(rally);
 					NextStep(null, rally, ActivitySeconds, () => RallyOut(null, partner, rally));
 				}
