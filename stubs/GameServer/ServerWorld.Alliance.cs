@@ -1072,7 +1072,7 @@ namespace GameServerStandIn
 		/// <summary>
 		/// Whether a fleet of so many ships may join its rally (12, 21: the room the war hall shows,
 		/// rallyTroopCapacity, less the ships that joined it already) or reinforce a member's city (7:
-		/// the room its embassy shows); refused if not.
+		/// the room its embassy shows), with a ship at least; refused if not.
 		/// </summary>
 		private bool MayJoin(ServerConnection c, C2SMarch msg, int ships)
 		{
@@ -1261,11 +1261,11 @@ namespace GameServerStandIn
 				// joined one, keyed by the rally's id
 				foreach (PBMarchInfo march in c.Role.Alliance.Rallies)
 				{
-					ServerRole leader = _roles[march.roleId];
 					if (march.rallyId == march.marchId)
 					{
+						ServerRole leader = _roles[march.roleId];
 						march.curTime = Elapsed(leader, march);
-						S2CAirCraftCarrier carrier = leader.Carriers.Find(cv => cv.formationId == march.formationId) ?? leader.Carriers.Find(cv => true);
+						S2CAirCraftCarrier carrier = leader.Carriers.Find(cv => cv.formationId == march.formationId) ?? (leader.Carriers.Count > 0 ? leader.Carriers[0] : null);
 						march.command = carrier != null ? CarrierValue(carrier, "Command") : 0;
 						reply.rally_marches.Add(march);
 					}
