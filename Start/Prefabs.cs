@@ -370,6 +370,7 @@ namespace GameStart
 			StandIn.RegisterPrefab(WorldAllianceArmyUI, BuildWorldAllianceArmyUI);
 			StandIn.RegisterPrefab(WorldSupportArmyUI, BuildWorldSupportArmyUI);
 			StandIn.RegisterPrefab(HallRallyItemList, BuildHallRallyItemList);
+			StandIn.RegisterPrefab("Prefabs/DockArti/WarItemList", BuildWarItemList);
 			StandIn.RegisterPrefab("Prefabs/DockArti/MarketplaceUI", BuildMarketplaceUI);
 			StandIn.RegisterPrefab(CommonUITitle, BuildCommonUITitle);
 			StandIn.RegisterPrefab("Prefabs/CommonPrefab/CommonUITitleSmall", BuildCommonUITitleSmall);
@@ -1258,6 +1259,15 @@ namespace GameStart
 			UIButtonMessage join = mass.ReinforceBtn.gameObject.AddComponent<UIButtonMessage>();
 			join.target = root;
 			join.functionName = "ClickReinforceBtn";
+			return root;
+		}
+
+		// A rally's or defence's row of the war hall (HallOfWarUI): WarItemList in its plainest form and the collider its
+		// tap, which opens the rally's window (OnClick), comes by.
+		private static GameObject BuildWarItemList()
+		{
+			GameObject root = Build.Form("Prefabs/DockArti/WarItemList");
+			root.AddComponent<BoxCollider>();
 			return root;
 		}
 

@@ -271,7 +271,7 @@ public class WarMassUI : ComponentBase
 
 
     /// <summary>
-    /// Rows marked ContainAC count toward the base total. All other rows count as joined
+    /// Shown rows marked ContainAC count toward the base total. All other shown rows count as joined
     /// reinforcements and are shown after a blue "+".
     /// </summary>
     private void SetAllNumLabel()
@@ -286,6 +286,10 @@ public class WarMassUI : ComponentBase
         }
         foreach (var rally in rallylist)
         {
+            if (!rally.gameObject.activeSelf)
+            {
+                continue;
+            }
             if (rally.ContainAC)
             {
                 CurrentNum += rally.AllShipsNum;

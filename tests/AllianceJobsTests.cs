@@ -1132,6 +1132,13 @@ public class AllianceJobsTests
 		EnsureWorld();
 		Assert.Equal(3, rally.ship.Count);
 		List<PBMarchInfo> marchesOfRally = MarchList(() => GameSendMsg.HallOfWarRallyMarches(rally.rallyId), m => m.rallyId == rally.rallyId);
+		// the rally's window (its row in the hall pressed) counts the leader's ships as its own, with its carrier
+		RallyWindow(rally.rallyId, marchesOfRally, (row, window) =>
+		{
+			Assert.Equal(rally.troop.Sum(t => t.value) + "[-]/" + rally.command * 6, window.RallyCountLab.text);
+			HallRallyItemList leader = window.GetComponentsInChildren<HallRallyItemList>()[0];
+			Assert.True(leader.ContainAC && leader.BaseObj.activeSelf);
+		});
 		// with no ship chosen, its OK is refused (9020), and the player reads why
 		RallyDefendInfo screen = (RallyDefendInfo)WorldUIMain.Instance.OpenUIWindowBase("Prefabs/DockArti/RallyDefendInfo", 0);
 		screen.Init(rally, null, rally.troop, 0, 0, marchesOfRally);
@@ -1150,9 +1157,18 @@ public class AllianceJobsTests
 		Assert.Equal(rally.ship.Select(g => g.value), screen.Ships.Take(3).Select(s => s.ShipId));
 		Assert.False(screen.OkBtn.isEnabled);
 		int[] ids = { screen.Ships[0].ShipId, screen.Ships[1].ShipId };
+		// more ships than a grid's room (rallyTroopCapacity), in two grids, within the six grids': as many more of each
+		// as the GM console gives
+		int[] chosen = { rally.rallyTroopCapacity / 2 + 1, rally.rallyTroopCapacity / 2 };
+		foreach (int id in ids)
+		{
+			int before = Game.BarrackMgr.GetShipNumById(id);
+			GMCommon.Execute("addu " + id + " " + rally.rallyTroopCapacity);
+			Client.Pump(() => Game.BarrackMgr.GetShipNumById(id) == before + rally.rallyTroopCapacity);
+		}
 		int[] ships = { Game.BarrackMgr.GetShipNumById(ids[0]), Game.BarrackMgr.GetShipNumById(ids[1]) };
-		screen.Ships[0].SetNum(3);
-		screen.Ships[1].SetNum(2);
+		screen.Ships[0].SetNum(chosen[0]);
+		screen.Ships[1].SetNum(chosen[1]);
 		Assert.True(screen.OkBtn.isEnabled);
 		PBMarchInfo joined = null;
 		CitySceneTests.KeepingTheMap(() =>
@@ -1168,19 +1184,22 @@ public class AllianceJobsTests
 			}
 		});
 		Assert.Equal((int)WorldMarchEnum.PVERallyJoin, joined.marchType);
-		Assert.Equal(ships[0] - 3, Game.BarrackMgr.GetShipNumById(ids[0]));
-		Assert.Equal(ships[1] - 2, Game.BarrackMgr.GetShipNumById(ids[1]));
-		// the war hall's row of the rally: its leader's ships and the 5 joined, over its limit (its leader's room a grid,
-		// 6 grids) and the hall's room
+		Assert.Equal(ships[0] - chosen[0], Game.BarrackMgr.GetShipNumById(ids[0]));
+		Assert.Equal(ships[1] - chosen[1], Game.BarrackMgr.GetShipNumById(ids[1]));
+		// the war hall's row of the rally: its leader's ships and those joined, over its limit (its leader's room a grid,
+		// 6 grids) and the hall's room; its window's count reads the same
+		int sent = chosen.Sum();
 		string count;
 		float wait;
 		rally = HallRally(out wait, out count);
 		Assert.True(rally.command > 0);
-		Assert.Equal(rally.troop.Sum(t => t.value) + "[0F87DA]+5[FFFFFF]/" + rally.command * 6 + "[0F87DA]+" + rally.rallyTroopCapacity * 6, count);
-		// past the rally's room (rallyTroopCapacity less what joined) or past the ships in the city: refused
+		Assert.Equal(rally.troop.Sum(t => t.value) + "[0F87DA]+" + sent + "[FFFFFF]/" + rally.command * 6 + "[0F87DA]+" + rally.rallyTroopCapacity * 6, count);
+		RallyWindow(rally.rallyId, MarchList(() => GameSendMsg.HallOfWarRallyMarches(rally.rallyId), m => m.marchId == joined.marchId), (row, window) =>
+			Assert.Equal(rally.troop.Sum(t => t.value) + "[0F87DA]+" + sent + "[-]/" + rally.command * 6 + "[0F87DA]+" + rally.rallyTroopCapacity * 6, window.RallyCountLab.text));
+		// past the rally's room (rallyTroopCapacity in each of 6 grids, less what joined) or past the ships in the city: refused
 		WorldUnit origin = World.TransformLandToUnit(rally.origin.x, rally.origin.y);
 		System.Action<int> join = count => GameSendMsg.C2SMarch(WorldMarchEnum.PVERallyJoin, origin.x, origin.y, rally.roleId, -1, 0, rally.pirateId, Ships(count), 0, rally.rallyId);
-		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => join(rally.rallyTroopCapacity - 5 + 1)));
+		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => join(rally.rallyTroopCapacity * 6 - sent + 1)));
 		Assert.Equal(ErrorNotEnough, ItemsJobsTests.Refusal(() => join(Game.BarrackMgr.GetShipNumById(1) + 1)));
 		// WarMassUI's list of the rally's marches; called home, the join brings its ships back
 		Assert.Single(MarchList(() => GameSendMsg.HallOfWarRallyMarches(rally.rallyId), m => m.rallyId == rally.rallyId), m => m.roleId == MyRoleId && m.marchType == (int)WorldMarchEnum.PVERallyJoin);
@@ -1694,6 +1713,55 @@ public class AllianceJobsTests
 			HallRally(out wait, out count);
 			return wait <= first - 60;
 		});
+	}
+
+	[Fact]
+	public void Job46_ThePlayersRallyNamesThePlayerAndAPartnerWithNoShipFreeJoinsNone()
+	{
+		PBPlayerInfo member = NewAllianceWithMember();
+		WorldJobsTests.GiveBack(0);
+		EnsureWorld();
+		// the partner's ships (its rally and its fleet in the player's city out) all join the player's first rally, on a
+		// pirate by the city: none joins the second
+		int partnerShips = ShipsAtHome(member.role_id);
+		WorldUnit pirate = World.TransformLandToUnit(Game.Instance.ClientRoleInfo.point.x - 3, Game.Instance.ClientRoleInfo.point.y - 3);
+		System.Func<PBMarchInfo> rally = () => WorldJobsTests.March(() => GameSendMsg.C2SMarch(WorldMarchEnum.PVERally, pirate.x, pirate.y, 0, 0, 0, 1, Ships(1), 3600));
+		PBMarchInfo first = rally();
+		List<PBMarchInfo> joined = MarchList(() => GameSendMsg.HallOfWarRallyMarches(first.rallyId), m => m.rallyId == first.rallyId);
+		Assert.Equal(partnerShips, Assert.Single(joined, m => m.roleId == member.role_id).troop.Sum(t => t.value));
+		Assert.Equal(0, ShipsAtHome(member.role_id));
+		PBMarchInfo second = rally();
+		Assert.Single(MarchList(() => GameSendMsg.HallOfWarRallyMarches(second.rallyId), m => m.rallyId == second.rallyId), m => m.rallyId == second.rallyId);
+		// the first's row in the hall and its window name the player with the alliance's tag, and count its ship with
+		// its carrier as its own
+		string owner = "(" + Game.AlliancesMgr.AllianceInfo.tag + ")" + Game.Instance.ClientRoleInfo.city_name;
+		RallyWindow(first.rallyId, joined, (row, window) =>
+		{
+			Assert.Equal(owner, row.RallyOwnerLab.text);
+			Assert.Equal(owner, window.RallyOwnerLab.text);
+			Assert.StartsWith("1[0F87DA]+" + partnerShips + "[-]/", window.RallyCountLab.text);
+		});
+		GameSendMsg.C2SRallyCancel(first.marchId);
+		GameSendMsg.C2SRallyCancel(second.marchId);
+		WorldJobsTests.Until(second.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
+	}
+
+	/// <summary>
+	/// The war hall opened by a tap on its building, a rally's row pressed: its window (WarMassUI) once it shows a row for
+	/// each of the rally's marches, as the list it asks for holds them.
+	/// </summary>
+	private static void RallyWindow(int rallyId, List<PBMarchInfo> marches, System.Action<WarItemList, WarMassUI> read)
+	{
+		Assert.DoesNotContain("Exception", CityJobsTests.Tapped<HallOfWarUI>((int)BuildingType.ArmTower, hall =>
+		{
+			WarItemList row = null;
+			Client.Pump(() => (row = hall.GetComponentsInChildren<WarItemList>().FirstOrDefault(r => r.MarchId == rallyId)) != null);
+			Client.Press(row.gameObject);
+			WarMassUI window = null;
+			Client.Pump(() => (window = UnityEngine.Object.FindObjectOfType<WarMassUI>()) != null && window.GetComponentsInChildren<HallRallyItemList>().Select(r => r.AllShipsNum).Sum() == marches.Sum(m => m.troop.Sum(t => t.value))
+				&& window.GetComponentsInChildren<HallRallyItemList>().Length == marches.Count);
+			read(row, window);
+		}));
 	}
 
 	/// <summary>

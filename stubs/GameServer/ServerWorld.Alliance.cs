@@ -1021,10 +1021,12 @@ namespace GameServerStandIn
 				case 6:
 				case 8:
 				case 9:
+					LeadingCarrier(c.Role, march);
 					alliance.Rallies.Add(march);
-					// with a fleet within the rally's room, waiting with it at once (as RallyDefendInfo joins it)
+					// with a fleet within the rally's room, waiting with it at once (as RallyDefendInfo joins it), if it has
+					// a ship free
 					ServerRole partner = alliance.Members.Find(m => m.Partner);
-					if (partner != null)
+					if (partner != null && partner.Troops.troops.Exists(t => t.count > 0))
 					{
 						PBMarchInfo join = PartnerMarch(partner, march.marchType == 8 ? 21 : 12, march.origin, Math.Min(20, march.rallyTroopCapacity));
 						join.rallyId = march.rallyId;
@@ -1071,7 +1073,7 @@ namespace GameServerStandIn
 
 		/// <summary>
 		/// Whether a fleet of so many ships may join its rally (12, 21: the room the war hall shows,
-		/// rallyTroopCapacity, less the ships that joined it already) or reinforce a member's city (7:
+		/// rallyTroopCapacity in each of its six grids, less the ships that joined it already) or reinforce a member's city (7:
 		/// the room its embassy shows), with a ship at least; refused if not.
 		/// </summary>
 		private bool MayJoin(ServerConnection c, C2SMarch msg, int ships)
@@ -1081,7 +1083,7 @@ namespace GameServerStandIn
 			PBMarchInfo rally = alliance != null && (msg.marchType == 12 || msg.marchType == 21) ? alliance.Rallies.Find(r => r.marchId == msg.rallyId && r.rallyId == msg.rallyId) : null;
 			if (rally != null)
 			{
-				room = rally.rallyTroopCapacity;
+				room = rally.rallyTroopCapacity * 6;
 				foreach (PBMarchInfo joined in alliance.Rallies)
 				{
 					if (joined.rallyId == msg.rallyId && joined != rally)
@@ -1265,7 +1267,7 @@ namespace GameServerStandIn
 					{
 						ServerRole leader = _roles[march.roleId];
 						march.curTime = Elapsed(leader, march);
-						S2CAirCraftCarrier carrier = leader.Carriers.Find(cv => cv.formationId == march.formationId) ?? (leader.Carriers.Count > 0 ? leader.Carriers[0] : null);
+						S2CAirCraftCarrier carrier = LeadingCarrier(leader, march);
 						march.command = carrier != null ? CarrierValue(carrier, "Command") : 0;
 						reply.rally_marches.Add(march);
 					}
@@ -1276,6 +1278,22 @@ namespace GameServerStandIn
 				}
 			}
 			c.Send(S2C_ActionEnumEnum.S2C_ALLIANCE_MARCHES, reply, reply.rally_marches.Count + " rallies");
+		}
+
+		/// <summary>
+		/// The carrier that leads a rally (the one of its formation, or else its leader's first; none if it has none),
+		/// which its leading march carries (WarMassUI shows it as the leader's).
+		/// </summary>
+		private static S2CAirCraftCarrier LeadingCarrier(ServerRole leader, PBMarchInfo rally)
+		{
+			S2CAirCraftCarrier carrier = leader.Carriers.Find(cv => cv.formationId == rally.formationId) ?? (leader.Carriers.Count > 0 ? leader.Carriers[0] : null);
+			if (carrier != null)
+			{
+				rally.airCraftId = carrier.infoId;
+				rally.level = carrier.level;
+				rally.currentHp = carrier.currentHp;
+			}
+			return carrier;
 		}
 
 		private void RallyMarches(ServerConnection c, PBInt msg)
@@ -1648,6 +1666,7 @@ namespace GameServerStandIn
 					rally.rallyTroopCapacity = 300;
 					rally.curTime = 0f;
 					rally.targetTime = ActivitySeconds;
+					LeadingCarrier(partner, rally);
 					alliance.Rallies.Add(rally);
 					NextStep(null, rally, ActivitySeconds, () => RallyOut(null, partner, rally));
 				}

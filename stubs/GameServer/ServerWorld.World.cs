@@ -619,6 +619,8 @@ namespace GameServerStandIn
 			march.origin = Point(role.Info.point.x, role.Info.point.y);
 			march.target = Point(msg.target.x, msg.target.y);
 			march.roleId = role.RoleId;
+			march.heroName = role.Info.city_name;
+			march.originAllianceTag = role.Alliance != null ? role.Alliance.Info.tag : string.Empty;
 			march.heroLevel = msg.heroLevel;
 			march.formationId = msg.formationId;
 			march.pirateId = msg.pirateId;
