@@ -1398,8 +1398,8 @@ public class AllianceJobsTests
 	{
 		List<PBMarchInfo> marches = null;
 		// ours: the reply that holds such a march (the war hall's screens, alive while hidden, ask for their own
-		// rally's marches on each march change)
-		Game.OnEmbassyReinforcesSuccess onList = list => marches = ours == null || list.Exists(ours) ? list : marches;
+		// rally's marches on each march change); a copy, since WarMassUI clears the list it was given when the next comes
+		Game.OnEmbassyReinforcesSuccess onList = list => marches = ours == null || list.Exists(ours) ? new List<PBMarchInfo>(list) : marches;
 		Game.Instance.EmbassyReinforcesSuccess += onList;
 		try
 		{
@@ -1757,6 +1757,8 @@ public class AllianceJobsTests
 			WarItemList row = null;
 			Client.Pump(() => (row = hall.GetComponentsInChildren<WarItemList>().FirstOrDefault(r => r.MarchId == rallyId)) != null);
 			Client.Press(row.gameObject);
+			// its opening over, as before a player's next tap (one still opening at the close would stay open)
+			Client.Opened();
 			WarMassUI window = null;
 			Client.Pump(() => (window = UnityEngine.Object.FindObjectOfType<WarMassUI>()) != null && window.GetComponentsInChildren<HallRallyItemList>().Select(r => r.AllShipsNum).Sum() == marches.Sum(m => m.troop.Sum(t => t.value))
 				&& window.GetComponentsInChildren<HallRallyItemList>().Length == marches.Count);
