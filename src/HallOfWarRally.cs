@@ -245,8 +245,8 @@ public class HallOfWarRally : ComponentBase {
                 }
             }
 		}
-		// When the shown rally is no longer in either list, the panel closes itself.
-		if(hall == false)
+		// When the shown rally is no longer in either list, the panel closes itself (a hidden one has nothing to close).
+		if(hall == false && gameObject.activeSelf)
 		{
 			WorldUIMain.Instance.CloseLastUIPanel(ClosePanelEnum.NO_CLOSE_EFFECT);
 		}

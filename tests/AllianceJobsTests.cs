@@ -1248,7 +1248,7 @@ public class AllianceJobsTests
 		PBPlayerInfo member = NewAllianceWithMember();
 		WorldJobsTests.GiveBack(0);
 		PBPoint home = Game.Instance.ClientRoleInfo.point;
-		PBMarchInfo reinforce = Assert.Single(MarchList(() => GameSendMsg.EmbassyPlayerReinforces(home.x, home.y)));
+		PBMarchInfo reinforce = Assert.Single(MarchList(() => GameSendMsg.EmbassyPlayerReinforces(home.x, home.y), m => m.targetRoleId == MyRoleId));
 		Assert.Equal(member.role_id, reinforce.roleId);
 		// a pirate raid on the city (PirateMgr's, as in job 53) meets the ally's fleet stationed there too: the
 		// report's defence holds it as a helper, what is left of it stays, and sent home it comes home with that
@@ -1257,7 +1257,7 @@ public class AllianceJobsTests
 		Assert.Equal(reinforce.troop.Sum(t => t.value), helper.total.Sum(t => t.value));
 		// (the ally's city's defence comes with that city's list, which the dock takes too: the player's city's is asked after it)
 		int allyShips = ShipsAtHome(member.role_id);
-		reinforce = Assert.Single(MarchList(() => GameSendMsg.EmbassyPlayerReinforces(home.x, home.y)));
+		reinforce = Assert.Single(MarchList(() => GameSendMsg.EmbassyPlayerReinforces(home.x, home.y), m => m.targetRoleId == MyRoleId));
 		Assert.Equal(helper.total.Sum(t => t.value) - helper.lost.Sum(l => l.value), reinforce.troop.Sum(t => t.value));
 		int sentHome = 0;
 		Game.OnEmbassySendOneSuccess onHome = id => sentHome = id;
@@ -1328,7 +1328,7 @@ public class AllianceJobsTests
 			}
 		});
 		Assert.Equal(ships - 4, Game.BarrackMgr.GetShipNumById(shipId));
-		Assert.Contains(MarchList(() => GameSendMsg.EmbassyPlayerReinforces(ally.point.x, ally.point.y)), m => m.marchId == sent.marchId);
+		Assert.Contains(MarchList(() => GameSendMsg.EmbassyPlayerReinforces(ally.point.x, ally.point.y), m => m.marchId == sent.marchId), m => m.marchId == sent.marchId);
 		// the ally's defence screen again: the reinforcement's row shows its ship and count in the grid it was sent in
 		int grid = support.Ships[0].GridID;
 		army = null;
@@ -1371,7 +1371,7 @@ public class AllianceJobsTests
 
 		// a new ally's fleet stationed in the city: sent home with all the others, it leaves the dock's list at once
 		NewAllianceWithMember();
-		Assert.Single(MarchList(() => GameSendMsg.EmbassyPlayerReinforces(home.x, home.y)));
+		Assert.Single(MarchList(() => GameSendMsg.EmbassyPlayerReinforces(home.x, home.y), m => m.targetRoleId == MyRoleId));
 		bool allHome = false;
 		Game.OnEmbassySendAllSuccess onAll = () => allHome = true;
 		Game.Instance.EmbassySendAllSuccess += onAll;
@@ -1693,20 +1693,35 @@ public class AllianceJobsTests
 	[Fact]
 	public void Job46_TheWarHallsTapListsTheMembersRallyWithItsWaitAtEachOpening()
 	{
+		// a rally's detail (HallOfWarRally) seen and closed in an alliance before, its rally gone with it: hidden, it
+		// closes nothing when the hall's list comes
+		string count;
+		float first;
+		float wait;
+		NewAllianceWithMember();
+		PBMarchInfo gone = HallRally(out first, out count);
+		ComponentBase detail = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/HallOfWar/HallOfWarRally");
+		((HallOfWarRally)detail).InitRallyInfo(gone, 0, gone.targetTime - gone.curTime, new List<PBIntKeyValue>());
+		Client.Opened();
+		WorldUIMain.Instance.CloseAllUIPanel();
 		PBPlayerInfo member = NewAllianceWithMember();
 		WarItemList[] rows = null;
+		int lists = 0;
+		Game.OnHallWarAllianceMarches onMarches = m => lists++;
 		string log = CityJobsTests.Tapped<HallOfWarUI>((int)BuildingType.ArmTower, hall =>
 		{
 			Client.Pump(() => hall.GetComponentInChildren<WarItemList>() != null);
+			Game.Instance.HallWarAllianceMarches += onMarches;
+			GameSendMsg.HallOfWarAllianceMarches();
+			Client.Pump(() => lists > 0);
+			Game.Instance.HallWarAllianceMarches -= onMarches;
+			Assert.True(hall.gameObject.activeSelf);
 			Client.Settle();
 			rows = hall.GetComponentsInChildren<WarItemList>();
 		});
 		Assert.DoesNotContain("Exception", log);
 		Assert.EndsWith(member.role_name, Assert.Single(rows).RallyOwnerLab.text);
 		// opened again a minute of the server's time later, its row's wait is a minute shorter
-		string count;
-		float first;
-		float wait;
 		HallRally(out first, out count);
 		Client.Pump(() =>
 		{
