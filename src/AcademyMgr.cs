@@ -268,15 +268,23 @@ public  class AcademyMgr
     /// <param name="_lv"></param>
     private void JudgeBuilding(int _id, int _lv) {
         //判断建筑需求
-
+        bool found = false;
         foreach (S2CBuildingInfo item in Game.CityMgr.MainCityInfo.building_info)
         {
-            // A building type the city does not have at all never fails this check; only a present
-            // building below the level fails it.
+            // A building type the city does not have at all fails this check, as does a present
+            // building below the level.
+            if (item.type == _id)
+            {
+                found = true;
+            }
             if (item.type == _id && item.level < _lv)
             {
                 CanResearch = false;
             }
+        }
+        if (!found)
+        {
+            CanResearch = false;
         }
     }
     /// <summary>

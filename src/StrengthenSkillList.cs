@@ -340,14 +340,23 @@ public class StrengthenSkillList : MonoBehaviour {
 
     void BuildList(int _id, int _lv)
     {
+        bool found = false;
         foreach (Net.S2CBuildingInfo info in Game.CityMgr.MainCityInfo.building_info)
         {
-            // Only buildings present in the city are checked, so a required building that was
-            // never built does not lock the node.
+            // A required building that was never built locks the node, as does one below the
+            // level.
+            if (info.type == _id)
+            {
+                found = true;
+            }
             if (info.type == _id && info.level < _lv)
             {
                 locktype = false;
             }
+        }
+        if (!found)
+        {
+            locktype = false;
         }
     }
 
