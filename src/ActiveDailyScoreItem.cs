@@ -48,6 +48,7 @@ public class ActiveDailyScoreItem : MonoBehaviour
 			}
 			else
 			{
+				this.State = 0;
 				this.Box.mainTexture = GameAssetCache.LoadTexture(this.ClosedBox, true, true, true);
 			}
 			// The tint is black until RefreshBox marks the box claimable.
