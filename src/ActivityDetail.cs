@@ -905,22 +905,24 @@ public class ActivityDetail : ComponentBase
     /// <summary>
     /// This appends to rankList without clearing it, so cached entries plus a new reply would
     /// produce duplicates. Ranks are 1-based and follow the server's order. Your own row takes
-    /// priority, and otherwise a row from your alliance sets the rank label; a later matching row
-    /// overwrites an earlier one.
+    /// priority, and otherwise a row from your alliance sets the rank label; a later alliance row
+    /// overwrites an earlier one until your own row has been found.
     /// </summary>
     private void S2CEventRank(S2CEventRanking info)
     {
         LittleLoading.Close();
         curRankInfo = info;
         int num = 1;
+        bool foundMe = false;
         foreach (PBRanker temp in info.ranking)
         {
             rankList.Add(temp);
             if (temp.role_id == Singleton<Game>.Instance.ClientRoleInfo.role_id)
             {
                 MyRankLab.text = ExlDataMgr.GetText(3403) + ":" + num;
+                foundMe = true;
             }
-            else if (Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.id == temp.allianceId)
+            else if (!foundMe && Game.AlliancesMgr.AllianceState && Game.AlliancesMgr.AllianceInfo.id == temp.allianceId)
             {
                 MyRankLab.text = ExlDataMgr.GetText(3404) + ":" +  num;
             }
