@@ -68,12 +68,18 @@ public class ActivityMgr
 
                 int startHour = (int)line.GetRowField(ExlField_Event.StartHour);
                 int overHour = (int)line.GetRowField(ExlField_Event.OverHour);
+                if (currentMin == 60 - beforeTime / 60 && currentHour == startHour - 1)
+                {
+                    Singleton<MessageTotalMgr>.Instance.PushMessage(1003, false, name);
+                }
+
                 //进行中;
                 if (currentHour >= startHour && currentHour < overHour)
                 {
+                    // ActivityEnter hides the event for the first beforeTime / 60 minutes of its
+                    // start hour, so its entry is refreshed when that delay ends.
                     if (currentMin == beforeTime / 60 && currentHour == startHour)
                     {
-                        Singleton<MessageTotalMgr>.Instance.PushMessage(1003, false, name);
                         Game.UpdateActivityOK();
                     }
 
