@@ -57,8 +57,8 @@ public class AirChipItemList : MonoBehaviour
     }
 
     /// <summary>
-    /// Item is dereferenced at the shop lookup, the CanMakeAir check and the star placement. Those
-    /// paths need a non-null Item even though the null branch takes itemid.
+    /// Item is passed to the CanMakeAir check, which may need a non-null Item even though the null
+    /// branch takes itemid.
     /// </summary>
     public void Init(PBItem Item, ExlRow row, int itemid = 0, bool isShop = false)
     {
@@ -81,7 +81,7 @@ public class AirChipItemList : MonoBehaviour
 
         if (isShop)
         {
-            ExlRow shopItemRow = ExlDataMgr.Item.GetRowById(Item.item_id);
+            ExlRow shopItemRow = ExlDataMgr.Item.GetRowById(ItemId);
 
             if (shopItemRow != null)
             {
@@ -119,7 +119,7 @@ public class AirChipItemList : MonoBehaviour
         {
             CanBeMade.SetActive(false);
         }
-        PlaneStarsManager.AddPlanStarsByChipId(Item.item_id, 28, gameObject, new Vector3(0, 45.46f, 0), 0.7f, PlaneStarsManager.AlignType.Center);
+        PlaneStarsManager.AddPlanStarsByChipId(ItemId, 28, gameObject, new Vector3(0, 45.46f, 0), 0.7f, PlaneStarsManager.AlignType.Center);
     }
 
     void ShowQualitySpr(int qualityId)
