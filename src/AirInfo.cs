@@ -103,7 +103,7 @@ public class AirInfo : ComponentBase
                 } else 
                 {
                     GameObject childb = GetFreeBufferItem(2);
-                    childb.transform.localPosition = new Vector3(0, 75 * (AtkBufferNum-1) * -1, 0);
+                    childb.transform.localPosition = new Vector3(0, 75 * (AddBufferNum-1) * -1, 0);
                     AirBufferItem bufferitemb = childb.GetComponent<AirBufferItem>();
                     bufferitemb.InitAirBufferItem(int.Parse(Buff_GetArr[k]), true, 0, false, 0);
                     bufferitemb.showName(2);
@@ -122,7 +122,7 @@ public class AirInfo : ComponentBase
                 else
                 {
                     GameObject child = GetFreeBufferItem(2);
-                    child.transform.localPosition = new Vector3(0, 75 * (AtkBufferNum-1) * -1, 0);
+                    child.transform.localPosition = new Vector3(0, 75 * (AddBufferNum-1) * -1, 0);
                     AirBufferItem bufferitem = child.GetComponent<AirBufferItem>();
                     bufferitem.InitAirBufferItem(int.Parse(Buff_GetArr[k]), false, int.Parse(Buff_QualityArr[k]), false, 0);
                     bufferitem.showName(3);
@@ -146,9 +146,9 @@ public class AirInfo : ComponentBase
                 } else 
                 {
                     childgo.transform.parent = AddBufferParent.transform;
-                    // Both columns share the AtkBufferNum counter, so items in the add column are
-                    // placed below the rows used by the attack column.
-                    AtkBufferNum++;
+                    // The add column keeps its own AddBufferNum counter, so its items start at the
+                    // top of that column.
+                    AddBufferNum++;
                 }
                 return childgo;
             }
@@ -160,7 +160,7 @@ public class AirInfo : ComponentBase
               AtkBufferNum++;
         } else {
             go = NGUITools.AddChild(AddBufferParent, BufferItem);
-            AtkBufferNum++;
+            AddBufferNum++;
         }
        
         BuffetItemList.Add(go);

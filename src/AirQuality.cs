@@ -339,7 +339,7 @@ public class AirQuality : MonoBehaviour
                 else
                 {
                     GameObject temp = GetFreeBufferItem(2);
-                    temp.transform.localPosition = new Vector3(60f * ((AtkBufferNum - 1) % 3), -((AtkBufferNum - 1) / 3) * 40f, 0f);
+                    temp.transform.localPosition = new Vector3(60f * ((AddBufferNum - 1) % 3), -((AddBufferNum - 1) / 3) * 40f, 0f);
                     AirBufferItem script = temp.GetComponent<AirBufferItem>();
                     script.InitAirBufferItem(int.Parse(BuffIdList[i]));
                     script.showKuang(2);
@@ -360,7 +360,7 @@ public class AirQuality : MonoBehaviour
                 else
                 {
                     GameObject temp = GetFreeBufferItem(2);
-                    temp.transform.localPosition = new Vector3(65f * ((AtkBufferNum - 1) % 3), -((AtkBufferNum - 1) / 3) * 40f, 0f);
+                    temp.transform.localPosition = new Vector3(65f * ((AddBufferNum - 1) % 3), -((AddBufferNum - 1) / 3) * 40f, 0f);
                     AirBufferItem script = temp.GetComponent<AirBufferItem>();
                     script.InitAirBufferItem(int.Parse(BuffIdList[i]), false, int.Parse(BuffQuaList[i]), true, (int)AirRow.GetRowField(ExlField_AirPlane.PlaneQuality));
                 }
@@ -390,7 +390,7 @@ public class AirQuality : MonoBehaviour
                 else
                 {
                     temp.transform.parent = AddBufferParent.transform;
-                    AtkBufferNum++;
+                    AddBufferNum++;
                 }
                 return temp;
             }
@@ -404,7 +404,7 @@ public class AirQuality : MonoBehaviour
         else
         {
             Item = NGUITools.AddChild(AddBufferParent, BufferItem);
-            AtkBufferNum++;
+            AddBufferNum++;
         }
         BuffetItemList.Add(Item);
         return Item;
