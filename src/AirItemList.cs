@@ -78,7 +78,7 @@ public class AirItemList : MonoBehaviour
 		}
 		else if (AirUpgrade.CanUpgraade(airItem, true))
 		{
-			this.BtnState = 0;
+			this.BtnState = 1;
 			this.State.gameObject.SetActive(true);
 			this.State.spriteName = "DL-shengji";
 		}
