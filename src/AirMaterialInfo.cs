@@ -63,6 +63,7 @@ public class AirMaterialInfo : ComponentBase
         // Every time the popup opens the count starts at 1 again; Init then clamps it to the pairs
         // available, which can be 0.
         ChooseNum = 1;
+        ClickDown = false;
         // The handler is added here and removed in OnDisable, so a hidden popup does not react to
         // item updates.
         Game.Instance.ItemUpdate += PlayAnimation;
@@ -270,6 +271,7 @@ public class AirMaterialInfo : ComponentBase
     {
         if (ClickDown)
         {
+            ClickDown = false;
             Back.SetActive(false);
             Front.SetActive(false);
             AnimationBack.SetActive(true);
