@@ -190,7 +190,7 @@ public class AirPlaneAnim : MonoBehaviour {
             if (Game.Instance.ClientRoleInfo.planeInfo.info != null)//实现领取后 生产动画消失
             {
                 //播放领取完的动画
-                PlayMakingPlane(Game.Instance.ClientRoleInfo.planeInfo.info.plane_id);
+                PlayMakedPlane(Game.Instance.ClientRoleInfo.planeInfo.info.plane_id);
             }
         }
     }
@@ -256,6 +256,11 @@ public class AirPlaneAnim : MonoBehaviour {
         // The same resource is also destroyed and rebuilt, so it starts fresh from point 0.
         if (_ResGameObj == null || _ResGameObj.ResId != res)
         {
+            if (_ResGameObj != null)
+            {
+                GameObject.DestroyImmediate(_ResGameObj.gameObject, true);
+                _ResGameObj = null;
+            }
             _ResGameObj = CreateResGameObj(res, _AnimItemList[0].Position, _AnimItemList[0].Scale, _AnimItemList[0].Rotation);
         }
         else if (_ResGameObj != null)//如果是相同的飞机则删除掉重建 这样会少一些麻烦！
@@ -265,15 +270,14 @@ public class AirPlaneAnim : MonoBehaviour {
             _ResGameObj = CreateResGameObj(res, _AnimItemList[0].Position, _AnimItemList[0].Scale, _AnimItemList[0].Rotation);
         }
         _MakingEnd = false;
+        _CurrIndex = 0;
         if (_AnimItemList.Count > 1)
         {
-            // BeginMove runs before _CurrIndex is set to 0, so the first step uses whatever index
-            // was left from before.
+            // _CurrIndex is set to 0 before BeginMove, so the first step goes to route point 1.
             BeginMove();
         }
         PutAirPlane();
         _Init = true;
-        _CurrIndex = 0;
         // Type 2 plays the route once; TweenPosCallWhenFinished loops only type 1.
         _AnimType = 2;
     }
