@@ -657,12 +657,12 @@ public class AirPlaneUI : ComponentBase
     }
 
     /// <summary>
-    /// The list shows the hangar contents of the current tab, filtered by the remembered aircraft
+    /// The list shows the hangar aircraft, filtered by the remembered aircraft
     /// type.
     /// </summary>
     void AirPortInit()
     {
-        List<PBItem> ItemList = Game.AirPlaneMgr.ShowAirByType(TagIn, AirBtnState);
+        List<PBItem> ItemList = Game.AirPlaneMgr.ShowAirByType(0, AirBtnState);
         ShowPort(ItemList, AirBtnState);
     }
 
