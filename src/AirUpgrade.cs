@@ -113,7 +113,7 @@ public class AirUpgrade : MonoBehaviour
         // times is the smallest use count over all slots, the number of level-ups the held
         // materials allow; it needs at least one slot.
         times = MaterItem[0].Times;
-        for (int i = 0; i < MaterItem.Length; i++)
+        for (int i = 0; i < MaterItem.Length && i < MaterID.Length; i++)
         {
             ExpOnce = ExpOnce + MaterItem[i].Exp;      //计算经验
             if (MaterItem[i].Times < times)
