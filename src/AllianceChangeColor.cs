@@ -20,8 +20,11 @@ public class AllianceChangeColor : MonoBehaviour
     void Start()
     {
         InitAllianceChangeColor();
-        // Added in Start but removed in OnDisable, so after the screen is disabled and enabled
-        // again no colour-change replies reach it.
+    }
+    void OnEnable()
+    {
+        // Added in OnEnable and removed in OnDisable, so colour-change replies reach the screen
+        // whenever it is enabled.
         Singleton<Game>.Instance.AllianceChangeColor += S2CChangeColorSuccess;
     }
     void OnDisable()
