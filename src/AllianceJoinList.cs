@@ -73,7 +73,7 @@ public class AllianceJoinList : MonoBehaviour
 		AllianListType = Type;
         // The member count must be set before BtnState, which compares it against the configured
         // maximum.
-        allianceMemberCount = allianList.members.Count;
+        allianceMemberCount = (int)allianList.members_num;
         BtnState(AllianListType, allianList.recruit_state);
         Id = allianList.id;
         CityId = allianList.country_id;
