@@ -293,8 +293,8 @@ public class AllianceJoinUI : ComponentBase
 	}
 
 	/// <summary>
-	/// Loads the row prefab lazily; GetFreeJoinList also instantiates from it without loading, so
-	/// it relies on this having run first.
+	/// Loads the row prefab lazily; GetFreeJoinList also instantiates from it and loads it the
+	/// same way.
 	/// </summary>
 	private AllianceJoinList GetFreeAllianceJoinList()
 	{
@@ -344,8 +344,8 @@ public class AllianceJoinUI : ComponentBase
 	}
 	
     /// <summary>
-    /// With ShowApply false this reply only refreshes the stored lists, which both then point at
-    /// the same list object.
+    /// With ShowApply false this reply only refreshes the stored lists; the static one gets its
+    /// own copy.
     /// </summary>
     private void AllianceGetMyApply(List<PBAlliance> AllianceMyApplyList)
     {
@@ -361,7 +361,7 @@ public class AllianceJoinUI : ComponentBase
             {
                 AllicesApplyLists.Clear();
             }
-            AllicesApplyLists = AllianceMyApplyList;
+            AllicesApplyLists = new List<PBAlliance>(AllianceMyApplyList);
             AllicesApplyList = AllianceMyApplyList;
         }
         else
@@ -419,6 +419,10 @@ public class AllianceJoinUI : ComponentBase
 
     private AllianceJoinList GetFreeJoinList()
     {
+        if (AllianceListPrefab == null)
+        {
+            AllianceListPrefab = GameAssetCache.LoadPrefab("Prefabs/Alliance/AllianceJoinList") as GameObject;
+        }
         foreach (var i in totalList)
         {
             if (i != null && i.gameObject.activeSelf == false)
