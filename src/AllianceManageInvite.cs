@@ -138,9 +138,10 @@ public class AllianceManageInvite : ComponentBase
     {
         LittleLoading.Close();
         TipLab.gameObject.SetActive(false);
-        // With no sent invites, the old rows are left as they were and the tip is shown over them.
+        // With no sent invites, the old rows are hidden and the tip is shown.
         if (Game.AlliancesMgr.SentInvites.Count == 0)
         {
+            ClearChild(SentInvitesParents);
             TipLab.gameObject.SetActive(true);
             TipLab.text = string.Format(ExlDataMgr.GetText(3802), SendInvitesInput.value);
             return;
