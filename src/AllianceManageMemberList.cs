@@ -31,9 +31,12 @@ public class AllianceManageMemberList : MonoBehaviour
     #region 变更官职
     void ClickChangeBtn()
     {
-        // The loading indicator opens before every branch, including the confirmation-only paths
-        // that send nothing.
-        LittleLoading.Open();
+        // The loading indicator opens before every branch except the refused leadership transfer,
+        // including the confirmation path.
+        if (!(Type == (int)RoleClick.ChangeLeader && Singleton<Game>.Instance.ClientRoleInfo.title == 1))
+        {
+            LittleLoading.Open();
+        }
         if (Type == (int)RoleClick.DeleteRow)
         {
             string Str = string.Format(ExlDataMgr.GetText(31), Name.text);
