@@ -756,11 +756,12 @@ public class AllianceMgr
     }
 
     /// <summary>
-    /// Entries for other players are appended, and the list is not cleared here. If the local
+    /// Entries for other players replace the previous list, which is cleared first. If the local
     /// player's store is absent, curHelpCount is taken from whatever store was held before.
     /// </summary>
     void initMyResOptInfo(List<PBTowerStore> infos)
     {
+        _allianceResOptInfoList.Clear();
         for (int i = 0; i < infos.Count; i++)
         {
             //这个是自己
