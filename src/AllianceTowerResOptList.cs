@@ -42,6 +42,8 @@ public class AllianceTowerResOptList : MonoBehaviour {
 			_thisResOptInfo = info;
 			marchId = _thisResOptInfo.marchId;
 			roldId = _thisResOptInfo.roleId;
+			curHelpCount = _thisResOptInfo.helpedRoles.Count;
+			SetRateNum(curHelpCount);
 		}
 	}
 
