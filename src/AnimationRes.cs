@@ -89,9 +89,6 @@ public class AnimationRes : ComponentBase
                     PlayItem(this._AimResItem, false);
                 }
             }
-            // Each frame only the first Normal item in key order is advanced. Every other Normal
-            // item waits until that one is no longer first.
-            break;
         }
     }
 
@@ -909,9 +906,9 @@ public class AnimationRes : ComponentBase
         else
         {
             this.PlayParticle(item);
-            // For particles the count is multiplied by the system's current time. PlayParticle has
+            // For particles the count is multiplied by the system's duration. PlayParticle has
             // already set Playing, so the Stop below only runs when prefab setup returned early.
-            item.TotalTime = item.TotalTime * item.ParticleSys.time;
+            item.TotalTime = item.TotalTime * item.ParticleSys.duration;
             if (!item.Playing)
             {
                 item.ParticleSys.Stop();
@@ -961,6 +958,7 @@ public class AnimationRes : ComponentBase
                 UnityEngine.Object.DestroyImmediate(item.ParticleSys.gameObject);
                 // The reference is cleared so the next play instantiates a fresh particle prefab.
                 item.ParticleSys = null;
+                item.Playing = false;
                 Resources.UnloadUnusedAssets();
                 return;
             }
