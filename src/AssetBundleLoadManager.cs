@@ -729,10 +729,11 @@ public class AssetBundleLoadManager : AssetBundleLoadManagerBase
     //卸载某个资源文件
     public void UnloadAllResources(string unloadKey, bool ifTrue)
     {
-        // The bundle is unloaded, but its key stays in the map.
+        // The bundle is unloaded and its key is removed from the map.
         if (mResourcesMap.ContainsKey(unloadKey))
         {
             mResourcesMap[unloadKey].Unload(ifTrue);
+            mResourcesMap.Remove(unloadKey);
         }
     }
     private IEnumerator LoadResources(String key)
@@ -806,10 +807,9 @@ public class AssetBundleLoadManager : AssetBundleLoadManagerBase
         // A null placeholder reserves the key, so a second request for the same key skips it while
         // the load is in flight. Dictionary.Add throws if the key is already present.
         mResourcesMap.Add(kp.key, null);
-        int _version = 1;
-        // Unity's cache is keyed by URL and version. With a fixed version of 1, the same path is
-        // treated as the same bundle on every load.
-        WWW www = WWW.LoadFromCacheOrDownload("file:///" + path, _version);
+        // The bundle is read straight from the file, so a replaced file is picked up on the next
+        // load.
+        WWW www = new WWW("file:///" + path);
         yield return www;
         if (www.error != null)
         {
