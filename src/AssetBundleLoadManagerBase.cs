@@ -113,8 +113,8 @@ public class AssetBundleLoadManagerBase : MonoBehaviour
 	public static string GetMd5Hash (MD5 md5Hash, MemoryStream ms)
 	{
 		// GetBuffer returns the whole internal array, which can be longer than the bytes written,
-		// so the hash covers that array rather than just the file's bytes.
-		byte[] hashBytes = md5Hash.ComputeHash (ms.GetBuffer ());
+		// so only the first Length bytes are hashed.
+		byte[] hashBytes = md5Hash.ComputeHash (ms.GetBuffer (), 0, (int)ms.Length);
 		int i = 0;
 		System.Text.StringBuilder stringBuilder = new System.Text.StringBuilder ();
 		while (i < hashBytes.Length) {
