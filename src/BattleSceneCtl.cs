@@ -769,14 +769,13 @@ public class BattleSceneCtl : MonoBehaviour
 			{
 				BattleUICtl.Instance.SetTopPlaneName(CurrPlayer.PlayerId, CurrPlayer.Name, CurrPlayer.Icon, CurrPlayer.Level, CurrPlayer.QualityIcon);
 			}
-			// When the attacker has no sound resource the method returns early, and the target
-			// poses below are never turned on for this attack.
-			if (string.IsNullOrEmpty(CurrPlayer.SoundRes) || CurrPlayer.SoundRes == "-1" || CurrPlayer.SoundRes == "0")
+			// When the attacker has no sound resource only the sound is skipped; the target
+			// poses below are still turned on for this attack.
+			if (!(string.IsNullOrEmpty(CurrPlayer.SoundRes) || CurrPlayer.SoundRes == "-1" || CurrPlayer.SoundRes == "0"))
 			{
-				return;
+	            AudioClip clip = GameAssetCache.LoadAudioClip(CurrPlayer.SoundRes, false, true , true);
+				BackSoundMgr.Instance.SoundRes.PlayOneShot(clip);
 			}
-            AudioClip clip = GameAssetCache.LoadAudioClip(CurrPlayer.SoundRes, false, true , true);
-			BackSoundMgr.Instance.SoundRes.PlayOneShot(clip);
 			CurrPlayer.CurrFightChange = _CurrAttackFight;
 			PlayTargetPlayerState(CurrPlayer, true);
 		}
