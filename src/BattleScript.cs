@@ -26,6 +26,7 @@ public class BattleScript : Singleton<BattleScript>
 	{
 		// Codes 1, 2 and 3 label the player as attacker, defender or third party, and any other
 		// value adds no side line.
+		_ScriptList.Clear();
 		int result = BattleSceneCtl.Instance.JudgeMyselfIsType ();
 		if (result == 1 )
 		{
@@ -205,10 +206,9 @@ public class BattleScript : Singleton<BattleScript>
 			}
 
 
-			// With the default pos of -1 the method returns after the first entry, so only the
-			// first change in the list is logged.
+			// With the default pos of -1 the per-position line is left out for every entry.
 			if(pos < 0)
-				return;
+				continue;
 
 			// Positions 1 to 3 log attribValue, and 0 and 4 and above log numChange.
 			if(pos > 0 && pos < 4)
