@@ -140,10 +140,16 @@ public class BufferBtnState : MonoBehaviour
             net_pb.PBBoostsLimitCount pb = new net_pb.PBBoostsLimitCount();
             pb.begin_time = (int)PirateMarch.curTime;
             pb.end_time = (int)PirateMarch.targetTime;
-            PriOldTime = 0L;
-            PriOldTime = Game.GetServerTimeSeconds() / 1000;
+            if (PriOldTime == 0L)
+            {
+                PriOldTime = Game.GetServerTimeSeconds() / 1000;
+            }
             pb.id = -1;
             buffState.Add(pb);
+        }
+        else
+        {
+            PriOldTime = 0L;
         }
         foreach (net_pb.PBBoostsLimitCount item in BufferMgr.itemUserBuff.Values)
         {
@@ -157,7 +163,7 @@ public class BufferBtnState : MonoBehaviour
         {
             disappear = false;
             KuangSpr.gameObject.SetActive(false);
-            if (ProBarLbl.gameObject.activeSelf)
+            if (ProBarLbl != null && ProBarLbl.gameObject.activeSelf)
             {
                 ProBarLbl.gameObject.SetActive(false);
             }
@@ -189,8 +195,11 @@ public class BufferBtnState : MonoBehaviour
                 }
                 getUpdateTime(buffState[0]);
                 string icon = ExlField_Buff.GetIcon(GetBufferBol(buffState[0].id));
-                // Tex is dereferenced here without the null check used elsewhere.
-                Tex.mainTexture = GameAssetCache.LoadTexture(icon);
+                // Shows the icon of the first entry.
+                if (Tex != null)
+                {
+                    Tex.mainTexture = GameAssetCache.LoadTexture(icon);
+                }
             }
             if (buffState.Count == 1)
             {
