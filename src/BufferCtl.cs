@@ -55,16 +55,14 @@ public class BufferCtl : MonoBehaviour
         {
             return;
         }
-        // BufferParams1 is read as the freeze duration. RunTime is never advanced here, so the
-        // check compares deltaTime alone against it. Working is cleared on the first pass whatever
-        // the result.
-        if (buffer.RunTime + deltaTime >= float.Parse(buffer.BufferParams1))
+        // BufferParams1 is read as the freeze duration. RunTime accumulates elapsed time, and
+        // Working is cleared once the duration is reached.
+        buffer.RunTime += deltaTime;
+        if (buffer.RunTime >= float.Parse(buffer.BufferParams1))
         {
             PlayerCtrl.FrozenCancel();
+            buffer.Working = false;
         }
-        // Cleared unconditionally, so a freeze gets at most one LateUpdate check after it is
-        // added.
-        buffer.Working = false;
     }
 
     /// <summary>
@@ -167,8 +165,8 @@ public class BufferCtl : MonoBehaviour
         }
 
         PlayerCtrl.FrozenProcess(int.Parse(buffer.Resource), float.Parse(buffer.BufferParams1), float.Parse(buffer.BufferParams2), float.Parse(buffer.BufferParams3));
-        // Freeze is the only effect kept Working, so LateUpdate can later end it through
-        // FrozenCancel.
+        // Kept Working so LateUpdate can later end the freeze through FrozenCancel; slow and blood
+        // effects stay Working until RemoveBuffer.
         buffer.Working = true;
 
         return true;
@@ -186,9 +184,8 @@ public class BufferCtl : MonoBehaviour
     //4减速
     private bool ProcessBuffer4(BufferParams buffer)
     {
-        // This checks for EffectType 2 while the switch sends type 4 here, so as written type 4
-        // always returns false.
-        if (buffer.EffectType != 2)
+        // The switch sends type 4 here.
+        if (buffer.EffectType != 4)
         {
             return false;
         }
@@ -225,6 +222,7 @@ public class BufferCtl : MonoBehaviour
         // BufferParams1 is used both as a float and as a vector string, so it must parse in both
         // forms.
         BattleSceneCtl.Instance.GetFreeEffect().PlayeEffect(int.Parse(buffer.Resource), (int)BattleSceneCtl.Instance._PlayerDepth, float.Parse(buffer.BufferParams1), transform, FString.GetVector(buffer.BufferParams1));
+        buffer.Working = true;
         return true;
     }
 
