@@ -15,6 +15,8 @@ public class BufferEffectUIItem
     public GameObject       gameObject;
     public Vector3          InitPos;
     public int              Width;
+    public int              SpriteBaseDepth;
+    public int              TextureBaseDepth;
     
     private bool            _IsActive = false;
     /// <summary>
@@ -160,8 +162,8 @@ public class BufferEffectUI : ComponentBase
             // Otherwise the prefab's size is kept.
             if (!string.IsNullOrEmpty(sIconAtlas) && sSize != "0" && sSize != "-1")
                 item.SpriteIcon.SetDimensions((int)vect2Size.x, (int)vect2Size.y);
-            // Depth is added to what the item already has, so each reuse stacks it again.
-            item.SpriteIcon.depth += depth;
+            // Depth is added to the depth the item was created with, so reuse does not stack it.
+            item.SpriteIcon.depth = item.SpriteBaseDepth + depth;
             // The width used for layout is the real widget width after resizing, not the requested
             // one.
             item.Width = item.SpriteIcon.width;
@@ -183,7 +185,7 @@ public class BufferEffectUI : ComponentBase
             }
             if (!string.IsNullOrEmpty(sIconAtlas) && sSize != "0" && sSize != "-1")
                 item.TextureIcon.SetDimensions((int)vect2Size.x, (int)vect2Size.y);
-            item.TextureIcon.depth += depth;
+            item.TextureIcon.depth = item.TextureBaseDepth + depth;
             item.Width = item.TextureIcon.width;
         }
         item.IsActive = true;
@@ -247,6 +249,10 @@ public class BufferEffectUI : ComponentBase
         item.AnimCtrl = GetComponentInChild<UIAnimationCtrl>(go);
         item.TextureIcon = GetComponentInChild<UITexture>(go);
         item.SpriteIcon = GetComponentInChild<UISprite>(go);
+        if (item.SpriteIcon != null)
+            item.SpriteBaseDepth = item.SpriteIcon.depth;
+        if (item.TextureIcon != null)
+            item.TextureBaseDepth = item.TextureIcon.depth;
         item.SpriteAnimation = GetComponentInChild<UISpriteAnimation>(go);
         item.gameObject = go;
         // The spawn position is stored so reused text can be reset before it floats up.
