@@ -434,7 +434,7 @@ public class BufferMgr
     {
         if (itemUserBuff != null)
         {
-            foreach (net_pb.PBBoostsLimitCount buff in itemUserBuff.Values)
+            foreach (net_pb.PBBoostsLimitCount buff in new List<net_pb.PBBoostsLimitCount>(itemUserBuff.Values))
             {
                 SendMessageByEndTime(buff);
             }
@@ -443,15 +443,15 @@ public class BufferMgr
 
     void SendMessageByEndTime(net_pb.PBBoostsLimitCount buff)
     {
-        // Seconds left as an absolute value, so a boost already past its end also yields a
-        // positive figure.
-        nowTime = Mathf.Abs(buff.end_time - Game.GetServerTimeSeconds() / 1000);
-        nowTime -= RealTime.deltaTime;
-        if (nowTime == 3600)
+        // Seconds left, negative once a boost is past its end; lastTime is the figure one frame
+        // earlier, so each threshold is met once when it is crossed.
+        nowTime = (float)(buff.end_time - Game.GetServerTimeSeconds() / 1000.0);
+        float lastTime = nowTime + RealTime.deltaTime;
+        if (lastTime > 3600 && nowTime <= 3600)
         {
             MessageTotalMgr.Instance.PushMessage((int)MessageType.MsgVipStart, false, new object[] { buff.id });
         }
-        if (nowTime == 0)
+        if (lastTime > 0 && nowTime <= 0)
         {
             MessageTotalMgr.Instance.PushMessage((int)MessageType.MsgVipEnd, false, new object[] { buff.id });
             GameSendMsg.C2SBuffTimeEnd();
