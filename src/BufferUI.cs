@@ -65,6 +65,7 @@ public class BufferUI : ComponentBase
     public void Init()
     {
         GameObject goBufferUIItem = null;
+        index = 100;
         net_pb.PBMarchInfo PirateMarch = Game.MyMarchListMgr.GetPirateAttackMarch();
         if (PirateMarch != null)
         {
@@ -129,7 +130,7 @@ public class BufferUI : ComponentBase
         BufferUIRoot.GetComponent<UITable>().RepositionLate();
     }
     /// <summary>
-    /// The counter is never reset, so reopening or reinitializing keeps producing new names. The
+    /// The counter is reset at the start of each Init, so every initialization names rows from Item100. The
     /// 11th name is "Item001" while the guide check holds.
     /// </summary>
     private int index = 100;
