@@ -51,9 +51,9 @@ public class BuildRequirementUI : ComponentBase
 	
 	
 	//升级需要道具
-	private int needItemId1;
-	private int needItemId2;
-	private int needItemId3;
+	private int needItemId1 = -1;
+	private int needItemId2 = -1;
+	private int needItemId3 = -1;
 	private int needItemNum1;
 	private int needItemNum2;
 	private int needItemNum3;
@@ -130,8 +130,8 @@ public class BuildRequirementUI : ComponentBase
 	private void AddQueueTime()
 	{
 		PBQueueTimeInfo queueTimeInfo = null;
-		// Only the first building queue for this plot is shown; with none, the method returns and
-		// leaves the buttons as they are.
+		// Only the first building queue for this plot is shown; with none, the timer bar is hidden
+		// and the method returns, leaving the buttons as they are.
 		foreach (var v in Game.QueTimeMgr.QueueTimeList)
 		{
 			if (v.type == (int)QueueTimeType.QUEUE_BUILDING && int.Parse(v.args.values[0]) == curLandId)
@@ -142,6 +142,10 @@ public class BuildRequirementUI : ComponentBase
 		}
 		if (queueTimeInfo == null)
 		{
+			if (QueueTimeBottom != null)
+			{
+				QueueTimeBottom.gameObject.SetActive(false);
+			}
 			return;
 		}
 
@@ -423,11 +427,13 @@ public class BuildRequirementUI : ComponentBase
 			
 			//需求的道具
 			int needItem = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.NeedItem);
+			needItemId1 = needItem;
 			// Every item requirement is shown with this resource type whatever the item is.
 			ResourceType needResType = ResourceType.RallyBook;
 			if (needItem != -1)
 			{
 				int needItemCount = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.NeedItemNum);
+				needItemNum1 = needItemCount;
 				GetFreeItem().InitItemRequire(needItem, needItemCount, needResType);
 				needGold += CityBuildNeedChecker.GetNeedItemGold(needItem, needItemCount);
 			}
@@ -446,14 +452,21 @@ public class BuildRequirementUI : ComponentBase
 			int Info1Num = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.BoostsNum_1);
 			int Info2Num = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.BoostsNum_2);
 			int Info3Num = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.BoostsNum_3);
-			// At level 0 there may be no current row; the cur* fields then keep the values from
-			// the previous building, so the shown gains are differences against stale numbers.
+			// At level 0 there may be no current row; the cur* fields are then zero, so the shown
+			// gains are the full values.
 			if (curLine != null)
 			{
 				curInfo1Num = (int)curLine.GetRowField((int)ExlField_BuildingUpgradeCommon.BoostsNum_1);
 				curInfo2Num = (int)curLine.GetRowField((int)ExlField_BuildingUpgradeCommon.BoostsNum_2);
 				curInfo3Num = (int)curLine.GetRowField((int)ExlField_BuildingUpgradeCommon.BoostsNum_3);
 				curPower = (int)curLine.GetRowField((int)ExlField_BuildingUpgradeCommon.Power);
+			}
+			else
+			{
+				curInfo1Num = 0;
+				curInfo2Num = 0;
+				curInfo3Num = 0;
+				curPower = 0;
 			}
 			#endregion
 			#region 取得建筑解锁技能
@@ -620,8 +633,7 @@ public class BuildRequirementUI : ComponentBase
 		{
 			ExlField_BuildingUpgradeCommon.Init(upgradeDataName);
 			int curGold = 0;
-			// needItemId fields are never set here, so they stay 0 and not -1, and GetNeedItemGold
-			// is called with item 0.
+			// needItemId fields are set by Init; -1 means no item is needed.
 			if (needItemId1 != -1)      //需要的道具
 			{
 				curGold += CityBuildNeedChecker.GetNeedItemGold(needItemId1, needItemNum1);
@@ -635,17 +647,22 @@ public class BuildRequirementUI : ComponentBase
 				curGold += CityBuildNeedChecker.GetNeedItemGold(needItemId3, needItemNum3);
 			}
 
-			// Reads the fields through ExlField_UpgradeCommon, which Init does not set up, unlike
-			// the BuildingUpgradeCommon fields.
-			int countStone=(int)line.GetRowField((int)ExlField_UpgradeCommon.NeedStone);
+			// Reads the fields through ExlField_BuildingUpgradeCommon, set up for this table above
+			// as in Init.
+			int countStone=(int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.NeedNum_2);
 			if(countStone!=0)       //需要石头
 			{
 				curGold += CityBuildNeedChecker.GetNeedResGold(ResourceType.EStone,countStone);
 			}
-			int countWood=(int)line.GetRowField((int)ExlField_UpgradeCommon.NeedWood);
+			int countWood=(int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.NeedNum_1);
 			if(countWood!=0)        //需要木头
 			{
 				curGold += CityBuildNeedChecker.GetNeedResGold(ResourceType.EWood,countWood);
+			}
+			int countSilver=(int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.NeedNum_3);
+			if(countSilver!=0)
+			{
+				curGold += CityBuildNeedChecker.GetNeedResGold(ResourceType.ESilver,countSilver);
 			}
 			//排队时间
             curGold += CityBuildNeedChecker.GetNeedQueueTimeGold(buildinginfo);
