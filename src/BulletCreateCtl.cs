@@ -167,7 +167,6 @@ public class BulletCreateCtl : MonoBehaviour
         
         _CurrPlayerTargets.Clear();
         AddTargetsPlayer(targetPlayers);
-        _CurrPlayer = GetNextPlayer();
         _BulletInterval = interval;
         InitBulletIds(bulletIds);
         _FireBulletCount = GetRandomFireBulletCount(minCount, _BulletIds.Count);
@@ -177,7 +176,9 @@ public class BulletCreateCtl : MonoBehaviour
         _IsCheckFightEnd = isCheckFightEnd;	
         _AttackMode = 1;
         _Index = -1;
+        _CurrPlayer = GetNextPlayer();
         _CurrBulletIndex = -1;
+        _PosDir = posDir;
     }
 
     private void AddTargetsPlayer(PlayerCtl[] targetPlayers)
