@@ -600,10 +600,10 @@ public class BulletCtl :MonoBehaviour {
 		}
 		_MaxHeightVector.y = currVect.y + _TopHeight;
 		float disX = targetVect.x - currVect.x;
+		_TargetPosNoRotation = currVect;
 		if (disX > 0) {
 			_MaxHeightVector.x = currVect.x + _TopHeight;
-			// _TargetPosNoRotation is shifted from whatever value it already held. It is not reset
-			// to currVect as in the parabola init.
+			// _TargetPosNoRotation is shifted from the start point, as in the parabola init.
 			_TargetPosNoRotation.x += dis;
 		} else if (disX < 0) {
 			_MaxHeightVector.x = currVect.x - _TopHeight;
@@ -723,11 +723,7 @@ public class BulletCtl :MonoBehaviour {
 		// With no x travel the turn point is the start itself.
 		if (disX == 0)
 			return target;
-		if (disX > 0) {
-			target.x += dis2;
-		} else {
-			target.x -= dis2;
-		}
+		target.x += dis2;
 		// y is scaled by the same fraction, so the point lies on the start-target line.
 		target.y += (targetVect.y - currVect.y) * dis2 / disX;
 
@@ -945,12 +941,11 @@ public class BulletCtl :MonoBehaviour {
 
 			float dis = FMath.GetDis2DXY (_Trans.position, _FlyChangePos);
 			_TopHeight = dis * UnityEngine.Random.Range(20, 50) / 100;
-			// The return arc bends the opposite way. EndRun applies the hit before the state
-			// changes to FlyBack.
+			// The return arc bends the opposite way. EndRun applies the hit and starts the end
+			// wait, after which Update turns the state to FlyBack.
 			InitHorizontalParabolaMotion (-1 * _ParabolaDir, _Trans.position, _FlyChangePos);
 
 			EndRun();
-			_RunState = EBulletRunState.FlyBack;
 		}
 		return true;
 	}
