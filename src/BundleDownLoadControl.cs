@@ -245,7 +245,7 @@ public class BundleDownLoadControl : MonoBehaviour {
 
                 Debug.LogError("Server version url can't load !!!");
 
-                yield return true;
+                yield break;
             }
             yield return 1;
         }
@@ -297,7 +297,7 @@ public class BundleDownLoadControl : MonoBehaviour {
                 }
                 levelUpdatewww.Dispose();
                 Debug.LogError("levelUpdate url can't load !!!");
-                yield return true;
+                yield break;
             }
             yield return 1;
         }
@@ -350,7 +350,8 @@ public class BundleDownLoadControl : MonoBehaviour {
             string installName = GetUpdateClientName();
             m_LabelStr = GameTexts.UpdateClient;
             OnUpdateProgress(_sliderVal, m_LabelStr, 0);
-            m_textLabel.text = m_LabelStr;
+            if (m_textLabel != null)
+                m_textLabel.text = m_LabelStr;
             string versionName = "000";
             if (versionName != serverVersion.gameversion.strVersion)
             {
@@ -371,9 +372,10 @@ public class BundleDownLoadControl : MonoBehaviour {
                     {
                         m_LabelStr = GameTexts.ConnectFails;
                         OnUpdateProgress(_sliderVal, m_LabelStr, 0);
-                        m_textLabel.text = m_LabelStr;
+                        if (m_textLabel != null)
+                            m_textLabel.text = m_LabelStr;
                         clientWWW.Dispose();
-                        yield return true;
+                        yield break;
                     }
 
                     _sliderVal = clientWWW.progress;
@@ -384,7 +386,8 @@ public class BundleDownLoadControl : MonoBehaviour {
                 {
                     m_LabelStr = GameTexts.UpdateClientFails;
                     OnUpdateProgress(_sliderVal, m_LabelStr, 0);
-                    m_textLabel.text = m_LabelStr;
+                    if (m_textLabel != null)
+                        m_textLabel.text = m_LabelStr;
                     Debug.Log("Server client can't load" + clientWWW.error);
                     yield return true;
                 }
@@ -392,7 +395,8 @@ public class BundleDownLoadControl : MonoBehaviour {
                 _localResourceControl.Write(clientWWW.bytes, installName);
                 m_LabelStr = GameTexts.BulidInstall;
                 OnUpdateProgress(_sliderVal, m_LabelStr, 0);
-                m_textLabel.text = m_LabelStr;
+                if (m_textLabel != null)
+                    m_textLabel.text = m_LabelStr;
             }
             Application.Quit();
             yield return true;
@@ -1090,6 +1094,9 @@ public class BundleDownLoadControl : MonoBehaviour {
         CurrentAssetList = downLoadUnit.assets;
 
         for (int j = 0; j < CurrentAssetList.Count; j++)
+            _threadIndownList.Add(new ThreadDownloadInfo());
+
+        for (int j = 0; j < CurrentAssetList.Count; j++)
             BeginCreateThread(CurrentAssetList, j);
 
     }
@@ -1107,10 +1114,11 @@ public class BundleDownLoadControl : MonoBehaviour {
     private IEnumerator DoThreadDownLoad(List<string> assets, int threadId)
     {
         _threadIndownList[threadId]._inLoading = true;
-        foreach (string asset in assets)
+        foreach (string asset in new List<string>(assets))
         {
             if (_dictLocalCatchs.ContainsKey(asset))
             {
+                CurrentAssetList.Remove(asset);
                 continue;
             }
             string assetName = GetLocalLoadName(asset, false);
@@ -1135,8 +1143,6 @@ public class BundleDownLoadControl : MonoBehaviour {
 
             CurrentAssetList.Remove(asset);
         }
-
-        StopAllCoroutines();
 
         _CurrentThreadCount--;
         _threadIndownList[threadId]._inLoading = false;
