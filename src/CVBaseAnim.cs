@@ -142,13 +142,13 @@ public class CVBaseAnim : MonoBehaviour
         _ResGameObj.transform.localScale = _AnimItemList[0].Scale;
         _ResGameObj.transform.localEulerAngles = _AnimItemList[0].Rotation;
 
+        _CurrIndex = 0;
         if (_AnimItemList.Count > 1)
         {
             BeginMove();
         }
 
         _Init = true;
-        _CurrIndex = 0;
     }
 
     private ResourceMgr CreateResGameObj(int resId, Vector3 localPos, Vector3 localScale, Vector3 localRotation)
@@ -193,6 +193,10 @@ public class CVBaseAnim : MonoBehaviour
     {
         if (string.IsNullOrEmpty(sArge) || sArge == "0")
         {
+            if (_AnimItemList != null)
+            {
+                _AnimItemList.Clear();
+            }
             return;
         }
         string[] sAnimItemList = sArge.Split(';');
