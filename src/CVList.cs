@@ -208,10 +208,9 @@ public class CVList : MonoBehaviour
 
         //指挥数
         int tempZhiHuiLV = ExlField_CVData.GetCommandRealValue(newCV.infoId, newCV.level);
-        // This adds to the stored total instead of replacing it, so each call to UpdateCV (from
-        // Init or directly) adds the base command value and the boosts again. The total passed to
-        // the deploy window depends on how many times this has run.
-        this.curCVTotalZhiHuiLi = (int)(this.curCVTotalZhiHuiLi + tempZhiHuiLV);
+        // This replaces the stored total with the base command value, and the boosts are then
+        // added once, so the total passed to the deploy window is the same on every call.
+        this.curCVTotalZhiHuiLi = (int)(tempZhiHuiLV);
         SetAddProfileValue();
 
         curCVExp = newCV.exp;
