@@ -368,10 +368,8 @@ public class CVMgr
                 }
                 curCVInfoId = _CVInfoList[i].infoId;
                 _CVInfoList[i] = newinfo;
-                // lastCVInfoId is shared across all carriers, so skills and skill points are
-                // rebuilt only when the type differs from the one handled last; an update to the
-                // same type as the previous call keeps the stored skill table.
-                if (lastCVInfoId != curCVInfoId)
+                // Skills and skill points are rebuilt from the server data on every update;
+                // lastCVInfoId records the type handled last.
                 {
                     // Rebuilding resets every skill level to 0 before the server's skill levels
                     // are written back below.
@@ -1182,16 +1180,16 @@ public class CVMgr
         Game.S2CCVBuyAndUpTime();
     }
     /// <summary>
-    /// Comparison used by SortCVList. Carriers in formations (formationId &gt; 0) order by
-    /// ascending formationId; otherwise, and on equal formation, order by the CVData sort field
-    /// ascending, then level descending, then produceId ascending. A carrier whose infoId has no
-    /// CVData row sorts after the other; a carrier whose level lookup gives 0 also sorts after.
+    /// Comparison used by SortCVList. Carriers in formations (formationId &gt; 0) come first, by
+    /// ascending formationId; between two carriers without one, and on equal formation, order by
+    /// the CVData sort field ascending, then level descending, then produceId ascending. A carrier
+    /// whose infoId has no CVData row sorts after the other; a carrier whose level lookup gives 0
+    /// also sorts after.
     /// </summary>
     public int SortCVByForce(S2CAirCraftCarrier a, S2CAirCraftCarrier b)
     {
-        // Only when both carriers are in a formation does formationId decide; a carrier with
-        // formationId 0 and one with formationId 2 fall through to the CVData comparison, so
-        // formation members are not guaranteed to come first.
+        // Formation members come before carriers without a formation; between two members the
+        // lower formationId comes first.
         if (a.formationId > 0 && b.formationId > 0)
         {
             if (a.formationId > b.formationId)
@@ -1202,6 +1200,14 @@ public class CVMgr
             {
                 return -1;
             }
+        }
+        else if (a.formationId > 0)
+        {
+            return -1;
+        }
+        else if (b.formationId > 0)
+        {
+            return 1;
         }
         ExlRow aCvRow = ExlDataMgr.CVData.GetRowById(a.infoId);
         ExlRow bCvRow = ExlDataMgr.CVData.GetRowById(b.infoId);
