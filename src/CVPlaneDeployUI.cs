@@ -136,16 +136,21 @@ public class CVPlaneDeployUI : ComponentBase
         curGridId = gridId;
         curCVProduceId = CVProduceId;
         curZhiHuili = zhihuili;
+        isSetDown = 0;
 
         if (BgObj != null)
         {
             BgObj.SetActive(true);
         }
 
-        // With a null planeInfo, curPlaneId keeps its earlier value.
+        // With a null planeInfo, curPlaneId is reset to 0.
         if (planeInfo != null)
         {
             curPlaneId = planeInfo.plane_id;
+        }
+        else
+        {
+            curPlaneId = 0;
         }
         //引导强制关闭，别的情况打开
         if (!UIGuideMgr.gettype())
@@ -188,13 +193,12 @@ public class CVPlaneDeployUI : ComponentBase
                 plane0.SetCurGridPlane(curPlane, this);
             }
 
-            // planeInfo is dereferenced here for every item, so Init needs a non-null planeInfo
-            // once the list has items.
+            // planeInfo is only compared when it is present.
             List<net_pb.PBItem> itemList = Game.AirPlaneMgr.BasePlaneSort();
             for (int i = 0; i < itemList.Count; i++)
             {
                 // The slot's own plane is skipped so it is not listed twice.
-                if (itemList[i].item_id == planeInfo.produce_id)
+                if (planeInfo != null && itemList[i].item_id == planeInfo.produce_id)
                 {
                     continue;
                 }
