@@ -75,12 +75,12 @@ public class CVResearchList : MonoBehaviour
         Singleton<Game>.Instance.S2CCVReveiceEvent += CanReveice;
     }
     /// <summary>
-    /// Every card listens to this event and the id is never checked, so one claimed carrier sets
-    /// isGetThis on every enabled card.
+    /// Every card listens to this event and the id is never checked, so each enabled card sets
+    /// isGetThis from its own piece count.
     /// </summary>
     private void GetCV(int infoId) 
     {
-        isGetThis = true;
+        isGetThis = curPatchNum >= _CVNeedPieceNum;
     }
 
     private void OnDisable()
