@@ -149,8 +149,8 @@ public class CVSkillList : MonoBehaviour {
         string[] linkStr = null;
         if (line != null)
         {
-            // A count other than 1 is read as three ids, so a two-entry field throws on
-            // linkStr[2].
+            // A count other than 1 is read as up to three ids; a missing third repeats the
+            // first.
             linkStr = line.GetRowField(ExlField_CVSkill.LinkSkillId).ToString().Split(',');
             if (linkStr.Length == 1)
             {
@@ -162,7 +162,7 @@ public class CVSkillList : MonoBehaviour {
                 isMultiLink = true;
                 LinkSkillID = int.Parse(linkStr[0]);
                 LinkSkillID2 = int.Parse(linkStr[1]);
-                LinkSkillID3 = int.Parse(linkStr[2]);
+                LinkSkillID3 = linkStr.Length > 2 ? int.Parse(linkStr[2]) : LinkSkillID;
             }
         }
         //显示前置链接的连接点
