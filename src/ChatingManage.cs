@@ -147,6 +147,10 @@ public class ChatingManage : ComponentBase
     }
     void ClickAddContact()
     {
+        if (chatrole == null)
+        {
+            return;
+        }
         // The avatar comes from the chat message because the chater info supplies none.
         GameSendMsg.C2SFriendInvite(RoleID, chatrole.user_id,chatrole.name,chatrole.alliance_tag,role.avatar);
         WorldUIMain.Instance.CloseUIWindow(0);
@@ -172,6 +176,10 @@ public class ChatingManage : ComponentBase
     /// </summary>
     void ClickInvite() 
     {
+        if (chatrole == null)
+        {
+            return;
+        }
         if (Game.AlliancesMgr.AllianceInfo.id != 0)
         {
             if (chatrole.alliance_id == 0)
@@ -201,6 +209,10 @@ public class ChatingManage : ComponentBase
     }
     void ClickSendMail() 
     {
+        if (chatrole == null)
+        {
+            return;
+        }
         ComponentBase component = WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Mail/MailSend");
         if (component == null)
         {
