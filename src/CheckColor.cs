@@ -19,9 +19,13 @@ public class CheckColor : MonoBehaviour {
 		co16 =((int)(co.r * 255)).ToString("X2") +((int)(co.g * 255)).ToString("X2")+((int)(co.b * 255)).ToString("X2");
 		if(!isfirst)
 		{
-			// From the second frame the text is "[RRGGBB]text[-]", and the part after the first
-			// ']' is the plain text.
-			labelText = GetComponent<UILabel>().text.Split('[')[1].Split(']')[1];
+			// From the second frame the text is usually "[RRGGBB]text[-]", and the part between the
+			// first ']' and the closing "[-]" is the plain text.
+			string current = GetComponent<UILabel>().text;
+			if (current.Length >= 11 && current[0] == '[' && current[7] == ']' && current.EndsWith("[-]"))
+				labelText = current.Substring(8, current.Length - 11);
+			else
+				labelText = current;
 		}
 		else
 		{
