@@ -17,7 +17,7 @@ public class CityBuildNeedChecker
         //To detect whether the Building
         int buildingID = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedBuilding);
         // Every check stops at the first failure, and a requirement id of -1 means none. NeedNum_1
-        // is read as stone here but as wood in CheckBuildUpState.
+        // is read as wood here and in CheckBuildUpState.
         int buildingLv = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedBuildingLv);
         if (!CheckNeedBuilding(buildingID, buildingLv))
         {
@@ -33,13 +33,13 @@ public class CityBuildNeedChecker
         }
 
         //Detect Resources
-        int oil = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_1);
+        int oil = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_2);
         if (!CheckNeedResource(ResourceType.EStone, oil))
         {
             return false;
         }
 
-        int electric = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_2);
+        int electric = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_1);
         if (!CheckNeedResource(ResourceType.EWood, electric))
         {
             return false;
@@ -89,7 +89,7 @@ public class CityBuildNeedChecker
 
         //Detect Resources
         bool flag = true;//Whether the resource meets the requirements of
-        // NeedNum_1 is tested against wood and NeedNum_2 against stone, the reverse of CheckNeeds.
+        // NeedNum_1 is tested against wood and NeedNum_2 against stone, the same as CheckNeeds.
         int electric = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_1);
         if (!CheckNeedResource(ResourceType.EWood, electric))
         {
