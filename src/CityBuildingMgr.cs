@@ -107,6 +107,7 @@ public class CityBuildingMgr : ComponentBase
         Singleton<Game>.Instance.RoleDataUpdateTo -= UpdateRoleData;
 
         Singleton<Game>.Instance.MainCityDataEvt -= UpdateRoleDataAndInitGift;
+        Singleton<Game>.Instance.ResUpdateEvt -= updateResStateButton;
     }
 
     /// <summary>
@@ -452,9 +453,12 @@ public class CityBuildingMgr : ComponentBase
         if (!_IsAddS2CWoundEvt && info.type == (int)BuildingType.Hospital)
         {
             Singleton<Game>.Instance.S2CWoundEvt += OnDockServiceProcess;
+            _IsAddS2CWoundEvt = true;
         }
         if (info.type == (int)BuildingType.iTools)
         {
+            Singleton<Game>.Instance.ActiveDailyScoreEve -= OnDockArtiState;
+            Singleton<Game>.Instance.ActiveDailyBoxEve -= OnDockArtiState;
             Singleton<Game>.Instance.ActiveDailyScoreEve += OnDockArtiState;
             Singleton<Game>.Instance.ActiveDailyBoxEve += OnDockArtiState;
         }
@@ -1313,8 +1317,8 @@ public class CityBuildingMgr : ComponentBase
             O_limite = float.Parse(limiteLine.GetRowField(ExlField_GameConfig.Arg3).ToString());
             P_limite = float.Parse(limiteLine.GetRowField(ExlField_GameConfig.Arg2).ToString());
         }
-        // The building, upgrade table and level rows are looked up once and then kept. Later calls
-        // keep the row found for the level seen on the first call.
+        // The building and upgrade table rows are looked up once and then kept. The level row is
+        // looked up again on every call, so it follows the current level.
         if (buildingLine == null)
         {
             buildingLine = ExlDataMgr.Building.GetRowById(info.type);
@@ -1329,7 +1333,7 @@ public class CityBuildingMgr : ComponentBase
             upgradeData = ExlDataMgr.GetDataByName(strUpgrade);
         }
 
-        if (upgradeLine == null)
+        if (upgradeData != null)
         {
             upgradeLine = upgradeData.GetRowById(info.level);
         }
@@ -1357,12 +1361,12 @@ public class CityBuildingMgr : ComponentBase
                 boosts = Game.RoleBoostsBufferMgr.CommonBufferBoosts(11);
                 break;
         }
-        // Per-second yield is the hourly table value scaled by the boost. `boosts / 10000` is
-        // integer division, so any boost under 10000 adds nothing. For example, resNum 3600 with
+        // Per-second yield is the hourly table value scaled by the boost. `boosts / 10000f` is a
+        // fraction, so a boost under 10000 still counts. For example, resNum 3600 with
         // boosts 10000 gives 3600 * 2 / 3600 = 2 per second.
-        float O_value = (long)(resNum * ((boosts / 10000) + 1)) / 3600f;
-        float P_value = (long)(resNum * ((boosts / 10000) + 1)) / 3600f;
-        float N_value = (long)(resNum * ((boosts / 10000) + 1)) / 3600f;
+        float O_value = (long)(resNum * ((boosts / 10000f) + 1)) / 3600f;
+        float P_value = (long)(resNum * ((boosts / 10000f) + 1)) / 3600f;
+        float N_value = (long)(resNum * ((boosts / 10000f) + 1)) / 3600f;
         // The wait before collection is limiteTime, unless that much time would not yield more
         // than the configured minimum; then it is the time needed to reach the minimum. For
         // example, at 2 per second with limiteTime 300 and a minimum of 1000, 600 is not above
