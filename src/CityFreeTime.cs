@@ -568,8 +568,8 @@ public class CityFreeTime : MonoBehaviour
 
     private void Update()
     {
-        // Only type 22 counts down. StratTime is set once in FreeInit, so the countdown keeps
-        // running below zero until FreeInit is called again.
+        // Only type 22 counts down. StratTime is refreshed every frame, and once it runs out
+        // FreeInit(22) sets the expired text and button.
         if (_Tag == 122)
         {
             if (StratTime > 0)
@@ -580,6 +580,12 @@ public class CityFreeTime : MonoBehaviour
                     // The frame delta, in seconds, is taken from a value in whole seconds before
                     // the cast truncates it.
                     tSeconds = (int) (QueueTimeUI.Instance.freenscount - Game.GetServerTimeSeconds() / 1000 - RealTime.deltaTime);
+                }
+                StratTime = tSeconds;
+                if (StratTime <= 0)
+                {
+                    FreeInit(22);
+                    return;
                 }
                 _BuildingText.text = "[7BCFFF]" + ExlDataMgr.GetText(6004) + " [-]" +
                                      tSeconds.ToDayHourMinuteSecondString();
