@@ -202,10 +202,12 @@ public class CityMainBackgroupMgr : MonoBehaviour
         if (_CanOnclickBuildIdList.Contains(buildingId))
             return;
 
+        CityBuildingMgr mgr = null;
+        if (!CityMainManager.Instance.BuildingList.TryGetValue(buildingId, out mgr) || mgr == null)
+            return;
+
         _CanOnclickBuildIdList.Add(buildingId);
 
-        CityBuildingMgr mgr = null;
-        CityMainManager.Instance.BuildingList.TryGetValue(buildingId, out mgr);
         BoxCollider[] boxs = mgr.GetComponentsInChildren<BoxCollider>();
         for (int i = 0; i < boxs.Length; i++)
         {
@@ -260,7 +262,7 @@ public class CityMainBackgroupMgr : MonoBehaviour
 
         CityBuildingMgr mgr = null;
         CityMainManager.Instance.BuildingList.TryGetValue(buildingId, out mgr);
-        BoxCollider[] boxs = mgr.GetComponentsInChildren<BoxCollider>();
+        BoxCollider[] boxs = mgr != null ? mgr.GetComponentsInChildren<BoxCollider>() : new BoxCollider[0];
         for (int i = 0; i < boxs.Length; i++)
         {
             if (boxs[i].gameObject.name != "4StateButton")
