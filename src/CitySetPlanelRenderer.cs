@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -19,19 +20,24 @@ public class CitySetPlanelRenderer : MonoBehaviour
     private float Dvalue;
     public static CitySetPlanelRenderer Instance;
     private UIPanel _chachePanel;
+    private readonly Dictionary<UIPanel, float> _appliedDvalue = new Dictionary<UIPanel, float>();
 
     /// <summary>
     /// Grows height w by Dvalue and moves centre y down by half of it, so the top edge stays put.
-    /// For example, with Dvalue 120 the height grows by 120 and y drops by 60. Each call adds
-    /// again, so calling it twice on one panel stretches that panel twice.
+    /// For example, with Dvalue 120 the height grows by 120 and y drops by 60. A later call on the
+    /// same panel applies only the change in Dvalue since that panel was last stretched.
     /// </summary>
     public void ResetMarchPanel()
     {
         if (Dvalue != 0 && _chachePanel != null)
         {
+            float applied;
+            _appliedDvalue.TryGetValue(_chachePanel, out applied);
+            float delta = Dvalue - applied;
             _chachePanel.baseClipRegion = new Vector4(_chachePanel.baseClipRegion.x,
-                _chachePanel.baseClipRegion.y - Dvalue / 2,
-                _chachePanel.baseClipRegion.z, _chachePanel.baseClipRegion.w + Dvalue);
+                _chachePanel.baseClipRegion.y - delta / 2,
+                _chachePanel.baseClipRegion.z, _chachePanel.baseClipRegion.w + delta);
+            _appliedDvalue[_chachePanel] = Dvalue;
         }
     }
 
