@@ -607,12 +607,16 @@ public class CityTimeBt : MonoBehaviour {
                 return;
             }
             QueueTimeType _type = QueueTimeType.QUEUE_NULL;
-            // Building entries are reloaded only when at least one exists, so a stale building
-            // list stays in place when the count is zero.
+            // Building entries are reloaded when at least one exists; otherwise the building
+            // list is cleared.
             buildTemp = Game.QueTimeMgr.GetBuildingTimeInfo(QueueTimeType.QUEUE_BUILDING);
             if (buildTemp.Count != 0)
             {
                 InitBuilding(buildTemp);
+            }
+            else
+            {
+                FreetTime();
             }
             foreach (net_pb.PBQueueTimeInfo build in Game.QueTimeMgr.QueueTimeList)
             {
