@@ -49,11 +49,11 @@ public class CityTimeBtn : MonoBehaviour
         // Remaining seconds, using the same milliseconds-to-seconds division as the finish check.
         d_delta = timeInfo.endTime - Game.GetServerTimeSeconds() / 1000;
         AllTime = timeInfo.finalTime - timeInfo.beginTime;
-        // An already-expired entry restarts at the full duration, so the bar reads 0 rather than
+        // An already-expired entry has no time left, so the bar reads full rather than
         // past full.
         if (d_delta <= 0)
         {
-            d_delta = AllTime;
+            d_delta = 0;
         }
     }
     public void SetFinishBt(int type)
