@@ -339,6 +339,8 @@ namespace GameStart
 			StandIn.RegisterPrefab(CmWinMainUI.CmWinKeyTwoCt, () => CmWinRow("CmWinKeyTwoCt", 2));
 			StandIn.RegisterPrefab(CmWinMainUI.CmWinValOneCt, () => CmWinRow("CmWinValOneCt", 1));
 			StandIn.RegisterPrefab(CmWinMainUI.CmWinValTwoCt, () => CmWinRow("CmWinValTwoCt", 2));
+			StandIn.RegisterPrefab(CmWinMainUI.CmWinValTwoCtLineD, () => CmWinRow("CmWinValTwoCtLineD", 2));
+			StandIn.RegisterPrefab(CmWinMainUI.CmWinValTwoCtLineU, () => CmWinRow("CmWinValTwoCtLineU", 2));
 			StandIn.RegisterPrefab("Prefabs/Mail/MailLinkMan", BuildMailLinkMan);
 			StandIn.RegisterPrefab("Prefabs/PowerUp/PowerUpItemUI", () => Dragged(Build.Form("PowerUpItemUI"), true));
 			StandIn.RegisterPrefab("Prefabs/PushNotificationPrefab/PushNotificationPanel", BuildPushNotificationPanel);

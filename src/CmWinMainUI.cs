@@ -146,7 +146,7 @@ public class CmWinMainUI : ComponentBase
       /// <param name="val1"></param>
      public void SetCmWinValTwoCtLineD(string val0, string val1)
      {
-         GameObject goCt = GetPrefab(CmWinValTwoCt);
+         GameObject goCt = GetPrefab(CmWinValTwoCtLineD);
          GameObject go = NGUITools.AddChild(Grid, goCt);
          UILabel[] uls = go.GetComponentsInChildren<UILabel>();
          uls[0].text = val0;
@@ -160,7 +160,7 @@ public class CmWinMainUI : ComponentBase
       /// <param name="val1"></param>
      public void SetCmWinValTwoCtLineU(string val0, string val1)
      {
-         GameObject goCt = GetPrefab(CmWinValTwoCt);
+         GameObject goCt = GetPrefab(CmWinValTwoCtLineU);
          GameObject go = NGUITools.AddChild(Grid, goCt);
          UILabel[] uls = go.GetComponentsInChildren<UILabel>();
          uls[0].text = val0;
