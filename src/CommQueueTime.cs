@@ -459,7 +459,7 @@ public class CommQueueTime : MonoBehaviour
 		if(type==1){
 			// For building queues, args.values[1] is the building row id and values[2] fills the
 			// second format slot.
-			row = ExlDataMgr.Building.GetRowById(int.Parse(TimeInfo.args.values[1]));
+			if(TimeInfo!=null) row = ExlDataMgr.Building.GetRowById(int.Parse(TimeInfo.args.values[1]));
 			if(strr!=null && row!=null){
 				_LableShowInfoOne=strr[0];
 				_LableShowInfoTwo=string.Format(ChangShowInfo,ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Building.BuildingName).ToString()),TimeInfo.args.values[2].ToString());
@@ -475,8 +475,8 @@ public class CommQueueTime : MonoBehaviour
 					_str=strr[1];
 					_LableShowInfoTwo=string.Format(ChangShowInfo,ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Ship.ShipName).ToString()),TimeInfo.args.values[2]);
 				}else if(int.Parse(TimeInfo.args.values[0])==3){
-					// Sub-type 3 formats with the row left by earlier code in this method; here
-					// that row is still null.
+					// Sub-type 3 formats with the ship row named by args.values[1].
+					row=ExlDataMgr.Ship.GetRowById(int.Parse(TimeInfo.args.values[1]));
 					_str=strr[2];
 					_LableShowInfoTwo=string.Format(ChangShowInfo,ExlDataMgr.GetTranslation(row.GetRowField(ExlField_Ship.ShipName).ToString()),TimeInfo.args.values[2]);
 				}
@@ -524,7 +524,7 @@ public class CommQueueTime : MonoBehaviour
 				row = ExlDataMgr.SkillType.GetRowById(int.Parse(TimeInfo.args.values[0]));
 			}
 			_str=strr[0];
-			_LableShowInfoTwo=string.Format(ChangShowInfo,ExlDataMgr.GetTranslation(row.GetRowField(ExlField_SkillType.SkillName).ToString()),TimeInfo.args.values[1]);
+			if(row!=null) _LableShowInfoTwo=string.Format(ChangShowInfo,ExlDataMgr.GetTranslation(row.GetRowField(ExlField_SkillType.SkillName).ToString()),TimeInfo.args.values[1]);
 			_LableShowInfoOne=_str;
 		}else if(type==(int)QueueTimeType.DAILY_QUREST_QUEUE){
 			if (TimeInfo!=null&&TimeInfo.args!=null&&TimeInfo.args.values.Count>=2){

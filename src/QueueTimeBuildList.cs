@@ -713,8 +713,7 @@ public class QueueTimeBuildList : MonoBehaviour
             //7研发队列 11部队制造队列 12造舰队列
             if (TimeTypeShowInfo != null)
             {
-                // The first arg picks the kind: 1 unlock row, 2 ship row, 3 reuses ExlRow, which
-                // is still null at this point.
+                // The first arg picks the kind: 1 unlock row, 2 and 3 ship row.
                 if (int.Parse(TimeInfo.args.values[0]) == 1)
                 {
                     ExlRow = ExlDataMgr.Unlock.GetRowById(int.Parse(TimeInfo.args.values[1]));
@@ -735,6 +734,7 @@ public class QueueTimeBuildList : MonoBehaviour
                 }
                 else if (int.Parse(TimeInfo.args.values[0]) == 3)
                 {
+                    ExlRow = ExlDataMgr.Ship.GetRowById(int.Parse(TimeInfo.args.values[1]));
                     info = TimeTypeShowInfo[2];
                     if (ExlRow != null)
                     {
