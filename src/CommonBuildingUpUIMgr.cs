@@ -56,6 +56,7 @@ public class CommonBuildingUpUIMgr : MonoBehaviour
     {
         // At max level the panel keeps no info, so queue-finish events ignore it until Init is
         // called again.
+        mInfo = null;
         SetBuildingStateByMaxLev(info);
     }
     private void SetButtonPos()
