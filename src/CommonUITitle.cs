@@ -69,7 +69,7 @@ public class CommonUITitle : MonoBehaviour
 	            int curLevel = _info.level;
                 info = _info;
                 TitleLab.text = ExlDataMgr.GetTranslation(ExlDataMgr.Building.GetField(_info.type, ExlField_Building.BuildingName).ToString())
-                    + " " + ExlDataMgr.GetText(2147) + _info.level;
+                    + " " + ExlDataMgr.GetText(2000051) + _info.level;
                 break;
             }
         }
