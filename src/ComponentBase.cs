@@ -198,10 +198,9 @@ public class ComponentBase : MonoBehaviour
     public void GetComponentsInChild<T>(GameObject go, List<T> tList) where T : Component
     {
         Transform childTrans = null;
-        // Checks this component's own object, not go, so the result can include a component
-        // outside the searched tree; the Contains check keeps it from being added twice during
+        // Checks go itself; the Contains check keeps it from being added twice during
         // recursion.
-        T t = GetComponent<T>(this.gameObject);
+        T t = GetComponent<T>(go);
 
         if (t != null && !tList.Contains(t))
         {
@@ -239,7 +238,7 @@ public class ComponentBase : MonoBehaviour
                 continue;
             }
 
-            // Each recursive call repeats the check of this.gameObject, which the Contains guard
+            // Each recursive call repeats the check of the child itself, which the Contains guard
             // deduplicates.
             GetComponentsInChild(childTrans.gameObject, tList);
         }
