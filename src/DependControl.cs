@@ -196,8 +196,10 @@ public class DependControl : Singleton<DependControl>
                     continue;
 
                 allAssetList.Add(bResName);
-                // Every name must be a top-level key, or the indexer throws.
-                DependInfo dependInfo = _dictDepends[bResName];
+                // A name that is not a top-level key has no children to add.
+                DependInfo dependInfo;
+                if (!_dictDepends.TryGetValue(bResName, out dependInfo))
+                    continue;
                 foreach (KeyValuePair<string, DependInfo> temKvp in dependInfo._dictDepends)
                 {
                     Debug.Log("所有叶子###:" + temKvp.Key);
