@@ -68,7 +68,7 @@ public class DesTipCtrl : ComponentBase
         kezhiPanel.SetActive(false);
 
         //设置文字对齐方式
-        string[] strs = des.Split(splits);
+        string[] strs = des.Split(splits, 2);
 
         bool isNotChinese = false; 
         // If no Chinese row is found, the language counts as Chinese and the prefix is left in the
@@ -83,15 +83,16 @@ public class DesTipCtrl : ComponentBase
         if(isNotChinese)
         { 
             //非中文要进行文字对齐方式设置去掉标志符
-            if(strs.Length >1) //当传入时进行判断  =1为不传感，进行兼容已有配置
+            int align;
+            if(strs.Length >1 && int.TryParse(strs[0], out align)) //当传入时进行判断  =1为不传感，进行兼容已有配置
             {
-                // The prefix must be an integer, otherwise int.Parse throws. Anything after a
-                // second '&' is dropped.
-                if(int.Parse(strs[0])==1)
+                // The prefix must be an integer, otherwise the text is left whole. Anything after a
+                // second '&' stays in the text.
+                if(align==1)
                 {
                     strAlignment = NGUIText.Alignment.Left;
                 }
-                else if(int.Parse(strs[0])==2)
+                else if(align==2)
                 {
                     strAlignment = NGUIText.Alignment.Right;
                 }
