@@ -136,7 +136,7 @@ public class DockArtiUI : ComponentBase
     
     void ClickWarDefenseBtn()
     {
-        NoHallWarLabState(marches.rally_marches, 1);
+        NoHallWarLabState(marches.defend_marches, 1);
     }
 
     void ClickWarRally()
