@@ -50,9 +50,10 @@ public class DockChooseACList : UnityEngine.MonoBehaviour
     {
         if (this.ThsiAC != null)
         {
-            // Any carrier update redraws this slot from its stored reference. Update later swaps
-            // that reference for the newest list entry.
-            this.InitDockChooseACList(this.ThsiAC, this.Index);
+            // Any carrier update redraws this slot, from the update itself when it is for this
+            // carrier. Update later swaps that reference for the newest list entry.
+            net_pb.S2CAirCraftCarrier ac = (info != null && info.produceId == this.ThsiAC.produceId) ? info : this.ThsiAC;
+            this.InitDockChooseACList(ac, this.Index);
         }
     }
 
