@@ -751,9 +751,8 @@ public class DockFormationInfo : ComponentBase {
 
                 Children.Add(index, obj);
             }
-            // Existing entries are refreshed only on the first build after OnEnable. Later calls
-            // only add missing entries.
-            if (Children.ContainsKey(index) && RefreshACOredr) {
+            // Every entry, new or existing, is refreshed with the current carrier data.
+            if (Children.ContainsKey(index)) {
                 Children[index].GetComponent<DockChooseACList>().InitDockChooseACList(learn, index);
             }
 
@@ -801,9 +800,11 @@ public class DockFormationInfo : ComponentBase {
                 // its previous value.
                 if (OkBtn.gameObject.activeSelf) {
                     // The pirate speed adjustment is read only when the target is a pirate.
-                    // PirateSpeed is otherwise left as it was, and it is not reset to zero here.
+                    // PirateSpeed is otherwise reset to zero.
                     if (SendFormationUI != null && SendFormationUI.pirateID > 0 || pirateID != 0) {
                         PirateSpeed = int.Parse(ExlField_GameConfig.GetArg1(87));
+                    } else {
+                        PirateSpeed = 0;
                     }
                     // Speed is the carrier base speed at its level plus flat bonuses from keys 114
                     // and 104. These come from the carrier data, carrier skills and role boosts.
