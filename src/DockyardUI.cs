@@ -320,7 +320,8 @@ public class DockyardUI : ComponentBase
         if (type == QueueTimeType.QUEUE_BBSHIP)
         {
             _HaveQueueTime = false;
-            scrollview.RepositionLate();
+            if (scrollview != null)
+                scrollview.RepositionLate();
         }
     }
 
