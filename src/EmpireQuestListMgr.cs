@@ -713,7 +713,8 @@ public class EmpireQuestListMgr : MonoBehaviour
             foreach (EmpireQuest ieq in Game.QuestMgr.EmpireQuestFinished)
             {
                 row = ExlDataMgr.EmpireQuest.GetRowById(ieq.id);
-                if (row != null && (int)row.GetRowField(ExlField_EmpireQuest.EmpireQuestGroup) == (i + 1) && Quest[i] != null)
+                if (row != null && (int)row.GetRowField(ExlField_EmpireQuest.EmpireQuestGroup) == (i + 1) &&
+                    !ExlField_GameConfig.IsNotInFinishQuest(ieq.id) && Quest[i] != null)
                 {
                     Quest[i].Init(this, ieq);
                     index++;
