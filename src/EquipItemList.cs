@@ -613,12 +613,13 @@ public class EquipItemList : MonoBehaviour
                                 count++;
                                 if (count <= 4)
                                 {
-                                    // The removal shifts the remaining entries down, so the next
-                                    // one is skipped in this same pass.
+                                    // One owned item covers one entry only, so the scan stops
+                                    // after this match.
                                     MaterialIDList.Remove(MaterialIDList[i]);
 
                                     SelectMaterialTone(count, (int)itemMateriaRow.GetRowField(ExlField_EquipMaterial.ID));
                                 }
+                                break;
                             }
                         }
                     }

@@ -121,13 +121,13 @@ public class MaterialItemList : MonoBehaviour
                     // matches leaves crafting disabled.
                     if (index <= 4)
                     {
-                        // Removing inside the loop shifts the next entry into slot i, and it is
-                        // not checked against this owned item.
                         ItemList.Remove(ItemList[i]);
                         obj = NGUITools.AddChild(grid, EquipMnetMaterialStr);
                         EquipMentItemUI ss1 = obj.GetComponent<EquipMentItemUI>();
                         ss1.Init(row);
                     }
+                    // One owned item covers one entry only, so the scan stops after this match.
+                    break;
 
                 }
             }
