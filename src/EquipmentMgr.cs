@@ -430,10 +430,11 @@ public class EquipmentMgr  {
                         // then overshoot 4 and the method returns false.
                         if (index <= 4)
                         {
-                            // Removing inside the for loop shifts later entries down one place, so
-                            // the entry right after a removed one is skipped on this pass.
                             ItemList.Remove(ItemList[i]);
                         }
+                        // One held material covers one entry only, so the scan stops after this
+                        // match.
+                        break;
                     }
                 }
             }
