@@ -44,6 +44,7 @@ public class ErrorBox: ComponentBase
     public static void InitErrorBoxMild(string messageTo, bool ChangDepth = false)
     {
         ErrorBox.ThisChangDepth = ChangDepth;
+        _needLock = false;
 
         // Reuse depends on ErrorObj becoming null after TweenOver destroys it; the mild and full
         // forms then share whichever prefab was loaded first.
@@ -69,6 +70,8 @@ public class ErrorBox: ComponentBase
     public static void InitErrorBox(string errorDesc, bool ChangDepth = false , bool needLock = false)
     {
         ErrorBox.ThisChangDepth = ChangDepth;
+        bool alreadyPushed = ErrorObj != null && ErrorObj.activeSelf && !_needLock
+            && !ErrorObj.GetComponent<ErrorBox>().IsOneselfClear && !ErrorObj.GetComponent<ErrorBox>().Clickothered;
         _needLock = needLock;
         if (ErrorObj == null)
         {
@@ -83,11 +86,12 @@ public class ErrorBox: ComponentBase
         }
         ErrorBox item = ErrorObj.GetComponent<ErrorBox>();
         item.SetErrorLab(errorDesc);
+        item.CancelInvoke("ClickOther");
         item.IsOneselfClear = false;
 
         // Locked boxes are not pushed to the back button stack, and ClickOther ignores them, so
         // they stay until closed in code.
-        if (!_needLock && Game.AndroidBackBtnMgr != null)
+        if (!_needLock && !alreadyPushed && Game.AndroidBackBtnMgr != null)
         {
             Game.AndroidBackBtnMgr.PushUI(ErrorObj.GetComponent<ComponentBase>(), item.ClickOther);
         }
