@@ -30,9 +30,8 @@ public class ExlField_CVSkill
     }
 
     /// <summary>
-    /// Finds the first row matching both the ship image id and the skill id. If nothing matches, it
-    /// returns the last row scanned rather than null, and null only when skillid is -1 or the table
-    /// is empty.
+    /// Finds the first row matching both the ship image id and the skill id. If nothing matches, or
+    /// skillid is -1, it returns null.
     /// </summary>
     public static ExlRow GetSkillLine(int cvinfoId, int skillid)
     {
@@ -51,7 +50,7 @@ public class ExlField_CVSkill
                 }
             }
         }
-        return er;
+        return null;
     }
 
     /// <summary>
