@@ -59,8 +59,8 @@ public class ExlField_CitySpace
 				return temp;
 			}
 		}
-		// With no match this returns the last row scanned, not null; an empty table gives null.
-		return temp;
+		// With no match, or an empty table, this returns null.
+		return null;
 	}
 	
 	public static int GetClickEffectId(int buildId)
