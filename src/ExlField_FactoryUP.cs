@@ -57,21 +57,20 @@ public class ExlField_FactoryUP : MonoBehaviour
         ExlRow line = ExlDataMgr.FactoryUP.GetRowByIndex(docklevel);
         if (line != null)
         {
-            // Column indexes come from the dock upgrade table but are applied to a factory row;
-            // this holds only while both sheets share the same Boosts and Num column positions.
-            if ((int)line.GetRowField(ExlField_DockUP.Boosts_1) == (int)EnumRewardsType.FactoryMax)
+            // Column indexes come from the factory upgrade table and are applied to a factory row.
+            if ((int)line.GetRowField(ExlField_FactoryUP.Boosts_1) == (int)EnumRewardsType.FactoryMax)
             {
                 // The first of the three boost slots whose type is FactoryMax wins; when no slot
                 // matches, or no row is found, the result is 0.
-                return (int)line.GetRowField(ExlField_DockUP.Num_1);
+                return (int)line.GetRowField(ExlField_FactoryUP.Num_1);
             }
-            if ((int)line.GetRowField(ExlField_DockUP.Boosts_2) == (int)EnumRewardsType.FactoryMax)
+            if ((int)line.GetRowField(ExlField_FactoryUP.Boosts_2) == (int)EnumRewardsType.FactoryMax)
             {
-                return (int)line.GetRowField(ExlField_DockUP.Num_2);
+                return (int)line.GetRowField(ExlField_FactoryUP.Num_2);
             }
-            if ((int)line.GetRowField(ExlField_DockUP.Boosts_3) == (int)EnumRewardsType.FactoryMax)
+            if ((int)line.GetRowField(ExlField_FactoryUP.Boosts_3) == (int)EnumRewardsType.FactoryMax)
             {
-                return (int)line.GetRowField(ExlField_DockUP.Num_3);
+                return (int)line.GetRowField(ExlField_FactoryUP.Num_3);
             }
         }
         return allnumber;
