@@ -27,12 +27,12 @@ public class ExlField_GoddessBless : MonoBehaviour
 	}
 
     /// <summary>
-    /// Row lookup uses the Equipment table with this table's column index, so the value is read
-    /// from whatever equipment column sits at that position.
+    /// Row lookup uses the goddess blessing table with this table's column index, so the value is read
+    /// from the blessing column at that position.
     /// </summary>
     public static int GetGodnessNum(int Id)
     {
-        ExlRow row = ExlDataMgr.Equipment.GetRowById(Id);
+        ExlRow row = ExlDataMgr.GolddessBless.GetRowById(Id);
         if (row != null)
         {
             return (int)row.GetRowField(GodnessNum);
@@ -42,7 +42,7 @@ public class ExlField_GoddessBless : MonoBehaviour
 
 	public static int GetUseParameter(int Id)
 	{
-		ExlRow row = ExlDataMgr.Equipment.GetRowById(Id);
+		ExlRow row = ExlDataMgr.GolddessBless.GetRowById(Id);
 		if (row != null)
 		{
 			return (int)row.GetRowField(IfUseParameter);
@@ -51,11 +51,11 @@ public class ExlField_GoddessBless : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Reads Ifchest the same way, from an Equipment row; returns 0 when no row is found.
+	/// Reads Ifchest the same way, from a goddess blessing row; returns 0 when no row is found.
 	/// </summary>
 	public static int GetChest(int Id)
 	{
-		ExlRow row = ExlDataMgr.Equipment.GetRowById(Id);
+		ExlRow row = ExlDataMgr.GolddessBless.GetRowById(Id);
 		if (row != null)
 		{
 			return (int)row.GetRowField(Ifchest);
