@@ -37,12 +37,12 @@ public class ExlField_GoddessChest : MonoBehaviour
 	}
 
     /// <summary>
-    /// Reads the Type index against an Equipment row rather than a chest row; an unknown id gives
+    /// Reads the Type index from a goddess chest row; an unknown id gives
     /// 0.
     /// </summary>
     public static int GetWishingType(int Id)
     {
-        ExlRow row = ExlDataMgr.Equipment.GetRowById(Id);
+        ExlRow row = ExlDataMgr.GoddessChest.GetRowById(Id);
         if (row != null)
         {
             return (int)row.GetRowField(Type);
