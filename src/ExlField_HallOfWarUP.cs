@@ -56,10 +56,10 @@ public class ExlField_HallOfWarUP {
 			data.GetFieldByName ("Extra", out Extra);
 			data.GetFieldByName ("NeedItemID_1", out NeedItemID_1);
 			data.GetFieldByName ("NeedItemNum_1", out NeedItemNum_1);
-			data.GetFieldByName ("NeedItemID_1", out NeedItemID_2);
-			data.GetFieldByName ("NeedItemNum_1", out NeedItemNum_2);
-			data.GetFieldByName ("NeedItemID_1", out NeedItemID_3);
-			data.GetFieldByName ("NeedItemNum_1", out NeedItemNum_3);
+			data.GetFieldByName ("NeedItemID_2", out NeedItemID_2);
+			data.GetFieldByName ("NeedItemNum_2", out NeedItemNum_2);
+			data.GetFieldByName ("NeedItemID_3", out NeedItemID_3);
+			data.GetFieldByName ("NeedItemNum_3", out NeedItemNum_3);
 		}
 	}
 	
