@@ -27,11 +27,14 @@ public class ExlField_VIPRes {
     }
 
     /// <summary>
-    /// Unlike GetRes, this does not check the row for null before reading it.
+    /// Like GetRes, this returns an empty string for an unknown id.
     /// </summary>
     public static string GetTips(int id)
     {
         ExlRow row = ExlDataMgr.VipRes.GetRowById(id);
+        if (row == null) {
+            return string.Empty;
+        }
         return ExlDataMgr.GetTranslation(row.GetRowField(Text).ToString());
     }
 }
