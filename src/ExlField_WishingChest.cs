@@ -38,11 +38,11 @@ public class ExlField_WishingChest : MonoBehaviour {
     }
 
     /// <summary>
-    /// Reads the row from ExlDataMgr.Equipment using the Type column position. Returns 0 when no
+    /// Reads the row from ExlDataMgr.WishingChest using the Type column position. Returns 0 when no
     /// row matches.
     /// </summary>
     public static int GetWishingType(int Id){
-        ExlRow row = ExlDataMgr.Equipment.GetRowById(Id);
+        ExlRow row = ExlDataMgr.WishingChest.GetRowById(Id);
         if (row != null){
             return (int)row.GetRowField(Type);
         }
