@@ -26,11 +26,11 @@ public class ExlField_WishingWell : MonoBehaviour {
     }
 
     /// <summary>
-    /// These getters read rows from ExlDataMgr.Equipment using WishingWell column positions. Each
+    /// These getters read rows from ExlDataMgr.WishingWell using WishingWell column positions. Each
     /// returns 0 when no row matches.
     /// </summary>
     public static int GetCommonNum(int Id){
-        ExlRow row = ExlDataMgr.Equipment.GetRowById(Id);
+        ExlRow row = ExlDataMgr.WishingWell.GetRowById(Id);
         if (row != null){
             return (int)row.GetRowField(commonNum);
         }
@@ -38,7 +38,7 @@ public class ExlField_WishingWell : MonoBehaviour {
     }
 
     public static int GetUseParameter(int Id){
-        ExlRow row = ExlDataMgr.Equipment.GetRowById(Id);
+        ExlRow row = ExlDataMgr.WishingWell.GetRowById(Id);
         if (row != null){
             return (int)row.GetRowField(IfUseParameter);
         }
@@ -46,7 +46,7 @@ public class ExlField_WishingWell : MonoBehaviour {
     }
 
     public static int GetChest(int Id){
-        ExlRow row = ExlDataMgr.Equipment.GetRowById(Id);
+        ExlRow row = ExlDataMgr.WishingWell.GetRowById(Id);
         if (row != null){
             return (int)row.GetRowField(Ifchest);
         }
