@@ -38,15 +38,15 @@ public class ExlField_WorldLand {
     }
 
     /// <summary>
-    /// Walks ExlDataMgr.WorldBuilding rows using WorldLand column positions, and the first match
+    /// Walks ExlDataMgr.WorldLand rows using WorldLand column positions, and the first match
     /// wins. Returns an empty string when nothing matches.
     /// </summary>
     public static string GetClickSound(int type)
     {
         string res = string.Empty;
         ExlRow row = null;
-        for (int i = 0; i < ExlDataMgr.WorldBuilding.GetRowCount(); i++) {
-            row = ExlDataMgr.WorldBuilding.GetRowByIndex(i);
+        for (int i = 0; i < ExlDataMgr.WorldLand.GetRowCount(); i++) {
+            row = ExlDataMgr.WorldLand.GetRowByIndex(i);
             if (row != null && (int)row.GetRowField(LandType) == type) {
                 return row.GetRowField(ClickSound).ToString();
             }
