@@ -73,7 +73,7 @@ public enum ExlTextsEnum
 	GameText_1019,
 	GameText_1020,
 	GameText_1021,
-	GameText_1022 = 1202,
+	GameText_1022 = 1022,
 	/// <summary>
 	/// From here on every value is written out, so reordering members below changes no number.
 	/// </summary>
@@ -108,8 +108,8 @@ public enum ExlTextsEnum
 	GameText_1051 = 1051,
 	GameText_1052 = 1052,
 	GameText_1053 = 1053,
-	GameText_1054 = 1044,
-	GameText_1055 = 105,
+	GameText_1054 = 1054,
+	GameText_1055 = 1055,
 	GameText_1056 = 1056,
 	GameText_1057 = 1057,
 	GameText_1058 = 1058,
