@@ -157,8 +157,7 @@ public class FightUI : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Unlike the other Init methods, the alpha is not reset here, so a reused instance may stay
-	/// transparent.
+	/// Like the other Init methods, the alpha is reset here, so a reused instance is visible again.
 	/// </summary>
 	public void InitDodge (Vector3 vect3)
 	{ 
@@ -167,6 +166,7 @@ public class FightUI : MonoBehaviour
 		this.vect3 = vect3;
 		gameObject.SetActive (true);
 		GetGameScale ();
+		Init ();
 	}
 
 	public void TweenScaleFinish ()
