@@ -294,6 +294,11 @@ public class FleetCardMain : ComponentBase
         {
             FlyTitle.SetActive(true);
         }
+        foreach (KeyValuePair<int, GameObject> item in FlyCache)
+        {
+            if (item.Key >= Flyrow)
+                item.Value.SetActive(false);
+        }
         for (int i = 0; i < Flyrow; i++)
         {
             // The cache key is the row index, not an aircraft id.
