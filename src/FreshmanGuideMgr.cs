@@ -421,11 +421,14 @@ public class FreshmanGuideMgr
             ExlRow line;
             if ((line = ExlDataMgr.Guide.GetRowByIndex(i)) != null)
             {
-                // Returns true on the first row of this type without calling TouchCondition. That
-                // marks the type as running even though no guide UI was opened.
+                // Returns true on the first row of this type whose condition passes, which opens
+                // its guide UI.
                 if ((GuideTouchTypeEnum)line.GetRowField(ExlField_Guide.TouchType) == type)
                 {
-                    return true;
+                    if (TouchCondition(line))
+                    {
+                        return true;
+                    }
                 }
             }
         }
