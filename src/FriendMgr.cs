@@ -190,11 +190,13 @@ public class FriendMgr
 	{
 		this._FriendList.Add(info);
 	    _FriendList.Sort(ScoutByPower);
-		// Dictionary.Add throws if this role id is already present, e.g. when a friend arrives
-		// twice; FriendChatList.Add below has the same rule.
-		Game.ChatMgr.Count.Add(info.role_id, 0);
+		// An entry already present for this role id is kept as it is, both here and in
+		// FriendChatList below.
+		if (!Game.ChatMgr.Count.ContainsKey(info.role_id))
+			Game.ChatMgr.Count.Add(info.role_id, 0);
 		List<PBChatMessage> temp = new List<PBChatMessage>();
-		FriendChatList.Add(info.role_id, temp);
+		if (!FriendChatList.ContainsKey(info.role_id))
+			FriendChatList.Add(info.role_id, temp);
 		Game.S2CFriendUpdate(info);
 		// Removing inside a foreach is only allowed because break follows at once; without it the
 		// enumerator throws on the next step.
@@ -213,9 +215,11 @@ public class FriendMgr
 	{
 		this._FriendList.Add(info);
 	    _FriendList.Sort(ScoutByPower);
-		Game.ChatMgr.Count.Add(info.role_id, 0);
+		if (!Game.ChatMgr.Count.ContainsKey(info.role_id))
+			Game.ChatMgr.Count.Add(info.role_id, 0);
 		List<PBChatMessage> temp = new List<PBChatMessage>();
-		FriendChatList.Add(info.role_id, temp);
+		if (!FriendChatList.ContainsKey(info.role_id))
+			FriendChatList.Add(info.role_id, temp);
 		Game.S2CFriendUpdate(info);
 		foreach (S2CFriendApply item in this._YaoqingList)
 		{
