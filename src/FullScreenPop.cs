@@ -214,7 +214,7 @@ public class FullScreenPop : ComponentBase
             {
                 GUIDebugger.AddDebugString("=======FullScreenPop=====");
                 Product_Pay product_pay = Game.PayMsg.getProductItem(fullScreenPayReward.goodsId);
-                int timeStamp = product_pay.GetCND_Start_time();
+                int timeStamp = product_pay != null ? product_pay.GetCND_Start_time() : (int)paystarttime;
                 long end_time = timeStamp + renewend;//活动开始时间+充值后续期时长 得出活动续期结束时间
                 if (end_time > paystarttime)
                 {
@@ -320,11 +320,13 @@ public class FullScreenPop : ComponentBase
     }
 
     /// <summary>
-    /// The button stays disabled until the server check replies; the loading overlay times out
-    /// after 20 s.
+    /// The button stays disabled for 40 s, longer than the 20 s loading overlay; Update enables it
+    /// again.
     /// </summary>
     public void Btn_Pay()
     {
+        delatTime = 40f;
+        isClickBuy = true;
         PayBtn.isEnabled = false;
         LittleLoading.Open(20f);
         GameSendMsg.SendC2SPayCheck(curPayId);
