@@ -341,9 +341,9 @@ public class FullScreenReward : MonoBehaviour
 					testStrin = fullScreenPayReward.goodsId;
 				}
 				Product_Pay payInfo = Game.PayMsg.getProductItem(testStrin);
-				// payInfo is not null-checked here; callers reach this after isAvailable has
-				// checked the product only on the monthly path.
-				CND_Start_Time = payInfo.GetCND_Start_time();
+				// A missing product is treated like a condition that never started, so no time is
+				// left.
+				CND_Start_Time = payInfo != null ? payInfo.GetCND_Start_time() : 0;
                 long CND_END_TIME = CND_Start_Time + SecondContinued;
                 if (CND_END_TIME > SecondIntEND)
 				{
