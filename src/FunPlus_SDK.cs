@@ -135,7 +135,21 @@ public class FunPlus_SDK : MonoBehaviour, FunplusAccount.IDelegate, FunplusPayme
 
     void FunplusAccount.IDelegate.OnBindAccountSuccess(FunplusSession session)
     {
-            GameSendMsg.C2SSendBindInfo(1);
+            switch(session.GetAccountType())
+            {
+                case FunplusAccountType.FPAccountTypeGooglePlus:
+                    GameSendMsg.C2SSendBindInfo(1);
+                break;
+                case FunplusAccountType.FPAccountTypeFacebook:
+                    GameSendMsg.C2SSendBindInfo(2);
+                break;
+                case FunplusAccountType.FPAccountTypeEmail:
+                    GameSendMsg.C2SSendBindInfo(3);
+                break;
+                default:
+                    GameSendMsg.C2SSendBindInfo(99);
+                break;
+            }
 		//接入sdk时调用，绑定账户后调用上述方法，参数值起始于1，如果是绑定SNID的话有几个值传几，
 		//如果是绑定email的话最后一个值是3，如果没有绑定任何账号则传0
     }
@@ -333,13 +347,13 @@ public class FunPlus_SDK : MonoBehaviour, FunplusAccount.IDelegate, FunplusPayme
         {
             gamefps.logPost(9);
         }
-        // The pending login is retried before _SdkIsInstall becomes true, so loginEX returns at
-        // its install check and leaves _SdkLoging set.
+        // _SdkIsInstall is set before the pending login is retried, so loginEX passes its
+        // install check.
+        _SdkIsInstall = true;
         if(_SdkLoging)
         {
             loginEX();
         }
-        _SdkIsInstall = true;
     }
 
     //SDK初始化失败回调

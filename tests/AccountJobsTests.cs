@@ -210,7 +210,7 @@ public class AccountJobsTests
 			Assert.Equal(bound, bind);
 			Assert.Equal(bound == 0, screen.bindBtn.isEnabled);
 
-			// its bind window's button binds through the SDK, which tells the server (1), whose answer reaches the screen
+			// its bind window's Facebook button binds through the SDK, which tells the server (2), whose answer reaches the screen
 			screen.ClickBindAccount();
 			BindAccountUI window = UnityEngine.Object.FindObjectOfType<BindAccountUI>();
 			bind = -1;
@@ -228,7 +228,7 @@ public class AccountJobsTests
 				UnityEngine.Object.DestroyImmediate(screen.gameObject);
 			}
 		}
-		Assert.Equal(1, bind);
+		Assert.Equal(2, bind);
 		Assert.False(screen.bindBtn.isEnabled);
 	}
 
