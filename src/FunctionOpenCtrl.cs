@@ -98,8 +98,11 @@ public class FunctionOpenCtrl : ComponentBase
             {
                 return;
             }
-            _TargetGo = _ButtonMessage.target;
-            _TargetFunction = _ButtonMessage.functionName;
+            if (_ButtonMessage.target != this.gameObject || _ButtonMessage.functionName != "OnClickButton")
+            {
+                _TargetGo = _ButtonMessage.target;
+                _TargetFunction = _ButtonMessage.functionName;
+            }
             _ButtonMessage.target = this.gameObject;
             _ButtonMessage.functionName = "OnClickButton";
         }
