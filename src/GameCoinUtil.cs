@@ -91,14 +91,15 @@ public static class GameCoinUtil
 
 
             num = System.Math.Round(nums, 1);
-            // The B string built in this branch is always overwritten on the following line. For
-            // example, 999999999 rounds to 1000.0 and displays with an M suffix.
+            // A scaled value that rounds to 1000 moves up to the next suffix. For example,
+            // 999999999 rounds to 1000.0 and displays with a B suffix.
             if (num >= 1000)
             {
                 nums = (float)num / 1000.00f;
                 num = System.Math.Round(nums, 1);
                 strNum = num.ToString();
-                strNum = StrLength(strNum) + "B";
+                strNum = StrLength(strNum) + (lenNumber >= 7 ? "B" : "M");
+                return strNum;
             }
             strNum = num.ToString();
             // Values with up to 3 digits are shown unscaled, for example 999 gives "999" and 1500
@@ -149,6 +150,7 @@ public static class GameCoinUtil
                 num = System.Math.Round(nums, 1);
                 strNum = num.ToString();
                 strNum = StrLength(strNum) + "B";
+                return strNum;
             }
             strNum = num.ToString();
             strNum = StrLength(strNum) + "M";
