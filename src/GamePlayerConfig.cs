@@ -458,7 +458,7 @@ public class GameConfig
     {
         string value;
         if (_dataList.TryGetValue(key, out value))
-            return System.Convert.ToSingle(value);
+            return System.Convert.ToSingle(value, System.Globalization.CultureInfo.InvariantCulture);
         return defaultValue;
     }
     public float[] GetFloats(string key)
@@ -472,7 +472,7 @@ public class GameConfig
             value = new float[numstrs.Length];
             for (int i = 0; i < numstrs.Length; ++i)
             {
-                value[i] = System.Convert.ToSingle(numstrs[i]);
+                value[i] = System.Convert.ToSingle(numstrs[i], System.Globalization.CultureInfo.InvariantCulture);
             }
             return value;
         }
