@@ -237,8 +237,8 @@ public class GetResEffectControl:MonoBehaviour
 			if(resEffectItemList[0] != null)
 			{
 				resEffectItemList[0].BeginMove();
-				resEffectItemList.Remove(resEffectItemList[0]);
 			}
+			resEffectItemList.RemoveAt(0);
 
 		}
 	}
@@ -384,6 +384,7 @@ public class GetResEffectItem:MonoBehaviour{
 
 	public void InitPos(int buildType,Vector3 fromPos)
 	{
+		CancelInvoke("FinishClose");
 		curBuildType = buildType;
 
 		if (buildType == (int)EBuildType.EBT_URANIUM_FACTORY) {
@@ -476,8 +477,8 @@ public class GetResEffectItem:MonoBehaviour{
 		}
 
 
-		// Invoke does not run on an inactive object, so after the hide above this call may never
-		// fire.
+		// Invoke still fires on the hidden item; InitPos cancels it when the pool reuses the item
+		// first.
 		Invoke("FinishClose",4.0f);
 
 	}
