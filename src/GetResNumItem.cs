@@ -41,6 +41,7 @@ public class GetResNumItem : MonoBehaviour {
     public void Init(int type, long count, bool isUp)
     {
         _canUse = false;
+        CancelInvoke("FinishClose");
         SetGoActive(false);
         ResCount.text = string.Empty;
         GoldDouboCount.text = string.Empty;
@@ -154,8 +155,8 @@ public class GetResNumItem : MonoBehaviour {
         _canUse = true;
         SetGoActive(false);
         ResCount.text = string.Empty;
-        // Destroy runs only if the item is still active after 3 s, meaning it was picked again; an
-        // idle hidden item stays pooled.
+        // Destroy runs only if the item is still active after 3 s; Init cancels it when the item is
+        // picked again, and an idle hidden item stays pooled.
         Invoke("FinishClose", 3.0f);
     }
     void FinishClose() {
