@@ -104,6 +104,7 @@ public class GetResourceNumEffect : MonoBehaviour {
             }
             if (resItemList[0] != null)
             {
+                tempItemParent = resItemList[0].Parent;
                 GetFreeItem().Init(resItemList[0].ResType, resItemList[0].ResCount,
                     resItemList[0].IsUp);
                 // Removes by value; removing index 0 would do the same for these reference
@@ -122,7 +123,7 @@ public class GetResourceNumEffect : MonoBehaviour {
             {
                 total[i].SetGoActive(true);
                 // Reparenting lets a pooled item move between the resource row and the gold parent
-                // chosen by the latest InitRes.
+                // chosen by the InitRes that queued the entry being shown.
                 total[i].transform.parent = tempItemParent.transform;
                 return total[i];
             }
@@ -150,6 +151,7 @@ public class GetResourceNumEffect : MonoBehaviour {
     {
         // posType 0 places numbers in the resource row; any other value uses the gold parent.
         tempPosType = posType;
+        int firstNewIndex = resItemList.Count;
         if (posType == 0) {
             tempItemParent = ItemParent;
         } else {
@@ -243,6 +245,10 @@ public class GetResourceNumEffect : MonoBehaviour {
                 chip.IsUp = false;
             }
             resItemList.Add(chip);
+        }
+        for (int i = firstNewIndex; i < resItemList.Count; i++)
+        {
+            resItemList[i].Parent = tempItemParent;
         }
         if (resItemList != null && resItemList.Count > 0) {
             canUpdate = true;
@@ -371,6 +377,18 @@ public class ResCountItemEntry {
         set
         {
             _count = value;
+        }
+    }
+    GameObject _parent;
+    public GameObject Parent
+    {
+        get
+        {
+            return _parent;
+        }
+        set
+        {
+            _parent = value;
         }
     }
     bool _isUp;
