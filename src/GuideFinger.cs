@@ -214,6 +214,7 @@ public class GuideFinger : MonoBehaviour
                     // city building. A Param_2 of -1 falls back to a GameObject named by Param_1.
                     if (int.Parse(thisline.GetRowField(ExlField_GuideDetail.Param_2).ToString()) != -1)
                     {
+                        target = null;
                         foreach (var item in CityMainManager.Instance.BuildingList.Values)
                         {
                             if (item.BuildingInfo.type.ToString() == thisline.GetRowField(ExlField_GuideDetail.Param_2).ToString())
@@ -292,9 +293,11 @@ public class GuideFinger : MonoBehaviour
         else
         {
             // The finish handler is added on every call that is not state 2. JudgeQueueTime runs
-            // again on each queue update, so QueueFinish can end up registered more than once.
-            // Each call to QueueFinish removes one registration.
+            // again on each queue update, so both handlers are removed before being added, keeping
+            // each registered at most once. QueueFinish removes its registration.
+            Singleton<Game>.Instance.QueueTimeUpdate -= new Game.OnS2CQueueTimeUpdate(OnS2CQueueTimeUpdate);
             Singleton<Game>.Instance.QueueTimeUpdate += new Game.OnS2CQueueTimeUpdate(OnS2CQueueTimeUpdate);
+            Singleton<Game>.Instance.QueueTimeFinish -= new Game.OnQueueTimeFinish(QueueFinish);
             Singleton<Game>.Instance.QueueTimeFinish += new Game.OnQueueTimeFinish(QueueFinish);
 
             //取消注册
