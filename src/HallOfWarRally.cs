@@ -92,8 +92,8 @@ public class HallOfWarRally : ComponentBase {
                     }
                     Game.Instance.RallyCount += RallyAddCount;
                     RallyAddCount = 0;
-                    // The capacity uses currentCount, which InitRallyInfo adds to without ever
-                    // clearing, so it grows when the panel is initialised again.
+                    // The capacity uses currentCount, which InitRallyInfo recounts from the
+                    // rally's own troops.
                     RallyCountLab.text = GameCoinUtil.ToQianFenHaoString(Game.Instance.RallyCount) + "/" + GameCoinUtil.ToQianFenHaoString((RallyType == 0) ? (MInfo.rallyTroopCapacity + currentCount) : MInfo.targetReinforceTroopCapacity);
                     AllianceWarListParent.GetComponent<UITable>().RepositionLate();
                 }
@@ -103,7 +103,7 @@ public class HallOfWarRally : ComponentBase {
                 int marchType1 = info.marchType;
                 int state1 = info.state;
                 if ((marchType1.Equals(Convert.ToInt32(MarchType.ATTACK_ALLIANCE_BUILD))|| marchType1.Equals(Convert.ToInt32(MarchType.ATTACK_ALLIANCE_COUNTRY)))
-                    && state1.Equals(Convert.ToInt32(PBMarchState.MARCHING)) && info.originAllianceTag.Equals(Game.AlliancesMgr.AllianceInfo.tag) && RallyType == 1)
+                    && state1.Equals(Convert.ToInt32(PBMarchState.MARCHING)) && !DefenAddId.Contains(info.marchId) && info.originAllianceTag.Equals(Game.AlliancesMgr.AllianceInfo.tag) && RallyType == 1)
                 {
                     GameObject AllianceListPrefabs = (GameObject)GameAssetCache.LoadPrefab("Prefabs/Embassy/EmbassyList");			//联盟战列表条目预设
                     GameObject AllianceListGameObject = NGUITools.AddChild(AllianceWarListParent, AllianceListPrefabs);
@@ -323,6 +323,7 @@ public class HallOfWarRally : ComponentBase {
             }        
         }
 
+        currentCount = 0;
         foreach (var item in MarchInfo.troop)
         {
             currentCount += item.value;
@@ -333,6 +334,7 @@ public class HallOfWarRally : ComponentBase {
         TimeSecond = TimeSeconds;
         bol = true;
         RallyId = MarchInfo.rallyId;
+        ReinforceBtn.isEnabled = true;
         if (RallyType == 0)
         {
             // The join button is disabled for the player's own rally, and on the other branch for
