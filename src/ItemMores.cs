@@ -50,6 +50,8 @@ public class ItemMores : MonoBehaviour
 
     private Vector3 _oldSca = new Vector3();
 
+    private bool _hasOldTransform;
+
     private void ShowMoresEffect()
     {
         if (Singleton<GetResAndGoosMgr>.Instance.MoreItems != null)
@@ -95,6 +97,7 @@ public class ItemMores : MonoBehaviour
             // showing.
             this._oldPos = this.InitVecObje.transform.localPosition;
             this._oldSca = this.InitVecObje.transform.localScale;
+            this._hasOldTransform = true;
             this.uiAnimationCtrl.IsLoop = false;
             this.uiAnimationCtrl.Play();
             this.uiAnimationCtrl.CallbackList = new UIAnimationCallback[1];
@@ -193,6 +196,10 @@ public class ItemMores : MonoBehaviour
     /// </summary>
     private void OnDisable()
     {
+        if (!this._hasOldTransform)
+        {
+            return;
+        }
         this.InitVecObje.gameObject.transform.localPosition = this._oldPos;
         this.InitVecObje.gameObject.transform.localScale = this._oldSca;
     }
