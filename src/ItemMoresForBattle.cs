@@ -132,7 +132,10 @@ public class ItemMoresForBattle : MonoBehaviour
             ExlRow _row = ExlDataMgr.Item.GetRowById(_itemId);
             // A reward with no table row is skipped, so its slot position i stays empty.
             if (_row == null)
+            {
+                DestroyImmediate(_obj);
                 continue;
+            }
             _itemEffect.ItemReward = _ItemLists[i];
             // For example, with 3 items the children go under ItemEffectPosArr[2].PosArr[0], [1]
             // and [2].
