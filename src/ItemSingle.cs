@@ -363,6 +363,7 @@ public class ItemSingle : ComponentBase
                 ItemNum.color = new Color(61f / 255, 219f / 255, 41f / 255);
                 ItemBtnLab.gameObject.SetActive(true);
                 ItemBtnLab.text = ExlDataMgr.GetText(8);
+                ItemState = 0;
                 return;
             }
         }
