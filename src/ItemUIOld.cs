@@ -60,14 +60,19 @@ public class ItemUIOld : MonoBehaviour
         {
             _SoftClipPanel = sView.GetComponent<UIPanel>();
         }
+
+        // OnDisable removed the scroll handler but kept the flag; the tab still shown gets it back.
+        if (sView != null && _IsAddedScrollViewPosChangeEvent)
+        {
+            sView.onPositionChange += onPositionChange;
+        }
     }
 
     private void OnDisable()
     {
         Game.Instance.ItemUpdate -= ItemS2CUpdate;
 
-        // The flag is not reset here, so after re-enabling, the handler stays removed until a code
-        // path clears the flag.
+        // The flag is kept, so OnEnable adds the handler back for the tab still shown.
         if (sView != null)
         {
             sView.onPositionChange -= onPositionChange;
@@ -236,8 +241,8 @@ public class ItemUIOld : MonoBehaviour
     }
 
     /// <summary>
-    /// Rebuilds the owned view from the list chosen by TagIndex: 1 special, 2 resources, 4 war, 5
-    /// treasures. Any other value leaves the list empty.
+    /// Rebuilds the owned view from the list chosen by TagIndex: 0 speed-up, 1 special, 2 resources,
+    /// 4 war, 5 treasures. Any other value leaves the list empty.
     /// </summary>
     void LoadItemRecource() 
     {
@@ -248,6 +253,10 @@ public class ItemUIOld : MonoBehaviour
             myitemList = null;
         }
         myitemList.Clear();
+        if (Game.ItemsMgr.TagIndex == 0)
+        {
+            myitemList = Game.ItemsMgr.SpeedUpItem;
+        }
         if (Game.ItemsMgr.TagIndex == 1)
         {
             myitemList = Game.ItemsMgr.SpecialItem;
@@ -902,6 +911,8 @@ public class ItemUIOld : MonoBehaviour
         ItemState = 1;
 
         Game.ItemsMgr.TagIndex = 1;
+        ItemGroups = 1;
+        ifTreasures = false;
         InitRaidBtnState();
         ClearItemList();
 
@@ -1032,8 +1043,8 @@ public class ItemUIOld : MonoBehaviour
 
     private void ClickSpeedUpItemBtn()
     {
-        // The speed-up tab sets TagIndex to 0, which LoadItemRecource does not map, so an item
-        // update in this tab reloads an empty list.
+        // The speed-up tab sets TagIndex to 0, which LoadItemRecource maps to the speed-up list
+        // in the owned view.
         Game.ItemsMgr.TagIndex = 0;
         ifTreasures = false;
         if (!_IsAddedScrollViewPosChangeEvent)
