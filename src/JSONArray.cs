@@ -30,7 +30,7 @@ public class JSONArray : List<object>
 			}
 			else if (_list[i] is string)
 			{
-				sb.Append(string.Format("\"{0}\",",_list[i]));
+				sb.Append(string.Format("\"{0}\",",((string)_list[i]).Replace("\\", "\\\\").Replace("\"", "\\\"")));
 			}
 			else
 			{

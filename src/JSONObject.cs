@@ -23,6 +23,10 @@ public class JSONObject : Dictionary<string, object>
 			return _dict.Count;
 		}
 	}
+	private static string Escape(string s)
+	{
+		return s.Replace("\\", "\\\\").Replace("\"", "\\\"");
+	}
 	public override string ToString()
 	{
 		StringBuilder sb = new StringBuilder();
@@ -31,20 +35,20 @@ public class JSONObject : Dictionary<string, object>
 		{
 			if (kv.Value is JSONObject)
 			{
-				sb.Append(string.Format("\"{0}\":{1},",kv.Key,((JSONObject)kv.Value).ToString()));
+				sb.Append(string.Format("\"{0}\":{1},",Escape(kv.Key),((JSONObject)kv.Value).ToString()));
 			}
 			else if (kv.Value is JSONArray)
 			{
-				sb.Append(string.Format("\"{0}\":{1},",kv.Key,((JSONArray)kv.Value).ToString()));
+				sb.Append(string.Format("\"{0}\":{1},",Escape(kv.Key),((JSONArray)kv.Value).ToString()));
 			}
 			else if (kv.Value is string)
 			{
-				sb.Append(string.Format("\"{0}\":\"{1}\",",kv.Key,kv.Value));
+				sb.Append(string.Format("\"{0}\":\"{1}\",",Escape(kv.Key),Escape((string)kv.Value)));
 			}
 			else
 			{
 				// Any other value, numbers and null included, is written as an empty string.
-				sb.Append(string.Format("\"{0}\":\"{1}\",",kv.Key,string.Empty));
+				sb.Append(string.Format("\"{0}\":\"{1}\",",Escape(kv.Key),string.Empty));
 			}
 		}
 		if (sb.Length > 1)
