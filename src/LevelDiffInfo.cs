@@ -205,11 +205,11 @@ public class LevelDiffInfo : MonoBehaviour
         }
         else
         {
-            // The track name is used only when the troop has no alliance and the radar level is
-            // above 5.
+            // The bare march owner is used when the troop has no alliance and the radar level is
+            // above 5; a hint watch carries no track data.
             if (_Normwatch.hint.troop.alliance_name == null && _RaderLevel > 5)
             {
-                _playeName = _Normwatch.track.name;
+                _playeName = _Normwatch.hint.march.owner;
             }
             else
             {
@@ -643,5 +643,7 @@ public class LevelDiffInfo : MonoBehaviour
 
             return;
         }
+        WorldUIMain.Instance.CloseAllUIPanel();
+        WorldUIMain.Instance.GotoPositionByUnit(_unit.x, _unit.y);
     }
 }
