@@ -60,7 +60,10 @@ public class LittleLoading : UnityEngine.MonoBehaviour
             {
                 littleObj.SetActive(false);
                 //小菊花关闭等待时， 主界面的菊花也关闭；
-                loadingObj.SetActive(false);
+                if (loadingObj != null)
+                {
+                    loadingObj.SetActive(false);
+                }
                 // Back-button handling is switched off while the overlay is up, so every hide path
                 // switches it back on.
                 if (Game.AndroidBackBtnMgr != null)
