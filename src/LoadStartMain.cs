@@ -19,8 +19,8 @@ public class LoadStartMain : UnityEngine.MonoBehaviour
         UnityEngine.GameObject loginMain = (UnityEngine.GameObject)GameAssetCache.LoadPrefab("Prefabs/LoginPrefab/LoginMain", false, true, true);
         this.LoginMainObj = NGUITools.AddChild(this.gameObject, loginMain);
 
-        // The source asset is unloaded right after cloning, and the instance keeps its own copy.
-        UnityEngine.Resources.UnloadAsset(loginMain);
+        // Unreferenced assets are released after cloning, and the instance keeps its own copy.
+        UnityEngine.Resources.UnloadUnusedAssets();
     }
 
     private void OnDisable()
