@@ -210,6 +210,7 @@ public class Loadddd : MonoBehaviour
                 GameDebug.Log("Client md5 file can't read:" + md5WWW.error, "MyDebug=");
                 yield return true;
                 Game.CheckVersionMgr.CheckVersion();
+                yield break;
             }
             else
             {
@@ -240,6 +241,7 @@ public class Loadddd : MonoBehaviour
                 GameDebug.Log("Res md5 file can't read:" + md5WWW.error, "MyDebug=");
                 yield return true;
                 Game.CheckVersionMgr.CheckVersion();
+                yield break;
             }
             else
             {
@@ -281,6 +283,8 @@ public class Loadddd : MonoBehaviour
         {
             GameDebug.Log("bundleWWW file can't read:" + bundleWWW.error, "MyDebug=");
             yield return true;
+            Game.CheckVersionMgr.CheckVersion();
+            yield break;
         }
         DeleteFile("bundleDepend.ab");
         WriteFile(bundleWWW.bytes, "bundleDepend.ab");
@@ -1326,19 +1330,20 @@ public class Loadddd : MonoBehaviour
     private IEnumerator StartDownLoading(string url, string name)
     {
         WWW downloadwww = new WWW(url);
+        float fileTimeout = 0f;
         DateTime now = DateTime.Now;
         long currTime = now.Ticks / 10000L;
         while (!downloadwww.isDone)
         {
             if (downloadwww.progress == 0f)
             {
-                _downLoadTimeout += Time.deltaTime;
+                fileTimeout += Time.deltaTime;
             }
             else
             {
-                _downLoadTimeout = 0f;
+                fileTimeout = 0f;
             }
-            if (_downLoadTimeout > 15f)
+            if (fileTimeout > 15f)
             {
                 downloadwww.Dispose();
                 downloadwww = null;
