@@ -197,8 +197,8 @@ public class LoadingUI : MonoBehaviour
             // stops progress at 0.9, which is why Update treats 0.9 as done.
             async.allowSceneActivation = false;
         }
-        // When SocketState is 4 no load is started and async stays null; Update and
-        // AsyncLoadSceneEnd read async.progress and allowSceneActivation without a null check.
+        // When SocketState is 4 no load is started and async stays null; Update then holds at
+        // step 1 without reading async.
         yield return async;
     }
 
@@ -657,7 +657,7 @@ public class LoadingUI : MonoBehaviour
                 }
             }
         }
-        if (_LoadStep == 1)
+        if (_LoadStep == 1 && async != null)
         {
             if (processBar != null)
                 processBar.value = async.progress * (_CurrNum / _TotalNum);
