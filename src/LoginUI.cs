@@ -50,15 +50,18 @@ public class LoginUI : MonoBehaviour
         }
     }
 
+    string loginPassword = string.Empty;
+
     public string PlayerPrefsPassWord
     {
         get
         {
-            return PlayerPrefs.GetString("LoginPassword");
+            return loginPassword;
         }
         set
         {
-            PlayerPrefs.SetString("LoginPassword", value);
+            loginPassword = value;
+            PlayerPrefs.DeleteKey("LoginPassword");
         }
     }
 

@@ -280,6 +280,14 @@ namespace UnityEngine
 			return Values.ContainsKey(key);
 		}
 
+		public static void DeleteKey(string key)
+		{
+			if (Values.Remove(key))
+			{
+				Save();
+			}
+		}
+
 		public static string GetString(string key)
 		{
 			return GetString(key, "");
