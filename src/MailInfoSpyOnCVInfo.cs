@@ -188,8 +188,8 @@ public class MailInfoSpyOnCVInfo : MonoBehaviour
 				
 				ExlRow airPlaneRow = ExlDataMgr.AirPlane.GetRowById(plane1_Info.plane_id);
 				
-				// The slot is first set to its empty look and then at once to filled, so the
-				// filled look always ends up showing, even with no table row.
+				// The slot is first set to its empty look and then to filled only when the
+				// plane has a table row.
 				Plane1_Head.gameObject.SetActive(false);
 				Plane1_Null.SetActive(true);
 				
@@ -197,10 +197,13 @@ public class MailInfoSpyOnCVInfo : MonoBehaviour
 				Plane1_Name.gameObject.SetActive(false);
 				Plane1_Kuang.color = Color.white;
 				
-				Plane1_Head.gameObject.SetActive(true);
-				Plane1_Null.SetActive(false);
-				Plane1_Lv.gameObject.SetActive(true);
-				Plane1_Name.gameObject.SetActive(true);
+				if (airPlaneRow != null)
+				{
+					Plane1_Head.gameObject.SetActive(true);
+					Plane1_Null.SetActive(false);
+					Plane1_Lv.gameObject.SetActive(true);
+					Plane1_Name.gameObject.SetActive(true);
+				}
 				
 				if (airPlaneRow != null)
 				{
@@ -247,10 +250,13 @@ public class MailInfoSpyOnCVInfo : MonoBehaviour
 				Plane2_Name.gameObject.SetActive(false);
 				Plane2_Kuang.color = Color.white;
 				
-				Plane2_Head.gameObject.SetActive(true);
-				Plane2_Null.SetActive(false);
-				Plane2_Lv.gameObject.SetActive(true);
-				Plane2_Name.gameObject.SetActive(true);
+				if (airPlaneRow != null)
+				{
+					Plane2_Head.gameObject.SetActive(true);
+					Plane2_Null.SetActive(false);
+					Plane2_Lv.gameObject.SetActive(true);
+					Plane2_Name.gameObject.SetActive(true);
+				}
 				
 				if (airPlaneRow != null)
 				{
@@ -286,10 +292,13 @@ public class MailInfoSpyOnCVInfo : MonoBehaviour
 				Plane3_Name.gameObject.SetActive(false);
 				Plane3_Kuang.color = Color.white;
 				
-				Plane3_Head.gameObject.SetActive(true);
-				Plane3_Null.SetActive(false);
-				Plane3_Lv.gameObject.SetActive(true);
-				Plane3_Name.gameObject.SetActive(true);
+				if (airPlaneRow != null)
+				{
+					Plane3_Head.gameObject.SetActive(true);
+					Plane3_Null.SetActive(false);
+					Plane3_Lv.gameObject.SetActive(true);
+					Plane3_Name.gameObject.SetActive(true);
+				}
 				
 				if (airPlaneRow != null)
 				{
