@@ -402,6 +402,12 @@ public class MailInfoWar : ComponentBase
         // Tracks whether any row was added, so the bottom table is only shown when there are
         // losses.
         bool flag = false;
+        for (int k = BottomLossParent.transform.childCount - 1; k >= 0; k--)
+        {
+            GameObject oldRow = BottomLossParent.transform.GetChild(k).gameObject;
+            oldRow.SetActive(false);
+            Destroy(oldRow);
+        }
         BottomLossObj.SetActive(false);
         if (isRallyOrDef)
         {
@@ -430,8 +436,8 @@ public class MailInfoWar : ComponentBase
                         if (pBArg.arg3 != 0)
                         {
                             flag = true;
-                            // Rows here are created fresh and are not pooled, so a second init on
-                            // the same instance adds more rows.
+                            // Rows here are created fresh and are not pooled; rows from an earlier
+                            // init are destroyed before these are added.
                             GameObject gameObject = NGUITools.AddChild(BottomLossParent, lostShipPrefab);
                             MailInfoSpyOnShipInfoList component = gameObject.GetComponent<MailInfoSpyOnShipInfoList>();
                             component.MailWarInit(pBArg);
@@ -542,6 +548,8 @@ public class MailInfoWar : ComponentBase
             ResSubObj.SetActive(false);
         }
         List<PBReward> list = new List<PBReward>();
+        isRallyOrDefHelper = false;
+        curSelfHelpInfo = null;
         if (selfAtkOrDef == 0)
         {
             // A leader is matched by role id against the logged-in role. If the player is neither
