@@ -112,6 +112,14 @@ public class MailPlayerInboxMinMiracle : ComponentBase {
         MailTimeLabel.text = Game.FormatTime(time, "HH:mm:ss");
         MailTimeLabel2.text = Game.FormatTime(time, "yy/MM/dd");
 
+        if (LabelTableParentDes != null) {
+            LabelTableParentDes.SetActive(false);
+        }
+        if (LabelTableParent != null) {
+            for (int i = 0; i < LabelTableParent.transform.childCount; ++i) {
+                LabelTableParent.transform.GetChild(i).gameObject.SetActive(false);
+            }
+        }
         // Only the fight type reads idPoint[0], so that type needs at least one point or the index
         // throws; arg1 is the building id, arg2 and arg3 the view coordinates later used by
         // OnClickPoint.
