@@ -92,13 +92,13 @@ public class MailUI : ComponentBase
 		AllianceSummaryStatsSort ml_true = new AllianceSummaryStatsSort();
 		MInfoList.Sort(ml_true.MailListCompare);
 		// Names start above the count so they follow the sorted order, for example 3 mails become
-		// Mail04, Mail05, Mail06.
+		// Mail0004, Mail0005, Mail0006.
 		int i = MInfoList.Count + 1;
 		foreach(MailList ml in MInfoList)
 		{
 			// The table lays out children by name, so renaming in sorted order sets the shown
 			// order.
-			ml.gameObject.name = "Mail" + string.Format("{0:d2}",i);//更改排序 显示
+			ml.gameObject.name = "Mail" + string.Format("{0:d4}",i);//更改排序 显示
 			i++;
 		}
 		isLoadMoreDrag = false;
@@ -293,7 +293,7 @@ public class MailUI : ComponentBase
 		MInfoList.Sort(ml_true.MailListCompare);
 		foreach(MailList ml in MInfoList)
 		{
-			ml.gameObject.name = "Mail" + string.Format("{0:d2}",i);
+			ml.gameObject.name = "Mail" + string.Format("{0:d4}",i);
 			i++;
 		}
 		
