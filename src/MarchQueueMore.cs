@@ -1076,6 +1076,7 @@ public class MarchQueueMore : MonoBehaviour
                 MarchInfo.marchType == 7)
                 && MarchInfo.state == 7)
             {
+                isBtnClick = true;
                 GameSendMsg.SendGetRallyPoint(MarchInfo.rallyId);
                 LittleLoading.Open(3f);
             }
