@@ -133,6 +133,14 @@ public class MarketplaceHelp : MonoBehaviour
         WoodSlider.value = 0;
         SilverSlider.value = 0;
 
+        StoneNum = 0;
+        WoodNum = 0;
+        SilverNum = 0;
+        resAllnum = 0;
+        SelectStoneNum.text = "0";
+        SelectWoodNum.text = "0";
+        SelectSilverNum.text = "0";
+
         InitMyResource();
         InitTaxRate();
 
@@ -519,14 +527,15 @@ public class MarketplaceHelp : MonoBehaviour
     }
 
     /// <summary>
-    /// Boost 50 gives the help capacity, which is shown here. MaxResourcesLoad is not set from it
-    /// and keeps its initial value of 1.
+    /// Boost 50 gives the help capacity, which is shown here and is also used as the shared slider
+    /// cap, MaxResourcesLoad.
     /// </summary>
     void InitTaxRate()
     {
         int num = Game.RoleBoostsBufferMgr.CommonBufferBoosts(50);
 
         ResourcesHelpCapacity = num;
+        MaxResourcesLoad = num;
         
         ResourcesLoadNum.text = "0/" + GameCoinUtil.ToQianFenHaoString((int)ResourcesHelpCapacity);
     }
