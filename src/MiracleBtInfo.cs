@@ -59,7 +59,8 @@ public class MiracleBtInfo : MonoBehaviour
             //指挥使
             if (ifShow)
             {
-                mBtnType = MiracleBtnType.Btn_Honhor;
+                mBtnType = canMarch
+                ? MiracleBtnType.Btn_Ordain : (IsMyAlline ? MiracleBtnType.Btn_Attack : MiracleBtnType.Btn_Defense);
             }
             else
             {
