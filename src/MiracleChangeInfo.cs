@@ -58,7 +58,7 @@ public class MiracleChangeInfo : ComponentBase
             // Only a title-1 holder sees cancel, and never on title 1 itself.
             if (Singleton<Game>.Instance.ClientRoleInfo.title == 1 && miracleSingInfo.titleId != 1)
             {
-                if (!Cancel.gameObject.activeSelf)
+                if (Cancel != null && !Cancel.gameObject.activeSelf)
                 {
                     Cancel.gameObject.SetActive(true);
                 }
@@ -139,8 +139,6 @@ public class MiracleChangeInfo : ComponentBase
                 WorldUIMain.Instance.OpenCommonUIPanel("Prefabs/RoleAttrbutePrefab/RoleAttrbute");
                 AudioClip m_noticeShowAudioClip = GameAssetCache.LoadAudioClip("Musics/gnmusic/fsmail");
                 BackSoundMgr.Instance.SoundRes.PlayOneShot(m_noticeShowAudioClip);
-                // onClicks runs twice here, and each call pops the back-button stack again.
-                onClicks(null);
             }
             else
             {
