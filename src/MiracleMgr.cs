@@ -454,9 +454,10 @@ public class MiracleMgr
         int insetIndex = allCount;
         if (allCount - 1 >= 0)
         {
+            insetIndex = 0;
             for (int i = allCount - 1; i >= 0; i--)
             {
-                if (insetIndex == allCount && info.createTime >= (upList[i]).MriacleMarch.createTime)
+                if (info.createTime >= (upList[i]).MriacleMarch.createTime)
                 {
                     insetIndex = i + 1;
                     break;
