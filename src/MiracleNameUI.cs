@@ -391,6 +391,7 @@ public class MiracleNameUI : ComponentBase {
 
                     _miracleSingle.MiracleNameInfo.title = Game.MiracleMgr.changName.newTitleID;
                     _miracleSingle.MiracleNameInfo.avatar = Game.MiracleMgr.OtherInfo.avatar;
+                    UpDataTimeList(Game.MiracleMgr.changName.newTitleID);
                     Game.MiracleMgr.MiracleNameList.Add(_miracleSingle);
                     _newMiracleSingle.SetChangeInfo();
 
@@ -427,10 +428,10 @@ public class MiracleNameUI : ComponentBase {
                     _miracleSingle.MiracleSingleTime = Game.GetServerTimeSeconds() / 1000 + NameCD;
                     _miracleSingle.MiracleNameInfo.title = Game.MiracleMgr.changName.newTitleID;
                     _miracleSingle.MiracleNameInfo.avatar = Game.MiracleMgr.OtherInfo.avatar;
+                    UpDataTimeList(Game.MiracleMgr.changName.newTitleID);
                     Game.MiracleMgr.MiracleNameList.Add(_miracleSingle);
-                    // The removal happens before the lookup of the old title below. GetMircaleName
-                    // then finds no entry for that title, so its cooldown is not restarted.
-                    UpDataTimeList(Game.MiracleMgr.changName.oldTitleID);
+                    // Any earlier entry for the new title is removed first. The old title's entry
+                    // stays, so the lookup below restarts its cooldown.
                     _newMiracleSingle.SetChangeInfo();
 
                     _newMiracleSingle = GetChangeInfo(Game.MiracleMgr.changName.oldTitleID);
@@ -509,6 +510,7 @@ public class MiracleNameUI : ComponentBase {
         AwardReName = ExlDataMgr.GetText(7016);
         int _nums = 0;
         _nowChangeNameInfo = miracleSingInfo;
+        _changeType = 0;
         // IsOtherInfo 1 means a player is being viewed, and the dialog depends on that player's
         // title. No current title leads to an award, holding this title leads to a removal, and
         // holding another title leads to a swap. Any other state always removes.
@@ -529,6 +531,7 @@ public class MiracleNameUI : ComponentBase {
                     changName = Game.MiracleMgr.OtherInfo.name;
                     Game.MiracleMgr.changName.handle = 1;
                     Game.MiracleMgr.changName.newTitleID = _nowChangeNameInfo.titleId;
+                    Game.MiracleMgr.changName.oldTitleID = Game.MiracleMgr.OtherInfo.title;
                     Game.MiracleMgr.changName.roleID = Game.MiracleMgr.OtherInfoRoleId;
                     SetName(3);
                 }
@@ -648,8 +651,8 @@ public class MiracleNameUI : ComponentBase {
         if (_checkNameData == null || times <= 0 || _changeType == 1)
         {
             GameSendMsg.C2SSetTitle(0, roleId, changName, titleID);
-            // _changeType is reset only when a request is sent, so a removal flag set in
-            // changerName stays until the next confirmed send.
+            // _changeType is reset when a request is sent and again at the start of changerName,
+            // so a cancelled removal does not carry over.
             _changeType = 0;
         }
         else
