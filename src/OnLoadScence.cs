@@ -37,6 +37,11 @@ public class OnLoadScence : UnityEngine.MonoBehaviour
         {
             ExlRow row = ExlDataMgr.StartAnimation.GetRowByIndex(this.animationCount);
             string s = row.GetRowField(ExlField_StartAnimation.Res).ToString();
+            UnityEngine.Animation anim = this.GetComponent<UnityEngine.Animation>();
+            if (anim != null)
+            {
+                anim.Play(s);
+            }
 
             this.ReSetDesParam(row);
             this.PlayDesOneSectionSound();
@@ -76,8 +81,11 @@ public class OnLoadScence : UnityEngine.MonoBehaviour
         UnityEngine.AudioClip clip =
             GameAssetCache.LoadAudioClip(
                 this.currAudio + "_" + this.audioIndex, false, true, true);
-        GUIDebugger.AddDebugString(fff.ToString() + "#" + clip.length); fff = 0;
-        BackSoundMgr.Instance.SoundRes.PlayOneShot(clip);
+        GUIDebugger.AddDebugString(fff.ToString() + "#" + (clip == null ? 0f : clip.length)); fff = 0;
+        if (clip != null)
+        {
+            BackSoundMgr.Instance.SoundRes.PlayOneShot(clip);
+        }
 
         this.audioIndex++;
     }
