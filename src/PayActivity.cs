@@ -17,10 +17,11 @@ public class PayActivity : MonoBehaviour
     string timeStr=string.Empty;             //时间
 
     /// <summary>
-    /// Static, so every PayActivity shares it. Any instance reaching zero stops the countdown label
-    /// in all of them until InitData sets it again.
+    /// Static, so every PayActivity shares it. Each instance also keeps its own countdown flag,
+    /// which it clears when its own countdown reaches zero.
     /// </summary>
     public static bool bol = false;      //控制开始计时
+    private bool isCounting = false;
 
     private UIScrollView sView;           //滚动控件 
 
@@ -142,13 +143,13 @@ public class PayActivity : MonoBehaviour
             }
         }
         //活动剩余倒计时
-        if (bol)
+        if (bol && isCounting)
         {
             times -= RealTime.deltaTime;
             // The countdown is truncated to whole seconds. Any value under 1.0 counts as finished.
             if ((int)times <= 0)//倒计时结束
             {
-                bol = false;
+                isCounting = false;
                 if (!isFinish)
                 {
                     isFinish = true;
@@ -383,6 +384,7 @@ public class PayActivity : MonoBehaviour
         }
 
         bol = true;
+        isCounting = true;
 
     }
 
