@@ -169,8 +169,8 @@ public class PayMonthRewardUI : ComponentBase
             {
                 GUIDebugger.AddDebugString("=======FullScreenPop=====");
                 Product_Pay cfg = Game.PayMsg.getProductItem(mothRewardInfo.goodsId);
-                int startTime = cfg.GetCND_Start_time();
-                long nextGetItemTime = startTime + timeSpace;
+                int startTime = cfg != null ? cfg.GetCND_Start_time() : 0;
+                long nextGetItemTime = cfg != null ? startTime + timeSpace : endDateSeconds;
 
                 if (nextGetItemTime > endDateSeconds)
                 {
