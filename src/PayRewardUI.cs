@@ -31,6 +31,7 @@ public class PayRewardUI : ComponentBase
         Get_GoldLabel.text = gold.ToString();
         this.mailID = mailID;
         this.Reward = Reward;
+        sView = ItemParents.transform.parent.gameObject.GetComponent<UIScrollView>();
 
         foreach (net_pb.PBReward item in Reward)
         {
@@ -46,7 +47,7 @@ public class PayRewardUI : ComponentBase
             tempItemInit.InitItemList(item);
         }
         // Reposition and ResetPosition run after all rows exist, so the table lays out and the
-        // scroll starts at the top; with an empty list sView stays unset.
+        // scroll starts at the top; sView is set before the loop, so an empty list is handled.
         ItemParents.GetComponent<UITable>().Reposition();
         sView.ResetPosition();
     }
