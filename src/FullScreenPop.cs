@@ -83,9 +83,9 @@ public class FullScreenPop : ComponentBase
             Times -= RealTime.deltaTime;
             TimeStr = DateTimeExtend.ToDayHourMinuteSecondString((int)Times);
             timeText.text = string.Format(ExlDataMgr.GetText(2905), TimeStr);
-            // Closes once the whole-second value hits 0; a negative start, such as an offer
-            // already over, never reaches 0 by counting down.
-            if ((int)Times == 0)
+            // Closes once the whole-second value reaches 0 or below, so an offer already over
+            // closes too.
+            if ((int)Times <= 0)
             {
                 Btn_ClickClosePayToPopup();
             }

@@ -76,7 +76,7 @@ public class Pay_ToPopup : ComponentBase
 			this.Times -= RealTime.deltaTime;
 			this.TimeStr = DateTimeExtend.ToSmartTimeFormatString((int)this.Times);
 			this.TimeTxt.text = string.Format(ExlDataMgr.GetText(2905), this.TimeStr);
-			if ((int)this.Times == 0)
+			if ((int)this.Times <= 0)
 			{
 				this.Btn_ClickClosePayToPopup();
 			}
@@ -152,8 +152,8 @@ public class Pay_ToPopup : ComponentBase
 			{
 				GUIDebugger.AddDebugString("------Pay_Topopup-----");
 				Product_Pay productItem = Game.PayMsg.getProductItem(payReward.goodsId);
-				int startTime = productItem.GetCND_Start_time();
-				long rewardEnd = (long)startTime + rewardDuration;
+				int startTime = (productItem != null) ? productItem.GetCND_Start_time() : 0;
+				long rewardEnd = (productItem != null) ? ((long)startTime + rewardDuration) : endSeconds;
 				if (rewardEnd > endSeconds)
 				{
 					this.Times = (double)(endSeconds - nowSeconds);
