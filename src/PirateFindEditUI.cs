@@ -80,7 +80,7 @@ public class PirateFindEditUI : ComponentBase
                 }
             }
         }
-        InitPirateFindEditUI2();
+        InitPirateFindEditUI2(PirateLV);
     }
 
     private void InitLevelInUpdate()
@@ -126,7 +126,10 @@ public class PirateFindEditUI : ComponentBase
         Nember.spriteName = "TY-biandui_"+formationid;
         Title.text = ExlDataMgr.GetText(2000225 + formationid);
         FormationID = formationid;
-        InitPirateFindEditUI2();
+        this.PirateType = PirateType;
+        PirateLV = Piratelv;
+        InitPirateFindEditUI2(Piratelv);
+        SetSenter();
     }
 
     void SetSenter()
