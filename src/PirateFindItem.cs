@@ -119,7 +119,7 @@ public class PirateFindItem : MonoBehaviour
     public void RefreshUnit(WorldUnit newunit)
     {
         unit = newunit;
-        if (UIGuideMgr.Instance != null)
+        if (UIGuideMgr.Instance != null && newunit != null)
         {
             #region 通缉增加限位
             // The guide manager receives the position even when it is 0,0; the distance text is
