@@ -279,8 +279,8 @@ public class PirateFindUI : ComponentBase
             lv = 21;
         }
 
-        // The type here is derived from Index, not from PirateFindId.
-        fu.InitPirateFindEditUI(i+1, PirateFindItemList[i].Index / 21 + 1, lv);
+        // The type here is derived from PirateFindId, in blocks of 21 matching the level above.
+        fu.InitPirateFindEditUI(i+1, (PirateFindItemList[i].PirateFindId - 1) / 21 + 1, lv);
     }
 
     //关闭界面
