@@ -227,6 +227,7 @@ public class PirateMgr
             WorldUnit aUnit = World.TransformLandToUnit(info.point.x, info.point.y);
             WorldUnit bUnit = World.TransformLandToViewUnit(info.point.x, info.point.y);
             GameDebug.Log("点：" + bUnit.x + " " + bUnit.y, "MyDebug=");
+            _PirateCD.RemoveAll(p => p.point.x == info.point.x && p.point.y == info.point.y);
             SavePirateInfo(aUnit.x, aUnit.y);
             if (WorldUIMain.Instance.isInWorld)
             {
@@ -725,7 +726,7 @@ public class PirateMgr
                         continue;
                     }
                     data = World.Instance.GetWorldLandData(ClientRoleInfoUnitX + i, ClientRoleInfoUnitY + j);
-                    if (data == null || (data.Data != null && data.Data.landType != 11))
+                    if (data == null || data.Data == null || data.Data.landType != 11)
                     {
                         continue;
                     }
@@ -762,6 +763,8 @@ public class PirateMgr
                 }
             }
         }
+        if (Piratelist.Count == 0)
+            return;
         int index = (int)(Random.value * Piratelist.Count);
         int num_pirate = WorldLandObj.GetPirateNum(AttackLevel);
         Getted(Piratelist[index].xIndex, Piratelist[index].yIndex, AttackLevel, num_pirate);
@@ -924,8 +927,8 @@ public class PirateMgr
     /// </summary>
     private void RandomForPirate()
     {
-        // Clamped so the index below stays inside the list. The element picked is always the same
-        // one, counted back from the end of the list.
+        // Clamped so the index below stays inside the list. The element is picked at random,
+        // counted back from the end of the list.
         if (LastPirateCount >= _PirateList.Count)
         {
             LastPirateCount = _PirateList.Count - 1;
@@ -935,7 +938,7 @@ public class PirateMgr
         while (!FindPirateTargetOver())
         {
             int index = (int)(Random.value * LastPirateCount);
-            if (SetWantedPirate(_PirateList[_PirateList.Count - 1 - LastPirateCount], true))
+            if (SetWantedPirate(_PirateList[_PirateList.Count - 1 - index], true))
             {
                 return;
             }
