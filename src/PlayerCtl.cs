@@ -353,6 +353,7 @@ public class PlayerCtl : MonoBehaviour
         _SBulletIds = row.GetRowField(ExlField_Players.Bullets).ToString();
         // Assigned before SetNum so the first-assignment rule in CurrNum records the starting
         // total.
+        _CurrNum = -1;
         CurrNum = num;
 
         SetNum(num);
