@@ -46,6 +46,11 @@ public class PowerUI : ComponentBase
 		component.InitPowerUI();
 	}
 
+	private void OnDestroy()
+	{
+		Singleton<Game>.Instance.OnS2CUserRankingEvt -= new Game.OnS2CUserRankingDel(Instance_OnS2CUserRankingEvt);
+	}
+
 	private void OnEnable()
 	{
 		// The loading overlay closes in Instance_OnS2CUserRankingEvt when the ranking reply
