@@ -5,8 +5,8 @@ public class PushNotificationPanel : ComponentBase
 	public UITable PushItemParent;
 
 	/// <summary>
-	/// Items are added on every enable and old ones are never removed, so showing the panel again
-	/// adds another full set of items.
+	/// Items are rebuilt on every enable; old ones are removed first, so showing the panel again
+	/// replaces the previous set of items.
 	/// </summary>
 	private void OnEnable()
 	{
@@ -15,6 +15,14 @@ public class PushNotificationPanel : ComponentBase
 
 	private void ShowItems()
 	{
+		for (int j = this.PushItemParent.transform.childCount - 1; j >= 0; j--)
+		{
+			Transform child = this.PushItemParent.transform.GetChild(j);
+			if (child.GetComponent<PushNotificationItem>() != null)
+			{
+				NGUITools.Destroy(child.gameObject);
+			}
+		}
 		ExlData pushType = ExlDataMgr.PushType;
 		GameObject original = GameAssetCache.LoadPrefab("Prefabs/PushNotificationPrefab/PushNotificationItem", false, true, true) as GameObject;
 		UIScrollView component = this.PushItemParent.transform.parent.GetComponent<UIScrollView>();
