@@ -606,7 +606,8 @@ public class QuestMgr
                     {
                         isInQueue = true;
                         // Moves to the next quest and rescans the whole queue. If every quest is
-                        // skipped, i runs past Count and the indexer throws.
+                        // skipped, no quest is recommended.
+                        if (i >= Game.QuestMgr.EmpireQuestUnfinished[0].Count) return -1;
                         tempQua = Game.QuestMgr.EmpireQuestUnfinished[0][i++];      //取下一个任务
                     }
                 }
@@ -728,9 +729,9 @@ public class QuestMgr
                 EmpireQuest quest = Game.QuestMgr.EmpireQuestFinished[i];
                 if (!ExlField_GameConfig.IsNotInFinishQuest(quest.id))
                 {
-                    // This returns the first finished quest, not quest i, and only when some
-                    // finished quest is not excluded by IsNotInFinishQuest.
-                    return Game.QuestMgr.EmpireQuestFinished[0].id;
+                    // This returns the first finished quest that is not excluded by
+                    // IsNotInFinishQuest.
+                    return quest.id;
                 }
             }
         }
