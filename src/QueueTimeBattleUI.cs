@@ -217,6 +217,21 @@ public class QueueTimeBattleUI : MonoBehaviour
         return false;
     }
 
+    private static PBMarchInfo GetMarchByFormation(S2CWarShipFormation formation)
+    {
+        foreach (var march in Game.MyMarchListMgr.MyBattleMarchInfoList)
+        {
+            if (march.Value.roleId == Singleton<Game>.Instance.ClientRoleInfo.role_id &&
+                march.Value.formationId == formation.formationId &&
+                (formation.state == WarshipFormationState.WFS_OUTGOING && QueueTimeBattleUI.GoOut(march) ||
+                 formation.state == WarshipFormationState.WFS_RALLY && QueueTimeBattleUI.GoRally(march)))
+            {
+                return march.Value;
+            }
+        }
+        return null;
+    }
+
     /// <summary>
     /// 取出编队集合内的战术点击数据
     /// </summary>
@@ -259,8 +274,8 @@ public class QueueTimeBattleUI : MonoBehaviour
             viewList.Sort(delegate (S2CWarShipFormation item1, S2CWarShipFormation item2)
             {
                 // 先取出编队，再根据编队去取对应的行军报
-                PBMarchInfo march1 = Game.MyMarchListMgr.GetMarchByID(item1.formationId);
-                PBMarchInfo march2 = Game.MyMarchListMgr.GetMarchByID(item2.formationId);
+                PBMarchInfo march1 = GetMarchByFormation(item1);
+                PBMarchInfo march2 = GetMarchByFormation(item2);
 
                 //比较 
                 if (march1.marchId > march2.marchId)
