@@ -137,7 +137,7 @@ public class QueueTimeBottomUI : MonoBehaviour
                 TICKT_TIME = 3;
                 string _LableShowInfoTwo = ExlField_SlotsType.GetSlotsShowInfo(type);
                 // Only formats when args has values; otherwise the label keeps the slot type text.
-                if (QueueTimeInfo.args.values.Count != 0)
+                if (QueueTimeInfo.args != null && QueueTimeInfo.args.values.Count != 0)
                 {
                     if (QueueTimeInfo.type == 9)
                     {

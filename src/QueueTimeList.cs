@@ -298,7 +298,7 @@ public class QueueTimeList : MonoBehaviour
 		string showString = ExlField_SlotsType.GetSlotsShowInfo(type);
 		// Formats the caption with the queue arguments; forging uses only the third value once
 		// there are at least three.
-		if(args.values.Count == 0)
+		if(args == null || args.values.Count == 0)
 		{
 			labName.text = showString;
 		}
