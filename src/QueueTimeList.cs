@@ -132,11 +132,10 @@ public class QueueTimeList : MonoBehaviour
 				return;
 			}
 			QueueTimeSpeedUp qspu =(QueueTimeSpeedUp)component;
-			// Parses args value 3 for every queue type, so this throws when args has fewer than
-			// four values even though only type 1 uses it.
-			_ags = int.Parse(args.values[3]);
+			// Parses args value 3 only for type 1, the only type that uses it.
 			if(type == 1)
 			{
+				_ags = int.Parse(args.values[3]);
 				qspu.InitQueueSpeedUp(type, index, int.Parse (args.values[3]));
 			}
 			else
@@ -268,11 +267,10 @@ public class QueueTimeList : MonoBehaviour
 		AllTime = info.finalTime - info.beginTime;
 		
 		
-		// An end time already passed restarts the countdown at the full duration instead of
-		// showing zero.
+		// An end time already passed shows zero.
 		if(d_delta <= 0)
 		{
-			d_delta = AllTime;
+			d_delta = 0;
 		}
 		
 		
