@@ -129,8 +129,8 @@ public class QueueTimeMarchInfo : MonoBehaviour
 
     void ShowLoadRes()
     {
-        // Resource land types 7 to 10 also open the resource info view and clear ifShowData. For
-        // other land, ifShowData stays true, so the camera jump repeats every frame.
+        // Resource land types 7 to 10 also open the resource info view. Both paths clear
+        // ifShowData, so the camera jump runs once.
         if (data.res == null ||
             (data.res.type != 7 && data.res.type != 8 && data.res.type != 9 && data.res.type != 10))
         {
@@ -149,6 +149,7 @@ public class QueueTimeMarchInfo : MonoBehaviour
             {
                 GotoWorld();
             }
+            ifShowData = false;
         }
         else if (data.res.type >= 7 && data.res.type <= 10)
         {
