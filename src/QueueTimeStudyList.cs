@@ -213,7 +213,7 @@ public class QueueTimeStudyList : MonoBehaviour
     {
         //建筑类型声明
         labName.text = ExlField_SlotsType.GetSlotsShowType(type);
-        QueueTState = (int)QueueTimeState.QUEUE_SPEED_UP;
+        QueueTimeStateInit();
     }
 
     /// <summary>
@@ -222,7 +222,7 @@ public class QueueTimeStudyList : MonoBehaviour
     void InitShowInfo()
     {
         string slotss = ExlField_SlotsType.GetSlotsShowInfo(type);
-        if (args.values.Count != 0)
+        if (args != null && args.values.Count != 0)
         {
 			if (StudyTimeType == QueueTimeType.QUEUE_FORGING)
 			{
