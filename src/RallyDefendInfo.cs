@@ -256,6 +256,7 @@ public class RallyDefendInfo : ComponentBase {
                 Lessnum = total - num;
                 int Less = 0;
                 for (int j = 0; j < 6; j++) {
+                    if (tempships.Count == 0) break;
                     Less = Lessnum / tempships.Count;
                     foreach (var item in tempships)
                     {
