@@ -547,10 +547,16 @@ public class AccountJobsTests
 		ErrorSpy errors = ErrorSpy.Start();
 		try
 		{
-			// the settings' push entry (More row 12): one item per row, titled from it (each opening adds a set)
+			// the settings' push entry (More row 12), opened twice: one item per row, titled from it (each opening
+			// replaces the set)
 			MoreEntry(12).SendMessage("OnClick");
+			Client.Opened();
+			WorldUIMain.Instance.CloseAllUIPanel();
+			MoreEntry(12).SendMessage("OnClick");
+			Client.Opened();
 			PushNotificationPanel panel = UnityEngine.Object.FindObjectOfType<PushNotificationPanel>();
-			PushNotificationItem[] items = panel.PushItemParent.GetComponentsInChildren<PushNotificationItem>()[^types.GetRowCount()..];
+			PushNotificationItem[] items = panel.PushItemParent.GetComponentsInChildren<PushNotificationItem>();
+			Assert.Equal(types.GetRowCount(), items.Length);
 			for (int i = 0; i < items.Length; i++)
 			{
 				Assert.Equal(types.GetRowByIndex(i).GetRowField(ExlField_PushType.GroupName).ToString(), items[i].TitleLabel.text);
@@ -865,6 +871,9 @@ public class AccountJobsTests
 		Assert.Equal("2.5M", GameCoinUtil.CoinFormat(2500000));
 		Assert.Equal("9,999,999", GameCoinUtil.CoinFormat_new(9999999));
 		Assert.Equal("12.3M", GameCoinUtil.CoinFormat_new(12300000));
+		// an amount that rounds up to the next unit takes that unit's suffix
+		Assert.Equal("1M", GameCoinUtil.CoinFormat(999999));
+		Assert.Equal("1B", GameCoinUtil.CoinFormat_new(999999999));
 	}
 
 	[Fact]

@@ -404,9 +404,14 @@ public class CarriersJobsTests
 		Game.Instance.GetPlane += onGet;
 		try
 		{
-			// the made plane is reported (opt 1), and Game.S2CGetPlane collects it (C2SGetPlane)
-			FinishForgingQueue();
-			Client.Pump(() => got == 2);
+			// the made plane is reported (opt 1), and Game.S2CGetPlane collects it (C2SGetPlane), with the factory's screen
+			// open on its chip tab: its hangar list follows the new plane (it listed the chips as planes)
+			Assert.DoesNotContain("Exception", CityJobsTests.Tapped<AirPlaneUI>((int)BuildingType.AircraftFactory, screen =>
+			{
+				screen.ClickAirChip();
+				FinishForgingQueue();
+				Client.Pump(() => got == 2);
+			}));
 		}
 		finally
 		{
@@ -610,6 +615,34 @@ public class CarriersJobsTests
 		finally
 		{
 			WorldUIMain.Instance.CloseLastUIPanel();
+		}
+	}
+
+	// job 18: the carrier picker's empty slot (DockSelectACPlaneList, no plane) opens the deploy window, which lists the
+	// hangar's plane and offers Deploy (text 4917; Init read the missing plane's produce id)
+	[Fact]
+	public void ThePickersEmptySlotListsTheHangarsPlanesToDeploy()
+	{
+		Client.LogIn();
+		S2CAirCraftCarrier carrier = BuyCarrier();
+		PBItem plane = MakePlane();
+		System.IO.StringWriter log = new System.IO.StringWriter();
+		System.IO.TextWriter console = System.Console.Error;
+		System.Console.SetError(log);
+		try
+		{
+			Client.Press(Picker(1, carrier).PlaneList[0].gameObject);
+			Client.Opened();
+			Assert.DoesNotContain("Exception", log.ToString());
+			// its rows named by their place in BasePlaneSort
+			int row = Game.AirPlaneMgr.BasePlaneSort().FindIndex(item => item.item_id == plane.item_id) + 1;
+			Assert.True(CVPlaneDeployUI.Instance.PlaneParentTable.transform.Find("plane" + row).gameObject.activeSelf);
+			Assert.Equal(ExlDataMgr.GetText(4917), CVPlaneDeployUI.Instance.OKLabel.text);
+		}
+		finally
+		{
+			System.Console.SetError(console);
+			WorldUIMain.Instance.CloseAllUIPanel();
 		}
 	}
 

@@ -888,8 +888,15 @@ public class CityJobsTests
 			yard.ShipUnLockPanel.SliderChangeValue();
 			queue = StartQueue(yard.ShipUnLockPanel.OnClickMakeBtn, (int)QueueTimeType.QUEUE_BBSHIP);
 		}));
-		CancelQueue(queue);
 		Assert.Equal(batch.ToString(), queue.args.values[2]);
+		// its free finish while the shipyard's tap shows the dockyard (which hears of the queue's end): the batch joins
+		// the barracks
+		int ships = Game.BarrackMgr.GetShipNumById(1);
+		Assert.DoesNotContain("Exception", Tapped<DockyardUI>((int)BuildingType.shipyard, dockyard =>
+		{
+			GameSendMsg.C2SQueueTimeSpeedUp((int)OperationalType.SU_FINISH, queue.type, queue.index, 0, "0", 1);
+			Client.Pump(() => Game.BarrackMgr.GetShipNumById(1) == ships + batch);
+		}));
 	}
 
 	[Fact]
@@ -924,6 +931,24 @@ public class CityJobsTests
 		GameSendMsg.C2SUpdateTroop(cruiser, ships, 1);
 		Client.Settle();
 		Assert.Equal(ships - 3, Game.BarrackMgr.GetShipNumById(cruiser));
+
+		// in time (the upgrade view's make button, ShipFactoryWarShipUnLock.OnClickMakeBtn): the cruisers' yard's queue
+		// (args: 3, ship, count), whose bar in the yard (its tap) names the ships in turn with its kind (SlotsType 11's
+		// ShowInfo, "{0} x{1}")
+		PBQueueTimeInfo queue = StartQueue(() => GameSendMsg.C2SUpdateTroop(cruiser, 3, 0), (int)QueueTimeType.QUEUE_CCSHIP);
+		string kind = ExlField_SlotsType.GetSlotsShowType(queue.type).Split('&')[2];
+		string named = null;
+		Assert.DoesNotContain("Exception", Tapped<ShipFactoryUI>((int)BuildingType.CruiserShipFactory, yard =>
+		{
+			UILabel label = yard.QueueTimeBottom.labName;
+			Client.Pump(() => label.text != kind);
+			named = label.text;
+		}));
+		Assert.Equal(ExlDataMgr.GetTranslation(ExlDataMgr.Ship.GetRowById(cruiser).GetRowField(ExlField_Ship.ShipName).ToString()) + " x3", named);
+		// its free finish makes them the next rank
+		GameSendMsg.C2SQueueTimeSpeedUp((int)OperationalType.SU_FINISH, queue.type, queue.index, 0, "0", 1);
+		Client.Pump(() => Game.BarrackMgr.GetShipNumById(nextCruiser) == next + 6);
+		Assert.Equal(ships - 6, Game.BarrackMgr.GetShipNumById(cruiser));
 	}
 
 	[Fact]
