@@ -25,9 +25,11 @@ public class ResLevelUrlConfig
 		// 循环解析
 		XmlNodeList childNodes=xml.DocumentElement.ChildNodes;
 		
-		// Every child must be an element; a comment here fails the cast.
-		foreach(XmlElement childNode in childNodes)
+		// Only element children are read; comments and other nodes are skipped.
+		foreach(XmlNode childNode in childNodes)
 		{
+			if(childNode.NodeType!=XmlNodeType.Element)
+				continue;
 			if(childNode.Name=="LevelRes")
 			{
 				List<string> ResNameList=new List<string>();
@@ -37,8 +39,10 @@ public class ResLevelUrlConfig
 				XmlNodeList childNodesRes = childNode.ChildNodes;
 				if(childNodesRes.Count > 0)
 				{
-					foreach(XmlElement xmlEle in childNodesRes)
+					foreach(XmlNode xmlEle in childNodesRes)
 					{
+						if(xmlEle.NodeType!=XmlNodeType.Element)
+							continue;
 						ResNameList.Add(xmlEle.Attributes["Name"].Value);
 					}
 				}
