@@ -63,10 +63,10 @@ public class ResourceBuildingUIItem : MonoBehaviour
     private void SetIncome()
     {
         int level = info.level;
-        // On tag 3, shows the next level's income while the level is at or below the level cap in
+        // On tag 3, shows the next level's income while the level is below the level cap in
         // config 11. For example, level 4 reads row 5, and level 0 reads row 1 instead of showing
         // "0".
-        if (TagIndex == 3 && level <= int.Parse(ExlField_GameConfig.GetArg1(11)))
+        if (TagIndex == 3 && level < int.Parse(ExlField_GameConfig.GetArg1(11)))
         {
             level = info.level + 1;
         }
