@@ -327,6 +327,8 @@ public class ResourceItem : ComponentBase
             return;
         }
         UIItemTexture.enabled = false;
+        UIItemSprite.enabled = true;
+        UIItemAnimation.enabled = true;
         // The sprite component stays enabled because the animation shows frames by switching its
         // sprite name.
         UIItemSprite.atlas = LoadAtlas(row.GetRowField(ExlField_ResourcesDetail.Atlas).ToString());
@@ -414,6 +416,14 @@ public class ResourceItem : ComponentBase
         {
             return;
         }
+        // The previous effect's instance is removed and the cached lookups cleared, so they find
+        // the new one.
+        for (int i = transform.childCount - 1; i >= 0; i--)
+        {
+            DestroyImmediate(transform.GetChild(i).gameObject);
+        }
+        _ParticleSystem = null;
+        ParticleList = null;
         // This sets the layer on the loaded prefab's descendants before copying, so the instance
         // inherits it. The prefab root is not visited.
         SetLayerAll(prefab, this.gameObject.layer);
@@ -531,7 +541,7 @@ public class ResourceItem : ComponentBase
         obj.transform.localRotation = GetLoacalRotation(row.GetRowField(ExlField_ResourcesDetail.LocalRotation).ToString());
         transform.localPosition = GetLoacalPosition(row.GetRowField(ExlField_ResourcesDetail.LocalPosition).ToString());
         // z is set to the row depth, as for particles.
-        SetDepth(_depth);
+        SetDepth(0);
     }
 
 
@@ -602,8 +612,8 @@ public class ResourceItem : ComponentBase
             case EResourceType.E_RES_2D_SPRITE:
                 break;
             case EResourceType.E_RES_PARTICLE_EFFECT:
-                // The list is cached on first use, so particle systems added later are not
-                // included.
+                // The list is cached on first use; SetParticleEffect clears it when it loads a new
+                // effect.
                 if (ParticleList == null)
                 {
                     ParticleList = GetComponentsInChild<ParticleSystem>(this.gameObject);
@@ -662,7 +672,7 @@ public class ResourceItem : ComponentBase
         switch (_ResourceType)
         {
             case EResourceType.E_RES_PARTICLE_EFFECT:
-                _ParticleScaler.ParticleScale = scale + _Scale;
+                ParticleScale.ParticleScale = scale + _Scale;
                 break;
             case EResourceType.E_RES_PLANE_TEXTURE:
                 Vector3 localScale = transform.localScale;
