@@ -63,8 +63,9 @@ public class RewardTools
     }
     public static string GetRewardName(PBReward reward)
     {
-        // There is no null check on the item row here, unlike GetRewardIconPathByArgs.
-        int type = (int)ExlDataMgr.Item.GetRowById((int)reward.arg1).GetRowField(ExlField_Item.ItemType);
+        // A missing item row leaves type 0, as in GetRewardIconPathByArgs.
+        ExlRow row = ExlDataMgr.Item.GetRowById((int)reward.arg1);
+        int type = row != null ? (int)row.GetRowField(ExlField_Item.ItemType) : 0;
         switch (type)
         {
             case 38:
