@@ -144,10 +144,11 @@ public class RoleOtherAttrbute : ComponentBase
 	}
 
 	/// <summary>
-	/// Same merge rule as RoleDataDictionary: overwrite by key and never remove.
+	/// Replaces the previous rankings, so a key missing from this reply has no entry.
 	/// </summary>
 	private void RolePowerDictionary(List<PBIntKeyValue> OPower)
 	{
+		_OtherRolePower.Clear();
 		foreach (PBIntKeyValue data in OPower)
 		{
 			if(_OtherRolePower.ContainsKey(data.key))
