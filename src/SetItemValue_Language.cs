@@ -11,15 +11,15 @@ public class SetItemValue_Language : MonoBehaviour
     private ExlRow row;
 
     /// <summary>
-    /// Subscribes in OnEnable but unsubscribes only in OnDestroy, so each disable and re-enable
-    /// adds one more handler.
+    /// Subscribes in OnEnable and unsubscribes in OnDisable, so only one handler is registered
+    /// while enabled.
     /// </summary>
     private void OnEnable()
     {
         Singleton<Game>.Instance.ChangeLanguageEvt += RefreshLanguage;
     }
 
-    private void OnDestroy()
+    private void OnDisable()
     {
         Singleton<Game>.Instance.ChangeLanguageEvt -= RefreshLanguage;
     }
