@@ -6,16 +6,25 @@ public class SetLayerCtrl : MonoBehaviour
 
     void Awake()
     {
-        // This assigns the mask's raw bit value as a layer index, so it works only for the mask
-        // values that equal the intended layer number.
-        this.gameObject.layer = Layer.value;
+        // This assigns the index of the lowest layer selected in the mask.
+        this.gameObject.layer = LayerIndex();
+    }
+
+    private int LayerIndex()
+    {
+        int mask = Layer.value;
+        for (int i = 0; i < 32; i++)
+        {
+            if ((mask & (1 << i)) != 0) return i;
+        }
+        return 0;
     }
 
     void Update()
     {
-        if (gameObject.layer != Layer.value)
+        if (gameObject.layer != LayerIndex())
         {
-            this.gameObject.layer = Layer.value;
+            this.gameObject.layer = LayerIndex();
         }
     }
 }
