@@ -229,7 +229,8 @@ public class ShipFactoryMgr
                 return;
             }
         }
-        // A new ship id is added without changing BarracksNum or raising an update.
+        // A new ship id is added and its count added to BarracksNum, without raising an update.
+        BarracksNum += bInfo.count;
         _BarrackInfo.Add(bInfo);
     }
     void UpdateBarracks(net_pb.S2CTroopInfo bInfo)
