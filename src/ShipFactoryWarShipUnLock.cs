@@ -287,6 +287,7 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
                 // recomputed only when the level actually changed.
                 if (buildLevelNum != Bsflv)
                 {
+                    buildLevelNum = Bsflv;
                     SetMakeNum();
                 }
                 break;
@@ -294,6 +295,7 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
                 int Csflv = Game.CityMgr.BuildLevel(BuildingType.CruiserShipFactory);
                 if (buildLevelNum != Csflv)
                 {
+                    buildLevelNum = Csflv;
                     SetMakeNum();
                 }
                 break;
@@ -301,6 +303,7 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
                 int Dsflv = Game.CityMgr.BuildLevel(BuildingType.DestoryShipFactory);
                 if (buildLevelNum != Dsflv)
                 {
+                    buildLevelNum = Dsflv;
                     SetMakeNum();
                 }
                 break;
