@@ -275,7 +275,7 @@ public class SoldierOK : MonoBehaviour {
 			// them.
 			ListPaiXu();		
 			
-			// BuildBarracksNum still holds the previous count here; ListPaiXu does not change it.
+			// BuildBarracksNum now holds the maximum set by ListPaiXu.
 			OilNum.text = GameCoinUtil.CoinFormat( Game.LocalResMgr.GetLocalStone()) + "/" + GameCoinUtil.CoinFormat(NeedOil * BuildBarracksNum);
 			ElectricityNum.text = GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalWood()) + "/" + GameCoinUtil.CoinFormat( NeedElectricity * BuildBarracksNum);
 			UnrainumNum.text = GameCoinUtil.CoinFormat(Game.LocalResMgr.GetLocalSilver()) + "/" +  GameCoinUtil.CoinFormat(NeedUranium * BuildBarracksNum);
@@ -354,8 +354,8 @@ public class SoldierOK : MonoBehaviour {
 
 		BuildBarracksNum= temp;
 
-		// Time always uses the build rate here, even in upgrade mode, unlike SliderChangeValue.
-		AllTime = (long)(BuildBarracksNum * NeedTrainingSpeed);
+		// Time uses the build or upgrade rate for the current mode, as in SliderChangeValue.
+		AllTime = (long)(BuildBarracksNum * (isUpdatePanel ? UpdateNeedTrainingSpeed : NeedTrainingSpeed));
 		Timeformat (AllTime);
 		SpendGold (AllTime);
 
@@ -537,7 +537,7 @@ public class SoldierOK : MonoBehaviour {
 		if(AllBarracksNum == 0)
 		{
 			slider.value = 0f;
-			// With nothing affordable, dragging is turned off. No branch shown here turns the
+			// With nothing affordable, dragging is turned off. The branch below turns the
 			// colliders back on.
 			slider.gameObject.GetComponent<BoxCollider>().enabled = false;
 			Thumb.GetComponent<BoxCollider>().enabled = false;
@@ -547,14 +547,17 @@ public class SoldierOK : MonoBehaviour {
 		else
 		{
 			slider.value = 1.0f;
+			slider.gameObject.GetComponent<BoxCollider>().enabled = true;
+			Thumb.GetComponent<BoxCollider>().enabled = true;
 			Instant_Train.isEnabled = true;
 			_Train.isEnabled = true;
 		}
 		
-		// The text box shows the maximum, but BuildBarracksNum is not set here, so the time below
-		// uses the previous count until a handler runs.
+		// The text box shows the maximum, and BuildBarracksNum is set to match it for the time
+		// below.
 		input.value = _AllBarracksNum.ToString();
-		AllTime = (long)(BuildBarracksNum * NeedTrainingSpeed);
+		BuildBarracksNum = _AllBarracksNum;
+		AllTime = (long)(BuildBarracksNum * (isUpdatePanel ? UpdateNeedTrainingSpeed : NeedTrainingSpeed));
 		Timeformat (AllTime);
 		SpendGold (AllTime);
 	}
