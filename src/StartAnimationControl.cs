@@ -115,15 +115,16 @@ public class StartAnimationControl : MonoBehaviour
     void LoadCityObj(GameObject Child)
     {
         _CityPrefab = Child;
+        InstanceCityObj();
     }
 
     /// <summary>
-    /// Runs on a timer, separately from AddCityObj; if the load has not finished, _CityPrefab is
-    /// still null when this adds the child.
+    /// Runs on a timer and again when the city load finishes; it does nothing while _CityPrefab is
+    /// still null.
     /// </summary>
     void InstanceCityObj()
     {
-        if(Parent==null)
+        if(Parent==null || _CityPrefab==null)
         {
             return;
         }
@@ -709,8 +710,8 @@ public class StartAnimationControl : MonoBehaviour
 
             if (CityObj == null)
             {
-                // The loads start at 3s and 6s. Loading the city at 6s comes after InstanceCityObj
-                // is scheduled at ChangeScenceCountDown, so the order of these timers matters.
+                // The loads start at 3s and 6s. InstanceCityObj, scheduled at ChangeScenceCountDown,
+                // also runs when the city load finishes.
                 Invoke("AddCityObj", 6);
             }
 
