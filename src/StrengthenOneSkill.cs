@@ -139,6 +139,11 @@ public class StrengthenOneSkill : ComponentBase {
 
         // Rebuilds the requirement rows from the table, since another skill finishing frees the
         // shared science queue.
+        for (int i = 0; i < Need.Length; i++)
+        {
+            if (Need[i].gameObject.activeSelf)
+                Need[i].gameObject.SetActive(false);
+        }
         InitOneSkillDetail();
     }
 
