@@ -58,16 +58,15 @@ public class SynchronousServerInfor
 
     public void UpdateLocalTime(float deltaTime)
     {
-        // Truncates to whole milliseconds per frame, so 16.7 ms adds 16 and the fraction is lost
-        // each call.
-        _UpdateLocalTime += (long)(deltaTime * 1000);
+        // Accumulates in ticks, so 16.7 ms adds 167,000 ticks and the fraction is kept.
+        _UpdateLocalTime += (long)((double)deltaTime * System.TimeSpan.TicksPerSecond);
     }
 
     public long GetServerTimeTicks()
     {
         // Until a reply arrives the server part is zero, so the result is only latency plus local
         // elapsed time.
-        return _ServerTicks + _NetWorkTicks + _UpdateLocalTime * System.TimeSpan.TicksPerMillisecond;
+        return _ServerTicks + _NetWorkTicks + _UpdateLocalTime;
     }
 
     public void GetServerTime_bw()
