@@ -510,7 +510,7 @@ public class TipMessageMgr : Singleton<TipMessageMgr>
 					if(arrayStr.Count > 0)
 						linenum = int.Parse(arrayStr[0]);
 					ExlRow innerRow = ExlDataMgr.AirPlane.GetRowById(linenum);
-					if(row != null)
+					if(innerRow != null)
 					{
 						// TipId is overwritten with the plane id. The shown code does not read
 						// TipId back for this type.
@@ -551,7 +551,7 @@ public class TipMessageMgr : Singleton<TipMessageMgr>
 					if(arrayStr.Count > 0)
 						linenum = int.Parse(arrayStr[0]);
 					ExlRow innerRow = ExlDataMgr.EmpireQuest.GetRowById(linenum);
-					if(row != null)
+					if(innerRow != null)
 					{
 						// Tip 28 shows the quest name. Tip 29 builds a reward summary such as
 						// "name*100 " for each positive reward and also pushes the item reward to
@@ -633,7 +633,7 @@ public class TipMessageMgr : Singleton<TipMessageMgr>
 					if(arrayStr.Count > 0)
 						linenum = int.Parse(arrayStr[0]);
 					ExlRow innerRow = ExlDataMgr.CVData.GetRowById(linenum);
-					if(row != null)
+					if(innerRow != null)
 					{
 						// The quality frame comes from the item row of the ship's piece, not from
 						// the CVData row.
@@ -641,16 +641,18 @@ public class TipMessageMgr : Singleton<TipMessageMgr>
 						linename = ExlDataMgr.GetTranslation(innerRow.GetRowField(ExlField_CVData.CVName).ToString());
 						IconImg = innerRow.GetRowField(ExlField_CVData.BodyRes).ToString();
 						innerRow = ExlDataMgr.Item.GetRowById((int)innerRow.GetRowField(ExlField_CVData.CVPieceID));
-						QuaImg = GameAssetCache.GetQualityTipBg((int)innerRow.GetRowField(ExlField_Item.ItemQuality));
+						if(innerRow != null)
+							QuaImg = GameAssetCache.GetQualityTipBg((int)innerRow.GetRowField(ExlField_Item.ItemQuality));
 					}
 					Desc = FString.Format(s1, linename);
 				}
 			}
 			
-			// Tipline is assigned only when the Cue row exists. Otherwise the previous tip's row,
-			// or null, is queued, and InitTipMessage reads Tipline before its null check.
+			// Tipline is assigned only when the Cue row exists. Otherwise nothing is queued.
 			Tipline = row;
 		}
+		if(row == null)
+			return;
 		TipMessage tip = new TipMessage();
 		tip.TipId = TipId;
 		// Title keeps the last tip's value when it is null here, because these members persist
