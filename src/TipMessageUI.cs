@@ -75,7 +75,7 @@ public class TipMessageUI : MonoBehaviour
 		ShowMessage();
 		
 		// A Music value of "-1" means no sound. Any other value is a Resources path.
-		string linestr = Tipline.GetRowField(ExlField_Cue.Music).ToString();
+		string linestr = Tipline != null ? Tipline.GetRowField(ExlField_Cue.Music).ToString() : "-1";
 		if(linestr != "-1")
 		{
 			AudioClip tempClip = Resources.Load(linestr) as AudioClip;
