@@ -244,13 +244,13 @@ public class TrafficResouHelp : ComponentBase
         {
             case 1:
                 ProcessResExceptStone(maxResOverNum);
-                // The dragged resource gets whatever capacity is left after trimming, so the total
-                // lands on the limit.
-                StoneNum = MaxResourcesLoad - WoodNum - SilverNum*Rate;
+                // The dragged resource keeps its value unless trimming left less capacity, so the
+                // total stays within the limit.
+                StoneNum = Mathf.Min(StoneNum, MaxResourcesLoad - WoodNum - SilverNum*Rate);
                 break;
             case 2:
                 ProcessResExceptWood(maxResOverNum);
-                WoodNum = MaxResourcesLoad - StoneNum - SilverNum*Rate;
+                WoodNum = Mathf.Min(WoodNum, MaxResourcesLoad - StoneNum - SilverNum*Rate);
                 break;
             case 3:
                 ProcessResExceptSilver(maxResOverNum);
