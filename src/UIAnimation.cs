@@ -559,7 +559,8 @@ public class UIAnimation : ComponentBase
 
     /// <summary>
     /// Copies the key struct in effect at fromTime onto the one in effect at toTime, including its
-    /// keys time. If none is in effect at toTime, a new UIKeyStruct receives the fields. After
+    /// keys time. If none is in effect at toTime, a new UIKeyStruct receives the fields and is
+    /// inserted into the list just after the source. After
     /// that, every transform and colour curve is keyed at toTime with its own current value there.
     /// These curves must be non-null at this point, or Evaluate throws.
     /// </summary>
@@ -572,6 +573,7 @@ public class UIAnimation : ComponentBase
             if (toStruct  == null)
             {
                 toStruct = new UIKeyStruct();
+                UIKeyStructList.Insert(UIKeyStructList.IndexOf(fromStruct) + 1, toStruct);
             }
 
             toStruct.Frame = fromStruct.Frame;
@@ -734,7 +736,8 @@ public class UIAnimation : ComponentBase
 
     /// <summary>
     /// Pauses only while the system is playing. Leaving the pause calls Play, which resumes the
-    /// system. _ParticlePauseing also starts as true, so the first value below 1 issues a Play.
+    /// system. _ParticlePauseing also starts as true, so the first value below 1 issues a Play
+    /// when the system is meant to be playing.
     /// </summary>
     public void OnUpdateParticlePause(float time)
     {
@@ -760,7 +763,10 @@ public class UIAnimation : ComponentBase
             if (_ParticlePauseing)
             {
                 _ParticlePauseing = false;
-                ParticleMgr.Play(true);
+                if (_ParticlePlaying)
+                {
+                    ParticleMgr.Play(true);
+                }
             }
         }
     }
