@@ -359,6 +359,7 @@ public class UIDragPinchObject : MonoBehaviour
 		for (int i = 0; i < 2; ++i)
 		{
 			// First drag after a press re-reads each finger's start point on the plane.
+			if(!mPressed[i])	return;
 			if(!mStarted[i])
 			{
 				mStarted[i] = true;
