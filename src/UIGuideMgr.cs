@@ -662,7 +662,7 @@ public class UIGuideMgr : MonoBehaviour
 					{
                         // For guide 21, a speed-up step is skipped by firing the next guide event
                         // at once when the player has no alliance.
-                        if (GuideId == 21 && ExlDataMgr.GuideDetail.GetRowById(GuidetailID) != null && ExlDataMgr.GuideDetail.GetRowById(GuidetailID + 1) != null && ExlDataMgr.GuideDetail.GetRowById(GuidetailID).GetRowField(ExlField_GuideDetail.Param_1).ToString() == "SpeedUpBtn" && ExlDataMgr.GuideDetail.GetRowById(GuidetailID).ToString() == "SpeedUpBtn" && !Game.AlliancesMgr.AllianceState)
+                        if (GuideId == 21 && ExlDataMgr.GuideDetail.GetRowById(GuidetailID) != null && ExlDataMgr.GuideDetail.GetRowById(GuidetailID + 1) != null && ExlDataMgr.GuideDetail.GetRowById(GuidetailID).GetRowField(ExlField_GuideDetail.Param_1).ToString() == "SpeedUpBtn" && ExlDataMgr.GuideDetail.GetRowById(GuidetailID).GetRowField(ExlField_GuideDetail.Param_1).ToString() == "SpeedUpBtn" && !Game.AlliancesMgr.AllianceState)
                         {
                             Game.C2CGuide();
                             return;
