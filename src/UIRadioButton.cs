@@ -31,6 +31,10 @@ public class UIRadioButton : MonoBehaviour
     }
     void Awake()
     {
+        if (target == null)
+        {
+            target = GetComponentInChildren<UISprite>();
+        }
         Set(Startstate);
     }
     void OnClick()
