@@ -123,9 +123,9 @@ public class UIRepeatScrollView : MonoBehaviour
         mTrans = transform;
         mPanel = GetComponent<UIPanel>();
 
-        // Items are only added automatically when the array is null; an assigned array is used as
-        // it is.
-        if (_ChildTrans == null)
+        // Items are only added automatically when the array is null or empty; a filled array is
+        // used as it is.
+        if (_ChildTrans == null || _ChildTrans.Length == 0)
         {
             InitChild();
         }
@@ -451,13 +451,13 @@ public class UIRepeatScrollView : MonoBehaviour
     }
 
     /// <summary>
-    /// The step length is the 2D distance between relative and the panel's local position.
+    /// The step length is the 2D length of relative.
     /// Direction comes from currDir, not from the sign of relative. A zero step returns before
     /// scale and depth are updated.
     /// </summary>
     public virtual void MoveRelative(Vector3 relative)
     {
-        float moveDis = FMath.GetDis2DXY(relative, mTrans.localPosition);
+        float moveDis = FMath.GetDis2DXY(relative, Vector3.zero);
         if (moveDis <= 0)
         {
             return;
@@ -623,10 +623,10 @@ public class UIRepeatScrollView : MonoBehaviour
             return false;
         }
 
-        // Only applies when both x and y differ from the slot. The slot moves one step ahead in
+        // Applies when x or y differs from the slot. The slot moves one step ahead in
         // the current direction and the direction reverses, so ToMove carries the item back onto
         // the selected slot from the other side.
-        if (_SelectItem.CurrPoint == _SelectPoint && (_SelectItem.transform.localPosition.x != _SelectPoint.point.x && _SelectItem.transform.localPosition.y != _SelectPoint.point.y))
+        if (_SelectItem.CurrPoint == _SelectPoint && (_SelectItem.transform.localPosition.x != _SelectPoint.point.x || _SelectItem.transform.localPosition.y != _SelectPoint.point.y))
         {
             if (currDir == EPositionDir.Left || currDir == EPositionDir.Bottom)
             {
