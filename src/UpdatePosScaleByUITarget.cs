@@ -164,7 +164,7 @@ public class UpdatePosScaleByUITarget : MonoBehaviour
 		{
 			return newVector.x;
 		}
-		float cameraTang = Mathf.Tan(_MySelfCamera.fieldOfView);
+		float cameraTang = Mathf.Tan(_MySelfCamera.fieldOfView * Mathf.Deg2Rad);
 		
 		
 		float nor = Mathf.Abs(_MySelfCamera.transform.position.z - transform.position.z);
@@ -175,7 +175,7 @@ public class UpdatePosScaleByUITarget : MonoBehaviour
 		
 		float lefx =  _MySelfCamera.transform.position.x - newx;
 		
-		float localx = newVector.y + OBoxCollider.center.x;
+		float localx = newVector.x + OBoxCollider.center.x;
 		
 		float leftx = localx + OBoxCollider.size.x/2 * transform.localScale.x;
 		
@@ -185,12 +185,12 @@ public class UpdatePosScaleByUITarget : MonoBehaviour
 		// on the view edge.
 		if(rightx < leftx + 1.0f)
 		{
-			return (rightx + OBoxCollider.size.x/2 * transform.localScale.x) - OBoxCollider.center.x;
+			return (rightx - OBoxCollider.size.x/2 * transform.localScale.x) - OBoxCollider.center.x;
 		}
 		
 		if(lefx > endx - 1.0f)
 		{			
-			return (lefx - OBoxCollider.size.x/2 * transform.localScale.x) - OBoxCollider.center.x;
+			return (lefx + OBoxCollider.size.x/2 * transform.localScale.x) - OBoxCollider.center.x;
 		}
 		
 		return newVector.x;
@@ -205,7 +205,7 @@ public class UpdatePosScaleByUITarget : MonoBehaviour
 		// The height-to-width ratio narrows the angle for the vertical extent, e.g. 720 / 1280 =
 		// 0.5625.
 		float scaleHeight = (float)Singleton<Game>.Instance.ScreenHeight / (float)Singleton<Game>.Instance.ScreenWidth;
-		float cameraTang = Mathf.Tan(_MySelfCamera.fieldOfView * scaleHeight);
+		float cameraTang = Mathf.Tan(_MySelfCamera.fieldOfView * scaleHeight * Mathf.Deg2Rad);
 		
 		float nor = Mathf.Abs(_MySelfCamera.transform.position.z - transform.position.z);
 		
@@ -221,12 +221,12 @@ public class UpdatePosScaleByUITarget : MonoBehaviour
 		
 		float highy = localy - OBoxCollider.size.y/2 * transform.localScale.y;
 		
-		if(lefy < highy + 1.0f)
+		if(lefy > highy - 1.0f)
 		{
 			return (lefy + OBoxCollider.size.y/2 * transform.localScale.y) - OBoxCollider.center.y;
 		}
 		
-		if(topy > lowy - 1.0f)
+		if(topy < lowy + 1.0f)
 		{	
 			return (topy - OBoxCollider.size.y/2 * transform.localScale.y) - OBoxCollider.center.y ;
 		}
