@@ -68,6 +68,8 @@ public class Update_Assetbundle : MonoBehaviour
             return;
         for (int i = 0; i < DownloadList.Count; i++)
         {
+            if (DownLoadNum >= DownLoadMax)
+                break;
             if (!DownloadList[i].DownLoading)
             {
                 _downLoadTimeout = 0;
@@ -84,18 +86,19 @@ public class Update_Assetbundle : MonoBehaviour
         var downloadwww = new WWW(info.Url);
         DateTime curr = DateTime.Now;
         long currTime = curr.Ticks / TimeSpan.TicksPerMillisecond;
+        float downLoadTimeout = 0.0f;
 
         while (!downloadwww.isDone)
         {
             if( downloadwww.progress == 0.0f )
             {
-                _downLoadTimeout += Time.deltaTime;
+                downLoadTimeout += Time.deltaTime;
             }
             else
             {
-                _downLoadTimeout = 0.0f;
+                downLoadTimeout = 0.0f;
             }
-            if (_downLoadTimeout>15.0f)
+            if (downLoadTimeout>15.0f)
             {
                 GameDebug.Log("连接服务器失败,请确认网络正常并重试!" + info.Name, "MyDebug=");
                 downloadwww.Dispose();
