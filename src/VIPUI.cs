@@ -418,8 +418,8 @@ public class VIPUI : ComponentBase
     {
         // The two cards take turns: one slides out while the other is filled and slides in from
         // the opposite side.
-        if (DetailUI2.DetailParent.transform.childCount == 0 || ((DetailUI2.transform.localPosition.x < 320f)
-            || (DetailUI2.transform.localPosition.x > -320f)))
+        if (DetailUI2.DetailParent.transform.childCount == 0 || ((DetailUI2.transform.localPosition.x >= 320f)
+            || (DetailUI2.transform.localPosition.x <= -320f)))
         {
             DetailUI2.ShowDetaiel(level);
             DetailUI2.Move(4);
@@ -440,8 +440,8 @@ public class VIPUI : ComponentBase
     /// <param name="level">Level.</param>
     private void MoveRight(int level)
     {
-        if (DetailUI2.DetailParent.transform.childCount == 0 || ((DetailUI2.transform.localPosition.x < 320f)
-            || (DetailUI2.transform.localPosition.x > -320f)))
+        if (DetailUI2.DetailParent.transform.childCount == 0 || ((DetailUI2.transform.localPosition.x >= 320f)
+            || (DetailUI2.transform.localPosition.x <= -320f)))
         {
             DetailUI2.ShowDetaiel(level);
             DetailUI2.Move(1);
