@@ -382,7 +382,7 @@ public class WalkingPeopleController : MonoBehaviour
             return null;
         }
         // Walk types 40, 41 and 42 take the first row in the list rather than a random one.
-        if (resType == 40 || resType == 41 || resType ==42)
+        if (WalkType == 40 || WalkType == 41 || WalkType ==42)
         {
             return rows[0];
         }
