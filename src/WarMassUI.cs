@@ -366,13 +366,13 @@ public class WarMassUI : ComponentBase
 
         MInfo = MarchInfo;
 
-        // MInfo must be assigned before this call, because SetTimeLabel reads MInfo.state.
-        SetTimeLabel();
-
         RallyType = Type;
         // The button is enabled first. Each later check can only disable it, so the order of
         // checks does not matter.
         SetBtnFalse(true);
+
+        // MInfo must be assigned before this call, because SetTimeLabel reads MInfo.state.
+        SetTimeLabel();
         // Both shared counters are cleared, then only the one for the current type is set below,
         // so a count from the other type never carries over.
         Singleton<Game>.Instance.RallyCount = Singleton<Game>.Instance.DefenCount = 0;
@@ -482,9 +482,10 @@ public class WarMassUI : ComponentBase
 
         if (Type == 1)
         {
-            // For defence, both totals are replaced: target reinforce capacity and the
-            // carrier-based army override the rally values set just above.
+            // For defence, target reinforce capacity overrides the rally value set just above,
+            // and with a formation the carrier-based army does too.
             AllCanAdd = MarchInfo.targetReinforceTroopCapacity * 6;
+            if (Defencer != null)
             // Defence capacity comes from the carrier: (command + buff 119) scaled by buff 54 in
             // ten-thousandths, then times 6. Example: command 100, buff 119 = 20, buff 54 = 500
             // gives 120 * 10500 / 10000 = 126, times 6 = 756. Integer division drops fractions
@@ -590,7 +591,7 @@ public class WarMassUI : ComponentBase
     {
         // Joining is allowed only while the rally is still gathering. Any other state shows the
         // red "until march" text and disables the button.
-        if (MInfo.state == (int)MarchOperation.OpRally)
+        if (MInfo.state == (int)MarchState.MILITARY_STATE_RALLY_WAIT)
         {
             TimeUnitlMarchLabel.text = ExlDataMgr.GetText(2837);
             TimeUnitlMarchLabel.color = Color.white;
