@@ -42,6 +42,7 @@ public class WarShipAnimControl : MonoBehaviour
             this.ToPos = animItemList[1].Position;
             this.Speed = animItemList[0].Speed;
             this.Scale = animItemList[0].Scale;
+            this.Rotation = animItemList[0].Rotation;
         }
     }
 
