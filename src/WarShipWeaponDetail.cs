@@ -84,6 +84,12 @@ public class WarShipWeaponDetail : ComponentBase
 
     private ExlRow _unlockLine;
 
+    private ExlRow _weaponLine;
+
+    private ExlRow _shipLine;
+
+    private bool _IsActivite;
+
     private List<SliderAndValue> SliderAndValueList;
 
     private void OnEnable()
@@ -157,13 +163,13 @@ public class WarShipWeaponDetail : ComponentBase
 
     private void UnlockOk(int unlockId)
     {
-        // Activating this weapon closes the window. Any other unlock may satisfy this weapon's
+        // Activating this weapon closes the window. Any other unlock may satisfy a locked weapon's
         // prerequisite, so the requirements are rebuilt and the locked panel is shown again.
         if (unlockId == this.curWeaponId)
         {
             WorldUIMain.Instance.CloseWindowsBase(null);
         }
-        else
+        else if (!this._IsActivite)
         {
             this.DeribsUpdate();
             this.SetUnlock(false);
@@ -174,8 +180,14 @@ public class WarShipWeaponDetail : ComponentBase
     {
         // Rebuilds from the row stored by InitOneSkill. This handler can fire before InitOneSkill
         // runs; in that case the row is null, SetUnlockItem only hides the old rows, and the
-        // button state is left as it was.
+        // button state is left as it was. An already unlocked weapon is left as it is.
+        if (this._IsActivite)
+        {
+            return;
+        }
         this.SetUnlockItem(this._unlockLine);
+        this.SetGetAttribute(this._weaponLine, this._shipLine);
+        this.NeedItemParent.GetComponent<UITable>().Reposition();
     }
 
     /// <summary>
@@ -185,6 +197,9 @@ public class WarShipWeaponDetail : ComponentBase
     public void InitOneSkill(bool isactivite, ExlRow unlockline, ExlRow weaponline, ExlRow shipline, int curNum)
     {
         this._unlockLine = unlockline;
+        this._weaponLine = weaponline;
+        this._shipLine = shipline;
+        this._IsActivite = isactivite;
         // Stays true until TweenPositionOver runs, so the particle restart in SetUnlockItem
         // happens only during the opening animation.
         this._Initing = true;
