@@ -74,7 +74,7 @@ public class WatchTowerDetail : MonoBehaviour
     {
         // Updates arrive for every tracked entry, so only the one matching both id and type
         // rebuilds this page.
-        if (this.watch.id == watch.id && this.watch.type == watch.type)
+        if (this.watch != null && this.watch.id == watch.id && this.watch.type == watch.type)
         {
             Init(watch);
         }
