@@ -131,6 +131,7 @@ public class WatchTowerMain: ComponentBase
 		{
 			InfoUIPrefab = GameAssetCache.LoadPrefab("Prefabs/InformationUI/InfoUI") as GameObject;
 		}
+		itemList.Clear();
 		// Rows are pooled rather than destroyed; hiding every child marks it free for GetFreeItem
 		// to reuse.
 		for (int i = 0; i < Grid.transform.childCount; i++)
@@ -237,6 +238,7 @@ public class WatchTowerMain: ComponentBase
 		{
 			return;
 		}
+		itemList.Clear();
 		for (int i = 0; i < Grid.transform.childCount; i++)
 		{
 			Grid.transform.GetChild(i).gameObject.SetActive(false);
@@ -452,6 +454,7 @@ public class WatchTowerMain: ComponentBase
 	
 	public void RemoveWatchTowerItem(S2CWatchInfo watch)
 	{
+		itemList.Clear();
 		for (int i = 0; i < Grid.transform.childCount; i++)
 		{
 			Grid.transform.GetChild(i).gameObject.SetActive(false);
@@ -503,6 +506,10 @@ public class WatchTowerMain: ComponentBase
 		
 		EmptyLable.gameObject.SetActive(true);
 		EmptyLable.text = ExlDataMgr.GetText((int)ExlField_MsgString.NotWatchTowerInfo);
+		foreach (WatchTowerItemAndObj row in itemList.Values)
+		{
+			row.Obj.SetActive(true);
+		}
 		// Any existing entry means there are rows, so the empty label is hidden on the first
 		// iteration.
 		foreach (KeyValuePair<WatchTowerKey, WatchTowerItemAndObj> obj in itemList)
