@@ -24,6 +24,11 @@ public class WatchTowerSubShip: MonoBehaviour {
 			ShipName.text = ExlDataMgr.GetTranslation(ExlField_Ship.GetShipName(ship.warShipId));
 			SetShipNameColor(ship.warShipId);
 		}
+		else
+		{
+			ShipHead.mainTexture = null;
+			ShipName.text = string.Empty;
+		}
 		if (level > (int)WatchTowerData.SHIPNUM || (int)WatchTowerType.TRANSPORTSUBTYPE == type)
 		{
 			ShipNumBg.gameObject.SetActive(true);
