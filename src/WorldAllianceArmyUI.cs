@@ -218,6 +218,10 @@ public class WorldAllianceArmyUI : ComponentBase
 
 		foreach (var item in rallylist)
 		{
+			if (!item.gameObject.activeSelf)
+			{
+				continue;
+			}
 			if (item.ContainAC)
             {
                 num1 += item.AllShipsNum;
