@@ -77,7 +77,7 @@ public class WorldArmSendFormationUI : ComponentBase
 	{
 	}
 
-	void OnEnabel()
+	void OnEnable()
 	{
 		Singleton<Game>.Instance.MoveInWorld += FinishShow;
 		Singleton<Game>.Instance.IsFristPeaceTime += FristPeaceTime;
