@@ -221,7 +221,7 @@ public class WorldBattleTip : MonoBehaviour
         GuideOver();
 		TP.RemoveOnFinished(tweenEvtList[0]);
 		gameObject.SetActive(false);
-		if (UIGuideMgr.Instance.GuideId == 11)
+		if (UIGuideMgr.Instance != null && UIGuideMgr.Instance.GuideId == 11)
 		{
 			Game.FreshmanGuideMgr.judge(GuideTouchTypeEnum.FINISH_QUEST);
 		}
