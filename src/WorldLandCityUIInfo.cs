@@ -268,7 +268,7 @@ public class WorldLandCityUIInfo : ComponentBase
     }
 
     /// <summary>
-    /// The first call fills the whole panel. Later calls only refresh alliance state and buttons,
+    /// The first call, unless InitLocal has run, fills the whole panel. Later calls only refresh alliance state and buttons,
     /// and only when the point equals the latched one. Updates for other tiles are ignored.
     /// </summary>
     public void InitNet(net_pb.PBRss rss)
@@ -336,7 +336,7 @@ public class WorldLandCityUIInfo : ComponentBase
 
     /// <summary>
     /// Hides every action button except EnterCity's replacements and TrackBtn, then rebuilds them
-    /// from the two players' alliance states. This can differ from the set InitBtns gave.
+    /// with InitBtns for own tiles, else from the two players' alliance states. This can differ from the set InitBtns gave.
     /// </summary>
     private void InitAboutAllianc()
     {
@@ -359,6 +359,12 @@ public class WorldLandCityUIInfo : ComponentBase
         else
         {
             Alliance.text = ExlDataMgr.GetText(1019);
+        }
+        int ownType = GetType(rss);
+        if (ownType == 0 || ownType == 2)
+        {
+            InitBtns(ownType);
+            return;
         }
         //本地玩家已加入联盟,目标玩家没有加入联盟
         if (Game.AlliancesMgr.AllianceState && string.IsNullOrEmpty(rss.allianceName))
@@ -447,6 +453,8 @@ public class WorldLandCityUIInfo : ComponentBase
         yIndex = data.yIndex;
         xLand = data.res.point.x;
         yLand = data.res.point.y;
+        thisX = xLand;
+        thisY = yLand;
 
         // This shows the unit indices directly, not view coordinates as InitNet does.
         Position.text = "X:" + xIndex + " Y:" + yIndex;
