@@ -1430,11 +1430,12 @@ public class WorldLandObj : MonoBehaviour
     public static int GetPirateLevel(int min, int max , bool WorldAttackData = false )
     {
         int level = 0;
-        // With this flag the random weights are skipped, and level starts at 0 before the same
-        // min/max clamp, so the result is the smaller of 0 and max rather than the table value.
+        // With this flag the random weights are skipped and the table's attack level is
+        // returned as is.
         if(WorldAttackData)
         {
             level = ExlField_PirateRnd.GetAttackLevel();
+            return level;
         }
         else
         {
