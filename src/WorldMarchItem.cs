@@ -371,9 +371,8 @@ public class WorldMarchItem : MonoBehaviour
 		}
 
         #region 处理玩家名字
-        if (roleName != null)
+        if (roleName == null)
         {
-            roleName.gameObject.SetActive(false);
             return;
         }
         #endregion
