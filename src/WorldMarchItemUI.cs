@@ -51,8 +51,9 @@ public class WorldMarchItemUI : MonoBehaviour
         this.myMarch = march;
 
         // Btn1 is rebound per state: recall, go home or cancel rally; any other state hides it,
-        // and nothing here re-enables it if the same item is later reused for a state that has an
+        // and it is shown again if the same item is later reused for a state that has an
         // action.
+        Btn1.SetActive(true);
         if ((march.state == 1 && march.marchType != 7 && march.marchType != 999) || march.state == 2 || march.state == 3)
         {
             Btn1Lable.text = ExlDataMgr.GetText(1038);
