@@ -477,6 +477,10 @@ public class WorldMarchMgr
 
         string res = GetAnimationRes(march, Angle);
         GameObject source = GameAssetCache.LoadPrefab(res, false, true, true) as GameObject;
+        if (source == null)
+        {
+            return;
+        }
         if (moveArmAnimation == null)
         {
             moveArmAnimation = NGUITools.AddChild(AnimationParent, source);
@@ -1235,7 +1239,7 @@ public class WorldMarchMgr
         else//起点在树林内
         {
             //终点在树林内：起点，树林内time不变，只需要到终点即可
-            if ((end.x >= center.x - Mathf.Abs(x / 2) && end.x <= center.x + Mathf.Abs(x / 2)) || (end.y >= center.y - Mathf.Abs(y / 2) && end.y <= center.y + Mathf.Abs(y / 2)))
+            if ((end.x >= center.x - Mathf.Abs(x / 2) && end.x <= center.x + Mathf.Abs(x / 2)) && (end.y >= center.y - Mathf.Abs(y / 2) && end.y <= center.y + Mathf.Abs(y / 2)))
             {
                 WorldMarchItemNode nItem1 = new WorldMarchItemNode();
                 nItem1.time = march.targetTime - march.curTime;
