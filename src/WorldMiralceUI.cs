@@ -178,6 +178,7 @@ public class WorldMiralceUI : MonoBehaviour
 		// reports state 0.
 		this.JustMiracleState = 0;
 		TweenScale tweenScale = UITweener.Begin<TweenScale>(base.gameObject);
+		tweenScale.callWhenFinished = string.Empty;
 		tweenScale.from = new Vector3(1f, 1f, 1f);
 		tweenScale.to = new Vector3(0f, 0f, 0f);
 		tweenScale.ResetToBeginning();
@@ -475,6 +476,11 @@ public class WorldMiralceUI : MonoBehaviour
 	}
 	public void OnColler2()
 	{
+		TweenScale tweenScale = base.GetComponent<TweenScale>();
+		if (tweenScale != null)
+		{
+			tweenScale.callWhenFinished = string.Empty;
+		}
 		string res = string.Empty;
 		if (this._miracleInfo != null)
 		{
@@ -493,11 +499,10 @@ public class WorldMiralceUI : MonoBehaviour
 	private void CloseWorldRes()
 	{
 		TweenScale tweenScale = UITweener.Begin<TweenScale>(base.gameObject);
-		// The finish callback must be set before PlayForward and is cleared right after it, so
-		// that later tweens on this object do not call OnColler2 again.
+		// The finish callback must be set before PlayForward and is cleared in OnColler2 (or
+		// when the pop-up closes), so that later tweens on this object do not call OnColler2 again.
 		tweenScale.callWhenFinished = "OnColler2";
 		tweenScale.eventReceiver = base.gameObject;
 		tweenScale.PlayForward();
-		tweenScale.callWhenFinished = string.Empty;
 	}
 }
