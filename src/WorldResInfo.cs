@@ -425,11 +425,15 @@ public class WorldResInfo : MonoBehaviour
         // The label shows view coordinates, not the land indices stored in data.
         LocationLabel.text = "(" + wu.x + "," + wu.y + ")";
         // Empty land means no resource and not DAYUAN land. Every later branch reads
-        // data.res.type, so a tile with no res must take this first branch. A type matching no
-        // branch leaves every button hidden.
+        // data.res.type, so a tile with no res must stop at one of the first two branches. A type
+        // matching no branch leaves every button hidden.
         if (data.res == null && (data.Data == null || data.Data.landType != (int)WorldLandTypeEnum.DAYUAN))
         {
             ShowEmptyLand(data);//显示城外空地
+        }
+        else if (data.res == null)
+        {
+            // DAYUAN land with no resource shows no buttons.
         }
         else if (data.res.type == (int)PBResType.RES_CITY)
         {
