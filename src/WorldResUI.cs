@@ -352,12 +352,14 @@ public class WorldLandResUIInfo : ComponentBase
             
             ScoutBtn.SetActive(true);
             ScoutBtn.transform.localPosition = new Vector3(width2, heigth1, 0);
+            ScoutBtn.GetComponent<UIButton>().isEnabled = true;
 
             InfoBtn.SetActive(true);
             InfoBtn.transform.localPosition = new Vector3(width1, heigth3, 0);
 
             AttackBtn.SetActive(true);
             AttackBtn.transform.localPosition = new Vector3(width2, heigth3, 0); 
+            AttackBtn.GetComponent<UIButton>().isEnabled = true;
         }
     }
 
@@ -562,6 +564,6 @@ public class WorldLandUIInfo : ComponentBase {
     private void OnCollect()
     {
         WorldUIMain.Instance.CloseUIWindow(EUIWINDOWSTYPE.TYPE_INFO);
-        WorldUIMain.Instance.OnCollect(myData.xIndex, myData.yIndex, ExlDataMgr.WorldLand.GetField((int)(myData.Data.waterType), ExlField_WorldLand.LandName).ToString());
+        WorldUIMain.Instance.OnCollect(myData.xIndex, myData.yIndex, ExlDataMgr.WorldLand.GetField((int)(myData.Data != null ? myData.Data.waterType : 1), ExlField_WorldLand.LandName).ToString());
     }
 }
