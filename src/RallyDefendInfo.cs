@@ -263,6 +263,7 @@ public class RallyDefendInfo : ComponentBase {
                         tempships[item.Key].Count = tempships[item.Key].All - Less;
                         if (tempships[item.Key].Count < 0)
                         {
+                            Lessnum -= tempships[item.Key].All;
                             tempships[item.Key].Count = 0;
                             tempships.Remove(item.Key);
                             break;

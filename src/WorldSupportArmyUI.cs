@@ -279,6 +279,7 @@ public class WorldSupportArmyUI : ComponentBase
 								this.tempships[current2.Key].Count = this.tempships[current2.Key].All - num3;
 								if (this.tempships[current2.Key].Count < 0)
 								{
+									this.Lessnum -= this.tempships[current2.Key].All;
 									this.tempships[current2.Key].Count = 0;
 									this.tempships.Remove(current2.Key);
 									break;
