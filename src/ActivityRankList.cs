@@ -158,6 +158,8 @@ public class ActivityRankList : MonoBehaviour
 			if (_objType != (int)objType.union)
 			{
 				ComponentBase role = WorldUIMain.Instance.OpenWindowsBase("Prefabs/RoleAttrbutePrefab/RoleOtherAttrbute");
+				if (role == null)
+					return;
 
 				(role as RoleOtherAttrbute).InitOtherAttrbute(curPlayerRoleId, curPlayerUserId, true, true);
 			}

@@ -220,6 +220,8 @@ public class AllianceManageInvitesList : MonoBehaviour
     public void ClickPhoto()
     {
         ComponentBase cb = WorldUIMain.Instance.OpenWindowsBase("Prefabs/RoleAttrbutePrefab/RoleOtherAttrbute");
+        if (cb == null)
+            return;
 
         ((RoleOtherAttrbute)cb).InitOtherAttrbute(RoleId, UserId, true, true);
     }

@@ -146,6 +146,8 @@ public class RankingDetailItemMsg: MonoBehaviour
 		if (curPlayerRoleId != Game.Instance.ClientRoleInfo.role_id)
 		{
 			ComponentBase component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/RoleAttrbutePrefab/RoleOtherAttrbute");
+			if (component == null)
+				return;
 			RoleOtherAttrbute attribute = (RoleOtherAttrbute)component;
 			attribute.InitOtherAttrbute(curPlayerRoleId, 0, true, true);
 		}

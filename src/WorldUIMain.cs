@@ -1773,6 +1773,8 @@ public class WorldUIMain : MonoBehaviour
 	public void OnProfile(long roleId, long userId = 0, net_pb.PBRss rss = null)
 	{
 		ComponentBase comp = OpenWindowsBase("Prefabs/RoleAttrbutePrefab/RoleOtherAttrbute");
+		if (comp == null)
+			return;
 		RoleOtherAttrbute component = (RoleOtherAttrbute)comp;
 		component.InitOtherAttrbute(roleId, userId);
 	}
@@ -2524,6 +2526,8 @@ public class WorldUIMain : MonoBehaviour
 	public void ViewTroopInfo(List<net_pb.PBIntKeyValue> troops, int troopAction, int heroLevel, string heroName)
 	{
 		ComponentBase comp = Instance.OpenUIWindowBase("Prefabs/CommonWindowPrefab/CmWinMainUI");
+		if (comp == null)
+			return;
 		CmWinMainUI compCmWinMainUI = (CmWinMainUI)comp;
 
 		compCmWinMainUI.SetTitle(ExlDataMgr.GetText((int)TextForMatType.GlobalTextID_1041));
@@ -2607,6 +2611,8 @@ public class WorldUIMain : MonoBehaviour
 	public void WorldResInfoLocal(WorldLandData data)
 	{
 		ComponentBase comp = OpenUIWindowBase("Prefabs/WorldUI/WorldLandResUIInfo");
+		if (comp == null)
+			return;
 		WorldLandResUIInfo temp = (WorldLandResUIInfo)comp;
 		temp.Init(data);
 	}
