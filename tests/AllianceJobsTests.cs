@@ -1058,6 +1058,10 @@ public class AllianceJobsTests
 			Client.Pump(() => UnityEngine.Object.FindObjectOfType<TrafficResouHelp>() != null);
 			TrafficResouHelp help = UnityEngine.Object.FindObjectOfType<TrafficResouHelp>();
 			load = (int)(0.05f * System.Math.Min(Game.LocalResMgr.GetLocalStone(), Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(50)));
+			// all the load in silver first: the stone then goes over the load and trims the silver (in whole pieces),
+			// and the stone sent stays as dragged
+			help.SilverSlider.value = 1f;
+			help.SelectSilverSlider();
 			help.StoneSlider.value = 0.05f;
 			help.SelectStoneSlider();
 			Assert.True(load > 0 && help.HelpBtn.isEnabled);
@@ -1138,6 +1142,9 @@ public class AllianceJobsTests
 			Assert.Equal(rally.troop.Sum(t => t.value) + "[-]/" + rally.command * 6, window.RallyCountLab.text);
 			HallRallyItemList leader = window.GetComponentsInChildren<HallRallyItemList>()[0];
 			Assert.True(leader.ContainAC && leader.BaseObj.activeSelf);
+			// the rally still gathers (state 7): its join button is on and its window says so ("Marches in")
+			Assert.True(window.ReinforceBtn.isEnabled);
+			Assert.Equal(ExlDataMgr.GetText(2837), window.TimeUnitlMarchLabel.text);
 		});
 		// with no ship chosen, its OK is refused (9020), and the player reads why
 		RallyDefendInfo screen = (RallyDefendInfo)WorldUIMain.Instance.OpenUIWindowBase("Prefabs/DockArti/RallyDefendInfo", 0);
@@ -1368,6 +1375,20 @@ public class AllianceJobsTests
 		// called home, it brings its ships back
 		ComeHome(sent);
 		Assert.Equal(ships, Game.BarrackMgr.GetShipNumById(shipId));
+		// the ally's defence screen again: the reinforcement's row, gone, no longer counts in its ships (no blue "+")
+		army = null;
+		Game.Instance.DefendWarshipFormation += onDefence;
+		try
+		{
+			Assert.Empty(MarchList(() => GameSendMsg.AllianceReinforceDetail(ally.role_id)));
+		}
+		finally
+		{
+			Game.Instance.DefendWarshipFormation -= onDefence;
+		}
+		Assert.Equal(2, army.GetComponentsInChildren<HallRallyItemList>().Length);
+		Assert.DoesNotContain("[0F87DA]", army.RallyCountLab.text);
+		WorldUIMain.Instance.CloseAllUIPanel();
 
 		// a new ally's fleet stationed in the city: sent home with all the others, it leaves the dock's list at once
 		NewAllianceWithMember();

@@ -926,6 +926,8 @@ public class CityJobsTests
 		Assert.Equal(nextCruiser, delivered.id);
 		Assert.Equal(ships - 3, Game.BarrackMgr.GetShipNumById(cruiser));
 		Assert.Equal(next + 3, Game.BarrackMgr.GetShipNumById(nextCruiser));
+		// the barracks' total (the stronghold's list, StrongholdListInfo) counts the new rank's ships too
+		Assert.Equal(Game.BarrackMgr.BarrackInfo.Sum(t => t.count), Game.BarrackMgr.BarracksNum);
 
 		// more ships than the barracks hold: refused
 		GameSendMsg.C2SUpdateTroop(cruiser, ships, 1);
@@ -1115,6 +1117,44 @@ public class CityJobsTests
 		finally
 		{
 			CancelQueue(queue);
+		}
+	}
+
+	[Fact]
+	public void Job11_TheResearchWindowBuildsItsRowsAnewWhenTheResearchQueueEnds()
+	{
+		Client.LogIn();
+		PBQueueTimeInfo queue = StartQueue(() => GameSendMsg.C2SSkillUp(0, 303), (int)QueueTimeType.QUEUE_SCIENCE);
+		ExlRow next = Rows(ExlDataMgr.Skill).First(r => (int)r.GetRowField(ExlField_Skill.SkillID) == 301 && (int)r.GetRowField(ExlField_Skill.Skill_Lv) == Game.AcademyMgr.GetLevel(301) + 1);
+		bool ended = false;
+		try
+		{
+			// war skill 301's research window, opened while 303 is researched, shows the running research first (text 1611);
+			// the research's end (its cancel, StrengthenOneSkill.OnQueueTimeFinish) builds its rows anew: no running
+			// research, each row once
+			Assert.DoesNotContain("Exception", Tapped<StrengthenAcademyUI>((int)BuildingType.ImprovedLab, academy =>
+			{
+				academy.ClickWarSkill();
+				Client.Pump(() => academy.GetComponentsInChildren<StrengthenSkillList>().Any(row => row.SkillId == 301));
+				academy.GetComponentsInChildren<StrengthenSkillList>().First(row => row.SkillId == 301).SendMessage("OnClick");
+				StrengthenOneSkill window = Object.FindObjectOfType<StrengthenOneSkill>();
+				Assert.Equal(ExlDataMgr.GetText(1611), window.Need.First(row => row.gameObject.activeSelf).nameLabel.text);
+				CancelQueue(queue);
+				ended = true;
+				string[] shown = window.Need.Where(row => row.gameObject.activeSelf).Select(row => row.nameLabel.text).ToArray();
+				Assert.DoesNotContain(ExlDataMgr.GetText(1611), shown);
+				// the next level's building and skill rows (JudgeLevel), then its electricity, oil and uranium (JudgeRes)
+				int needs = new[] { ExlField_Skill.Necessary1Type, ExlField_Skill.Necessary2Type, ExlField_Skill.Necessary3Type }.Count(t => (int)next.GetRowField(t) == 1 || (int)next.GetRowField(t) == 2);
+				Assert.Equal(needs + 3, shown.Length);
+				Assert.Equal(GameCoinUtil.ToQianFenHaoString(Game.LocalResMgr.GetLocalSilver()) + "/" + GameCoinUtil.ToQianFenHaoString((int)next.GetRowField(ExlField_Skill.NeedUranium)), shown[needs + 2]);
+			}));
+		}
+		finally
+		{
+			if (!ended)
+			{
+				CancelQueue(queue);
+			}
 		}
 	}
 

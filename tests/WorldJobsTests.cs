@@ -340,6 +340,28 @@ public class WorldJobsTests
 		WorldUIMain.Instance.WorldCityInfoLocal(new WorldLandData { res = city });
 		Assert.Equal(arg1 + arg2 * city.level, Scout(() => Object.FindObjectOfType<WorldLandCityUIInfo>().SendMessage("OnScout")));
 		WorldUIMain.Instance.CloseUIWindow(0);
+		// the own city's window, while the map tells of that city and then of the own one: it keeps the own city, to be
+		// entered, not attacked
+		PBRss own = FindAround().rsses.Find(r => r.type == (int)PBResType.RES_CITY && r.roleId == Game.Instance.ClientRoleInfo.role_id);
+		WorldUIMain.Instance.WorldCityInfoLocal(new WorldLandData { res = own });
+		WorldLandCityUIInfo window = Object.FindObjectOfType<WorldLandCityUIInfo>();
+		bool told = false;
+		Game.OnS2CLandResChange onTold = r => told |= r.point.x == MyCity.x && r.point.y == MyCity.y;
+		Game.Instance.S2CLandResChangeEvt += onTold;
+		try
+		{
+			GameSendMsg.GetWorldBuildLandInfo(city.point.x, city.point.y);
+			GameSendMsg.GetWorldBuildLandInfo(MyCity.x, MyCity.y);
+			Client.Pump(() => told);
+		}
+		finally
+		{
+			Game.Instance.S2CLandResChangeEvt -= onTold;
+		}
+		Assert.Equal(own.roleName, window.CityName.text);
+		Assert.True(window.EnterCityBtn.activeSelf);
+		Assert.False(window.AttackBtn.activeSelf || window.ScoutBtn.activeSelf);
+		WorldUIMain.Instance.CloseUIWindow(0);
 		S2CWonderInfo wonder = null;
 		S2CMaillInfo report = null;
 		S2CMaillInfo landmarkReport = null;
