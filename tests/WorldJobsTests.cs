@@ -502,6 +502,7 @@ public class WorldJobsTests
 				Client.Settle();
 				recall.SendMessage("ClickUseItem");
 				Client.Pump(() => changed != null);
+				Assert.Equal(6, changed.state);
 				Assert.Equal("Returning", row.Name.text);
 				// its way to the march: the list closes and the map comes to where the march is on it
 				Vector3 at = World.Instance.GetWorldMarchMgr(march.marchId).MarchGotoPosition;
@@ -510,13 +511,13 @@ public class WorldJobsTests
 				Assert.Empty(WorldUIMain.Instance.uiPanelStack);
 				Client.Pump(() => System.Math.Abs(World.Instance.GetCurrentUnitX() - there.x) <= 1 && System.Math.Abs(World.Instance.GetCurrentUnitY() - there.y) <= 1);
 			});
+			// home, its way ends
+			Client.Pump(() => changed.state == (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 		}
 		finally
 		{
 			Game.Instance.S2CPlayerMarchChangeEvt -= onChange;
 		}
-		Assert.Equal(6, changed.state);
-		Until(march.marchId, (int)MarchState.MILITARY_STATE_RETREAT_FINISH);
 	}
 
 	[Fact]
