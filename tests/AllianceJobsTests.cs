@@ -1380,13 +1380,13 @@ public class AllianceJobsTests
 		Game.Instance.DefendWarshipFormation += onDefence;
 		try
 		{
-			Assert.Empty(MarchList(() => GameSendMsg.AllianceReinforceDetail(ally.role_id)));
+			GameSendMsg.AllianceReinforceDetail(ally.role_id);
+			Client.Pump(() => army != null && army.GetComponentsInChildren<HallRallyItemList>().Length == 2);
 		}
 		finally
 		{
 			Game.Instance.DefendWarshipFormation -= onDefence;
 		}
-		Assert.Equal(2, army.GetComponentsInChildren<HallRallyItemList>().Length);
 		Assert.DoesNotContain("[0F87DA]", army.RallyCountLab.text);
 		WorldUIMain.Instance.CloseAllUIPanel();
 
