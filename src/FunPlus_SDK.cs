@@ -80,21 +80,7 @@ public class FunPlus_SDK : MonoBehaviour, FunplusAccount.IDelegate, FunplusPayme
 		// game re-logs in, with no fresh loginEX.
 		if (isLogOut)
 		{
-			switch(session.GetAccountType())
-	        {
-		        case FunplusAccountType.FPAccountTypeGooglePlus:
-					GameSendMsg.C2SSendBindInfo(1);
-		        break;
-		        case FunplusAccountType.FPAccountTypeFacebook:
-					GameSendMsg.C2SSendBindInfo(2);
-		        break;
-		        case FunplusAccountType.FPAccountTypeEmail:
-					GameSendMsg.C2SSendBindInfo(3);
-		        break;
-		        default:
-					GameSendMsg.C2SSendBindInfo(99);
-		        break;
-	        }
+			SendBindInfo(session);
 			Game.ReAccountLoginAfterUpdate();
 		}
 		else
@@ -135,23 +121,31 @@ public class FunPlus_SDK : MonoBehaviour, FunplusAccount.IDelegate, FunplusPayme
 
     void FunplusAccount.IDelegate.OnBindAccountSuccess(FunplusSession session)
     {
-            switch(session.GetAccountType())
-            {
-                case FunplusAccountType.FPAccountTypeGooglePlus:
-                    GameSendMsg.C2SSendBindInfo(1);
-                break;
-                case FunplusAccountType.FPAccountTypeFacebook:
-                    GameSendMsg.C2SSendBindInfo(2);
-                break;
-                case FunplusAccountType.FPAccountTypeEmail:
-                    GameSendMsg.C2SSendBindInfo(3);
-                break;
-                default:
-                    GameSendMsg.C2SSendBindInfo(99);
-                break;
-            }
+            SendBindInfo(session);
 		//接入sdk时调用，绑定账户后调用上述方法，参数值起始于1，如果是绑定SNID的话有几个值传几，
 		//如果是绑定email的话最后一个值是3，如果没有绑定任何账号则传0
+    }
+
+    /// <summary>
+    /// Binds the session's account type on the server: 1 Google, 2 Facebook, 3 email, 99 other.
+    /// </summary>
+    void SendBindInfo(FunplusSession session)
+    {
+			switch(session.GetAccountType())
+	        {
+		        case FunplusAccountType.FPAccountTypeGooglePlus:
+					GameSendMsg.C2SSendBindInfo(1);
+		        break;
+		        case FunplusAccountType.FPAccountTypeFacebook:
+					GameSendMsg.C2SSendBindInfo(2);
+		        break;
+		        case FunplusAccountType.FPAccountTypeEmail:
+					GameSendMsg.C2SSendBindInfo(3);
+		        break;
+		        default:
+					GameSendMsg.C2SSendBindInfo(99);
+		        break;
+	        }
     }
 
     void FunplusAccount.IDelegate.OnBindAccountError(FunplusError error)
