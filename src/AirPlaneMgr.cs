@@ -105,8 +105,8 @@ public class AirPlaneMgr
     {
 
         ExlData exlPlane = ExlDataMgr.AirPlane;
-        ExlRow rowX = exlPlane.GetRowById((int)x.plane.plane_id);
-        ExlRow rowY = exlPlane.GetRowById((int)y.plane.plane_id);
+        ExlRow rowX = exlPlane.GetRowById(x.plane.plane_id);
+        ExlRow rowY = exlPlane.GetRowById(y.plane.plane_id);
         if (rowY == null || rowX == null)
         {
             return 0;
@@ -212,8 +212,8 @@ public class AirPlaneMgr
     {
         
         ExlData exlItem = ExlDataMgr.Item;
-        ExlRow rowX = exlItem.GetRowById((int)x.item_id);
-        ExlRow rowY = exlItem.GetRowById((int)y.item_id);
+        ExlRow rowX = exlItem.GetRowById(x.item_id);
+        ExlRow rowY = exlItem.GetRowById(y.item_id);
         if (rowX == null || rowY == null)
         {
             return 0;

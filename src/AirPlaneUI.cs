@@ -1124,7 +1124,7 @@ public class AirPlaneUI : ComponentBase
 
         GameGrids[3].GetComponent<UIGrid>().Reposition();
         // The scroll view sits on the grid's parent object, not on a GameObjs entry.
-        UIScrollView scrollView = ((GameObject)GameGrids[3].transform.parent.gameObject).GetComponent<UIScrollView>();
+        UIScrollView scrollView = GameGrids[3].transform.parent.gameObject.GetComponent<UIScrollView>();
         if (scrollView != null)
         {
             scrollView.RepositionLate();

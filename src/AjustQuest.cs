@@ -541,7 +541,7 @@ public class AjustQuest : MonoBehaviour
 		{
 			return;
 		}
-		AudioClip audioClip2 = GameAssetCache.LoadAudioClip("Musics/gnmusic/GongNeng/Produce Ship",false,true,true) as AudioClip;
+		AudioClip audioClip2 = GameAssetCache.LoadAudioClip("Musics/gnmusic/GongNeng/Produce Ship",false,true,true);
 		if(audioClip2 != null)
 		{
 			BackSoundMgr.Instance.SoundRes.PlayOneShot(audioClip2);

@@ -73,7 +73,7 @@ public class AllianceJoinList : MonoBehaviour
 		AllianListType = Type;
         // The member count must be set before BtnState, which compares it against the configured
         // maximum.
-        allianceMemberCount = (int)allianList.members_num;
+        allianceMemberCount = allianList.members_num;
         BtnState(AllianListType, allianList.recruit_state);
         Id = allianList.id;
         CityId = allianList.country_id;
@@ -161,7 +161,7 @@ public class AllianceJoinList : MonoBehaviour
 		LittleLoading.Close();
         if (otherAInfo.id == Id)
         {
-            ComponentBase component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Alliance/AllianceInformation") as ComponentBase;
+            ComponentBase component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Alliance/AllianceInformation");
             (component as AllianceInformation).InitAllianceInfo(otherAInfo, 1);
         }
 	}

@@ -57,7 +57,7 @@ public class AllianceJoinRecommendUI : ComponentBase
 		// Reposition must follow activation changes, or the hidden rows would still take up space
 		// in the table.
 		JoinListParents.GetComponent<UITable>().Reposition();
-		((Transform)JoinListParents.transform.parent).GetComponent<UIScrollView>().ResetPosition();
+		JoinListParents.transform.parent.GetComponent<UIScrollView>().ResetPosition();
 	}
 	/// <summary>
 	/// Returns an inactive pooled row or instantiates a new one; the prefab has to be loaded before

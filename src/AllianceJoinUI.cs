@@ -288,8 +288,8 @@ public class AllianceJoinUI : ComponentBase
             index++;
 		}
         JoinListParents.GetComponent<UITable>().Reposition();
-		((Transform)JoinListParents.transform.parent).GetComponent<UIScrollView> ().ResetPosition ();
-        ((Transform)JoinListParents.transform.parent).GetComponent<UIScrollView>().ResetClipping();
+		JoinListParents.transform.parent.GetComponent<UIScrollView> ().ResetPosition ();
+        JoinListParents.transform.parent.GetComponent<UIScrollView>().ResetClipping();
 	}
 
 	/// <summary>
@@ -326,7 +326,7 @@ public class AllianceJoinUI : ComponentBase
 		LittleLoading.Close();
 		foreach(PBAlliance list in AllicesApplyList)
 		{
-			if(list.id == (long)NoOpt.be_opt_role_id)
+			if(list.id == NoOpt.be_opt_role_id)
 			{
 				AllicesApplyList.Remove (list);
                 ClearInvitesList();
@@ -532,7 +532,7 @@ public class AllianceJoinUI : ComponentBase
 	//点击选择图标
 	private void ClickChooseSymbol()
 	{
-		ComponentBase component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Alliance/AllianceSelectIcon") as ComponentBase;
+		ComponentBase component = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Alliance/AllianceSelectIcon");
 		(component as AllianceSelectIcon).InitAIcon(gameObject, 0);
 	}
 }

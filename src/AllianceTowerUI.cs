@@ -627,7 +627,7 @@ public class AllianceTowerUI : ComponentBase {
             ExlRow rowShip = ExlDataMgr.Ship.GetRowById(toheal.id);
             if (rowShip != null) {
                 RepairCount += toheal.count;
-                int subCure = (int)rowShip.GetRowField((int)ExlField_Ship.CVPHealTime);
+                int subCure = (int)rowShip.GetRowField(ExlField_Ship.CVPHealTime);
                 cureSum += subCure * toheal.count;
             }
         }
@@ -748,9 +748,9 @@ public class AllianceTowerUI : ComponentBase {
         if (row == null) {
             return;
         }
-        int oilNum = (int)row.GetRowField((int)ExlField_Ship.CVPHealOil); //单价
-        int energyNum = (int)row.GetRowField((int)ExlField_Ship.CVPHealEnergy); //单价
-        int araniumNum = (int)row.GetRowField((int)ExlField_Ship.CVPHealUranium); //单价
+        int oilNum = (int)row.GetRowField(ExlField_Ship.CVPHealOil); //单价
+        int energyNum = (int)row.GetRowField(ExlField_Ship.CVPHealEnergy); //单价
+        int araniumNum = (int)row.GetRowField(ExlField_Ship.CVPHealUranium); //单价
         haveOil -= AllRepairNum * oilNum;
         haveEnergy -= AllRepairNum * energyNum;
         haveAranium -= AllRepairNum * araniumNum;
@@ -814,13 +814,13 @@ public class AllianceTowerUI : ComponentBase {
             return result;
         }
         if (index == 1) {
-            result = (int)row.GetRowField((int)ExlField_Ship.CVPHealOil); //单价
+            result = (int)row.GetRowField(ExlField_Ship.CVPHealOil); //单价
         }
         else if (index == 2) {
-            result = (int)row.GetRowField((int)ExlField_Ship.CVPHealEnergy); //单价
+            result = (int)row.GetRowField(ExlField_Ship.CVPHealEnergy); //单价
         }
         else {
-            result = (int)row.GetRowField((int)ExlField_Ship.CVPHealUranium); //单价
+            result = (int)row.GetRowField(ExlField_Ship.CVPHealUranium); //单价
         }
         return result;
     }
@@ -918,9 +918,9 @@ public class AllianceTowerUI : ComponentBase {
         if (row == null) {
             return 0;
         }
-        int oilNum = (int)row.GetRowField((int)ExlField_Ship.CVPHealOil); //单价
-        int energyNum = (int)row.GetRowField((int)ExlField_Ship.CVPHealEnergy); //单价
-        int araniumNum = (int)row.GetRowField((int)ExlField_Ship.CVPHealUranium); //单价
+        int oilNum = (int)row.GetRowField(ExlField_Ship.CVPHealOil); //单价
+        int energyNum = (int)row.GetRowField(ExlField_Ship.CVPHealEnergy); //单价
+        int araniumNum = (int)row.GetRowField(ExlField_Ship.CVPHealUranium); //单价
         long oilMax = WoundNumber;
         long energyMax = WoundNumber;
         long araniumMax = WoundNumber;
@@ -1069,7 +1069,7 @@ public class AllianceTowerUI : ComponentBase {
         int num = 0;
         foreach (net_pb.PBTowerStore info in Game.AlliancesMgr.AllianceResOptInfoList) {
             if (info.roleId != Singleton<Game>.Instance.ClientRoleInfo.role_id
-                && info.endTime > (long)Game.GetServerTimeSeconds() / 1000
+                && info.endTime > Game.GetServerTimeSeconds() / 1000
                 && info.helpedRoles.Count < Game.AlliancesMgr.MaxResHelpCount
                 && !info.helpedRoles.Contains(Singleton<Game>.Instance.ClientRoleInfo.role_id)
                 && info.state == (int)net_pb.BuildResOptionType.BuildInit) {
@@ -1131,7 +1131,7 @@ public class AllianceTowerUI : ComponentBase {
                 MyNormalObj.SetActive(true);
                 MyResOptObj.SetActive(false);
             }
-            else if ((long)Game.GetServerTimeSeconds() / 1000 <= Game.AlliancesMgr.SelfTowerResOptInfo.endTime) {
+            else if (Game.GetServerTimeSeconds() / 1000 <= Game.AlliancesMgr.SelfTowerResOptInfo.endTime) {
                 bolTimeUpdate = true;
                 canClickResOptState = 1;
                 isReturning = false;
@@ -1253,7 +1253,7 @@ public class AllianceTowerUI : ComponentBase {
         }
         // Seconds left until protection ends. The value is negative once the end time has passed,
         // and Update clamps it to 0.
-        returnTime = myResOptInfo.endTime-(long)Game.GetServerTimeSeconds() / 1000;
+        returnTime = myResOptInfo.endTime-Game.GetServerTimeSeconds() / 1000;
         for (int i = 0; i < myResOptInfo.res.Count; i++) {
             if (myResOptInfo.res[i].type == (int)ResourceType.COAL) {
                 ResOptElectricLab.text = GameCoinUtil.CoinFormat(myResOptInfo.res[i].arg1);

@@ -65,25 +65,25 @@ public class AssetBundleLoadManager : AssetBundleLoadManagerBase
     /// The + binds tighter than &lt;&lt;, so the shift is by ordinal plus one. For example, GameMap
     /// (0) gives 1 &lt;&lt; 1 = 2, and bit 0 is never set.
     /// </summary>
-    public static long CS_AssetBundleType_Prefab_GameMap = (long)((long)1 << (int)ABT.AssetBundleType_Prefab_GameMap + 1);
-    public static long CS_AssetBundleType_Prefab_GameWater = (long)((long)1 << (int)ABT.AssetBundleType_Prefab_GameWater + 1);
-    public static long CS_AssetBundleType_Txt_MapData = (long)((long)1 << (int)ABT.AssetBundleType_Txt_MapData + 1);
-    public static long CS_AssetBundleType_Texture_Car = (long)((long)1 << (int)ABT.AssetBundleType_Texture_Car + 1);
-    public static long CS_AssetBundleType_Texture_City = (long)((long)1 << (int)ABT.AssetBundleType_Texture_City + 1);
-    public static long CS_AssetBundleType_Texture_Event = (long)((long)1 << (int)ABT.AssetBundleType_Texture_Event + 1);
-    public static long CS_AssetBundleType_Texture_HeadIcons = (long)((long)1 << (int)ABT.AssetBundleType_Texture_HeadIcons + 1);
-    public static long CS_AssetBundleType_Texture_Item = (long)((long)1 << (int)ABT.AssetBundleType_Texture_Item + 1);
-    public static long CS_AssetBundleType_Texture_Language = (long)((long)1 << (int)ABT.AssetBundleType_Texture_Language + 1);
-    public static long CS_AssetBundleType_Texture_MailInfoImage = (long)((long)1 << (int)ABT.AssetBundleType_Texture_MailInfoImage + 1);
-    public static long CS_AssetBundleType_Texture_Planes = (long)((long)1 << (int)ABT.AssetBundleType_Texture_Planes + 1);
+    public static long CS_AssetBundleType_Prefab_GameMap = (long)1 << (int)ABT.AssetBundleType_Prefab_GameMap + 1;
+    public static long CS_AssetBundleType_Prefab_GameWater = (long)1 << (int)ABT.AssetBundleType_Prefab_GameWater + 1;
+    public static long CS_AssetBundleType_Txt_MapData = (long)1 << (int)ABT.AssetBundleType_Txt_MapData + 1;
+    public static long CS_AssetBundleType_Texture_Car = (long)1 << (int)ABT.AssetBundleType_Texture_Car + 1;
+    public static long CS_AssetBundleType_Texture_City = (long)1 << (int)ABT.AssetBundleType_Texture_City + 1;
+    public static long CS_AssetBundleType_Texture_Event = (long)1 << (int)ABT.AssetBundleType_Texture_Event + 1;
+    public static long CS_AssetBundleType_Texture_HeadIcons = (long)1 << (int)ABT.AssetBundleType_Texture_HeadIcons + 1;
+    public static long CS_AssetBundleType_Texture_Item = (long)1 << (int)ABT.AssetBundleType_Texture_Item + 1;
+    public static long CS_AssetBundleType_Texture_Language = (long)1 << (int)ABT.AssetBundleType_Texture_Language + 1;
+    public static long CS_AssetBundleType_Texture_MailInfoImage = (long)1 << (int)ABT.AssetBundleType_Texture_MailInfoImage + 1;
+    public static long CS_AssetBundleType_Texture_Planes = (long)1 << (int)ABT.AssetBundleType_Texture_Planes + 1;
     /// <summary>
     /// Ships has no enum member of its own and uses Planes (10) + 2, which is 1 &lt;&lt; 12.
     /// WorldLand (11) + 2 is 1 &lt;&lt; 13 and ZDPlanes is 1 &lt;&lt; 14, so every mask is a
     /// distinct bit.
     /// </summary>
-    public static long CS_AssetBundleType_Texture_Ships = (long)((long)1 << (int)ABT.AssetBundleType_Texture_Planes + 2);
-    public static long CS_AssetBundleType_Texture_WorldLand = (long)((long)1 << (int)ABT.AssetBundleType_Texture_WorldLand + 2);
-    public static long CS_AssetBundleType_Texture_ZDPlanes = (long)((long)1 << (int)ABT.AssetBundleType_Texture_WorldLand + 3);
+    public static long CS_AssetBundleType_Texture_Ships = (long)1 << (int)ABT.AssetBundleType_Texture_Planes + 2;
+    public static long CS_AssetBundleType_Texture_WorldLand = (long)1 << (int)ABT.AssetBundleType_Texture_WorldLand + 2;
+    public static long CS_AssetBundleType_Texture_ZDPlanes = (long)1 << (int)ABT.AssetBundleType_Texture_WorldLand + 3;
 
     /// <summary>
     /// This is the union of every mask above. It covers bits 1 to 14.

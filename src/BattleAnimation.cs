@@ -55,7 +55,7 @@ public class BattleAnimation : MonoBehaviour
         {
             return;
         }
-        AudioClip ac = (AudioClip)GameAssetCache.LoadAudioClip("Musics/zdmusic/Mu_zd_Zhandouji", false, true);
+        AudioClip ac = GameAssetCache.LoadAudioClip("Musics/zdmusic/Mu_zd_Zhandouji", false, true);
         if (ac != null)
         {
             BackSoundMgr.Instance.SoundRes.PlayOneShot(ac);

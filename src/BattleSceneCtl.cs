@@ -987,7 +987,7 @@ public class BattleSceneCtl : MonoBehaviour
 			_EffectPrefab = GameAssetCache.LoadPrefab("Prefabs/Battle/EffectPrefab", false, true, true) as GameObject;
 		}		
 		Transform prefabTransform=_EffectPrefab.transform;
-		GameObject go=GameObject.Instantiate(_EffectPrefab) as GameObject;
+		GameObject go=GameObject.Instantiate(_EffectPrefab);
 		go.transform.localPosition = prefabTransform.localPosition;
 		go.transform.localRotation = prefabTransform.localRotation;
 		go.transform.localScale = prefabTransform.localScale;
@@ -1043,7 +1043,7 @@ public class BattleSceneCtl : MonoBehaviour
 			_BulletPrefab.layer = LayerMask.NameToLayer("Scene");
 		}
 		Transform prefabTransform=_BulletPrefab.transform;
-		GameObject go=GameObject.Instantiate(_BulletPrefab) as GameObject;
+		GameObject go=GameObject.Instantiate(_BulletPrefab);
 		go.transform.parent = _BulletParent;
 		go.transform.localPosition = prefabTransform.localPosition;
 		go.transform.localRotation = prefabTransform.localRotation;

@@ -396,7 +396,7 @@ public class BufferMgr
             {
                 if (buff.id == id)
                 {
-                    num = num + (int)buff.count;
+                    num = num + buff.count;
                 }
             }
         }

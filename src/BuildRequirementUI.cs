@@ -374,11 +374,11 @@ public class BuildRequirementUI : ComponentBase
 		{
 			// If the Building row is missing, upgradeDataName stays from the last call, so the
 			// lookup below uses the previous building's table.
-			upgradeDataName = (string)exlUpInfo.GetRowField((int)ExlField_Building.Upgrade);
+			upgradeDataName = (string)exlUpInfo.GetRowField(ExlField_Building.Upgrade);
 
-			InfoRes1 = exlUpInfo.GetRowField((int)ExlField_Building.Res_1).ToString();
-			InfoRes2 = exlUpInfo.GetRowField((int)ExlField_Building.Res_2).ToString();
-			InfoRes3 = exlUpInfo.GetRowField((int)ExlField_Building.Res_3).ToString();
+			InfoRes1 = exlUpInfo.GetRowField(ExlField_Building.Res_1).ToString();
+			InfoRes2 = exlUpInfo.GetRowField(ExlField_Building.Res_2).ToString();
+			InfoRes3 = exlUpInfo.GetRowField(ExlField_Building.Res_3).ToString();
 		}
 
 		//建筑升级需求
@@ -393,21 +393,21 @@ public class BuildRequirementUI : ComponentBase
 		if (line != null)
 		{
 			#region
-			int countWood = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.NeedNum_1);
+			int countWood = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_1);
 			if (countWood != 0)
 			{
 				GetFreeItem().InitResoureceRequire(ResourceType.EWood, countWood);
 				needGold += CityBuildNeedChecker.GetNeedResGold(ResourceType.EWood, countWood);
 			}
 
-			int countRock = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.NeedNum_2);
+			int countRock = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_2);
 			if (countRock != 0)
 			{
 				GetFreeItem().InitResoureceRequire(ResourceType.EStone, countRock);
 				needGold += CityBuildNeedChecker.GetNeedResGold(ResourceType.EStone, countRock);
 			}
 
-			int countSilver1 = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.NeedNum_3);
+			int countSilver1 = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_3);
 			if (countSilver1 != 0)
 			{
 				GetFreeItem().InitResoureceRequire(ResourceType.ESilver, countSilver1);
@@ -416,23 +416,23 @@ public class BuildRequirementUI : ComponentBase
 			#endregion
 
 			//需求的建筑
-			object needBuilding = line.GetRowField((int)ExlField_BuildingUpgradeCommon.NeedBuilding);
+			object needBuilding = line.GetRowField(ExlField_BuildingUpgradeCommon.NeedBuilding);
 			// -1 in the table means no requirement, here and for items, boosts and skills below.
 			if ((int)needBuilding != -1)
 			{
-				object needBuildingLv = line.GetRowField((int)ExlField_BuildingUpgradeCommon.NeedBuildingLv);
+				object needBuildingLv = line.GetRowField(ExlField_BuildingUpgradeCommon.NeedBuildingLv);
 				GetFreeItem().InitBuildingRequire((int)needBuilding, (int)needBuildingLv);
 			}
 
 			
 			//需求的道具
-			int needItem = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.NeedItem);
+			int needItem = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedItem);
 			needItemId1 = needItem;
 			// Every item requirement is shown with this resource type whatever the item is.
 			ResourceType needResType = ResourceType.RallyBook;
 			if (needItem != -1)
 			{
-				int needItemCount = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.NeedItemNum);
+				int needItemCount = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedItemNum);
 				needItemNum1 = needItemCount;
 				GetFreeItem().InitItemRequire(needItem, needItemCount, needResType);
 				needGold += CityBuildNeedChecker.GetNeedItemGold(needItem, needItemCount);
@@ -445,21 +445,21 @@ public class BuildRequirementUI : ComponentBase
 			BuildingUI.Init(info, state, CityBuildNeedChecker.CheckBuildUpState(line, upgradeDataName), needGold);
 
 			#region 取得当前升级所属性值
-			int Info1Type = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.Boosts_1);
-			int Info2Type = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.Boosts_2);
-			int Info3Type = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.Boosts_3);
+			int Info1Type = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.Boosts_1);
+			int Info2Type = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.Boosts_2);
+			int Info3Type = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.Boosts_3);
 			
-			int Info1Num = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.BoostsNum_1);
-			int Info2Num = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.BoostsNum_2);
-			int Info3Num = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.BoostsNum_3);
+			int Info1Num = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.BoostsNum_1);
+			int Info2Num = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.BoostsNum_2);
+			int Info3Num = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.BoostsNum_3);
 			// At level 0 there may be no current row; the cur* fields are then zero, so the shown
 			// gains are the full values.
 			if (curLine != null)
 			{
-				curInfo1Num = (int)curLine.GetRowField((int)ExlField_BuildingUpgradeCommon.BoostsNum_1);
-				curInfo2Num = (int)curLine.GetRowField((int)ExlField_BuildingUpgradeCommon.BoostsNum_2);
-				curInfo3Num = (int)curLine.GetRowField((int)ExlField_BuildingUpgradeCommon.BoostsNum_3);
-				curPower = (int)curLine.GetRowField((int)ExlField_BuildingUpgradeCommon.Power);
+				curInfo1Num = (int)curLine.GetRowField(ExlField_BuildingUpgradeCommon.BoostsNum_1);
+				curInfo2Num = (int)curLine.GetRowField(ExlField_BuildingUpgradeCommon.BoostsNum_2);
+				curInfo3Num = (int)curLine.GetRowField(ExlField_BuildingUpgradeCommon.BoostsNum_3);
+				curPower = (int)curLine.GetRowField(ExlField_BuildingUpgradeCommon.Power);
 			}
 			else
 			{
@@ -470,14 +470,14 @@ public class BuildRequirementUI : ComponentBase
 			}
 			#endregion
 			#region 取得建筑解锁技能
-			int skill1 = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.UnlockSkill_1);
-			int skill2 = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.UnlockSkill_2);
-			int skill3 = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.UnlockSkill_3);
+			int skill1 = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.UnlockSkill_1);
+			int skill2 = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.UnlockSkill_2);
+			int skill3 = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.UnlockSkill_3);
 			#endregion
 
 			#region 设置战力显示
 			string powerResPath = "Textures/Item/Get/TY-zaochuanshuliang";
-			int power = (int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.Power);
+			int power = (int)line.GetRowField(ExlField_BuildingUpgradeCommon.Power);
 			// Shows the gain, not the total; e.g. 1500 at the next level and 1200 now gives
 			// "+300".
 			int PowerNumber = power - curPower;
@@ -492,8 +492,8 @@ public class BuildRequirementUI : ComponentBase
 				ExlRow boostsInfo1Row = ExlDataMgr.RoleBoosts.GetRowById(Info1Type);
 				if (boostsInfo1Row != null)
 				{
-					int boostsInfo1EnumType = (int)boostsInfo1Row.GetRowField((int)ExlField_RoleBoosts.ValueType);
-					string boostsInfo1Name = ExlDataMgr.GetTranslation((string)boostsInfo1Row.GetRowField((int)ExlField_RoleBoosts.BoostsName));
+					int boostsInfo1EnumType = (int)boostsInfo1Row.GetRowField(ExlField_RoleBoosts.ValueType);
+					string boostsInfo1Name = ExlDataMgr.GetTranslation((string)boostsInfo1Row.GetRowField(ExlField_RoleBoosts.BoostsName));
 					int boostsInfo1NewValue = Info1Num - curInfo1Num;
 					string boostsResult = string.Empty;
 					// ValueType 0 is a flat count; otherwise the value is in ten-thousandths, so
@@ -518,8 +518,8 @@ public class BuildRequirementUI : ComponentBase
 				ExlRow boostsInfo2Row = ExlDataMgr.RoleBoosts.GetRowById(Info2Type);
 				if (boostsInfo2Row != null)
 				{
-					int boostsInfo2EnumType = (int)boostsInfo2Row.GetRowField((int)ExlField_RoleBoosts.ValueType);
-					string boostsInfo2Name = ExlDataMgr.GetTranslation((string)boostsInfo2Row.GetRowField((int)ExlField_RoleBoosts.BoostsName));
+					int boostsInfo2EnumType = (int)boostsInfo2Row.GetRowField(ExlField_RoleBoosts.ValueType);
+					string boostsInfo2Name = ExlDataMgr.GetTranslation((string)boostsInfo2Row.GetRowField(ExlField_RoleBoosts.BoostsName));
 					int boostsInfo2NewValue = Info2Num - curInfo2Num;
 					string boostsResult = string.Empty;
 					if (boostsInfo2EnumType == 0)
@@ -541,8 +541,8 @@ public class BuildRequirementUI : ComponentBase
 				ExlRow boostsInfo3Row = ExlDataMgr.RoleBoosts.GetRowById(Info3Type);
 				if (boostsInfo3Row != null)
 				{
-					int boostsInfo3EnumType = (int)boostsInfo3Row.GetRowField((int)ExlField_RoleBoosts.ValueType);
-					string boostsInfo3Name = ExlDataMgr.GetTranslation((string)boostsInfo3Row.GetRowField((int)ExlField_RoleBoosts.BoostsName));
+					int boostsInfo3EnumType = (int)boostsInfo3Row.GetRowField(ExlField_RoleBoosts.ValueType);
+					string boostsInfo3Name = ExlDataMgr.GetTranslation((string)boostsInfo3Row.GetRowField(ExlField_RoleBoosts.BoostsName));
 					int boostsInfo3NewValue = Info3Num - curInfo3Num;
 					string boostsResult = string.Empty;
 					if (boostsInfo3EnumType == 0)
@@ -649,17 +649,17 @@ public class BuildRequirementUI : ComponentBase
 
 			// Reads the fields through ExlField_BuildingUpgradeCommon, set up for this table above
 			// as in Init.
-			int countStone=(int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.NeedNum_2);
+			int countStone=(int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_2);
 			if(countStone!=0)       //需要石头
 			{
 				curGold += CityBuildNeedChecker.GetNeedResGold(ResourceType.EStone,countStone);
 			}
-			int countWood=(int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.NeedNum_1);
+			int countWood=(int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_1);
 			if(countWood!=0)        //需要木头
 			{
 				curGold += CityBuildNeedChecker.GetNeedResGold(ResourceType.EWood,countWood);
 			}
-			int countSilver=(int)line.GetRowField((int)ExlField_BuildingUpgradeCommon.NeedNum_3);
+			int countSilver=(int)line.GetRowField(ExlField_BuildingUpgradeCommon.NeedNum_3);
 			if(countSilver!=0)
 			{
 				curGold += CityBuildNeedChecker.GetNeedResGold(ResourceType.ESilver,countSilver);

@@ -30,7 +30,7 @@ public class BuildingDeconstructUI : ComponentBase
 		string dataName = string.Empty;
 		if (exlRow != null)
 		{
-			dataName = (string)exlRow.GetRowField((int)ExlField_Building.Upgrade);//建筑升级防制表Table名称
+			dataName = (string)exlRow.GetRowField(ExlField_Building.Upgrade);//建筑升级防制表Table名称
 		}
 		ExlData exlData = ExlDataMgr.GetDataByName(dataName);//取建筑升级防制表的表格
 		ExlRow line = exlData.GetRowById(info.level);		  //当前等级
@@ -38,7 +38,7 @@ public class BuildingDeconstructUI : ComponentBase
 		int countTime = 0;
 		if (line != null)
 		{
-			countTime = (int)line.GetRowField((int)ExlField_UpgradeCommon.OriginalTime);    //升级或建造耗时
+			countTime = (int)line.GetRowField(ExlField_UpgradeCommon.OriginalTime);    //升级或建造耗时
 		}
 		int buff = Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(1);
 		// Time is shortened by the speed boost in ten-thousandths, e.g. 600s with a boost of 5000

@@ -32,7 +32,7 @@ public class BuildingRecourcesItem : MonoBehaviour
             return;
         }
 
-        string building = ExlDataMgr.GetTranslation((string)line.GetRowField((int)ExlField_Building.BuildingName));      //建筑名称
+        string building = ExlDataMgr.GetTranslation((string)line.GetRowField(ExlField_Building.BuildingName));      //建筑名称
         // The level number goes in its own label, right after the name and the localized level
         // word.
         this.buildingName.text = building + " " + ExlDataMgr.GetText((int)TextForMatConst.COMMON_LEVEL);                  //设置建筑资源名称

@@ -584,7 +584,7 @@ public class BuildingUpItemList : MonoBehaviour {
 					{
 						// Percent boosts are stored in ten-thousandths. For example, 250 becomes
 						// 250 / 10000 * 100 = 2.5, shown as "2.5%".
-						bsNum = (float)((float)(boost*1.0f/10000.0f)*100.0f)+"%";
+						bsNum = ((boost*1.0f/10000.0f)*100.0f)+"%";
 					}
 					
 					// Only this first boost row is hidden when the gain is zero or negative. The
@@ -625,7 +625,7 @@ public class BuildingUpItemList : MonoBehaviour {
 					}
 					else
 					{
-						bsNum = (float)((float)(boost*1.0f/10000.0f)*100.0f)+"%";
+						bsNum = ((boost*1.0f/10000.0f)*100.0f)+"%";
 					}
 					
 					SetRewardTitle(RewardTitle,"+"+bsNum,InfoRes2,2);
@@ -658,7 +658,7 @@ public class BuildingUpItemList : MonoBehaviour {
 					}
 					else
 					{
-						bsNum = (float)((float)(boost*1.0f/10000.0f)*100.0f)+"%";
+						bsNum = ((boost*1.0f/10000.0f)*100.0f)+"%";
 					}
 					
 					SetRewardTitle(RewardTitle,"+"+bsNum,InfoRes3,2);

@@ -247,7 +247,7 @@ public class CVDesPanel : MonoBehaviour {
     private void SetCVAttribute()
     {
         //设置耐久战战数值
-        int healthValue = (int)ExlField_CVData.GetHpRealValue(curCVInfo.infoId, curCVLv);
+        int healthValue = ExlField_CVData.GetHpRealValue(curCVInfo.infoId, curCVLv);
         // Each stat bar shows a real value divided by a per-carrier maximum from the config row,
         // giving a 0..1 slider fraction.
         Health_Max = int.Parse(curCVLine.GetRowField(ExlField_CVData.CV_HP_Z).ToString());
@@ -258,26 +258,26 @@ public class CVDesPanel : MonoBehaviour {
         float powerValue = float.Parse(ExlField_GameConfig.GetArg1(83));
         HealthValue = (Mathf.Pow(healthValue, powerValue) * 1f) / (Mathf.Pow(Health_Max, powerValue) * 1f);
         //设置炮击战数值
-        DefValueLabel.text = GameCoinUtil.ToQianFenHaoString((int)ExlField_CVData.GetDefRealValue(curCVInfo.infoId, curCVInfo.level));
+        DefValueLabel.text = GameCoinUtil.ToQianFenHaoString(ExlField_CVData.GetDefRealValue(curCVInfo.infoId, curCVInfo.level));
         Def_Max = (int)curCVLine.GetRowField(ExlField_CVData.CVDef_Z);
         // The remaining bars are linear. For example, a real value of 300 against a maximum of
         // 1000 fills 0.3 of the bar.
         DefValue = (ExlField_CVData.GetDefRealValue(curCVInfo.infoId, curCVInfo.level) * 1f) / (Def_Max * 1f);
         //设置雷击战数值
-        SpeedValueLabel.text = GameCoinUtil.ToQianFenHaoString((int)ExlField_CVData.GetSpeedRealValue(curCVInfo.infoId, curCVInfo.level)) + " " + ExlDataMgr.GetText(4901);
+        SpeedValueLabel.text = GameCoinUtil.ToQianFenHaoString(ExlField_CVData.GetSpeedRealValue(curCVInfo.infoId, curCVInfo.level)) + " " + ExlDataMgr.GetText(4901);
         Speed_Max = (int)curCVLine.GetRowField(ExlField_CVData.Speed_Z);
         SpeedValue = (ExlField_CVData.GetSpeedRealValue(curCVInfo.infoId, curCVInfo.level) * 1f) / (Speed_Max * 1f);
         //设置夜战数值
-        int commandValue = (int)ExlField_CVData.GetCommandRealValue(curCVInfo.infoId, curCVInfo.level);
+        int commandValue = ExlField_CVData.GetCommandRealValue(curCVInfo.infoId, curCVInfo.level);
         ZhiHuiLiValueLab.text = GameCoinUtil.ToQianFenHaoString(commandValue);
         ZhiHui_Max = (int)curCVLine.GetRowField(ExlField_CVData.Command_Z);
         ZhiHuiValue = (ExlField_CVData.GetCommandRealValue(curCVInfo.infoId, curCVInfo.level) * 1f) / (ZhiHui_Max * 1f);
         //设置航程数值
-        LoadValueLabel.text = GameCoinUtil.ToQianFenHaoString((int)ExlField_CVData.GetLoadRealValue(curCVInfo.infoId, curCVInfo.level)) + " " + ExlDataMgr.GetText(4900);
+        LoadValueLabel.text = GameCoinUtil.ToQianFenHaoString(ExlField_CVData.GetLoadRealValue(curCVInfo.infoId, curCVInfo.level)) + " " + ExlDataMgr.GetText(4900);
         Load_Max = (int)curCVLine.GetRowField(ExlField_CVData.Cargo_Z);
         LoadValue = (ExlField_CVData.GetLoadRealValue(curCVInfo.infoId, curCVInfo.level) * 1f) / (Load_Max * 1f);
         //设置索敌数值
-        GatherValueLabel.text = GameCoinUtil.ToQianFenHaoString((int)ExlField_CVData.GetGatherRealValue(curCVInfo.infoId, curCVInfo.level)) + " " + ExlDataMgr.GetText(4904);
+        GatherValueLabel.text = GameCoinUtil.ToQianFenHaoString(ExlField_CVData.GetGatherRealValue(curCVInfo.infoId, curCVInfo.level)) + " " + ExlDataMgr.GetText(4904);
         Gather_Max = (int)curCVLine.GetRowField(ExlField_CVData.Gather_Z);
         GatherValue = (ExlField_CVData.GetGatherRealValue(curCVInfo.infoId, curCVInfo.level) * 1f) / (Gather_Max * 1f);
     }

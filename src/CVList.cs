@@ -210,7 +210,7 @@ public class CVList : MonoBehaviour
         int tempZhiHuiLV = ExlField_CVData.GetCommandRealValue(newCV.infoId, newCV.level);
         // This replaces the stored total with the base command value, and the boosts are then
         // added once, so the total passed to the deploy window is the same on every call.
-        this.curCVTotalZhiHuiLi = (int)(tempZhiHuiLV);
+        this.curCVTotalZhiHuiLi = tempZhiHuiLV;
         SetAddProfileValue();
 
         curCVExp = newCV.exp;
@@ -880,7 +880,7 @@ public class CVList : MonoBehaviour
         {
             int tempCount = (int)(tempNeedTime / 60);
             int tempOff = tempNeedTime % 60 == 0 ? 0 : 1;
-            int tempTotalCount = (int)(tempCount + tempOff);
+            int tempTotalCount = tempCount + tempOff;
 
             tempNeedCost = tempTotalCount * tempCureRate;
         }

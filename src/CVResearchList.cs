@@ -117,7 +117,7 @@ public class CVResearchList : MonoBehaviour
 
             // With a zero CVPieceNum this float division gives NaN (0/0), not an exception. The
             // ratio is zero at this point, because curPatchNum was just reset.
-            PatchNumSlider.value = (float)(curPatchNum * 1.0f) / (_CVNeedPieceNum * 1.0f);
+            PatchNumSlider.value = (curPatchNum * 1.0f) / (_CVNeedPieceNum * 1.0f);
             CurPatchNumLabel.text = curPatchNum + " / " + _CVNeedPieceNum;
             CurPatchNumLabel.color = new Color(205.0f / 255.0f, 240.0f / 255.0f, 1.0f);
 
@@ -386,7 +386,7 @@ public class CVResearchList : MonoBehaviour
 		    ResearchEffectPrefab =
 			    GameAssetCache.LoadPrefab("Prefabs/Base/CVStrongEffect", false, true, true) as GameObject;
         }
-        GameObject go = NGUITools.AddChild(ResearchEffectParent, ResearchEffectPrefab) as GameObject;
+        GameObject go = NGUITools.AddChild(ResearchEffectParent, ResearchEffectPrefab);
         go.transform.localPosition = ResearchEffectPrefab.transform.localPosition;
         go.transform.localRotation = ResearchEffectPrefab.transform.localRotation;
         go.transform.localScale = ResearchEffectPrefab.transform.localScale;
@@ -403,7 +403,7 @@ public class CVResearchList : MonoBehaviour
     /// </summary>
     private void SetLv(int quality)
     {
-        int lv = (int)quality;
+        int lv = quality;
 
         switch (lv)
         {

@@ -62,7 +62,7 @@ public class CamerFieldOfViewScale : MonoBehaviour
         {
             if(_camera == null)
             {
-                _camera = GetComponent<Camera>() as Camera;
+                _camera = GetComponent<Camera>();
             }
             return _camera;
         }

@@ -162,7 +162,7 @@ public class CityMainBackgroupMgr : MonoBehaviour
 		float l_posY = from.y;
 
         bc = GetComponent<BoxCollider>();
-        int bottomH = (int)640;
+        int bottomH = 640;
         // Visible height in the 640-wide reference units at the current aspect, e.g. 1080x1920
         // portrait gives 640*1920/1080 ≈ 1138.
         float normalBackHeight = bottomH * ((float)Screen.height / (float)Screen.width);

@@ -76,7 +76,7 @@ public class CityOutControl : MonoBehaviour
     void OnClickCV()
     {
         if (curCVinfo == null) return;
-        ComponentBase c = (ComponentBase)WorldUIMain.Instance.OpenWindowsBase("Prefabs/Base/CVMainCityPanel");
+        ComponentBase c = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Base/CVMainCityPanel");
         if (c as CVMainCityPanel != null)
         {
             (c as CVMainCityPanel).Init(curCVinfo);
@@ -112,7 +112,7 @@ public class CityOutControl : MonoBehaviour
             return;
         }
 
-        ComponentBase c = (ComponentBase)WorldUIMain.Instance.OpenWindowsBase("Prefabs/Base/CvGoldBuyItem");
+        ComponentBase c = WorldUIMain.Instance.OpenWindowsBase("Prefabs/Base/CvGoldBuyItem");
         if (c as CvGoldBuyItem != null)
         {
             (c as CvGoldBuyItem).CvGoldInit(ResID, _IsUpGrard);

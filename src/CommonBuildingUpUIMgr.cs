@@ -103,7 +103,7 @@ public class CommonBuildingUpUIMgr : MonoBehaviour
 
 
         //实际建筑时间计算
-        ExlRow RowBU = ExlDataMgr.Building.GetRowById((int)info.type);
+        ExlRow RowBU = ExlDataMgr.Building.GetRowById(info.type);
 
         //建筑的名字
         string Name = ExlDataMgr.GetTranslation((string)RowBU.GetRowField(ExlField_Building.BuildingName));
@@ -114,7 +114,7 @@ public class CommonBuildingUpUIMgr : MonoBehaviour
         ExlData Data = ExlDataMgr.GetDataByName(buildType);
         // The upgrade table is chosen by name from the building row, and its rows are keyed by
         // level.
-        ExlRow Row = Data.GetRowById((int)curLevel);
+        ExlRow Row = Data.GetRowById(curLevel);
         if (Row == null)
         {
             return;

@@ -330,7 +330,7 @@ public class ComponentBase : MonoBehaviour
             else
             {
                 //在重新生成
-                itemTrans = GameObject.Instantiate(targetTrans) as Transform;
+                itemTrans = GameObject.Instantiate(targetTrans);
                 // Copies the template's local transform after parenting, because reparenting alone
                 // would keep world values.
                 itemTrans.parent = thisTrans;

@@ -581,13 +581,13 @@ public class DockFormationInfo : ComponentBase {
             // speed factor from config row 17. Targets come from the send-formation window when
             // one is attached, otherwise from the coordinates stored by InitSendArmy.
             return (int)WorldMarchMgr.GetMoveTotalTime(new Vector2(Currentworldunit.x, Currentworldunit.y),
-                new Vector2((int)SendFormationUI.xIndex, (int)SendFormationUI.yIndex), ACSpeed * float.Parse(ExlField_GameConfig.GetArg2(17)));
+                new Vector2(SendFormationUI.xIndex, SendFormationUI.yIndex), ACSpeed * float.Parse(ExlField_GameConfig.GetArg2(17)));
         } else {
             WorldUnit Currentworldunit = World.TransformLandToUnit(Singleton<Game>.Instance.ClientRoleInfo.point.x,
                                                                    Singleton<Game>.Instance.ClientRoleInfo.point.y);
 
             return (int)WorldMarchMgr.GetMoveTotalTime(new Vector2(Currentworldunit.x, Currentworldunit.y),
-                new Vector2((int)xIndex, (int)yIndex), ACSpeed * float.Parse(ExlField_GameConfig.GetArg2(17)));
+                new Vector2(xIndex, yIndex), ACSpeed * float.Parse(ExlField_GameConfig.GetArg2(17)));
         }
 
     }

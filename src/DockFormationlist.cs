@@ -45,11 +45,11 @@ public class DockFormationlist : MonoBehaviour
     {
         SendArmy = false;
         LastState = -1;
-        NumTip1 = (string)ExlDataMgr.GetText(2134);
-        NumTip2 = (string)ExlDataMgr.GetText(2135);
-        NumTip3 = (string)ExlDataMgr.GetText(2136);
-        NumTip4 = (string)ExlDataMgr.GetText(2137);
-        NumTip5 = (string)ExlDataMgr.GetText(2138);
+        NumTip1 = ExlDataMgr.GetText(2134);
+        NumTip2 = ExlDataMgr.GetText(2135);
+        NumTip3 = ExlDataMgr.GetText(2136);
+        NumTip4 = ExlDataMgr.GetText(2137);
+        NumTip5 = ExlDataMgr.GetText(2138);
         NO.gameObject.SetActive(false);
     }
     
@@ -498,7 +498,7 @@ public class DockFormationlist : MonoBehaviour
             }
 
         }
-        Suo.GetComponentInChildren<UILabel>().text = string.Format( (string)ExlDataMgr.GetText(2152), leveltemp);
+        Suo.GetComponentInChildren<UILabel>().text = string.Format( ExlDataMgr.GetText(2152), leveltemp);
         NoAC.SetActive(false);
     }
 
@@ -524,8 +524,8 @@ public class DockFormationlist : MonoBehaviour
                 if (row != null)
                 {
                     NoAC.SetActive(false);
-                    ACName.text = (string)ExlDataMgr.GetTranslation(row.GetRowField(ExlField_CVData.CVName).ToString())
-                        + " " + (string)ExlDataMgr.GetText(2147) + info.level;
+                    ACName.text = ExlDataMgr.GetTranslation(row.GetRowField(ExlField_CVData.CVName).ToString())
+                        + " " + ExlDataMgr.GetText(2147) + info.level;
                     ACClass.spriteName = Game.DockMgr.GetqualityIcon((int)row.GetRowField(ExlField_CVData.CVQuality));
                     ACName.color = Game.DockMgr.GetQualityColor((int)row.GetRowField(ExlField_CVData.CVQuality));
                     string bodyres = row.GetRowField(ExlField_CVData.BodyRes).ToString();
@@ -552,7 +552,7 @@ public class DockFormationlist : MonoBehaviour
                       204) + Game.CVMgr.GetCVSkillAdd(info.produceId, 204) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(214)
                       + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(204)
                       ) / 10000)
-                        + " " + (string)ExlDataMgr.GetText(4901);
+                        + " " + ExlDataMgr.GetText(4901);
                     // Cargo adds the ships' own load (GetShipLoad) to the flat sum, and the
                     // multiplier divides by 10000.0, so it is computed in double and cast to long,
                     // e.g. 1000 * 10300 / 10000.0 = 1030.
@@ -566,7 +566,7 @@ public class DockFormationlist : MonoBehaviour
                       205) + Game.CVMgr.GetCVSkillAdd(info.produceId, 205)) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(
                       215) + Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(205)) / 10000.0)
                         )
-                        + " " + (string)ExlDataMgr.GetText(4900);
+                        + " " + ExlDataMgr.GetText(4900);
 
                     if (Formation != null)
                     {
@@ -590,8 +590,8 @@ public class DockFormationlist : MonoBehaviour
         ACClass.spriteName = string.Empty;
         SpeedNum.transform.parent.gameObject.SetActive(false);
         LoadNum.transform.parent.gameObject.SetActive(false);
-        SpeedNum.text = "0" + " " + (string)ExlDataMgr.GetText(4901);
-        LoadNum.text = "0" + " " + (string)ExlDataMgr.GetText(4900);
+        SpeedNum.text = "0" + " " + ExlDataMgr.GetText(4901);
+        LoadNum.text = "0" + " " + ExlDataMgr.GetText(4900);
         ACName.text = string.Empty;
         FormationNum.transform.parent.gameObject.SetActive(false);
         return;
@@ -719,7 +719,7 @@ public class DockFormationlist : MonoBehaviour
     string FormationNumTip;
     public void ClickFormationNumTip()
     {
-        DesTipMgr.OnenTip((string)ExlDataMgr.GetText(2151), FormationNumTip, this.gameObject, new Vector3(-5f, 0f, 0f), true, false);
+        DesTipMgr.OnenTip(ExlDataMgr.GetText(2151), FormationNumTip, this.gameObject, new Vector3(-5f, 0f, 0f), true, false);
     }
 
     public void RelaseFormationNumTip()

@@ -555,7 +555,7 @@ public class DockRedLightAlert : ComponentBase
                 }
                 else
                 {
-                    alertresult = (int)(1* alertCost);
+                    alertresult = 1* alertCost;
                 }
                 
                 var Data = ExlDataMgr.CVData.GetRowById(item.infoId);

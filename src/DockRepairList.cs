@@ -205,11 +205,11 @@ public class DockRepairList : MonoBehaviour
     {
         // The default pick is what DockUI.MaxHeal allows, capped at the damaged count so the
         // slider ratio stays within 0..1.
-        RepairNum = DockUI.MaxHeal(MInfo.id, (int)MInfo.count, false);
-        AllRepairNum = (int)MInfo.count;
+        RepairNum = DockUI.MaxHeal(MInfo.id, MInfo.count, false);
+        AllRepairNum = MInfo.count;
         if (RepairNum > MInfo.count)
         {
-            RepairNum = (int)MInfo.count;
+            RepairNum = MInfo.count;
         }
         SetSelectRepairNum();
         setSlider();

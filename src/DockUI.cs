@@ -133,7 +133,7 @@ public class DockUI : ComponentBase
         
         if (IsFristInDock)
         {
-            GameSendMsg.EmbassyPlayerReinforces((int)Singleton<Game>.Instance.ClientRoleInfo.point.x, (int)Singleton<Game>.Instance.ClientRoleInfo.point.y);
+            GameSendMsg.EmbassyPlayerReinforces(Singleton<Game>.Instance.ClientRoleInfo.point.x, Singleton<Game>.Instance.ClientRoleInfo.point.y);
             IsFristInDock = false;
         }
     }
@@ -730,7 +730,7 @@ public class DockUI : ComponentBase
     {
         Buttons[0].GetComponent<UIRadioButton>().Set(false);
         TimeSpend.text = ((int)0).ToSmartTimeFormatString();
-        GoldSpend.text = GameCoinUtil.ToQianFenHaoString((int)0);
+        GoldSpend.text = GameCoinUtil.ToQianFenHaoString(0);
         HideAll();
 
         RepairObj.SetActive(true);

@@ -157,7 +157,7 @@ public class EffectPanel : MonoBehaviour {
 		
 		Vector2 LocalSize = GetSize(line.GetRowField(ExlField_Effect.Place).ToString());
 		
-		TextureObj.gameObject.transform.localPosition = new Vector3((float)LocalSize.x, (float)LocalSize.y, 0f);
+		TextureObj.gameObject.transform.localPosition = new Vector3(LocalSize.x, LocalSize.y, 0f);
 		
 		Movment = (EffectMovment)(int)line.GetRowField(ExlField_Effect.Movment);
 		

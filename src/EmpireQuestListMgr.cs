@@ -230,7 +230,7 @@ public class EmpireQuestListMgr : MonoBehaviour
         }
         if (info.state == 2)//NPC任务 变更
         {
-            RefreshOtherQuest((int)(info.group - 1));           
+            RefreshOtherQuest(info.group - 1);           
         }
         // Scrolls the list to 80% only while the tutorial is on the invade step and its next step
         // targets the quest widget, so the guided entry is in view.

@@ -116,7 +116,7 @@ public class ExlField_Direction
 				}
 				else
 				{
-					if ((int)HeroID != int.Parse(vs[0]))
+					if (HeroID != int.Parse(vs[0]))
 					{
 						continue;
 					}

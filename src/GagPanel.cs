@@ -47,7 +47,7 @@ public class GagPanel : MonoBehaviour {
 
     void CloseGag()
     {
-        Game.Instance.RoleInfoGagUpdate((int)0);
+        Game.Instance.RoleInfoGagUpdate(0);
         this.gameObject.SetActive(false);
     }
 }

@@ -150,7 +150,7 @@ public class GoldUI : MonoBehaviour {
     
         WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Pay/PayUIS");
         AudioClip audioClip;
-        audioClip = (AudioClip)GameAssetCache.LoadAudioClip("Musics/gnmusic/fsmail", false, true, true);
+        audioClip = GameAssetCache.LoadAudioClip("Musics/gnmusic/fsmail", false, true, true);
 
         BackSoundMgr.Instance.SoundRes.PlayOneShot(audioClip);
     }

@@ -372,25 +372,25 @@ public class HallRallyItemList : MonoBehaviour
                 {
                     // gridId is 1-based, so slot 1 maps to index 0. A gridId of 0 or one above the
                     // array length throws IndexOutOfRange.
-                    NumBg[(int)(info.gridId - 1)].SetActive(true);
-                    planeNum[(int)(info.gridId - 1)].gameObject.SetActive(true);
-                    Quality[(int)(info.gridId - 1)].gameObject.SetActive(true);
+                    NumBg[info.gridId - 1].SetActive(true);
+                    planeNum[info.gridId - 1].gameObject.SetActive(true);
+                    Quality[info.gridId - 1].gameObject.SetActive(true);
 
                     // Plane icons load through Resources, while ship and carrier icons go through
                     // GameAssetCache. The scale is set after MakePixelPerfect because that call
                     // resets the size to the texture's native size.
-                    planeIcon[(int)(info.gridId - 1)].mainTexture = Resources.Load(ExlField_AirPlane.GetRes((int)PlaneInfo.GetRowField(ExlField_AirPlane.PlaneID))) as Texture;//飞机资源的初始化
-                    planeIcon[(int)(info.gridId - 1)].MakePixelPerfect();
-                    planeIcon[(int)(info.gridId - 1)].gameObject.transform.localScale = new Vector3(0.45f, 0.45f, 0.45f);//飞机小点的初始化
-                    planeDes[(int)(info.gridId - 1)].des = ExlDataMgr.GetTranslation(PlaneInfo.GetRowField(ExlField_AirPlane.PlaneName).ToString());
+                    planeIcon[info.gridId - 1].mainTexture = Resources.Load(ExlField_AirPlane.GetRes((int)PlaneInfo.GetRowField(ExlField_AirPlane.PlaneID))) as Texture;//飞机资源的初始化
+                    planeIcon[info.gridId - 1].MakePixelPerfect();
+                    planeIcon[info.gridId - 1].gameObject.transform.localScale = new Vector3(0.45f, 0.45f, 0.45f);//飞机小点的初始化
+                    planeDes[info.gridId - 1].des = ExlDataMgr.GetTranslation(PlaneInfo.GetRowField(ExlField_AirPlane.PlaneName).ToString());
 
 
                     int quality = (int)PlaneInfo.GetRowField(ExlField_AirPlane.PlaneQuality);
-                    QualityBg[(int)(info.gridId - 1)].color = AirItemList.GetqualityLineIcon(quality);
-                    Quality[(int)(info.gridId - 1)].spriteName = Game.DockMgr.GetqualityIcon(quality);//飞机的品质设置
+                    QualityBg[info.gridId - 1].color = AirItemList.GetqualityLineIcon(quality);
+                    Quality[info.gridId - 1].spriteName = Game.DockMgr.GetqualityIcon(quality);//飞机的品质设置
 
-                    NoplaneIcon[(int)(info.gridId - 1)].SetActive(false);
-                    planeNum[(int)(info.gridId - 1)].text = ExlDataMgr.GetText(2000173) + info.info.level;//级数
+                    NoplaneIcon[info.gridId - 1].SetActive(false);
+                    planeNum[info.gridId - 1].text = ExlDataMgr.GetText(2000173) + info.info.level;//级数
 
                 }
                 else
@@ -398,12 +398,12 @@ public class HallRallyItemList : MonoBehaviour
                     // When the plane id has no table row, the slot is shown as empty and its
                     // decorations are hidden. This only touches slots named in the list. Slots
                     // absent from the list keep whatever state they had before.
-                    NoplaneIcon[(int)(info.gridId - 1)].SetActive(true);//清空格子里的飞机
-                    NumBg[(int)(info.gridId - 1)].SetActive(false);
-                    QualityBg[(int)(info.gridId - 1)].gameObject.SetActive(false);
-                    planeNum[(int)(info.gridId - 1)].gameObject.SetActive(false);
-                    Quality[(int)(info.gridId - 1)].gameObject.SetActive(false);
-                    QualityBg[(int)(info.gridId - 1)].color = Color.white;
+                    NoplaneIcon[info.gridId - 1].SetActive(true);//清空格子里的飞机
+                    NumBg[info.gridId - 1].SetActive(false);
+                    QualityBg[info.gridId - 1].gameObject.SetActive(false);
+                    planeNum[info.gridId - 1].gameObject.SetActive(false);
+                    Quality[info.gridId - 1].gameObject.SetActive(false);
+                    QualityBg[info.gridId - 1].color = Color.white;
 
                 }
             }
@@ -524,34 +524,34 @@ public class HallRallyItemList : MonoBehaviour
                 ExlRow PlaneInfo = ExlDataMgr.AirPlane.GetRowById(InfoId);
                 if (PlaneInfo != null)
                 {
-                    NumBg[(int)(info.gridId - 1)].SetActive(true);
-                    planeNum[(int)(info.gridId - 1)].gameObject.SetActive(true);
-                    Quality[(int)(info.gridId - 1)].gameObject.SetActive(true);
+                    NumBg[info.gridId - 1].SetActive(true);
+                    planeNum[info.gridId - 1].gameObject.SetActive(true);
+                    Quality[info.gridId - 1].gameObject.SetActive(true);
 
-                    planeIcon[(int)(info.gridId - 1)].mainTexture = Resources.Load(ExlField_AirPlane.GetRes((int)PlaneInfo.GetRowField(ExlField_AirPlane.PlaneID))) as Texture;
-                    planeIcon[(int)(info.gridId - 1)].MakePixelPerfect();
-                    planeIcon[(int)(info.gridId - 1)].gameObject.transform.localScale = new Vector3(0.45f, 0.45f, 0.45f);
-                    planeDes[(int)(info.gridId - 1)].des = ExlDataMgr.GetTranslation(PlaneInfo.GetRowField(ExlField_AirPlane.PlaneName).ToString());
+                    planeIcon[info.gridId - 1].mainTexture = Resources.Load(ExlField_AirPlane.GetRes((int)PlaneInfo.GetRowField(ExlField_AirPlane.PlaneID))) as Texture;
+                    planeIcon[info.gridId - 1].MakePixelPerfect();
+                    planeIcon[info.gridId - 1].gameObject.transform.localScale = new Vector3(0.45f, 0.45f, 0.45f);
+                    planeDes[info.gridId - 1].des = ExlDataMgr.GetTranslation(PlaneInfo.GetRowField(ExlField_AirPlane.PlaneName).ToString());
 
 
 
                     int quality = (int)PlaneInfo.GetRowField(ExlField_AirPlane.PlaneQuality);
-                    QualityBg[(int)(info.gridId - 1)].color = AirItemList.GetqualityLineIcon(quality);
-                    Quality[(int)(info.gridId - 1)].spriteName = Game.DockMgr.GetqualityIcon(quality);
+                    QualityBg[info.gridId - 1].color = AirItemList.GetqualityLineIcon(quality);
+                    Quality[info.gridId - 1].spriteName = Game.DockMgr.GetqualityIcon(quality);
 
-                    NoplaneIcon[(int)(info.gridId - 1)].SetActive(false);
-                    planeNum[(int)(info.gridId - 1)].text = ExlDataMgr.GetText(2000173) + info.info.level;//级数
+                    NoplaneIcon[info.gridId - 1].SetActive(false);
+                    planeNum[info.gridId - 1].text = ExlDataMgr.GetText(2000173) + info.info.level;//级数
 
                 }
                 else
                 {
                     // Unlike the march version, this branch does not hide QualityBg's GameObject;
                     // it only resets its colour.
-                    NoplaneIcon[(int)(info.gridId - 1)].SetActive(true);
-                    NumBg[(int)(info.gridId - 1)].SetActive(false);
-                    planeNum[(int)(info.gridId - 1)].gameObject.SetActive(false);
-                    Quality[(int)(info.gridId - 1)].gameObject.SetActive(false);
-                    QualityBg[(int)(info.gridId - 1)].color = Color.white;
+                    NoplaneIcon[info.gridId - 1].SetActive(true);
+                    NumBg[info.gridId - 1].SetActive(false);
+                    planeNum[info.gridId - 1].gameObject.SetActive(false);
+                    Quality[info.gridId - 1].gameObject.SetActive(false);
+                    QualityBg[info.gridId - 1].color = Color.white;
 
                 }
             }

@@ -399,7 +399,7 @@ public class ItemCommon : ComponentBase
                     int idMarch = (int)ObjFunction;
                     foreach (var it in Game.MyMarchListMgr.MyBattleMarchInfoList)
                     {
-                        if (it.Value.state == (int)EnumMarchState.StateBattle || it.Value.state == (int)EnumMarchState.StateBattleEnd || it.Value.state == (int)EnumMarchState.StateMoveToBattle)
+                        if (it.Value.state == EnumMarchState.StateBattle || it.Value.state == EnumMarchState.StateBattleEnd || it.Value.state == EnumMarchState.StateMoveToBattle)
                         {
                             if (it.Value.marchId == idMarch)
                             {

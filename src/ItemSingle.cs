@@ -90,7 +90,7 @@ public class ItemSingle : ComponentBase
             position2 = new Vector3(end.x, end.y, -200);
             // For example, curTime 30 and targetTime 120 give 0.25, a quarter of the way from
             // origin to target.
-            per = (float)march.curTime / (float)march.targetTime;
+            per = march.curTime / march.targetTime;
             pixelPos = Vector3.Lerp(position1, position2, per);
             landPos = World.TransformPixelToLand((int)pixelPos.x, (int)pixelPos.y);
         }

@@ -379,8 +379,8 @@ public class ItemUIOld : MonoBehaviour
             itemNum = 1;
         }
 
-        if (World.Instance.IsMyWorldLandInSenLin((int) Singleton<Game>.Instance.ClientRoleInfo.point.x,
-            (int) Singleton<Game>.Instance.ClientRoleInfo.point.y))
+        if (World.Instance.IsMyWorldLandInSenLin(Singleton<Game>.Instance.ClientRoleInfo.point.x,
+            Singleton<Game>.Instance.ClientRoleInfo.point.y))
         {
             LittleLoading.Close();
             // Item types 25, 26 and 29 may not be used while the player's land is in this terrain;

@@ -571,7 +571,7 @@ public class LevelDiffInfo : MonoBehaviour
         {
             if (_Normwatch.hint.march != null)
             {
-                float countDown = (float)(_Normwatch.hint.march.targetTime - _Normwatch.hint.march.currTime);
+                float countDown = _Normwatch.hint.march.targetTime - _Normwatch.hint.march.currTime;
 
                 if (countDown <= 0)
                 {
@@ -579,7 +579,7 @@ public class LevelDiffInfo : MonoBehaviour
                     return;
                 }
 
-                float total = (float)(_Normwatch.hint.march.currTime / _Normwatch.hint.march.targetTime);
+                float total = _Normwatch.hint.march.currTime / _Normwatch.hint.march.targetTime;
                 go.value = total;
 
                 timeLable.text = DateTimeExtend.ToSmartTimeFormatString((int)countDown);

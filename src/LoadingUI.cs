@@ -304,7 +304,7 @@ public class LoadingUI : MonoBehaviour
                 // stop the loading sequence.
                 try
                 {
-                    GameObject obj = Instantiate((GameObject)loadList[loadIndex]) as GameObject;
+                    GameObject obj = Instantiate((GameObject)loadList[loadIndex]);
                     obj.SetActive(false);
                 }
                 catch 

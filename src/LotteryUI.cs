@@ -211,7 +211,7 @@ public class LotteryUI : ComponentBase
         BackPanel.Open();
 
         // The server's location is 1-based, while the cells here are numbered from 0.
-        RewardIndex = (int)info.location - 1;
+        RewardIndex = info.location - 1;
         Reward = info.reward;//获得的物品
 
         GameDebug.Log("抽到的奖品是：" + RewardIndex, "MyDebug=");
@@ -536,7 +536,7 @@ public class LotteryUI : ComponentBase
     {
         if (audio == null)
         {
-            audio = (AudioClip)GameAssetCache.LoadAudioClip("Musics/gnmusic/GongNeng/Ms_TS_WenZi");
+            audio = GameAssetCache.LoadAudioClip("Musics/gnmusic/GongNeng/Ms_TS_WenZi");
         }
 
         if (audio != null)

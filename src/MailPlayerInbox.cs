@@ -117,7 +117,7 @@ public class MailPlayerInbox : ComponentBase
             WorldUIMain.Instance.CloseAllWindows();
             GameObject prefab = GameAssetCache.LoadPrefab("Prefabs/Base/CVGetSuccessPanel", false, true, true) as GameObject;
             GameObject obj1 = NGUITools.AddChild(WorldUIMain.Instance.CenterCityUI,
-                    (GameObject)prefab);
+                    prefab);
             obj1.GetComponent<CVGetSuccessUI>().Init(row);
             Singleton<MessageTotalMgr>.Instance.PushMessage(222, false, row.GetRowField(ExlField_CVData.CVImageID));
         }

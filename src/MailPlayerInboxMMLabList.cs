@@ -20,8 +20,8 @@ public class MailPlayerInboxMMLabList : ComponentBase
     public void InitLabel(net_pb.PBArg3 minMiracleInfo)
     {
         string buildName = ExlField_WorldBuilding.GetBuildingNameById(minMiracleInfo.arg1);
-        MinMiracleUnitX = (int)minMiracleInfo.arg2;
-        MinMiracleUnitY = (int)minMiracleInfo.arg3;
+        MinMiracleUnitX = minMiracleInfo.arg2;
+        MinMiracleUnitY = minMiracleInfo.arg3;
         MinMiracleDecLab.text = buildName + " [u]X:" + MinMiracleUnitX + " Y:" + MinMiracleUnitY + "[/u]";
     }
 

@@ -164,7 +164,7 @@ public class MailSend : ComponentBase
 		Game.MailMgr.MailSendName = AddresseeName.value;
 		if(MailLinkManObj==null)
 		{
-			GameObject obj = (GameObject)NGUITools.AddChild(LinkManParent,prefab);
+			GameObject obj = NGUITools.AddChild(LinkManParent,prefab);
 			obj.transform.localPosition = new Vector3(0,0,0);
 			obj.transform.localScale = new Vector3(1,1,1);
 			MailLinkManObj = obj;

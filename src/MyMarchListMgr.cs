@@ -227,7 +227,7 @@ public class MyMarchListMgr
 					if (unit1.x != 0 && unit1.y != 0)
 					{
 						GameDebug.Log("处理前的坐标："+unit1.x +" "+ unit1.y ,"MyDebug=");
-						unit = World.TransformPixelToLand((int)unit1.x,(int)unit1.y);
+						unit = World.TransformPixelToLand(unit1.x,unit1.y);
 						GameDebug.Log("处理后的坐标："+unit.x +" "+ unit.y ,"MyDebug=");
 						return unit;
 					}
@@ -236,7 +236,7 @@ public class MyMarchListMgr
 				// Progress is the ratio of elapsed to total time, for example curTime 30 and
 				// targetTime 120 give 0.25 of the way from origin to target. This leaves no guard
 				// for a targetTime of 0.
-				float val = (float)item.Value.curTime / (float)item.Value.targetTime;
+				float val = item.Value.curTime / item.Value.targetTime;
 				unit.x = Mathf.RoundToInt(Mathf.Lerp(item.Value.origin.x, item.Value.target.x, val));
 				unit.y = Mathf.RoundToInt(Mathf.Lerp(item.Value.origin.y, item.Value.target.y, val));
 

@@ -125,7 +125,7 @@ public class PayUI : MonoBehaviour
                 string levelName = row.GetRowField(ExlField_PayReward.PayID).ToString();
                 if (goldcount < level)
                 {
-                    int leftmoney = (int)moneycount;
+                    int leftmoney = moneycount;
                     int needmoney = level - goldcount;
                     if (leftmoney == 0)
                     {

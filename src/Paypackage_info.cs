@@ -130,7 +130,7 @@ public class Paypackage_info : MonoBehaviour
 		string rewardIconPath = RewardTools.GetRewardIconPath(reward).ToString();
 		this.IconSpr.mainTexture = GameAssetCache.LoadTexture(rewardIconPath, true, true, true);
 		int itemId = (int)reward.arg1;
-		int itemCount = (int)reward.arg2;
+		int itemCount = reward.arg2;
 		if (ExlField_Item.GetItemTypeState(itemId))
 		{
 			this.Goldpackage_DescLabel.text = ExlField_Item.GetItemName(itemId, itemCount);

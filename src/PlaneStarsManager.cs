@@ -120,7 +120,7 @@ public class PlaneStarsManager : MonoBehaviour {
 			{
 				return Vector3.zero;
 			}
-			subGameObject = (GameObject)GameObject.Instantiate(subGameObject);
+			subGameObject = GameObject.Instantiate(subGameObject);
 			pPlaneStarsManager = subGameObject.GetComponent<PlaneStarsManager>();
 		}
 		return pPlaneStarsManager .SetStars (count, depth, parentGameObject.transform, new Vector3(localPosition.x, localPosition.y, 0), scale, alignType);

@@ -826,7 +826,7 @@ public class QuestMgr
             }
             RemoveQuestInUnfinished(info.id);
 
-            if (info.id == 20010101 && UIGuideMgr.gettype() && (int)UIGuideMgr.Instance.GuideId == 9)
+            if (info.id == 20010101 && UIGuideMgr.gettype() && UIGuideMgr.Instance.GuideId == 9)
             {
                 Game.FreshmanGuideMgr.EndGuide(UIGuideMgr.Instance.GuideId);
             }

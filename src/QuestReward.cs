@@ -115,7 +115,7 @@ public class QuestReward : MonoBehaviour
 				iconPath = RewardTools.GetRewardIconPath(reward);
 			}
 			
-			QuestRewardItem comp = tempObj.GetComponent<QuestRewardItem>() as QuestRewardItem;
+			QuestRewardItem comp = tempObj.GetComponent<QuestRewardItem>();
 			
 			// These resource types use a sprite with no frame. Everything else uses a texture,
 			// framed unless the type is 9.

@@ -685,7 +685,7 @@ public class QueueTimeBattleUI : MonoBehaviour
         if (BtnTag > 5)
             BtnTag = 5;
 
-        ((BattlePanelUI)this.queueTimeCpanel.battlePanel[BtnTag].GetComponent<BattlePanelUI>()).SetShowInfo();
+        this.queueTimeCpanel.battlePanel[BtnTag].GetComponent<BattlePanelUI>().SetShowInfo();
 
         //计算面板的Y轴值
         float showY = BattleListByWidth(BattleWindowPostion(tag - 1));
@@ -1187,11 +1187,11 @@ public class QueueTimeBattleUI : MonoBehaviour
     {
         if (queueType == QueueTimeBattleButtonUI.QueueType.Special)
         {
-            ((BattlePanelUI)this.queueTimeCpanel.battlePanel[index].GetComponent<BattlePanelUI>()).SetShowInfo();
+            this.queueTimeCpanel.battlePanel[index].GetComponent<BattlePanelUI>().SetShowInfo();
         }
         else
         {
-            ((BattlePanelUI)this.queueTimeCpanel.battlePanel[index].GetComponent<BattlePanelUI>()).SetShowInfo2();
+            this.queueTimeCpanel.battlePanel[index].GetComponent<BattlePanelUI>().SetShowInfo2();
         }
     }
 

@@ -105,13 +105,13 @@ public class RankingDetailItemMsg: MonoBehaviour
 		string result = string.Empty;
 		switch (rank)
 		{
-			case (int)RankingUI.FIRST:
+			case RankingUI.FIRST:
 				result = "PHB-No1";
 				break;
-			case (int)RankingUI.SECOND:
+			case RankingUI.SECOND:
 				result = "PHB-No2";
 				break;
-			case (int)RankingUI.THIRD:
+			case RankingUI.THIRD:
 				result = "PHB-No3";
 				break;
 			default:
@@ -125,13 +125,13 @@ public class RankingDetailItemMsg: MonoBehaviour
 		Color color = Color.white;
 		switch (rank)
 		{
-			case (int)RankingUI.FIRST:
+			case RankingUI.FIRST:
 				color = new Color(1, 1, 1, 1);
 				break;
-			case (int)RankingUI.SECOND:
+			case RankingUI.SECOND:
 				color = new Color(1, 1, 1, 0.705882394f);
 				break;
-			case (int)RankingUI.THIRD:
+			case RankingUI.THIRD:
 				color = new Color(1, 1, 1, 0.47843137f);
 				break;
 			default:

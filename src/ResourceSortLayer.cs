@@ -56,7 +56,7 @@ public class ResourceSortLayer : ComponentBase {
             Renderer renderer = null;
             for (int i = 0; i < renders.Length; i++)
             {
-                renderer = renders[i] as Renderer;
+                renderer = renders[i];
                 renderer.sortingLayerName = targetLayerName;
             }
         }
@@ -73,7 +73,7 @@ public class ResourceSortLayer : ComponentBase {
             Renderer renderer = null;
             for (int i = 0; i < renders.Length; i++)
             {
-                renderer = renders[i] as Renderer;
+                renderer = renders[i];
                 renderer.sortingLayerName = tagLayer;
             }
         }
@@ -96,7 +96,7 @@ public class ResourceSortLayer : ComponentBase {
             UIWidget widget = null;
             for (int i = 0; i < widgets.Length; i++)
             {
-                widget = widgets[i] as UIWidget;
+                widget = widgets[i];
                 // The enum value is used as the sorting order of both the panel and its draw call;
                 // this breaks NGUI batching and adds draw calls.
                 widget.panel.sortingOrder = (int)target;

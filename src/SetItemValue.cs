@@ -343,7 +343,7 @@ public class SetItemValue : MonoBehaviour
         if (row != null)
         {
             // The music column may be empty or missing; a null clip simply plays nothing.
-            AudioClip ac = GameAssetCache.LoadAudioClip(row.FieldList[(int)ExlField_More.Music].ToString(), false, true, true);
+            AudioClip ac = GameAssetCache.LoadAudioClip(row.FieldList[ExlField_More.Music].ToString(), false, true, true);
             if (ac != null) BackSoundMgr.Instance.SoundRes.PlayOneShot(ac);
         }
     }

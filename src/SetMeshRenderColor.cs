@@ -13,7 +13,7 @@ public class SetMeshRenderColor : ComponentBase
         }
         for (int i = 0; i < renderers.Length; i++)
         {
-            (renderers[i] as MeshRenderer).material.color = color;
+            renderers[i].material.color = color;
         }
     }
 }

@@ -674,13 +674,13 @@ public class SoldierOK : MonoBehaviour {
 	{
 		if(!isUpdatePanel)
 		{
-			GameSendMsg.C2STroopBuild((int)WarShipTropId, (int)BuildBarracksNum, 0);
+			GameSendMsg.C2STroopBuild(WarShipTropId, (int)BuildBarracksNum, 0);
 			BackSoundMgr.Instance.SoundRes.PlayOneShot(GameAssetCache.LoadAudioClip("Musics/gnmusic/xunlian"));
 			WorldUIMain.Instance.CloseUIWindow (0);
 		}
 		else
 		{
-			GameSendMsg.C2SUpdateTroop((int)WarShipTropId, (int)BuildBarracksNum, 0);
+			GameSendMsg.C2SUpdateTroop(WarShipTropId, (int)BuildBarracksNum, 0);
 			BackSoundMgr.Instance.SoundRes.PlayOneShot(GameAssetCache.LoadAudioClip("Musics/gnmusic/xunlian"));
 			WorldUIMain.Instance.CloseUIWindow (0);
 		}
@@ -690,12 +690,12 @@ public class SoldierOK : MonoBehaviour {
 	{
 		if(!isUpdatePanel)
 		{
-			GameSendMsg.C2STroopBuild((int)WarShipTropId, (int)BuildBarracksNum, 1);
+			GameSendMsg.C2STroopBuild(WarShipTropId, (int)BuildBarracksNum, 1);
 			WorldUIMain.Instance.CloseUIWindow (0);
 		}
 		else
 		{
-			GameSendMsg.C2SUpdateTroop((int)WarShipTropId, (int)BuildBarracksNum, 1);
+			GameSendMsg.C2SUpdateTroop(WarShipTropId, (int)BuildBarracksNum, 1);
 			BackSoundMgr.Instance.SoundRes.PlayOneShot(GameAssetCache.LoadAudioClip("Musics/gnmusic/xunlian"));
 			WorldUIMain.Instance.CloseUIWindow (0);
 		}		

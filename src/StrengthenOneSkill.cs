@@ -104,7 +104,7 @@ public class StrengthenOneSkill : ComponentBase {
     {
         // Only a science queue that belongs to this skill switches the panel to its timer bar and
         // blocks normal research.
-        if ((int)info.type == (int)QueueTimeType.QUEUE_SCIENCE && QueueTimeUI.QueueTimeAcademyState(id))
+        if (info.type == (int)QueueTimeType.QUEUE_SCIENCE && QueueTimeUI.QueueTimeAcademyState(id))
         {
             InitQueueTime(info);
             TimeOk = false;

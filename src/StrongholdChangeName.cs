@@ -65,7 +65,7 @@ public class StrongholdChangeName : ComponentBase
   {
     // Newlines, pipes and spaces are stripped every frame, so the field can never hold them even
     // when text is pasted in.
-    string inputString = (string)InputUserName.value;
+    string inputString = InputUserName.value;
     inputString = inputString.Replace("\n", string.Empty);
     inputString = inputString.Replace("|", string.Empty);
     inputString = inputString.Replace(" ", string.Empty);

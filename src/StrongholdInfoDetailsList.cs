@@ -48,7 +48,7 @@ public class StrongholdInfoDetailsList : MonoBehaviour
     int id = (int)line.GetRowField(ExlField_BaseUP.ID);
     int num = (int)line.GetRowField(ExlField_BaseUP.MarchCapacity);
     // The row for the current dock level is highlighted.
-    if ((int)Game.CityMgr.BuildLevel(BuildingType.Dock) == id)
+    if (Game.CityMgr.BuildLevel(BuildingType.Dock) == id)
     {
       BgImg.spriteName = "TY-tanchu(biaoge)02";
     }

@@ -18,7 +18,7 @@ public class TabBarController : MonoBehaviour
             ComponentBase ui = WorldUIMain.Instance.OpenMainFuncUIPanelBase(UIPrefabPath);
             ui.InitUI();
             (this.gameObject.GetComponent<BoxCollider>() as Collider).enabled = false;
-            AudioClip sounds = (AudioClip)GameAssetCache.LoadAudioClip("Musics/gnmusic/fsmail", false, true, true);
+            AudioClip sounds = GameAssetCache.LoadAudioClip("Musics/gnmusic/fsmail", false, true, true);
             BackSoundMgr.Instance.SoundRes.PlayOneShot(sounds);
         }
     }

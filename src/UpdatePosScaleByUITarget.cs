@@ -204,7 +204,7 @@ public class UpdatePosScaleByUITarget : MonoBehaviour
 		}
 		// The height-to-width ratio narrows the angle for the vertical extent, e.g. 720 / 1280 =
 		// 0.5625.
-		float scaleHeight = (float)Singleton<Game>.Instance.ScreenHeight / (float)Singleton<Game>.Instance.ScreenWidth;
+		float scaleHeight = Singleton<Game>.Instance.ScreenHeight / Singleton<Game>.Instance.ScreenWidth;
 		float cameraTang = Mathf.Tan(_MySelfCamera.fieldOfView * scaleHeight * Mathf.Deg2Rad);
 		
 		float nor = Mathf.Abs(_MySelfCamera.transform.position.z - transform.position.z);

@@ -12,7 +12,7 @@ public class VIPLevelMark : MonoBehaviour {
 	   // The pointer is hidden only at levels 1 and 10. At other levels it is left as it was.
 	   if(viplevel == 1 || viplevel == 10)
 	   {
-		   ((UISprite)pointerSprite.transform.GetComponent<UISprite>()).enabled = false;
+		   pointerSprite.transform.GetComponent<UISprite>().enabled = false;
 	   }
 	   
 	   VipLable.text = "VIP " + viplevel;

@@ -70,7 +70,7 @@ public class WarMassUI : ComponentBase
         InitAwake();
         // OnEnable resets bol to false, so the countdown only runs after InitRallyInfo is called
         // again.
-        TimeSecond = (float)MInfo.targetTime - (float)MInfo.curTime - Game.QueTimeMgr.returnCountDowm();
+        TimeSecond = MInfo.targetTime - MInfo.curTime - Game.QueTimeMgr.returnCountDowm();
     }
 
     /// <summary>
@@ -93,7 +93,7 @@ public class WarMassUI : ComponentBase
             // AllTimeSecond is reset from the server here, but TimeSecond ignores the local queue
             // offset used in InitRallyInfo.
             AllTimeSecond = info.targetTime;
-            TimeSecond = (float)info.targetTime - (float)info.curTime;
+            TimeSecond = info.targetTime - info.curTime;
         }
     }
 
@@ -499,7 +499,7 @@ public class WarMassUI : ComponentBase
         AllTimeSecond = MInfo.targetTime;
         // The local queue offset is subtracted so the countdown starts from what is left now, not
         // from when the server stamped curTime.
-        TimeSecond = (float)MInfo.targetTime - (float)MInfo.curTime - Game.QueTimeMgr.returnCountDowm();
+        TimeSecond = MInfo.targetTime - MInfo.curTime - Game.QueTimeMgr.returnCountDowm();
         bol = true;
 
         RallyId = MarchInfo.rallyId;

@@ -557,7 +557,7 @@ public class WatchTowerDetail : MonoBehaviour
                 }
                 else if (watch.hint.march != null)
                 {
-                    float marchProgress = (float) watch.hint.march.currTime/(float) watch.hint.march.targetTime;
+                    float marchProgress = watch.hint.march.currTime/watch.hint.march.targetTime;
                     bar = go.GetComponent<UIProgressBar>();
                 }
                 _PosClick = go.GetComponentInChildren<UIButtonMessage>();

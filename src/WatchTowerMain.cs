@@ -384,7 +384,7 @@ public class WatchTowerMain: ComponentBase
 		for (int i = 0; i < ExlDataMgr.WatchTowerUP.GetRowCount(); i++)
 		{
 			ExlRow row = ExlDataMgr.WatchTowerUP.GetRowByIndex(i);
-			string info = row.GetRowField((int)ExlField_WatchTower.Extra).ToString();
+			string info = row.GetRowField(ExlField_WatchTower.Extra).ToString();
 			// Rows whose Extra field is empty or "0" carry no description and are skipped.
 			if ((info == "0") || (string.IsNullOrEmpty(info)))
 			{
@@ -403,21 +403,21 @@ public class WatchTowerMain: ComponentBase
 		{
 			if (i < rows.Count)
 			{
-				bool isShow = info.level >= int.Parse(rows[i - 1].GetRowField((int)ExlField_WatchTower.ID).ToString())
-					&& info.level < int.Parse(rows[i].GetRowField((int)ExlField_WatchTower.ID).ToString());
+				bool isShow = info.level >= int.Parse(rows[i - 1].GetRowField(ExlField_WatchTower.ID).ToString())
+					&& info.level < int.Parse(rows[i].GetRowField(ExlField_WatchTower.ID).ToString());
 				main.SetInfoValueLableTwoLevelAndDesResizeHeight(
-					rows[i-1].GetRowField((int)ExlField_WatchTower.ID).ToString() + '~' + 
-					(int.Parse(rows[i].GetRowField((int)ExlField_WatchTower.ID).ToString()) - 1).ToString(),
-					rows[i - 1].GetRowField((int)ExlField_WatchTower.Extra).ToString(),
+					rows[i-1].GetRowField(ExlField_WatchTower.ID).ToString() + '~' + 
+					(int.Parse(rows[i].GetRowField(ExlField_WatchTower.ID).ToString()) - 1).ToString(),
+					rows[i - 1].GetRowField(ExlField_WatchTower.Extra).ToString(),
 					isShow,
 					false);
 			}
 			else
 			{
-				bool isShow = info.level == int.Parse(rows[i - 1].GetRowField((int)ExlField_WatchTower.ID).ToString());
+				bool isShow = info.level == int.Parse(rows[i - 1].GetRowField(ExlField_WatchTower.ID).ToString());
 				main.SetInfoValueLableTwoLevelAndDesResizeHeight(
-					rows[i - 1].GetRowField((int)ExlField_WatchTower.ID).ToString(),
-					rows[i - 1].GetRowField((int)ExlField_WatchTower.Extra).ToString(),
+					rows[i - 1].GetRowField(ExlField_WatchTower.ID).ToString(),
+					rows[i - 1].GetRowField(ExlField_WatchTower.Extra).ToString(),
 					isShow,
 					false);
 			}

@@ -202,9 +202,9 @@ public class WorldLandObj : MonoBehaviour
     /// </summary>
     void Awake()
     {
-        mat = ((MeshRenderer)GetComponent<MeshRenderer>()).material;
-        baseMat = ((MeshRenderer)BaseChild.GetComponent<MeshRenderer>()).material;
-        DeepSeaMat = ((MeshRenderer)DeepSeaChild.GetComponent<MeshRenderer>()).material;
+        mat = GetComponent<MeshRenderer>().material;
+        baseMat = BaseChild.GetComponent<MeshRenderer>().material;
+        DeepSeaMat = DeepSeaChild.GetComponent<MeshRenderer>().material;
     }
 
     void Start()
@@ -606,7 +606,7 @@ public class WorldLandObj : MonoBehaviour
         ResTexture = res;
         IfShow = ifShow;
         
-        ((MeshRenderer)GetComponent<MeshRenderer>()).enabled = ifShow;
+        GetComponent<MeshRenderer>().enabled = ifShow;
         gameObject.SetActive(ifShow);
         if (!string.IsNullOrEmpty(res))
         {
@@ -677,7 +677,7 @@ public class WorldLandObj : MonoBehaviour
     {
         if (gameObject.GetComponent<MeshRenderer>() != null)
         {
-            ((MeshRenderer)gameObject.GetComponent<MeshRenderer>()).enabled = false;
+            gameObject.GetComponent<MeshRenderer>().enabled = false;
             SetWaterEffect(false, -1);
         }
     }
@@ -687,7 +687,7 @@ public class WorldLandObj : MonoBehaviour
         if (gameObject.GetComponent<MeshRenderer>() != null)
         {
 
-            ((MeshRenderer)gameObject.GetComponent<MeshRenderer>()).enabled = IfShow;
+            gameObject.GetComponent<MeshRenderer>().enabled = IfShow;
 
             if (worldLandData != null)
             {
@@ -747,8 +747,8 @@ public class WorldLandObj : MonoBehaviour
             {                 
                 // The label is anchored at the bottom of the texture plus a fixed lift, at z -310
                 // so it draws above the land.
-                landName.gameObject.transform.localPosition = new Vector3((float)(transform.parent.localPosition.x),
-                                                                (float)transform.parent.localPosition.y - tx2d.height / 2 +
+                landName.gameObject.transform.localPosition = new Vector3(transform.parent.localPosition.x,
+                                                                transform.parent.localPosition.y - tx2d.height / 2 +
                                                                 140 * 0.5f, -310);
                 string rolename = string.Empty;
                 int point = 0;
@@ -758,7 +758,7 @@ public class WorldLandObj : MonoBehaviour
                 // renamed.
                 if (Game.Instance.ClientRoleInfo.role_id == res.roleId && Game.Instance.ClientRoleInfo.change_name_count == 0)
                 {
-                    rolename = name1 + ExlDataMgr.GetText((int)2000244);
+                    rolename = name1 + ExlDataMgr.GetText(2000244);
                 }
                 else
                 {
@@ -769,15 +769,15 @@ public class WorldLandObj : MonoBehaviour
             }
             else if (res.type == (int)WorldLandTypeId.ALLIANCE_TOWER)
             {
-               landName.gameObject.transform.localPosition = new Vector3((float)(transform.parent.localPosition.x),
-                                                                    (float)transform.parent.localPosition.y - tx2d.height / 2 +
+               landName.gameObject.transform.localPosition = new Vector3(transform.parent.localPosition.x,
+                                                                    transform.parent.localPosition.y - tx2d.height / 2 +
                                                                     120 * 0.25f, -310);
                 string ln = "(" + res.allianceTag + ")" + res.allianceName;
                 landName.InitLand(ExlField_NameColor.CityPointType_Alliance, res.allianceId, ln,res.title,0, false, string.Empty,null);
                 landName.InitLandLv(res.level.ToString());             
             } else if(res.type == (int)WorldLandTypeId.MIN_MIRACLE) {
-                landName.gameObject.transform.localPosition = new Vector3((float)(transform.parent.localPosition.x),
-                                                            (float)transform.parent.localPosition.y - tx2d.height / 2 +
+                landName.gameObject.transform.localPosition = new Vector3(transform.parent.localPosition.x,
+                                                            transform.parent.localPosition.y - tx2d.height / 2 +
                                                             120 * 0.25f, -310);
                 string ln = string.Empty;
                 if (!string.IsNullOrEmpty(res.allianceTag)) {
@@ -791,8 +791,8 @@ public class WorldLandObj : MonoBehaviour
             }
             else
             { 
-                landName.gameObject.transform.localPosition = new Vector3((float)(transform.parent.localPosition.x),
-                                                            (float)transform.parent.localPosition.y - tx2d.height / 2 +
+                landName.gameObject.transform.localPosition = new Vector3(transform.parent.localPosition.x,
+                                                            transform.parent.localPosition.y - tx2d.height / 2 +
                                                             120 * 0.25f, -310);
 
                 string name = ExlField_WorldBuilding.GetBuildingNameByType(res.type);
@@ -820,14 +820,14 @@ public class WorldLandObj : MonoBehaviour
             // (35).
             if (ResTexture == "Textures/WroldLand/ResLand/world_dzh_haidaojidi01")
             {
-                landName.gameObject.transform.localPosition = new Vector3((float)(transform.parent.localPosition.x),
-                                    (float)transform.parent.localPosition.y - tx2d.height / 2 +
+                landName.gameObject.transform.localPosition = new Vector3(transform.parent.localPosition.x,
+                                    transform.parent.localPosition.y - tx2d.height / 2 +
                                     10 * 0.5f, -310);
             }
             else
             {
-                landName.gameObject.transform.localPosition = new Vector3((float)(transform.parent.localPosition.x),
-                                    (float)transform.parent.localPosition.y - tx2d.height / 2 +
+                landName.gameObject.transform.localPosition = new Vector3(transform.parent.localPosition.x,
+                                    transform.parent.localPosition.y - tx2d.height / 2 +
                                     70 * 0.5f, -310);
             }
             // Pirate labels encode num * 21 + level into one argument, which relies on level being
@@ -1453,7 +1453,7 @@ public class WorldLandObj : MonoBehaviour
             int sed = (int)(Random.value * total);
             for (int i = 0; i < ss.Length; ++i)
             {
-                sed -= (int)int.Parse(ss[i]);
+                sed -= int.Parse(ss[i]);
                 if (sed < 0)
                 {
                     if (min < max)

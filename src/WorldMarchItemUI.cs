@@ -306,7 +306,7 @@ public class WorldMarchItemUI : MonoBehaviour
             var from = new Vector3(origin.x, origin.y, -200);
             var to = new Vector3(target.x, target.y, -200);
 
-            var progress = (float)myMarch.curTime / (float)myMarch.targetTime;
+            var progress = myMarch.curTime / myMarch.targetTime;
 
             var currentpos = Vector3.Lerp(from, to, progress);
             World.Instance.GotoPixelPosition(currentpos.x, currentpos.y, true, false, false, false, 0.3f);

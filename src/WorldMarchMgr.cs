@@ -67,7 +67,7 @@ public class WorldMarchMgr
 
                 // targetTime of 0 gives a division by zero here; NoThroughForesAnimationMove
                 // guards against this, but this getter does not.
-                float time = (float)myMarch.curTime / (float)myMarch.targetTime;
+                float time = myMarch.curTime / myMarch.targetTime;
 
                 return Vector3.Lerp(v1, v2, time);
             }
@@ -551,7 +551,7 @@ public class WorldMarchMgr
         float progress = 0;
         if (march.targetTime != 0)
         {
-            progress = march.curTime / (float)march.targetTime;
+            progress = march.curTime / march.targetTime;
         }
 
         //返程
@@ -913,7 +913,7 @@ public class WorldMarchMgr
 
         // R is the segment length. If ptStart equals ptEnd, R is 0 and the unit direction becomes
         // NaN.
-        float R = (float)Mathf.Sqrt((ptEnd.x - ptStart.x) * (ptEnd.x - ptStart.x) + (ptEnd.y - ptStart.y) * (ptEnd.y - ptStart.y));
+        float R = Mathf.Sqrt((ptEnd.x - ptStart.x) * (ptEnd.x - ptStart.x) + (ptEnd.y - ptStart.y) * (ptEnd.y - ptStart.y));
 
         //单位方向向量
         Vector2 u;
@@ -938,7 +938,7 @@ public class WorldMarchMgr
 
         if (Radius2 - wlen2 + d2 < 0)
             return false;
-        float t2 = (float)Mathf.Sqrt((float)Radius2 - wlen2 + d2);
+        float t2 = Mathf.Sqrt(Radius2 - wlen2 + d2);
 
 
         float OutX1 = d - t2;
@@ -1244,7 +1244,7 @@ public class WorldMarchMgr
                 WorldMarchItemNode nItem1 = new WorldMarchItemNode();
                 nItem1.time = march.targetTime - march.curTime;
 
-                t = (float)march.curTime / (float)march.targetTime;
+                t = march.curTime / march.targetTime;
                 nx = (nEnd.x - nStart.x) * t + nStart.x;
                 ny = (nEnd.y - nStart.y) * t + nStart.y;
                 nItem1.from = new Vector2(nx, ny);

@@ -74,17 +74,17 @@ public class PirateAnimationData
             // Server time is divided by 1000 to get seconds. Type 1 ends at endTime; type 2 ends
             // AttactTime after endTime; type 3 ends after the return trip, which takes as long as
             // the outbound trip (endTime - startTime) and begins after the attack.
-            CountDown = info.endTime - (long)(Game.GetServerTimeSeconds() / 1000);
+            CountDown = info.endTime - (Game.GetServerTimeSeconds() / 1000);
         }
         else if (Type == 2)
         {
-            CountDown = AttactTime - ((long)(Game.GetServerTimeSeconds() / 1000) - info.endTime);
+            CountDown = AttactTime - ((Game.GetServerTimeSeconds() / 1000) - info.endTime);
         }
         else if (Type == 3)
         {
-            CountDown = info.endTime + AttactTime + (info.endTime - info.startTime) - (long)(Game.GetServerTimeSeconds() / 1000);
+            CountDown = info.endTime + AttactTime + (info.endTime - info.startTime) - (Game.GetServerTimeSeconds() / 1000);
         }
-        GameDebug.Log("倒计时为：" + CountDown + " info.endTime " + info.endTime + " Start:" + info.startTime + " Time " + (long)(Game.GetServerTimeSeconds() / 1000), "MyDebug=");
+        GameDebug.Log("倒计时为：" + CountDown + " info.endTime " + info.endTime + " Start:" + info.startTime + " Time " + (Game.GetServerTimeSeconds() / 1000), "MyDebug=");
         if (PVEInfo.level != 0)
         {
             Game.PirateMgr.SavePirateInfo(PointX, PointY, PVEInfo.level, PVEInfo.num);
@@ -145,7 +145,7 @@ public class PirateAnimationData
                 }
                 if (Type != 2)
                 {
-                    GameSendMsg.C2SPointAndType(PointX, PointY, PVEInfo.targe.x, PVEInfo.targe.y, PVEInfo.startTime, (int)ExlField_PirateRnd.GetAttackLevel(), Pointnum, Type);
+                    GameSendMsg.C2SPointAndType(PointX, PointY, PVEInfo.targe.x, PVEInfo.targe.y, PVEInfo.startTime, ExlField_PirateRnd.GetAttackLevel(), Pointnum, Type);
                 }
                 else
                 {

@@ -1929,16 +1929,16 @@ public class WorldResInfo : MonoBehaviour
             // name.
             if (myData.Data.landType >= (int)WorldLandTypeEnum.GUIJIAO && myData.Data.landType <= 60)
             {
-                title = ExlDataMgr.GetTranslation(ExlDataMgr.WorldLand.GetField((int)WorldLandTypeEnum.BASE_LAND, (int)ExlField_WorldLand.LandName).ToString());
+                title = ExlDataMgr.GetTranslation(ExlDataMgr.WorldLand.GetField((int)WorldLandTypeEnum.BASE_LAND, ExlField_WorldLand.LandName).ToString());
             }
             else
             {
-                title = ExlDataMgr.GetTranslation(ExlDataMgr.WorldLand.GetField((int)myData.Data.waterType, (int)ExlField_WorldLand.LandName).ToString());
+                title = ExlDataMgr.GetTranslation(ExlDataMgr.WorldLand.GetField((int)myData.Data.waterType, ExlField_WorldLand.LandName).ToString());
             }
         }
         else
         {
-            title = ExlDataMgr.GetTranslation(ExlDataMgr.WorldLand.GetField((int)WorldLandTypeEnum.BASE_LAND, (int)ExlField_WorldLand.LandName).ToString());
+            title = ExlDataMgr.GetTranslation(ExlDataMgr.WorldLand.GetField((int)WorldLandTypeEnum.BASE_LAND, ExlField_WorldLand.LandName).ToString());
         }
         WorldUIMain.Instance.OnCollect(myData.xIndex, myData.yIndex, title);
     }

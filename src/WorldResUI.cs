@@ -513,7 +513,7 @@ public class WorldLandUIInfo : ComponentBase {
 		{	
 			if(Game.BufferMgr.IsContainsBuff(BoostsEnum.OTHER_UNABLEIN))
 			{
-				net_pb.PBBoostsLimitCount data = (net_pb.PBBoostsLimitCount)BufferMgr.GetBufferByID((int)net_pb.E_BOOSTS_TYPE.OTHER_UNABLEIN, BufferEnums.ITEM_USE);
+				net_pb.PBBoostsLimitCount data = BufferMgr.GetBufferByID((int)net_pb.E_BOOSTS_TYPE.OTHER_UNABLEIN, BufferEnums.ITEM_USE);
 	            string strInfo = ExlDataMgr.GetText(183);
                 if (data != null)
                 {
@@ -564,6 +564,6 @@ public class WorldLandUIInfo : ComponentBase {
     private void OnCollect()
     {
         WorldUIMain.Instance.CloseUIWindow(EUIWINDOWSTYPE.TYPE_INFO);
-        WorldUIMain.Instance.OnCollect(myData.xIndex, myData.yIndex, ExlDataMgr.WorldLand.GetField((int)(myData.Data != null ? myData.Data.waterType : 1), ExlField_WorldLand.LandName).ToString());
+        WorldUIMain.Instance.OnCollect(myData.xIndex, myData.yIndex, ExlDataMgr.WorldLand.GetField(myData.Data != null ? myData.Data.waterType : 1, ExlField_WorldLand.LandName).ToString());
     }
 }

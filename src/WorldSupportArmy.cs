@@ -48,7 +48,7 @@ public class WorldSupportArmy : ComponentBase
 		}
 		// info.speed is divided by the same config factor that ShowTime multiplies in, so the
 		// label shows speed in display units.
-		Speed.text = GameCoinUtil.ToQianFenHaoString(Mathf.RoundToInt((float)info.speed / float.Parse(ExlField_GameConfig.GetArg2(17)))) + " " + ExlDataMgr.GetText(4901);
+		Speed.text = GameCoinUtil.ToQianFenHaoString(Mathf.RoundToInt(info.speed / float.Parse(ExlField_GameConfig.GetArg2(17)))) + " " + ExlDataMgr.GetText(4901);
 		ArmNum.text = GameCoinUtil.ToQianFenHaoString(num);
 	}
 }

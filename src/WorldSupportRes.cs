@@ -20,7 +20,7 @@ public class WorldSupportRes : ComponentBase
 	/// </summary>
 	public void InitSupportRes(PBMarchInfo info)
 	{
-		this.SpeedLabel.text = GameCoinUtil.ToQianFenHaoString(Mathf.RoundToInt((float)info.speed / float.Parse(ExlField_GameConfig.GetArg2(17)))) + " " + ExlDataMgr.GetText(4901);
+		this.SpeedLabel.text = GameCoinUtil.ToQianFenHaoString(Mathf.RoundToInt(info.speed / float.Parse(ExlField_GameConfig.GetArg2(17)))) + " " + ExlDataMgr.GetText(4901);
 		long num = 0L;
 		this.OilNum.text = GameCoinUtil.ToQianFenHaoString(0L);
 		this.ElecNum.text = GameCoinUtil.ToQianFenHaoString(0L);
