@@ -1075,6 +1075,9 @@ public class CityJobsTests
 			Assert.Same(window, Object.FindObjectOfType<StrengthenOneSkill>());
 			Assert.Equal(ExlDataMgr.GetText(1620) + " 0%", window.ThisRank.text);
 		}));
+		// a login again (to the other server and back) keeps the level: the login-time lists hold the skills researched
+		AccountJobsTests.OnTheOtherServer(() => { });
+		Assert.Equal(level + 1, Game.AcademyMgr.GetLevel(skill));
 	}
 
 	static List<ExlRow> Rows(ExlData data)

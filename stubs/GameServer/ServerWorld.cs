@@ -414,10 +414,11 @@ namespace GameServerStandIn
 		private void LoadEnd(ServerConnection c)
 		{
 			// the login-time lists: of the daily counts the day's help loyalty (AllianceTimeHelp reads it), the warship
-			// types and weapons unlocked; a new role has no skills or trained ships yet
+			// types and weapons unlocked, the academy's skills researched; a new role has no trained ships yet
 			S2CAfterEnterGame reply = new S2CAfterEnterGame();
 			reply.day_counts.Add(HelpLoyaltyCount(c.Role));
 			reply.unlock_weapons.AddRange(c.Role.Unlocks);
+			reply.academy_skills.AddRange(c.Role.Skills);
 			reply.trained = new PBIntMap();
 			AfterEnterCarriers(c, reply);
 			c.Send(S2C_ActionEnumEnum.S2C_AFTER_ENTER_GAME, reply, null);
