@@ -1066,9 +1066,11 @@ public class AllianceJobsTests
 			help.SelectStoneSlider();
 			Assert.True(load > 0 && help.HelpBtn.isEnabled);
 			Assert.Equal((int)WorldMarchEnum.ResourceHelp, WorldMarch(() => help.SendMessage("ClickHelpBtn")).marchType);
-			// its ship help opens WorldAllianceArmyUI with the ally's defence
+			// its ship help opens WorldAllianceArmyUI with the ally's defence, closed by its own button (which ends the
+			// ship help, lest a later defence reply open it again)
 			CityInfo(ally).OnSuppotArmy();
 			Client.Pump(() => UnityEngine.Object.FindObjectOfType<WorldAllianceArmyUI>() != null);
+			UnityEngine.Object.FindObjectOfType<WorldAllianceArmyUI>().CloseUIWindow();
 			// another alliance's city's rally opens WorldRallyUI
 			CityInfo(other).OnRally();
 			Client.Pump(() => UnityEngine.Object.FindObjectOfType<WorldRallyUI>() != null);

@@ -462,10 +462,9 @@ public class CityJobsTests
 		int updates = 0;
 		Game.ResourceUpdate handler = type => updates++;
 		game.OnResourceUpdate += handler;
-		PBQueueTimeInfo queue = null;
 		try
 		{
-			queue = UpgradeInTime(Storehouse);
+			UpgradeInTime(Storehouse);
 			Client.Pump(() => updates >= 2);
 		}
 		finally
@@ -482,7 +481,7 @@ public class CityJobsTests
 		}
 		finally
 		{
-			CancelQueue(queue);
+			CancelBuilding(Storehouse);
 		}
 	}
 
@@ -529,6 +528,7 @@ public class CityJobsTests
 	{
 		Client.LogIn();
 		const int skill = 301;
+		int level = Game.AcademyMgr.GetLevel(skill);
 		PBQueueTimeInfo queue = StartQueue(() => GameSendMsg.C2SSkillUp(0, skill), (int)QueueTimeType.QUEUE_SCIENCE);
 		int endTime = queue.endTime;
 		long gold = Game.Instance.ClientRoleInfo.gold;
@@ -541,7 +541,7 @@ public class CityJobsTests
 		Client.Pump(() => Game.Instance.ClientRoleInfo.gold == gold - ExlField_Item.GetItemCost(SpeedUpItem));
 		Assert.Equal(gold - ExlField_Item.GetItemCost(SpeedUpItem), Game.Instance.ClientRoleInfo.gold);
 
-		// a second speed-up covers the rest: the research is done (the client runs no research queue itself)
+		// a second speed-up, of an hour, covers the rest: the research is done (the client runs no research queue itself)
 		QueueTimeType finished = QueueTimeType.QUEUE_NULL;
 		int researched = 0;
 		Game.OnQueueTimeFinish onFinish = t => { if (t == QueueTimeType.QUEUE_SCIENCE) finished = t; };
@@ -550,7 +550,7 @@ public class CityJobsTests
 		Game.Instance.AcademySkillUpdate += onSkill;
 		try
 		{
-			GameSendMsg.C2SQueueTimeSpeedUp(1, queue.type, queue.index, SpeedUpItem, "0", 1);
+			GameSendMsg.C2SQueueTimeSpeedUp(1, queue.type, queue.index, HourSpeedUpItem, "0", 1);
 			Client.Pump(() => finished != QueueTimeType.QUEUE_NULL && researched != 0 && Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_SCIENCE) == null);
 		}
 		finally
@@ -559,7 +559,7 @@ public class CityJobsTests
 			Game.Instance.AcademySkillUpdate -= onSkill;
 		}
 		Assert.Equal(skill, researched);
-		Assert.Equal(1, Game.AcademyMgr.GetLevel(skill));
+		Assert.Equal(level + 1, Game.AcademyMgr.GetLevel(skill));
 		Assert.Null(Game.QueTimeMgr.GetQueueTimeInfo(QueueTimeType.QUEUE_SCIENCE));
 
 		// two building queues finished in turn (one at a time: the role has bought no queue time for a second), by the
@@ -1021,7 +1021,7 @@ public class CityJobsTests
 	public void Job11_ResearchingAtOnceRaisesTheSkillsLevel()
 	{
 		Client.LogIn();
-		const int skill = 302;
+		const int skill = 301;
 		int level = Game.AcademyMgr.GetLevel(skill);
 		ExlRow next = Rows(ExlDataMgr.Skill).First(r => (int)r.GetRowField(ExlField_Skill.SkillID) == skill && (int)r.GetRowField(ExlField_Skill.Skill_Lv) == level + 1);
 		ExlRow now = Rows(ExlDataMgr.Skill).FirstOrDefault(r => (int)r.GetRowField(ExlField_Skill.SkillID) == skill && (int)r.GetRowField(ExlField_Skill.Skill_Lv) == level);
@@ -1035,7 +1035,7 @@ public class CityJobsTests
 		Game.Instance.AcademySkillUpdate += handler;
 		try
 		{
-			// the academy's war skill 302: its research window names the boost the next level raises and by how much,
+			// the academy's war skill 301: its research window names the boost the next level raises and by how much,
 			// and its research-at-once button
 			Assert.DoesNotContain("Exception", Tapped<StrengthenAcademyUI>((int)BuildingType.ImprovedLab, academy =>
 			{
@@ -1043,7 +1043,7 @@ public class CityJobsTests
 				Client.Pump(() => academy.GetComponentsInChildren<StrengthenSkillList>().Any(row => row.SkillId == skill));
 				academy.GetComponentsInChildren<StrengthenSkillList>().First(row => row.SkillId == skill).SendMessage("OnClick");
 				StrengthenOneSkill window = Object.FindObjectOfType<StrengthenOneSkill>();
-				Assert.Equal("Fleet attack", window.GetAddOnLabel.text);
+				Assert.Equal("Fleet health", window.GetAddOnLabel.text);
 				Assert.True(gain > 0);
 				Assert.Equal("+" + gain / 100.0f + "%", window.GetAddOn.text);
 				window.ClickImmediatelyBtn();
@@ -1062,7 +1062,7 @@ public class CityJobsTests
 		Assert.Equal(boost + gain, Game.RoleBoostsBufferMgr.BoostsBufferOnceTotalValue(boostId));
 		// StrengthenOneSkill.SetNeedGold: the gold of the level's time (oil and electricity are enough)
 		Assert.Equal(gold - ExlField_ItemInstantCost.GetCostGold(CostTypes.TIME, time), Game.Instance.ClientRoleInfo.gold);
-		// the window, kept, opened on 302 and then on a level-0 skill shows no bonus now
+		// the window, kept, opened on 301 and then on a level-0 skill (302, which no other test raises) shows no bonus now
 		Assert.DoesNotContain("Exception", Tapped<StrengthenAcademyUI>((int)BuildingType.ImprovedLab, academy =>
 		{
 			academy.ClickWarSkill();

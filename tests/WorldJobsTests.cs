@@ -97,7 +97,9 @@ public class WorldJobsTests
 	internal static PBMarchInfo March(System.Action send)
 	{
 		PBMarchInfo sent = null;
-		Game.OnS2CPlayerMarchChange onChange = m => sent = m;
+		// the march the send makes, not one under way before (a scout coming home)
+		System.Collections.Generic.HashSet<int> before = new System.Collections.Generic.HashSet<int>(Game.MyMarchListMgr.MyBattleMarchInfoList.Keys);
+		Game.OnS2CPlayerMarchChange onChange = m => sent = before.Contains(m.marchId) ? sent : m;
 		Game.Instance.S2CPlayerMarchChangeEvt += onChange;
 		try
 		{
@@ -911,7 +913,8 @@ public class WorldJobsTests
 		// the Partner's 10 battleships hold landmark 11 (MinWonder: 262, 1050): its circle's scout button, which names the
 		// holder, sends the scout to the landmark
 		PBMarchInfo scout = null;
-		Game.OnS2CPlayerMarchChange onScout = m => scout = m.marchType == (int)WorldMarchEnum.Scout ? m : scout;
+		System.Collections.Generic.HashSet<int> before = new System.Collections.Generic.HashSet<int>(Game.MyMarchListMgr.MyBattleMarchInfoList.Keys);
+		Game.OnS2CPlayerMarchChange onScout = m => scout = m.marchType == (int)WorldMarchEnum.Scout && !before.Contains(m.marchId) ? m : scout;
 		Game.Instance.S2CPlayerMarchChangeEvt += onScout;
 		try
 		{
