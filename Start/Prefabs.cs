@@ -1,5 +1,5 @@
 // The prefabs the boot path instantiates and then drives, as the prefab files would hold them: the project's
-// components and only the children and references their code reads (gaps/boot.md sections 2 and 8). Any other
+// components and only the children and references their code reads. Any other
 // prefab is left to the stand-in.
 using UnityEngine;
 

@@ -1,5 +1,5 @@
 // The scenes the game loads on its way to the city, as the scene files would hold them: each builder creates the
-// project's components and the objects and references their code reads (gaps/boot.md sections 1, 2 and 7).
+// project's components and the objects and references their code reads.
 using System.IO;
 using UnityEngine;
 

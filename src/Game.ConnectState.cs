@@ -1,4 +1,4 @@
-// The project's Game.ConnectState, missing from the first commit: the connection state that BattleUICtl and
+// Game.ConnectState: the connection state that BattleUICtl and
 // BattleResultUICtl compare with the int Game.SocketState.
 public partial class Game
 {

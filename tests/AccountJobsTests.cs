@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 1-3, 28, 29 and 55-59: the session's clock, the server list, the account screen, the pay
+/// The session's clock, the server list, the account screen, the pay
 /// flow (always unpaid), the offers and monthly card, settings, language, the guide, the offline
 /// helpers and the GM console, each through the client's own code and the GameServer stand-in.
 /// </summary>

@@ -4,7 +4,7 @@ using net_pb;
 using Xunit;
 
 /// <summary>
-/// Jobs 38-47: the alliance screens' requests through GameSendMsg to the GameServer stand-in and back
+/// The alliance screens' requests through GameSendMsg to the GameServer stand-in and back
 /// through the dispatcher to the Game events and AllianceMgr/DockMgr state the screens read. The server
 /// holds an open alliance ("OPN") and one that takes applications ("CLS"), led by roles it plays; a new
 /// alliance gets an application from a new such role.
@@ -24,7 +24,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job38_TheRecommendedListLeadsToJoiningAnOpenAlliance()
+	public void TheRecommendedListLeadsToJoiningAnOpenAlliance()
 	{
 		LeaveAnyAlliance();
 		PBAlliance open = FindInList("OPN");
@@ -48,7 +48,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job38_JoiningWhileInAnAllianceOrCreatingATakenOrEmptyNameIsRefused()
+	public void JoiningWhileInAnAllianceOrCreatingATakenOrEmptyNameIsRefused()
 	{
 		BeLeader();
 		PBAlliance open = FindInList("OPN");
@@ -61,7 +61,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job38_CreatingAnAllianceMakesThePlayerItsLeader()
+	public void CreatingAnAllianceMakesThePlayerItsLeader()
 	{
 		LeaveAnyAlliance();
 		string name = "Test Fleet " + (++_created);
@@ -88,7 +88,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job38_AnAllianceThatTakesApplicationsOnlyRecordsTheApplication()
+	public void AnAllianceThatTakesApplicationsOnlyRecordsTheApplication()
 	{
 		LeaveAnyAlliance();
 		PBAlliance closed = FindInList("CLS");
@@ -116,7 +116,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job38_TheInvitationsTabListsTheInvitationAndAcceptingItJoins()
+	public void TheInvitationsTabListsTheInvitationAndAcceptingItJoins()
 	{
 		LeaveAnyAlliance();
 		// AllianceJoinUI's invitations tab lists the alliance that invited the new role; its row's accept button
@@ -155,7 +155,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job39_PromotingDemotingRemovingAndMakingLeaderDoWhatTheirRowsSay()
+	public void PromotingDemotingRemovingAndMakingLeaderDoWhatTheirRowsSay()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
 		List<S2CAllianceRankChange> changes = null;
@@ -221,7 +221,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job39_DemotingAMemberBelowTheLowestRankIsRefused()
+	public void DemotingAMemberBelowTheLowestRankIsRefused()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
 		Assert.Equal(ErrorNotAllowed, ItemsJobsTests.Refusal(() => GameSendMsg.C2SAllianceOperate(5, member.role_id, string.Empty, string.Empty, null, string.Empty, null)));
@@ -229,11 +229,11 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job39_TheSummaryStatsShowWhatTheMembersFought()
+	public void TheSummaryStatsShowWhatTheMembersFought()
 	{
 		NewAllianceWithMember();
 		Dictionary<string, long> before = SummaryStats();
-		// a pirate raid on the city (as in job 47), which it holds with the member's fleet stationed there: the
+		// a pirate raid on the city, which it holds with the member's fleet stationed there: the
 		// statistics screen's rows (Stats rows of Show_Alliance 1) add the player's and the member's, a battle
 		// won each (row 1) and the ships each lost (row 4)
 		PBPoint home = Game.Instance.ClientRoleInfo.point;
@@ -283,7 +283,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job40_AcceptingAnApplicantMakesItAMember()
+	public void AcceptingAnApplicantMakesItAMember()
 	{
 		LeaveAnyAlliance();
 		CreateAlliance("Test Fleet " + (++_created));
@@ -321,7 +321,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job40_TheRecruitmentSwitchTurnsOpenRecruitmentOff()
+	public void TheRecruitmentSwitchTurnsOpenRecruitmentOff()
 	{
 		LeaveAnyAlliance();
 		CreateAlliance("Test Fleet " + (++_created));
@@ -343,7 +343,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job40_TheBlockManagersRowsBlockAndUnblockAPlayerAndAnAlliance()
+	public void TheBlockManagersRowsBlockAndUnblockAPlayerAndAnAlliance()
 	{
 		BeLeader();
 		// AllianceLimit's block list button (AllianceBlackManage asks for the blocked players), then its player search:
@@ -378,7 +378,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job40_TheSendInvitesTabFindsAPlayerAndInvitesIt()
+	public void TheSendInvitesTabFindsAPlayerAndInvitesIt()
 	{
 		LeaveAnyAlliance();
 		CreateAlliance("Test Fleet " + (++_created));
@@ -410,7 +410,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job41_RenamingTheAllianceChangesItsNameAndTag()
+	public void RenamingTheAllianceChangesItsNameAndTag()
 	{
 		BeLeader();
 		string name = "Renamed Fleet " + (++_created);
@@ -444,7 +444,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job41_ChangingTheColourTakesItsGoldAndAnUnknownColourIsRefused()
+	public void ChangingTheColourTakesItsGoldAndAnUnknownColourIsRefused()
 	{
 		BeLeader();
 		// AllianceChangeColor: a colour of the AllianceColor table, for AllianceLimit row 110's gold
@@ -477,7 +477,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job41_DisbandingTheAllianceLeavesThePlayerWithoutOne()
+	public void DisbandingTheAllianceLeavesThePlayerWithoutOne()
 	{
 		LeaveAnyAlliance();
 		CreateAlliance("Test Fleet " + (++_created));
@@ -504,7 +504,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job41_AMemberLeavingIsNoLongerInTheAlliance()
+	public void AMemberLeavingIsNoLongerInTheAlliance()
 	{
 		LeaveAnyAlliance();
 		long open = FindInList("OPN").id;
@@ -528,7 +528,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job42_OpeningAGiftRaisesTheGiftExperience()
+	public void OpeningAGiftRaisesTheGiftExperience()
 	{
 		LeaveAnyAlliance();
 		CreateAlliance("Test Fleet " + (++_created));
@@ -562,7 +562,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job43_APostedCommentComesBackForTheBoard()
+	public void APostedCommentComesBackForTheBoard()
 	{
 		BeLeader();
 		PBAllianceComment posted = null;
@@ -592,7 +592,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job43_TheEventLogShowsTheMembersJoining()
+	public void TheEventLogShowsTheMembersJoining()
 	{
 		BeLeader();
 		List<PBAllianceEvent> events = null;
@@ -613,7 +613,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job42_TheStoreSellsAnItemForLoyalty()
+	public void TheStoreSellsAnItemForLoyalty()
 	{
 		HelpAStore(NewAllianceWithMember());
 		// the store's items (OldUI: IFAllianceSell 1, and 4 for rank 4 and up) for their CostAlliance at the leader's
@@ -667,7 +667,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job44_HelpingAnAllysStrongholdStoreCountsTheHelp()
+	public void HelpingAnAllysStrongholdStoreCountsTheHelp()
 	{
 		NewAllianceWithStronghold();
 		Client.Pump(() => Game.AlliancesMgr.AllianceResOptInfoList.Exists(s => s.roleId != MyRoleId));
@@ -694,7 +694,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job44_ResourcesSentToTheNewStrongholdAreTakenAndStoredForThePlayer()
+	public void ResourcesSentToTheNewStrongholdAreTakenAndStoredForThePlayer()
 	{
 		PBPoint tile = NewAllianceWithStronghold();
 		// (the oil rigs make a little meanwhile: the amounts below are as sent, plus that)
@@ -746,7 +746,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job44_AStoreEndsOnItsOwnAtItsEndTimeAndItsMarchBringsItsResourcesHome()
+	public void AStoreEndsOnItsOwnAtItsEndTimeAndItsMarchBringsItsResourcesHome()
 	{
 		PBPoint tile = NewAllianceWithStronghold();
 		long oil = Game.Instance.ClientRoleInfo.oil;
@@ -814,7 +814,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job44_AnIntruderInTheStrongholdsRangeIsExpelledButAnAllyIsNot()
+	public void AnIntruderInTheStrongholdsRangeIsExpelledButAnAllyIsNot()
 	{
 		PBPoint tile = NewAllianceWithStronghold();
 		// WorldResInfo on the city two tiles from the stronghold: another force's, which it asks about
@@ -854,7 +854,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job44_MovingTheStrongholdFromAnOpenSeaTileTakesThePriceItsConfirmationShows()
+	public void MovingTheStrongholdFromAnOpenSeaTileTakesThePriceItsConfirmationShows()
 	{
 		PBPoint placed = NewAllianceWithStronghold();
 		// an open-sea tile by the city (no pirate base's: x + y no multiple of 6)
@@ -902,7 +902,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job44_TheStrongholdsRepairBringsTheDamagedShipsItTookHomeWholeUpToItsRoom()
+	public void TheStrongholdsRepairBringsTheDamagedShipsItTookHomeWholeUpToItsRoom()
 	{
 		NewAllianceWithStronghold();
 		// 20 more damaged ships of one kind than the alliance's gift level repairs (GiftLv AllianceRepair)
@@ -1018,7 +1018,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job45_TheMarketplaceGivesTheMarchTimeToAMember()
+	public void TheMarketplaceGivesTheMarchTimeToAMember()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
 		int time = -1;
@@ -1041,7 +1041,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job45_Job46_Job47_AMapCitysResourceHelpShipHelpAndRallyButtonsOpenTheirScreens()
+	public void AMapCitysResourceHelpShipHelpAndRallyButtonsOpenTheirScreens()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
 		List<PBRss> cities = WorldJobsTests.FindAround().rsses.FindAll(r => r.type == (int)RssType.CITY);
@@ -1097,7 +1097,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job46_TheWarHallListsTheAlliancesRallies()
+	public void TheWarHallListsTheAlliancesRallies()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
 		WorldJobsTests.GiveBack(0);
@@ -1252,14 +1252,14 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job47_AnAllysReinforcementSentHomeLeavesTheEmbassy()
+	public void AnAllysReinforcementSentHomeLeavesTheEmbassy()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
 		WorldJobsTests.GiveBack(0);
 		PBPoint home = Game.Instance.ClientRoleInfo.point;
 		PBMarchInfo reinforce = Assert.Single(MarchList(() => GameSendMsg.EmbassyPlayerReinforces(home.x, home.y), m => m.targetRoleId == MyRoleId));
 		Assert.Equal(member.role_id, reinforce.roleId);
-		// a pirate raid on the city (PirateMgr's, as in job 53) meets the ally's fleet stationed there too: the
+		// a pirate raid on the city (PirateMgr's) meets the ally's fleet stationed there too: the
 		// report's defence holds it as a helper, what is left of it stays, and sent home it comes home with that
 		S2CFightHelper helper = Assert.Single(FightReport(0, () => GameSendMsg.C2SPointAndType(home.x + 3, home.y + 3, home.x, home.y, (int)(Game.GetServerTimeSeconds() / 1000), 1, 0, 1)).defenser.helper);
 		Assert.Equal(member.role_id, helper.roleId);
@@ -1619,7 +1619,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job45To47_MarchesToAMemberCarryTheirResourcesAndShips()
+	public void MarchesToAMemberCarryTheirResourcesAndShips()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
 		WorldJobsTests.GiveBack(0);
@@ -1696,7 +1696,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job45_TappingTheMarketplaceListsTheMembersAndMarksItsLevelsCapacity()
+	public void TappingTheMarketplaceListsTheMembersAndMarksItsLevelsCapacity()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
 		int level = Game.CityMgr.MainCityInfo.building_info.Find(b => b.id == (int)BuildingType.Marketplace).level;
@@ -1714,7 +1714,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job46_TheWarHallsTapListsTheMembersRallyWithItsWaitAtEachOpening()
+	public void TheWarHallsTapListsTheMembersRallyWithItsWaitAtEachOpening()
 	{
 		// a rally's detail (HallOfWarRally) seen and closed in an alliance before, its rally gone with it: hidden, it
 		// closes nothing when the hall's list comes
@@ -1754,7 +1754,7 @@ public class AllianceJobsTests
 	}
 
 	[Fact]
-	public void Job46_ThePlayersRallyNamesThePlayerAndAPartnerWithNoShipFreeJoinsNone()
+	public void ThePlayersRallyNamesThePlayerAndAPartnerWithNoShipFreeJoinsNone()
 	{
 		PBPlayerInfo member = NewAllianceWithMember();
 		WorldJobsTests.GiveBack(0);

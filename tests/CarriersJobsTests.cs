@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 15-20: carriers, planes and equipment, from the request the screen sends to the event it
+/// Carriers, planes and equipment, from the request the screen sends to the event it
 /// subscribes to and the manager data it shows; prices and requirements from the rows the screens read.
 /// </summary>
 public class CarriersJobsTests
@@ -135,7 +135,7 @@ public class CarriersJobsTests
 		return forged;
 	}
 
-	// job 15: claims counted (cv_receives at login, S2C_AIRCRAFTCARRIER_DELIVER) up to the row's GetNum
+	// claims counted (cv_receives at login, S2C_AIRCRAFTCARRIER_DELIVER) up to the row's GetNum
 	[Fact]
 	public void AClaimedCarrierIsCountedUntilItsRowsClaimsAreUsedUp()
 	{
@@ -155,7 +155,7 @@ public class CarriersJobsTests
 		Assert.Equal(Cue(9005), Refusal(() => GameSendMsg.C2SGetCV(Carrier)));
 	}
 
-	// job 15: bought for the row's GoldPrice (CVResearchList's GoldCost); a real-money carrier is not sold for gold
+	// bought for the row's GoldPrice (CVResearchList's GoldCost); a real-money carrier is not sold for gold
 	[Fact]
 	public void BuyingACarrierTakesItsRowsGoldPrice()
 	{
@@ -166,7 +166,7 @@ public class CarriersJobsTests
 		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SBuyCV(PaidCarrier)));
 	}
 
-	// job 15: the row's PieceNum blueprint pieces (bag 7) for the carrier
+	// the row's PieceNum blueprint pieces (bag 7) for the carrier
 	[Fact]
 	public void ExchangingBlueprintPiecesTakesThemForTheCarrier()
 	{
@@ -182,7 +182,7 @@ public class CarriersJobsTests
 		Assert.Equal(Cue(9003), Refusal(() => GameSendMsg.C2SExchangeCV(NextCarrier)));
 	}
 
-	// job 15: a skill point raises a skill whose link is met; the reset item gives the points back
+	// a skill point raises a skill whose link is met; the reset item gives the points back
 	[Fact]
 	public void CarrierSkillsTakeSkillPointsAndTheResetItemGivesThemBack()
 	{
@@ -248,7 +248,7 @@ public class CarriersJobsTests
 		return picker;
 	}
 
-	// job 15: dismantled for the row's CVSale; a carrier at full health is not repaired for gold, one
+	// dismantled for the row's CVSale; a carrier at full health is not repaired for gold, one
 	// damaged in a fight is; the carrier picker opens again and follows the repair
 	[Fact]
 	public void DismantlingACarrierPaysItsRowsSalePrice()
@@ -309,7 +309,7 @@ public class CarriersJobsTests
 		Assert.Equal(gold + int.Parse(ExlDataMgr.CVData.GetRowById(Carrier).GetRowField(ExlField_CVData.CVSale).ToString()), Game.Instance.ClientRoleInfo.gold);
 	}
 
-	// job 16: the premium carrier (the image of CVData's last gold row, 10011; BuyWay 3) stands in the harbour while its
+	// the premium carrier (the image of CVData's last gold row, 10011; BuyWay 3) stands in the harbour while its
 	// buy offer is open (a day from the role's start); its tap opens the offer with its store price, whose purchase ends
 	// unpaid; a plain carrier opens no upgrade offer, and its gold upgrade is refused
 	[Fact]
@@ -358,7 +358,7 @@ public class CarriersJobsTests
 		Assert.Equal(materials - 3, Materials());
 	}
 
-	// job 17: a chip of the factory's chip tab (its rows: the new role's chips of each PlaneMake row) made on the plane
+	// a chip of the factory's chip tab (its rows: the new role's chips of each PlaneMake row) made on the plane
 	// queue for its uranium from the chip's window, then collected; each chip the factory's shop lists (its shop tab,
 	// tapping the aircraft factory) at once for its gold, not without it; a scrapped plane gives its chip back
 	[Fact]
@@ -441,7 +441,7 @@ public class CarriersJobsTests
 		Client.Pump(() => held() == chips + 1);
 	}
 
-	// job 18: a level from the level-up tab's button (its three material slots, which held one before) for the PlaneLevel
+	// a level from the level-up tab's button (its three material slots, which held one before) for the PlaneLevel
 	// row's materials and uranium; the plane exp item and no other
 	[Fact]
 	public void LevellingUpAPlaneFromItsScreenTakesItsLevelsMaterialsAndUranium()
@@ -481,7 +481,7 @@ public class CarriersJobsTests
 		Assert.Equal(3, Game.AirPlaneMgr.AirPlaneList.First(item => item.item_id == plane.item_id).plane.level);
 	}
 
-	// job 18: the factory raised to level 6 for gold (the promotion tab's requirement); from the plane window's promotion
+	// the factory raised to level 6 for gold (the promotion tab's requirement); from the plane window's promotion
 	// tab, each promotion takes the row's item and runs on the plane queue into its NextID, up to the top grade (5); the
 	// kept rebuild window shows each grade's mark alone
 	[Fact]
@@ -553,7 +553,7 @@ public class CarriersJobsTests
 		Assert.Equal(Cue(9001), Refusal(() => GameSendMsg.C2SPlaneQualityUp(plane.item_id)));
 	}
 
-	// job 18: a new plane's rebuild window (AirInfo.AirRemakeClick from the plane window's info tab) opens and marks its
+	// a new plane's rebuild window (AirInfo.AirRemakeClick from the plane window's info tab) opens and marks its
 	// grade (State[grade - 2])
 	[Fact]
 	public void ANewPlanesRebuildWindowOpensAndMarksItsGrade()
@@ -576,7 +576,7 @@ public class CarriersJobsTests
 		}
 	}
 
-	// job 18: a plane put on slot 1 of the carrier base's card (CVList's slot button, the deploy window's row and button)
+	// a plane put on slot 1 of the carrier base's card (CVList's slot button, the deploy window's row and button)
 	// leaves the hangar and shows in the slot (the stand-in numbered its grids otherwise and refused); picked for another
 	// slot, it moves there (the stand-in had refused it as not in the hangar)
 	[Fact]
@@ -618,7 +618,7 @@ public class CarriersJobsTests
 		}
 	}
 
-	// job 18: the carrier picker's empty slot (DockSelectACPlaneList, no plane) opens the deploy window, which lists the
+	// the carrier picker's empty slot (DockSelectACPlaneList, no plane) opens the deploy window, which lists the
 	// hangar's plane and offers Deploy (text 4917; Init read the missing plane's produce id)
 	[Fact]
 	public void ThePickersEmptySlotListsTheHangarsPlanesToDeploy()
@@ -646,7 +646,7 @@ public class CarriersJobsTests
 		}
 	}
 
-	// job 19: forged at once or on the forging queue for the recipe's materials; advanced gear stays listed
+	// forged at once or on the forging queue for the recipe's materials; advanced gear stays listed
 	[Fact]
 	public void ForgingTakesTheRecipesMaterialsAndAdvancedGearStaysInTheList()
 	{
@@ -694,7 +694,7 @@ public class CarriersJobsTests
 		Assert.Equal(Cue(9007), Refusal(() => GameSendMsg.SendC2S_EQUIP_CONBINE(999, 1)));
 	}
 
-	// job 19: a category's recipe list (numbered as net_pb.EquipInfoId, which it listed none of before) lists its
+	// a category's recipe list (numbered as net_pb.EquipInfoId, which it listed none of before) lists its
 	// recipe, whose button hands it to the forge, while a building is upgraded (only a forging queue stops it); the
 	// forge's gold button forges it for the gold it shows, and the forge lists the owned gear (EquipmentComBinUI read
 	// each piece's info as null)
@@ -749,7 +749,7 @@ public class CarriersJobsTests
 		}
 	}
 
-	// job 20: a socketed gem leaves the bag and shows on the gear; removed, it comes back
+	// a socketed gem leaves the bag and shows on the gear; removed, it comes back
 	[Fact]
 	public void ASocketedGemLeavesTheBagAndShowsOnTheGear()
 	{
@@ -783,7 +783,7 @@ public class CarriersJobsTests
 		Assert.Equal(Cue(9004), Refusal(() => GameSendMsg.C2SSendGemEmbed(gear.item_id, 50199, 1)));
 	}
 
-	// job 20: decomposed worn gear leaves its grid and the list and gives its recipe's materials back
+	// decomposed worn gear leaves its grid and the list and gives its recipe's materials back
 	[Fact]
 	public void DecomposedWornGearLeavesItsGridAndGivesItsMaterialsBack()
 	{

@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 4-14: the city's buildings, plots and resources, the timed queues and the alliance's help
+/// The city's buildings, plots and resources, the timed queues and the alliance's help
 /// on them, moving the city, the shipyards, the warship academy and the research academy, ship
 /// repair, fleet formations and the defence posture, each through GameSendMsg, the GameServer
 /// stand-in and the dispatcher to the Game event and the manager state the screens read.
@@ -116,7 +116,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job4_BuildingForGoldPutsTheBuildingOnItsPlotAtOnce()
+	public void BuildingForGoldPutsTheBuildingOnItsPlotAtOnce()
 	{
 		Client.LogIn();
 		Game game = Game.Instance;
@@ -152,7 +152,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job4_BuildingIsRefusedUntilTheRequiredBuildingHasItsLevelOrWhenTheCityHasAllItMay()
+	public void BuildingIsRefusedUntilTheRequiredBuildingHasItsLevelOrWhenTheCityHasAllItMay()
 	{
 		Client.LogIn();
 		// WallUP's level 1 needs the base (NeedBuilding 1) at NeedBuildingLv 2; the new city's base is at 1
@@ -186,7 +186,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Jobs6_9_11_17_TheIdleQueueSlotsSayWhetherTheirBuildingStandsAndTheirButtonsOpenIt()
+	public void TheIdleQueueSlotsSayWhetherTheirBuildingStandsAndTheirButtonsOpenIt()
 	{
 		Client.LogIn();
 		CityTimeBt queues = QueueTimeUI.Instance.CityTimeBT;
@@ -264,7 +264,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job4_UpgradingABuildingRunsItsBuildingQueueToTheNextLevel()
+	public void UpgradingABuildingRunsItsBuildingQueueToTheNextLevel()
 	{
 		Client.LogIn();
 		int level = Land(Radar).level;
@@ -377,7 +377,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job4_DemolishingABuildingFreesItsPlot()
+	public void DemolishingABuildingFreesItsPlot()
 	{
 		Client.LogIn();
 		BuildForGold(DemolishLand, OilRig);
@@ -405,7 +405,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job4_DemolishingWithTheItemTakesTheItemAndIsRefusedWithoutIt()
+	public void DemolishingWithTheItemTakesTheItemAndIsRefusedWithoutIt()
 	{
 		Client.LogIn();
 		BuildForGold(DemolishLand, OilRig);
@@ -432,7 +432,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job4_UnlockingAPlotMakesItAFreeUnlockedPlot()
+	public void UnlockingAPlotMakesItAFreeUnlockedPlot()
 	{
 		Client.LogIn();
 		bool updated = false;
@@ -453,7 +453,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job5_SpendingShowsInTheTopBar()
+	public void SpendingShowsInTheTopBar()
 	{
 		Client.LogIn();
 		Game game = Game.Instance;
@@ -486,7 +486,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job5_TheOilRigsProduceAtTheirTablesRateAndTheTopBarKnowsWhatThereWasBefore()
+	public void TheOilRigsProduceAtTheirTablesRateAndTheTopBarKnowsWhatThereWasBefore()
 	{
 		Client.LogIn();
 		Game game = Game.Instance;
@@ -524,7 +524,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job6_SpeedingUpAQueueShortensItAndFinishingItGivesItsEffect()
+	public void SpeedingUpAQueueShortensItAndFinishingItGivesItsEffect()
 	{
 		Client.LogIn();
 		const int skill = 301;
@@ -581,7 +581,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job6_CancellingABuildingQueueGivesItsCostBackAndLeavesTheLevel()
+	public void CancellingABuildingQueueGivesItsCostBackAndLeavesTheLevel()
 	{
 		Client.LogIn();
 		Game game = Game.Instance;
@@ -595,7 +595,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job7_AskingForHelpPutsTheQueueOnTheHelpListWhereAnAllyHelpsItAndHelpingAnAllyShortensTheirs()
+	public void AskingForHelpPutsTheQueueOnTheHelpListWhereAnAllyHelpsItAndHelpingAnAllyShortensTheirs()
 	{
 		Client.LogIn();
 		// an alliance with an ally, who helps and builds (one the player leads alone has nobody to help)
@@ -764,7 +764,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job8_TheOpenSeasMoveCityButtonMovesTheCityForTheRelocationItemOrForItsPrice()
+	public void TheOpenSeasMoveCityButtonMovesTheCityForTheRelocationItemOrForItsPrice()
 	{
 		Client.LogIn();
 		PBPoint home = Game.Instance.ClientRoleInfo.point;
@@ -805,7 +805,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job9_BuildingWarshipsForGoldPutsThemInTheBarracks()
+	public void BuildingWarshipsForGoldPutsThemInTheBarracks()
 	{
 		Client.LogIn();
 		const int battleship = 1;
@@ -837,7 +837,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job9_BuildingWarshipsInTheShipyardTakesTheirResourcesAndRunsItsQueue()
+	public void BuildingWarshipsInTheShipyardTakesTheirResourcesAndRunsItsQueue()
 	{
 		Client.LogIn();
 		const int cruiser = 2;
@@ -875,7 +875,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job9_TheBattleshipYardBuildsTheBatchChosenOnItsSlider()
+	public void TheBattleshipYardBuildsTheBatchChosenOnItsSlider()
 	{
 		Client.LogIn();
 		PBQueueTimeInfo queue = null;
@@ -900,7 +900,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job9_UpgradingWarshipsMakesThemTheNextRankOfTheirClass()
+	public void UpgradingWarshipsMakesThemTheNextRankOfTheirClass()
 	{
 		Client.LogIn();
 		// the ships in the barracks: those in no formation
@@ -954,7 +954,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job10_ALockedWarshipUnlocksByItsRowForTheGoldShownAndItsWeaponForThePartsShown()
+	public void ALockedWarshipUnlocksByItsRowForTheGoldShownAndItsWeaponForThePartsShown()
 	{
 		Client.LogIn();
 		// the rank 4 battleship (Ship 10) in the battleship shipyard, locked: its row names its Unlock row (NeedSkill)
@@ -1018,7 +1018,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job11_ResearchingAtOnceRaisesTheSkillsLevel()
+	public void ResearchingAtOnceRaisesTheSkillsLevel()
 	{
 		Client.LogIn();
 		const int skill = 301;
@@ -1091,7 +1091,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job11_ResearchingWhileTheResearchQueueIsBusyIsRefused()
+	public void ResearchingWhileTheResearchQueueIsBusyIsRefused()
 	{
 		Client.LogIn();
 		PBQueueTimeInfo queue = StartQueue(() => GameSendMsg.C2SSkillUp(0, 303), (int)QueueTimeType.QUEUE_SCIENCE);
@@ -1124,7 +1124,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job11_TheResearchWindowBuildsItsRowsAnewWhenTheResearchQueueEnds()
+	public void TheResearchWindowBuildsItsRowsAnewWhenTheResearchQueueEnds()
 	{
 		Client.LogIn();
 		PBQueueTimeInfo queue = StartQueue(() => GameSendMsg.C2SSkillUp(0, 303), (int)QueueTimeType.QUEUE_SCIENCE);
@@ -1162,7 +1162,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job12_RepairingDamagedShipsTakesThemOffTheDamagedListIntoTheRepairQueue()
+	public void RepairingDamagedShipsTakesThemOffTheDamagedListIntoTheRepairQueue()
 	{
 		Client.LogIn();
 		// a fleet of 4 destroyers (formation 13) sent against the Partner's city (its 40 ships and more) is
@@ -1293,7 +1293,7 @@ public class CityJobsTests
 
 	/// <summary>
 	/// The second fleet: formation 2 (which its cut makes) takes a carrier once, an idle one of the player's or else one
-	/// claimed (job 15), through its screen's carrier picker (DockFormationInfo.ClickCV, DockSelectAC's OK).
+	/// claimed, through its screen's carrier picker (DockFormationInfo.ClickCV, DockSelectAC's OK).
 	/// </summary>
 	internal static void SecondFleet()
 	{
@@ -1310,7 +1310,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job13_TwoFleetsFilledByTheirAutoButtonsArrangingShipsAndTogglingAFormationUpdateTheDocksFormations()
+	public void TwoFleetsFilledByTheirAutoButtonsArrangingShipsAndTogglingAFormationUpdateTheDocksFormations()
 	{
 		Client.LogIn();
 		// the formations at home give back their ships, the second's cut as its auto button's second press does; it
@@ -1393,7 +1393,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job13_ANewRoleIsInItsFirstPeaceTime()
+	public void ANewRoleIsInItsFirstPeaceTime()
 	{
 		Client.LogIn();
 		int peace = -1;
@@ -1414,7 +1414,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job13_TheFleetCardOpensTheOverviewOfThePlayersCarriersAndShips()
+	public void TheFleetCardOpensTheOverviewOfThePlayersCarriersAndShips()
 	{
 		Client.LogIn();
 		// the welcome tutorial holds the fleet card shut while it shows (UIGuideMgr.ISGuideforExit): as after it
@@ -1452,7 +1452,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job13_TheDocksSecondFormationIsLockedUntilTheDockLevelThatGivesItAndThenOpens()
+	public void TheDocksSecondFormationIsLockedUntilTheDockLevelThatGivesItAndThenOpens()
 	{
 		Client.LogIn();
 		// a new role (this one's fleets make formations on their first use): its dock at level 1 gives one formation, and
@@ -1477,7 +1477,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job14_TheDefencePostureTogglesAreWhatTheServerKeeps()
+	public void TheDefencePostureTogglesAreWhatTheServerKeeps()
 	{
 		Client.LogIn();
 		bool allOut = false;
@@ -1514,7 +1514,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job9_TappingTheShipyardOrTheBarracksOpensTheDockyardWithTheBarracksShipsAndTheirUpkeep()
+	public void TappingTheShipyardOrTheBarracksOpensTheDockyardWithTheBarracksShipsAndTheirUpkeep()
 	{
 		Client.LogIn();
 		// the barracks hold the ships in no formation: 3 battleships arranged in a formation leave them
@@ -1533,7 +1533,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job10_TappingTheWarshipLabListsEachClasssWarshipsAndBarsTheCentredOne()
+	public void TappingTheWarshipLabListsEachClasssWarshipsAndBarsTheCentredOne()
 	{
 		Client.LogIn();
 		string log = Tapped<WarshipAcademyUI>((int)BuildingType.WarshipLab, lab =>
@@ -1598,7 +1598,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job5_TheStorehousesScreenShowsTheResourcesItsLevelsProtect()
+	public void TheStorehousesScreenShowsTheResourcesItsLevelsProtect()
 	{
 		Client.LogIn();
 		string shown = null;
@@ -1617,7 +1617,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job5_TheOilRigsScreenShowsWhatItMakesAnHour()
+	public void TheOilRigsScreenShowsWhatItMakesAnHour()
 	{
 		Client.LogIn();
 		string shown = null;
@@ -1633,7 +1633,7 @@ public class CityJobsTests
 	}
 
 	[Fact]
-	public void Job4_AnEmptyPlotsListLeadsToTheChosenBuildingsRequirementWindowWhoseBuildRunsItsQueueWithItsTimer()
+	public void AnEmptyPlotsListLeadsToTheChosenBuildingsRequirementWindowWhoseBuildRunsItsQueueWithItsTimer()
 	{
 		Client.LogIn();
 		// a free plot of the city's space type, tapped (CityBuildingMgr.OnSpaceClicked): the list of what it may hold

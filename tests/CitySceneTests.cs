@@ -82,7 +82,7 @@ public class CitySceneTests
 	}
 
 	[Fact]
-	public void Job4_Job6_AGoldUpgradeAndTheFreeFinishOfABuildingQueueGoFromTheCity()
+	public void AGoldUpgradeAndTheFreeFinishOfABuildingQueueGoFromTheCity()
 	{
 		Client.LogIn();
 		Assert.NotNull(CityMainManager.Instance);
@@ -206,7 +206,7 @@ public class CitySceneTests
 	}
 
 	[Fact]
-	public void Job5_TheCitysTopBarShowsTheResourcesTheServerSends()
+	public void TheCitysTopBarShowsTheResourcesTheServerSends()
 	{
 		Client.LogIn();
 		WorldTopCity top = WorldTopCity.Instance;
@@ -236,7 +236,7 @@ public class CitySceneTests
 	}
 
 	[Fact]
-	public void Job49_AMarchShowsInTheMarchQueueWithItsTimeWhileItRunsAndLeavesItWhenHome()
+	public void AMarchShowsInTheMarchQueueWithItsTimeWhileItRunsAndLeavesItWhenHome()
 	{
 		Client.LogIn();
 		QueueTimeBattleUI queue = QueueTimeBattleUI.Instance;
@@ -280,7 +280,7 @@ public class CitySceneTests
 	}
 
 	[Fact]
-	public void Job5_TheWorldsTopBarShowsTheResourcesTheServerSends()
+	public void TheWorldsTopBarShowsTheResourcesTheServerSends()
 	{
 		Client.LogIn();
 		KeepingTheMap(() =>
@@ -301,7 +301,7 @@ public class CitySceneTests
 	}
 
 	[Fact]
-	public void Job48_TheWorldButtonSwitchesToTheWorldBehindTheCloudsAndBack()
+	public void TheWorldButtonSwitchesToTheWorldBehindTheCloudsAndBack()
 	{
 		Client.LogIn();
 		KeepingTheMap(() =>
@@ -371,7 +371,7 @@ public class CitySceneTests
 	}
 
 	[Fact]
-	public void Job22_TheLoginRewardButtonShowsTheDayToClaimAndItsWindowsClaimIsAnswered()
+	public void TheLoginRewardButtonShowsTheDayToClaimAndItsWindowsClaimIsAnswered()
 	{
 		Client.LogIn();
 		AsANewPlayersLoginRewards(() =>
@@ -430,7 +430,7 @@ public class CitySceneTests
 	}
 
 	[Fact]
-	public void Job22_TheOnlineGiftsBuildingClaimsItOnlyWhenTheHelicopterHasBroughtIt()
+	public void TheOnlineGiftsBuildingClaimsItOnlyWhenTheHelicopterHasBroughtIt()
 	{
 		Client.LogIn();
 		ServerRole role = Role();
@@ -482,7 +482,7 @@ public class CitySceneTests
 	}
 
 	[Fact]
-	public void Job53_Job57_EnteringTheWorldInTheTutorialAsksForThePiratesAroundTheCity()
+	public void EnteringTheWorldInTheTutorialAsksForThePiratesAroundTheCity()
 	{
 		Client.LogIn();
 		Assert.NotNull(UIGuideMgr.Instance);
@@ -516,7 +516,7 @@ public class CitySceneTests
 	}
 
 	[Fact]
-	public void Job48_ASearchJumpMovesTheMapToThePointAndHomeAndTheWonderButtonsToTheirs()
+	public void ASearchJumpMovesTheMapToThePointAndHomeAndTheWonderButtonsToTheirs()
 	{
 		Client.LogIn();
 		KeepingTheMap(() =>
@@ -614,7 +614,7 @@ public class CitySceneTests
 	}
 
 	[Fact]
-	public void Job58_TipsOfEachPriorityGoThroughMessageTotalMgr()
+	public void TipsOfEachPriorityGoThroughMessageTotalMgr()
 	{
 		Client.LogIn();
 		// a notice-priority row reads the city's stronghold (CityMainManager) and shows nothing

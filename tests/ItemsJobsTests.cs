@@ -4,7 +4,7 @@ using net_pb;
 using Xunit;
 
 /// <summary>
-/// Jobs 21-27: items and boosts, free rewards, the wishing well, empire and daily quests with the
+/// Items and boosts, free rewards, the wishing well, empire and daily quests with the
 /// activity chests, timed events and VIP, each through GameSendMsg, the GameServer stand-in and the
 /// dispatcher to the Game event and the manager state the screens read.
 /// </summary>
@@ -152,7 +152,7 @@ public class ItemsJobsTests
 		Assert.True(running.end_time > Game.GetServerTimeSeconds() / 1000);
 	}
 
-	// jobs 6, 17, 18, 21: the item windows the screens' buttons open list their ItemBox row's items, and a row's button
+	// the item windows the screens' buttons open list their ItemBox row's items, and a row's button
 	// takes one: a plate into the plane materials, a part into the weapon parts, a resource pack bought and used at once;
 	// the resources' window marks its box's tab and switches tabs (ItemCommon's tab buttons), with no exception logged
 	[Fact]
@@ -325,7 +325,7 @@ public class ItemsJobsTests
 	}
 
 	[Fact]
-	public void Job23_TheWishingWellOpensAtItsBaseLevelAndItsScreenDrawsACellsReward()
+	public void TheWishingWellOpensAtItsBaseLevelAndItsScreenDrawsACellsReward()
 	{
 		Client.LogIn();
 		Game game = Game.Instance;
@@ -660,7 +660,7 @@ public class ItemsJobsTests
 	}
 
 	[Fact]
-	public void Job26_TheEventsButtonAndBoatOpenTheEventsWhoseDetailAndRankingShowThePointsAnItemEarns()
+	public void TheEventsButtonAndBoatOpenTheEventsWhoseDetailAndRankingShowThePointsAnItemEarns()
 	{
 		// Event.tsv 1: the player's (Object 1) Supply Drive; PtData 1: 10 points an item used
 		Client.LogIn();
@@ -826,7 +826,7 @@ public class ItemsJobsTests
 	}
 
 	[Fact]
-	public void Job25_TheMobileDocksTapShowsTheDaysPointsAndChests()
+	public void TheMobileDocksTapShowsTheDaysPointsAndChests()
 	{
 		Client.LogIn();
 		int[] chests = null;

@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 30-37: chat, friends, mail, other players, own profile, rankings and titles, each through
+/// Chat, friends, mail, other players, own profile, rankings and titles, each through
 /// the request its screen sends and the Game event its screen subscribes to.
 /// </summary>
 public class SocialJobsTests
@@ -72,7 +72,7 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job30_KingdomChatSentReachesTheKingdomChannelUnderTheSendersName()
+	public void KingdomChatSentReachesTheKingdomChannelUnderTheSendersName()
 	{
 		AllianceJobsTests.BeLeader();
 		string name = Game.Instance.ClientRoleInfo.city_name;
@@ -102,7 +102,7 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job30_AChatRoomIsCreatedJoinedAndWelcomedAsItsLimitsLet()
+	public void AChatRoomIsCreatedJoinedAndWelcomedAsItsLimitsLet()
 	{
 		Client.LogIn();
 		string name = "Room " + Game.Instance.ClientRoleInfo.role_id % 1000;
@@ -188,7 +188,7 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job31_AFriendInvitationIsListedAsSentUntilRevoked()
+	public void AFriendInvitationIsListedAsSentUntilRevoked()
 	{
 		Client.LogIn();
 		PBPlayerInfo partner = Partner();
@@ -210,7 +210,7 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job31_InvitationsFromOtherRolesAreAcceptedOrRejectedAndAFriendDeleted()
+	public void InvitationsFromOtherRolesAreAcceptedOrRejectedAndAFriendDeleted()
 	{
 		Client.LogIn();
 		// the roles the server plays invited the player as he entered the game (ChatYaoqing's list)
@@ -257,7 +257,7 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job31_AnInvitedPlayerAnswersByBecomingAFriend()
+	public void AnInvitedPlayerAnswersByBecomingAFriend()
 	{
 		Client.LogIn();
 		PBPlayerInfo partner = Partner();
@@ -311,7 +311,7 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job31_BlockingAPlayerDropsTheInvitationToHimAndUnblockingTakesHimOffTheList()
+	public void BlockingAPlayerDropsTheInvitationToHimAndUnblockingTakesHimOffTheList()
 	{
 		Client.LogIn();
 		PBPlayerInfo partner = Partner();
@@ -348,7 +348,7 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job32_AMailSentToAPlayerStandsInTheThreadWithHim()
+	public void AMailSentToAPlayerStandsInTheThreadWithHim()
 	{
 		Client.LogIn();
 		PBPlayerInfo partner = Partner();
@@ -386,7 +386,7 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job32_TheAllianceButtonOpensTheAllianceThread()
+	public void TheAllianceButtonOpensTheAllianceThread()
 	{
 		Client.LogIn();
 		bool created = false;
@@ -491,7 +491,7 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job32_ATappedReportOrLetterOpensItsOwnViewFilledFromIt()
+	public void ATappedReportOrLetterOpensItsOwnViewFilledFromIt()
 	{
 		Client.LogIn();
 		PBPoint city = Game.Instance.ClientRoleInfo.point;
@@ -527,7 +527,7 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job32_ASharedReportShowsInAllianceChatAndItsButtonOpensIt()
+	public void ASharedReportShowsInAllianceChatAndItsButtonOpensIt()
 	{
 		AllianceJobsTests.BeLeader();
 		PBPoint city = Game.Instance.ClientRoleInfo.point;
@@ -561,7 +561,7 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job32_ABeatenPiratesSpoilsMailIsClaimedOnceFromItsView()
+	public void ABeatenPiratesSpoilsMailIsClaimedOnceFromItsView()
 	{
 		Client.LogIn();
 		PBPoint city = Game.Instance.ClientRoleInfo.point;
@@ -604,7 +604,7 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job34_APlayerFoundByNameShowsHisProfileAndHero()
+	public void APlayerFoundByNameShowsHisProfileAndHero()
 	{
 		Client.LogIn();
 		bool found = false;
@@ -687,7 +687,7 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job35_OwnRankingHoldsAPlaceForEachStatistic()
+	public void OwnRankingHoldsAPlaceForEachStatistic()
 	{
 		Client.LogIn();
 		bool ranked = false;
@@ -727,7 +727,7 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job35_ACheckedNameBecomesTheCommandersName()
+	public void ACheckedNameBecomesTheCommandersName()
 	{
 		// the leader of an alliance, whose search row and info name its leader
 		AllianceJobsTests.BeLeader();
@@ -785,7 +785,7 @@ public class SocialJobsTests
 			Assert.Equal(gold - cost, Game.Instance.ClientRoleInfo.gold);
 			CitySceneTests.WithNoGoldOnTheServer(() => Assert.Equal(-10100, ItemsJobsTests.Refusal(() => GameSendMsg.C2SChangeName(name + "C"))));
 
-			// job 34: the settings menu's search (More 9), its alliance tab: his alliance's row names him by his new name,
+			// the settings menu's search (More 9), its alliance tab: his alliance's row names him by his new name,
 			// and so does its tap's info screen (AllianceInformation)
 			PBAlliance mine = Game.AlliancesMgr.AllianceInfo;
 			AccountJobsTests.MoreEntry(9).SendMessage("OnClick");
@@ -819,7 +819,7 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job36_EachTabListsTheLeadersOfItsStatisticsAndADetailRanksThem()
+	public void EachTabListsTheLeadersOfItsStatisticsAndADetailRanksThem()
 	{
 		Client.LogIn();
 		bool players = false;
@@ -883,7 +883,7 @@ public class SocialJobsTests
 			Client.Settle();
 			Assert.False(detail);
 
-			// a pirate raid on the city meets an ally's fleet stationed there (as in job 47): each fleet counts what
+			// a pirate raid on the city meets an ally's fleet stationed there: each fleet counts what
 			// its own ships sank, so that the two add up to the pirate's ships sunk
 			PBPlayerInfo ally = AllianceJobsTests.NewAllianceWithMember();
 			System.Func<double> kills = () =>
@@ -907,7 +907,7 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job37_Job54_OnlyTheWondersKingGrantsATitleWhichIsListedAsTheHolders()
+	public void OnlyTheWondersKingGrantsATitleWhichIsListedAsTheHolders()
 	{
 		Client.LogIn();
 		PBPlayerInfo partner = Partner();
@@ -1017,7 +1017,7 @@ public class SocialJobsTests
 	}
 
 	[Fact]
-	public void Job33_AFleetThatBeatsAPirateIsReportedWithItsFightForTheReplay()
+	public void AFleetThatBeatsAPirateIsReportedWithItsFightForTheReplay()
 	{
 		Client.LogIn();
 		PBPoint city = Game.Instance.ClientRoleInfo.point;

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Jobs 48-54: the world map's requests through GameSendMsg to the GameServer stand-in and back
+/// The world map's requests through GameSendMsg to the GameServer stand-in and back
 /// through the dispatcher to the Game events and the managers the world screens read. The stand-in's
 /// sea holds the roles' cities and the great wonder; nobody is king.
 /// </summary>
@@ -114,7 +114,7 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job48_InTheWorldTheMapAroundTheCityShowsTheCityOnItsTile()
+	public void InTheWorldTheMapAroundTheCityShowsTheCityOnItsTile()
 	{
 		Client.LogIn();
 		WorldUnit tile = World.TransformLandToUnit(MyCity.x, MyCity.y);
@@ -186,7 +186,7 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job49_TwoFleetsFilledByTheirAutoButtonsAreListedAsMarchingAtTheirSpeeds()
+	public void TwoFleetsFilledByTheirAutoButtonsAreListedAsMarchingAtTheirSpeeds()
 	{
 		Client.LogIn();
 		// the first fleet (with the new role's carrier) and the second (with the carrier its screen's picker gave it),
@@ -232,7 +232,7 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job49_AFleetGathersAResourceTileAndBringsItsLoadHome()
+	public void AFleetGathersAResourceTileAndBringsItsLoadHome()
 	{
 		Client.LogIn();
 		// the oil field south of the city (RssData row 2: 4000 oil)
@@ -281,7 +281,7 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job49_AFleetThatBeatsAnothersCampSendsItHome()
+	public void AFleetThatBeatsAnothersCampSendsItHome()
 	{
 		Client.LogIn();
 		// the map shows the Partner's camp (10 battleships) by its city
@@ -331,7 +331,7 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job49_EachScoutTakesThePriceItsScoutScreenShows()
+	public void EachScoutTakesThePriceItsScoutScreenShows()
 	{
 		Client.LogIn();
 		// another's city (GameConfig 67: Arg1 + Arg2 x level) from the map city window's scout button, which a free march
@@ -426,7 +426,7 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job50_AMarchCalledHomeTurnsBackAndEndsAtHome()
+	public void AMarchCalledHomeTurnsBackAndEndsAtHome()
 	{
 		Client.LogIn();
 		int marchId = SendFleet(WorldMarchEnum.AttackLand, 3, MyCity.x + 2, MyCity.y + 4).marchId;
@@ -453,7 +453,7 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job50_AMarchUnderWayIsSpedUpAndRecalledFromTheMarchListAndNotWithoutTheirItems()
+	public void AMarchUnderWayIsSpedUpAndRecalledFromTheMarchListAndNotWithoutTheirItems()
 	{
 		Client.LogIn();
 		EarnLandmarkRewards();
@@ -523,7 +523,7 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job50_ARallyWaitingItsTimeShowsItsTroopsTakesAnIconAndIsCancelled()
+	public void ARallyWaitingItsTimeShowsItsTroopsTakesAnIconAndIsCancelled()
 	{
 		Client.LogIn();
 		FillFormation(9);
@@ -577,7 +577,7 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job51_ABookmarkIsAddedRenamedAndDeleted()
+	public void ABookmarkIsAddedRenamedAndDeleted()
 	{
 		Client.LogIn();
 		S2CBookMarkInfo added = null;
@@ -623,7 +623,7 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job51_SharedPointsShowInTheKingdomChatWithTheirNames()
+	public void SharedPointsShowInTheKingdomChatWithTheirNames()
 	{
 		Client.LogIn();
 		PBChatMessage shared = null;
@@ -657,7 +657,7 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job52_ACityFoundAtItsTileIsTrackedOnTheWatchList()
+	public void ACityFoundAtItsTileIsTrackedOnTheWatchList()
 	{
 		Client.LogIn();
 		S2CTrackLocal found = null;
@@ -729,7 +729,7 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job53_AWantedPirateChosenForAFleetFillsItsSlot()
+	public void AWantedPirateChosenForAFleetFillsItsSlot()
 	{
 		Client.LogIn();
 		bool updated = false;
@@ -813,7 +813,7 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job54_TheWonderPopupShowsTheWonderAndTheWarViewNoWar()
+	public void TheWonderPopupShowsTheWonderAndTheWarViewNoWar()
 	{
 		Client.LogIn();
 		S2CWonderInfo wonder = null;
@@ -862,7 +862,7 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job54_AFleetAtALandmarkHoldsItAndShowsInThatLandmarksWarOnly()
+	public void AFleetAtALandmarkHoldsItAndShowsInThatLandmarksWarOnly()
 	{
 		Client.LogIn();
 		// MinWonder 9 stands at (250, 1000): its circle's rewards button (WorldResInfo.OnLittleWonder) opens its rewards, which
@@ -907,7 +907,7 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job54_ALandmarkHeldByAnotherIsWonInABattleThatGivesAVideoAndPoints()
+	public void ALandmarkHeldByAnotherIsWonInABattleThatGivesAVideoAndPoints()
 	{
 		Client.LogIn();
 		// the Partner's 10 battleships hold landmark 11 (MinWonder: 262, 1050): its circle's scout button, which names the
@@ -985,7 +985,7 @@ public class WorldJobsTests
 	}
 
 	[Fact]
-	public void Job53_APirateRaidStrikesTheCityAtItsTimeAndTheCityThatHoldsGetsItsDrops()
+	public void APirateRaidStrikesTheCityAtItsTimeAndTheCityThatHoldsGetsItsDrops()
 	{
 		Client.LogIn();
 		// the city's defence: the ships in its barracks, none in a formation

@@ -1,4 +1,4 @@
-// Stand-in for the game server: its social part (jobs 30-37): chat channels and rooms, friends,
+// Stand-in for the game server: its social part: chat channels and rooms, friends,
 // invitations and the block list, mail between roles, fight replays, other players' profiles and
 // search, rankings, renaming, commander skills and honorary titles. One partner role stands in the
 // world beside the player's, to be found, befriended, written to and ranked against, with its chat

@@ -108,12 +108,12 @@ namespace GameServerStandIn
 
 		partial void RegisterWorld()
 		{
-			// job 48: the map and its tiles
+			// the map and its tiles
 			On<C2SLoadWorldRss>(C2S_ActionEnumEnum.C2S_LOAD_WORLD_RSSES, LoadWorldRsses);
 			On<PBPoint>(C2S_ActionEnumEnum.C2S_SHOW_WORLD_RSS_INFO, ShowWorldRssInfo);
 			On<PBInt>(C2S_ActionEnumEnum.C2S_GET_KING_ID, GetKingId);
 			On(C2S_ActionEnumEnum.C2S_OUT_WORLD, OutWorld);
-			// jobs 49 and 50: marches
+			// marches
 			On<C2SMarch>(C2S_ActionEnumEnum.C2S_MARCH, March);
 			On<PBInt>(C2S_ActionEnumEnum.C2S_MARCH_RALLY_CANCEL, RallyCancel);
 			On<PBInt>(C2S_ActionEnumEnum.C2S_GET_RALLY_TROOPS, GetRallyTroops);
@@ -123,24 +123,24 @@ namespace GameServerStandIn
 			On<PBIntKeyValue>(C2S_ActionEnumEnum.C2S_MARCH_SPEED_UP, MarchSpeedUp);
 			On<PBStringKeyValue>(C2S_ActionEnumEnum.C2S_SET_MARCH_ICON, SetMarchIcon);
 			On(C2S_ActionEnumEnum.C2S_RELOAD_MARCHES, ReloadMarches);
-			// job 51: bookmarks and sharing
+			// bookmarks and sharing
 			On(C2S_ActionEnumEnum.C2S_BOOKMARK_INFOS, BookMarkInfos);
 			On<C2SBookMarkInfo>(C2S_ActionEnumEnum.C2S_BOOKMARK_ADD, BookMarkAdd);
 			On<C2SBookMarkInfo>(C2S_ActionEnumEnum.C2S_BOOKMARK_EDIT, BookMarkEdit);
 			On<PBInt>(C2S_ActionEnumEnum.C2S_BOOKMARK_DELETE, BookMarkDelete);
 			On<C2SSharePoint>(C2S_ActionEnumEnum.C2S_SHARE_POINT, SharePoint);
-			// job 52: tracking
+			// tracking
 			On<C2STrackByPointOrRoleId>(C2S_ActionEnumEnum.C2S_TRACK_LOCAL, TrackLocal);
 			On<C2STrack>(C2S_ActionEnumEnum.C2S_TRACK, Track);
 			On(C2S_ActionEnumEnum.C2S_RELOAD_TRACK, ReloadTrack);
-			// job 53: pirates
+			// pirates
 			On<PBInt>(C2S_ActionEnumEnum.C2S_GET_RANGE_PIRATES, GetRangePirates);
 			On<PBIntKeyValue>(C2S_ActionEnumEnum.C2S_PIRATE_WANTED_UPDATE, PirateWantedUpdate);
 			On<C2SPirate>(C2S_ActionEnumEnum.C2S_PIRATE_ATTACK, PirateAttack);
 			On<PBPoint>(C2S_ActionEnumEnum.C2S_PIRATE_CD, PirateCd);
 			On<PBPoint>(C2S_ActionEnumEnum.C2S_PIRATE_FINISH_CD, PirateFinishCd);
 			On<C2SPirateStateCDs>(C2S_ActionEnumEnum.C2S_PIRATES_FINISH_CDS, PiratesFinishCds);
-			// job 54: the wonder
+			// the wonder
 			On(C2S_ActionEnumEnum.C2S_SHOW_WONDER, ShowWonder);
 			On(C2S_ActionEnumEnum.C2S_GET_WONDER_MARCHES, GetWonderMarches);
 			// these come empty for the great wonder (a PBInt of 0) and with the landmark's id otherwise
@@ -1638,7 +1638,7 @@ namespace GameServerStandIn
 		}
 
 		/// <summary>
-		/// A fight between two sides (Fight), recorded for its replay (job 33): each side with a role, and
+		/// A fight between two sides (Fight), recorded for its replay: each side with a role, and
 		/// each helper, bears its losses (FightLosses) and gets its report mail with the fight's id, which
 		/// this returns (the attacker's, or a pirate's target's).
 		/// </summary>

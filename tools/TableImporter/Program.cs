@@ -1,4 +1,4 @@
-// The editor-side caller that the first commit lacks: reads each table source Assets/Resources/Data/<Table>.tsv
+// The editor-side caller of ExlDataAsset: reads each table source Assets/Resources/Data/<Table>.tsv
 // (row 1: column names as the table's ExlField_* class names them; row 2: the type of each column (int, long, float,
 // double, bool, string); then one line per row, column 0 the row's int id), builds the project's ExlData from it, has
 // ExlDataAsset.SetExlDataBytes serialize it, and writes <Table>.asset beside the source in the Unity YAML subset that
