@@ -919,7 +919,7 @@ public class AllianceMgr
     {
         foreach (var i in _AllianceInfo.members)
         {
-            if (i.rank == 5)
+            if (i.rank == (int)ALLIANCEJOB.MENGZHU)
             {
                 _AllianceInfo.role_id = i.role_id;
                 break;

@@ -87,7 +87,7 @@ public class DockChooseACList : UnityEngine.MonoBehaviour
                 // Health fraction, e.g. 600 / 800 = 0.75. A max HP of 0 gives Infinity or NaN.
                 this.BoodSider.value = (float)AC.currentHp / (float)ExlField_CVData.GetHpRealValue(AC.infoId, AC.level);
                 // State 3 uses a different health-bar sprite from all other states.
-                if (AC.state == 3)
+                if (AC.state == (int)AirCraftCarrierState.DAMAGE_NOT_UPDATE)
                 {
                     this.BloodFront.spriteName = "MT-hangmuxuetiao";
                 }

@@ -58,7 +58,7 @@ public class FleetCradCvItem : MonoBehaviour
             // The bar keeps the green sprite unless the carrier is damaged and in state 3, which
             // shows the repair sprite.
             PressBg.spriteName = "MT-hangmuxuetiao_lv";
-            if (_warShipInfo.state == 3)
+            if (_warShipInfo.state == (int)AirCraftCarrierState.DAMAGE_NOT_UPDATE)
             {
                 PressBg.spriteName = "MT-hangmuxuetiao";
             }

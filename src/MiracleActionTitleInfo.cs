@@ -153,7 +153,7 @@ public class MiracleActionTitleInfo : MonoBehaviour
             }
         }
         // While waring_state is 3, the losing march keeps gray text whatever its side colour.
-        if ((Game.MiracleMgr.LosepPlayer != null) && (Game.MiracleMgr.MiracleTitle != null) && Game.MiracleMgr.MiracleTitle.waring_state == 3)
+        if ((Game.MiracleMgr.LosepPlayer != null) && (Game.MiracleMgr.MiracleTitle != null) && Game.MiracleMgr.MiracleTitle.waring_state == (int)ProWarStage.WAR)
         {
             if (Game.MiracleMgr.LosepPlayer.MriacleMarch.marchId == miracleData.MriacleMarch.marchId)
             {

@@ -1130,7 +1130,7 @@ public class MiracleActioningUI : ComponentBase {
     {
         // The loser from the last result is pushed back into the manager only while waring_state
         // is not 3 and a loser row was marked by SetLoserObj.
-        if(Game.MiracleMgr.LosepPlayer!=null && Game.MiracleMgr.MiracleTitle!=null && Game.MiracleMgr.MiracleTitle.waring_state != 3 && loseTitleInfo != null)
+        if(Game.MiracleMgr.LosepPlayer!=null && Game.MiracleMgr.MiracleTitle!=null && Game.MiracleMgr.MiracleTitle.waring_state != (int)ProWarStage.WAR && loseTitleInfo != null)
         {
             if (Game.MiracleMgr.LosepPlayer.Fight == 1)
             {
@@ -1365,7 +1365,7 @@ public class MiracleActioningUI : ComponentBase {
     {
         // The current duel pair is highlighted only when waring_state is 2. Matching is by
         // marchId, and any earlier highlight is cleared so at most one row per side is selected.
-        if (Game.MiracleMgr.MiracleTitle != null && Game.MiracleMgr.MiracleTitle.waring_state == 2)
+        if (Game.MiracleMgr.MiracleTitle != null && Game.MiracleMgr.MiracleTitle.waring_state == (int)ProWarStage.READ)
         {
             if (_miracleGurdLsit != null && _miracleGurdLsit.Count>0)
             {

@@ -80,7 +80,7 @@ public class WorldWonder : ComponentBase {
 		foreach (PBTitle one in titleInfo.titles) {
 			// Title 1 is the top title; its holder's alliance tag, name and avatar fill the
 			// header.
-			if (one.title == 1) {
+			if (one.title == (int)ProWorldTitle.KING) {
 				RoleName.text = "(" + one.allianceTag + ")" + one.roleName;
 				RuleLab.text = ExlDataMgr.GetText (1580) + AllianceName;
 				string picname = "Textures/HeadIcons/" + one.avatar;
