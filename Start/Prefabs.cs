@@ -783,7 +783,7 @@ namespace GameStart
 			return Build.Serialized(root);
 		}
 
-		// The prompt of UIMainMgr.OnTipBox_bw: a panel with TipsMgr (its text and background), the box tween that
+		// The prompt of UIMainMgr.OnTipBox: a panel with TipsMgr (its text and background), the box tween that
 		// MakeBoxPretty switches and the UIFade that shows it.
 		private static GameObject BuildTipBox()
 		{

@@ -359,7 +359,7 @@ public class ActivityEnter : MonoBehaviour
 	/// </summary>
 	public void EnterEvent()
 	{
-		Singleton<Game>.Instance.GetActivityServerTime_bw();
+		Singleton<Game>.Instance.GetActivityServerTime();
 		LittleLoading.Open(5.0f);
 		AudioClip effectAudio = GameAssetCache.LoadAudioClip("Musics/gnmusic/fsmail", false, true);
 		
@@ -367,7 +367,7 @@ public class ActivityEnter : MonoBehaviour
 	}
 
     /// <summary>
-    /// Reply to GetActivityServerTime_bw; closes the loading overlay opened in EnterEvent.
+    /// Reply to GetActivityServerTime; closes the loading overlay opened in EnterEvent.
     /// </summary>
     void OpenWindow(long times)
 	{

@@ -153,7 +153,7 @@ public class BackSoundMgr : MonoBehaviour
     /// <summary>
     /// A null clip stops and clears the music instead of playing nothing.
     /// </summary>
-    public void PlaySound_bw(AudioClip clip, bool loop = true)
+    public void PlaySound(AudioClip clip, bool loop = true)
     {
         if (clip == null)
         {

@@ -77,7 +77,7 @@ public class BattleSceneCtl : MonoBehaviour
 	void Start () 
 	{
 		AudioClip bgMusic = Resources.Load(BgMusic) as AudioClip;
-		BackSoundMgr.Instance.PlaySound_bw(bgMusic, true);
+		BackSoundMgr.Instance.PlaySound(bgMusic, true);
 		InitTotalGame();
 	}
 	#endregion
@@ -1067,7 +1067,7 @@ public class BattleSceneCtl : MonoBehaviour
 			{
 				continue;
 			}
-			shake.Shake_bw(name);
+			shake.Shake(name);
 		}
 	}
 	#endregion

@@ -17,14 +17,14 @@ public class BundleDownLoadControl : MonoBehaviour {
 
     //本地ResourceBundle缓存
     private Dictionary<string, AssetBundle> _dictLocalCatchs = new Dictionary<string, AssetBundle>();
-    private LocalBundleControl_bw _localResourceControl;
+    private LocalBundleControl _localResourceControl;
 
     //加载资源的队列
     private LinkedList<ResourceLoadInfo> mResourceLoadInfos = new LinkedList<ResourceLoadInfo>();
     //正在进行加载
     private bool _bInLoading = false;
 
-    private ResVersionUrlConfig_bw _serverVersion;
+    private ResVersionUrlConfig _serverVersion;
     private float _downLoadTimeout;
     private ResourceLoadInfo _currentLoadInfo;
 
@@ -64,7 +64,7 @@ public class BundleDownLoadControl : MonoBehaviour {
     {
         Debug.Log("初始化BundleManager.....");
 
-        _localResourceControl = new LocalBundleControl_bw();
+        _localResourceControl = new LocalBundleControl();
         _dictLocalMD5 = _localResourceControl.InitLocalMd5List();
         Debug.Log("Res and data all load in client ......");
 
@@ -264,7 +264,7 @@ public class BundleDownLoadControl : MonoBehaviour {
 
         OnUpdateProgress(0, m_LabelStr, 0);
 
-        ResVersionUrlConfig_bw serverVersion = new ResVersionUrlConfig_bw(serverVersionWWW.bytes);
+        ResVersionUrlConfig serverVersion = new ResVersionUrlConfig(serverVersionWWW.bytes);
         serverVersionWWW.Dispose();
         serverVersionWWW = null;
 
@@ -274,7 +274,7 @@ public class BundleDownLoadControl : MonoBehaviour {
         //获得本地版本号
         string localVersionStr = _localResourceControl.GetLocalCacheVersion();
         Debug.Log("localVersionStr===" + localVersionStr);
-        VersionManager_bw localVersion = VersionManager_bw.FormatVersion(localVersionStr);
+        VersionManager localVersion = VersionManager.FormatVersion(localVersionStr);
 
         //大版本更新 需要更新客户端
         bool isNewCode = serverVersion.IsNewCode(localVersion);
@@ -812,7 +812,7 @@ public class BundleDownLoadControl : MonoBehaviour {
                 Debug.LogError("local data can't load !!!");
                 yield return true;
             }
-            Singleton<GameDataLoader_bw>.Instance.SetDataAB(localDataWWW.assetBundle);
+            Singleton<GameDataLoader>.Instance.SetDataAB(localDataWWW.assetBundle);
         }
 
         Resources.UnloadUnusedAssets();
@@ -1225,7 +1225,7 @@ public class BundleDownLoadControl : MonoBehaviour {
 
         string content = dependTextAsset.text;
 
-        Singleton<DependControl>.Instance.Begin_bw(content);
+        Singleton<DependControl>.Instance.Begin(content);
 
         ab.Unload(true);
         Resources.UnloadAsset(dependTextAsset);

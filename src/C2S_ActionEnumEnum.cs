@@ -6,10 +6,10 @@
 public class C2S_ActionEnumEnum
 {
     
-    //GameSendMsg.GetServerTime_bw
+    //GameSendMsg.GetServerTime
     public static readonly int C2S_GET_SERVER_TIME = 101;
     
-    //GameSendMsg.GetActivityServerTime_bw
+    //GameSendMsg.GetActivityServerTime
     public static readonly int C2S_GET_ACT_SERVER_TIME = 102;
     
     //GameSendMsg.C2SGamePing
@@ -27,7 +27,7 @@ public class C2S_ActionEnumEnum
     //退出账号
     public static readonly int C2S_LOGOUT = 10005;
     
-    //GameSendMsg.LoginGameAuth_bw
+    //GameSendMsg.LoginGameAuth
     public static readonly int C2S_AUTH = 10010;
     
     //加载完毕

@@ -66,7 +66,7 @@ public class CVGetSuccessUI : MonoBehaviour {
             CVPinZhiBg.color = AirItemList.GetqualityLineIcon(lv);
             headpath = line.GetRowField(ExlField_CVData.BodyRes).ToString();
             CVHeadTexture.mainTexture = GameAssetCache.LoadTexture(headpath,true,true,true);
-            CVHeadMesh.material = Singleton<MaterialMgr>.Instance.ObtainTextureMaterial_bw(headpath, true, "Unlit/Transparent Colored Hui");
+            CVHeadMesh.material = Singleton<MaterialMgr>.Instance.ObtainTextureMaterial(headpath, true, "Unlit/Transparent Colored Hui");
             int countryID = (int)line.GetRowField(ExlField_CVData.CVCountry);
             CVCountryIcon.mainTexture = ExlField_CVData.GetCountryBanner(countryID);
         }

@@ -6,12 +6,12 @@ using UnityEngine;
 /// <summary>
 /// 版本检查和热更新流程: 本地缓存版本(version.txt)和服务器CDN版本(S2C_CND_VERSION)比较,
 /// 决定资源(res)和数据(data)是否需要下载, 给出CDN下载地址和语言目录.
-/// 版本号格式 A.B.C.D 同VersionManager_bw: B代码 C资源 D数据
+/// 版本号格式 A.B.C.D 同VersionManager: B代码 C资源 D数据
 /// </summary>
 public class CheckVersionMgr
 {
 	/// <summary>
-	/// 本地md5列表文件(每行 资源$md5), 和LocalBundleControl_bw是同一个文件
+	/// 本地md5列表文件(每行 资源$md5), 和LocalBundleControl是同一个文件
 	/// </summary>
 	public string LOCAL_MD5_FILENAME = "dataMD5.ab.txt";
 
@@ -38,15 +38,15 @@ public class CheckVersionMgr
 	//服务器CDN版本信息
 	private S2CCDNVersion mCDNVersion = null;
 
-	private LocalBundleControl_bw mLocalBundle = null;
+	private LocalBundleControl mLocalBundle = null;
 
-	private LocalBundleControl_bw LocalBundle
+	private LocalBundleControl LocalBundle
 	{
 		get
 		{
 			if (mLocalBundle == null)
 			{
-				mLocalBundle = new LocalBundleControl_bw();
+				mLocalBundle = new LocalBundleControl();
 			}
 			return mLocalBundle;
 		}
@@ -93,8 +93,8 @@ public class CheckVersionMgr
 		{
 			return true;
 		}
-		VersionManager_bw localVersion = VersionManager_bw.FormatVersion(FillVersion(local));
-		VersionManager_bw clientVersion = VersionManager_bw.FormatVersion(FillVersion(GamePlayerConfig.ClientVersion));
+		VersionManager localVersion = VersionManager.FormatVersion(FillVersion(local));
+		VersionManager clientVersion = VersionManager.FormatVersion(FillVersion(GamePlayerConfig.ClientVersion));
 		return localVersion._nCode < clientVersion._nCode || localVersion._nRes < clientVersion._nRes || localVersion._nData < clientVersion._nData;
 	}
 
@@ -111,9 +111,9 @@ public class CheckVersionMgr
 			Loadddd.Instance.InitEnterGame();
 			return;
 		}
-		VersionManager_bw localVersion = VersionManager_bw.FormatVersion(FillVersion(GetCurrectVersion()));
-		VersionManager_bw mustVersion = VersionManager_bw.FormatVersion(FillVersion(mCDNVersion.mustVersion));
-		VersionManager_bw canVersion = VersionManager_bw.FormatVersion(FillVersion(mCDNVersion.canVersion));
+		VersionManager localVersion = VersionManager.FormatVersion(FillVersion(GetCurrectVersion()));
+		VersionManager mustVersion = VersionManager.FormatVersion(FillVersion(mCDNVersion.mustVersion));
+		VersionManager canVersion = VersionManager.FormatVersion(FillVersion(mCDNVersion.canVersion));
 		//代码版本低于必须的版本, 只能更新安装包
 		if (localVersion._nCode < mustVersion._nCode)
 		{

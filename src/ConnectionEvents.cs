@@ -1,4 +1,4 @@
 /// <summary>
 /// Takes no arguments; handlers learn only that a connection happened.
 /// </summary>
-public delegate void ConnectedHandler_bw();
+public delegate void ConnectedHandler();

@@ -5,7 +5,7 @@ using UnityEngine;
 using System;
 
 /// <summary>
-/// Holds a dependency tree keyed by file name. Begin_bw merges XML text into it, Over_bw saves the
+/// Holds a dependency tree keyed by file name. Begin merges XML text into it, Over saves the
 /// tree to Depend.xml and then empties it.
 /// </summary>
 public class DependControl : Singleton<DependControl>
@@ -29,7 +29,7 @@ public class DependControl : Singleton<DependControl>
     /// 开始读入需要的依赖信息
     /// </summary>
     /// <param name="xmlfile"></param>
-    public void Begin_bw(string xmlfile = "")
+    public void Begin(string xmlfile = "")
     {
         XmlDocument xmlDoc = new XmlDocument();
         // Stops the parser from resolving external DTDs or entities.
@@ -88,7 +88,7 @@ public class DependControl : Singleton<DependControl>
     /// <summary>
     /// 结束写入依赖信息
     /// </summary>
-    public void Over_bw()
+    public void Over()
     {
         if (!Directory.Exists(_pathName))
         {
@@ -103,7 +103,7 @@ public class DependControl : Singleton<DependControl>
         XmlElement xmlRootEle = xmlDoc.CreateElement("Root");
         xmlDoc.AppendChild(xmlRootEle);
 
-        // Writes the shape Begin_bw reads back: Root, then File elements with Name and Type,
+        // Writes the shape Begin reads back: Root, then File elements with Name and Type,
         // nested for children.
         foreach (KeyValuePair<string, DependInfo> kvp in _dictDepends)
         {
@@ -113,16 +113,16 @@ public class DependControl : Singleton<DependControl>
             xmlEle.SetAttribute("Type", dpInfo._Type);
             xmlEle.SetAttribute("Name", dpInfo._resName);
             xmlRootEle.AppendChild(xmlEle);
-            AddChildDependInfo_bw(dpInfo, xmlEle, xmlDoc);
+            AddChildDependInfo(dpInfo, xmlEle, xmlDoc);
         }
 
         xmlDoc.Save(_DependXml);
 
-        // Emptied after saving, so lookups after Over_bw find nothing until Begin_bw runs again.
+        // Emptied after saving, so lookups after Over find nothing until Begin runs again.
         _dictDepends.Clear();
     }
 
-    private void AddChildDependInfo_bw(DependInfo dpInfo, XmlElement parent, XmlDocument xd)
+    private void AddChildDependInfo(DependInfo dpInfo, XmlElement parent, XmlDocument xd)
     {
         foreach (KeyValuePair<string, DependInfo> kvp in dpInfo._dictDepends)
         {
@@ -131,7 +131,7 @@ public class DependControl : Singleton<DependControl>
             xmlEle.SetAttribute("Name", childDpInfo._resName);
             xmlEle.SetAttribute("Type", childDpInfo._Type);
             parent.AppendChild(xmlEle);
-            AddChildDependInfo_bw(childDpInfo, xmlEle, xd);
+            AddChildDependInfo(childDpInfo, xmlEle, xd);
         }
     }
     #endregion

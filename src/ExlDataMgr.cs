@@ -394,7 +394,7 @@ public class ExlDataMgr : Singleton<ExlDataMgr>
 
         // The data bundle is unloaded only after the last InitExlData call. Any table load added
         // to this method must go above this line, because the loader reads from that bundle.
-        Singleton<GameDataLoader_bw>.Instance.UnloadDataBundle();
+        Singleton<GameDataLoader>.Instance.UnloadDataBundle();
     }
 
     /// <summary>
@@ -1551,7 +1551,7 @@ public class ExlDataMgr : Singleton<ExlDataMgr>
     {
         // The "as" cast turns an asset of the wrong type into null, the same as a missing one, so
         // both cases take the null branch below.
-        ExlDataAsset cfg = Singleton<GameDataLoader_bw>.Instance.Load(name) as ExlDataAsset;
+        ExlDataAsset cfg = Singleton<GameDataLoader>.Instance.Load(name) as ExlDataAsset;
         if (cfg == null)
         {
             return null;

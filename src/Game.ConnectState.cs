@@ -4,6 +4,6 @@ public partial class Game
 {
     public static class ConnectState
     {
-        public const int Close = (int)SocketNetWorkMgr_bw.SocketNetState.State_DisConnect;
+        public const int Close = (int)SocketNetWorkMgr.SocketNetState.State_DisConnect;
     }
 }

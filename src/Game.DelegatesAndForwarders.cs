@@ -306,20 +306,20 @@ public partial class Game : Singleton<Game>
     /// Server time arrives as a long and is forwarded without conversion. Listeners must agree on
     /// its unit.
     /// </summary>
-    public delegate void OnS2CGetServerTimes_bw(long serverTime);
+    public delegate void OnS2CGetServerTimes(long serverTime);
 
-    public delegate void OnS2CActivityGetServerTimes_bw(long serverTime);
+    public delegate void OnS2CActivityGetServerTimes(long serverTime);
 
     public delegate void OnS2CIsFristPeaceTime(int index);
 
     public delegate void OnGetServerVersion();
 
-    public delegate void OnS2CCreatSessionSuccess_bw();
+    public delegate void OnS2CCreatSessionSuccess();
     /// <summary>
     /// Tells listeners that the server session was created. It carries no session data, so
     /// listeners read any details from shared state.
     /// </summary>
-    public static void S2CCreatSessionSuccess_bw()
+    public static void S2CCreatSessionSuccess()
     {
         if (Singleton<Game>.instance.CreatSessionSuccess != null)
             Singleton<Game>.instance.CreatSessionSuccess();
@@ -333,7 +333,7 @@ public partial class Game : Singleton<Game>
     /// instance. Whichever accessor is used, the delegate read and the call below must use the same
     /// one, so both see the same object.
     /// </summary>
-    public static void MonitorPromptCenter_bw(int txtID, string txt, int colorVal)
+    public static void MonitorPromptCenter(int txtID, string txt, int colorVal)
     {
         if (Singleton<Game>.Instance.DisplayPromptCenterEvt != null)
             Singleton<Game>.Instance.DisplayPromptCenterEvt(txtID, txt, colorVal);
@@ -505,7 +505,7 @@ public partial class Game : Singleton<Game>
     public delegate void OnS2CItemUpdate(int itemId);
     public delegate void OnS2CItemUseSuccess(int itemId);
     public delegate void OnS2CLandResChange(PBRss info);
-    public delegate void OnS2CLoginGameServer_bw();
+    public delegate void OnS2CLoginGameServer();
     public delegate void OnS2CMaxRallyCountDel(int x, int y, int rallyId, int count, int rallyType);
     /// <summary>
     /// Optional payload: listeners may receive null when the caller omits the argument. The same
@@ -902,7 +902,7 @@ public partial class Game : Singleton<Game>
     /// Static shortcut to the instance's socket manager. It returns whatever the field holds, which
     /// can be null before the manager is assigned.
     /// </summary>
-    public static SocketNetWorkMgr_bw ClientNetWork
+    public static SocketNetWorkMgr ClientNetWork
     {
         get { return Singleton<Game>.Instance._SocketNetWorkMgr; }
     }
@@ -937,7 +937,7 @@ public partial class Game : Singleton<Game>
             if (_SocketNetWorkMgr != null)
                 return _SocketNetWorkMgr.SocketState;
             else
-                return (int)SocketNetWorkMgr_bw.SocketNetState.State_DisConnect;
+                return (int)SocketNetWorkMgr.SocketNetState.State_DisConnect;
         }
     }
     public static void S2CGetServerList(S2CServerList list)

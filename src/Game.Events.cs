@@ -140,12 +140,12 @@ public partial class Game : Singleton<Game>
     #endregion
     #region gamesvr login
     /// <summary>
-    /// The _bw delegates cover login and server time; the game server address only arrives through
+    /// These delegates cover login and server time; the game server address only arrives through
     /// GetLoginGameServerIp.
     /// </summary>
-    public event OnS2CLoginGameServer_bw GetLoginGameServerIp;
-    public event OnS2CActivityGetServerTimes_bw ActivityServerTimes;
-    public event OnS2CGetServerTimes_bw ServerTimes;
+    public event OnS2CLoginGameServer GetLoginGameServerIp;
+    public event OnS2CActivityGetServerTimes ActivityServerTimes;
+    public event OnS2CGetServerTimes ServerTimes;
     #endregion
     #region check version
     /// <summary>

@@ -1805,7 +1805,7 @@ public partial class Game : Singleton<Game>
     /// <summary>
     /// 登陆游戏服务器
     /// </summary>
-    public static void LoginGameServer_bw(string ip, int port)
+    public static void LoginGameServer(string ip, int port)
     {
         // The address string is split on '|' and one entry is picked by GetLoginServer. An input
         // with no '|' gives a one-element array, so the else branch's iips[1] throws
@@ -1841,7 +1841,7 @@ public partial class Game : Singleton<Game>
     /// <summary>
     /// 确定连上游戏服务器，获取活动数据
     /// </summary>
-    public static void S2CActivityGetServerTimes_bw(long serverTime)
+    public static void S2CActivityGetServerTimes(long serverTime)
     {
         if (Instance.ActivityServerTimes != null)
         {
@@ -1853,7 +1853,7 @@ public partial class Game : Singleton<Game>
     /// 改变服务器时间，以便客户端能够知道服务器的时间是多少
     /// </summary>
     /// <param name="serverTime">Server time.</param>
-    public static void S2CGetServerTimes_bw(long serverTime)
+    public static void S2CGetServerTimes(long serverTime)
     {
         if (Instance.ServerTimes != null)
         {

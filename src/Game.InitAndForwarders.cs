@@ -352,7 +352,7 @@ public partial class Game : Singleton<Game>
                 // popup.
                 if (GameMathUtil.CheckBit(GameMathUtil.BitMoveLeft(1), priority) != 0)
                 {
-                    MonitorPromptCenter_bw((int)txtID, str, color);
+                    MonitorPromptCenter((int)txtID, str, color);
                 }
 
                 return str;
@@ -364,9 +364,9 @@ public partial class Game : Singleton<Game>
     /// <summary>
     /// 同步全局活动的时间
     /// </summary>
-    public void GetActivityServerTime_bw()
+    public void GetActivityServerTime()
     {
-        Singleton<Game>.Instance.CInfo.ServerTime.GetActivityServerTime_bw();
+        Singleton<Game>.Instance.CInfo.ServerTime.GetActivityServerTime();
     }
 
     /// <summary>
@@ -374,7 +374,7 @@ public partial class Game : Singleton<Game>
     /// </summary>
     public void GetServerTimes()
     {
-        Singleton<Game>.Instance.CInfo.ServerTime.GetServerTime_bw();
+        Singleton<Game>.Instance.CInfo.ServerTime.GetServerTime();
     }
 
     // -----------------------------------------------------------------  内部方法
@@ -382,7 +382,7 @@ public partial class Game : Singleton<Game>
     /// <summary>
     /// 初始化游戏
     /// </summary>
-    public void InitGame_bw()
+    public void InitGame()
     {
         // The screen size is captured once at init and is not refreshed here if the resolution
         // changes later.
@@ -436,7 +436,7 @@ public partial class Game : Singleton<Game>
         // at once.
         GC.Collect();
     }
-    public void InitBaseGame_bw()
+    public void InitBaseGame()
     {
         _CheckVersionMgr = new CheckVersionMgr();
     }
@@ -449,7 +449,7 @@ public partial class Game : Singleton<Game>
     /// <summary>
     /// 初始化数据
     /// </summary>
-    public void InitData_bw()
+    public void InitData()
     {
         Singleton<ExlDataMgr>.Instance.Init();
     }
@@ -463,7 +463,7 @@ public partial class Game : Singleton<Game>
     /// <summary>
     /// 清楚缓存
     /// </summary>
-    public void ClearLocalData_bw()
+    public void ClearLocalData()
     {
         _DockMgr = null;
         _PayMsg = null;
@@ -472,7 +472,7 @@ public partial class Game : Singleton<Game>
         _PirateMgr = null;
         _FreshmanGuideMgr = null;
         // The activity manager is Reset before it is released, so it must still exist here.
-        // Calling this a second time without InitGame_bw in between throws at this line.
+        // Calling this a second time without InitGame in between throws at this line.
         _ActivityMgr.Reset();
         _ActivityMgr = null;
         _QueueTimeMgr = null;
@@ -534,7 +534,7 @@ public partial class Game : Singleton<Game>
         {
             return;
         }
-        // Each manager is null-checked because ClearLocalData_bw sets them to null, and Update may
+        // Each manager is null-checked because ClearLocalData sets them to null, and Update may
         // keep running after that.
         if (_CVMgr != null)
         {

@@ -31,7 +31,7 @@ public partial class Game : Singleton<Game>
 
     public event OnGetServerIpPortLater GetIpPortLater;
 
-    public event OnS2CCreatSessionSuccess_bw CreatSessionSuccess;
+    public event OnS2CCreatSessionSuccess CreatSessionSuccess;
 
     /// <summary>
     /// Full-screen prompt: carries the text id, the formatted text and its colour value.

@@ -127,7 +127,7 @@ public partial class Game : Singleton<Game>
     public int GameStartDays;
 
     //Socket网络管理
-    private SocketNetWorkMgr_bw _SocketNetWorkMgr = new SocketNetWorkMgr_bw();
+    private SocketNetWorkMgr _SocketNetWorkMgr = new SocketNetWorkMgr();
 
     /// <summary>
     /// Also created eagerly, so there is always one GameBase per Game instance.

@@ -13,7 +13,7 @@ public class GameAssetCache
 	//路径, 缓存的资源
 	private static Dictionary<string, Object> mAssetCache = new Dictionary<string, Object>();
 
-	private static LocalBundleControl_bw mLocalBundle = null;
+	private static LocalBundleControl mLocalBundle = null;
 
 	public static Object LoadPrefab(string path, bool isCache = false, bool isUI = true, bool unloadBundle = true)
 	{
@@ -206,7 +206,7 @@ public class GameAssetCache
 	{
 		if (mLocalBundle == null)
 		{
-			mLocalBundle = new LocalBundleControl_bw();
+			mLocalBundle = new LocalBundleControl();
 		}
 		string assetName = BUNDLE_ASSET_ROOT + path;
 		if (!mLocalBundle.IsExistFile(assetName))

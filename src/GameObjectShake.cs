@@ -69,13 +69,13 @@ public class GameObjectShake : MonoBehaviour
         _InitScale = _trans.localScale;
     }
 
-    public void Shake_bw(string name)
+    public void Shake(string name)
     {
         LoadAsset(name);
-        Shake_bw();
+        Shake();
     }
 
-    public void Shake_bw()
+    public void Shake()
     {
         if (_res == null)
         {

@@ -353,7 +353,7 @@ public class GameTexts : Singleton<GameTexts>
                         GameDebug.Log("Init Translate language", "MyDebug=");
                         IsExistsLanguage = true;
                         AssetBundle ab = AssetBundle.LoadFromFile(BundleConfig.LOCAL_RESOURCE_PATH + lang + "/" + Singleton<UpdateGD_asy>.Instance.textData_fileName);
-                        GameDataLoader_bw.Instance.SetDataAB(ab);
+                        GameDataLoader.Instance.SetDataAB(ab);
                         ExlDataMgr.Instance.InitText();
                         ExlDataMgr.Instance.InitTranslation();
                         GameDebug.Log("----------------------------------------------Init Translate language", "MyDebug=");
@@ -424,13 +424,13 @@ public class GameConfig
         }
         else
         {
-            configTxt = GameDataLoader_bw.Instance.Load(path) as TextAsset;
+            configTxt = GameDataLoader.Instance.Load(path) as TextAsset;
             if (configTxt != null)
             {
                 _dataStr = configTxt.text;
             }
             // Unloads the data bundle even when the asset was not found.
-            GameDataLoader_bw.Instance.UnloadDataBundle();
+            GameDataLoader.Instance.UnloadDataBundle();
         }
         if (configTxt != null)
         {

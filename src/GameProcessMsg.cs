@@ -35,7 +35,7 @@ using UnityEngine;
 ///     10412 S2C_MAIL_SEARCH_RESP
 ///   the sentinel: 60051 MAX
 /// </summary>
-public class GameProcessMsg : IGameProcess_bw
+public class GameProcessMsg : IGameProcess
 {
 	private Dictionary<int, Action<byte[]>> _handlers = new Dictionary<int, Action<byte[]>>();
 
@@ -51,11 +51,11 @@ public class GameProcessMsg : IGameProcess_bw
 		On<PBLongKeyValue>(S2C_ActionEnumEnum.S2C_GET_SERVER_TIME_SERVER, m =>
 		{
 			Game.Instance.CInfo.ServerTime.GetServerTimeHandle(m);
-			Game.S2CGetServerTimes_bw(m.value);
+			Game.S2CGetServerTimes(m.value);
 			// Global's heartbeat waits for GamePing
 			Game.S2CGamePing();
 		});
-		On<PBLongKeyValue>(S2C_ActionEnumEnum.S2C_GET_ACT_SERVER_TIME_SERVER, m => Game.S2CActivityGetServerTimes_bw(m.value));
+		On<PBLongKeyValue>(S2C_ActionEnumEnum.S2C_GET_ACT_SERVER_TIME_SERVER, m => Game.S2CActivityGetServerTimes(m.value));
 		On<PBString>(S2C_ActionEnumEnum.S2C_KICK, m => Game.Instance.DisConnectSocket(m.value));
 		On(S2C_ActionEnumEnum.S2C_PING_ALIVE, Game.S2CGamePing);
 		// LoginMain step 1 waits for this. Not S2C_CheckVersionLater: its CheckVersionOver runs
@@ -85,7 +85,7 @@ public class GameProcessMsg : IGameProcess_bw
 		{
 			Game.Instance._ServerID = m.server_id;
 			Game.Instance._RoleID = m.role_id;
-			Game.LoginGameServer_bw(m.ip, m.port);
+			Game.LoginGameServer(m.ip, m.port);
 			Game.GetServerIpPortLater();
 		});
 		On<S2CSessionCreated>(S2C_ActionEnumEnum.S2C_SESSION_CREATED, m =>
@@ -94,7 +94,7 @@ public class GameProcessMsg : IGameProcess_bw
 			Game.Instance.CInfo.Session = m.session;
 			Game.Instance._RoleID = m.role_id;
 			Game.Instance._ServerID = m.server_id;
-			Game.S2CCreatSessionSuccess_bw();
+			Game.S2CCreatSessionSuccess();
 		});
 		On<S2CEnterGame>(S2C_ActionEnumEnum.S2C_ENTER_GAME, m =>
 		{

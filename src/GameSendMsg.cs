@@ -1715,14 +1715,14 @@ public class GameSendMsg
     }
 
 
-    public static bool GetServerTime_bw( long ClientTime)
+    public static bool GetServerTime( long ClientTime)
     {
         PBLong pb = new PBLong();
         pb.value = ClientTime;
        return  Game.ClientNetWork.SendNetMessage<PBLong>(C2S_ActionEnumEnum.C2S_GET_SERVER_TIME, pb);
     }
 
-    public static bool GetActivityServerTime_bw(long ClientTime)
+    public static bool GetActivityServerTime(long ClientTime)
     {
         PBLong pb = new PBLong();
         pb.value = ClientTime;
@@ -1811,7 +1811,7 @@ public class GameSendMsg
         return Game.ClientNetWork.SendNetMessage<C2SLogin>(C2S_ActionEnumEnum.C2S_LOGIN, PBData);
     }
 	
-    public static bool LoginGameAuth_bw()
+    public static bool LoginGameAuth()
     {
         C2SAuth PBData = new C2SAuth();
         PBData.user_id = Game.Instance._UserID;

@@ -16,7 +16,7 @@ public class Global : MonoBehaviour {
 	[HideInInspector]
 	public BundleDownLoadControl bundleDownLoadControl;
 	BundleConfig bundleConfig;
-	LocalBundleControl_bw localBundleControl_bw;
+	LocalBundleControl localBundleControl;
     public bool _Inited = false;
     bool PingState = false;
     public bool SendPing = true;
@@ -112,7 +112,7 @@ public class Global : MonoBehaviour {
 		
 		bundleDownLoadControl = gameObject.GetComponent<BundleDownLoadControl> ();
 		Singleton<Game>.Instance.InitBaseData();
-		Singleton<Game>.Instance.InitBaseGame_bw ();
+		Singleton<Game>.Instance.InitBaseGame ();
 		
 		Singleton<GameTexts>.Instance.Init ("");		
 		Singleton<LoginTipsText>.Instance.InitTipsText();
@@ -279,9 +279,9 @@ public class Global : MonoBehaviour {
 	void ReLogin()
 	{ 
 		Singleton<Game>.Instance._EnterGamed = false;
-		Singleton<Game>.Instance.ClearLocalData_bw();
+		Singleton<Game>.Instance.ClearLocalData();
 		GC.Collect();
-		Singleton<Game>.Instance.InitGame_bw ();
+		Singleton<Game>.Instance.InitGame ();
 		Application.LoadLevel("Login");
 	}
 	
@@ -289,9 +289,9 @@ public class Global : MonoBehaviour {
 	{ 
 		GameDebug.Log("更新版本后进入游戏", "MyDebug=");
 		Singleton<Game>.Instance._EnterGamed = false;
-		Singleton<Game>.Instance.ClearLocalData_bw();
+		Singleton<Game>.Instance.ClearLocalData();
 		GC.Collect();
-		Singleton<Game>.Instance.InitGame_bw ();
+		Singleton<Game>.Instance.InitGame ();
 		Application.LoadLevel("Login");
 	}
 	//切换账号热更新后，重新登陆

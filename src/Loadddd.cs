@@ -18,7 +18,7 @@ public class Loadddd : MonoBehaviour
 
     public Dictionary<string, string> serverMd5List = new Dictionary<string, string>();
 
-    private LocalBundleControl_bw localDown;
+    private LocalBundleControl localDown;
 
     private Dictionary<string, string> _dictLocalMD5 = new Dictionary<string, string>();
 
@@ -147,7 +147,7 @@ public class Loadddd : MonoBehaviour
         }
         if (localDown == null)
         {
-            localDown = new LocalBundleControl_bw();
+            localDown = new LocalBundleControl();
         }
         _dictLocalMD5 = InitLocalMd5List();
         if (!Directory.Exists(Singleton<UpdateGD_asy>.Instance.rootPath))
@@ -682,7 +682,7 @@ public class Loadddd : MonoBehaviour
         Resources.UnloadAsset(ta);
         if (localDown == null)
         {
-            localDown = new LocalBundleControl_bw();
+            localDown = new LocalBundleControl();
         }
         _dictLocalMD5 = InitLocalMd5List();
         if (_dictLocalMD5.ContainsKey(language + "/" + Singleton<UpdateGD_asy>.Instance.textData_fileName))
@@ -997,7 +997,7 @@ public class Loadddd : MonoBehaviour
     private void endInitExlData()
     {
         GameDebug.Log("init完成", "MyDebug=");
-        Singleton<GameDataLoader_bw>.Instance.flag = 1;
+        Singleton<GameDataLoader>.Instance.flag = 1;
         Singleton<UpdateGD_asy>.Instance.LoadNUM = 0;
         Singleton<UpdateGD_asy>.Instance.MaxTaskNUM = 0;
         Game.CheckVersionOver();
@@ -1014,7 +1014,7 @@ public class Loadddd : MonoBehaviour
     {
         if (localDown == null)
         {
-            localDown = new LocalBundleControl_bw();
+            localDown = new LocalBundleControl();
         }
         WWW md5www = localDown.Read(fileName);
         yield return md5www;
@@ -1076,7 +1076,7 @@ public class Loadddd : MonoBehaviour
         GameDebug.Log("开始检查MD5", "MyDebug=");
         if (localDown == null)
         {
-            localDown = new LocalBundleControl_bw();
+            localDown = new LocalBundleControl();
         }
         if (Game.CheckVersionMgr.UpdateResState == 2)
         {
@@ -1226,7 +1226,7 @@ public class Loadddd : MonoBehaviour
             GameDebug.Log("不需要下载！", "MyDebug=");
             Singleton<UpdateGD_asy>.Instance.LoadNUM = 0;
             Singleton<UpdateGD_asy>.Instance.MaxTaskNUM = 0;
-            Singleton<GameDataLoader_bw>.Instance.flag = 1;
+            Singleton<GameDataLoader>.Instance.flag = 1;
             UpdateGD_asy.OnSetprogress(1f);
             if (GameDataLoaderConfig.ResLoaderFlag == 0 && Game.CheckVersionMgr.UpdateResState == 2)
             {
@@ -1399,13 +1399,13 @@ public class Loadddd : MonoBehaviour
     {
         if (localDown == null)
         {
-            localDown = new LocalBundleControl_bw();
+            localDown = new LocalBundleControl();
         }
         if (File.Exists(Singleton<UpdateGD_asy>.Instance.rootPath + Singleton<UpdateGD_asy>.Instance.Data_fileName))
         {
             WWW dataWWW = localDown.Read(Singleton<UpdateGD_asy>.Instance.Data_fileName);
             yield return dataWWW;
-            Singleton<GameDataLoader_bw>.Instance.SetDataAB(dataWWW.assetBundle);
+            Singleton<GameDataLoader>.Instance.SetDataAB(dataWWW.assetBundle);
             Singleton<ExlDataMgr>.Instance.Init();
             if (dataWWW != null && dataWWW.assetBundle != null)
             {
@@ -1416,7 +1416,7 @@ public class Loadddd : MonoBehaviour
         {
             WWW languageWWW = localDown.Read(Game.CheckVersionMgr.LanguageDir + "/" + Singleton<UpdateGD_asy>.Instance.textData_fileName);
             yield return languageWWW;
-            Singleton<GameDataLoader_bw>.Instance.SetDataAB(languageWWW.assetBundle);
+            Singleton<GameDataLoader>.Instance.SetDataAB(languageWWW.assetBundle);
             Singleton<ExlDataMgr>.Instance.InitText();
             Singleton<ExlDataMgr>.Instance.InitTranslation();
             Game.OnChangeLanguageEvt();
@@ -1433,7 +1433,7 @@ public class Loadddd : MonoBehaviour
     {
         if (localDown == null)
         {
-            localDown = new LocalBundleControl_bw();
+            localDown = new LocalBundleControl();
         }
         LoadAllResBundle();
     }
@@ -1457,7 +1457,7 @@ public class Loadddd : MonoBehaviour
                 GameDebug.Log("加载：" + fileName, "MyDebug=");
                 WWW www = localDown.Read(fileName);
                 yield return www;
-                Singleton<GameDataLoader_bw>.Instance.SetDataAB(www.assetBundle);
+                Singleton<GameDataLoader>.Instance.SetDataAB(www.assetBundle);
                 Singleton<ExlDataMgr>.Instance.Init();
                 if (GameDataLoaderConfig.IfContainLanguage == 1)
                 {
@@ -1490,7 +1490,7 @@ public class Loadddd : MonoBehaviour
         {
             WWW languageWWW = localDown.Read(Game.CheckVersionMgr.LanguageDir + "/" + Singleton<UpdateGD_asy>.Instance.textData_fileName);
             yield return languageWWW;
-            Singleton<GameDataLoader_bw>.Instance.SetDataAB(languageWWW.assetBundle);
+            Singleton<GameDataLoader>.Instance.SetDataAB(languageWWW.assetBundle);
             Singleton<ExlDataMgr>.Instance.InitText();
             Singleton<ExlDataMgr>.Instance.InitTranslation();
             GameTexts.InitedTranslation = true;
@@ -1513,13 +1513,13 @@ public class Loadddd : MonoBehaviour
     {
         if (localDown == null)
         {
-            localDown = new LocalBundleControl_bw();
+            localDown = new LocalBundleControl();
         }
         if (File.Exists(Singleton<UpdateGD_asy>.Instance.rootPath + Game.CheckVersionMgr.LanguageDir + "/" + Singleton<UpdateGD_asy>.Instance.textData_fileName))
         {
             WWW languageWWW = localDown.Read(Game.CheckVersionMgr.LanguageDir + "/" + Singleton<UpdateGD_asy>.Instance.textData_fileName);
             yield return languageWWW;
-            Singleton<GameDataLoader_bw>.Instance.SetDataAB(languageWWW.assetBundle);
+            Singleton<GameDataLoader>.Instance.SetDataAB(languageWWW.assetBundle);
             Singleton<ExlDataMgr>.Instance.InitText();
             Singleton<ExlDataMgr>.Instance.InitTranslation();
             Game.OnChangeLanguageEvt();

@@ -65,7 +65,7 @@ public class LoginMain : MonoBehaviour
         AudioClip clip = Resources.Load("Musics/backmusic/Loading") as AudioClip;
         if (BackSoundMgr.Instance != null)
         {
-            BackSoundMgr.Instance.PlaySound_bw(clip, true);
+            BackSoundMgr.Instance.PlaySound(clip, true);
         }
         if (Global.Instance._Inited)
         {
@@ -187,7 +187,7 @@ public class LoginMain : MonoBehaviour
         }
         if (_StepState == 1)
         {
-            Singleton<Game>.Instance.InitGame_bw();
+            Singleton<Game>.Instance.InitGame();
             OnProgress(GameTexts.ConnectServer);
             if (!Singleton<Game>.Instance.CheckSocketServerIp)
             {
@@ -238,7 +238,7 @@ public class LoginMain : MonoBehaviour
         }
         else if (_StepState == 3)
         {
-            Singleton<Game>.Instance.InitGame_bw();
+            Singleton<Game>.Instance.InitGame();
             OnProgress(GameTexts.ConnectServer);
             _WaitTime -= Time.deltaTime;
             if (_WaitTime <= 0)
@@ -300,7 +300,7 @@ public class LoginMain : MonoBehaviour
     {
         if (GameDataLoaderConfig.DataLoaderFlag == 1)
         {
-            Singleton<Game>.Instance.InitData_bw();
+            Singleton<Game>.Instance.InitData();
         }
 
         if (GameDataLoaderConfig.DataLoaderFlag == 1 && GameDataLoaderConfig.ResLoaderFlag == 1)
@@ -325,7 +325,7 @@ public class LoginMain : MonoBehaviour
         {
             GameObject _oldprefab = GameAssetCache.LoadPrefab("Prefabs/Update_GD/Update_GD", false, true) as GameObject;
             GameObject _newprefab = GameObject.Instantiate(_oldprefab);
-            Singleton<GameDataLoader_bw>.Instance.flag = 2;
+            Singleton<GameDataLoader>.Instance.flag = 2;
             Loadddd loadddd = _newprefab.GetComponent<Loadddd>();
             if (Game.CheckVersionMgr != null && Game.CheckVersionMgr.IsHotUpdate)
             {

@@ -44,9 +44,9 @@ public class LoginSwitch : MonoBehaviour
         else
         {
             Singleton<Game>.Instance._EnterGamed = false;
-            Singleton<Game>.Instance.ClearLocalData_bw();
+            Singleton<Game>.Instance.ClearLocalData();
             System.GC.Collect();
-            Singleton<Game>.Instance.InitGame_bw();
+            Singleton<Game>.Instance.InitGame();
             GameSendMsg.LoginOut();
             Application.LoadLevel("Login");
         }

@@ -35,7 +35,7 @@ public class LoginTipsText : Singleton<LoginTipsText>
             loginTipsText.GetFieldByName("Text", out Text);
             loginTipsText.GetFieldByName("CVLevel_Min",out  CVLevel_Min);
         }
-        Singleton<GameDataLoader_bw>.Instance.UnloadDataBundle();    // 解析后释放AB
+        Singleton<GameDataLoader>.Instance.UnloadDataBundle();    // 解析后释放AB
     }
 
     /// <summary>
@@ -84,7 +84,7 @@ public class LoginTipsText : Singleton<LoginTipsText>
     /// </summary>
     private ExlData InitExldata(string name)
     {
-        var asset = Singleton<GameDataLoader_bw>.Instance.Load(name) as ExlDataAsset;
+        var asset = Singleton<GameDataLoader>.Instance.Load(name) as ExlDataAsset;
 
         if (asset != null)
         {

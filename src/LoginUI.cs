@@ -304,7 +304,7 @@ public class LoginUI : MonoBehaviour
         {
             GameFps.GetInstance().logPost(13);
         }
-        GameSendMsg.LoginGameAuth_bw();
+        GameSendMsg.LoginGameAuth();
         if (GameFps.GetInstance() != null)
         {
             GameFps.GetInstance().logPost(14);

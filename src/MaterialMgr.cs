@@ -8,12 +8,12 @@ using System.Collections.Generic;
 public class MaterialMgr : Singleton<MaterialMgr>
 {
     /// <summary>
-    /// Cache keyed by the name passed to ObtainTextureMaterial_bw, so a short name and the full
+    /// Cache keyed by the name passed to ObtainTextureMaterial, so a short name and the full
     /// path to the same texture are cached as two separate entries.
     /// </summary>
     private Dictionary<string, Material> _TexMaterialList = new Dictionary<string, Material>();  //直接加载图片材质
     
-    public void RemoveAll_bw() 
+    public void RemoveAll() 
     {
         foreach(Material mat in _TexMaterialList.Values) {
             if(mat != null && mat.mainTexture != null) {
@@ -30,7 +30,7 @@ public class MaterialMgr : Singleton<MaterialMgr>
         System.GC.Collect();
     }
 
-    public void RemoveTextureMaterial_bw(string name)
+    public void RemoveTextureMaterial(string name)
     {
         Material mat;
         if (_TexMaterialList.TryGetValue(name, out mat))
@@ -48,7 +48,7 @@ public class MaterialMgr : Singleton<MaterialMgr>
 	/// <param name="name">Name.</param>
 	/// <param name="isFullPath">如果该属性为true,name必须是完全路径</param>
 	/// <param name="shaderName">具体shader</param>
-	public Material ObtainTextureMaterial_bw(string name, bool isFullPath = false, string shaderName = "Unlit/Transparent Colored")
+	public Material ObtainTextureMaterial(string name, bool isFullPath = false, string shaderName = "Unlit/Transparent Colored")
     {
         // A cached entry is returned whatever shaderName is passed, so the first request for a
         // name fixes its shader.

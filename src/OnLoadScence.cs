@@ -26,7 +26,7 @@ public class OnLoadScence : UnityEngine.MonoBehaviour
 
     private void Start()
     {
-        BackSoundMgr.Instance.PlaySound_bw(UnityEngine.Resources.Load("Musics/backmusic/Loading") as UnityEngine.AudioClip, true);
+        BackSoundMgr.Instance.PlaySound(UnityEngine.Resources.Load("Musics/backmusic/Loading") as UnityEngine.AudioClip, true);
         this.DoNext();
     }
 

@@ -134,7 +134,7 @@ public class PlayerCtl : MonoBehaviour
             _Shake = GetComponent<GameObjectShake>();
         }
 
-        _Shake.Shake_bw(res);
+        _Shake.Shake(res);
 
     }
 

@@ -524,11 +524,11 @@ public class ResourceItem : ComponentBase
         // existing material.
         if (_AllowRenderAdditive == 0)
         {
-            MeshRender.sharedMaterial = Singleton<MaterialMgr>.Instance.ObtainTextureMaterial_bw(textureStr, true, "Unlit/Transparent Colored");
+            MeshRender.sharedMaterial = Singleton<MaterialMgr>.Instance.ObtainTextureMaterial(textureStr, true, "Unlit/Transparent Colored");
         }
         else if (_AllowRenderAdditive == 1)
         {
-            MeshRender.sharedMaterial = Singleton<MaterialMgr>.Instance.ObtainTextureMaterial_bw(textureStr, true, "Unlit/Additive");
+            MeshRender.sharedMaterial = Singleton<MaterialMgr>.Instance.ObtainTextureMaterial(textureStr, true, "Unlit/Additive");
         }
 
         _depth = int.Parse(row.GetRowField(ExlField_ResourcesDetail.Depth).ToString());

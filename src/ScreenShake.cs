@@ -89,13 +89,13 @@ public class ScreenShake : MonoBehaviour
         _cameraPosition = transform.position;
     }
 
-    public void Shake_bw(string name)
+    public void Shake(string name)
     {
         LoadAsset(name);
-        Shake_bw();
+        Shake();
     }
 
-    public void Shake_bw()
+    public void Shake()
     {
         if (_camera == null)
         {

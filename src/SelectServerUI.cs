@@ -29,7 +29,7 @@ public class SelectServerUI : MonoBehaviour {
             UIButtonMessage mess = serverInfoObj.GetComponent<UIButtonMessage>();
             mess.target = gameObject;
             ServerInfo serverInfo = serverInfoObj.GetComponent<ServerInfo>();
-            serverInfo.InitServerInfo_bw(info);
+            serverInfo.InitServerInfo(info);
 
             if (index % 2 == 0)
             {
@@ -62,7 +62,7 @@ public class SelectServerUI : MonoBehaviour {
                 UIButtonMessage mess3 = serverInfoObj3.GetComponent<UIButtonMessage>();
                 mess3.target = gameObject;
                 ServerInfo serverInfo3 = serverInfoObj3.GetComponent<ServerInfo>();
-                serverInfo3.InitServerInfo_bw(info);
+                serverInfo3.InitServerInfo(info);
                 serverInfoObj3.transform.localPosition = new Vector3(-125f, 50f, 0f);
 
             }

@@ -9,7 +9,7 @@ public class ServerInfo : MonoBehaviour {
 
     private int is_recommend;
 
-    public void InitServerInfo_bw(net_pb.PBServerInfo serverInfo)
+    public void InitServerInfo(net_pb.PBServerInfo serverInfo)
     {
         serverId = serverInfo.server_id;
         serverNameLab.text = serverInfo.server_name;

@@ -54,7 +54,7 @@ public class SetItemValue_Language : MonoBehaviour
         }
         GameObject original = GameAssetCache.LoadPrefab("Prefabs/Update_GD/Update_GD") as GameObject;
         GameObject gameObject = UnityEngine.Object.Instantiate(original);
-        Singleton<GameDataLoader_bw>.Instance.flag = 2;
+        Singleton<GameDataLoader>.Instance.flag = 2;
         Loadddd component = gameObject.GetComponent<Loadddd>();
         // The data loader is given the name in lowercase, while PlayerPrefs and the server get the
         // original casing.

@@ -176,9 +176,9 @@ public class SwitchServerList : MonoBehaviour
         // loads, which reads IsOnClickSwtichServer and SwitchServerId.
         GameSendMsg.C2SSwitchServer();
         Singleton<Game>.Instance._EnterGamed = false;
-        Singleton<Game>.Instance.ClearLocalData_bw();
+        Singleton<Game>.Instance.ClearLocalData();
         System.GC.Collect();
-        Singleton<Game>.Instance.InitGame_bw();
+        Singleton<Game>.Instance.InitGame();
         Singleton<Game>.Instance.IsOnClickSwtichServer = true;
         Singleton<Game>.Instance.SwitchServerId = serverInfo.server_id;
         Application.LoadLevel("Login");

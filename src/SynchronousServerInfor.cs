@@ -69,13 +69,13 @@ public class SynchronousServerInfor
         return _ServerTicks + _NetWorkTicks + _UpdateLocalTime;
     }
 
-    public void GetServerTime_bw()
+    public void GetServerTime()
     {
-        GameSendMsg.GetServerTime_bw(System.DateTime.UtcNow.Ticks);
+        GameSendMsg.GetServerTime(System.DateTime.UtcNow.Ticks);
     }
 
-    public void GetActivityServerTime_bw()
+    public void GetActivityServerTime()
     {
-        GameSendMsg.GetActivityServerTime_bw(System.DateTime.UtcNow.Ticks);
+        GameSendMsg.GetActivityServerTime(System.DateTime.UtcNow.Ticks);
     }
 }

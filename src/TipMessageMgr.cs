@@ -47,7 +47,7 @@ public class TipMessageMgr : Singleton<TipMessageMgr>
 	public void ShowTop(string messageStr)
 	{
 		Desc = messageStr;
-		ClearOtherBox_bw();
+		ClearOtherBox();
 	}
 	//公告
 	public void ShowNotice(string des, int count = 1, float interval = 0.1f)
@@ -95,11 +95,11 @@ public class TipMessageMgr : Singleton<TipMessageMgr>
 		{
 			string s1 = ExlDataMgr.GetTranslation( row.GetRowField(ExlField_Cue.CueText).ToString() );
 			Desc = FString.Format(s1, arrayStr.ToArray ());
-			ClearOtherBox_bw();
+			ClearOtherBox();
 		}
 	}
 	//清除上一次显示的
-	private void ClearOtherBox_bw()
+	private void ClearOtherBox()
 	{
 		if(SingleTipMUI != null && SingleTipMUI.gameObject.activeSelf )
 		{

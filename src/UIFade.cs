@@ -18,7 +18,7 @@ public class UIFade : UnityEngine.MonoBehaviour
 
     private bool _Disvisiable = false;
 
-    private void BeginAlphaObj_bw(float sa, float ea, float duration)
+    private void BeginAlphaObj(float sa, float ea, float duration)
     {
         UIWidget[] widgets = this.gameObject.GetComponentsInChildren<UIWidget>();
         // The count is taken per batch. "TweenColorEnd" is sent once every tween of this batch
@@ -33,12 +33,12 @@ public class UIFade : UnityEngine.MonoBehaviour
             UnityEngine.Color clend = item.color;
             clend.a = ea;
             TweenColor tc = TweenColor.Begin(item.gameObject, duration, clend);
-            tc.callWhenFinished = "WndFinishTweenColor_bw";
+            tc.callWhenFinished = "WndFinishTweenColor";
             tc.eventReceiver = this.gameObject;
         }
     }
 
-    private void WndFinishTweenColor_bw(TweenColor tc)
+    private void WndFinishTweenColor(TweenColor tc)
     {
         this._CountShowWndNum--;
         if (this._CountShowWndNum <= 0)
@@ -54,7 +54,7 @@ public class UIFade : UnityEngine.MonoBehaviour
             _VisiableTime -= UnityEngine.Time.deltaTime;
             if (_VisiableTime <= 0)
             {
-                BeginAlphaObj_bw(1f, 0f, m_FadeOutInterval);
+                BeginAlphaObj(1f, 0f, m_FadeOutInterval);
                 _Disvisiable = false;
             }
         }
@@ -67,7 +67,7 @@ public class UIFade : UnityEngine.MonoBehaviour
         {
             // A fade-in runs only when the widgets are not already showing. Repeat calls just
             // extend the visible time.
-            BeginAlphaObj_bw(1f, 1f, m_FadeInInterval);
+            BeginAlphaObj(1f, 1f, m_FadeInInterval);
         }
         _Disvisiable = true;
         _VisiableTime = m_KeepVisableInterval;
@@ -78,7 +78,7 @@ public class UIFade : UnityEngine.MonoBehaviour
         if (_Disvisiable)
         {
             // A zero-length tween with alpha 0 hides the widgets at once.
-            BeginAlphaObj_bw(0f, 0f, 0f);
+            BeginAlphaObj(0f, 0f, 0f);
             _Disvisiable = false;
         }
         

@@ -61,7 +61,7 @@ public class UIMainMgr : MonoBehaviour
 
         // The handler is removed again in OnDestroy, so the event does not call into a destroyed
         // object.
-        Singleton<Game>.Instance.DisplayPromptCenterEvt += OnTipBox_bw;
+        Singleton<Game>.Instance.DisplayPromptCenterEvt += OnTipBox;
 
     }
 
@@ -74,7 +74,7 @@ public class UIMainMgr : MonoBehaviour
 
     private void OnDestroy()
     {
-        Singleton<Game>.Instance.DisplayPromptCenterEvt -= OnTipBox_bw;
+        Singleton<Game>.Instance.DisplayPromptCenterEvt -= OnTipBox;
     }
     #endregion
 
@@ -84,11 +84,11 @@ public class UIMainMgr : MonoBehaviour
     /// <param name="text_id"></param>
     /// <param name="text"></param>
     /// <param name="color"></param>
-    private void OnTipBoxAffiche_bw(int text_id, string text, int color)
+    private void OnTipBoxAffiche(int text_id, string text, int color)
     {
-        GameDebug.Log(text_id, "OnTipBoxAffiche_bw - text_id = ");
-        GameDebug.Log(text, "OnTipBoxAffiche_bw - text = ");
-        GameDebug.Log(color, "OnTipBoxAffiche_bw - color = ");
+        GameDebug.Log(text_id, "OnTipBoxAffiche - text_id = ");
+        GameDebug.Log(text, "OnTipBoxAffiche - text = ");
+        GameDebug.Log(color, "OnTipBoxAffiche - color = ");
 
         if (_TipBoxAffiche == null)
         {
@@ -124,7 +124,7 @@ public class UIMainMgr : MonoBehaviour
     /// <param name="text_id"></param>
     /// <param name="text"></param>
     /// <param name="color"></param>
-    private void OnTipBox_bw(int text_id, string text, int color)
+    private void OnTipBox(int text_id, string text, int color)
     {
         if (_TipBox == null)
         {

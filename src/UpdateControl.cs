@@ -8,10 +8,10 @@ using System.Text;
 /// <summary>
 /// Parses the version config: game version, channel type and update path.
 /// </summary>
-public class ResVersionUrlConfig_bw
+public class ResVersionUrlConfig
 {
 	// 游戏版本
-	private VersionManager_bw mGameVersion;
+	private VersionManager mGameVersion;
 	// 版本
 	private string channelType = null;
 	// 更新路径
@@ -19,7 +19,7 @@ public class ResVersionUrlConfig_bw
 
 	private ArrayList servers = new ArrayList();
 
-	public ResVersionUrlConfig_bw(byte[] data)
+	public ResVersionUrlConfig(byte[] data)
 	{
        
 		XmlDocument doc = new XmlDocument();
@@ -33,7 +33,7 @@ public class ResVersionUrlConfig_bw
 		XmlNode xmlVersion = doc.ChildNodes[1];
 
 		// 游戏版本
-		mGameVersion = VersionManager_bw.FormatVersion(xmlVersion.Attributes["version"].Value);
+		mGameVersion = VersionManager.FormatVersion(xmlVersion.Attributes["version"].Value);
 		// 游戏版本类型
 		mChannelType = xmlVersion.Attributes["channelType"].Value;
 		// 更新路径
@@ -45,7 +45,7 @@ public class ResVersionUrlConfig_bw
 			return this.servers;
 		}
 	}
-	public VersionManager_bw gameversion {
+	public VersionManager gameversion {
 		get {
 			return this.mGameVersion;
 		}
@@ -71,15 +71,15 @@ public class ResVersionUrlConfig_bw
 	/// <summary>
 	/// True only when the remote part is strictly greater. Each part is compared on its own.
 	/// </summary>
-	public bool IsNewCode(VersionManager_bw version) {
+	public bool IsNewCode(VersionManager version) {
         return version._nCode < mGameVersion._nCode;
 	}
 
-	public bool IsNewData(VersionManager_bw version) {
+	public bool IsNewData(VersionManager version) {
         return version._nData < mGameVersion._nData;
 	}
 
-	public bool IsNewResource(VersionManager_bw version) {
+	public bool IsNewResource(VersionManager version) {
         return version._nRes < mGameVersion._nRes;
 	}
 }
@@ -87,7 +87,7 @@ public class ResVersionUrlConfig_bw
 /// <summary>
 /// 版本号管理
 /// </summary>
-public class VersionManager_bw
+public class VersionManager
 {
 	private string _strVersion = string.Empty;
 
@@ -119,9 +119,9 @@ public class VersionManager_bw
 	/// </summary>
 	/// <returns>The version.</returns>
 	/// <param name="version"></param>
-	public static VersionManager_bw FormatVersion(string version)
+	public static VersionManager FormatVersion(string version)
 	{
-		VersionManager_bw versionManager = new VersionManager_bw();
+		VersionManager versionManager = new VersionManager();
 		string[] arrayVer = version.Split('.');
 		if (arrayVer.Length == 4)
 		{

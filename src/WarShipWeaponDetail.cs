@@ -355,7 +355,7 @@ public class WarShipWeaponDetail : ComponentBase
         {
             return;
         }
-        this.WeaponIcon.material = Singleton<MaterialMgr>.Instance.ObtainTextureMaterial_bw(this._IconName, true, "Unlit/Transparent Colored Hui");
+        this.WeaponIcon.material = Singleton<MaterialMgr>.Instance.ObtainTextureMaterial(this._IconName, true, "Unlit/Transparent Colored Hui");
         this.WeaponIcon.gameObject.SetActive(true);
         if (this.ParticleSys != null)
         {

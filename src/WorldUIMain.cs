@@ -2246,7 +2246,7 @@ public class WorldUIMain : MonoBehaviour
 
 			//显示世界背景音乐
 			AudioClip src = Resources.Load("Musics/backmusic/worldbackmusic") as AudioClip;
-			BackSoundMgr.Instance.PlaySound_bw(src);
+			BackSoundMgr.Instance.PlaySound(src);
 
 			if (SetCameraSize)
 				World.Instance.SetCameraSize();
@@ -2319,7 +2319,7 @@ public class WorldUIMain : MonoBehaviour
 			}
 			//显示基地背景音乐
 			AudioClip src = Resources.Load("Musics/backmusic/citybackmusic") as AudioClip;
-			BackSoundMgr.Instance.PlaySound_bw(src);
+			BackSoundMgr.Instance.PlaySound(src);
 			if (SetCameraSize)
 			{
 				CityMainBackgroupMgr.Instance.SetCameraSize();

@@ -17,11 +17,11 @@ public class AccountJobsTests
 	{
 		Client.LogIn();
 		long serverTime = 0;
-		Game.OnS2CGetServerTimes_bw handler = t => serverTime = t;
+		Game.OnS2CGetServerTimes handler = t => serverTime = t;
 		Game.Instance.ServerTimes += handler;
 		try
 		{
-			GameSendMsg.GetServerTime_bw(DateTime.UtcNow.Ticks);
+			GameSendMsg.GetServerTime(DateTime.UtcNow.Ticks);
 			Client.Pump(() => serverTime != 0);
 		}
 		finally
@@ -143,7 +143,7 @@ public class AccountJobsTests
 		Assert.Single(UnityEngine.Object.FindObjectsOfType<Global>());
 		bool synced = false;
 		int paced = 0;
-		Game.OnS2CGetServerTimes_bw handler = t => synced = true;
+		Game.OnS2CGetServerTimes handler = t => synced = true;
 		Game.Instance.ServerTimes += handler;
 		try
 		{
@@ -967,7 +967,7 @@ public class AccountJobsTests
 /// Stands between the socket and the client's dispatcher while a test runs, noting the ids of the
 /// refusals (S2C_ERROR_CODE) the server sends; every message still goes on to the dispatcher.
 /// </summary>
-public class ErrorSpy : IGameProcess_bw
+public class ErrorSpy : IGameProcess
 {
 	public System.Collections.Generic.List<int> Ids = new System.Collections.Generic.List<int>();
 	private readonly GameProcessMsg _dispatcher = new GameProcessMsg();

@@ -34,7 +34,7 @@ public class ItemsJobsTests
 		return watch.Error;
 	}
 
-	class RefusalWatch : IGameProcess_bw
+	class RefusalWatch : IGameProcess
 	{
 		public readonly GameProcessMsg Next = new GameProcessMsg();
 		public int Error;

@@ -9,7 +9,7 @@ using UnityEngine;
 /// threads; ProcessMsg, called each frame by Game.Update, runs the connect callbacks and hands each
 /// received message to the handler on the main thread.
 /// </summary>
-public class SocketNetWorkMgr_bw
+public class SocketNetWorkMgr
 {
 	public enum SocketNetState
 	{
@@ -27,7 +27,7 @@ public class SocketNetWorkMgr_bw
 	private readonly ConcurrentQueue<MessageStruct> _messages = new ConcurrentQueue<MessageStruct>();
 	private readonly ConcurrentQueue<Action> _mainThread = new ConcurrentQueue<Action>();
 
-	public SocketNetWorkMgr_bw()
+	public SocketNetWorkMgr()
 	{
 	}
 
@@ -36,7 +36,7 @@ public class SocketNetWorkMgr_bw
 		get { return _state; }
 	}
 
-	public void SetGameProcessMsgHandle(IGameProcess_bw handler)
+	public void SetGameProcessMsgHandle(IGameProcess handler)
 	{
 		_handler = new GameProcessHandler(handler.GameMessageProcess);
 	}

@@ -7,7 +7,7 @@ using System.Security.Cryptography;
 /// <summary>
 /// 资源加载器 -- 使用Resources.Load或者通过Resources.BundleLoad
 /// </summary>
-public class GameDataLoader_bw : Singleton<GameDataLoader_bw>
+public class GameDataLoader : Singleton<GameDataLoader>
 {
     /// <summary>
     /// A value of 2 forces bundle loading whatever the global flag says.
@@ -31,7 +31,7 @@ public class GameDataLoader_bw : Singleton<GameDataLoader_bw>
 
         mDataAB = dataAB;
     }
-    private LocalBundleControl_bw localDown = null;
+    private LocalBundleControl localDown = null;
     /// <summary>
     /// 读取资源
     /// </summary>
@@ -41,7 +41,7 @@ public class GameDataLoader_bw : Singleton<GameDataLoader_bw>
         {
             try
             {
-                localDown = new LocalBundleControl_bw();
+                localDown = new LocalBundleControl();
             }
             catch (System.IO.IOException e)
             {

@@ -8,13 +8,13 @@ using System.Text;
 /// Manages files under BundleConfig.LOCAL_RESOURCE_PATH: version.txt, the MD5 list, and bundle
 /// files.
 /// </summary>
-public class LocalBundleControl_bw {
+public class LocalBundleControl {
 	private const string PROTOCOL = "file:///";
 	private string LOCAL_VERSION_PATH = BundleConfig.LOCAL_RESOURCE_PATH + "version.txt";
 	private string LOCAL_MD5_FILENAME = "dataMD5.ab.txt";
     private string LOCAL_LEVEL_PATH = BundleConfig.LOCAL_RESOURCE_PATH + "level.txt";
 
-	public LocalBundleControl_bw() {
+	public LocalBundleControl() {
 		try {
 			DirectoryInfo pathInfo = new DirectoryInfo(BundleConfig.LOCAL_RESOURCE_PATH);
 			if(!pathInfo.Exists) {

@@ -1,7 +1,7 @@
 /// <summary>
 /// Starts at 1, so an unset field is none of the four states.
 /// </summary>
-public enum ESocketState_bw
+public enum ESocketState
 {
 	ENOT_CONNECT = 1,
 	ECONNECTING,
