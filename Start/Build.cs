@@ -58,7 +58,7 @@ namespace GameStart
 		public static GameObject Place(GameObject parent, string path)
 		{
 			GameObject prefab = (GameObject)Resources.Load(path);
-			GameObject go = (GameObject)UnityEngine.Object.Instantiate(prefab);
+			GameObject go = UnityEngine.Object.Instantiate(prefab);
 			go.name = prefab.name;
 			if (parent != null)
 			{

@@ -8,7 +8,7 @@ public static class NGUITools
 	// Instantiates prefab under parent, at the parent's origin and in the parent's layer.
 	public static GameObject AddChild(GameObject parent, GameObject prefab)
 	{
-		GameObject go = Object.Instantiate(prefab) as GameObject;
+		GameObject go = Object.Instantiate(prefab);
 		if (go != null && parent != null)
 		{
 			Transform t = go.transform;
