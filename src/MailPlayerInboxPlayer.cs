@@ -260,9 +260,8 @@ public class MailPlayerInboxPlayer : ComponentBase {
     /// 初始化邮件界面
     /// </summary>
     private void InitPlayerMail() {
-        // Rows are hidden, but PlayerMInfoList is not cleared here, so it keeps entries from
-        // earlier rebuilds.
         ClearTransformParents();
+        PlayerMInfoList.Clear();
         int index = 1;
         List<S2CMaillInfo> DataList = null;
         foreach (KeyValuePair<MailGroupKey, MailGroupInfo> _key in Game.MailMgr.MailGroupList) {

@@ -386,6 +386,53 @@ public class SocialJobsTests
 	}
 
 	[Fact]
+	public void AThreadRedrawnAfterASendLoadsItsOlderMailAfterTheRowsItShows()
+	{
+		Client.LogIn();
+		PBPlayerInfo partner = Partner();
+		int sent = 0;
+		int listed = 0;
+		S2CGroupMail more = null;
+		Game.OnMailSend send = info => sent++;
+		Game.OnMailList list = () => listed++;
+		Game.OnMailListLoadMore load = m => more = m;
+		Game.Instance.MailSend += send;
+		Game.Instance.MailList += list;
+		Game.Instance.MailListLoadMore += load;
+		try
+		{
+			// a thread of more than a page (10)
+			for (int i = 1; i <= 12; i++)
+			{
+				GameSendMsg.MailSend((int)ChatChannel.CHAT_CHANNEL_PRIVATE, partner.role_id, string.Empty, "Log " + i);
+				Client.Pump(() => sent == i);
+			}
+			// opened as his profile's mail button opens it (RoleOtherAttrbute.ClickMailBtn); a mail sent from it redraws it,
+			// then lists its first page again
+			MailPlayerInboxPlayer thread = (MailPlayerInboxPlayer)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Mail/MailPlayerInboxPlayer", 0);
+			thread.InitSendPlayer(partner.role_name, string.Empty, partner.role_id);
+			Client.Pump(() => listed == 1);
+			thread.MailSendInput.value = "Log 13";
+			thread.OnClickMailSendBtn();
+			Client.Pump(() => listed == 2);
+			// its load more (ClickLoadMore) asks for the mails after the 10 rows shown
+			thread.SendMessage("ClickLoadMore");
+			Client.Pump(() => more != null);
+			List<S2CMaillInfo> cached = Game.MailMgr.MailGroupList[new MailGroupKey((int)MailGroupType.PLAYER_GROUP, partner.role_id)].GroupMail.mails;
+			Assert.True(cached.Count > 10);
+			Assert.Equal(cached.Select(m => m.content).OrderBy(c => c), thread.PlayerMailTable.GetComponentsInChildren<MailPlayerInboxPlayerList>().Select(r => r.DesLabel.text).OrderBy(c => c));
+			thread.OnClickCloseBtn();
+		}
+		finally
+		{
+			Game.Instance.MailSend -= send;
+			Game.Instance.MailList -= list;
+			Game.Instance.MailListLoadMore -= load;
+			WorldUIMain.Instance.CloseAllUIPanel();
+		}
+	}
+
+	[Fact]
 	public void TheAllianceButtonOpensTheAllianceThread()
 	{
 		Client.LogIn();
