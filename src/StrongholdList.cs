@@ -29,6 +29,7 @@ public class StrongholdList : MonoBehaviour
           return;
         }
         StrongholdListInfo script = panel.GetComponent<StrongholdListInfo>();
+        script.InitStrongholdListInfo(CityStateId, Game.BarrackMgr.BarracksNum);
       }
     }
   }
