@@ -73,12 +73,14 @@ public class AllianceLeaveMessageInput : ComponentBase
 	}
 	
 	/// <summary>
-	/// On a successful post, clears the loading indicator and closes this popup.
+	/// On a successful post, clears the loading indicator, closes this popup and hands the comment
+	/// to the board that opened it.
 	/// </summary>
 	void PostCommentUpdate(net_pb.PBAllianceComment comment)
 	{
 		LittleLoading.Close();
 		WorldUIMain.Instance.CloseLastUIPanel(ClosePanelEnum.NO_CLOSE_EFFECT);
+		ALeaveMessageObj.SendMessage("PostCommentUpdate", comment);
 	}
 	
 	void ClickMessageBtnBtn()

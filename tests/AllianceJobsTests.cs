@@ -584,6 +584,8 @@ public class AllianceJobsTests
 			Game.Instance.AlliancePostCommentSuccess -= onPost;
 		}
 		Assert.Equal("Fair winds", posted.message);
+		// the board under the input, shown again as the input closes, lists it
+		Client.Pump(() => board.gameObject.activeInHierarchy && board.GetComponentsInChildren<AllianceLeaveMessageList>().Any(r => r.LeaveMessageDesc.text == "Fair winds"));
 		// the board opened again lists it
 		board = FromMainUI<AllianceLeaveMessage>("ClickComments");
 		Client.Pump(() => board.GetComponentsInChildren<AllianceLeaveMessageList>().Any(r => r.LeaveMessageDesc.text == "Fair winds"));
