@@ -142,6 +142,7 @@ public class AllianceTowerRepairList : MonoBehaviour
             AllNum.gameObject.SetActive(true);
             AllNum.text = GameCoinUtil.CoinFormat(info.count);
             AddQueueBtn.isEnabled = true;
+            AllRepairNum = info.count;
             CheckHealNum();
             ResetDate();
         }
