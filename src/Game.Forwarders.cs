@@ -587,7 +587,7 @@ public partial class Game : Singleton<Game>
     {
         if (Instance.OnS2CMiracleWarEvt != null)
         {
-            Instance.OnS2CMiracleWarEvt(null);
+            Instance.OnS2CMiracleWarEvt(info);
         }
     }
 

@@ -819,12 +819,15 @@ public class WorldJobsTests
 		S2CWonderInfo wonder = null;
 		bool marches = false;
 		S2CWonderWar war = null;
+		S2CWonderWar told = null;
 		Game.OnS2CShowWonderInfoDel onWonder = w => wonder = w;
 		Game.OnS2CMiracleWarMarch onMarches = m => marches = true;
 		Game.OnS2CMiracleWarMarchStateNoAction onNoWar = w => war = w;
+		Game.OnS2CMiracleWar onWar = w => told = w;
 		Game.Instance.OnS2CShowWonderInfoEvt += onWonder;
 		Game.Instance.OnS2CMiracleWarMarchEvt += onMarches;
 		Game.Instance.OnS2CMiracleWarMarchStateNoActionEvt += onNoWar;
+		Game.Instance.OnS2CMiracleWarEvt += onWar;
 		try
 		{
 			// a tap on the wonder's tile asks for its info, with which its circle shows its four buttons (ShowWonder: 11, 18, 19
@@ -849,7 +852,10 @@ public class WorldJobsTests
 			Game.Instance.OnS2CShowWonderInfoEvt -= onWonder;
 			Game.Instance.OnS2CMiracleWarMarchEvt -= onMarches;
 			Game.Instance.OnS2CMiracleWarMarchStateNoActionEvt -= onNoWar;
+			Game.Instance.OnS2CMiracleWarEvt -= onWar;
 		}
+		// the war state told to the global listeners is the one that came
+		Assert.Same(war, told);
 		// the wonder tile (WorldUIMain.InitWonder takes type 4) at the wonder's cell
 		WorldUnit unit = World.TransformLandToUnit(wonder.wonder.point.x, wonder.wonder.point.y);
 		Assert.Equal(4, wonder.wonder.type);
