@@ -165,8 +165,7 @@ public class WorldSupportShipDetail : ComponentBase
 
 	/// <summary>
 	/// Available troops are barrack count plus prepared ships, minus what other slots of the same
-	/// type already use, whether in this support UI or in the defence info. The result can be
-	/// negative.
+	/// type already use, whether in this support UI or in the defence info, and never below zero.
 	/// </summary>
 	private void SetUnlock()
 	{
@@ -217,7 +216,7 @@ public class WorldSupportShipDetail : ComponentBase
 				}
 			}
 		}
-		this.AllTroops = num;
+		this.AllTroops = Mathf.Max(num, 0);
 		// The starting pick is the smaller of the slot capacity and available troops.
 		if (this.AllTroops >= this.AllCanAdd)
 		{
@@ -290,8 +289,7 @@ public class WorldSupportShipDetail : ComponentBase
 
 	private void SetNum()
 	{
-		// Clamp order matters: clamping to AllTroops last means a negative AllTroops leaves Num
-		// negative.
+		// Clamped to zero first, then to the slot capacity and to the ships available.
 		if (this.Num <= 0)
 		{
 			this.Num = 0;
