@@ -65,31 +65,31 @@ public class GemList : MonoBehaviour {
 			if(id != -1) {
 				// Stored values are divided by 100 using integer division, so 1550 shows as "15%"
 				// and anything under 100 shows as "0%".
-				Name = line.GetRowField(ExlField_EquipGem.Name) + "  " + (int)line.GetRowField(ExlField_EquipGem.BoostsNUM_1)/ 100 + "% " + "\n";
+				Name = ExlField_RoleBoosts.GetBoostsName(id) + "  " + (int)line.GetRowField(ExlField_EquipGem.BoostsNUM_1)/ 100 + "% " + "\n";
 				str += Name;
 			}
 			
 			id = (int)line.GetRowField(ExlField_EquipGem.BoostsID_2);
 			if(id != -1) {
-				Name = line.GetRowField(ExlField_EquipGem.Name) + "  " + (int)line.GetRowField(ExlField_EquipGem.BoostsNUM_2)/ 100 + "% " + "\n";
+				Name = ExlField_RoleBoosts.GetBoostsName(id) + "  " + (int)line.GetRowField(ExlField_EquipGem.BoostsNUM_2)/ 100 + "% " + "\n";
 				str += Name;
 			}
 			
 			id = (int)line.GetRowField(ExlField_EquipGem.BoostsID_3);
 			if(id != -1) {
-				Name = line.GetRowField(ExlField_EquipGem.Name) + "  " + (int)line.GetRowField(ExlField_EquipGem.BoostsNUM_3)/ 100 + "% " + "\n";
+				Name = ExlField_RoleBoosts.GetBoostsName(id) + "  " + (int)line.GetRowField(ExlField_EquipGem.BoostsNUM_3)/ 100 + "% " + "\n";
 				str += Name;
 			}
 			
 			id = (int)line.GetRowField(ExlField_EquipGem.BoostsID_4);
 			if(id != -1) {
-				Name = line.GetRowField(ExlField_EquipGem.Name) + "  " + (int)line.GetRowField(ExlField_EquipGem.BoostsNUM_4)/ 100 + "% " + "\n";
+				Name = ExlField_RoleBoosts.GetBoostsName(id) + "  " + (int)line.GetRowField(ExlField_EquipGem.BoostsNUM_4)/ 100 + "% " + "\n";
 				str += Name;
 			}
 			
 			id = (int)line.GetRowField(ExlField_EquipGem.BoostsID_5);
 			if(id != -1) {
-				Name = line.GetRowField(ExlField_EquipGem.Name) + "  " + (int)line.GetRowField(ExlField_EquipGem.BoostsNUM_5)/ 100 + "% " + "\n";
+				Name = ExlField_RoleBoosts.GetBoostsName(id) + "  " + (int)line.GetRowField(ExlField_EquipGem.BoostsNUM_5)/ 100 + "% " + "\n";
 				str += Name;
 			}
 		}

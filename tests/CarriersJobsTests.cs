@@ -783,6 +783,27 @@ public class CarriersJobsTests
 		Assert.Equal(Cue(9004), Refusal(() => GameSendMsg.C2SSendGemEmbed(gear.item_id, 50199, 1)));
 	}
 
+	// a tapped gem of the gem list (EquipGemMaterial) shows its boost by the boost's name (Gem.tsv: the rubies' fleet
+	// attack), not the gem's own
+	[Fact]
+	public void ATappedGemShowsItsBoostByName()
+	{
+		Client.LogIn();
+		Assert.Contains(Game.EquipmentMgr.EquipmentGemList, i => i.num > 0);
+		// nothing in src opens the gem list: its prefab's plain form, added to the city's UI as a screen is
+		EquipGemMaterial screen = NGUITools.AddChild(WorldUIMain.Instance.CenterCityUI, (GameObject)GameAssetCache.LoadPrefab("Prefabs/GemMaterial/EquipGemMaterial")).GetComponent<EquipGemMaterial>();
+		try
+		{
+			screen.grid.GetComponentsInChildren<GemList>()[0].SendMessage("OnClick");
+			Assert.Matches("^Fleet attack  [0-9]+% \n$", Object.FindObjectOfType<GemMateralInformation>().Des.text);
+		}
+		finally
+		{
+			WorldUIMain.Instance.CloseAllWindows();
+			Object.DestroyImmediate(screen.gameObject);
+		}
+	}
+
 	// decomposed worn gear leaves its grid and the list and gives its recipe's materials back
 	[Fact]
 	public void DecomposedWornGearLeavesItsGridAndGivesItsMaterialsBack()
