@@ -87,10 +87,10 @@ public class WarshipWeapon : ComponentBase
         SetIconActivite(false);
         unlockId = (int)line.GetRowField(ExlField_ShipWeapon.WeaponUnlockId);
         unlockLine = ExlDataMgr.Unlock.GetRowById(unlockId);
-        string na = unlockLine.GetRowField(ExlField_Unlock.Res).ToString();
-        WeaponIcon.mainTexture = GameAssetCache.LoadTexture(na, true, true, true);
         if (unlockLine != null)
         {
+            string na = unlockLine.GetRowField(ExlField_Unlock.Res).ToString();
+            WeaponIcon.mainTexture = GameAssetCache.LoadTexture(na, true, true, true);
             needId = int.Parse(unlockLine.GetRowField(ExlField_Unlock.Necessary3ID).ToString());
             needNum = int.Parse(unlockLine.GetRowField(ExlField_Unlock.Necessary3_Lv).ToString());
 
