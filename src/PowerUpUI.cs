@@ -131,28 +131,14 @@ public class PowerUpUI : ComponentBase
 		}
 	}
 
-	/// <summary>
-	/// Outside the world view, this only moves the clouds and closes the panel, so no guide starts.
-	/// A guide to building 1 starts only when the call begins in the world view.
-	/// </summary>
 	public void clickCarrierBtn()
 	{
 		if (!Singleton<Game>.Instance.IsCityScene)
 		{
 			return;
 		}
-		if (!WorldUIMain.Instance.isInWorld)
-		{
-			WorldUIMain.Instance.MoveCloud();
-			WorldUIMain.Instance.MoveCloud();
-			WorldUIMain.Instance.CloseAllWindows();
-			WorldUIMain.Instance.CloseAllUIPanel();
-			this.OnClickClose();
-			return;
-		}
-		WorldUIMain.Instance.CloseAllWindows();
-		WorldUIMain.Instance.CloseAllUIPanel();
-		this.OnClickClose();
+		this.toCity();
+		this.toCity();
 		base.StartCoroutine(this.Guide(1));
 	}
 
@@ -182,7 +168,7 @@ public class PowerUpUI : ComponentBase
 
 	/// <summary>
 	/// Waits frame by frame until the view has left the world, then guides the player and closes
-	/// the panel. This still runs after DestroyImmediate in the carrier path.
+	/// the panel.
 	/// </summary>
 	private IEnumerator Guide(int id)
 	{

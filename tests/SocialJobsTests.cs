@@ -573,6 +573,33 @@ public class SocialJobsTests
 		}
 	}
 
+	// the report's power-up button (MailInfoWar.OnclickUpButton): its carriers row, as its other rows, closes the report
+	// and itself in the city and points the quest bar's guide at the carrier base (AjustQuest.GotoBuilding)
+	[Fact]
+	public void TheReportsCarrierPowerUpPointsAtTheCarrierBase()
+	{
+		Client.LogIn();
+		PBPoint city = Game.Instance.ClientRoleInfo.point;
+		S2CMaillInfo war = NewMail(m => m.accessory != null && m.accessory.fightMail != null, () => GameSendMsg.C2SPointAndType(city.x + 3, city.y - 3, city.x, city.y, (int)(Game.GetServerTimeSeconds() / 1000), 1, 0, 1));
+		System.Reflection.FieldInfo target = typeof(AjustQuest).GetField("Target", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+		GameObject carrierBase = CityMainManager.Instance.BuildingList.Values.First(b => b.BuildingInfo.type == 1).gameObject;
+		try
+		{
+			Tap<MailInfoWar>(war).OnclickUpButton();
+			PowerUpItemUI carriers = null;
+			Client.Pump(() => (carriers = Object.FindObjectsOfType<PowerUpItemUI>().FirstOrDefault(i => i.GetComponent<UIButtonMessage>().functionName == "clickCarrierBtn")) != null);
+			AjustQuest.Instance.SetTarget(null);
+			Client.Press(carriers.gameObject);
+			Client.Pump(() => Object.FindObjectOfType<PowerUpUI>() == null && (GameObject)target.GetValue(AjustQuest.Instance) == carrierBase);
+			Assert.False(WorldUIMain.Instance.isInWorld);
+			Assert.Empty(WorldUIMain.Instance.uiPanelStack);
+		}
+		finally
+		{
+			WorldUIMain.Instance.CloseAllUIPanel();
+		}
+	}
+
 	[Fact]
 	public void ASharedReportShowsInAllianceChatAndItsButtonOpensIt()
 	{
