@@ -117,7 +117,7 @@ public class CmWinMainUI : ComponentBase
 
      public void SetCmWinValTwoCtLeft0(string val0, string val1)
      {
-         GameObject goCt = GetPrefab(CmWinValTwoCt);
+         GameObject goCt = GetPrefab(CmWinValTwoCtLeft0);
          GameObject go = NGUITools.AddChild(Grid, goCt);
          UILabel[] uls = go.GetComponentsInChildren<UILabel>();
          uls[0].text = val0;
