@@ -46,7 +46,7 @@ public class WorldMarchsUI : MonoBehaviour
 
     private void CheckMarchList()
     {
-        if (Game.MyMarchListMgr.MyBattleMarchInfoList.Count == 0)
+        if (list.Count == 0)
         {
             NoneMarchGO.SetActive(true);
         }
@@ -66,11 +66,10 @@ public class WorldMarchsUI : MonoBehaviour
 
         foreach (var march in Game.MyMarchListMgr.MyBattleMarchInfoList)
         {
-            WorldMarchItemUI wui = NGUITools.AddChild(Grid, temp).GetComponent<WorldMarchItemUI>();
-            // Ended marches (state 100) still get a row that is never Init'd or tracked; they are
-            // kept out of the dictionary.
+            // Ended marches (state 100) get no row and are kept out of the dictionary.
             if (march.Value.state != 100)
             {
+                WorldMarchItemUI wui = NGUITools.AddChild(Grid, temp).GetComponent<WorldMarchItemUI>();
                 wui.Init(march.Value);
                 list.Add(march.Value.marchId, wui);
             }
