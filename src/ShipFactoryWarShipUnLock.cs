@@ -1606,9 +1606,12 @@ public class ShipFactoryWarShipUnLock : MonoBehaviour
     {
         if (isUpdatePanel)
         {
-            // When upgrading, the gold price is the time cost plus the resource gold computed in
-            // initUnlockPanel.
-            GoldCost = ExlField_ItemInstantCost.GetCostGold(CostTypes.TIME, (int)AllTimeNum) + upgredeNeedGoldNum;
+            // When upgrading, the gold price is the time cost plus the gold of each resource that the
+            // batch (the per-ship upgrade cost times the count) lacks.
+            GoldCost = ExlField_ItemInstantCost.GetCostGold(CostTypes.TIME, (int)AllTimeNum) +
+                CityBuildNeedChecker.GetNeedResGold(ResourceType.EStone, UpdateNeedOil * currUpgradeNum) +
+                CityBuildNeedChecker.GetNeedResGold(ResourceType.EWood, UpdateNeedElectricity * currUpgradeNum) +
+                CityBuildNeedChecker.GetNeedResGold(ResourceType.ESilver, UpdateNeedUranium * currUpgradeNum);
         }
         else
         {

@@ -954,6 +954,51 @@ public class CityJobsTests
 	}
 
 	[Fact]
+	public void AnInstantUpgradeOfMoreShipsThanTheOilCoversCostsTheGoldItsViewShows()
+	{
+		Client.LogIn();
+		WorldJobsTests.GiveBack(0);
+		const int cruiser = 2;
+		// a full batch of cruisers (boost 36) in the barracks, the gold for their upgrade, and oil for one ship's upgrade
+		// only (the next rank's NeedOil less theirs), on the server and in the client as an oil update leaves them
+		long batch = Game.RoleBoostsBufferMgr.CommonBufferBoosts(36);
+		int ships = System.Math.Max(0, Game.BarrackMgr.GetShipNumById(cruiser));
+		GMCommon.Execute("addu " + cruiser + " " + batch);
+		GMCommon.Execute("addgold 100");
+		Client.Pump(() => Game.BarrackMgr.GetShipNumById(cruiser) >= ships + batch);
+		Client.Settle();
+		ServerRole role = OnTheServer(Game.Instance.ClientRoleInfo.role_id);
+		long oil = role.Info.oil;
+		role.Info.oil = Game.Instance.ClientRoleInfo.oil = (int)ExlDataMgr.Ship.GetRowById(5).GetRowField(ExlField_Ship.NeedOil) - (int)ExlDataMgr.Ship.GetRowById(cruiser).GetRowField(ExlField_Ship.NeedOil);
+		string price = null;
+		long gold = 0;
+		try
+		{
+			// the cruisers' yard's upgrade view at the whole batch, then its upgrade for gold (OnClickMakeNowBtn2)
+			Assert.DoesNotContain("Exception", Tapped<ShipFactoryUI>((int)BuildingType.CruiserShipFactory, yard =>
+			{
+				for (int i = 0; i < 5 && yard.uiCenterOnChild.centeredObject.GetComponent<ShipFactoryList>().warShipId != cruiser; i++)
+				{
+					yard.OnClickLeftBtn();
+				}
+				yard.ShipUnLockPanel.OnClickUpgradeBtn(true);
+				yard.ShipUnLockPanel.MakeShipSlider.value = 1f;
+				yard.ShipUnLockPanel.SliderChangeValue();
+				price = yard.ShipUnLockPanel.MakeNowNeedGoldLabel.text;
+				gold = Game.Instance.ClientRoleInfo.gold;
+				yard.ShipUnLockPanel.OnClickMakeNowBtn2(null);
+				Client.Pump(() => Game.BarrackMgr.GetShipNumById(cruiser) <= ships);
+			}));
+			Client.Settle();
+			Assert.Equal(price, GameCoinUtil.ToQianFenHaoString(gold - Game.Instance.ClientRoleInfo.gold));
+		}
+		finally
+		{
+			role.Info.oil = Game.Instance.ClientRoleInfo.oil = oil;
+		}
+	}
+
+	[Fact]
 	public void ALockedWarshipUnlocksByItsRowForTheGoldShownAndItsWeaponForThePartsShown()
 	{
 		Client.LogIn();
