@@ -136,9 +136,7 @@ public class MailPlayerInboxPlayer : ComponentBase {
 			Game.MailMgr.IsOpenAllianceMail = false;
 		}
 
-        if (groupId == (int)MailGroupType.PLAYER_GROUP) {
-            SetIsGag();
-        }
+        SetIsGag();
 		// When the local player wrote the first mail, the header shows the receiver instead.
 		if(Game.Instance.ClientRoleInfo.role_id == mailInfo.fromer_id){
 			MailTypeLabel.text = mailInfo.to;
@@ -193,6 +191,7 @@ public class MailPlayerInboxPlayer : ComponentBase {
         curGroupId = (int)MailGroupType.PLAYER_ALLIANCE_GROUP;
         curArgId = argId;
         curSendRoleID = 0;
+        SetIsGag();
         if (allianceName != string.Empty) {
             MailTypeLabel.text = allianceName;
         }
@@ -368,9 +367,10 @@ public class MailPlayerInboxPlayer : ComponentBase {
     private bool isGag;
 
     private void SetIsGag() {
-        // next_talking_time is in seconds, so server milliseconds are divided by 1000. Someone in
-        // the player's alliance can always be written to even while muted.
-        if (Game.Instance.ClientRoleInfo.next_talking_time > 0
+        // next_talking_time is in seconds, so server milliseconds are divided by 1000. The alliance's
+        // thread (receiver 0) and someone in the player's alliance can always be written to even
+        // while muted.
+        if (curSendRoleID != 0 && Game.Instance.ClientRoleInfo.next_talking_time > 0
            && Game.Instance.ClientRoleInfo.next_talking_time > Game.GetServerTimeSeconds() / 1000
            && !Game.AlliancesMgr.isInMyAlliance(curSendRoleID)) {
             isGag = true;

@@ -456,9 +456,30 @@ public class SocialJobsTests
 			GameSendMsg.MailSend((int)ChatChannel.CHAT_CHANNEL_ALLIANCE, 0, string.Empty, "All hands to the harbour");
 			Client.Pump(() => sent != null);
 
-			// the bar's alliance button (AllianceClickUI) opens the alliance thread before the alliance screen
-			Assert.IsType<AllianceMainUI>(Client.PressBar(null));
-			Client.Pump(() => listed);
+			// a muted player's thread with a player outside the alliance shows the mute panel in place of its list
+			int mutedUntil = Game.Instance.ClientRoleInfo.next_talking_time;
+			Game.Instance.ClientRoleInfo.next_talking_time = (int)(Game.GetServerTimeSeconds() / 1000) + 3600;
+			try
+			{
+				PBPlayerInfo partner = Partner();
+				MailPlayerInboxPlayer panel = (MailPlayerInboxPlayer)WorldUIMain.Instance.OpenCommonUIPanelBase("Prefabs/Mail/MailPlayerInboxPlayer", 0);
+				panel.InitSendPlayer(partner.role_name, string.Empty, partner.role_id);
+				Assert.True(panel.GagPanel.activeSelf);
+				WorldUIMain.Instance.CloseAllUIPanel();
+
+				// the bar's alliance button (AllianceClickUI) opens the alliance thread before the alliance screen
+				AllianceMainUI alliance = Assert.IsType<AllianceMainUI>(Client.PressBar(null));
+				Client.Pump(() => listed);
+				// whose mail button (ClickMailAllBtn) shows the alliance's thread in the same panel, listed and open to him
+				alliance.SendMessage("ClickMailAllBtn");
+				Assert.True(panel.ListPanel.activeSelf);
+				Assert.False(panel.GagPanel.activeSelf);
+				Assert.True(panel.SendBtn.isEnabled);
+			}
+			finally
+			{
+				Game.Instance.ClientRoleInfo.next_talking_time = mutedUntil;
+			}
 			WorldUIMain.Instance.CloseAllUIPanel();
 			List<S2CMaillInfo> thread = Game.MailMgr.MailGroupList[new MailGroupKey((int)MailGroupType.PLAYER_ALLIANCE_GROUP, Game.AlliancesMgr.AllianceInfo.id)].GroupMail.mails;
 			Assert.Equal("All hands to the harbour", thread[0].content);
