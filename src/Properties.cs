@@ -21,11 +21,11 @@ public class Properties
 	
 	public Properties (string path)
 	{
-		// A missing file gives empty settings with no path, so Output has no file to write to.
+		// A missing file gives empty settings, which Output writes to that path.
+		this.mPath = path;
 		if (!File.Exists (path)) {
 			return;
 		}
-		this.mPath = path;
 		StreamReader streamReader = new StreamReader (path);
 		string line = null;
 		while ((line = streamReader.ReadLine()) != null) {

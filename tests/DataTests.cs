@@ -72,4 +72,16 @@ public class BundleFileTests
 		Assert.Equal(data, System.IO.File.ReadAllBytes(System.IO.Path.Combine(dir, "back.ab")));
 		System.IO.Directory.Delete(dir, true);
 	}
+
+	[Fact]
+	public void AVersionListWithNoFileYetIsWrittenToItsPath()
+	{
+		string path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "version-" + System.Guid.NewGuid().ToString("N") + ".txt");
+		// the update's merged version list (AssetBundleLoadManager's destPro, then its Output) where none was written yet
+		Properties versions = new Properties(path);
+		versions.SetString("data-md5.txt", "3");
+		versions.Output();
+		Assert.Equal("3", new Properties(path).GetString("data-md5.txt"));
+		System.IO.File.Delete(path);
+	}
 }
