@@ -219,9 +219,8 @@ public class BufferCtl : MonoBehaviour
         {
             return false;
         }
-        // BufferParams1 is used both as a float and as a vector string, so it must parse in both
-        // forms.
-        BattleSceneCtl.Instance.GetFreeEffect().PlayeEffect(int.Parse(buffer.Resource), (int)BattleSceneCtl.Instance._PlayerDepth, float.Parse(buffer.BufferParams1), transform, FString.GetVector(buffer.BufferParams1));
+        // BufferParams1 is the effect's run time and BufferParams2 its offset as a vector string.
+        BattleSceneCtl.Instance.GetFreeEffect().PlayeEffect(int.Parse(buffer.Resource), (int)BattleSceneCtl.Instance._PlayerDepth, float.Parse(buffer.BufferParams1), transform, FString.GetVector(buffer.BufferParams2));
         buffer.Working = true;
         return true;
     }
