@@ -963,6 +963,7 @@ public class CityJobsTests
 		// only (the next rank's NeedOil less theirs), on the server and in the client as an oil update leaves them
 		long batch = Game.RoleBoostsBufferMgr.CommonBufferBoosts(36);
 		int ships = System.Math.Max(0, Game.BarrackMgr.GetShipNumById(cruiser));
+		int next = System.Math.Max(0, Game.BarrackMgr.GetShipNumById(5));
 		GMCommon.Execute("addu " + cruiser + " " + batch);
 		GMCommon.Execute("addgold 100");
 		Client.Pump(() => Game.BarrackMgr.GetShipNumById(cruiser) >= ships + batch);
@@ -988,6 +989,8 @@ public class CityJobsTests
 				gold = Game.Instance.ClientRoleInfo.gold;
 				yard.ShipUnLockPanel.OnClickMakeNowBtn2(null);
 				Client.Pump(() => Game.BarrackMgr.GetShipNumById(cruiser) <= ships);
+				// the view back in its build mode (its cancel button), as the player leaves it
+				yard.ShipUnLockPanel.OnClickCancelUpgrade();
 			}));
 			Client.Settle();
 			Assert.Equal(price, GameCoinUtil.ToQianFenHaoString(gold - Game.Instance.ClientRoleInfo.gold));
@@ -995,6 +998,9 @@ public class CityJobsTests
 		finally
 		{
 			role.Info.oil = Game.Instance.ClientRoleInfo.oil = oil;
+			// the upgraded ships dismissed, leaving the barracks' classes as they were
+			GameSendMsg.C2STroopDestroy(5, (int)batch);
+			Client.Pump(() => Game.BarrackMgr.GetShipNumById(5) <= next);
 		}
 	}
 
