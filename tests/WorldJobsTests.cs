@@ -458,6 +458,11 @@ public class WorldJobsTests
 		Client.LogIn();
 		EarnLandmarkRewards();
 		int speedUps = Game.ItemsMgr.ItemOwnCount(151);
+		// the world's clock at its own pace (the tests' stand-in runs it 50 times as fast) while this march is out, so that
+		// it is still on its way when the list acts on it, however fast the machine
+		System.Reflection.FieldInfo clock = typeof(GameServerStandIn.GameServer).GetField("_clock", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+		object pace = clock.GetValue(Client.Server);
+		clock.SetValue(Client.Server, 1f);
 		// a long way, to the open sea north of the landmarks
 		PBMarchInfo march = SendFleet(WorldMarchEnum.AttackLand, 4, 240, 1490);
 		float way = march.targetTime;
@@ -519,6 +524,7 @@ public class WorldJobsTests
 		finally
 		{
 			Game.Instance.S2CPlayerMarchChangeEvt -= onChange;
+			clock.SetValue(Client.Server, pace);
 		}
 	}
 
