@@ -1302,8 +1302,7 @@ public class AllianceJobsTests
 		PBAllianceMember ally = Game.AlliancesMgr.AllianceInfo.members.Find(m => m.role_id == member.role_id);
 		// the ally's city within a reinforcement's reach of the player's (GameConfig 10), on the server and in the member
 		// list, wherever the stand-in's count of roles so far put it
-		System.Collections.IDictionary roles = (System.Collections.IDictionary)typeof(GameServerStandIn.ServerWorld).GetField("_roles", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Client.Server.World);
-		PBPoint allyCity = ((GameServerStandIn.ServerRole)roles[ally.role_id]).Info.point;
+		PBPoint allyCity = CityJobsTests.OnTheServer(ally.role_id).Info.point;
 		allyCity.x = ally.point.x = home.x + 2;
 		allyCity.y = ally.point.y = home.y + 10;
 		S2CDefendWarshipFormation defence = null;

@@ -74,7 +74,7 @@ public class CityJobsTests
 	}
 
 	/// <summary>The GameServer stand-in's own record of a role.</summary>
-	static ServerRole OnTheServer(long roleId)
+	internal static ServerRole OnTheServer(long roleId)
 	{
 		System.Collections.IDictionary roles = (System.Collections.IDictionary)typeof(ServerWorld).GetField("_roles", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(Client.Server.World);
 		return (ServerRole)roles[roleId];
